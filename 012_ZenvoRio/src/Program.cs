@@ -1,0 +1,51 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Xml;
+
+namespace ZenvoRio
+{
+    internal class Program
+    {
+        static void Main(string[] args)
+        {
+            try
+            {
+                // The config is read from an IISexpress folder beside the executable's own folder,
+                // so it depends on the install layout and not on the working directory.
+                var iisExpressConfigFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "..\\IISexpress\\iisexpress.config");
+                XmlDocument doc = new XmlDocument();
+                doc.Load(iisExpressConfigFile);
+
+                XmlElement node = (XmlElement)doc.SelectSingleNode("//system.applicationHost/sites/site[@name='Miletra']/bindings/binding[@protocol='http']");
+                if (node == null)
+                {
+                    Environment.Exit(1);
+                    return;
+                }
+
+                // ExtractPort removes "*:" and then every colon, so "*:8080:" gives 8080. A value
+                // with an address or host name fails to parse and gives null.
+                int? port = ExtractPort(node.GetAttribute("bindingInformation"));
+                Process.Start(new ProcessStartInfo($"http://localhost:{port}") { CreateNoWindow = true });
+            }
+            catch (Exception)
+            {
+                Environment.Exit(2);
+            }
+        }
+
+        private static int? ExtractPort(string portValue)
+        {
+            if (portValue is null) return default;
+
+            if (Int32.TryParse(portValue.Replace("*:", "").Replace(":", ""), out int Num))
+            {
+                return Num;
+            }
+            else
+                return default;
+        }
+    }
+}

@@ -1,0 +1,210 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace ASP
+{
+    public class widgets_onereport_aspx : global::Controls_onereport, System.Web.IHttpHandler
+    {
+        private static bool __initialized;
+        private static object __fileDependencies;
+
+        public widgets_onereport_aspx()
+        {
+            this.AppRelativeVirtualPath = @"~/Widgets/onereport.aspx";
+            if (!__initialized)
+            {
+                string[] dependencies = new string[2];
+                dependencies[0] = "~/Widgets/onereport.aspx";
+                dependencies[1] = "~/Widgets/onereport.aspx.cs";
+                __fileDependencies = this.GetWrappedFileDependencies(dependencies);
+                __initialized = true;
+            }
+        }
+
+        protected override void FrameworkInitialize()
+        {
+            base.FrameworkInitialize();
+            __BuildControlTree(this);
+            this.AddWrappedFileDependencies(__fileDependencies);
+            this.Request.ValidateInput();
+        }
+
+        public override int GetTypeHashCode()
+        {
+            return 1671010561;
+        }
+
+        public override void ProcessRequest(System.Web.HttpContext context)
+        {
+            base.ProcessRequest(context);
+        }
+
+        void __BuildControlTree(widgets_onereport_aspx __ctrl)
+        {
+            this.ResponseEncoding = "utf-8";
+            this.EnableViewState = false;
+            this.EnableEventValidation = false;
+            InitializeCulture();
+            global::System.Web.UI.HtmlControls.HtmlForm __ctrl1;
+            if (global::System.Web.HttpRuntime.WebObjectActivator != null)
+            {
+            __ctrl1 = (global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm)));
+            }
+            else
+            {
+            __ctrl1 = new global::System.Web.UI.HtmlControls.HtmlForm();
+            }
+
+            this.WidgetForm = __ctrl1;
+
+            global::System.Web.UI.WebControls.DropDownList __ctrl2;
+            if (global::System.Web.HttpRuntime.WebObjectActivator != null)
+            {
+            __ctrl2 = (global::System.Web.UI.WebControls.DropDownList)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.DropDownList)));
+            }
+            else
+            {
+            __ctrl2 = new global::System.Web.UI.WebControls.DropDownList();
+            }
+
+            this.report = __ctrl2;
+
+            global::System.Web.UI.WebControls.TextBox __ctrl3;
+            if (global::System.Web.HttpRuntime.WebObjectActivator != null)
+            {
+            __ctrl3 = (global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox)));
+            }
+            else
+            {
+            __ctrl3 = new global::System.Web.UI.WebControls.TextBox();
+            }
+
+            this.txtheight = __ctrl3;
+
+            global::System.Web.UI.WebControls.TextBox __ctrl4;
+            if (global::System.Web.HttpRuntime.WebObjectActivator != null)
+            {
+            __ctrl4 = (global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox)));
+            }
+            else
+            {
+            __ctrl4 = new global::System.Web.UI.WebControls.TextBox();
+            }
+
+            this.txtTop = __ctrl4;
+
+            global::System.Web.UI.WebControls.Button __ctrl5;
+            if (global::System.Web.HttpRuntime.WebObjectActivator != null)
+            {
+            __ctrl5 = (global::System.Web.UI.WebControls.Button)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.Button)));
+            }
+            else
+            {
+            __ctrl5 = new global::System.Web.UI.WebControls.Button();
+            }
+
+            this.save = __ctrl5;
+
+            this.report.ApplyStyleSheetSkin(this);
+            this.report.ID = "report";
+            this.txtheight.ApplyStyleSheetSkin(this);
+            this.txtheight.ID = "txtheight";
+            this.txtTop.ApplyStyleSheetSkin(this);
+            this.txtTop.ID = "txtTop";
+            this.save.ApplyStyleSheetSkin(this);
+            this.save.CssClass = "widgetssavebutton";
+            this.save.ID = "save";
+            this.WidgetForm.ID = "WidgetForm";
+            this.WidgetForm.Target = "frmwidget";
+            ((global::System.Web.UI.IParserAccessor)(this.WidgetForm)).AddParsedSubObject(this.report);
+            ((global::System.Web.UI.IParserAccessor)(this.WidgetForm)).AddParsedSubObject(this.txtheight);
+            ((global::System.Web.UI.IParserAccessor)(this.WidgetForm)).AddParsedSubObject(this.txtTop);
+            ((global::System.Web.UI.IParserAccessor)(this.WidgetForm)).AddParsedSubObject(this.save);
+            this.WidgetForm.SetRenderMethodDelegate(new global::System.Web.UI.RenderMethod(this.__RenderWidgetForm));
+            ((global::System.Web.UI.IParserAccessor)(__ctrl)).AddParsedSubObject(this.WidgetForm);
+            this.SetRenderMethodDelegate(new global::System.Web.UI.RenderMethod(this.__Render__control1));
+        }
+
+        private void __RenderWidgetForm(global::System.Web.UI.HtmlTextWriter __w, global::System.Web.UI.Control parameterContainer)
+        {
+            __w.Write("\r\n<div class=\"dragbox-content\"  style=\"padding: 0;\">\r\n    <div class=\"editpanel\" style=\"display: none\">\r\n<table border=\"0\" cellspacing=\"2\" cellpadding=\"2\">\r\n  <tr>\r\n    <td>Report:</td>\r\n    <td>\r\n      ");
+            parameterContainer.Controls[0].RenderControl(__w);
+            __w.Write("\r\n    </td>\r\n  </tr>\r\n  <tr>\r\n    <td>Height:</td>\r\n    <td>");
+            parameterContainer.Controls[1].RenderControl(__w);
+            __w.Write("      \r\n    </td>\r\n  </tr>  \r\n  <tr>\r\n    <td>Limit results:</td>\r\n    <td>");
+            parameterContainer.Controls[2].RenderControl(__w);
+            __w.Write("      \r\n    </td>\r\n  </tr>\r\n  <tr>\r\n    <td>&nbsp;</td>\r\n    <td>\r\n      ");
+            parameterContainer.Controls[3].RenderControl(__w);
+            __w.Write("      \r\n    </td>\r\n  </tr>\r\n</table>\r\n    </div>\r\n    <div id=\"reptablewrapper" + this.TabControlID + "\" >\r\n<table id=\"reptable" + this.TabControlID + "\" class=\"reporttable empty\"  cellpadding=\"0\" cellspacing=\"0\" >\r\n    <thead id=\"reptablehead\"></thead>\r\n   <tbody></tbody>\r\n   </table></div>\r\n\r\n    </div>\r\n");
+        }
+
+        private void __Render__control1(global::System.Web.UI.HtmlTextWriter __w, global::System.Web.UI.Control parameterContainer)
+        {
+            Response.CacheControl = "no-cache";
+            Response.AddHeader("Pragma", "no-cache");
+            Response.Expires = -1;
+            if (State != null)
+            {
+                __w.Write("\r\n\r\n<script nonce=\"");
+
+                __w.Write(HttpUtility.HtmlEncode(LS.WS.SecurityHeaders.ContentSecurityPolicyNonce()));
+
+                __w.Write("\" type=\"text/javascript\">\r\n    $(document).ready(function() {\r\n        $('#WTitle" + this.TabControlID + "', window.top.document).text(\"");
+
+                __w.Write(HttpUtility.HtmlEncode(this.title));
+
+                __w.Write("\");\r\n\r\n\r\n        //scroll ??\r\n        ");
+                int h;
+                if (System.Int32.TryParse(this.height, out h))
+                {
+                    __w.Write("\r\n\r\n        $(\"#reptablewrapper" + this.TabControlID + "\").css(\"height\", ");
+
+                    __w.Write(HttpUtility.HtmlEncode(h));
+
+                    __w.Write(");\r\n        $(\"#reptablewrapper" + this.TabControlID + "\").css(\"overflow\", \"scroll\");\r\n        $(\"#reptablewrapper" + this.TabControlID + "\").css(\"min-height\", \"70px\");\r\n\r\n        ");
+                }
+                __w.Write("\r\n        $(\"#drbox" + this.TabControlID + "  #reptablewrapper" + this.TabControlID + "\").show();\r\n\r\n\r\n        //TODO: when scroll -> scroll header\r\n        $(\"#reptablewrapper" + this.TabControlID + "\").scroll(function() {\r\n            $('#fixedhead" + this.TabControlID + "').css({ 'margin-left': 0 - $(this).scrollLeft() });\r\n        });\r\n        $(\"#drbox" + this.TabControlID + "\").closest(\"div.dragbox \").css(\"padding-left\", \"0px\");\r\n\r\n\r\n\r\n\r\n        $(\"#drbox" + this.TabControlID + "\").off(\"click\", \"#fixedhead" + this.TabControlID + " thead tr:first th:not(:last-child)\");\r\n        $(\"#drbox" + this.TabControlID + "\").on(\"click\", \"#fixedhead" + this.TabControlID + " thead tr:first th:not(:last-child)\", function(event) {\r\n             var d = $(this);\r\n            if (d.hasClass(\"sorting_asc\") || (!d.hasClass(\"sorting_asc\") && !d.hasClass(\"sorting_desc\"))) {\r\n                $(\"#fixedhead" + this.TabControlID + " th\").removeClass(\"sorting_desc\");\r\n                $(\"#fixedhead" + this.TabControlID + " th\").removeClass(\"sorting_asc\");\r\n                d.addClass(\"sorting_desc\");\r\n            }\r\n            else {\r\n                $(\"#fixedhead" + this.TabControlID + " th\").removeClass(\"sorting_desc\");\r\n                $(\"#fixedhead" + this.TabControlID + " th\").removeClass(\"sorting_asc\");\r\n                d.addClass(\"sorting_asc\");\r\n            }\r\n            Getreport" + this.TabControlID + "();\r\n        });\r\n\r\n      $(\"#drbox" + this.TabControlID + "\").off(\"keyup\", \".filtercol\");\r\n      $(\"#drbox" + this.TabControlID + "\").on(\"keyup\",\".filtercol\" , function (event) {\r\n            //clear current page\r\n            clearTimeout(window.timeout" + this.TabControlID + ");\r\n            window.timeout" + this.TabControlID + " = setTimeout(function () {  Getreport" + this.TabControlID + "(); }, 600);\r\n        });\r\n      //ENTER would submit the surrounding server form and reload the whole widget -> apply the filter instead\r\n      $(\"#drbox" + this.TabControlID + "\").off(\"keydown\", \".filtercol\");\r\n      $(\"#drbox" + this.TabControlID + "\").on(\"keydown\", \".filtercol\", function (event) {\r\n            if (event.which == 13) {\r\n                event.preventDefault();\r\n                clearTimeout(window.timeout" + this.TabControlID + ");\r\n                window.timeout" + this.TabControlID + " = null;\r\n                Getreport" + this.TabControlID + "();\r\n            }\r\n        });\r\n        Getreport" + this.TabControlID + "();\r\n    });\r\n\r\n    function Getreport" + this.TabControlID + "() {\r\n        var table = $(\"#reptable" + this.TabControlID + "\");\r\n        var empty = table.hasClass(\"empty\");\r\n        table.removeClass(\"empty\");\r\n\r\n         //search fields\r\n        var search = new Object();\r\n        $(\"#fixedhead" + this.TabControlID + " thead tr input\").each(function() {\r\n            if(this.value != \"\") {\r\n                search[this.id] = this.value;\r\n            }\r\n        });\r\n        //get sort\r\n        var sort = \"\";\r\n        var th = $(\"#fixedhead" + this.TabControlID + " thead tr:first\");\r\n        if(th.find(\"th.sorting_asc\").length == 1) {\r\n            if (th.find(\"th.sorting_asc\").text() != \"\") sort = \"&order=asc&orderby=\" + encodeURIComponent(th.find(\"th.sorting_asc\").attr('data-actualTitle'));\r\n        } else if (th.find(\"th.sorting_desc\").length == 1) {\r\n            if (th.find(\"th.sorting_desc\").text() != \"\") sort = \"&order=desc&orderby=\" + encodeURIComponent(th.find(\"th.sorting_desc\").attr('data-actualTitle'));\r\n        }\r\n     \r\n        $('#newhead" + this.TabControlID + " tr:first-child th').off(\"click\");\r\n\r\n        \r\n        var url = \"");
+
+                __w.Write(LS.General.PathPrefix());
+
+                __w.Write("ReportJson.aspx?det=");
+
+                __w.Write(HttpUtility.HtmlEncode(report.SelectedValue));
+
+                __w.Write("&top=");
+
+                __w.Write(HttpUtility.HtmlEncode(top));
+
+                __w.Write("&page=1\" + sort;\r\n        $.post(url, search, function(ret) {\r\n            var data = $.parseJSON(ret);\r\n            if (data.Error) {\r\n                $(\"#fixedhead" + this.TabControlID + "\").remove();\r\n                $(\"#reptablewrapper" + this.TabControlID + "\").remove();\r\n                $(\"#drbox" + this.TabControlID + " .dragbox-content\").append(\"<p class='rred' style='margin-left:15px'>\"+data.Emsg+\"</p>\");\r\n            } else {\r\n                if ( " + HttpUtility.HtmlEncode(top) + " < data.Emsg) $('#WTitle" + this.TabControlID + "', window.top.document).text(\"");
+
+                __w.Write(HttpUtility.HtmlEncode(title));
+
+                __w.Write(" (");
+
+                __w.Write(HttpUtility.HtmlEncode(top));
+
+                __w.Write("/\" + data.Emsg + \")\");\r\n                else $('#WTitle" + this.TabControlID + "', window.top.document).text(\"");
+
+                __w.Write(HttpUtility.HtmlEncode(title));
+
+                __w.Write(" (\" + data.Emsg + \")\");\r\n            }\r\n\r\n            //options\r\n            var hasassetid = -1;\r\n            var hasthestate = -1;\r\n            var hasos = -1;\r\n            var hasicon = false;\r\n            var backgroundcolor = -1;\r\n            var foregroundcolor = -1;\r\n\r\n            //head\r\n            var head = \"<tr><th></th>\";\r\n            for (var i = 0; i < data.Columns.length; i++) {\r\n                var columnTitle = data.Columns[i];\r\n                if (reportColumnRenames[columnTitle] !== undefined) {\r\n                    columnTitle = reportColumnRenames[columnTitle];\r\n                }\r\n\r\n                if (data.Columns[i].toLowerCase() == \"icon\") hasicon = true;\r\n                else if (data.Columns[i].toLowerCase() == \"assetid\") hasassetid = i;\r\n                else if (data.Columns[i].toLowerCase() == \"thestate\") hasthestate = i;\r\n                else if (data.Columns[i].toLowerCase() == \"foregroundcolor\") foregroundcolor = i;\r\n                else if (data.Columns[i].toLowerCase() == \"backgroundcolor\") backgroundcolor = i;\r\n                else if (data.Columns[i].toLowerCase() == \"os\") {\r\n                    hasos = i;\r\n                    head += (\"<th style='min-width: \" + 0 + \"px;' data-actualTitle='\" + data.Columns[i] + \"'>\" + columnTitle + \"</th>\");\r\n                }\r\n                else if (data.Columns[i].toLowerCase() != \"picture\" && data.Columns[i].toLowerCase() != \"assetid\" && data.Columns[i].toLowerCase() != \"reportquery\" && data.Columns[i].toLowerCase() != \"thestate\" && data.Columns[i].toLowerCase() != \"foregroundcolor\" && data.Columns[i].toLowerCase() != \"backgroundcolor\") {\r\n                    head += (\"<th style='min-width: \" + 0 + \"px;' data-actualTitle='\" + data.Columns[i] + \"'>\" + columnTitle + \"</th>\");\r\n                }\r\n                else if (data.Columns[i].toLowerCase() == \"picture\")\r\n                    head += (\"<th data-actualTitle='\" + data.Columns[i] + \"'>\" + columnTitle + \"</th>\");\r\n            }\r\n            head += \"<th style='width: 100%;'></th></tr><tr><th></th>\";\r\n\r\n            //head -> search\r\n            for (var f = 0; f < data.Columns.length; f++) {\r\n                if (data.Columns[f].toLowerCase() == \"icon\") head += \"\";\r\n                else if (data.Columns[f].toLowerCase() != \"assetid\" && data.Columns[f].toLowerCase() != \"reportquery\" && data.Columns[f].toLowerCase() != \"thestate\" && data.Columns[f].toLowerCase() != \"foregroundcolor\" && data.Columns[f].toLowerCase() != \"backgroundcolor\") {\r\n                    head += (\"<th><input type='text' class='filtercol reportsearchfield' id='\" + data.Columns[f] + \"' ></th>\");\r\n                }\r\n            }\r\n            head += \"<th style='width: 100%;'></th></tr>\";\r\n\r\n            if (empty) {\r\n                $(\"#fixedhead" + this.TabControlID + "\").remove();\r\n                $(\"#reptablewrapper" + this.TabControlID + "\").before(\"<table id=\\\"fixedhead" + this.TabControlID + "\\\" class=\\\"reporttable\\\"  cellpadding=\\\"0\\\" cellspacing=\\\"0\\\" ><thead>\" + head + \"</thead></table>\");\r\n            }\r\n\r\n            //todo: make body\r\n\r\n            //create body\r\n            var body = \"\";\r\n            var teller = 0;\r\n            for (var j = 0; j < data.AddedRows.length; j++) {\r\n                teller++;\r\n                var trattrs = \"\";\r\n                //if assetid -> set tr.id \r\n                if (hasassetid != -1) trattrs += (\"id='\" + data.AddedRows[j][hasassetid] + \"' \");\r\n\r\n                // if state != 1 -> set tr class = lgr\r\n                // if r[\"OS\"].ToString().ToLower() == \"not scanned\") tr class rred\r\n                if (data.AddedRows[j][hasos] == \"Not scanned\") trattrs += \" class='rred\" + (teller % 2 != 0 ? \" uneven\" : \"\") + \"'\";\r\n                else if (hasthestate != -1 && data.AddedRows[j][hasthestate] != 1) trattrs += \" class='lgr\" + (teller % 2 != 0 ? \" uneven\" : \"\") + \"'\";\r\n                else if (teller % 2 != 0) trattrs += \" class='uneven'\";\r\n\r\n                body += \"<tr \";\r\n                if ((backgroundcolor != -1) || (foregroundcolor != -1)) {\r\n                    body += \" style='\";\r\n                    if (backgroundcolor != -1) {\r\n                        body += \"background-color:\" + data.AddedRows[j][backgroundcolor].toString() + \";\";\r\n                    }\r\n                    if (foregroundcolor != -1) {\r\n                        body += \"color:\" + data.AddedRows[j][foregroundcolor].toString() + \";\";\r\n                    }\r\n                    body += \"' \";\r\n                }\r\n                body += trattrs + \">\";\r\n\r\n                if (!hasicon) body += \"<td><img width='10' height='10' src='images/repsm.gif' style='margin-top:2px;margin-bottom:2px;'></td>\";\r\n\r\n\r\n                for (var k = 0; k < data.Columns.length; k++) {\r\n                    if (data.Columns[k].toLowerCase() != \"assetid\" && data.Columns[k].toLowerCase() != \"reportquery\" && data.Columns[k].toLowerCase() != \"thestate\" && data.Columns[k].toLowerCase() != \"foregroundcolor\" && data.Columns[k].toLowerCase() != \"backgroundcolor\")\r\n                        body += ('<td><span style=\"white-space: nowrap;\">' + data.AddedRows[j][k] + '</span></td>');\r\n                }\r\n                body += \"<td></td></tr>\";\r\n            }\r\n            $(\"tbody tr\", table).remove();\r\n            $(\"tbody\", table).append(body);\r\n\r\n            changeCulumnNames('reptable" + this.TabControlID + "');\r\n            changeCulumnNames('fixedhead" + this.TabControlID + "');\r\n\r\n            //todo: -> after draw set colmn width\r\n            //calc colmn width\r\n            $(\"#fixedhead" + this.TabControlID + " thead tr:first th:not(:last-child)\").each(function(key, obj) {\r\n                var w = $(\"tbody tr:first td:nth-child(\" + (key + 1) + \")\", table).width();\r\n                var minw = $(\"#fixedhead" + this.TabControlID + " thead tr:first th:nth-child(\" + (key + 1) + \")\").css(\"min-width\");\r\n                var ww = $(this).width();\r\n                if (minw > w) w = minw;\r\n                if (ww > w) w = ww;\r\n                //set min width if not last\r\n\r\n                if (key != 0) $(\"tbody tr:first td:nth-child(\" + (key + 1) + \")\", table).css(\"min-width\", w + \"px\");\r\n\r\n                $(this).css(\"min-width\", w + \"px\");\r\n                $(this).css(\"width\", w + \"px\");\r\n            });\r\n            $(\"tbody tr:first td:last-child\", table).prop(\"width\", \"100%\");\r\n        });\r\n        \r\n\r\n    }\r\n     \r\n</script>\r\n    ");
+            }
+            __w.Write(" \r\n  <style type=\"text/css\">\r\n      \r\n  .sorting_asc {\r\n       background: url(\"images/sort_desc.png\") no-repeat scroll right center transparent;       \r\n    }\r\n    .sorting_desc {\r\n        \r\n         background: url(\"images/sort_asc.png\") no-repeat scroll right center transparent;\r\n    }\r\n    #fixedhead" + this.TabControlID + ",#reptablehead {\r\n        table-layout: fixed;\r\n        cursor: pointer;\r\n        ");
+            if (LS.User.Current().DarkMode)
+            {
+                __w.Write("\r\n            background: linear-gradient(to bottom, var(--global-dark-10) 0%,var(--global-dark-20) 100%);\r\n        ");
+            }
+            else
+            {
+                __w.Write("\r\n            background: url(images/table_header_gradient_1.png);\r\n        ");
+            }
+            __w.Write("\r\n    }\r\n    #reptablehead th {\r\n        padding-right: 10px;\r\n            \r\n    }\r\n  \r\n    .reporttable {\r\n        white-space: nowrap;\r\n    }\r\n\r\n    .borderbot {\r\n     border-bottom: 1px solid #B6B6B6; \r\n    } \r\n\r\n      \r\n    .reporttable th  \r\n    {   \r\n        color: var(--text-primary);\r\n        font-size: 11px;\r\n        height: 18px;\r\n        padding-right: 2px;\r\n        text-align: left;      \r\n    }\r\n    .reporttable th, .reporttable td\r\n    {\r\n        padding-right: 5px;\r\n        padding-left: 5px;\r\n        padding-top: 2px;\r\n        padding-bottom: 2px;\r\n   \r\n    }\r\n\r\n \r\n    #reptable" + this.TabControlID + " {\r\n        float: left;\r\n        border-left: none;         \r\n    }\r\n    \r\n    #reptable" + this.TabControlID + " td{\r\n        border-bottom: 1px dotted #E1E1E1;\r\n        border-color: var(--border-separator);\r\n    }\r\n    .eventheaderchild.even {\r\n        background: var(--surface-hover);\r\n    }\r\n\r\n    #reptitle {\r\n            \r\n        width: 100%;           \r\n        font-size: 12px;\r\n        font-weight: bold;\r\n        height: 16px;\r\n        padding: 6px 5px;           \r\n        text-align: left;\r\n        margin: 0px;   \r\n        float: left;\r\n    }\r\n    #reptablewrapper" + this.TabControlID + " {\r\n        float: left;           \r\n        width: 100%;\r\n    }\r\n    #loading {\r\n        width: 400px;\r\n        height: 100px;\r\n        background-color: #FFFFFF;\r\n        border: 1px solid #000000;\r\n        position: fixed;\r\n        top: 50%;\r\n        left: 40%;\r\n        text-align: center;           \r\n    } \r\n    #loading span\r\n    {\r\n        top: 50%;\r\n        left: 190px;  \r\n        position: absolute;\r\n    }\r\n    .rred a.replink {\r\n        color: var(--border-subtle);\r\n        cursor: text;\r\n    }\r\n    .rred a.replink:hover {\r\n        text-decoration: none;\r\n        cursor: text;              \r\n    }\r\n    .lgr a.replink {\r\n        color: rgb(214, 214, 214);\r\n        cursor: text;\r\n    }\r\n    .lgr a.replink:hover {\r\n        text-decoration: none;\r\n        cursor: text;              \r\n    }\r\n    #reptablehead {\r\n        -webkit-touch-callout: none;\r\n        user-select: none;    \r\n    }\r\n    #reptable th ,#reptablefixedhead th  \r\n    {   \r\n    color: #000000;\r\n    font-size: 11px;\r\n  \r\n    padding-right: 2px;\r\n    text-align: left;\r\n     cursor: pointer;    \r\n           height: 18px;\r\n    padding-right: 3px;\r\n    padding-left: 3px;\r\n    padding-top: 2px;\r\n    padding-bottom: 2px; \r\n    }\r\n\r\n    #reptable" + this.TabControlID + " tbody tr:nth-child(odd)\r\n    {\r\n        background-color: var(--surface-muted);\r\n    }\r\n        \r\n    .uneven \r\n    {\r\n        background-color: var(--surface-muted);   \r\n    }\r\n  </style>\r\n\r\n");
+
+            parameterContainer.Controls[0].RenderControl(__w);
+
+            __w.Write("\r\n");
+        }
+    }
+}

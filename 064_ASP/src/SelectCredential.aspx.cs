@@ -1,0 +1,3 @@
+public partial class Configuration_Credentials_SelectCredential : System.Web.UI.Page
+{
+}

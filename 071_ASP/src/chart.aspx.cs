@@ -1,0 +1,3 @@
+public partial class Controls_chart : System.Web.UI.Page
+{
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+
+using LS;
+using LS.Controllers;
+using LS.Controllers.Aws;
+using LS.Controllers.Azure;
+using LS.Controllers.ChromeOs;
+using LS.Controllers.Intune;
+using LS.Controllers.SNMP;
+using LS.Controllers.VMwareWorkspaceOneUem;
+using LS.Controllers.WindowsCluster;
+using LS.DAL;
+using LS.DAL.Aws;
+using LS.DAL.Windows;
+using LS.DAL.HyperV;
+using LS.DAL.VMwareWorkspaceOneUem;
+using LS.Enums;
+using LS.LsExceptions;
+using LS.Models;
+using LS.Models.Assets;
+using LS.Models.PerformanceCounters;
+using LS.Controllers.Sccm;
+using LS.Controllers.WindowsCluster;
+using LS.Controllers.HyperV;
+using LS.DAL.Sccm;
+using LS.Models.Datagrid;
+using LS.Controllers.VMwareWorkspaceOneUem;
+using LS.Controllers.Sccm;
+using LS.DAL.Telemetry;
+using LS.IDAL.Telemetry;
+using LS.Models.Platform;
+using LS.Controllers.StorageDevice;
+using LS.Controllers.Telemetry;
+
+public partial class Asset_Performance_Memory : NoViewStatePage
+{
+    /// <summary>
+    /// Chart data keyed by metric type; with MetricsToRender below it holds at most the memory
+    /// chart.
+    /// </summary>
+    public Dictionary<PerformanceMetricType, PerformanceChart> MetricData;
+    public int AssetId;
+    public License License;
+    public List<AssetMenuItem> MenuItems;
+    public int AssetType;
+
+    /// <summary>
+    /// Only memory usage is charted here; the CPU, disk and network pages differ from this one only
+    /// in this list.
+    /// </summary>
+    public List<PerformanceMetricType> MetricsToRender = new List<PerformanceMetricType> { PerformanceMetricType.Memory };
+
+    /// <summary>
+    /// The role check runs first, so unauthorised viewers are redirected before the assetId is
+    /// parsed or the repositories are queried.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        LS.User.Current().CheckRoleRedirect(Permission.CanSeeAssetPerformanceData);
+
+        var performanceController = new PerformanceController(new PerformanceCounterRepository());
+        var assetController = new AssetController(new AssetRepository(), new VmwareRepository(), new LsAgentRepository(), new AssetMacAddressRepository(), new OidRepository(), new AzureController(new AzureRepository()), new IntuneController(new IntuneRepository()), new AwsController(new AwsRepository()), new AssetRelationController(new AssetRelationRepository()), new ChromeOsController(new ChromeOsRepository()), new WindowsClusterNodeController(new WindowsClusterNodeRepository()), new WindowsClusterLogController(new WindowsClusterLogRepository()), new WindowsClusterController(new WindowsClusterRepository()), new HyperVGuestController(new HyperVGuestRepository(), new WindowsClusterLogRepository(), new HyperVLogRepository()), new HyperVLogController(new HyperVLogRepository()), new VMwareWorkspaceOneUemController(new VMwareWorkspaceOneUemRepository()), new SccmController(new SccmRepository()), new AzureAdController(new AzureAdRepository()), new CertificateController(new CertificateRepository()),new OtController(new OtRepository()),new MacOsRepository(), new LinuxSystemRepository());
+        // int.Parse throws on a missing or non-numeric assetId rather than falling back to a
+        // default asset.
+        AssetId = int.Parse(Request["assetId"]);
+        // Uses the same 720 argument as the other metric pages; the single-chart page passes 0
+        // instead.
+        MetricData = performanceController.GetPerformanceMetricChartsData(AssetId, MetricsToRender, 720);
+        License = CacheController.GetFromCache(CacheItem.GetLicense) as License;
+        MenuItems = performanceController.GetMenuItems(AssetId);
+        
+        // Read separately from the chart data, so it is set even when no performance scans exist.
+        AssetType = assetController.GetAssetType(AssetId);
+    }
+}

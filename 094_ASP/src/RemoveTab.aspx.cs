@@ -1,0 +1,27 @@
+using System;
+using System.Data.SqlClient;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.Security;
+using LS;
+using LS.Properties;
+using LS.WS;
+
+public partial class RemoveTab : NoViewStatePage
+{
+    protected new System.Web.Profile.DefaultProfile Profile
+    {
+        get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
+    }
+    protected new ASP.global_asax ApplicationInstance
+    {
+        get { return (ASP.global_asax)Context.ApplicationInstance; }
+    }
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ReportAccess);
+        LS.WS.RemoveTab.Load(sender, e);
+
+    }
+}

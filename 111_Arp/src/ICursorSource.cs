@@ -1,0 +1,7 @@
+/// <summary>
+/// Produces untyped cursors over its underlying sequence.
+/// </summary>
+internal interface ICursorSource
+{
+    ICursor CreateCursor();
+}

@@ -1,0 +1,41 @@
+/// <summary>
+/// Prerequisites_PrerequisitesCheck class.
+/// </summary>
+/// <remarks>
+/// Auto-generated class.
+/// </remarks>
+public partial class Prerequisites_PrerequisitesCheck {
+    
+    /// <summary>
+    /// checkPrerequisitesForm control.
+    /// </summary>
+    /// <remarks>
+    /// Auto-generated field.
+    /// To modify move field declaration from designer file to code-behind file.
+    /// </remarks>
+    protected global::System.Web.UI.HtmlControls.HtmlForm checkPrerequisitesForm;
+    
+    /// <summary>
+    /// Profile property.
+    /// </summary>
+    /// <remarks>
+    /// Auto-generated property.
+    /// </remarks>
+    protected global::System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    /// <summary>
+    /// ApplicationInstance property.
+    /// </summary>
+    /// <remarks>
+    /// Auto-generated property.
+    /// </remarks>
+    protected global::ASP.global_asax ApplicationInstance {
+        get {
+            return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+}

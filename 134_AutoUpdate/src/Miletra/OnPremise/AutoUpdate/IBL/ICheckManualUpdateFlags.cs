@@ -1,0 +1,6 @@
+namespace Miletra.OnPremise.AutoUpdate.IBL;
+
+public interface ICheckManualUpdateFlags
+{
+    public IReadOnlyCollection<string> ConsumeManualUpdateFlags();
+}

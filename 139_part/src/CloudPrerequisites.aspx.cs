@@ -1,0 +1,18 @@
+using System;
+using LS;
+using LS.Controllers;
+using LS.DAL;
+
+public partial class Firstrun_CloudFirst_CloudPrerequisites : NoViewStatePage
+{
+    private static readonly ConfigController ConfigController = new ConfigController(new ConfigRepository());
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        // Once setup is done, this wizard step is no longer reachable and users go to login.
+        if (!ConfigController.IsFirstRun())
+        {
+            Response.Redirect(LS.General.PathPrefix() + "login.aspx");
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+[global::System.Serializable]
+public class ping : global::LS.NoViewStatePage, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.SessionState.IReadOnlySessionState
+{
+    protected void Page_Load(global::System.Object sender, global::System.EventArgs e)
+    {
+        global::LS.WS.Ping.Load((global::System.Object)sender, e);
+    }
+
+    protected global::System.Web.Profile.DefaultProfile Profile
+    {
+        get
+        {
+            return (global::System.Web.Profile.DefaultProfile)this.Context.Profile;
+        }
+    }
+
+    protected global::ASP.global_asax ApplicationInstance
+    {
+        get
+        {
+            return (global::ASP.global_asax)this.Context.ApplicationInstance;
+        }
+    }
+}

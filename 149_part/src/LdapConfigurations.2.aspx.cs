@@ -1,0 +1,3 @@
+public partial class Scanning_ScanningMethods_LdapConfigurations : System.Web.UI.Page
+{
+}

@@ -1,0 +1,3 @@
+public partial class Asset_Summary_AdGroups : System.Web.UI.Page
+{
+}

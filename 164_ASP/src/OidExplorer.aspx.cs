@@ -1,0 +1,19 @@
+using LS;
+using LS.Controllers;
+using System;
+using System.Web;
+using System.Web.UI;
+
+public partial class Scanning_OidExplorer_Default : NoViewStatePage
+{
+    /// <summary>
+    /// The licence comes from the cache when the page object is built, so it is set before
+    /// Page_Load runs.
+    /// </summary>
+    public License License = (License)CacheController.GetFromCache(Enums.CacheItem.License);
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+}

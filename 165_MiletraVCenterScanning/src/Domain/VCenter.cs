@@ -1,0 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Miletra.VCenterScanning.Domain;
+
+/// <summary>
+/// Root of one scan result; data centers hold the hosts, clusters and datastores.
+/// </summary>
+[ExcludeFromCodeCoverage(Justification = "Not able to mock")]
+public class VCenter
+{
+    public List<DataCenter> Datacenters { get; set; } = new(0);
+
+    public string? FullHostName { get; set; }
+
+    public VmwareProductInfo? ProductInfo { get; set; }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Xml.Serialization;
+
+namespace Miletra.VCenterScanning.Vim.Model
+{
+    /// <summary>
+    /// No members of its own; exists so the serializer can map this device type.
+    /// </summary>
+    [XmlType(Namespace = "urn:vim25")]
+    [Serializable]
+    [ExcludeFromCodeCoverage(Justification = "Not able to mock")]
+    public class ParaVirtualSCSIController : VirtualController
+    {
+    }
+}

@@ -1,0 +1,71 @@
+using System.Text.Json.Serialization;
+using Miletra.XenApi.Model;
+
+namespace Miletra.XenApi.Json;
+
+// Source-generated context: only the types listed below get serialization metadata, so a model or
+// dictionary shape missing here cannot be read or written through this context. JSON names are
+// snake_case lower, so a property such as NameLabel maps to "name_label". Numbers arriving as
+// strings, e.g. "4096", are accepted on read; writing still emits plain numbers. Every reference
+// type that appears as a field or dictionary key needs its own XenRefConverter entry, because a
+// closed generic type is matched per type argument. Some references are registered without a
+// matching dictionary, such as Session, Bond, VLAN, Tunnel, Blob, DrTask and Crashdump: their
+// references can be read inside other objects, but their own record collections are not listed.
+[JsonSourceGenerationOptions(
+	PropertyNamingPolicy = JsonKnownNamingPolicy.SnakeCaseLower,
+	NumberHandling = JsonNumberHandling.AllowReadingFromString,
+	Converters = [
+		typeof(XenDateTimeConverter),
+		typeof(XenRefConverter<Pool>), typeof(XenRefConverter<Host>), typeof(XenRefConverter<HostMetrics>),
+		typeof(XenRefConverter<HostCpu>), typeof(XenRefConverter<HostCrashDump>), typeof(XenRefConverter<HostPatch>),
+		typeof(XenRefConverter<PoolPatch>), typeof(XenRefConverter<SR>), typeof(XenRefConverter<Pbd>),
+		typeof(XenRefConverter<Pci>), typeof(XenRefConverter<Pif>), typeof(XenRefConverter<PifMetrics>),
+		typeof(XenRefConverter<Vif>), typeof(XenRefConverter<Vdi>), typeof(XenRefConverter<Vbd>),
+		typeof(XenRefConverter<VM>), typeof(XenRefConverter<VMMetrics>), typeof(XenRefConverter<VMGuestMetrics>),
+		typeof(XenRefConverter<VMAppliance>), typeof(XenRefConverter<Network>), typeof(XenRefConverter<Session>),
+		typeof(XenRefConverter<Bond>), typeof(XenRefConverter<VLAN>), typeof(XenRefConverter<Tunnel>),
+		typeof(XenRefConverter<Blob>), typeof(XenRefConverter<DrTask>), typeof(XenRefConverter<Crashdump>),
+	])]
+[JsonSerializable(typeof(Dictionary<XenRef<Pool>, Pool>))]
+[JsonSerializable(typeof(Dictionary<XenRef<Host>, Host>))]
+[JsonSerializable(typeof(Dictionary<XenRef<HostMetrics>, HostMetrics>))]
+[JsonSerializable(typeof(Dictionary<XenRef<VM>, VM>))]
+[JsonSerializable(typeof(Dictionary<XenRef<Vbd>, Vbd>))]
+[JsonSerializable(typeof(Dictionary<XenRef<SR>, SR>))]
+[JsonSerializable(typeof(Dictionary<XenRef<Pif>, Pif>))]
+[JsonSerializable(typeof(Dictionary<XenRef<Vif>, Vif>))]
+[JsonSerializable(typeof(Dictionary<XenRef<Network>, Network>))]
+[JsonSerializable(typeof(Dictionary<XenRef<VMAppliance>, VMAppliance>))]
+[JsonSerializable(typeof(Dictionary<XenRef<HostCpu>, HostCpu>))]
+[JsonSerializable(typeof(Dictionary<XenRef<HostCrashDump>, HostCrashDump>))]
+[JsonSerializable(typeof(Dictionary<XenRef<Pci>, Pci>))]
+[JsonSerializable(typeof(Dictionary<XenRef<HostPatch>, HostPatch>))]
+[JsonSerializable(typeof(Dictionary<XenRef<PoolPatch>, PoolPatch>))]
+[JsonSerializable(typeof(Dictionary<XenRef<Pbd>, Pbd>))]
+[JsonSerializable(typeof(Dictionary<XenRef<Vdi>, Vdi>))]
+[JsonSerializable(typeof(Dictionary<XenRef<PifMetrics>, PifMetrics>))]
+[JsonSerializable(typeof(Dictionary<XenRef<VMMetrics>, VMMetrics>))]
+[JsonSerializable(typeof(Dictionary<XenRef<VMGuestMetrics>, VMGuestMetrics>))]
+[JsonSerializable(typeof(Pool))]
+[JsonSerializable(typeof(Host))]
+[JsonSerializable(typeof(HostMetrics))]
+[JsonSerializable(typeof(VM))]
+[JsonSerializable(typeof(Vbd))]
+[JsonSerializable(typeof(SR))]
+[JsonSerializable(typeof(Pif))]
+[JsonSerializable(typeof(Vif))]
+[JsonSerializable(typeof(Network))]
+[JsonSerializable(typeof(VMAppliance))]
+[JsonSerializable(typeof(HostCpu))]
+[JsonSerializable(typeof(HostCrashDump))]
+[JsonSerializable(typeof(Pci))]
+[JsonSerializable(typeof(HostPatch))]
+[JsonSerializable(typeof(PoolPatch))]
+[JsonSerializable(typeof(Pbd))]
+[JsonSerializable(typeof(Vdi))]
+[JsonSerializable(typeof(PifMetrics))]
+[JsonSerializable(typeof(VMMetrics))]
+[JsonSerializable(typeof(VMGuestMetrics))]
+[JsonSerializable(typeof(string))]
+[JsonSerializable(typeof(string[]))]
+public sealed partial class XenJsonContext : JsonSerializerContext;

@@ -1,0 +1,15 @@
+using System.Text.Json;
+using System.Text.Json.Serialization;
+
+namespace Miletra.XenApi.Model;
+
+/// <summary>
+/// The converter maps server names. Unknown, at zero, is the default.
+/// </summary>
+[JsonConverter(typeof(OnNormalExitConverter))]
+public enum OnNormalExit
+{
+    Unknown = 0,
+    Destroy,
+    Restart
+}

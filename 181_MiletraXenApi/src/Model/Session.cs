@@ -1,0 +1,10 @@
+#nullable enable
+namespace Miletra.XenApi.Model
+{
+    /// <summary>
+    /// A session
+    /// </summary>
+    public sealed class Session : XenObject
+    {
+    }
+}

@@ -1,0 +1,10 @@
+#nullable enable
+namespace Miletra.XenApi.Model
+{
+    /// <summary>
+    /// A network-level tunnel.
+    /// </summary>
+    public sealed class Tunnel : XenObject
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System.Text.Json;
+using System.Text.Json.Serialization;
+
+namespace Miletra.XenApi.Model;
+
+/// <summary>
+/// The converter maps server names. Unknown, at zero, is the default.
+/// </summary>
+[JsonConverter(typeof(VifOperationsConverter))]
+public enum VifOperations
+{
+    Unknown = 0,
+    Attach,
+    Plug,
+    Unplug
+}

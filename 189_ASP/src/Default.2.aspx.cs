@@ -1,0 +1,3 @@
+public partial class ViewPage : System.Web.UI.Page
+{
+}

@@ -1,0 +1,620 @@
+#pragma warning disable 1591
+
+using LS;
+using LS.Controllers;
+using LS.Controllers.vCenter;
+using LS.Models;
+using LS.Models.Assets.Hardware;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.Caching;
+using System.Web.DynamicData;
+using System.Web.Profile;
+using System.Web.Security;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+
+/// <summary>
+///configvmwareserver 的 ASP.NET 应用程序强类型页面。
+///</summary>
+public class Configvmwareserver : LS.NoViewStatePage {
+    
+    /// <summary>
+    ///EsxiMachine 字段。
+    ///</summary>
+    public global::LS.Models.vCenter.Esxi EsxiMachine;
+    
+    /// <summary>
+    ///ProductInfo 字段。
+    ///</summary>
+    public global::LS.Models.vCenter.VmwareProductInfo ProductInfo;
+    
+    /// <summary>
+    ///Page_Load 方法。
+    ///</summary>
+    protected void Page_Load(object sender, System.EventArgs e) {
+        VCenterHostController controller = new VCenterHostController(new LS.DAL.VmwareRepository());
+        // A missing or non-numeric assetid makes int.Parse throw before any lookup is done.
+        this.EsxiMachine = controller.GetHostByAssetId(int.Parse(Request["assetid"]));
+        // ProductInfo is loaded only when a host was found. Otherwise both fields stay null for
+        // the markup.
+        if ((this.EsxiMachine != null))
+        {
+            this.ProductInfo = controller.GetProductInfoByHostId(this.EsxiMachine.VmwareId);
+        }
+    }
+    
+    /// <summary>
+    ///Profile 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    /// <summary>
+    ///ApplicationInstance 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    /// <summary>
+    ///Master 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    public new ASP.asset_master Master {
+        get {
+            return ((ASP.asset_master)(base.Master));
+        }
+    }
+}
+
+
+/// <summary>
+///AssetTickets 的 ASP.NET 应用程序强类型页面。
+///</summary>
+public class AssetTickets : LS.NoViewStatePage {
+    
+    /// <summary>
+    ///DsTickets 字段。
+    ///</summary>
+    public global::System.Data.DataTable DsTickets;
+    
+    /// <summary>
+    ///Page_Load 方法。
+    ///</summary>
+    protected void Page_Load(object sender, System.EventArgs e) {
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Dashboards);
+        HttpContext context = HttpContext.Current;
+        // The team limit is applied only to viewers without the HelpDeskSeeAll right. Viewers with
+        // that right see tickets from every team.
+        bool use_lim = !(LS.User.Current().IsInRole(LS.Enums.Permission.HelpDeskSeeAll));
+        // Non-agents get "-5" as the agent id, so every SQL filter on @agentid still receives a
+        // value.
+        string id_firstinstance = !LS.User.Current().IsAgent() ? "-5" : LS.User.Current().AgentId.ToString();
+        string id_current = LS.User.Current().UserId.ToString();
+        // Passed by ref, so GetTeamLimitation may change it. The value 2 is what goes in.
+        int firstinstanceteamtype = 2;
+        // Lim[0] holds a SQL fragment that is appended to the WHERE clause. Lim[1] holds its
+        // parameter list, which gets more parameters added below.
+        object[] Lim = LS.WS.HelpdeskActions.GetTeamLimitation(ref firstinstanceteamtype, null);
+        // The list from Lim[1] is changed in place. The three parameters added here have to sit
+        // next to those the fragment already uses, so their names must not clash.
+        List<IDbDataParameter> parameters = ((List<IDbDataParameter>)(Lim[1]));
+        parameters.Add(LS.DB.NewDBParameter("@agentid", id_firstinstance));
+        parameters.Add(LS.DB.NewDBParameter("@userid", id_current));
+        // The asset id reaches the query only as the parameter @p1, never as spliced text.
+        parameters.Add(LS.DB.NewDBParameter("@p1", context.Request["AssetID"]));
+        // The fragment is appended straight after "@p1 ", so it must begin with its own AND or OR.
+        // The left join to htblticketteam can return a ticket once for each linked team.
+        this.DsTickets = LS.DB.ExecuteDataset((string.Concat(@"SELECT htblticket.ticketid, htblticket.subject, htblusers.name, htblusers.username AS hdusername, htblusers.userdomain AS hduserdomain, tblADusers.Username, tblADusers.Userdomain, htblticket.date,
+                                        htblticketstates.statename, htblticketstates.color, htbltickettypes.typename, htbltickettypes.icon, htbltickettypes.tickettypeid
+                                        FROM htblusers INNER JOIN htblticketasset INNER JOIN
+                                        htblticket ON htblticketasset.ticketid = htblticket.ticketid INNER JOIN
+                                        htblticketstates ON htblticketstates.ticketstateid = htblticket.ticketstateid INNER JOIN
+                                        htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid INNER JOIN
+                                        tblAssets ON htblticketasset.assetid = tblAssets.AssetID ON htblusers.userid = htblticket.fromuserid LEFT OUTER JOIN
+                                        tblADusers ON htblusers.username = tblADusers.Username AND htblusers.userdomain = tblADusers.Userdomain LEFT OUTER JOIN
+                                        htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE tblAssets.AssetID = @p1 ", (use_lim ? Lim[0].ToString() : ""))), true, parameters.ToArray());
+    }
+    
+    /// <summary>
+    ///Profile 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    /// <summary>
+    ///ApplicationInstance 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+}
+
+
+/// <summary>
+///uptime 的 ASP.NET 应用程序强类型页面。
+///</summary>
+public class uptime : LS.NoViewStatePage {
+    
+    /// <summary>
+    ///DsAsset 字段。
+    ///</summary>
+    public global::System.Data.DataTable DsAsset = new System.Data.DataTable();
+    
+    /// <summary>
+    ///Page_Load 方法。
+    ///</summary>
+    protected void Page_Load(object sender, System.EventArgs e) {
+        // Website access is checked before the role, and both checks come before the query runs.
+        LS.User.Current().CheckUserWebsiteAccess();
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.UserViewAssets);
+        // The DataTable holds one row for a known asset and no rows for an unknown one.
+        this.DsAsset = LS.DB.ExecuteDataset("SELECT Lastseen FROM tblAssets WHERE AssetID = @p1", true, LS.DB.NewDBParameter("@p1", Request["AssetID"]));
+    }
+    
+    /// <summary>
+    ///Profile 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    /// <summary>
+    ///ApplicationInstance 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    /// <summary>
+    /// The markup reads these public fields to scale the uptime chart. At 2 minutes per pixel, a
+    /// day takes 720 pixels.
+    /// </summary>
+    public int minutesPerPixel = 2;
+    
+    public int minutesPerPixelMonth = 2;
+    
+    public int heightCalendarrows = 23;
+
+    public int heightCalendarrowsMonth = 23;
+}
+
+
+/// <summary>
+///CustomAssetPage 的 ASP.NET 应用程序强类型页面。
+///</summary>
+public class CustomAssetPage : LS.NoViewStatePage {
+    
+    /// <summary>
+    ///Profile 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    /// <summary>
+    ///ApplicationInstance 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    /// <summary>
+    ///Page_Load 方法。
+    ///</summary>
+    protected void Page_Load(object sender, System.EventArgs e) {
+    }
+}
+
+
+/// <summary>
+///softcomp 的 ASP.NET 应用程序强类型页面。
+///</summary>
+public class softcomp : LS.NoViewStatePage {
+    
+    /// <summary>
+    ///DsSoftware 字段。
+    ///</summary>
+    public global::System.Data.DataTable DsSoftware = new System.Data.DataTable();
+    
+    /// <summary>
+    ///DsSerials 字段。
+    ///</summary>
+    public global::System.Data.DataTable DsSerials = new System.Data.DataTable();
+    
+    /// <summary>
+    ///DsAntivirus 字段。
+    ///</summary>
+    public global::System.Data.DataTable DsAntivirus = new System.Data.DataTable();
+    
+    /// <summary>
+    ///DsAntivirusSoftware 字段。
+    ///</summary>
+    public global::System.Data.DataTable DsAntivirusSoftware = new System.Data.DataTable();
+    
+    /// <summary>
+    ///DsFeatures 字段。
+    ///</summary>
+    public global::System.Data.DataTable DsFeatures = new System.Data.DataTable();
+    
+    /// <summary>
+    ///SqlServers 字段。
+    ///</summary>
+    public global::System.Collections.Generic.List<LS.Models.SQL_Server.SqlServer> SqlServers;
+    
+    /// <summary>
+    ///License 字段。
+    ///</summary>
+    public global::LS.License License;
+    
+    /// <summary>
+    ///InstalledUpdates 字段。
+    ///</summary>
+    public global::System.Collections.Generic.List<LS.Models.InstalledUpdate> InstalledUpdates = new System.Collections.Generic.List<LS.Models.InstalledUpdate>();
+    public string FeatureGatingQuerystring;
+    public LS.Enums.WindowsSoftwareFilterType SoftwareFilter;
+
+    /// <summary>
+    ///Profile 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    /// <summary>
+    ///ApplicationInstance 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    /// <summary>
+    ///Master 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    public new ASP.asset_master Master {
+        get {
+            return ((ASP.asset_master)(base.Master));
+        }
+    }
+
+    protected void Page_Load(object sender, System.EventArgs e) {
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.UserViewAssets);
+        // If the filter value is missing or invalid, TryParse sets SoftwareFilter to the enum's
+        // default value.
+        System.Enum.TryParse<LS.Enums.WindowsSoftwareFilterType>((string)Request["filter"], out this.SoftwareFilter);
+        // All tables and lists are passed by ref, so Load may replace the instances created by the
+        // field initializers.
+        LS.WS.Softcomp.Load(ref this.DsSoftware, ref this.DsSerials, ref this.DsAntivirus, ref this.DsAntivirusSoftware, ref this.DsFeatures, ref this.SqlServers, ref this.SoftwareFilter, ref this.InstalledUpdates);
+        
+        // The cached licence is stored in a field, but the query string below is built from
+        // Master.license.
+        this.License = (LS.License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
+        // The values are joined without URL encoding. Base64 of the UTF-8 bytes makes the result
+        // safe to carry as a single value. For example, "pid=1" becomes "cGlkPTE=".
+        var optJson = System.Text.Encoding.UTF8.GetBytes(
+            "pid=" + this.Master.license.OrderReference
+            + "&email=" + this.Master.license.Orderedby
+            + "&licensetype=" + this.Master.license.Edition.ToString()
+            );
+        FeatureGatingQuerystring = Convert.ToBase64String(optJson);
+    }
+}
+
+
+/// <summary>
+///hardware 的 ASP.NET 应用程序强类型页面。
+///</summary>
+public class hardware : LS.NoViewStatePage {
+    
+    /// <summary>
+    ///Profile 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    /// <summary>
+    ///ApplicationInstance 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    /// <summary>
+    ///Master 属性。
+    ///</summary>
+    /// <remarks>
+    ///自动生成的属性。
+    ///</remarks>
+    public new ASP.asset_master Master {
+        get {
+            return ((ASP.asset_master)(base.Master));
+        }
+    }
+
+    public HardwarePageSettings PageSettings { get; set; }
+    public string MainDet { get; set; }
+    public string SubDet { get; set; }
+
+    /// <summary>
+    ///Page_Load 方法。
+    ///</summary>
+    protected void Page_Load(object sender, System.EventArgs e) {
+        MainDet = Request["maindet"] ?? "";
+        SubDet = Request["subdet"] ?? "";
+        // Matching lowercases both sides with the invariant culture, so "CPU" and "cpu" pick the
+        // same entry. MainDet and SubDet are never null here because missing query values become
+        // an empty string.
+        HardwareSettings item = GetHardwareWindowsSettings().Find(x => x.MainDet.ToLowerInvariant() == MainDet.ToLowerInvariant());
+        // PageSettings stays null when no main entry matches, and also when the main entry has no
+        // matching SubDet, so the markup must handle a null PageSettings.
+        if (item != null)
+        {
+            PageSettings = item.SubDetSettings.Find(x => x.SubDet.ToLowerInvariant() == SubDet.ToLowerInvariant());
+        }
+    }
+
+    /// <summary>
+    /// Returns a new empty list on every call, so the lookup in Page_Load finds nothing and
+    /// PageSettings is left null.
+    /// </summary>
+    private List<HardwareSettings> GetHardwareWindowsSettings() {
+        List<HardwareSettings> hardwareSettings = new List<HardwareSettings>();
+        return hardwareSettings;
+    }
+
+    /// <summary>
+    /// To keep the formatting of the lines consistent, pass -1 if there are no other lines
+    /// </summary>
+    public string ExtraKeyboardLayout(string identifier, int rowCount)
+    {
+        // When the identifier gives no layout, the method returns an empty string and rowCount is
+        // not advanced.
+        KeyboardLayout keyboardLayout = keyboardLayoutController.GetKeyboardLayout(identifier);
+        StringBuilder stringBuilder = new StringBuilder();
+        if (keyboardLayout != null)
+        {
+            // encode is false because the value already holds link markup. The display name is
+            // encoded by hand, and the file name is placed in the href as it is.
+            stringBuilder.AppendLine(LongRowFull("Layout name", HttpUtility.HtmlEncode(keyboardLayout.DisplayName) + $"<a href=\"https://kbdlayout.info/{keyboardLayout.FileName}\" target=\"_blank\"><img src=\"{General.PathPrefix()}images/link.gif\" alt=\"link\" width=\"26\" height=\"12\"/></a>", rowCount, false));
+            // The count goes up after the first row so that the variant row takes the opposite
+            // stripe. For example, rowCount 4 gives "ne" to the name row and a plain variant row.
+            rowCount++;
+            // If Variant is null or empty, LongRowFull returns an empty string, yet AppendLine
+            // still writes a line break.
+            stringBuilder.AppendLine(LongRowFull("Layout variant", keyboardLayout.Variant, rowCount));
+        }
+        return stringBuilder.ToString();
+    }
+
+    private const string LongRowPreface = "<td align=\"right\" valign=\"top\" class=\"stippel\" width=\"24\" style=\"white-space: nowrap\">&nbsp;&nbsp;&nbsp;</td>";
+    /// <summary>
+    /// This string starts with a closing td tag before its own cell opens, so the row markup
+    /// depends on this exact text.
+    /// </summary>
+    private const string LongRowFiller = "</td><td valign=\"top\" class=\"stippel\" width=\"100%\">&nbsp;</td>";
+
+    private string LongRowHeader(string name) {
+        return "<td align=\"right\" valign=\"top\" class=\"stippel\" style=\"white-space: nowrap\"><b>" + System.Web.HttpUtility.HtmlEncode(name) + ":&nbsp;</b></td>";
+    }
+
+    private string LongRowData(string data, bool encode = true) {
+        return "<td valign=\"top\" class=\"stippel\" style=\"white-space: nowrap\">" + (encode ? System.Web.HttpUtility.HtmlEncode(data) : data) + "</td>";
+    }
+    
+    /// <summary>
+    /// Returns no row at all for null or empty data, so a caller that counts rows must not assume a
+    /// row was written.
+    /// </summary>
+    private string LongRowFull(string title, string data, int rowCount, bool encode = true)
+    {
+        if (string.IsNullOrEmpty(data))
+        {
+            return string.Empty;
+        }
+        // Each row has four cells: preface, header, data and filler. The filler cell takes width
+        // 100%, which pushes the other cells to the left.
+        return "<tr class=\"" + (rowCount % 2 == 0 ? "ne" : string.Empty) + "\">" + LongRowPreface + LongRowHeader(title) + LongRowData(data, encode) + LongRowFiller + "</tr>";
+    }
+
+    /// <summary>
+    /// Keys are decimal strings, not numbers, so a lookup must use the bus type code as text, for
+    /// example "17", and a code outside 0 to 17 finds no entry.
+    /// </summary>
+    public readonly Dictionary<string, string> BusTypes = new Dictionary<string, string>
+    {
+        {"0", "The bus type is unknown."},
+        {"1", "SCSI"},
+        {"2", "ATAPI"},
+        {"3", "ATA"},
+        {"4", "IEEE 1394"},
+        {"5", "SSA"},
+        {"6", "Fibre Channel"},
+        {"7", "USB"},
+        {"8", "RAID"},
+        {"9", "iSCSI"},
+        {"10", "Serial Attached SCSI (SAS)"},
+        {"11", "Serial ATA (SATA)"},
+        {"12", "Secure Digital (SD)"},
+        {"13", "Multimedia Card (MMC)"},
+        {"14", "This value is reserved for system use (Virtual)"},
+        {"15", "File-Backed Virtual"},
+        {"16", "Storage spaces"},
+        {"17", "NVMe"},
+    };
+
+    /// <summary>
+    /// One static instance is shared by every request to this page type.
+    /// </summary>
+    public static readonly KeyboardLayoutController keyboardLayoutController = new KeyboardLayoutController();
+}
+
+namespace __ASP {
+    using System;
+    using System.Collections.Generic;
+    using System.Web;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    
+    
+    /// <summary>
+    ///FastObjectFactory_app_web_x5y5f2ag 类。
+    ///</summary>
+    internal class FastObjectFactory_app_web_x5y5f2ag {
+        
+        private FastObjectFactory_app_web_x5y5f2ag() {
+        }
+        
+        private static object Create_ASP_softcomp_aspx() {
+            // When a WebObjectActivator is registered, the page comes from it and may be null if
+            // that provider cannot build the type. Otherwise the page is created directly.
+            System.IServiceProvider serviceProvider = System.Web.HttpRuntime.WebObjectActivator;
+            if ((serviceProvider != null)) {
+                return serviceProvider.GetService(typeof(global::ASP.softcomp_aspx));
+            }
+            else {
+                return new global::ASP.softcomp_aspx();
+            }
+        }
+        
+        private static object Create_ASP_hardwaremac_aspx() {
+            System.IServiceProvider serviceProvider = System.Web.HttpRuntime.WebObjectActivator;
+            if ((serviceProvider != null)) {
+                return serviceProvider.GetService(typeof(global::ASP.hardwaremac_aspx));
+            }
+            else {
+                return new global::ASP.hardwaremac_aspx();
+            }
+        }
+        
+        private static object Create_ASP_uptime_aspx() {
+            System.IServiceProvider serviceProvider = System.Web.HttpRuntime.WebObjectActivator;
+            if ((serviceProvider != null)) {
+                return serviceProvider.GetService(typeof(global::ASP.uptime_aspx));
+            }
+            else {
+                return new global::ASP.uptime_aspx();
+            }
+        }
+        
+        private static object Create_ASP_assettickets_aspx() {
+            System.IServiceProvider serviceProvider = System.Web.HttpRuntime.WebObjectActivator;
+            if ((serviceProvider != null)) {
+                return serviceProvider.GetService(typeof(global::ASP.assettickets_aspx));
+            }
+            else {
+                return new global::ASP.assettickets_aspx();
+            }
+        }
+        
+        private static object Create_ASP_configvmwareserver_aspx() {
+            System.IServiceProvider serviceProvider = System.Web.HttpRuntime.WebObjectActivator;
+            if ((serviceProvider != null)) {
+                return serviceProvider.GetService(typeof(global::ASP.configvmwareserver_aspx));
+            }
+            else {
+                return new global::ASP.configvmwareserver_aspx();
+            }
+        }
+        
+        private static object Create_ASP_customassetpage_aspx() {
+            System.IServiceProvider serviceProvider = System.Web.HttpRuntime.WebObjectActivator;
+            if ((serviceProvider != null)) {
+                return serviceProvider.GetService(typeof(global::ASP.customassetpage_aspx));
+            }
+            else {
+                return new global::ASP.customassetpage_aspx();
+            }
+        }
+        
+        private static object Create_ASP_hardware_aspx() {
+            System.IServiceProvider serviceProvider = System.Web.HttpRuntime.WebObjectActivator;
+            if ((serviceProvider != null)) {
+                return serviceProvider.GetService(typeof(global::ASP.hardware_aspx));
+            }
+            else {
+                return new global::ASP.hardware_aspx();
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace ASP {
+    
+    public partial class configuration_helpdeskemail_helpdeskemailactions_aspx : global::configuration_HelpdeskEmail_HelpdeskEmailActions, System.Web.IHttpHandler {
+        
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void FrameworkInitialize() {
+            base.FrameworkInitialize();
+            // Builds the control tree before file dependencies are registered.
+            __BuildControlTree(this);
+            base.AddWrappedFileDependencies(__fileDependencies);
+            // Turns off ASP.NET request validation for this page, so posted values that look like
+            // markup reach the handlers without being rejected.
+            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+        }
+        
+        [System.Diagnostics.DebuggerNonUserCode()]
+        public override int GetTypeHashCode() {
+            return 832747284;
+        }
+        
+        [System.Diagnostics.DebuggerNonUserCode()]
+        public override void ProcessRequest(System.Web.HttpContext context) {
+            base.ProcessRequest(context);
+        }
+    }
+}

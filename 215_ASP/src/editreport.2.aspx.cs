@@ -1,0 +1,6 @@
+using LS;
+
+public partial class editreport
+{
+    
+}

@@ -1,0 +1,6 @@
+namespace Miletra.Discovery.Common.License.Interfaces;
+
+public interface ICounter
+{
+    int Count();
+}

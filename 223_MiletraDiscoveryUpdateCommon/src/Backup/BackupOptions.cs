@@ -1,0 +1,6 @@
+namespace Miletra.Discovery.Update.Common.Backup;
+
+public class BackupOptions
+{
+    public string TargetDirectory { get; set; }
+}

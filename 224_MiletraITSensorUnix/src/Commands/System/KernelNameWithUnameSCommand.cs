@@ -1,0 +1,13 @@
+using Microsoft.Extensions.Logging;
+
+namespace Miletra.IT.Sensor.Unix.Commands.System;
+
+public class KernelNameWithUnameSCommand(ILogger<KernelNameWithUnameSCommand> logger, Interfaces.Validators.ICommonCommandsValidator commonCommandsValidator) : UnixCommand<string>(logger, commonCommandsValidator)
+{
+    public override string Command => "uname -s";
+
+    /// <summary>
+    /// Only trailing newlines are removed.
+    /// </summary>
+    public override string Parse(string commandOutput) => commandOutput.TrimEnd('\n');
+}

@@ -1,0 +1,46 @@
+using Miletra.IT.Sensor.Unix.Interfaces.Validators;
+using System;
+using System.Linq;
+using Microsoft.Extensions.Logging;
+
+namespace Miletra.IT.Sensor.Unix.Commands.Volumes;
+
+/// <summary>
+/// IT - Sensor.Unix - Command that gets the boolean value for if the volume is mounted (using HAL get-property).
+/// </summary>
+public class VolumeMountedWithHalGetPropertyCommand : UnixCommand<string>
+{
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="logger"></param>
+    /// <param name="commonCommandsValidator"></param>
+    public VolumeMountedWithHalGetPropertyCommand(ILogger<VolumeMountedWithHalGetPropertyCommand> logger, ICommonCommandsValidator commonCommandsValidator)
+        : base(logger, commonCommandsValidator)
+    {
+    }
+
+    /// <summary>
+    /// CommandBuilder
+    /// </summary>
+    /// <param name="parameters"></param>
+    /// <returns></returns>
+    public override string CommandBuilder(params string[] parameters)
+    {
+        // The first parameter is used as the HAL UDI and is concatenated unquoted; an empty array
+        // makes First() throw.
+        return "hal-get-property --udi " + parameters.First() + " --key volume.is_mounted 2";
+    }
+
+    /// <summary>
+    /// Parse
+    /// </summary>
+    /// <param name="commandOutput"></param>
+    /// <returns></returns>
+    public override string Parse(string commandOutput)
+    {
+        // Returned as raw text rather than converted to bool, so callers compare the string
+        // themselves.
+        return commandOutput.TrimEnd('\n');
+    }
+}

@@ -1,0 +1,44 @@
+using Miletra.IT.Sensor.Unix.Interfaces.Validators;
+using System;
+using System.Linq;
+using Microsoft.Extensions.Logging;
+
+namespace Miletra.IT.Sensor.Unix.Commands.Volumes;
+
+/// <summary>
+/// IT - Sensor.Unix - Command that gets the block device path for a given volume (using HAL get-property).
+/// </summary>
+public class VolumePathWithHalGetPropertyCommand : UnixCommand<string>
+{
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="logger"></param>
+    /// <param name="commonCommandsValidator"></param>
+    public VolumePathWithHalGetPropertyCommand(ILogger<VolumePathWithHalGetPropertyCommand> logger, ICommonCommandsValidator commonCommandsValidator)
+        : base(logger, commonCommandsValidator)
+    {
+    }
+    /// <summary>
+    /// CommandBuilder
+    /// </summary>
+    /// <param name="parameters"></param>
+    /// <returns></returns>
+    public override string CommandBuilder(params string[] parameters)
+    {
+        // The first parameter is used as the HAL UDI and is concatenated unquoted; an empty array
+        // makes First() throw.
+        return "hal-get-property --udi " + parameters.First() + " --key block.device 2";
+    }
+
+    /// <summary>
+    /// Parse
+    /// </summary>
+    /// <param name="commandOutput"></param>
+    /// <returns></returns>
+    public override string Parse(string commandOutput)
+    {
+        // Only trailing newlines are removed, leaving the device path as printed.
+        return commandOutput.TrimEnd('\n');
+    }
+}

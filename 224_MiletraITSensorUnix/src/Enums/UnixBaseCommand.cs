@@ -1,0 +1,16 @@
+namespace Miletra.IT.Sensor.Unix.Enums;
+
+/// <summary>
+/// Identifies which tool's output a section in a combined command result belongs to.
+/// </summary>
+public enum UnixBaseCommand
+{
+    DmiDecode,
+    Smbios,
+    Lshw,
+    Hwinfo,
+    Lspci,
+    Lvs,
+    Pvs,
+    Vgs
+}
