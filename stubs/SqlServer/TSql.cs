@@ -1,0 +1,86 @@
+// Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
+// db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
+// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), EXEC proc) and leaves string literals alone.
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Miletra.SqlServer
+{
+    public static class TSql
+    {
+        private static readonly Regex Top = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(\(\s*(?<n>[^)]+?)\s*\)|(?<n>\d+|@\w+))\s", RegexOptions.IgnoreCase);
+        private static readonly Regex NoLock = new Regex(@"\s*\bWITH\s*\(\s*NOLOCK\s*\)|\s*\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex GetDate = new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex GetUtcDate = new Regex(@"\bGETUTCDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        /// <summary>Returns the statement in MariaDB's dialect.</summary>
+        public static string ToMariaDb(string sql)
+        {
+            if (string.IsNullOrEmpty(sql)) return sql;
+            var exec = Exec.Match(sql);
+            if (exec.Success && !sql.TrimStart().StartsWith("EXEC('", System.StringComparison.OrdinalIgnoreCase))
+                return "CALL " + exec.Groups["proc"].Value.Trim('[', ']') + "(" + exec.Groups["args"].Value + ")";
+            var masked = Mask(sql, out var literals);
+            masked = NoLock.Replace(masked, "");
+            masked = IsNull.Replace(masked, "IFNULL(");
+            masked = GetDate.Replace(masked, "NOW()");
+            masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");
+            masked = MoveTop(masked);
+            return Unmask(masked, literals);
+        }
+
+        // SELECT TOP n ... becomes SELECT ... LIMIT n, the LIMIT placed where that SELECT ends: at the closing
+        // parenthesis of its subquery, a UNION, a semicolon or the end of the text.
+        private static string MoveTop(string sql)
+        {
+            Match m;
+            while ((m = Top.Match(sql)).Success)
+            {
+                var n = m.Groups["n"].Value;
+                var head = "SELECT" + m.Groups[1].Value + " ";
+                var rest = sql.Substring(m.Index + m.Length);
+                var end = EndOfSelect(rest);
+                sql = sql.Substring(0, m.Index) + head + rest.Substring(0, end).TrimEnd() + " LIMIT " + n + (end < rest.Length ? " " : "") + rest.Substring(end);
+            }
+            return sql;
+        }
+
+        private static int EndOfSelect(string s)
+        {
+            int depth = 0;
+            for (int i = 0; i < s.Length; i++)
+            {
+                char c = s[i];
+                if (c == '(') depth++;
+                else if (c == ')') { if (depth == 0) return i; depth--; }
+                else if (c == ';' && depth == 0) return i;
+                else if (depth == 0 && (i == 0 || !char.IsLetterOrDigit(s[i - 1])) &&
+                         string.Compare(s, i, "UNION", 0, 5, System.StringComparison.OrdinalIgnoreCase) == 0 &&
+                         (i + 5 == s.Length || !char.IsLetterOrDigit(s[i + 5]))) return i;
+            }
+            return s.Length;
+        }
+
+        // String literals are swapped for placeholders so that no rewrite touches them.
+        private static string Mask(string sql, out System.Collections.Generic.List<string> literals)
+        {
+            literals = new System.Collections.Generic.List<string>();
+            var sb = new StringBuilder(sql.Length);
+            for (int i = 0; i < sql.Length; i++)
+            {
+                if (sql[i] != '\'') { sb.Append(sql[i]); continue; }
+                int j = i + 1;
+                while (j < sql.Length && !(sql[j] == '\'' && (j + 1 >= sql.Length || sql[j + 1] != '\''))) j += sql[j] == '\'' ? 2 : 1;
+                literals.Add(sql.Substring(i, System.Math.Min(j, sql.Length - 1) - i + 1));
+                sb.Append('\u0001').Append(literals.Count - 1).Append('\u0002');
+                i = j;
+            }
+            return sb.ToString();
+        }
+
+        private static string Unmask(string sql, System.Collections.Generic.List<string> literals) =>
+            literals.Count == 0 ? sql : Regex.Replace(sql, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
+    }
+}
