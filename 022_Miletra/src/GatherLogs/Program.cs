@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using ScanType = Miletra.GatherLogs.Enums.ScanItem;
 
 namespace GatherLogs {
     internal static class Program {

@@ -152,7 +152,7 @@ namespace Miletra.GatherLogs.BL
         {
             var file = Path.Combine(_destination, "Miletra Logs " + Environment.MachineName + " - " + Utils.GetFormattedDate() + ".zip");
 
-            var destination = Path.Combine(_destination, file);
+            var destination = Path.GetFullPath(file);
             Printer.Info("Generating Miletra Log File: " + destination);
 
             ZipStreamMethods.SaveToZipFile(destination, _filesDictionary, _dbDictionary, Log.GetLogFileLocation(), _tempLogFiles);
@@ -179,6 +179,7 @@ namespace Miletra.GatherLogs.BL
         private bool FetchLogFile(string path, string folder, bool isAutoUpdateFile)
         {
             var isPatched = false;
+            path = path.Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(path))
             {
                 Printer.Warning(path + " could not be found, skipping.");
@@ -346,7 +347,7 @@ namespace Miletra.GatherLogs.BL
 
         private bool FetchAutoUpdateNewFile()
         {
-            var updateAgentBinFolder = new DirectoryInfo(Path.Combine(_installLocation, @"Tools\UpdateAgent\bin"));
+            var updateAgentBinFolder = new DirectoryInfo(Path.Combine(_installLocation, @"Tools\UpdateAgent\bin".Replace('\\', Path.DirectorySeparatorChar)));
             var newerExe = GetSingleFile(updateAgentBinFolder.GetFiles(@"new UpdateAgent.exe"));
 
             if (newerExe != null)
@@ -360,7 +361,7 @@ namespace Miletra.GatherLogs.BL
 
         private bool FetchAutoUpdateRevertFile()
         {
-            var updateAgentBinFolder = new DirectoryInfo(Path.Combine(_installLocation, @"Tools\UpdateAgent\bin"));
+            var updateAgentBinFolder = new DirectoryInfo(Path.Combine(_installLocation, @"Tools\UpdateAgent\bin".Replace('\\', Path.DirectorySeparatorChar)));
             var revertExe = GetSingleFile(updateAgentBinFolder.GetFiles(@"Revert - new UpdateAgent*.exe"));
 
             if (revertExe != null)

@@ -2,7 +2,7 @@
 
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using Miletra.SqlServer;
 using System.Linq;
 
 using Miletra.GatherLogs.Util;
@@ -131,12 +131,13 @@ namespace Miletra.GatherLogs.DL
 
         private DataTable ExecuteQuery(string query, int rowsToFill)
         {
-            using (var connection = new SqlConnection(_connectionString))
+            using (var connection = SqlServerDb.CreateConnection(_connectionString))
             {
-                using (var adapter = new SqlDataAdapter())
+                using (var adapter = SqlServerDb.Factory.CreateDataAdapter())
                 {
                     var dataSet = new DataTable();
-                    adapter.SelectCommand = new SqlCommand(query, connection);
+                    adapter.SelectCommand = connection.CreateCommand();
+                    adapter.SelectCommand.CommandText = TSql.ToMariaDb(query);
 
                     if (rowsToFill > 0)
                     {

@@ -10,6 +10,7 @@ namespace Miletra.GatherLogs.Enums
         /// Zero means nothing is selected.
         /// </summary>
         None = 0,
+        NotSet = None,
         ServiceErrorLog = 1 << 0,
         WebsiteErrorLog = 1 << 1,
         SyncErrorLog = 1 << 2,
@@ -21,6 +22,7 @@ namespace Miletra.GatherLogs.Enums
         ConfigurationInformation = 1 << 8,
         LsAgentLogs = 1 << 9,
         TestToolsLog = 1 << 10,
-        AutoUpdate = 1 << 11
+        AutoUpdate = 1 << 11,
+        Everything = (1 << 12) - 1
     }
 }
