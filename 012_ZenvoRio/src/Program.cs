@@ -28,7 +28,9 @@ namespace ZenvoRio
                 // ExtractPort removes "*:" and then every colon, so "*:8080:" gives 8080. A value
                 // with an address or host name fails to parse and gives null.
                 int? port = ExtractPort(node.GetAttribute("bindingInformation"));
-                Process.Start(new ProcessStartInfo($"http://localhost:{port}") { CreateNoWindow = true });
+                // Mono (6.8) looks up xdg-open for a shell-executed URL but never runs it, so on Unix the URL goes to xdg-open itself.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", $"http://localhost:{port}");
+                else Process.Start(new ProcessStartInfo($"http://localhost:{port}") { CreateNoWindow = true });
             }
             catch (Exception)
             {

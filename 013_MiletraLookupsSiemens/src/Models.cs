@@ -353,7 +353,7 @@ public static class Models
         { "7MC5112-2LA", "6FX2 070-4AA21" },
     }.ToFrozenDictionary();
 
-    private static readonly int[] PartNumberLengths = [18, 10, 9, 7, 5];
+    private static readonly int[] PartNumberLengths = [18, 13, 11, 10, 9, 7, 5];
 
     /// <summary>
     /// Gets the model from a part number.

@@ -148,7 +148,7 @@ public class MacAddressBlackListFilter : IMacAddressBlackListFilter
         {
             return true;
         }
-        if (mac.StartsWith("0050F2", StringComparison.OrdinalIgnoreCase))
+        if (mac.StartsWith("00:50:F2", StringComparison.OrdinalIgnoreCase))
         {
             // In the form "aa:bb:cc:dd:ee:ff", characters 9 and 10 are the fourth octet, "dd".
             // That octet is parsed as hex and compared with the number 144.
