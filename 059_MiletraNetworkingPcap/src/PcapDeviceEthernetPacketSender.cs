@@ -185,7 +185,7 @@ public class PcapDeviceEthernetPacketSender : IEthernetPacketSender, IDisposable
                             // Cancelling during the delay throws and ends the loop below.
                             await Task.Delay(_readTimeoutMilliseconds, cancellationToken).ConfigureAwait(false);
                             break;
-                        case GetPacketStatus.NoMorePackets:
+                        case GetPacketStatus.NoRemainingPackets:
                         case GetPacketStatus.Error:
                             // The loop ends without an exception on end-of-capture or a device
                             // error; callers cannot tell this from cancellation.
@@ -287,7 +287,7 @@ public class PcapDeviceEthernetPacketSender : IEthernetPacketSender, IDisposable
                         case GetPacketStatus.ReadTimeout:
                             await Task.Delay(_readTimeoutMilliseconds, cancellationToken).ConfigureAwait(false);
                             break;
-                        case GetPacketStatus.NoMorePackets:
+                        case GetPacketStatus.NoRemainingPackets:
                         case GetPacketStatus.Error:
                             return new EthernetPacketReceiveResult(false, ReadOnlyMemory<byte>.Empty);
                         default:

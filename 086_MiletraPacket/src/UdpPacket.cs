@@ -11,7 +11,7 @@ namespace Miletra.Packet
     /// This struct holds no heap references - it wraps a span over the packet bytes and
     /// reads fields directly from that data. Create one directly from <see cref="PacketBytes"/>.
     /// </remarks>
-    public readonly ref struct UdpPacket
+    public readonly ref partial struct UdpPacket
     {
         /// <summary>The emtbedded packet bytes.</summary>
         private readonly PacketBytes bytes;

@@ -25,5 +25,10 @@ public enum EthernetProtocolType : ushort
     ETH_P_PPP_DISC = 0x8863, // PPPoE Discovery
     ETH_P_QINQ1 = 0x9100, // QinQ - First VLAN tag
     ETH_P_QINQ2 = 0x9200, // QinQ - Second VLAN tag
-    ETH_P_QINQ3 = 0x9300 // QinQ - Third VLAN tag
+    ETH_P_QINQ3 = 0x9300, // QinQ - Third VLAN tag
+    // names the callers (101 109 111 147) use
+    Ip = ETH_P_IP,
+    IPv4 = ETH_P_IP,
+    Arp = ETH_P_ARP,
+    IPv6 = ETH_P_IPV6
 }

@@ -16,7 +16,7 @@ public sealed class TcpClientBuilder : ITcpClientBuilder, IClientBuilder
 
     private IPAddress? _localIp;
     private ushort _localPort;
-    private readonly AddressFamily _family;
+    private readonly AddressFamily _family = AddressFamily.Unknown;
     private string? _networkNamespace;
 
     private int? _receiveBufferSize;

@@ -78,7 +78,7 @@ public class TcpListenerBuilder
         // already exists but before the adapter starts it.
         _socketBuilder?.ConfigureSocket(socketToUse.Server);
 
-        return new TcpListenerAdapter(socketToUse);
+        return new TcpListenerWrapper(socketToUse);
     }
 
     private TcpListener CreateSocket()

@@ -20,19 +20,19 @@ internal sealed class TcpListenerWrapper : ITcpListener
     public bool ExclusiveAddressUse => _tcpListener.ExclusiveAddressUse;
     public EndPoint? LocalEndpoint => _tcpListener.LocalEndpoint;
     /// <summary>
-    /// Each read creates a new SocketWrapper around the same listening socket.
+    /// Each read creates a new SocketAdapter around the same listening socket.
     /// </summary>
-    public ISocket Server => new SocketWrapper(_tcpListener.Server);
+    public ISocket Server => new SocketAdapter(_tcpListener.Server);
 
     public async ValueTask<ISocket> AcceptSocketAsync(CancellationToken cancellationToken)
     {
-        return new SocketWrapper(await _tcpListener.AcceptSocketAsync(cancellationToken));
+        return new SocketAdapter(await _tcpListener.AcceptSocketAsync(cancellationToken));
     }
 
     public async ValueTask<ITcpClient> AcceptTcpClientAsync(CancellationToken cancellationToken)
     {
         // The accepted client is wrapped, and the caller becomes responsible for disposing it.
-        return new TcpClientWrapper(await _tcpListener.AcceptTcpClientAsync(cancellationToken));
+        return new TcpClientAdapter(await _tcpListener.AcceptTcpClientAsync(cancellationToken));
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ public sealed class UdpClientBuilder : IUdpClientBuilder, IClientBuilder
     /// Not readonly because ValidateAddressFamilyCompatibility adopts the family of the first
     /// address given when it is still Unknown.
     /// </summary>
-    private AddressFamily _family;
+    private AddressFamily _family = AddressFamily.Unknown;
     private IPAddress? _localIp;
     private ushort _localPort;
     private readonly ushort? _remotePort;

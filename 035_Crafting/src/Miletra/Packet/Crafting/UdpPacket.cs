@@ -7,7 +7,7 @@ namespace Miletra.Packet.Crafting;
 /// <summary>
 /// UDP header over a shared byte segment; setters write through and clear the cached serialization.
 /// </summary>
-public sealed class UdpPacket : Packet
+public sealed partial class UdpPacket : Packet
 {
     private byte[]? payloadSlice;
 

@@ -3,7 +3,7 @@ namespace Miletra.Networking.RawSocket.BPF
     /// <summary>
     /// A BPF instruction.
     /// </summary>
-    public struct BpfInstruction
+    public partial struct BpfInstruction
     {
         /// <summary>
         /// The instruction opcode.

@@ -185,5 +185,13 @@ namespace Miletra.Networking.RawSocket.BPF
         /// Jump if bit set.
         /// </summary>
         BPF_JSET = 0x40,
+
+        // The other spellings callers use (101: class/size/mode/op names; 109: whole-instruction names).
+        LD = BPF_LD, W = BPF_W, B = BPF_B, ABS = BPF_ABS, K = BPF_K,
+        JMP = BPF_JMP, JEQ = BPF_JEQ, RET = BPF_RET,
+        LDHa = BPF_LD | BPF_H | BPF_ABS,
+        LDBa = BPF_LD | BPF_B | BPF_ABS,
+        Jeq = BPF_JMP | BPF_JEQ | BPF_K,
+        Ret = BPF_RET | BPF_K,
     }
 }
