@@ -4,7 +4,6 @@ using Miletra.OnPremise.AutoUpdate.BL.Rollback;
 using Miletra.OnPremise.AutoUpdate.BL.Update;
 using Miletra.OnPremise.AutoUpdate.Configuration.Options;
 using Miletra.OnPremise.AutoUpdate.Domain;
-using Miletra.OnPremise.AutoUpdate.Domain.SqlDatabaseBackup;
 using Miletra.OnPremise.AutoUpdate.IBL;
 using Miletra.OnPremise.AutoUpdate.IBL.Backup;
 using Miletra.OnPremise.AutoUpdate.IBL.Update;

@@ -193,7 +193,7 @@ public class CheckDiskSpaceForUpdate : ICheckDiskSpaceForUpdate
 
         if (databaseDemand.GrowthRequiredInMb > 0)
         {
-            DatabaseSpaceCalculationResult growth = DatabaseSpaceCalculator.Assess(fileSpaces, databaseDemand.GrowthRequiredInMb);
+            DatabaseSpaceAssessment growth = DatabaseSpaceCalculator.Assess(fileSpaces, databaseDemand.GrowthRequiredInMb);
             // Volumes with no extra need are skipped so they do not appear as requirements at all.
             foreach (var volumeRequirement in growth.VolumeRequirements.Where(volumeRequirement => volumeRequirement.SpaceRequiredInMb != 0))
             {

@@ -47,7 +47,7 @@ public class FleetUpdateGate : IFleetUpdateGate
             cancellationToken);
         if (updatingInstalls.Count > 0)
         {
-            return new PrimaryGate(IsAllowed: false, [], notInstalled, IsUpdating: true);
+            return new PrimaryGate(IsOpen: false, [], notInstalled, Installing: true);
         }
 
         // Zero or one distinct version, e.g. all secondaries on 5.2, opens the gate even when they
@@ -59,7 +59,7 @@ public class FleetUpdateGate : IFleetUpdateGate
 
         if (primary is null)
         {
-            return new PrimaryGate(IsAllowed: false, [], notInstalled, IsUpdating: false);
+            return new PrimaryGate(IsOpen: false, [], notInstalled, Installing: false);
         }
 
         // Reports which lagging secondaries already failed installing the primary's version.
@@ -68,7 +68,7 @@ public class FleetUpdateGate : IFleetUpdateGate
             primary.Version,
             cancellationToken);
 
-        return new PrimaryGate(IsAllowed: false, failedInstallServers.ToList(), notInstalled, IsUpdating: false);
+        return new PrimaryGate(IsOpen: false, failedInstallServers.ToList(), notInstalled, Installing: false);
     }
 
     /// <summary>

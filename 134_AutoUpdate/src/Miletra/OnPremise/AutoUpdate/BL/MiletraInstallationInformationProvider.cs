@@ -180,7 +180,7 @@ public class MiletraInstallationInformationProvider : IMiletraInstallationInform
         }
 
         ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap { ExeConfigFilename = configLocation };
-        Configuration configuration = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
+        System.Configuration.Configuration configuration = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
 
         string? connectionString = configuration.ConnectionStrings.ConnectionStrings["miletra"]?.ConnectionString;
 

@@ -21,7 +21,7 @@ internal class UpdateProxySettingsProvider(
     public async Task<ProxySettings> GetProxySettings()
     {
         logger.LogDebug("Getting proxy settings");
-        var asServer = await asServerRepository.GetAsServerAsync(Environment.MachineName.ToLowerInvariant());
+        var asServer = await asServerRepository.GetAsServerAsync(Environment.MachineName.ToLowerInvariant(), CancellationToken.None);
 
         // Missing row, proxy disabled, empty name or no port all give empty settings with port 0.
         if (asServer is not { EnableProxy: true } ||

@@ -35,7 +35,6 @@ using Miletra.OnPremise.AutoUpdate.Service;
 using Miletra.OnPremise.AutoUpdate.Shared.Backup;
 using Miletra.OnPremise.AutoUpdate.Shared.FileHandling;
 using Miletra.OnPremise.AutoUpdate.Shared.FileVerification;
-using Miletra.OnPremise.AutoUpdate.Shared.Identity;
 using Miletra.OnPremise.AutoUpdate.Shared.ServiceControl;
 using Miletra.OnPremise.AutoUpdate.Shared.ServiceControl.Windows;
 using Miletra.OnPremise.AutoUpdate.Utilities.License.LicenseFactories;
@@ -43,6 +42,7 @@ using Miletra.Web.Proxy.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Options;
 using Miletra.OnPremise.AutoUpdate.Shared.ServiceControl.IIS;
@@ -106,12 +106,16 @@ public static class Configuration
             services.AddSingleton<INetworkDiscoveryMigrationPrerequisitesRepository, NetworkDiscoveryMigrationPrerequisitesRepository>();
             services.AddSingleton<ICloudMessageRepository, CloudMessageRepository>();
 
-            // Repeats the platform attribute as a runtime guard. On any other OS these providers
-            // are not registered, and anything that needs them fails at resolution.
+            // Repeats the platform attribute as a runtime guard.
             if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
             {
                 services.AddTransient<IServiceControllerProvider, WindowsServiceControllerProvider>();
                 services.AddTransient<IIisServiceControllerProvider, IisServiceControllerProvider>();
+            }
+            else
+            {
+                // Stand-ins for the Windows facilities (stubs/AutoUpdateWindows).
+                Miletra.Stubs.AutoUpdateWindows.Registration.AddWindowsStandIns(services);
             }
 
             services.AddSingleton<ISelfUpdateUpdater, SelfUpdateUpdater>();
@@ -131,10 +135,10 @@ public static class Configuration
             services.AddSingleton<IUrlChecker, UrlChecker>();
             services.AddSingleton<IGrpcChannelFactory, GrpcChannelFactory>();
 
-            services.AddSingleton<IVolumeIdentityResolver, VolumeIdentityResolver>();
+            services.TryAddSingleton<IVolumeIdentityResolver, VolumeIdentityResolver>();
 
             services.AddSingleton<ICheckDiskSpaceForUpdate, CheckDiskSpaceForUpdate>();
-            services.AddSingleton<IFileLockHandler, FileLockHandler>();
+            services.TryAddSingleton<IFileLockHandler, FileLockHandler>();
 
             // SetDefaultIfEmpty runs after binding, so a value set in configuration always wins.
             // The defaults are only used when the section leaves the field empty, and they are

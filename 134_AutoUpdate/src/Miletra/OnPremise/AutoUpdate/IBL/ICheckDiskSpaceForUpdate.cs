@@ -9,7 +9,7 @@ public interface ICheckDiskSpaceForUpdate
     /// drives has the same type that CreateInsufficientDiskSpaceMessage takes.
     /// </summary>
     public bool HasEnoughFreeDiskSpace(MiletraInstallation miletraInstallation, AutoUpdateVersion autoUpdateVersion, DatabaseDiskSpaceDemand databaseDemand, out IReadOnlyCollection<DiskSpaceRequired.Drive> drives);
-    (string message, int diskSpace) GetDriveFreeSpaceInMbForPath(string path);
+    (string DriveName, int FreeSpaceInMb) GetDriveFreeSpaceInMbForPath(string path);
     /// <summary>
     /// Returns a ulong with no unit in its name, while free space comes back as an int in MB; match
     /// units before comparing.

@@ -65,14 +65,11 @@ public class AutoUpdateContext(DbContextOptions<AutoUpdateContext> options, IMem
         // must already name one.
         if (!string.IsNullOrEmpty(text))
         {
-            optionsBuilder.UseSqlServer(
-                text,
-                delegate (Microsoft.EntityFrameworkCore.Infrastructure.SqlServerDbContextOptionsBuilder a)
-                {
-                    // Compatibility level 120 makes EF Core avoid newer SQL syntax, such as
-                    // OPENJSON for Contains over a list, on older servers.
-                    a.UseCompatibilityLevel(120);
-                }
+            // The product database is MariaDB here (SQL Server stand-in, see stubs/SqlServer).
+            optionsBuilder.UseMySql(
+                Miletra.SqlServer.SqlServerDb.ToMariaDb(text),
+                new MariaDbServerVersion(new Version(10, 11)),
+                a => a.SchemaBehavior(Pomelo.EntityFrameworkCore.MySql.Infrastructure.MySqlSchemaBehavior.Ignore)
             );
         }
     }

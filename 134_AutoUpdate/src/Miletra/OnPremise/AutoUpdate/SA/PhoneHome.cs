@@ -10,6 +10,8 @@ using Miletra.OnPremise.AutoUpdate.ISA;
 using Miletra.OnPremise.AutoUpdate.Utilities;
 using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Options;
+using Miletra.OnPremise.AutoUpdate.Configuration.Options;
 
 namespace Miletra.OnPremise.AutoUpdate.SA;
 
@@ -26,16 +28,16 @@ public class PhoneHome : IPhoneHome
 
     public PhoneHome(IDatabaseMethods databaseMethods,
         ILogger<PhoneHome> logger,
-        HttpClient httpClient, IRegistryMethods registryMethods)
+        HttpClient httpClient, IRegistryMethods registryMethods, IOptionsMonitor<AppSettings> appSettings)
     {
+        _baseURLPhone = appSettings.CurrentValue.PhoneHomeUrl.SetValidProtocolToUrl(true);
         _databaseMethods = databaseMethods;
         _logger = logger;
         _httpClient = httpClient;
         _rm = registryMethods;
     }
 
-    private static readonly string _baseURLPhone =
-        "www.phonehome.example/installation.aspx".SetValidProtocolToUrl(true);
+    private readonly string _baseURLPhone;
 
     /// <summary>
     /// Sends a phone home request. This method will not throw errors.

@@ -6,7 +6,7 @@ using Miletra.OnPremise.AutoUpdate.ISA;
 using Miletra.OnPremise.AutoUpdate.Utilities;
 using Miletra.OnPremise.AutoUpdate.Utilities.Exceptions;
 using Miletra.Health.GRPC;
-using Miletra.Health.GRPC.Health;
+using static Miletra.Health.GRPC.Health;
 using Miletra.Web.Proxy.Interfaces;
 using Grpc.Core;
 using Microsoft.Extensions.Logging;

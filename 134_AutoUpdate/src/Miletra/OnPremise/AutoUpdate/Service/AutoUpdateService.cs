@@ -5,7 +5,6 @@ using FluentResults;
 
 using Miletra.OnPremise.AutoUpdate.BL;
 using Miletra.OnPremise.AutoUpdate.Domain;
-using Miletra.OnPremise.AutoUpdate.Domain.Extensions;
 using Miletra.OnPremise.AutoUpdate.Enum;
 using Miletra.OnPremise.AutoUpdate.IBL;
 using Miletra.OnPremise.AutoUpdate.IBL.Helper;

@@ -371,12 +371,12 @@ public class CheckForNewVersion : ICheckForNewVersion
             VersionSortable = sortableVersion,
             Description = string.Empty,
             IsManualInstallationRequired = false,
+            DownloadUrl = metadata?.InstallerUrl ?? string.Empty,
+            FileName = metadata?.FileName ?? string.Empty,
         };
         newVersion.Hash = version.Sha256 ?? string.Empty;
-        newVersion.DownloadUrl = metadata?.InstallerUrl ?? string.Empty;
         newVersion.FileSizeInBytes = version.SizeInBytes;
         newVersion.SpaceRequiredInMb = CalculateSpaceRequiredInMb(version);
-        newVersion.FileName = metadata?.FileName ?? string.Empty;
         newVersion.SchemaVersion = metadata?.SchemaVersion ?? string.Empty;
         newVersion.Subcomponents = metadata?.SubComponents?
                                                      .Select(o => new AutoUpdateSubcomponent

@@ -1,5 +1,5 @@
 using FluentResults;
-using Miletra.OnPremise.AutoUpdate.BL.DiskSpaceRequired;
+using Miletra.OnPremise.AutoUpdate.BL;
 using Miletra.OnPremise.AutoUpdate.Domain;
 using Miletra.OnPremise.AutoUpdate.FileHandling;
 using Miletra.OnPremise.AutoUpdate.IBL;

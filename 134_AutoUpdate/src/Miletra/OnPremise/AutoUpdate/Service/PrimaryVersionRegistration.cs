@@ -64,9 +64,9 @@ namespace Miletra.OnPremise.AutoUpdate.Service
             SqlConnectionStringBuilder connection,
             CancellationToken cancellationToken)
         {
-            foreach (var install in installations.MiletraInstalls)
+            foreach (var install in installations.Installs)
             {
-                if (!gate.IsPrimary(install))
+                if (install != installations.GetPrimary())
                     continue;
 
                 // Recording comes before clearing, and both run on every pass for each primary

@@ -17,7 +17,7 @@ namespace Miletra.OnPremise.AutoUpdate.Utilities
             return string.Equals(a, b, StringComparison.InvariantCultureIgnoreCase);
         }
 
-        public static string SetValidProtocolToUrl(string url, bool useHttp = true)
+        public static string SetValidProtocolToUrl(this string url, bool useHttp = true)
         {
             if (string.IsNullOrWhiteSpace(url))
             {
@@ -76,7 +76,7 @@ namespace Miletra.OnPremise.AutoUpdate.Utilities
         /// Only numeric input at or above zero gets a "+" prefix, for example 5 gives "+5" and 0
         /// gives "+0". Non-numeric input is returned as it is.
         /// </summary>
-        public static string AddSignToInputValue(object input)
+        public static string AddSignToInputValue(this object input)
         {
             if (!double.TryParse(input.ToString(), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out double doubleInput))
                 return input.ToString();

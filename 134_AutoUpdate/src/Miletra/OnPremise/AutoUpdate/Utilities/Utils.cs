@@ -8,7 +8,7 @@ namespace Miletra.OnPremise.AutoUpdate.Utilities
         /// Returns default for null, DBNull, or a failed cast. The cast is a direct unbox, so for
         /// example a boxed long does not turn into an int.
         /// </summary>
-        public static T? FixDbNull<T>(object? o)
+        public static T? FixDbNull<T>(this object? o)
         {
             try
             {

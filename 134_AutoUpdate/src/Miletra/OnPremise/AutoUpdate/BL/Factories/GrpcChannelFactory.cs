@@ -17,7 +17,7 @@ public sealed partial class GrpcChannelFactory(ILogger<GrpcChannelFactory> logge
     private GrpcChannel? _channel;
     private readonly CancellationTokenSource _cts = new();
     private Task? _channelMonitoringTask;
-    private Health.HealthClient? _healthCheckClient;
+    private global::Miletra.Health.GRPC.Health.HealthClient? _healthCheckClient;
 
     public GrpcChannel GetChannel(string url, ProxySettings? proxySettings, bool skipCertificates = false)
     {

@@ -13,6 +13,8 @@ public class AppSettings
     public string CloudEnvironment { get; set; } = "production";
 
     public string? GlobalSitesUrl { get; set; }
+
+    public string PhoneHomeUrl { get; set; } = "www.phonehome.example/installation.aspx";
     
     /// <summary>
     /// Minimum gap, in hours, before the same failure is treated as a new one; no clamp is applied

@@ -8,4 +8,6 @@ public class VersionApiConfiguration(string endpointUrl, string channel, string 
     public string EndpointUrl { get; } = endpointUrl;
     public string Channel { get; } = channel;
     public string ItChannel { get; } = itChannel;
+    public string InstanceId { get; init; } = string.Empty;
+    public int Iteration { get; init; }
 }

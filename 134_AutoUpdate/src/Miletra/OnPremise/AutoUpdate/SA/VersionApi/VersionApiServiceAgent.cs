@@ -80,7 +80,7 @@ public class VersionApiServiceAgent : IVersionApiServiceAgent
         // spaces changes the query. A null channel is sent as an empty "channel=" value.
         var endpoint = $"latest?channel={channel}&instanceId={config.InstanceId}&iteration={config.Iteration}&version={version}";
 
-        var response = await _httpClient.GetAsync($"{config.BaseUrl}/v1/{product}/{endpoint}", cancellationToken);
+        var response = await _httpClient.GetAsync($"{config.EndpointUrl}/v1/{product}/{endpoint}", cancellationToken);
 
         // A non-success status fails without reading the body, and the status code is not logged.
         if (!response.IsSuccessStatusCode)
@@ -91,6 +91,9 @@ public class VersionApiServiceAgent : IVersionApiServiceAgent
 
         using var responseContentStream = await response.Content.ReadAsStreamAsync(cancellationToken);
         var content = JsonToObject<VersionApiVersion>(responseContentStream);
+        // The metadata comes as a JSON string; its form depends on the product.
+        if (content is { Metadata: { Length: > 0 } metadata })
+            content.MetadataDeserialized = product == "it" ? JsonToObject<VersionApiItMetadata>(metadata) : JsonToObject<VersionApiOnPremisesMetadata>(metadata);
 
         // A null result covers both a body that failed to parse and a body that was the JSON
         // literal null. Both come back as the same failure.

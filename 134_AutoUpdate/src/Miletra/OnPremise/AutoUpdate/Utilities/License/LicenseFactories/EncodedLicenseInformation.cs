@@ -26,7 +26,7 @@ namespace Miletra.OnPremise.AutoUpdate.Utilities.License.LicenseFactories
             _encryptedKey = encryptedKey;
 
             IPasswordEncoder passwordEncoder = new XTeaEncryption(false, 0);
-            var decodedString = passwordEncoder.DecodePassword(encryptedKey);
+            var decodedString = passwordEncoder.DecodePassword(encryptedKey, null);
 
             // This throws if the decoded string is shorter than 8 characters.
             _encodedDate = decodedString[..8];
