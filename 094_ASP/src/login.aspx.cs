@@ -3,11 +3,8 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Security;
-using Miletra.Utilities.Cryptography;
 using LS;
 using LS.Models;
-using LS.Utils;
-using LS.Utils.Runtime;
 using LS.WS;
 
 public partial class login : NoViewStatePage

@@ -1,4 +1,4 @@
-<%@ Page Title="" Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="ViewPage" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Page Title="" Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" Inherits="ViewPage" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <asp:Content ID="HeaderContent" ContentPlaceHolderID="HeadContent" runat="server">
         <%
             Response.CacheControl = "no-cache";
@@ -465,10 +465,10 @@
                     <td align="left" valign="top">
                         <asp:DataList ID="listDiv" runat="server" RepeatColumns="5" RepeatDirection="Vertical">
                             <ItemTemplate>
-                                <div xml:lang="<%#: Eval("ControlID") %>" class="drag" style="margin-bottom: 2px;">
-                                    <img style="margin-bottom: -5px;" src="<%#: Eval("Icon", "{0}") %>" width="16" height="16"/>
+                                <div xml:lang="<%# HttpUtility.HtmlEncode(Eval("ControlID")) %>" class="drag" style="margin-bottom: 2px;">
+                                    <img style="margin-bottom: -5px;" src="<%# HttpUtility.HtmlEncode(Eval("Icon", "{0}")) %>" width="16" height="16"/>
                                     <a class="widgetLnk" title="Drag and drop this widget below" href="#1">
-                                        <%#: Eval("Controlname") %></a>
+                                        <%# HttpUtility.HtmlEncode(Eval("Controlname")) %></a>
                                 </div>
                             </ItemTemplate>
                         </asp:DataList>

@@ -41,7 +41,7 @@ public partial class main : System.Web.UI.MasterPage
     /// <summary>
     /// Runs after Page_PreInit, which already performs the same login and role checks.
     /// </summary>
-    protected void Page_init(object sender, EventArgs e) {
+    protected void Page_Init(object sender, EventArgs e) {
       HttpContext httpContext = HttpContext.Current;
 
       General.UnsupportedBrowserRedirect();

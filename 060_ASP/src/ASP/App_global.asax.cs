@@ -150,7 +150,7 @@ namespace ASP {
 
 		private void Application_Start(object sender, System.EventArgs e) {
 			// ignore validation of unobtrusive javascripts that only works with EF
-			ValidationSettings.UnobtrusiveValidationMode = UnobtrusiveValidationMode.None;
+			// (Mono has no ValidationSettings: its validators never use unobtrusive validation)
 			// configure the logging engine
 			log4net.Config.XmlConfigurator.Configure(new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log4Net.config")));
 			ErrorLogging.Info("Execution Application_Start()");

@@ -47,7 +47,7 @@ namespace ASP {
         private System.Web.UI.HtmlControls.HtmlMeta __BuildControl__control2() {
             System.Web.UI.HtmlControls.HtmlMeta @__ctrl;
 
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlMeta)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlMeta))));
             }
             else {
@@ -64,7 +64,7 @@ namespace ASP {
         private System.Web.UI.WebControls.PlaceHolder __BuildControlmetatags() {
             System.Web.UI.WebControls.PlaceHolder @__ctrl;
 
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.PlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.PlaceHolder))));
             }
             else {
@@ -81,7 +81,7 @@ namespace ASP {
         private System.Web.UI.WebControls.PlaceHolder __BuildControl__control3() {
             System.Web.UI.WebControls.PlaceHolder @__ctrl;
 
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.PlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.PlaceHolder))));
             }
             else {
@@ -252,7 +252,7 @@ namespace ASP {
         private System.Web.UI.WebControls.ContentPlaceHolder __BuildControlHeadContent() {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
 
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {
@@ -567,7 +567,7 @@ namespace ASP {
         private System.Web.UI.WebControls.ContentPlaceHolder __BuildControlMainContent() {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
 
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {
@@ -591,7 +591,7 @@ namespace ASP {
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlserverform() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
 
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

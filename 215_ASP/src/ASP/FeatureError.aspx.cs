@@ -450,7 +450,7 @@ namespace ASP {
             // Request validation is disabled for this page, so query values reach the render code
             // as sent. Only "feature" and "assetpage" are read, and "feature" must parse as an
             // integer.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

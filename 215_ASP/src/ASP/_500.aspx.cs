@@ -53,7 +53,7 @@ namespace ASP
         private System.Web.UI.HtmlControls.HtmlTitle @__BuildControl__control3()
         {
             System.Web.UI.HtmlControls.HtmlTitle @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlTitle)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlTitle))));
             }

@@ -38,7 +38,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.Image __BuildControluserpicbox()
         {
             global::System.Web.UI.WebControls.Image @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.Image)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.Image))));
             }
@@ -59,7 +59,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlNameTextBox()
         {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -83,7 +83,7 @@ namespace ASP
         private LS.CustomControls.LsPasswordControl __BuildControlpasswordControl()
         {
             LS.CustomControls.LsPasswordControl @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((LS.CustomControls.LsPasswordControl)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(LS.CustomControls.LsPasswordControl))));
             }
@@ -106,7 +106,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.Button __BuildControlLoginButton()
         {
             global::System.Web.UI.WebControls.Button @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.Button)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.Button))));
             }
@@ -130,7 +130,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.Button __BuildControldefaultuser()
         {
             global::System.Web.UI.WebControls.Button @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.Button)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.Button))));
             }
@@ -154,7 +154,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.CustomValidator __BuildControlCustomValidator()
         {
             global::System.Web.UI.WebControls.CustomValidator @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.CustomValidator)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.CustomValidator))));
             }
@@ -176,7 +176,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.ValidationSummary __BuildControlValidationSummary1()
         {
             global::System.Web.UI.WebControls.ValidationSummary @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.ValidationSummary)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.ValidationSummary))));
             }
@@ -197,7 +197,7 @@ namespace ASP
         private global::System.Web.UI.HtmlControls.HtmlForm __BuildControlloginform()
         {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
@@ -614,7 +614,7 @@ namespace ASP
             // to this instance.
             this.__BuildControlTree(this);
             this.AddWrappedFileDependencies(login_aspx.__fileDependencies);
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -1,0 +1,11 @@
+namespace LS.Enums
+{
+    /// <summary>Keys of the application-wide cache (CacheController). Names that other versions of the pages spell
+    /// differently are aliases of one value.</summary>
+    public enum CacheItem
+    {
+        SessionList, AppLockObject, ServerMessage, ServerState, UpdateAvailable, UpdateVersion, IISVersion, LibraryVersion,
+        SchemaUpToDate, Schema = SchemaUpToDate, SqlServerVersion,
+        License, license = License, LICENSE = License, Licence = License, LsLicence = License, LsLicense = License,
+    }
+}

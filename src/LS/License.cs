@@ -1,0 +1,45 @@
+// The site's licence, read from SiteConfiguration.licensekey. Validating a key is the product's own hidden code,
+// which is not here: no key is made or accepted. Without a key the console follows its unlicensed path (edition
+// NotSet, no assets licensed); a key that is present cannot be checked here and counts as invalid.
+using System;
+
+namespace LS
+{
+    public class License
+    {
+        public string Key { get; private set; }
+        public LicenseStatus Status { get; private set; }
+        public LicenseType Edition { get; private set; }
+        public int Assets { get; private set; }
+        public string Orderedby { get; private set; } = "";
+        public string OrderReference { get; private set; } = "";
+        public DateTime Validto { get; private set; } = DateTime.MinValue;
+
+        public static License Load()
+        {
+            string key = null;
+            try { key = DB.ExecuteScalar("SELECT licensekey FROM SiteConfiguration") as string; }
+            catch (Exception ex) { ErrorLogging.LogToFile(ex, "License: licence key could not be read"); }
+            return new License { Key = key, Status = string.IsNullOrWhiteSpace(key) ? LicenseStatus.NoKey : LicenseStatus.InvalidKey, Edition = LicenseType.NotSet };
+        }
+
+        /// <summary>The reference the update check sends: the order reference, else MANUAL when no edition is set,
+        /// TRIAL for an expired key, MISSING otherwise.</summary>
+        public string UpdateCheckOrderReference
+        {
+            get
+            {
+                if (!string.IsNullOrEmpty(OrderReference))
+                    return OrderReference == "ENTERPRISE" && !string.IsNullOrEmpty(Orderedby) ? Orderedby.Trim() : OrderReference.Trim();
+                if (Edition == LicenseType.NotSet) return "MANUAL";
+                return Status == LicenseStatus.ExpiredKey ? "TRIAL" : "MISSING";
+            }
+        }
+
+        /// <summary>Share of the licensed assets in use, in whole percent; 0 when no assets are licensed.</summary>
+        public int AssetPercentageInUse(int assetCount) => Assets <= 0 ? 0 : (int)((long)assetCount * 100 / Assets);
+
+        /// <summary>Only a valid licence may allow scanning past its asset limit.</summary>
+        public bool IsIgnoreAssetLimitAllowed() => false;
+    }
+}

@@ -1,0 +1,8 @@
+namespace LS
+{
+    /// <summary>A message shown once after login (User.LoginPopup).</summary>
+    public class LoginPopup
+    {
+        public string Title { get; set; }
+    }
+}

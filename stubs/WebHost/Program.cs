@@ -1,0 +1,132 @@
+// Stand-in for IIS Express, which serves the web console in the product (IIS Express cannot run here and Debian's
+// xsp4 crashes on Mono 6.8). Like IIS Express it reads iisexpress.config: the site named "Miletra", the physical
+// path of its root application (relative paths are taken from the config's folder) and the port of its http
+// binding. It serves that folder with Mono's ASP.NET (System.Web) on 127.0.0.1 until stopped.
+//   mono WebHost.exe [path/to/iisexpress.config] [--port N]      (--port overrides the binding's port)
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Web.Hosting;
+using System.Xml;
+
+namespace Miletra.WebHost
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string configPath = "site/IISexpress/iisexpress.config";
+            int? portOverride = null;
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--port" && i + 1 < args.Length) portOverride = int.Parse(args[++i]);
+                else configPath = args[i];
+            }
+
+            var site = SiteConfig.Read(configPath);
+            int port = portOverride ?? site.Port;
+            // ASP.NET loads the host's types inside the site's application domain from the site's bin folder
+            var bin = Path.Combine(site.PhysicalPath, "bin");
+            Directory.CreateDirectory(bin);
+            var self = typeof(Program).Assembly.Location;
+            File.Copy(self, Path.Combine(bin, Path.GetFileName(self)), true);
+
+            root = site.PhysicalPath;
+            host = (RequestBroker)ApplicationHost.CreateApplicationHost(typeof(RequestBroker), "/", root);
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add("http://localhost:" + port + "/");
+            listener.Start();
+            Console.WriteLine("Serving " + site.PhysicalPath + " on http://127.0.0.1:" + port + "/");
+            while (listener.IsListening)
+            {
+                var context = listener.GetContext();
+                ThreadPool.QueueUserWorkItem(_ => Serve(context));
+            }
+            return 0;
+        }
+
+        private static string root;
+        private static RequestBroker host;
+        private static readonly object hostLock = new object();
+
+        // ASP.NET unloads the site's application domain when its files change (as under IIS Express): the next
+        // request starts it again.
+        private static Answer Process(RequestBroker broker, string verb, string path, string query, byte[] body, string[][] headers, HttpListenerRequest request)
+        {
+            try
+            {
+                return broker.Process(verb, path, query, body, headers, request.RemoteEndPoint.Address.ToString(), request.RemoteEndPoint.Port, request.LocalEndPoint.Port);
+            }
+            catch (AppDomainUnloadedException)
+            {
+                lock (hostLock)
+                {
+                    if (host == broker) host = (RequestBroker)ApplicationHost.CreateApplicationHost(typeof(RequestBroker), "/", root);
+                    broker = host;
+                }
+                return broker.Process(verb, path, query, body, headers, request.RemoteEndPoint.Address.ToString(), request.RemoteEndPoint.Port, request.LocalEndPoint.Port);
+            }
+        }
+
+        private static void Serve(HttpListenerContext context)
+        {
+            try
+            {
+                var request = context.Request;
+                var path = request.Url.AbsolutePath;
+                // IIS's default document: a folder's Default.aspx answers for the folder
+                if (path.EndsWith("/") && File.Exists(Path.Combine(root + path, "Default.aspx"))) path += "Default.aspx";
+                byte[] body;
+                using (var ms = new MemoryStream()) { request.InputStream.CopyTo(ms); body = ms.ToArray(); }
+                var headers = new string[request.Headers.Count][];
+                for (int i = 0; i < request.Headers.Count; i++) headers[i] = new[] { request.Headers.GetKey(i), request.Headers.Get(i) };
+                var answer = Process(host, request.HttpMethod, path, request.Url.Query.TrimStart('?'), body, headers, request);
+                var response = context.Response;
+                response.StatusCode = answer.Status;
+                foreach (var h in answer.Headers)
+                {
+                    if (string.Equals(h[0], "Content-Length", StringComparison.OrdinalIgnoreCase) || string.Equals(h[0], "Transfer-Encoding", StringComparison.OrdinalIgnoreCase)) continue;
+                    if (string.Equals(h[0], "Content-Type", StringComparison.OrdinalIgnoreCase)) response.ContentType = h[1];
+                    else response.Headers.Add(h[0], h[1]);
+                }
+                response.ContentLength64 = answer.Body.Length;
+                response.OutputStream.Write(answer.Body, 0, answer.Body.Length);
+                response.Close();
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine(ex);
+                try { context.Response.StatusCode = 500; context.Response.Close(); } catch { }
+            }
+        }
+    }
+
+    /// <summary>The site of iisexpress.config the host serves.</summary>
+    public class SiteConfig
+    {
+        public string PhysicalPath;
+        public int Port;
+
+        public static SiteConfig Read(string configPath)
+        {
+            var doc = new XmlDocument();
+            doc.Load(configPath);
+            var site = (XmlElement)doc.SelectSingleNode("//system.applicationHost/sites/site[@name='Miletra']")
+                       ?? throw new InvalidDataException("No site 'Miletra' in " + configPath);
+            var dir = ((XmlElement)site.SelectSingleNode("application[@path='/']/virtualDirectory[@path='/']"))?.GetAttribute("physicalPath")
+                      ?? throw new InvalidDataException("No root virtual directory for site 'Miletra'");
+            var binding = ((XmlElement)site.SelectSingleNode("bindings/binding[@protocol='http']"))?.GetAttribute("bindingInformation")
+                          ?? throw new InvalidDataException("No http binding for site 'Miletra'");
+            // bindingInformation is address:port:host, e.g. "*:8181:"
+            var parts = binding.Split(':');
+            dir = dir.Replace('\\', Path.DirectorySeparatorChar);
+            return new SiteConfig
+            {
+                PhysicalPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(configPath)), dir)),
+                Port = int.Parse(parts[1]),
+            };
+        }
+    }
+}

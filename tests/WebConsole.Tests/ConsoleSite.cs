@@ -1,0 +1,116 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+
+namespace WebConsole.Tests;
+
+/// <summary>
+/// The web console as its start runs it: stubs/WebHost under mono serving a copy of site/ (iisexpress.config,
+/// Website with bin) on a free port, against its own database made by db/create.sh.
+/// </summary>
+public sealed class ConsoleSite : IDisposable
+{
+    public static readonly string Repo = FindRepo();
+    public readonly string Root = Path.Combine(Path.GetTempPath(), "webconsole-" + Guid.NewGuid().ToString("N"));
+    public readonly string Database;
+    public readonly int Port = FreePort();
+    private readonly Process _host;
+
+    public ConsoleSite() : this("miletra_test_webconsole", true) { }
+
+    public ConsoleSite(string database, bool scanServerRegistered)
+    {
+        Database = database;
+        Run("mysql", $"-uroot -e \"DROP DATABASE IF EXISTS {database}\"");
+        Run("bash", $"db/create.sh {database}");
+        if (scanServerRegistered) Sql("INSERT INTO tsysASServers (ServerName, Version) VALUES ('testserver', '1.0')");
+
+        CopyDir(Path.Combine(Repo, "site"), Root);
+        // The top bar runs MainMaster/MenuNotifications.aspx and MainMaster/NavBar.aspx (batch W7, not in the site
+        // yet): until they are, the copy gets empty pages there so that the start page can render around them.
+        foreach (var pending in new[] { "MainMaster/MenuNotifications.aspx", "MainMaster/NavBar.aspx" })
+            if (!File.Exists(Path.Combine(Root, "Website", pending)))
+                File.WriteAllText(Path.Combine(Root, "Website", pending), "<%@ Page Language=\"C#\" %><!-- " + pending + " -->");
+        var webConfig = Path.Combine(Root, "Website", "web.config");
+        File.WriteAllText(webConfig, File.ReadAllText(webConfig).Replace("Database=miletra;", $"Database={database};"));
+
+        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "stubs/WebHost/bin/Debug/net48/WebHost.exe")}\" \"{Path.Combine(Root, "IISexpress", "iisexpress.config")}\" --port {Port}")
+        { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        _host = Process.Start(psi)!;
+        _host.BeginOutputReadLine();
+        _host.BeginErrorReadLine();
+        using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(120) };
+        for (var i = 0; ; i++)
+        {
+            try { client.GetAsync(Url("404.aspx")).Result.Dispose(); break; }
+            catch when (i < 600 && !_host.HasExited) { Thread.Sleep(100); }
+        }
+    }
+
+    public string Url(string path) => $"http://127.0.0.1:{Port}/{path}";
+
+    public void Sql(string sql)
+    {
+        using var conn = new MySqlConnection($"Server=127.0.0.1;Port=3306;Database={Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        using var cmd = new MySqlCommand(sql, conn);
+        cmd.ExecuteNonQuery();
+    }
+
+    /// <summary>A browser: keeps the session cookie, does not follow redirects.</summary>
+    public HttpClient Browser() =>
+        new(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(180) };
+
+    /// <summary>Posts the login form as the browser would: its hidden fields, the name, the password and the button pressed.</summary>
+    public static async Task<HttpResponseMessage> PostLogin(HttpClient browser, string loginPage, string name, string password, string button)
+    {
+        var form = await browser.GetStringAsync(loginPage);
+        string Hidden(string id) => Regex.Match(form, $"id=\"{id}\" value=\"([^\"]*)\"").Groups[1].Value;
+        var fields = new Dictionary<string, string>
+        {
+            ["__VIEWSTATE"] = Hidden("__VIEWSTATE"), ["__EVENTVALIDATION"] = Hidden("__EVENTVALIDATION"),
+            ["NameTextBox"] = name, ["PasswordTextBox"] = password, [button] = "x",
+        };
+        return await browser.PostAsync(loginPage, new FormUrlEncodedContent(fields));
+    }
+
+    public void Dispose()
+    {
+        try { _host.Kill(); _host.WaitForExit(10000); } catch (InvalidOperationException) { }
+        Directory.Delete(Root, true);
+    }
+
+    private static void Run(string file, string args)
+    {
+        var psi = new ProcessStartInfo(file, args) { WorkingDirectory = Repo, UseShellExecute = false, RedirectStandardError = true };
+        using var p = Process.Start(psi)!;
+        var err = p.StandardError.ReadToEnd();
+        p.WaitForExit();
+        if (p.ExitCode != 0) throw new InvalidOperationException($"{file} {args}: {err}");
+    }
+
+    private static void CopyDir(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (var f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+        foreach (var d in Directory.GetDirectories(from)) CopyDir(d, Path.Combine(to, Path.GetFileName(d)));
+    }
+
+    private static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        var port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    private static string FindRepo()
+    {
+        var dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "Miletra.sln"))) dir = Path.GetDirectoryName(dir)!;
+        return dir;
+    }
+}
