@@ -3,6 +3,9 @@
 set -euo pipefail
 db=${1:-miletra}
 cd "$(dirname "$0")"
+# test projects run in parallel: one creation at a time
+exec 9>/tmp/miletra-db-create.lock
+flock 9
 mysql -uroot <<SQL
 CREATE DATABASE IF NOT EXISTS \`$db\` CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS 'miletra'@'localhost' IDENTIFIED BY 'miletra';
