@@ -1,11 +1,13 @@
 #!/usr/bin/env bash
-# Creates the database named by $1 (default miletra) with its user miletra/miletra and loads db/schema/*.sql into it.
+# Creates the database named by $1 (default miletra; one named miletra_test_* is dropped first) with its user miletra/miletra and loads db/schema/*.sql into it.
 set -euo pipefail
 db=${1:-miletra}
 cd "$(dirname "$0")"
 # test projects run in parallel: one creation at a time
 exec 9>/tmp/miletra-db-create.lock
 flock 9
+# a test database is made anew each time, from the schema as it stands
+case $db in miletra_test_*) mysql -uroot -e "DROP DATABASE IF EXISTS \`$db\`";; esac
 mysql -uroot <<SQL
 CREATE DATABASE IF NOT EXISTS \`$db\` CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS 'miletra'@'localhost' IDENTIFIED BY 'miletra';

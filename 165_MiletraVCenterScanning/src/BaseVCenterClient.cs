@@ -9,6 +9,7 @@ using System.Net;
 using Miletra.VCenterScanning;
 using Folder = Miletra.VCenterScanning.Vim.Model.Folder;
 using VirtualMachine = Miletra.VCenterScanning.Vim.Model.VirtualMachine;
+using Datastore = Miletra.VCenterScanning.Vim.Model.Datastore;
 
 namespace Miletra.VCenterScanning;
 

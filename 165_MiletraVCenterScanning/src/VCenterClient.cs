@@ -3,6 +3,9 @@ using Miletra.VCenterScanning.Domain;
 using Miletra.VCenterScanning.Interfaces;
 using Miletra.VCenterScanning.Vim;
 using Miletra.VCenterScanning.Vim.Model;
+using Datastore = Miletra.VCenterScanning.Vim.Model.Datastore;
+using Folder = Miletra.VCenterScanning.Vim.Model.Folder;
+using VirtualMachine = Miletra.VCenterScanning.Vim.Model.VirtualMachine;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Buffers.Text;
@@ -273,7 +276,7 @@ namespace Miletra.VCenterScanning
             return !IPAddress.TryParse(trimmed, out _);
         }
 
-        private static Dictionary<string, DatastoreCluster> MapDatastoreClusters(IList<StoragePod> datastoreClusters, IReadOnlyDictionary<string, Datastore> datastores)
+        private static Dictionary<string, DatastoreCluster> MapDatastoreClusters(IList<StoragePod> datastoreClusters, IReadOnlyDictionary<string, Domain.Datastore> datastores)
         {
             // Unmappable clusters are dropped and duplicate keys keep the first occurrence, so
             // ToDictionary cannot throw on case-insensitive duplicates. A null input gives an
@@ -294,7 +297,7 @@ namespace Miletra.VCenterScanning
                 .ToDictionary(x => x?.InternalKey, x => x, StringComparer.InvariantCultureIgnoreCase) ?? [];
         }
 
-        private static Dictionary<string, DataCenter> MapDataCenters(IList<Datacenter> dataCenters, IReadOnlyDictionary<string, Datastore> datastores, Dictionary<string, DatastoreCluster> datastoreClusters, Dictionary<string, List<Folder>> folderStructure, Dictionary<string, Esxi> hosts, Dictionary<string, EsxiCluster> hostClusters, ILogger logger, string scanType)
+        private static Dictionary<string, DataCenter> MapDataCenters(IList<Datacenter> dataCenters, IReadOnlyDictionary<string, Domain.Datastore> datastores, Dictionary<string, DatastoreCluster> datastoreClusters, Dictionary<string, List<Domain.Folder>> folderStructure, Dictionary<string, Esxi> hosts, Dictionary<string, EsxiCluster> hostClusters, ILogger logger, string scanType)
         {
             // Keyed by name rather than internal key, so two datacenters whose names differ only
             // by case collapse to the first one, and unnamed datacenters are dropped.

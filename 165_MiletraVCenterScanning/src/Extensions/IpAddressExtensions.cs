@@ -30,7 +30,7 @@ public static class IpAddressExtensions {
         return new IPAddress(ip);
     }
 
-    public static string PrefixToSubnetmask(int cidr)
+    public static string PrefixToSubnetmask(this int cidr)
     {
         var shiftedOffset = 32 - cidr;
         int mask = -1 & (int)(((1L << cidr) - 1L) << shiftedOffset);
