@@ -15,7 +15,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
-internal sealed class SiemensRackReader : IRackConfigReader2
+internal sealed partial class SiemensRackReader : IRackConfigReader2
 {
     private readonly IOtNetworkProtocolClientFactory _otNetworkProtocolClientFactory;
     private readonly ILogger<SiemensRackReader> _logger;

@@ -103,7 +103,7 @@ internal sealed class SiemensS7RackProvider : IRackConfigFetcher
         for (ushort subrackIndex = 2; result == null && subrackIndex <= 16; subrackIndex++)
         {
             var localId = RackConfigRules.CreateInstanceFromModuleAddress(0, subrackIndex);
-            var getStateResult = await cotpProtocol.FetchCpuXNetConfigurationsAsync(
+            var getStateResult = await cotpProtocol.ReadRackConfigsAsync(
                  connection,
                  localId,
                  useTls,

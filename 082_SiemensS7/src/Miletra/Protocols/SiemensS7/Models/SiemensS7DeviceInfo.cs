@@ -65,7 +65,7 @@ public class SiemensS7DeviceInfo : SiemensS7DeviceInfoBase
     {
         Manufacturer = componentIdentification.GetManufacturer() ?? Manufacturer;
         DeviceName = componentIdentification.GetComponentName() ?? DeviceName;
-        SerialNumber = componentIdentification.GetCopyright() ?? SerialNumber;
+        SerialNumber = componentIdentification.GetSerialNumber() ?? SerialNumber;
         Model = componentIdentification.GetPlcModel() ?? Model;
         ComponentType = ComponentTypes.GetComponentTypeFromModel(Model) ?? ComponentType ?? "Unknown";
         
