@@ -51,7 +51,7 @@ public class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
         addkbtickfrm.SetRenderMethodDelegate(RenderAddKbTickForm);
         Controls.Add(addkbtickfrm);
 
-        ValidateRequestMode = ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
     }
 
     protected override void Render(HtmlTextWriter writer)

@@ -26,7 +26,7 @@ public class css_topbar_css : System.Web.UI.Page, System.Web.SessionState.IRequi
         InitializeCulture();
         // Request validation is switched off for this page; the output depends only on the path
         // prefix, not on request input.
-        ValidateRequestMode = ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
     }
 
     protected override void Render(HtmlTextWriter writer)

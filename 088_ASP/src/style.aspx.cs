@@ -36,11 +36,11 @@ using System.Web.UI.WebControls.WebParts;
                 return false;
             }
         }
-        protected global_asax ApplicationInstance
+        protected ASP.global_asax ApplicationInstance
         {
             get
             {
-                return (global_asax)Context.ApplicationInstance;
+                return (ASP.global_asax)Context.ApplicationInstance;
             }
         }
 
@@ -55,7 +55,7 @@ using System.Web.UI.WebControls.WebParts;
             ResponseEncoding = "utf-8";
             EnableViewState = false;
             EnableEventValidation = false;
-            ValidateRequestMode = ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
 
         /// <summary>

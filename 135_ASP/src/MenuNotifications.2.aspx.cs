@@ -7,8 +7,9 @@ using System.Web.UI.WebControls;
 using LS;
 using LS.Extensions;
 using LS.Models.Helpdesk;
+using Enums = LS.Enums;
 
-public partial class MainMaster_MenuNotifications : LS_BasePage
+public partial class MainMaster_MenuNotifications : LS.NoViewStatePage
 {
     protected override void OnInit(EventArgs e)
     {

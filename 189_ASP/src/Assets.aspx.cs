@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using LS;
+using WS = LS.WS;
 using LS.Enums;
 using LS.Models.ViewModels;
 

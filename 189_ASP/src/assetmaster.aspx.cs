@@ -7,6 +7,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using LS;
+using WS = LS.WS;
 using LS.Controllers;
 using LS.CustomControls;
 using LS.Enums;

@@ -60,6 +60,9 @@ namespace LS
             }
         }
 
+        /// <summary>The database server's current time.</summary>
+        public static DateTime GetDBDate() => Convert.ToDateTime(ExecuteScalar("SELECT GETDATE()"));
+
         public static int ExecuteNonQuery(string sql, params IDbDataParameter[] parameters)
         {
             using (var conn = Open())
@@ -103,5 +106,26 @@ namespace LS
             schemaRow.Table.Columns.Contains("BaseTableName") && string.IsNullOrEmpty(schemaRow["BaseTableName"] as string);
 
         private static object Narrow(long l) => l >= int.MinValue && l <= int.MaxValue ? (object)(int)l : throw new OverflowException("Value " + l + " does not fit the Int32 column.");
-    }
+    
+        /// <summary>Runs a stored procedure (<paramref name="isProcedure"/>: its parameters passed in order) or SQL text, returning its rows.</summary>
+        public static DataTable ExecuteObject(string sqlOrProcedure, bool isProcedure, params IDbDataParameter[] parameters)
+        {
+            if (!isProcedure) return ExecuteDataset(sqlOrProcedure, parameters);
+            var names = new System.Collections.Generic.List<string>();
+            foreach (var p in parameters ?? new IDbDataParameter[0]) names.Add(p.ParameterName.StartsWith("@") ? p.ParameterName : "@" + p.ParameterName);
+            return ExecuteDataset("CALL " + sqlOrProcedure + "(" + string.Join(", ", names) + ")", parameters);
+        }
+
+        /// <summary>ExecuteDataset as the pages call it with a second argument (always true: the rows are only read).</summary>
+        public static DataTable ExecuteDataset(string sql, bool readOnly, params IDbDataParameter[] parameters) => ExecuteDataset(sql, parameters);
+
+        /// <summary>ExecuteObject returning only the rows from <paramref name="start"/> on, at most <paramref name="length"/> of them (one page of a list).</summary>
+        public static DataTable ExecuteObject(string sqlOrProcedure, int start, int length, bool isProcedure, params IDbDataParameter[] parameters)
+        {
+            var all = ExecuteObject(sqlOrProcedure, isProcedure, parameters);
+            var page = all.Clone();
+            for (int i = Math.Max(start, 0); i < all.Rows.Count && i < start + length; i++) page.ImportRow(all.Rows[i]);
+            return page;
+        }
+}
 }

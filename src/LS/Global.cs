@@ -23,8 +23,9 @@ namespace LS
             application["LanguageUpdate"] = "false";
             application["forceHttps"] = Convert.ToBoolean(config["ForceHttps"]);
             application["httpsPort"] = HttpsPort();
-            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk FROM htblsettings");
+            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly FROM htblsettings");
             CacheController.SetCacheItem(CacheItem.License, License.Load());
+            Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories(); // pages lock this cache item before they read it
             application["ApplicatonStarted"] = true;
         }
 

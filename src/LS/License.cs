@@ -39,7 +39,19 @@ namespace LS
         /// <summary>Share of the licensed assets in use, in whole percent; 0 when no assets are licensed.</summary>
         public int AssetPercentageInUse(int assetCount) => Assets <= 0 ? 0 : (int)((long)assetCount * 100 / Assets);
 
+        /// <summary>Scanning may go on while the licensed assets in use stay within the licence's asset count.</summary>
+        public bool IsAssetScanningAllowed(int licensedAssetsInUse) => licensedAssetsInUse <= Assets || IsIgnoreAssetLimitAllowed();
+
         /// <summary>Only a valid licence may allow scanning past its asset limit.</summary>
         public bool IsIgnoreAssetLimitAllowed() => false;
+
+        /// <summary>Features beyond the basic ones are open to a valid licence that has not expired.</summary>
+        public bool HasAccessToFeatures() => Status == LicenseStatus.Ok && Validto >= DateTime.Today;
+
+        /// <summary>More assets are in use than the licence covers.</summary>
+        public bool AboveAssetLimit(int assetCount) => assetCount > Assets;
+
+        /// <summary>More assets are in use than the licence covers plus a 10 % margin.</summary>
+        public bool Above10PercentOfAssetLimitMargin(int assetCount) => assetCount > Assets + Assets / 10;
     }
 }

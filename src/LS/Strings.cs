@@ -5,7 +5,18 @@ namespace LS
     {
         public static string UCase(string s) => s?.ToUpperInvariant();
 
+        /// <summary>The text with its first letter in upper case.</summary>
+        public static string UCaseFirst(string s) => string.IsNullOrEmpty(s) ? s : char.ToUpper(s[0]) + s.Substring(1);
+
         /// <summary>0-based position of <paramref name="find"/> in <paramref name="s"/>, -1 when absent.</summary>
         public static int InStr(string s, string find) => s == null || find == null ? -1 : s.IndexOf(find, System.StringComparison.Ordinal);
-    }
+    
+        public static string LCase(string s) => s?.ToLowerInvariant();
+
+        /// <summary>The first <paramref name="length"/> characters (all of a shorter text).</summary>
+        public static string Left(string s, int length) => s == null ? "" : s.Length <= length ? s : s.Substring(0, length);
+
+        /// <summary>Every occurrence of <paramref name="find"/> replaced; an empty find leaves the text as it is.</summary>
+        public static string Replace(string s, string find, string replacement) => string.IsNullOrEmpty(s) || string.IsNullOrEmpty(find) ? s ?? "" : s.Replace(find, replacement ?? "");
+}
 }

@@ -11,9 +11,10 @@ namespace LS
     {
         public enum TranslationEncoding
         {
-            None = 0, Text = None, UFT8 = None,
-            Html = 1, html = Html, HTML = Html, HtmlEncode = Html, HTMLEncode = Html, HTML_ENCODE = Html,
+            None = 0, Text = None, RawHtml = None, UFT8 = None,
+            Html = 1, html = Html, Tr = Html, Trw = Html, HTML = Html, HtmlEncode = Html, HTMLEncode = Html, HTML_ENCODE = Html,
             JavaScript = 2, Javascript = JavaScript, JAVASCRIPT_STRING = JavaScript, JsEncode = JavaScript,
+            JavascriptHTML = 3,
         }
 
         public static string Do(string key) => Do(key, TranslationEncoding.None);
@@ -25,6 +26,7 @@ namespace LS
             {
                 case TranslationEncoding.Html: return HttpUtility.HtmlEncode(text);
                 case TranslationEncoding.JavaScript: return HttpUtility.JavaScriptStringEncode(text);
+                case TranslationEncoding.JavascriptHTML: return HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(text));
                 default: return text;
             }
         }

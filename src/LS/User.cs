@@ -28,10 +28,60 @@ namespace LS
         public Language Lang { get; private set; } = Language.English;
         public string DateFormat { get; private set; } = "yyyy-MM-dd";
         public string DateTimeFormat => DateFormat + " HH:mm:ss";
+        /// <summary>The user's date format as jQuery UI's datepicker writes it (yy = four-digit year, mm = month, dd = day).</summary>
+        public string JDateFormat => DateFormat.Replace("yyyy", "yy").Replace("MM", "mm");
+        /// <summary>The user's date format as moment.js writes it.</summary>
+        public string GetJMoment(DateTimeFormats format = DateTimeFormats.Date)
+        {
+            var date = DateFormat.Replace("yyyy", "YYYY").Replace("dd", "DD");
+            switch (format)
+            {
+                case DateTimeFormats.DateTime: return date + " HH:mm:ss";
+                case DateTimeFormats.DateTimeHoursMinutes: return date + " HH:mm";
+                case DateTimeFormats.Time: return "HH:mm:ss";
+                default: return date;
+            }
+        }
         public int PageId => UserId;
+        /// <summary>First day of the week for the date pickers (0 = Sunday), as the server's culture has it.</summary>
+        public int Firstdayofweek { get; private set; } = (int)System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek;
+        /// <summary>Time format of the user's clock displays.</summary>
+        public string TimeFormat => "HH:mm:ss";
+        /// <summary>The date formats a user can choose (usersettings.aspx), by number.</summary>
+        public Dictionary<int, string> AcceptedDateFormats { get; } = AcceptedFormats;
+        public static readonly Dictionary<int, string> AcceptedFormats = new Dictionary<int, string>
+        {
+            [1] = "yyyy-MM-dd", [2] = "dd-MM-yyyy", [3] = "MM-dd-yyyy", [4] = "dd/MM/yyyy", [5] = "MM/dd/yyyy", [6] = "dd.MM.yyyy", [7] = "yyyy/MM/dd",
+        };
+        /// <summary>Order of the helpdesk ticket lists: column number followed by 0 (ascending) or 1 (descending).</summary>
+        public string TicketsSort { get; private set; } = "10";
+        /// <summary>Notes and history shown oldest first.</summary>
+        public bool SortAscending { get; private set; }
+        /// <summary>Helpdesk mail is not sent as coming from this user.</summary>
+        public bool NoMailAsUser { get; private set; }
+
+        /// <summary>Saves the user's general settings (htblusers) and takes them over in this session.</summary>
+        public void SaveSettings(string dateFormat, Language language, int firstDayOfWeek, bool sortAscending, string ticketsSort)
+        {
+            DB.ExecuteNonQuery("UPDATE htblusers SET dateformat = @dateformat, language = @language, firstdayofweek = @firstday, sortascending = @asc, ticketssort = @sort WHERE userid = @userId",
+                DB.NewDBParameter("@dateformat", dateFormat), DB.NewDBParameter("@language", (int)language), DB.NewDBParameter("@firstday", firstDayOfWeek),
+                DB.NewDBParameter("@asc", sortAscending), DB.NewDBParameter("@sort", ticketsSort), DB.NewDBParameter("@userId", UserId));
+            DateFormat = dateFormat; Lang = language; Firstdayofweek = firstDayOfWeek; SortAscending = sortAscending; TicketsSort = ticketsSort;
+        }
+
+        /// <summary>Saves the user's dark mode and mail-as-user choice (htblusers).</summary>
+        public void SaveOptions(bool darkMode, bool noMailAsUser)
+        {
+            DB.ExecuteNonQuery("UPDATE htblusers SET darkmode = @dark, nomailasuser = @nomail WHERE userid = @userId",
+                DB.NewDBParameter("@dark", darkMode), DB.NewDBParameter("@nomail", noMailAsUser), DB.NewDBParameter("@userId", UserId));
+            DarkMode = darkMode; NoMailAsUser = noMailAsUser;
+        }
         public string AssetState { get; private set; } = "";
-        public LoginPopup LoginPopup { get; set; }
+        public Models.LoginPopup LoginPopup { get; set; }
         public Dictionary<string, object> SessionObjects { get; } = new Dictionary<string, object>();
+        /// <summary>The user's open helpdesk ticket tabs (filter id → its row: title, filterid); lock TabsLock around use.</summary>
+        public Dictionary<int, DataRow> Tabs { get; set; } = new Dictionary<int, DataRow>();
+        public readonly object TabsLock = new object();
 
         public bool IsBuiltInAdmin => UserDomain == BuiltInAdminDomain && UserName == BuiltInAdminName;
 
@@ -44,7 +94,7 @@ namespace LS
         /// <summary>Loads the user (domain, name) from htblusers with its role's permissions; null when unknown.</summary>
         public static User Load(string domain, string name)
         {
-            var rows = DB.ExecuteDataset("SELECT userid, username, userdomain, darkmode, language, dateformat FROM htblusers WHERE userdomain = @domain AND username = @name",
+            var rows = DB.ExecuteDataset("SELECT userid, username, userdomain, darkmode, language, dateformat, firstdayofweek, sortascending, ticketssort, nomailasuser FROM htblusers WHERE userdomain = @domain AND username = @name",
                 DB.NewDBParameter("@domain", domain), DB.NewDBParameter("@name", name)).Rows;
             if (rows.Count == 0) return null;
             var r = rows[0];
@@ -56,6 +106,10 @@ namespace LS
                 DarkMode = Convert.ToBoolean(r["darkmode"]),
                 Lang = (Language)Convert.ToInt32(r["language"]),
                 DateFormat = r["dateformat"] as string ?? "yyyy-MM-dd",
+                Firstdayofweek = r["firstdayofweek"] is DBNull ? (int)System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek : Convert.ToInt32(r["firstdayofweek"]),
+                SortAscending = Convert.ToBoolean(r["sortascending"]),
+                TicketsSort = r["ticketssort"] as string ?? "10",
+                NoMailAsUser = Convert.ToBoolean(r["nomailasuser"]),
                 CustomAuth = true,
             };
             foreach (DataRow p in DB.ExecuteDataset("SELECT tsysrolepermissions.permissionid FROM tsysrolepermissions JOIN htblusers ON htblusers.roleid = tsysrolepermissions.roleid WHERE htblusers.userid = @userId",
@@ -66,6 +120,8 @@ namespace LS
             user.Inactive = agent.Count > 0 && !Convert.ToBoolean(agent[0]["active"]);
             user.AssetState = Convert.ToString(DB.ExecuteScalar("SELECT assetstate FROM tsysconfig"));
             user.SessionObjects["assetcount"] = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
+            // draft id of the session's new ticket (helpdesk/NewTicket.aspx?tid=), read by the menus
+            user.SessionObjects["newticket"] = new Random().Next(1, int.MaxValue);
             return user;
         }
 
@@ -73,11 +129,17 @@ namespace LS
 
         public bool IsAgent() => _isAgent;
 
+        /// <summary>The user's id as a helpdesk agent (agents are kept by user id); 0 for a user who is no agent.</summary>
+        public int AgentId => _isAgent ? UserId : 0;
+
+        /// <summary>The login popup has been shown (MainMaster/LoginPopup.aspx): it is not shown again.</summary>
+        public void UpdateLoginPopup() => LoginPopup = null;
+
         /// <summary>Sends a user without the permission to the no-access page.</summary>
         public void CheckRoleRedirect(Permission permission)
         {
             if (!IsInRole(permission))
-                HttpContext.Current.Response.Redirect(General.PathPrefix() + "noaccess.aspx");
+                HttpContext.Current.Response.Redirect(General.PathPrefix() + "noaccess.aspx?permission=" + HttpUtility.UrlEncode(permission.ToString()));
         }
 
         /// <summary>Sends a request without a signed-in user to the login page.</summary>

@@ -15,3 +15,15 @@ namespace LS.WS.Settings { internal static class NamespaceMarker { } }
 namespace LS.WS.Update { internal static class NamespaceMarker { } }
 namespace LS.WS.WebCache { internal static class NamespaceMarker { } }
 namespace LS.WS.WsInterface { internal static class NamespaceMarker { } }
+namespace LS.HtmlToPdf { internal static class NamespaceMarker { } }
+namespace LSCore.Interfaces { internal static class NamespaceMarker { } }
+namespace LSCore.Managers { internal static class NamespaceMarker { } }
+namespace LS.Models.vCenter { internal static class NamespaceMarker { } }
+namespace LS.Models.Properties { internal static class NamespaceMarker { } }
+namespace DataAccess { internal static class NamespaceMarker { } }
+namespace DataAccess.Attributes { internal static class NamespaceMarker { } }
+namespace DataAccess.Enums { internal static class NamespaceMarker { } }
+namespace DataAccess.Extensions { internal static class NamespaceMarker { } }
+namespace DataAccess.Models { internal static class NamespaceMarker { } }
+namespace DataAccess.Repositories { internal static class NamespaceMarker { } }
+namespace DataAccess.Repositories.Interfaces { internal static class NamespaceMarker { } }

@@ -28,11 +28,6 @@ public sealed class ConsoleSite : IDisposable
         if (scanServerRegistered) Sql("INSERT INTO tsysASServers (ServerName, Version) VALUES ('testserver', '1.0')");
 
         CopyDir(Path.Combine(Repo, "site"), Root);
-        // The top bar runs MainMaster/MenuNotifications.aspx and MainMaster/NavBar.aspx (batch W7, not in the site
-        // yet): until they are, the copy gets empty pages there so that the start page can render around them.
-        foreach (var pending in new[] { "MainMaster/MenuNotifications.aspx", "MainMaster/NavBar.aspx" })
-            if (!File.Exists(Path.Combine(Root, "Website", pending)))
-                File.WriteAllText(Path.Combine(Root, "Website", pending), "<%@ Page Language=\"C#\" %><!-- " + pending + " -->");
         var webConfig = Path.Combine(Root, "Website", "web.config");
         File.WriteAllText(webConfig, File.ReadAllText(webConfig).Replace("Database=miletra;", $"Database={database};"));
 

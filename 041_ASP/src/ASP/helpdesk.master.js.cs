@@ -254,7 +254,7 @@ $(window).resize(function() {
 
     private void WriteCustomFieldBuilder(HtmlTextWriter writer, string prefix)
     {
-        string lang = HttpUtility.JavaScriptStringEncode(LS.User.Current().Lang);
+        string lang = HttpUtility.JavaScriptStringEncode(LS.User.Current().Lang.ToString());
 
         writer.Write(@"
 function makeCustomField(field, editaction) {

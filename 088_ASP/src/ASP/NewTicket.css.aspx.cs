@@ -23,7 +23,7 @@ namespace ASP
             ResponseEncoding = "utf-8";
             EnableViewState = false;
             EnableEventValidation = false;
-            ValidateRequestMode = ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
 
         /// <summary>

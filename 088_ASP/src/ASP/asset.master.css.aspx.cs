@@ -27,7 +27,7 @@ namespace ASP
             EnableViewState = false;
             EnableEventValidation = false;
             // No request input is read here, so skipping request validation changes no output.
-            ValidateRequestMode = ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
 
         /// <summary>

@@ -132,7 +132,7 @@ else
             this.AddWrappedFileDependencies(css_client_master_css_aspx.__fileDependencies);
             // ASP.NET request validation is disabled, so the customheader value reaches the
             // comparison above without that check.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]

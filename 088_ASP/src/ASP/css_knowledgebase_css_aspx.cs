@@ -119,7 +119,7 @@ namespace ASP {
             this.AddWrappedFileDependencies(global::ASP.css_knowledgebase_css_aspx.@__fileDependencies);
             // Request validation is disabled for this page, so input checks are not applied when
             // it handles a request.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]

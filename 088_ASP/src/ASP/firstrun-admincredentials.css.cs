@@ -164,7 +164,7 @@ Response.Expires = 10080;
             this.__BuildControlTree(this);
             this.AddWrappedFileDependencies(css_firstrun_admincredentials_css_aspx.__fileDependencies);
             // ASP.NET request validation is not applied to this page's input.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]

@@ -65,11 +65,11 @@ namespace ASP
         /// <summary>
         /// Typed access to the application object. The cast expects it to be global_asax.
         /// </summary>
-        protected global::global_asax ApplicationInstance
+        protected global::ASP.global_asax ApplicationInstance
         {
             get
             {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
 
@@ -894,7 +894,7 @@ pre { overflow: auto; width: 850px; white-space: pre-wrap; }
             this.AddWrappedFileDependencies(css_helpdesk_master_css_aspx.__fileDependencies);
             // Request validation is off, so reading Request["aa"] and Request["agent"] never
             // throws for unusual input. Those values are only compared against "1".
-            this.ValidateRequestMode = global::System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -222,7 +222,7 @@ Response.Expires = 10080;
             this.__BuildControlTree(this);
             this.AddWrappedFileDependencies(css_navbar_css_aspx.__fileDependencies);
             // ASP.NET request validation is not applied to this page.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]

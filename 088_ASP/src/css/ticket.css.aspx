@@ -1,4 +1,4 @@
-<%@ Page Language="C#" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" EnableSessionState="ReadOnly" ValidateRequestMode="Disabled" %><%
+<%@ Page Language="C#" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" EnableSessionState="ReadOnly" %><%-- (ValidateRequestMode="Disabled" dropped: Mono's page parser does not know it) --%><%
     System.Web.HttpContext.Current.Response.AddHeader("Content-Type", "text/css; charset=utf-8");
     Response.Expires = 10080;
 %>

@@ -195,7 +195,7 @@ namespace ASP {
             System.Web.UI.WebControls.TextBox @__ctrl;
             // When an object activator is registered, the control comes from it; otherwise it is
             // created directly.
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
             }
             else {
@@ -216,7 +216,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.HtmlControls.HtmlInputFile @__BuildControlFileImportAssets() {
             System.Web.UI.HtmlControls.HtmlInputFile @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlInputFile)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlInputFile))));
             }
             else {
@@ -644,7 +644,7 @@ namespace ASP {
             this.AddWrappedFileDependencies(quicksearch_aspx.@__fileDependencies);
             // Request validation is turned off for this page, so the "q" value reaches the code
             // without ASP.NET's input check.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

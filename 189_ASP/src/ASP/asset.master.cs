@@ -44,7 +44,7 @@ namespace ASP
         private ContentPlaceHolder __BuildControlassethead()
         {
             ContentPlaceHolder placeHolder;
-            if (HttpRuntime.WebObjectActivator != null)
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 placeHolder = (ContentPlaceHolder)HttpRuntime.WebObjectActivator.GetService(typeof(ContentPlaceHolder));
             }
@@ -253,7 +253,7 @@ namespace ASP
         private ContentPlaceHolder __BuildControlassetdetail()
         {
             ContentPlaceHolder placeHolder;
-            if (HttpRuntime.WebObjectActivator != null)
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 placeHolder = (ContentPlaceHolder)HttpRuntime.WebObjectActivator.GetService(typeof(ContentPlaceHolder));
             }

@@ -1,4 +1,4 @@
-<%@ Page Title="" Language="C#" MasterPageFile="~/main.master" CodeFile="Assets.aspx.cs" Inherits="Assets" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Page Title="" Language="C#" MasterPageFile="~/main.master" Inherits="Assets" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <asp:Content ID="HeadContentBlock" ContentPlaceHolderID="HeadContent" runat="server">
 <title> Miletra | All Assets</title>
 <link rel="stylesheet" type="text/css" href="<%= LS.General.PathPrefix() %>css/Navigation.css.aspx?<%: LS.General.GetWebversion(false) %><%: LS.User.Current().DarkMode ? "dark" : "" %>" />

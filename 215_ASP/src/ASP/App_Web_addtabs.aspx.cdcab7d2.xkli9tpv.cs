@@ -31,7 +31,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.WebControls.Label @__BuildControl__control2() {
             System.Web.UI.WebControls.Label @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.Label)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.Label))));
             }
             else {
@@ -49,7 +49,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.HtmlControls.HtmlInputText @__BuildControltxtTabs() {
             System.Web.UI.HtmlControls.HtmlInputText @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlInputText)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlInputText))));
             }
             else {
@@ -68,7 +68,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.WebControls.CheckBox @__BuildControlisGlobal() {
             System.Web.UI.WebControls.CheckBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.CheckBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
             }
             else {
@@ -84,7 +84,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.WebControls.Panel @__BuildControlglobalConfig() {
             System.Web.UI.WebControls.Panel @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.Panel)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.Panel))));
             }
             else {
@@ -107,7 +107,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.HtmlControls.HtmlForm @__BuildControlform1() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {
@@ -159,14 +159,14 @@ namespace ASP {
             this.Response.Expires = -1;
             // The access check runs before any output. If it ends the request, the dialog is never
             // written.
-            Miletra.LS.General.CheckWebsiteAccess();
+            LS.General.CheckWebsiteAccess();
             // On a postback nothing is rendered at all, so the response body is empty unless
             // code-behind writes one.
             if ((this.IsPostBack == false)) {
                 @__w.Write("\r\n\r\n<script nonce=\"");
                 // The script tag carries the Content Security Policy nonce, HTML-encoded, so a
                 // policy that requires nonces lets this inline script run.
-                @__w.Write(System.Web.HttpUtility.HtmlEncode(global::Miletra.LS.WS.SecurityHeaders.ContentSecurityPolicyNonce()));
+                @__w.Write(System.Web.HttpUtility.HtmlEncode(global::LS.WS.SecurityHeaders.ContentSecurityPolicyNonce()));
                 @__w.Write("\">\r\n    var tabName = document.getElementById(\'txtTabs\');\r\n    tabName.onkeyup " +
                         "= function () {\r\n        if (tabName.value.length >= 255) {\r\n            $(\"#e" +
                         "rrorMsg\").show();\r\n        } else {\r\n            $(\"#errorMsg\").hide();\r\n  " +
@@ -186,7 +186,7 @@ namespace ASP {
             this.AddWrappedFileDependencies(global::ASP.addtabs_aspx.@__fileDependencies);
             // Request validation is turned off for this page, so posted tab names that contain
             // markup reach the code-behind unchecked.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

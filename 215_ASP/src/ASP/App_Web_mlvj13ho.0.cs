@@ -47,7 +47,7 @@ namespace ASP {
             __BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.editreport_aspx.__fileDependencies);
             // Request validation is disabled here, matching EditTab.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -110,7 +110,7 @@ namespace ASP {
             System.Web.UI.WebControls.Label @__ctrl;
             // When the runtime has an object activator set, the control comes from it so it can be
             // resolved through dependency injection; otherwise it is created directly.
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.Label)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.Label))));
             }
             else {
@@ -124,7 +124,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.HtmlControls.HtmlInputText __BuildControltxtTabs() {
             System.Web.UI.HtmlControls.HtmlInputText @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlInputText)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlInputText))));
             }
             else {
@@ -157,7 +157,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.WebControls.HiddenField __BuildControltxtTabID() {
             System.Web.UI.WebControls.HiddenField @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.HiddenField)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.HiddenField))));
             }
             else {
@@ -171,7 +171,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.WebControls.CheckBox __BuildControlisGlobal() {
             System.Web.UI.WebControls.CheckBox @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
             }
             else {
@@ -186,7 +186,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.WebControls.Panel __BuildControlglobalConfig() {
             System.Web.UI.WebControls.Panel @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.Panel)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.Panel))));
             }
             else {
@@ -213,7 +213,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlform1() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {
@@ -322,7 +322,7 @@ namespace ASP {
             this.AddWrappedFileDependencies(global::ASP.edittab_aspx.__fileDependencies);
             // Request validation is disabled for this page, so posted values reach the page code
             // without the built-in check for markup-like input.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -53,10 +53,10 @@ namespace ASP {
             @__w.Write("\r\n\r\n<p>\r\n    Welcome to Miletra 6.0!\r\n</p>\r\n<p>\r\n    You\'ll notice we\'" +
                     "ve made some changes to website permissions. \r\n    A single field, located <a hr" +
                     "ef=\"");
-            @__w.Write(Miletra.LS.General.PathPrefix());
+            @__w.Write(LS.General.PathPrefix());
             @__w.Write("configuration/WebUsers/\" target=\"_blank\">here</a>, now controls basic access to the " +
                     "Miletra web console. \r\n    In addition, <a href=\"");
-            @__w.Write(Miletra.LS.General.PathPrefix());
+            @__w.Write(LS.General.PathPrefix());
             @__w.Write("configuration/HelpdeskUsers/\" target=\"_blank\">this page</a> allows you to define cus" +
                     "tom sets of console permissions, so-called \"roles\", and assign users to them. \r\n " +
                     "   Permissions from previous Miletra releases are still available. We\'ve added" +

@@ -517,7 +517,7 @@ namespace ASP
             this.AddWrappedFileDependencies(ASP.emailcapture_aspx.@__fileDependencies);
             // Request validation is disabled for this page, so pasted key text with markup-like
             // characters is not rejected before it reaches page code.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

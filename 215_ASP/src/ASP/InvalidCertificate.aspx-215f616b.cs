@@ -46,7 +46,7 @@ namespace ASP
             global::System.Web.UI.HtmlControls.HtmlTitle @__ctrl;
             // When a WebObjectActivator is registered, controls are created through it so
             // dependency injection can supply them; otherwise a plain instance is used.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlTitle)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlTitle))));
             }
             else {

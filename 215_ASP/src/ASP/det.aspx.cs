@@ -486,7 +486,7 @@ namespace ASP {
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(globalactions_aspx.@__fileDependencies);
             // Request validation is off for this page.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         public override int GetTypeHashCode() {
@@ -543,7 +543,7 @@ namespace ASP {
             base.FrameworkInitialize();
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(goto_aspx.@__fileDependencies);
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         public override int GetTypeHashCode() {

@@ -48,7 +48,7 @@ namespace ASP {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
             // When a WebObjectActivator is registered, the form is taken from it so that
             // dependency injection can supply the instance. Otherwise a plain HtmlForm is created.
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

@@ -6,6 +6,9 @@ namespace LS.Enums
     {
         SessionList, AppLockObject, ServerMessage, ServerState, UpdateAvailable, UpdateVersion, IISVersion, LibraryVersion,
         SchemaUpToDate, Schema = SchemaUpToDate, SqlServerVersion,
+        Languages, Shortcuts,
+        Language = Languages, KBCategories = Shortcuts + 1,
         License, license = License, LICENSE = License, Licence = License, LsLicence = License, LsLicense = License,
+        HDTICKETTYPES, TicketType = HDTICKETTYPES, HDTICKETSTATES, Status = HDTICKETSTATES,
     }
 }

@@ -5,5 +5,7 @@ namespace LS.Utility
         /// <summary>Menu texts of the cloud link in the top bar.</summary>
         public const string CloudPlatformMenuItem = "Link to Cloud";
         public const string CloudPlatformMenuOverviewItem = "Cloud overview";
-    }
+            /// <summary>Link schemes besides "://" links that a hyperlink custom field may start with.</summary>
+        public static readonly string[] UrlProtocols = { "mailto:", "tel:", "callto:", "sip:", "file:", "\\\\" };
+}
 }

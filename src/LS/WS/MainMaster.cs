@@ -52,7 +52,8 @@ namespace LS.WS
 
             license = CacheController.GetFromCache(CacheItem.License) as License ?? License.Load();
             var assetCount = user.SessionObjects.TryGetValue("assetcount", out var count) ? Convert.ToInt32(count) : 0;
-            ShowLicenseWarning = license.Assets > 0 && assetCount >= license.Assets;
+            // (hidden for the rest of the session by GlobalActions.aspx?action=hidelicensewarning)
+            ShowLicenseWarning = license.Assets > 0 && assetCount >= license.Assets && !(HttpContext.Current.Session?["hidelicensewarning"] is bool hidden && hidden);
             HasNotifications = NotificationController.GetNotificationsByUser(user.UserId).Rows.Count > 0;
             var level = DB.GetCompatibilityLevel();
             ShowDatabaseCompatibilityWarning = level >= 0 && level < MinimumCompatibilityLevel;

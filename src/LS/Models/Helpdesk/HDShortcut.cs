@@ -5,5 +5,10 @@ namespace LS.Models.Helpdesk
     {
         public int ShortcutID { get; set; }
         public string Code { get; set; }
+        /// <summary>What the shortcut does (htblshortcuts.Effect), shown translated.</summary>
+        public string Effect { get; set; }
+        /// <summary>The key as the shortcut list shows it.</summary>
+        public string Key => Code;
+        public string GetEffectTranslation() => Tr.Do(Effect ?? "");
     }
 }

@@ -9,5 +9,6 @@ namespace LS.Models.InfoBlocks
 
         public static readonly StaticInfoBlock MigratingToNetworkDiscovery = new StaticInfoBlock(1);
         public static readonly StaticInfoBlock RiskInsightsDashboard = new StaticInfoBlock(2);
+        public static readonly StaticInfoBlock CdrScanningInProgress = new StaticInfoBlock(3);
     }
 }

@@ -1,0 +1,1 @@
+../../108_ASP/src/InfoBlock.aspx

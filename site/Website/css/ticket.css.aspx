@@ -1,0 +1,1 @@
+../../../088_ASP/src/css/ticket.css.aspx

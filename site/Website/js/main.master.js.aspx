@@ -1,0 +1,1 @@
+../../../041_ASP/src/js/main.master.js.aspx

@@ -1,0 +1,47 @@
+// Knowledge base categories, kept in the application cache (CacheItem.KBCategories) as category id → category. The
+// cached dictionary is also the lock pages take while they read it.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using LS.Enums;
+using LS.Models.Helpdesk;
+
+namespace LS.Controllers.Helpdesk
+{
+    public static class KBCategoryController
+    {
+        public static Dictionary<int, KBCategory> GetCachedKbCategories()
+        {
+            if (CacheController.GetFromCache(CacheItem.KBCategories) is Dictionary<int, KBCategory> cached) return cached;
+            var categories = new Dictionary<int, KBCategory>();
+            foreach (DataRow r in DB.ExecuteDataset("SELECT htblknowledgebasecategories.kbcatid, htblknowledgebasecategories.name, htblknowledgebasecategories.useraccess, " +
+                                                    "(SELECT COUNT(*) FROM htblknowledgebase WHERE htblknowledgebase.kbcatid = htblknowledgebasecategories.kbcatid) AS articles " +
+                                                    "FROM htblknowledgebasecategories ORDER BY htblknowledgebasecategories.name").Rows)
+            {
+                var id = Convert.ToInt32(r["kbcatid"]);
+                categories[id] = new KBCategory { KBCatergoryID = id, Name = r["name"] as string ?? "", UserAccess = Convert.ToBoolean(r["useraccess"]), ArticleCount = Convert.ToInt32(r["articles"]) };
+            }
+            CacheController.SetCacheItem(CacheItem.KBCategories, categories);
+            return categories;
+        }
+
+        /// <summary>Session key of the categories the signed-in user may read: category id → the user may add articles there.</summary>
+        public const string SessionKey = "kbcategories";
+
+        /// <summary>The categories the user may read (open to every user, or any category for an agent), each with
+        /// whether the user may add articles there (an agent, or a user allowed to edit the knowledge base).</summary>
+        public static Dictionary<int, bool> GetUserKbCategories(User user)
+        {
+            var canAdd = user.IsAgent() || user.IsInRole(Permission.EditKB);
+            return GetClonedCachedKbCategories().Values.Where(c => c.UserAccess || user.IsAgent()).ToDictionary(c => c.KBCatergoryID, c => canAdd);
+        }
+
+        /// <summary>A copy of the cached categories the caller may use without holding the cache lock.</summary>
+        public static Dictionary<int, KBCategory> GetClonedCachedKbCategories()
+        {
+            var cached = GetCachedKbCategories();
+            lock (cached) return cached.ToDictionary(x => x.Key, x => x.Value.Clone());
+        }
+    }
+}

@@ -1,0 +1,34 @@
+// An icon image of the console's image folders (images/, images/<ImageLocation>/).
+using System.Web;
+
+namespace LS.CustomControls
+{
+    public class LsIconControl : LsControl
+    {
+        public string Image { get; set; }
+        public string ImageLocation { get; set; }
+        public int Size { get; set; } = 16;
+        public string Tooltip { get; set; }
+        public bool NoBottomFix { get; set; }
+        public string CssClass { get; set; }
+
+        public LsIconControl() { }
+
+        public LsIconControl(string image) { Image = image; }
+
+        public LsIconControl(string image, string imageLocation, int size, string cssClass, string customStyle, string tooltip, string id)
+        {
+            Image = image; ImageLocation = imageLocation; Size = size; CssClass = cssClass; CustomStyle = customStyle; Tooltip = tooltip; ID = id;
+        }
+
+        public override string ToString()
+        {
+            var folder = string.IsNullOrEmpty(ImageLocation) ? "images/" : "images/" + ImageLocation.Trim('/') + "/";
+            return "<img src=\"" + General.PathPrefix() + folder + HttpUtility.HtmlAttributeEncode(Image) + "\" width=\"" + Size + "\" height=\"" + Size + "\"" +
+                   (NoBottomFix ? "" : " align=\"absbottom\"") +
+                   (string.IsNullOrEmpty(CssClass) ? "" : " class=\"" + HttpUtility.HtmlAttributeEncode(CssClass) + "\"") +
+                   (string.IsNullOrEmpty(Tooltip) ? " alt=\"\"" : " alt=\"" + HttpUtility.HtmlAttributeEncode(Tooltip) + "\" title=\"" + HttpUtility.HtmlAttributeEncode(Tooltip) + "\"") +
+                   CommonAttributes() + " />";
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace LS.Enums
+{
+    /// <summary>Asset types, as stored in tblAssets.Assettype and tsysAssetTypes.AssetType. Names that other versions
+    /// of the pages spell differently are aliases of one value.</summary>
+    public enum AssetType
+    {
+        Windows = -1, PC = Windows, Workstation = Windows,
+        Unknown = 0, Undefined = Unknown,
+        Printer = 1, Switch = 2, Router = 3, Server = 4, Monitor = 8, IpPhone = 9, IpPhone2 = 10, Phone = 11, CellPhone = 12,
+        Linux = 111, LinuxOS = Linux, DesktopLinux = Linux, Unix = 112, UnknownLinux = 113,
+        Mac = 116, AppleMac = Mac, MacOS = Mac,
+        VMwareGuest = 40, Vmwarehost = 41, VMwareHost = Vmwarehost,
+        Location = 66,
+        OffLine = 70, Handheld = 71, HandheldSnmp = 72, Tablet = 73, TabletMemberOrServer = 74, TabletMemberWorkStation = 75,
+        WindowsPhone = 76, Log = 77, Nmap_nmap = 78, LightweightDisplay = 79,
+        CitrixPool = 150, Iphone = 200, Ipad = 201, IosDevice = 202, AndroidDevice = 203,
+        ChromeOsDevice = 208, ChromeOSDevice = ChromeOsDevice, ChromeOs = ChromeOsDevice, ChromeBook = ChromeOsDevice,
+        AzureResourceGroup = 220, AzureVirtualMachine = 221, AzureVirtualMachineInfo = 222, AzureVmHostAgentVMInfo = 223,
+        AwsEcVpc = 230, AwsVpc = AwsEcVpc, AwsEcInstance = 231, AwsEc2Instance = AwsEcInstance, AWSContainer = 232,
+        MsGraphDevice = 240, MsGraphIos = 241, MsGraphAndroid = 242, MsGraphManagedDeviceMacOs = 243, MsGraphManagedDeviceLinux = 244,
+        OTHardware = 296, OT = OTHardware, Ot = OTHardware,
+    }
+}

@@ -1,0 +1,10 @@
+namespace LS.Enums
+{
+    /// <summary>Which attribute of a cached helpdesk item (ticket type, state) a page asks for.</summary>
+    public enum TranslationAttribute
+    {
+        Name, NAME = Name, LocalName = Name, Type = Name,
+        Icon, ICON = Icon,
+        Color, COLOR = Color, ColorCode = Color,
+    }
+}

@@ -1,0 +1,6 @@
+namespace LS.Enums
+{
+    /// <summary>Kinds of configuration the scanning service reloads when their tsysupdate column changes
+    /// (UpdateController.Update stamps the column named after the item).</summary>
+    public enum UpdateItem { LicenseFile, LicenseGroup, NewVersionCheck }
+}

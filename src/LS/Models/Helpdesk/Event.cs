@@ -1,0 +1,17 @@
+namespace LS.Models.Helpdesk
+{
+    /// <summary>A calendar event.</summary>
+    public class Event
+    {
+        public int EventID { get; set; }
+        public string Title { get; set; } = "";
+        public System.DateTime Start { get; set; }
+        public bool IsAllDay { get; set; }
+        /// <summary>Repeat interval in days; 0 for a one-off event.</summary>
+        public int RepeatDays { get; set; }
+        public bool IsRepeating => RepeatDays > 0;
+
+        public string GetRepeatSummary() =>
+            !IsRepeating ? "" : RepeatDays == 1 ? Tr.Do("every day") : RepeatDays % 7 == 0 ? Tr.Do("every") + " " + RepeatDays / 7 + " " + Tr.Do("weeks") : Tr.Do("every") + " " + RepeatDays + " " + Tr.Do("days");
+    }
+}

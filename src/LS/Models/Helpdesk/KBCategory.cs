@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace LS.Models.Helpdesk
+{
+    /// <summary>A knowledge base category (htblknowledgebasecategories): its name per language, whether every user may
+    /// read it (else only agents it is opened to), and its number of articles.</summary>
+    public class KBCategory
+    {
+        public int KBCatergoryID { get; set; }
+        public string Name { get; set; } = "";
+        public bool UserAccess { get; set; }
+        public int ArticleCount { get; set; }
+        /// <summary>Name per language id (LS.Enums.Language).</summary>
+        public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
+
+        public string GetNameTranslation() =>
+            NameTranslations.TryGetValue((int)User.Current().Lang, out var name) && !string.IsNullOrEmpty(name) ? name : Name;
+
+        public KBCategory Clone()
+        {
+            var copy = (KBCategory)MemberwiseClone();
+            copy.NameTranslations = new Dictionary<int, string>(NameTranslations);
+            return copy;
+        }
+    }
+}

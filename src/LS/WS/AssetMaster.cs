@@ -1,0 +1,86 @@
+// The asset master page (asset.master): loads the asset named by the request's AssetID for every asset page.
+// An asset that is not in the database sends the browser to AssetNotFound.aspx; "new=1" (a new asset) loads none.
+using System;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using LS.Models.ViewModels;
+
+namespace LS.WS
+{
+    public static class AssetMaster
+    {
+        /// <summary>The asset row as the asset pages read it: tblAssets with its custom fields (tblAssetCustom), its
+        /// type, state and operating system, and the names the pages use for some values.</summary>
+        public const string AssetSql =
+            "SELECT tblAssets.*, tblAssets.IPAddress AS [IP Address], tblAssets.Firstseen AS [First seen], tblAssets.Processor AS [Processor type], " +
+            "tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssetCustom.Serialnumber, tblAssetCustom.SystemSKU, tblAssetCustom.SystemType, " +
+            "tblAssetCustom.Location, tblAssetCustom.Building, tblAssetCustom.Department, tblAssetCustom.Branchoffice, tblAssetCustom.BarCode, " +
+            "tblAssetCustom.Contact, tblAssetCustom.OrderNumber, tblAssetCustom.Comments, tblAssetCustom.State, tblAssetCustom.PurchaseDate, " +
+            "tblAssetCustom.Warrantydate, tblAssetCustom.WarrantyCountryCode, tblAssetCustom.LastPatched, tblAssetCustom.LastFullbackup, tblAssetCustom.LastFullimage, " +
+            "tblAssetCustom.PreventCleanup, tblAssetCustom.DeviceVersion, tblAssetCustom.FirmwareVersion, tblAssetCustom.HardwareVersion, " +
+            "tblAssetCustom.SoftwareVersion, tblAssetCustom.SystemVersion, tblAssetCustom.AssetNameLock, tblAssetCustom.AssetTypeLock, " +
+            "tblAssetCustom.ManufacturerLock, tblAssetCustom.ModelLock, tblAssetCustom.SerialnumberLock, tblAssetCustom.LockSystemSku, " +
+            "tblAssetCustom.ContactLock, tblAssetCustom.DescriptionLock, tblAssetCustom.LocationLock, tblAssetCustom.PurchaseDateLock, tblAssetCustom.WarrantyDateLock, " +
+            "tblAssetCustom.Custom1, tblAssetCustom.Custom2, tblAssetCustom.Custom3, tblAssetCustom.Custom4, tblAssetCustom.Custom5, tblAssetCustom.Custom6, " +
+            "tblAssetCustom.Custom7, tblAssetCustom.Custom8, tblAssetCustom.Custom9, tblAssetCustom.Custom10, tblAssetCustom.Custom11, tblAssetCustom.Custom12, " +
+            "tblAssetCustom.Custom13, tblAssetCustom.Custom14, tblAssetCustom.Custom15, tblAssetCustom.Custom16, tblAssetCustom.Custom17, tblAssetCustom.Custom18, " +
+            "tblAssetCustom.Custom19, tblAssetCustom.Custom20, " +
+            "tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.SortOrder, " +
+            "tblState.Statename, tsysOS.OSname, tsysOS.OSname AS OS, tsysOS.OSRelease, tsysOS.Image AS WinBuildIcon, " +
+            "tsysHostTypes.HostTypeIcon, esxi.AssetName AS EsxiHostName, xen.AssetName AS XenPool, " +
+            "esxi.AssetID AS HostAssetIdFromCurrentGuest, esxi.AssetName AS HostNameFromCurrentGuest, tsysIPLocations.IPLocation, tblADusers.Displayname, " +
+            "vcenter.AssetName AS vcentername, vcenter.AssetID AS vcenterassetid, vcenter.IPAddress AS vCenterIpAddress " +
+            "FROM tblAssets LEFT JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID " +
+            "LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT JOIN tblState ON tblState.State = tblAssetCustom.State " +
+            "LEFT JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode " +
+            "LEFT JOIN tsysIPLocations ON INET_ATON(tblAssets.IPAddress) BETWEEN INET_ATON(tsysIPLocations.StartIP) AND INET_ATON(tsysIPLocations.EndIP) " +
+            "LEFT JOIN tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain " +
+            "LEFT JOIN tsysHostTypes ON tsysHostTypes.HostTypeId = tblAssets.HostTypeId " +
+            "LEFT JOIN tblAssets vcenter ON vcenter.AssetID = tblAssets.VCenterAssetId " +
+            "LEFT JOIN tblAssets esxi ON esxi.AssetID = tblAssets.EsxiHostAssetId LEFT JOIN tblAssets xen ON xen.AssetID = tblAssets.XenPoolAssetId " +
+            "WHERE tblAssets.AssetID = @assetId";
+
+        public static void Init(object sender, EventArgs e, AssetMasterViewModel viewModel)
+        {
+            var context = HttpContext.Current;
+            var page = ((Control)sender).Page;
+            viewModel.CurrentPage = page.GetType().FullName.ToLowerInvariant();
+            viewModel.ActionPath = General.PathPrefix();
+            viewModel.LicensedAssets = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
+            viewModel.DsCustomNames = DB.ExecuteDataset("SELECT ID, Name, Displayname, Type, CValues AS [Values], Info FROM tsysAssetCustomNames ORDER BY ID");
+            if (context.Request["new"] == "1")
+            {
+                viewModel.DsAsset = DB.ExecuteDataset(AssetSql, DB.NewDBParameter("@assetId", -1));
+                return;
+            }
+            int.TryParse(context.Request["AssetID"], out var assetId);
+            viewModel.DsAsset = DB.ExecuteDataset(AssetSql, DB.NewDBParameter("@assetId", assetId));
+            if (viewModel.DsAsset.Rows.Count == 0)
+            {
+                context.Response.Redirect(General.PathPrefix() + "AssetNotFound.aspx", false);
+                context.ApplicationInstance.CompleteRequest();
+                page.Visible = false; // the page is not rendered: its markup reads the asset row
+                return;
+            }
+            var asset = viewModel.DsAsset.Rows[0];
+            viewModel.AssetImage = Convert.ToString(asset["AssetTypeIcon16"]);
+            // the asset's place lies on its own row (LocationAssetId): that row is the relation
+            viewModel.Location = DB.ExecuteDataset("SELECT location.AssetID, location.AssetName, tblAssets.AssetID AS RelationID FROM tblAssets " +
+                                                   "JOIN tblAssets location ON location.AssetID = tblAssets.LocationAssetId AND location.Assettype = 66 WHERE tblAssets.AssetID = @assetId",
+                DB.NewDBParameter("@assetId", assetId));
+        }
+
+        /// <summary>The link of an asset action (tsysAssetActions row): its action text with the asset's values put
+        /// in for {assetid}, {assetname}, {domain}, {ipaddress}, {username}, {userdomain}, relative to <paramref name="actionPath"/>
+        /// unless it is an absolute link.</summary>
+        public static string MakeAssetAction(DataRow action, string actionPath, DataRow asset)
+        {
+            var link = Convert.ToString(action["action"]);
+            foreach (var field in new[] { "assetid", "assetname", "domain", "ipaddress", "username", "userdomain" })
+                link = System.Text.RegularExpressions.Regex.Replace(link, "\\{" + field + "\\}", Convert.ToString(asset[field == "ipaddress" ? "IPAddress" : field]).Replace("$", "$$"),
+                    System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            return link.Contains("://") ? link : actionPath + link;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+// The asset page (asset.aspx): the data of its summary blocks and the HTML of its summary rows.
+using System;
+using System.Data;
+using System.Linq;
+using System.Text;
+using System.Web;
+using LS.Models.Assets;
+
+namespace LS.WS
+{
+    public static class AssetPageActions
+    {
+        /// <summary>Fills the asset page's extra blocks for the asset row: whether the Windows dashboard is shown, the
+        /// VMware host that runs the asset, and the memory label. The hardware tables (UPS, sound, motherboard,
+        /// graphics, optical) are filled by the scanning-section pages and stay empty here.</summary>
+        public static void Load(object sender, EventArgs e, ref bool assetDashboard, ref DataTable dsWhichVmwareHost, DataTable dsAsset, ref DataTable dsUps,
+            ref string memoryName, ref DataTable dsSound, ref DataTable dsMotherboard, ref DataTable dsGraphics, ref DataTable dsOptical)
+        {
+            var asset = dsAsset.Rows[0];
+            assetDashboard = Convert.ToInt32(asset["Assettype"]) == (int)Enums.AssetType.Windows && asset["Lastseen"] != DBNull.Value;
+            dsWhichVmwareHost = asset["EsxiHostAssetId"] == DBNull.Value
+                ? new DataTable()
+                : DB.ExecuteDataset("SELECT AssetID, AssetName FROM tblAssets WHERE AssetID = @hostId", DB.NewDBParameter("@hostId", asset["EsxiHostAssetId"]));
+            memoryName = "RAM";
+        }
+
+        public static string MakeSummaryHeaderRow(string title) => MakeSummaryHeaderRow(title, false, 2);
+
+        public static string MakeSummaryHeaderRow(string title, bool toggle, int colspan) => MakeSummaryHeaderRow(title, toggle, colspan, "", "", "", "");
+
+        /// <summary>The heading of a summary block; with <paramref name="url"/> it carries a link (text <paramref name="urlText"/>).</summary>
+        public static string MakeSummaryHeaderRow(string title, bool toggle, int colspan, string id, string url, string urlText, string cssClass)
+        {
+            var sb = new StringBuilder("<tr class=\"assetsummaryheader").Append(string.IsNullOrEmpty(cssClass) ? "" : " " + HttpUtility.HtmlAttributeEncode(cssClass)).Append('"');
+            if (!string.IsNullOrEmpty(id)) sb.Append(" id=\"").Append(HttpUtility.HtmlAttributeEncode(id)).Append('"');
+            sb.Append("><td colspan=\"").Append(colspan).Append("\"><h3>");
+            if (toggle) sb.Append("<a href=\"#\" class=\"toggleAllBtn\" data-expanded=\"0\"><img src=\"").Append(General.PathPrefix()).Append("images/expand.gif\" alt=\"\" /></a>");
+            sb.Append(HttpUtility.HtmlEncode(title));
+            if (!string.IsNullOrEmpty(url)) sb.Append(" <a href=\"").Append(HttpUtility.HtmlAttributeEncode(url)).Append("\">").Append(HttpUtility.HtmlEncode(urlText)).Append("</a>");
+            return sb.Append("</h3></td></tr>").ToString();
+        }
+
+        public static string MakeSummaryHeaderRow(AssetSummaryHeaderRow row) => MakeSummaryHeaderRow(row.Title, false, 2, row.Id, "", "", "");
+
+        /// <summary>A summary row: icon and title, then the value (HTML-encoded unless DoNotEncodeData), as a link
+        /// when Url is set. A row without a value is left out.</summary>
+        public static string MakeSummaryRow(AssetSummaryRow row)
+        {
+            var values = row.RowData != null ? row.RowData.Where(v => !string.IsNullOrWhiteSpace(v)).ToArray() : new[] { row.Data };
+            if (values.All(string.IsNullOrWhiteSpace)) return "";
+            var sb = new StringBuilder("<tr class=\"assetsummaryrow").Append(string.IsNullOrEmpty(row.Class) ? "" : " " + HttpUtility.HtmlAttributeEncode(row.Class)).Append('"');
+            if (!string.IsNullOrEmpty(row.Id)) sb.Append(" id=\"").Append(HttpUtility.HtmlAttributeEncode(row.Id)).Append('"');
+            sb.Append("><td class=\"assetsummarytitle\">");
+            if (!string.IsNullOrEmpty(row.Icon))
+                sb.Append(new CustomControls.LsIconControl(row.Icon) { CssClass = row.IconClass }).Append("&nbsp;");
+            sb.Append(HttpUtility.HtmlEncode(row.Title)).Append(":</td><td class=\"assetsummarydata\">");
+            var html = string.Join("<br />", values.Select(v => row.DoNotEncodeData ? v : HttpUtility.HtmlEncode(v)));
+            if (!string.IsNullOrEmpty(row.Url))
+                sb.Append("<a href=\"").Append(HttpUtility.HtmlAttributeEncode(row.Url)).Append('"')
+                  .Append(row.BlankLink ? " target=\"_blank\"" : "")
+                  .Append(string.IsNullOrEmpty(row.Rel) ? "" : " rel=\"" + HttpUtility.HtmlAttributeEncode(row.Rel) + "\"")
+                  .Append('>').Append(html).Append("</a>");
+            else sb.Append(html);
+            if (!string.IsNullOrEmpty(row.Info)) sb.Append(" <span class=\"assetsummaryinfo\" title=\"").Append(HttpUtility.HtmlAttributeEncode(row.Info)).Append("\">&#9432;</span>");
+            if (!string.IsNullOrEmpty(row.Warning)) sb.Append(" <span class=\"assetsummarywarning rred\">").Append(HttpUtility.HtmlEncode(row.Warning)).Append("</span>");
+            return sb.Append("</td></tr>").ToString();
+        }
+    }
+}

@@ -1,0 +1,115 @@
+// The edit asset page (editasset.aspx): the lists its form offers and, on the form's post, saving the asset
+// (tblAssets, tblAssetCustom, groups). "new=1" creates an asset; a saved asset is shown on asset.aspx.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Web;
+
+namespace LS.WS
+{
+    public static class EditAsset
+    {
+        private static readonly string[] CustomTextFields =
+            { "Manufacturer=manufacturer", "Model=model", "Serialnumber=serial", "SystemSKU=systemSKU", "Location=location", "Building=building", "Department=department",
+              "Branchoffice=branchoffice", "BarCode=barcode", "Contact=contact", "OrderNumber=order", "Comments=comments", "WarrantyCountryCode=warrantyCountryCode" };
+        private static readonly string[] CustomDateFields =
+            { "PurchaseDate=purchased", "Warrantydate=warranty", "LastPatched=lastpatched", "LastFullbackup=lastbackup", "LastFullimage=lastimage" };
+        private static readonly string[] LockFields =
+            { "AssetNameLock=assetnamelock", "AssetTypeLock=assettypelock", "ManufacturerLock=manufacturerlock", "ModelLock=modellock", "SerialnumberLock=SerialnumberLock",
+              "LockSystemSku=lockSystemSKU", "ContactLock=contactlock", "DescriptionLock=descriptionlock", "LocationLock=locationlock", "PurchaseDateLock=PurchaseDateLock",
+              "WarrantyDateLock=WarrantyDateLock" };
+
+        public static void Load(object sender, EventArgs e, ref DataTable dsGroups, ref DataTable dsStatelist, ref DataTable dsAllGroups, ref DataTable dsAssetTypes,
+            ref DataTable dsScanservers, ref int asid, ref List<string> dsManufacturers, ref List<string> dsModels)
+        {
+            var request = HttpContext.Current.Request;
+            int.TryParse(request["AssetID"], out asid);
+            if (request.HttpMethod == "POST" && request.Form["assetname"] != null)
+            {
+                asid = Save(request.Form, request["new"] == "1" ? 0 : asid);
+                HttpContext.Current.Response.Redirect(General.PathPrefix() + "asset.aspx?AssetID=" + asid, false);
+                HttpContext.Current.ApplicationInstance.CompleteRequest();
+                return;
+            }
+            dsStatelist = DB.ExecuteDataset("SELECT State, Statename FROM tblState ORDER BY State");
+            dsAssetTypes = DB.ExecuteDataset("SELECT AssetType, AssetTypename FROM tsysAssetTypes ORDER BY AssetTypename");
+            dsScanservers = DB.ExecuteDataset("SELECT ServerName AS Servername FROM tsysASServers ORDER BY ServerName");
+            dsGroups = DB.ExecuteDataset("SELECT tblAssetGroups.AssetGroupID, tblAssetGroups.AssetGroup FROM tblAssetGroups JOIN tblAssetGroupLink ON tblAssetGroupLink.AssetGroupID = tblAssetGroups.AssetGroupID " +
+                                         "WHERE tblAssetGroupLink.AssetID = @assetId ORDER BY tblAssetGroups.AssetGroup", DB.NewDBParameter("@assetId", asid));
+            dsAllGroups = DB.ExecuteDataset("SELECT AssetGroupID, AssetGroup FROM tblAssetGroups WHERE AssetGroupID NOT IN (SELECT AssetGroupID FROM tblAssetGroupLink WHERE AssetID = @assetId) ORDER BY AssetGroup",
+                DB.NewDBParameter("@assetId", asid));
+            dsManufacturers = DB.ExecuteDataset("SELECT DISTINCT Manufacturer FROM tblAssetCustom WHERE Manufacturer IS NOT NULL AND Manufacturer <> '' ORDER BY Manufacturer")
+                .Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToList();
+            dsModels = DB.ExecuteDataset("SELECT DISTINCT Model FROM tblAssetCustom WHERE Model IS NOT NULL AND Model <> '' ORDER BY Model")
+                .Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToList();
+        }
+
+        /// <summary>A stored date (as text) in the user's date format; empty when it is no date.</summary>
+        public static string FormatDateTime(string value) =>
+            DateTime.TryParse(value, out var date) ? date.ToString(User.Current().DateFormat, CultureInfo.InvariantCulture) : "";
+
+        /// <summary>Saves the posted form as asset <paramref name="assetId"/> (0: a new asset) and returns its id.</summary>
+        public static int Save(System.Collections.Specialized.NameValueCollection form, int assetId)
+        {
+            var name = (form["assetname"] ?? "").Trim();
+            int.TryParse(form["assettype"], out var assetType);
+            var domain = assetType == (int)Enums.AssetType.Windows ? form["domain"] : null;
+            var values = new List<IDbDataParameter>
+            {
+                DB.NewDBParameter("@name", name), DB.NewDBParameter("@type", assetType), DB.NewDBParameter("@domain", Empty(domain)),
+                DB.NewDBParameter("@ip", Empty(form["ipaddress"])), DB.NewDBParameter("@mac", Empty(form["macaddress"])),
+                DB.NewDBParameter("@manualmac", form["manualmac"] != null), DB.NewDBParameter("@description", Empty(form["description"])),
+                DB.NewDBParameter("@fqdn", Empty(form["FQDN"])), DB.NewDBParameter("@dnsname", Empty(form["DNSName"])), DB.NewDBParameter("@scanserver", Empty(form["scanserver"])),
+            };
+            if (assetId == 0)
+            {
+                DB.ExecuteNonQuery("INSERT INTO tblAssets (AssetName, AssetUnique, Assettype, Domain, IPAddress, Mac, ManualMac, Description, FQDN, DNSName, Scanserver, Firstseen) " +
+                                   "VALUES (@name, @name, @type, @domain, @ip, @mac, @manualmac, @description, @fqdn, @dnsname, @scanserver, GETDATE())", values.ToArray());
+                assetId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = @name", DB.NewDBParameter("@name", name)));
+                DB.ExecuteNonQuery("INSERT INTO tblAssetCustom (AssetID) VALUES (@assetId)", DB.NewDBParameter("@assetId", assetId));
+            }
+            else
+            {
+                values.Add(DB.NewDBParameter("@assetId", assetId));
+                DB.ExecuteNonQuery("UPDATE tblAssets SET AssetName = @name, Assettype = @type, Domain = @domain, IPAddress = @ip, Mac = @mac, ManualMac = @manualmac, " +
+                                   "Description = @description, FQDN = @fqdn, DNSName = @dnsname, Scanserver = @scanserver WHERE AssetID = @assetId", values.ToArray());
+                DB.ExecuteNonQuery("INSERT INTO tblAssetCustom (AssetID) SELECT @assetId FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblAssetCustom WHERE AssetID = @assetId)",
+                    DB.NewDBParameter("@assetId", assetId));
+            }
+
+            var set = new List<string>();
+            var custom = new List<IDbDataParameter> { DB.NewDBParameter("@assetId", assetId) };
+            void Set(string column, object value) { set.Add(column + " = @" + column); custom.Add(DB.NewDBParameter("@" + column, value)); }
+            foreach (var f in CustomTextFields.Select(x => x.Split('='))) Set(f[0], Empty(form[f[1]]));
+            foreach (var f in CustomDateFields.Select(x => x.Split('='))) Set(f[0], ParseDate(form[f[1]]));
+            foreach (var f in LockFields.Select(x => x.Split('='))) Set(f[0], form[f[1]] != null);
+            Set("PreventCleanup", form["PreventCleanup"] != null);
+            Set("State", int.TryParse(form["state"], out var state) ? state : 1);
+            for (int i = 1; i <= 20; i++)
+                if (form["customfield" + i] != null) Set("Custom" + i, Empty(string.Join(",", form.GetValues("customfield" + i))));
+            DB.ExecuteNonQuery("UPDATE tblAssetCustom SET " + string.Join(", ", set) + " WHERE AssetID = @assetId", custom.ToArray());
+
+            // groups: "assetgroups" posts the groups to add, "assetgroupsavailable" the ones to take the asset out of
+            foreach (var group in form.GetValues("assetgroups") ?? new string[0])
+                if (int.TryParse(group, out var g) && g > 0)
+                    DB.ExecuteNonQuery("INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) SELECT @assetId, @groupId FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblAssetGroupLink WHERE AssetID = @assetId AND AssetGroupID = @groupId)",
+                        DB.NewDBParameter("@assetId", assetId), DB.NewDBParameter("@groupId", g));
+            foreach (var group in form.GetValues("assetgroupsavailable") ?? new string[0])
+                if (int.TryParse(group, out var g))
+                    DB.ExecuteNonQuery("DELETE FROM tblAssetGroupLink WHERE AssetID = @assetId AND AssetGroupID = @groupId", DB.NewDBParameter("@assetId", assetId), DB.NewDBParameter("@groupId", g));
+            return assetId;
+        }
+
+        private static object Empty(string value) => string.IsNullOrWhiteSpace(value) ? (object)DBNull.Value : value.Trim();
+
+        /// <summary>A date typed in the user's date format (or any format the server reads); DBNull when empty or no date.</summary>
+        private static object ParseDate(string value)
+        {
+            if (string.IsNullOrWhiteSpace(value)) return DBNull.Value;
+            if (DateTime.TryParseExact(value.Trim(), User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)) return date;
+            return DateTime.TryParse(value, out date) ? (object)date : DBNull.Value;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// The answer of the console's action handlers to their scripts: {"Error":bool,"Emsg":text,"AddedRows":[...]}.
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace LS.WS.Exclude
+{
+    public class JsReturnObject
+    {
+        public bool Error { get; set; }
+        public string Emsg { get; set; } = "";
+        /// <summary>Rows a handler added, for the script to show.</summary>
+        public List<object> AddedRows { get; set; } = new List<object>();
+
+        public string GetJson() => JsonConvert.SerializeObject(this);
+    }
+}
