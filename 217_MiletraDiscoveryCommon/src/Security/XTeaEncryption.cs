@@ -9,7 +9,7 @@ namespace Miletra.Discovery.Common.Security;
 
 public class XTeaEncryption
 {
-    private static readonly byte[] defaultKey1 = new byte[16];
+    private static readonly byte[] defaultKey1 = new byte[8];
     private static readonly byte[] defaultKey2 = new byte[16];
     private static readonly int[] sum;
     private bool padded;

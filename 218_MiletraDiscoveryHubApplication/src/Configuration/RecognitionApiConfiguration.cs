@@ -19,7 +19,7 @@ public static class RecognitionApiConfiguration
         services.AddTransient<AuthorizationHeaderInterceptor>();
         // The trailing slash makes relative paths append to the configured base instead of
         // replacing its last segment.
-        services.AddCodeFirstGrpcClient<Recognition.IRecognitionApiService>(options => options.BaseAddress = new Uri(configuration["Recognition:Api"] + "/"))
+        services.AddCodeFirstGrpcClient<grpc.recognition.v1.Recognition.IRecognitionApiService>(options => options.BaseAddress = new Uri(configuration["Recognition:Api"] + "/"))
             .AddInterceptor<AuthorizationHeaderInterceptor>()
             .ConfigureChannel((provider, options) =>
             {

@@ -6,7 +6,8 @@ namespace Miletra.Discovery.Hub.Application.Contracts.Attributes;
 /// </summary>
 [AttributeUsage(AttributeTargets.Class)]
 public class GenerateApiEndpointAttribute(string endpointName, bool allowRemotely = false,
-    bool toBeAuthorized = true) : Attribute
+    bool toBeAuthorized = true, bool isAnonymous = false, bool isInternal = false, bool IsInternalEndpoint = false,
+    bool isRedirectToLegacy = false, bool useGeneratedSdk = false, bool Cached = false, bool CanBeAnonymous = false) : Attribute
 {
     public string EndpointName { get; set; } = endpointName;
     public bool AllowRemotely { get; set; } = allowRemotely;

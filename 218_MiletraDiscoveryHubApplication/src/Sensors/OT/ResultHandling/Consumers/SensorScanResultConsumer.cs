@@ -10,7 +10,7 @@ namespace Miletra.Discovery.Hub.Application.Sensors.OT.ResultHandling.Consumers
     /// <summary>
     /// Handles sensor scan results (OT specific scan results).
     /// </summary>
-    public class SensorScanResultConsumer : Consumer<SensorScanResultCommand>
+    public partial class SensorScanResultConsumer : Consumer<SensorScanResultCommand>
     {
         /// <summary>
         /// Walks racks depth-first and yields each found device before the devices of its nested

@@ -15,7 +15,7 @@ using MassTransit;
 using MassTransit.Mediator;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
-using static Miletra.Discovery.Model.SensorIdentificationInfo;
+using Miletra.Discovery.Model.SensorIdentificationInfo;
 
 namespace Miletra.Discovery.Hub.Application.Sensors.OT.Status.Consumers
 {

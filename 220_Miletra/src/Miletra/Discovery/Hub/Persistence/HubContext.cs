@@ -53,7 +53,7 @@ public sealed class HubContext : DbContext
 
     public DbSet<Schedule> Schedules => Set<Schedule>();
 
-    public DbSet<HubConfig> HubConfigs => Set<HubConfig>();
+    public DbSet<Miletra.Discovery.Model.HubConfig> HubConfigs => Set<Miletra.Discovery.Model.HubConfig>();
 
     public DbSet<User> Users => Set<User>();
 

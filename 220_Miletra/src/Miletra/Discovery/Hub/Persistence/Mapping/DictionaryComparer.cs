@@ -7,6 +7,10 @@ namespace Miletra.Discovery.Hub.Persistence.Mapping
 {
 	public class DictionaryComparer : ValueComparer<Dictionary<string, string>>
 	{
+		public DictionaryComparer() : base((l, r) => AreEqual(l, r), d => ComputeHash(d), d => CreateSnapshot(d))
+		{
+		}
+
 		/// <summary>
 		/// Compares contents regardless of key order. Two nulls count as equal through the
 		/// reference check, and null against non-null is unequal.

@@ -5,7 +5,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace Miletra.Discovery.Hub.Persistence.Mapping
 {
-	public class HubConfigMapping : IEntityTypeConfiguration<HubConfig>
+	public class HubConfigMapping : IEntityTypeConfiguration<Miletra.Discovery.Model.HubConfig>
 	{
 		public HubConfigMapping()
 		{
@@ -13,7 +13,7 @@ namespace Miletra.Discovery.Hub.Persistence.Mapping
 		/// <summary>
 		/// Only the table name is configured, so keys and columns follow the default conventions.
 		/// </summary>
-		public void Configure(EntityTypeBuilder<HubConfig> builder)
+		public void Configure(EntityTypeBuilder<Miletra.Discovery.Model.HubConfig> builder)
 		{
 			builder.ToTable("HubConfig");
 		}

@@ -1,10 +1,6 @@
 #nullable disable
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Miletra.Discovery.Hub.Model.Cryptography;
-using Miletra.Discovery.Hub.Model.IPScanning;
-using Miletra.Discovery.Hub.Model.SNMPScanning;
-using Miletra.Discovery.Hub.Model.ScanRules;
 using Miletra.Discovery.Model.Enums;
 using Miletra.IT.Model;
 using Microsoft.EntityFrameworkCore;

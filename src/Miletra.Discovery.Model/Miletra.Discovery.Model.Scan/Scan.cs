@@ -1,0 +1,136 @@
+// Missing product code (Miletra.Discovery.Model.Scan, .ScanOptions, .CredentialVault, .ScanQueue), written from their
+// callers in 218-221: scan targets, credentials and exclusions as the hub's database holds them.
+using System.Net;
+using Miletra.Discovery.Model.Common;
+using Miletra.Discovery.Model.CredentialVault;
+using Miletra.Discovery.Model.OT;
+using NetTools;
+
+namespace Miletra.Discovery.Model.Scan
+{
+    public enum ScanTargetType
+    {
+        NoTargetType,
+        IpRange
+    }
+
+    public class ScanTargetConfiguration : IEntity
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public ScanTargetType Type { get; set; }
+        public string Target { get; set; }
+        public ScanTargetConfigurationSource Source { get; set; }
+        public Guid? SensorId { get; set; }
+        public Sensor Sensor { get; set; }
+        public List<ProtocolConfig> Protocols { get; set; } = [];
+        public List<Schedule> Schedules { get; set; } = [];
+        public List<DbCredential> Credentials { get; set; } = [];
+        public List<ScanTargetCredential> ScanTargetCredentials { get; set; } = [];
+        public List<ScanTargetExclusion> Exclusions { get; set; } = [];
+    }
+
+    public class ScanTargetExclusion : IEntity
+    {
+        public Guid Id { get; set; }
+        public ScanTargetConfiguration ScanTarget { get; set; }
+    }
+
+    public class ScanTargetCredential
+    {
+        public Guid ScanCredentialId { get; set; }
+        public Guid ScanTargetId { get; set; }
+        public DbCredential ScanCredential { get; set; }
+        public ScanTargetConfiguration ScanTarget { get; set; }
+    }
+
+    [Flags]
+    public enum ScanCredentialTypes
+    {
+        None = 0
+    }
+
+    public class DbCredential : IEntity
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public string Properties { get; set; }
+        public DateTime? LastValidated { get; set; }
+        public ScanCredentialTypes CredentialTypes { get; set; }
+        public string CredentialVaultMetaData { get; set; }
+        public string CloudId { get; set; }
+        public string CredentialSourceType { get; set; }
+        public List<DbCredentialTag> Tags { get; set; } = [];
+        public List<ScanTargetConfiguration> ScanTargets { get; set; } = [];
+        public List<ScanTargetCredential> ScanTargetCredentials { get; set; } = [];
+    }
+
+    public class GlobalExclusion : IEntity
+    {
+        public Guid Id { get; set; }
+    }
+
+    public class ScanSectionInfo;
+
+    public enum ScanServiceType;
+
+    public enum ScannerType;
+
+    public enum ScannerTypeInfo;
+}
+
+namespace Miletra.Discovery.Model.Scan.ScanOptions
+{
+    public enum ScanTrigger
+    {
+        MANUAL
+    }
+
+    public partial class ScanOptions
+    {
+        /// <summary>Addresses, ranges or host names left out of a scan.</summary>
+        public List<string> Exclusions { get; set; } = [];
+    }
+
+    public partial class IpScanOptions
+    {
+        public List<ScanTargetInfo> Targets { get; set; } = [];
+    }
+
+    /// <summary>One target of an IP scan: an address, a range or a host name.</summary>
+    public class ScanTargetInfo
+    {
+        public enum ScanTargetInfoType
+        {
+            None,
+            Local,
+            IpAddress,
+            IpAddressRange,
+            Name
+        }
+
+        public ScanTargetInfoType Type { get; set; }
+        public IPAddress IpAddress { get; set; }
+        public IPAddressRange IpAddressRange { get; set; }
+        public string Fqdn { get; set; }
+    }
+}
+
+namespace Miletra.Discovery.Model.CredentialVault
+{
+    public class DbCredentialTag : IEntity
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public List<Miletra.Discovery.Model.Scan.DbCredential> Credentials { get; set; } = [];
+    }
+
+    public class CredentialVaultConfiguration : IEntity
+    {
+        public Guid Id { get; set; }
+    }
+
+    public class CredentialVaultConfigurationProperty;
+
+    public class CredentialProperty;
+}
