@@ -5,7 +5,7 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 dotnet build Miletra.sln -v q -nologo -clp:ErrorsOnly || exit 1
 log=$(mktemp)
-dotnet test Miletra.sln --no-build -v q -nologo 2>&1 | tee "$log"
+dotnet test Miletra.sln --no-build -v m -nologo 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 passed=$(grep -oE 'Passed: +[0-9]+' "$log" | grep -oE '[0-9]+' | awk '{s+=$1} END {print s+0}')
 failed=$(grep -oE 'Failed: +[0-9]+' "$log" | grep -oE '[0-9]+' | awk '{s+=$1} END {print s+0}')
