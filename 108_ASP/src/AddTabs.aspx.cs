@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using MiletraNew.Global_Bits;
+// using MiletraNew.Global_Bits; (stands nowhere; the page uses nothing of it)
 using LS;
 using LS.Structures;
 

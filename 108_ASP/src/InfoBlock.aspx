@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="InfoBlock.aspx.cs" Inherits="InfoBlock" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="InfoBlock" EnableViewState="false" %>
 <% if (InfoBlockObject != null) { %>
     <div <% if (!string.IsNullOrEmpty(ElementId)) { %>id="<%: ElementId %>"<% } %><% if (!Display) { %>style="display: none;"<% } %><% if (!string.IsNullOrEmpty(CallbackFunction)) { %>data-func="<%: CallbackFunction %>"<% } %>>
         <div class="infoBlock" style="margin-left: 5px;

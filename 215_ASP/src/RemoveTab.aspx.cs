@@ -37,7 +37,7 @@ using LS.WS.UpdateProperty.ConfigurationManagement;
 using LS.WS.UpdateProperty.Network;
 using LS.WS.UpdateProperty.UpdateProperty.Other;
 using LS.WS.Windows;
-// using Microsoft.Ajax.Utilities; (AjaxMin is not to be had; the page uses nothing of it)
+using Microsoft.Ajax.Utilities;
 
 
 public partial class RemoveTab : LS.NoViewStatePage

@@ -28,7 +28,7 @@ using LS.Models.ConfigFiles.DataSources.Trigger;
 using LS.WS.UpdateProperty.Common;
 using Newtonsoft.Json;
 using LS.WS.AgentConfig;
-// using Microsoft.Ajax.Utilities; (AjaxMin is not to be had; the page uses nothing of it)
+using Microsoft.Ajax.Utilities;
 using Miletra.FeatureToggles;
 using LS.WS.Update;
 using LS.Models;

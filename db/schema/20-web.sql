@@ -365,7 +365,7 @@ CREATE TABLE IF NOT EXISTS tsysupdate (
 );
 INSERT INTO tsysupdate (License) SELECT NULL FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tsysupdate);
 
--- helpdesk tickets as the helpdesk user page (hduser.aspx) lists them: the user's tickets, their type and state,
+-- helpdesk tickets as the helpdesk user page (hduser.aspx) and the asset's tickets tab (AssetTickets.aspx) list them: their type and state, assets,
 -- and the teams, agents and subscribers that limit which tickets an agent sees
 CREATE TABLE IF NOT EXISTS htbltickettypes (
   tickettypeid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, typename VARCHAR(300) NOT NULL, icon VARCHAR(300) NOT NULL DEFAULT ''
@@ -377,6 +377,7 @@ CREATE TABLE IF NOT EXISTS htblticket (
   ticketid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, subject VARCHAR(1000) NOT NULL DEFAULT '', date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
   fromuserid INT NULL, agentid INT NULL, tickettypeid INT NULL, ticketstateid INT NULL, spam TINYINT(1) NOT NULL DEFAULT 0
 );
+CREATE TABLE IF NOT EXISTS htblticketasset (ticketid INT NOT NULL, assetid INT NOT NULL, PRIMARY KEY (ticketid, assetid));
 CREATE TABLE IF NOT EXISTS htblticketuserrelation (ticketid INT NOT NULL, userid INT NOT NULL, PRIMARY KEY (ticketid, userid));
 CREATE TABLE IF NOT EXISTS htblticketteam (ticketid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (ticketid, teamid));
 CREATE TABLE IF NOT EXISTS htblagentteam (agentid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (agentid, teamid));

@@ -27,3 +27,4 @@ namespace DataAccess.Extensions { internal static class NamespaceMarker { } }
 namespace DataAccess.Models { internal static class NamespaceMarker { } }
 namespace DataAccess.Repositories { internal static class NamespaceMarker { } }
 namespace DataAccess.Repositories.Interfaces { internal static class NamespaceMarker { } }
+namespace LS.Models.SQL_Server { internal static class NamespaceMarker { } }

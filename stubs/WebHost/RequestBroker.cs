@@ -54,6 +54,10 @@ namespace Miletra.WebHost
 
         public override string GetHttpVerbName() => _verb;
         public override string GetUriPath() => _path;
+        // the whole path names the file (SimpleWorkerRequest would take a page in a subfolder for folder + path info)
+        public override string GetFilePath() => _path;
+        public override string GetPathInfo() => "";
+        public override string GetFilePathTranslated() => Path.Combine(HttpRuntime.AppDomainAppPath, _path.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
         public override string GetRawUrl() => string.IsNullOrEmpty(_query) ? _path : _path + "?" + _query;
         public override string GetQueryString() => _query;
         public override string GetRemoteAddress() => _remoteAddress;

@@ -35,6 +35,7 @@ public class AssetPagesFixture : IDisposable
         Site.Sql("INSERT INTO htblusers (userid, username, userdomain, name, email, telephone, company, description) VALUES (50, 'jdoe', 'CORP', 'John Doe', 'jdoe@corp.example', '+32 9 000', 'Contoso', 'Night shift')");
         Site.Sql("INSERT INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png'); INSERT INTO htblticketstates (ticketstateid, statename, color) VALUES (1, 'Open', '#ff0000')");
         Site.Sql("INSERT INTO htblticket (subject, fromuserid, tickettypeid, ticketstateid, spam) VALUES ('Printer jams', 50, 1, 1, 0), ('Cheap watches', 50, 1, 1, 1)");
+        Site.Sql("INSERT INTO htblticketasset (ticketid, assetid) SELECT ticketid, 1 FROM htblticket WHERE subject = 'Printer jams'");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, IPAddress, Firstseen) VALUES (3, 'MAC-1', 116, '127.0.0.3', NOW())");
         Site.Sql("INSERT INTO tblMacApplications (AssetID, Name, Version, Approved) VALUES (3, 'Safari', '17.1', 1), (3, 'Zoom', '5.0', 2)");
     }
@@ -79,7 +80,7 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
         Assert.Contains("Processor: Intel Core i5", text);      // (R) and (TM) dropped
         Assert.Contains("Express code: 22453156048", text);     // Dell service tag ABC1234 in base 10
         Assert.Contains("IP location: Head office", text);
-        foreach (var tab in new[] { "asset.aspx", "editasset.aspx", "events.aspx", "hist.aspx", "AssetComments.aspx", "AssetDocs.aspx" })
+        foreach (var tab in new[] { "asset.aspx", "editasset.aspx", "events.aspx", "hist.aspx", "uptime.aspx", "AssetTickets.aspx", "AssetComments.aspx", "AssetDocs.aspx" })
             Assert.Contains($"<a href=\"/{tab}?AssetID=1\">", page);
     }
 
@@ -111,6 +112,8 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
     [InlineData("hist.aspx?AssetID=1", "First added")]
     [InlineData("AssetComments.aspx?AssetID=1", "Replaced disk")]
     [InlineData("AssetDocs.aspx?AssetID=1", "invoice.pdf")]
+    [InlineData("AssetTickets.aspx?AssetID=1", "Printer jams &nbsp;Incident Open John Doe")]
+    [InlineData("uptime.aspx?AssetID=1", "Uptime Week Calendar")]
     public async Task Each_tab_of_the_asset_shows_its_rows(string page, string expected)
     {
         using var browser = await fixture.Admin();

@@ -152,8 +152,9 @@ public class RootPagesTests(RootPagesFixture fixture) : IClassFixture<RootPagesF
 
     [Theory]
     [InlineData("goto.aspx?page=usersettings.aspx", "/usersettings.aspx")]
+    [InlineData("report.aspx?det=web50os&title=OS", "/Report/report.aspx?det=web50os&title=OS")]
     [InlineData("goto.aspx?page=http://elsewhere.invalid/x", "/Default.aspx")]
-    public async Task Goto_stays_within_the_console(string page, string location)
+    public async Task Goto_stays_within_the_console_and_old_report_links_go_on(string page, string location)
     {
         using var browser = await Admin();
         var answer = await browser.GetAsync(_site.Url(page));
@@ -184,5 +185,25 @@ public class RootPagesTests(RootPagesFixture fixture) : IClassFixture<RootPagesF
         Assert.IsType<DateTime>(Scalar("SELECT LicenseFile FROM tsysupdate"));
         using var stranger = _site.Browser();
         Assert.Equal(HttpStatusCode.Found, (await stranger.GetAsync(_site.Url("Upgrade.aspx?action=lastupdatecheck"))).StatusCode);
+    }
+
+    [Fact]
+    public async Task An_old_internet_explorer_is_sent_to_the_browser_not_supported_page()
+    {
+        using var browser = _site.Browser();
+        browser.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 6.1)");
+        var answer = await browser.GetAsync(_site.Url("login.aspx"));
+        Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
+        Assert.Equal("/BrowserNotSupported.aspx", answer.Headers.Location!.OriginalString);
+        Assert.Contains("<title>Miletra - Browser not supported</title>", await browser.GetStringAsync(_site.Url("BrowserNotSupported.aspx")));
+    }
+
+    [Fact]
+    public async Task Viewing_the_web_role_changes_clears_their_notice()
+    {
+        _site.Sql("UPDATE tsysconfig SET showrolechanges = 1");
+        using var browser = await Admin();
+        Assert.Equal(HttpStatusCode.OK, (await browser.GetAsync(_site.Url("WebrolesChanges.aspx"))).StatusCode);
+        Assert.Equal(0, Convert.ToInt32(Scalar("SELECT showrolechanges FROM tsysconfig")));
     }
 }

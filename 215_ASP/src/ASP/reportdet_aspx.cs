@@ -77,9 +77,9 @@ namespace ASP {
             }
         }
         
-        protected global::ASP.global_asax ApplicationInstance {
+        protected global::global_asax ApplicationInstance {
             get {
-                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+                return ((global::global_asax)(this.Context.ApplicationInstance));
             }
         }
         

@@ -13,8 +13,8 @@ namespace LS.Enums
         Helpdesk_Calendar_Agent = 31,
         IsAdmin = 40, SubscribeOthers = 41, EditTickets = 42, Configlogs = 43, ManageDashboards = 44, ChangeLicenseKey = 45,
         AssetAccess = ViewAssets, Asset_all = ViewAssets, Assets_inventory = ViewAssets, AssetsRO = ViewAssets, AssetOverview = ViewAssets,
-        EditAssets = 200, AssetMgmt = EditAssets, Edit = EditAssets, ScanAssets = 201, AssetsScanCreate = ScanAssets, WakeOnLan = 202, Deployment = 203, COMP_USERS_USERS = 204, ViewAllTickets = 205, EditDocument = 206,
-        Viewing = ViewAssets, ShowAssets = ViewAssets, ViewAssetDetails = ViewAssets,
+        EditAssets = 200, AssetMgmt = EditAssets, Edit = EditAssets, ScanAssets = 201, AssetsScanCreate = ScanAssets, WakeOnLan = 202, Deployment = 203, COMP_USERS_USERS = 204, ViewAllTickets = 205, EditDocument = 206, SearchCase = 207, ReadUptimeModule = 208, ViewAssetAvailability = ReadUptimeModule,
+        Viewing = ViewAssets, ShowAssets = ViewAssets, ViewAssetDetails = ViewAssets, ViewAssetInformation = ViewAssets,
         // navigation bar and notification menus (W7)
         Assets = ViewAssets, Warnings = 700, ManageSiteAndImport = 701, ViewCalendar = 702, AgendaCalendar = ViewCalendar, AgendaAdd = 703, Lsagents = 704,
         InRnd = 705, InRndPlus = 706, Reports = 707, SoftwareLicenseEdit = 708, LicenseCompliance = 709, RecordsManage = 710, LicenseKeySettings = 711,

@@ -21,7 +21,8 @@ namespace ASP
         private static readonly string[][] AssetTabs =
         {
             new[] { "asset.aspx", "Summary" }, new[] { "editasset.aspx", "Edit asset" }, new[] { "events.aspx", "Events" },
-            new[] { "hist.aspx", "History" }, new[] { "AssetComments.aspx", "Comments" }, new[] { "AssetDocs.aspx", "Documents" },
+            new[] { "hist.aspx", "History" }, new[] { "uptime.aspx", "Uptime" }, new[] { "AssetTickets.aspx", "Tickets" },
+            new[] { "AssetComments.aspx", "Comments" }, new[] { "AssetDocs.aspx", "Documents" },
         };
 
         private void __RenderContent2(HtmlTextWriter __w, Control parameterContainer)

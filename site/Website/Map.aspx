@@ -1,0 +1,1 @@
+../../189_ASP/src/Map.aspx
