@@ -57,11 +57,11 @@ internal sealed class NdpClient3 : INetworkNdpClient
 
         if (!_networkInterfaceCache.TryGetNic(
             new Miletra.NetworkInterfaceCache.NetworkInterfaceFilter(
-                nicIpAddress: lookupTarget.NicIpAddress,
-                nicIndex: lookupTarget.NicIndex,
-                nicName: lookupTarget.NicName,
-                ipAddress: lookupTarget.IpAddress,
-                addressFamily: System.Net.Sockets.AddressFamily.InterNetworkV6),
+                NicIp: lookupTarget.NicIpAddress,
+                NicIndex: lookupTarget.NicIndex,
+                NicName: lookupTarget.NicName,
+                DestinationIpAddress: lookupTarget.IpAddress,
+                NicAddressFamily: System.Net.Sockets.AddressFamily.InterNetworkV6),
             out var networkInterface))
         {
             _logger.LogDebug("Ndp : No NIC found for lookup target : {LookupTarget}", lookupTarget);

@@ -50,7 +50,7 @@ internal sealed partial class NdpCommandClient2(
             // A NIC is resolved only when the target names one; if criteria are given but no NIC
             // matches, the lookup stops rather than searching every interface.
             if (lookupTarget.HasNicCriteria() &&
-                !networkInterfaceCache.TryGetNic(lookupTarget.ToNetworkInterfaceFilter(), ref nic))
+                !networkInterfaceCache.TryGetNic(lookupTarget.ToNetworkInterfaceFilter(), out nic))
             {
                 logger.LogDebug("Could not find nic for lookup: {LookupTarget}", lookupTarget);
                 return [];
@@ -77,9 +77,9 @@ internal sealed partial class NdpCommandClient2(
         CancellationToken ct)
     {
         logger.LogDebug("NDP lookup: '{Ip}' on nic: '{Nic}'", lookupTarget.IpAddress, nic?.Name);
-        // Builds arguments such as "ip -6 neigh show to fe80::1 dev eth0"; the target address is
+        // Builds the arguments of "ip", such as "-6 neigh show to fe80::1 dev eth0"; the target address is
         // always included, so only entries for that address are listed.
-        var builder = new StringBuilder($"ip -6 neigh show to {lookupTarget.IpAddress}");
+        var builder = new StringBuilder($"-6 neigh show to {lookupTarget.IpAddress}");
         if (nic?.Name != null)
         {
             builder.Append($" dev {nic.Name}");
@@ -123,10 +123,10 @@ internal sealed partial class NdpCommandClient2(
     }
 
     /// <summary>
-    /// Only REACHABLE or PERMANENT entries match, so STALE, DELAY, FAILED or INCOMPLETE lines, and
+    /// Device names may hold dots and dashes (eth0.100, veth-a). Only REACHABLE or PERMANENT entries match, so STALE, DELAY, FAILED or INCOMPLETE lines, and
     /// lines without lladdr, are ignored.
     /// </summary>
-    [GeneratedRegex(@"^(?<ip>[0-9a-f:%?\w*]+)\s+dev\s+(?<dev>\w*)\s+lladdr\s+(?<mac>[0-9a-f:]+)\s+(?:REACHABLE|PERMANENT)", RegexOptions.IgnoreCase)]
+    [GeneratedRegex(@"^(?<ip>[0-9a-f:%?\w*]+)\s+dev\s+(?<dev>[\w.-]*)\s+lladdr\s+(?<mac>[0-9a-f:]+)\s+(?:REACHABLE|PERMANENT)", RegexOptions.IgnoreCase)]
     private static partial Regex DataRegEx();
 
     internal static HashSet<(PhysicalAddress Mac, string NicName)> ParseNeighborEntries(ReadOnlySpan<char> commandResult, IPAddress target)

@@ -20,9 +20,12 @@ internal sealed partial class NeighborSolicitationBuilder(ILogger<Ndp> logger) :
 
         var icmpv6Packet = new IcmpV6Packet(new ByteArraySegment(CreateNeighborSolicitationBytes(localMacAddress, lookupTarget)))
         {
-            Type = IcmpV6Type.NeighborSolicitation,
             Code = 0,
         };
+        // PacketDotNet 1.4.8 reads the rest of an NS message lazily as an NDP packet that repeats the ICMPv6
+        // header: the rest is read (as plain data) before the type is set.
+        _ = icmpv6Packet.HasPayloadData;
+        icmpv6Packet.Type = IcmpV6Type.NeighborSolicitation;
 
         var ipv6Packet = new IPv6Packet(localIpAddress, multicastIpPacketShortAddress)
         {

@@ -34,7 +34,7 @@ internal sealed class DnsSdParser(ILogger<DnsSd> logger) : IDnsSdParser
                 return false;
             }
 
-            if (!ethPacket.TryGetIp(out IpPacket? ipPacket) || !ipPacket.IsValid)
+            if (!ethPacket.TryGetIp(out IpPacket ipPacket) || !ipPacket.IsValid)
             {
                 return false;
             }
@@ -48,7 +48,7 @@ internal sealed class DnsSdParser(ILogger<DnsSd> logger) : IDnsSdParser
                 return false;
             }
 
-            if (!ipPacket.TryGetUdp(out UdpPacket? udpPacket) || !udpPacket.IsValid)
+            if (!ipPacket.TryGetUdp(out UdpPacket udpPacket) || !udpPacket.IsValid)
             {
                 return false;
             }

@@ -99,14 +99,14 @@ internal sealed partial class MulticastDnsChannel : IMulticastDnsChannel, IDispo
         if (_target.AddressFamily == AddressFamily.InterNetwork)
         {
             // mDNS expects an IP TTL (IPv6 hop limit) of 255.
-            ipPacket = new IPv4Packet(ipSource, _endPoint.Address) { TimeToLive = 255 };
+            ipPacket = new IPv4Packet((Miletra.IpTools.NetAddress)ipSource, (Miletra.IpTools.NetAddress)_endPoint.Address) { TimeToLive = 255 };
             ipPacket.Protocol = ProtocolType.Udp;
 
             ethPacket = new EthernetPacket(ethSource, ethDestination, EthernetType.IPv4);
         }
         else
         {
-            ipPacket = new IPv6Packet(ipSource, _endPoint.Address) { HopLimit = 255 };
+            ipPacket = new IPv6Packet((Miletra.IpTools.NetAddress)ipSource, (Miletra.IpTools.NetAddress)_endPoint.Address) { HopLimit = 255 };
 
             ethPacket = new EthernetPacket(ethSource, ethDestination, EthernetType.IPv6);
         }
@@ -116,7 +116,7 @@ internal sealed partial class MulticastDnsChannel : IMulticastDnsChannel, IDispo
         ipPacket.PayloadPacket = udpPacket;
         ethPacket.PayloadPacket = ipPacket;
 
-        udpPacket.UpdateUdpChecksum(ipSource, _endPoint.Address);
+        udpPacket.UpdateUdpChecksum((Miletra.IpTools.NetAddress)ipSource, (Miletra.IpTools.NetAddress)_endPoint.Address);
         if (ipPacket is IPv4Packet ipv4)
         {
             // Update IP checksum, since we've modified header.

@@ -23,7 +23,7 @@ using Microsoft.Extensions.Logging;
 
 [SupportedOSPlatform("windows")]
 [ExcludeFromCodeCoverage]
-internal sealed partial class ArpClient : IArpScanner
+internal sealed partial class WindowsArpScanner : IArpScanner
 {
     private readonly INetworkInterfaceCache _networkInterfaceCache;
     private readonly ICommandExecutor _commandExecutor;
@@ -32,7 +32,7 @@ internal sealed partial class ArpClient : IArpScanner
     private static readonly int s_sizeHeader = Marshal.SizeOf<int>();
     private static readonly int s_sizeMibIpNetRow = Marshal.SizeOf<IpNetRow>();
 
-    public ArpClient(INetworkInterfaceCache networkInterfaceCache,
+    public WindowsArpScanner(INetworkInterfaceCache networkInterfaceCache,
                      ICommandExecutor commandExecutor,
                      ILogger<LogSections.Arp> logger)
     {

@@ -71,8 +71,8 @@ internal sealed class ArpDeviceProbe : IDeviceProbe
     private static ArpClientSettings CreateArpClientSettings(ScannerSettings settings)
     {
         return new ArpClientSettings(
-            retryCount: (byte)Math.Clamp((int)settings.Retry, byte.MinValue, byte.MaxValue),
-            timeout: (ushort)Math.Clamp((int)settings.Timeout.TotalMilliseconds, ushort.MinValue, ushort.MaxValue),
-            reTimeout: (ushort)2000);
+            NumberOfRetries: (byte)Math.Clamp((int)settings.Retry, byte.MinValue, byte.MaxValue),
+            TimeoutInMillisecondsPerTry: (ushort)Math.Clamp((int)settings.Timeout.TotalMilliseconds, ushort.MinValue, ushort.MaxValue),
+            CommandLineTimeoutInMilliseconds: (ushort)2000);
     }
 }

@@ -89,7 +89,7 @@ internal sealed class ArpLookupHandler : IArpTargetLookup
                 lookupTarget.IpAddress.IsIpAddressInSameSubnet(
                     nic.IpAddress,
                     nic.IpSubnetMask),
-                deviceName: null));
+                DeviceName: null));
         }
         catch (Exception ex) when (ex is not OperationCanceledException)
         {
@@ -177,7 +177,7 @@ internal sealed class ArpLookupHandler : IArpTargetLookup
             {
                 case GetPacketStatus.PacketRead:
                     return arpPacket;
-                case GetPacketStatus.NoMorePackets:
+                case GetPacketStatus.NoRemainingPackets:
                 case GetPacketStatus.Error:
                     return null;
                 case GetPacketStatus.ReadTimeout:
@@ -212,7 +212,7 @@ internal sealed class ArpLookupHandler : IArpTargetLookup
         {
             var rawCapture = packetCapture.GetPacket();
 
-            var packet = Packet.ParsePacket(rawCapture.LinkLayerType, rawCapture.Data);
+            var packet = Packet.ParsePacket((LinkLayers)rawCapture.LinkLayerType, rawCapture.Data);
 
             if (packet is EthernetPacket ethernetPacket &&
                 packet.PayloadPacket is ArpPacket responsePacket)

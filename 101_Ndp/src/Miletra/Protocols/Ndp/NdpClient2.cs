@@ -27,9 +27,9 @@ internal sealed class NdpClient2 : INetworkNdpClient
 
 	private INetworkInterfaceCache _networkInterfaceCache;
 
-	private ILogger<Ndp> _logger;
+	private ILogger<Miletra.Logging.LogSections.Ndp> _logger;
 
-	public NdpClient2(IPacketBuilder packetBuilder, INetworkInterfaceCache networkInterfaceCache, ILogger<Ndp> logger)
+	public NdpClient2(IPacketBuilder packetBuilder, INetworkInterfaceCache networkInterfaceCache, ILogger<Miletra.Logging.LogSections.Ndp> logger)
 	{
 		_packetBuilder = packetBuilder;
 		_networkInterfaceCache = networkInterfaceCache;

@@ -822,7 +822,7 @@ internal sealed partial class DnsSdClient : IDnsSdClient
 
         // Only interfaces that are up, support multicast, are not loopback and match a filter rule
         // are scanned. Each one uses its rule's target.
-        var filteredNics = _networkInterfaceService.GetAll()
+        var filteredNics = _networkInterfaceService.GetAllNetworkInterfaces()
             .Where(IsMulticastCapableInterface)
             .Select(lni => (lni, filters.IsMatch(lni, out var rule) ? rule : null))
             .Where(x => x.Item2 != null)
@@ -830,7 +830,9 @@ internal sealed partial class DnsSdClient : IDnsSdClient
 
         async ValueTask ScanNetworkInterface((LocalNetworkInterface, NicFilterRule?) filteredNic, CancellationToken ct)
         {
-            var devices = await ScanTargetAsync(filteredNic.Item2!.Target, settings, ct).ConfigureAwait(false);
+            var (nic, rule) = filteredNic;
+            var target = new MulticastDnsTarget(nic.Index, nic.Name, nic.IpAddress, nic.IpAddress.AddressFamily, string.IsNullOrEmpty(nic.NetworkNamespace) ? null : nic.NetworkNamespace, rule!.ScopeId);
+            var devices = await ScanTargetAsync(target, settings, ct).ConfigureAwait(false);
             foreach (var device in devices)
             {
                 result.TryAdd(device.Key, device.Value);
@@ -1013,8 +1015,8 @@ internal sealed partial class DnsSdClient : IDnsSdClient
                     continue;
                 }
                 lastResponseTime = DateTime.UtcNow;
-                var dnsResponse = new Response(received.GetSource(), received.GetPayload());
-                responses.Add((dnsResponse, received.GetSourceMac()));
+                var dnsResponse = new Response(received.Source, received.Payload);
+                responses.Add((dnsResponse, received.SourceMac));
             }
             catch (TimeoutException)
             {
