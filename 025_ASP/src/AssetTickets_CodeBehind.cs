@@ -17,6 +17,7 @@ using LS.Enums;
 using LS.Models;
 using LS.Models.SQL_Server;
 using LS.WS;
+using Enums = LS.Enums;
 
 
 

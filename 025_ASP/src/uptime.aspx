@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="uptime.aspx.cs" Inherits="uptime" MasterPageFile="~/asset.master" EnableViewState="false"
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="uptime" MasterPageFile="~/asset.master" EnableViewState="false"
     EnableEventValidation="false" Title="" %>
 
 <asp:Content ContentPlaceHolderID="assethead" runat="server" EnableViewState="false">

@@ -1,4 +1,4 @@
-<%@ Page Title="" Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" ResponseEncoding="utf-8" EnableViewState="false" CodeFile="Map.aspx.cs" Inherits="Maps" EnableEventValidation="false" %>
+<%@ Page Title="" Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" ResponseEncoding="utf-8" EnableViewState="false" Inherits="Maps" EnableEventValidation="false" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">
     <title><%= Request["AssetID"] != null && Request["AssetID"].ToString() != "" && Request["new"] != "1" ? Server.HtmlEncode(assetdata.Rows[0]["Assetname"].ToString()) : "Miletra | New location" %></title>

@@ -891,7 +891,7 @@ namespace ASP {
             this.__BuildControlTree(this);
             this.AddWrappedFileDependencies(ASP.editasset_aspx.@__fileDependencies);
             // Request validation is off for this page, so values containing markup can be posted.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
