@@ -50,16 +50,17 @@ public static class Configuration
             .AddTransient<ISoftwareDataCommon, SoftwareDataCommon>()
             .AddTransient<IBasicInfoDataCommon, BasicInfoDataCommon>();
 
-        // Concrete command types are found by reflection over this assembly, so a new IUnixCommand
+        // Concrete command types are found by reflection over this assembly and registered under
+        // their own type and under IUnixCommand (the command factory takes them all), so a new IUnixCommand
         // class is registered without editing this method; interfaces and abstract bases are
         // filtered out because the container cannot construct them.
         Assembly.GetExecutingAssembly().GetTypesAssignableFrom<IUnixCommand>().Where(t => !t.IsInterface && !t.IsAbstract)
-            .ForEach(c => serviceCollection.AddTransient(c));
+            .ForEach(c => serviceCollection.AddTransient(c).AddTransient(typeof(IUnixCommand), c));
         // Data providers are discovered the same way, and each is registered under its own
-        // concrete type rather than under IUnixDataProvider.
+        // concrete type and under IUnixDataProvider, which the provider factory takes.
         Assembly.GetExecutingAssembly()
             .GetTypesAssignableFrom<IUnixDataProvider>().Where(t => !t.IsInterface && !t.IsAbstract)
-            .ForEach(dp => serviceCollection.AddTransient(dp));
+            .ForEach(dp => serviceCollection.AddTransient(dp).AddTransient(typeof(IUnixDataProvider), dp));
         // The command factory is registered after the reflected command types; if a command class
         // is added under a namespace outside this assembly it will not be found here.
         serviceCollection.AddTransient<IUnixCommandFactory, UnixCommandFactory>();

@@ -35,19 +35,20 @@ public class UnixDataProviderFactory : OsDataProviderFactory<IUnixDataProvider, 
         var providersFiltered = new List<IUnixDataProvider>();
 
         // The version must parse as System.Version, such as "7.9". Otherwise only default
-        // providers are used.
+        // providers are used. A provider matches the detected distribution from its start version
+        // up to its end version, where given.
         if (scan.DistributionInfo!= null && Version.TryParse(scan.DistributionInfo.Version, out var version))
         {
             providersFiltered = providersList
-                .Where(provider => provider.UnixDistributionConfiguration.Any(configuration =>
-                    ((configuration.Distribution == scan.DistributionInfo.Name &&
-                      version >= new Version(configuration.MinVersion) &&
-                      (version <= new Version(configuration.MaxVersion) || configuration.MaxVersion == "0.0.0.0")))))
+                .Where(provider => provider.DistributionConfigurations.Any(configuration =>
+                    configuration.Distribution == scan.DistributionInfo.Distribution &&
+                    (configuration.StartVersion is null || version >= configuration.StartVersion) &&
+                    (configuration.EndVersion is null || version <= configuration.EndVersion)))
                 .ToList();
         }
 
-        // Falls back to providers with IsDefault "1" when nothing matched or the version was
-        // unusable.
-        return providersFiltered.IsNullOrEmpty() ? providersList.Where(provider => provider.UnixDistributionConfiguration.Any(configuration => configuration.IsDefault == "1")) : providersFiltered;
+        // Falls back to the default providers (those naming no distribution) when nothing matched
+        // or the version was unusable.
+        return providersFiltered.IsNullOrEmpty() ? providersList.Where(provider => provider.DistributionConfigurations.Count == 0) : providersFiltered;
     }
 }

@@ -18,7 +18,7 @@ using System.Text.RegularExpressions;
 
 namespace Miletra.IT.Sensor.Unix.Commands
 {
-    public abstract class UnixCommand<T> : IUnixCommand<T>
+    public abstract partial class UnixCommand<T> : IUnixCommand<T>
     {
         protected readonly ILogger Logger;
 

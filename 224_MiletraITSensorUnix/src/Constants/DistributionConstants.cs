@@ -4,7 +4,7 @@ namespace Miletra.IT.Sensor.Unix.Constants;
 /// Specifies the OS types defined in the backend.
 /// If this file gets changed please apply the same changes to the backend.
 /// </summary>
-public static class DistributionConstants
+public static partial class DistributionConstants
 {
     /// <summary>
     /// Distributions that are Debian based

@@ -13,7 +13,7 @@ namespace Miletra.IT.Sensor.Unix.DataProviders;
 /// Base class for Unix section providers. GetData gathers the data and ProvideData stores it into
 /// the section info.
 /// </summary>
-public abstract class UnixBaseDataProvider<T>
+public abstract class UnixBaseDataProvider<T> : IUnixDataProvider
 {
     public abstract List<UnixDistributionConfiguration> DistributionConfigurations { get; }
     public abstract ScannableSection Section { get; }

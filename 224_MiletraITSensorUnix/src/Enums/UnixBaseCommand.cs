@@ -12,5 +12,7 @@ public enum UnixBaseCommand
     Lspci,
     Lvs,
     Pvs,
-    Vgs
+    Vgs,
+    Hal_Find_By_Property,
+    Hal_Get_Property
 }

@@ -8,4 +8,8 @@ public class UnixInvalidStatusCodeException : UnixException
     public UnixInvalidStatusCodeException()
     {
     }
+
+    public UnixInvalidStatusCodeException(int statusCode) : base($"Invalid status code {statusCode}")
+    {
+    }
 }

@@ -42,7 +42,7 @@ namespace Miletra.IT.Sensor.Unix.Commands.Network
 
 					// Rejects non-hex first columns such as headers and all-zero addresses; values
 					// over 16 hex digits overflow long and are skipped too.
-					if (long.TryParse(mac, System.Globalization.NumberStyles.HexNumber, null, out var macValue) && macValue > 0)
+					if (long.TryParse(mac, global::System.Globalization.NumberStyles.HexNumber, null, out var macValue) && macValue > 0)
 					{
 						results.Add(new NetworkAdapterEntry
 						{

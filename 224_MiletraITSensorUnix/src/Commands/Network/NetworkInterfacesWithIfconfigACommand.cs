@@ -248,10 +248,10 @@ namespace Miletra.IT.Sensor.Unix.Commands.Network
 		private static string ToDottedMask(string hexMask)
 		{
 			return string.Format("{0}.{1}.{2}.{3}",
-				int.Parse(hexMask.Substring(2, 2), System.Globalization.NumberStyles.HexNumber),
-				int.Parse(hexMask.Substring(4, 2), System.Globalization.NumberStyles.HexNumber),
-				int.Parse(hexMask.Substring(6, 2), System.Globalization.NumberStyles.HexNumber),
-				int.Parse(hexMask.Substring(8, 2), System.Globalization.NumberStyles.HexNumber));
+				int.Parse(hexMask.Substring(2, 2), global::System.Globalization.NumberStyles.HexNumber),
+				int.Parse(hexMask.Substring(4, 2), global::System.Globalization.NumberStyles.HexNumber),
+				int.Parse(hexMask.Substring(6, 2), global::System.Globalization.NumberStyles.HexNumber),
+				int.Parse(hexMask.Substring(8, 2), global::System.Globalization.NumberStyles.HexNumber));
 		}
 
 		/// <summary>

@@ -53,11 +53,11 @@ namespace Miletra.IT.Sensor.Unix.Commands.Network
 					networkAdapterEntries.Add(localAdapter);
 				}
 
-				if (ipAddress.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+				if (ipAddress.AddressFamily == global::System.Net.Sockets.AddressFamily.InterNetwork)
 				{
 					localAdapter.Ip4 = ipAddress.ToString();
 				}
-				else if (ipAddress.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6)
+				else if (ipAddress.AddressFamily == global::System.Net.Sockets.AddressFamily.InterNetworkV6)
 				{
 					localAdapter.Ip6 = ipAddress.ToString();
 				}

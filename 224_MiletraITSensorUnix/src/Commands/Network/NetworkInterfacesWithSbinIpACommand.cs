@@ -19,7 +19,7 @@ public class NetworkInterfacesWithSbinIpACommand : UnixCommand<List<NetworkAdapt
     /// Matches a numbered header such as "2: eth0: &lt;BROADCAST,UP&gt;" plus its following lines
     /// up to the next line starting with a number and colon; only match start indexes are used.
     /// </summary>
-    private static readonly Regex AdapterRegex = new Regex(@"^\d+:\s+.+:\s+<(.*?)\s*>(?:[^\n]*(?:\n(?! *\d:).*)*)", RegexOptions.Compiled, TimeSpan.FromSeconds(3));
+    private static readonly Regex AdapterRegex = new Regex(@"^\d+:\s+.+:\s+<(.*?)\s*>(?:[^\n]*(?:\n(?! *\d:).*)*)", RegexOptions.Compiled | RegexOptions.Multiline, TimeSpan.FromSeconds(3));
 
     public NetworkInterfacesWithSbinIpACommand(ILogger<NetworkInterfacesWithSbinIpACommand> logger, ICommonCommandsValidator commonCommandsValidator) : base(logger, commonCommandsValidator)
     {
@@ -37,7 +37,8 @@ public class NetworkInterfacesWithSbinIpACommand : UnixCommand<List<NetworkAdapt
         // lines.
         var splits = ParsingUtility.SplitAt(commandOutput, splitIndexes);
 
-        foreach (var split in splits)
+        // The piece before the first adapter is empty (or the shell's echo) and holds no adapter.
+        foreach (var split in splits.Where(s => AdapterRegex.IsMatch(s)))
         {
             var networkAdapter = FromAdapterOutput(split);
             networkAdapters.Add(networkAdapter);
@@ -102,9 +103,8 @@ public class NetworkInterfacesWithSbinIpACommand : UnixCommand<List<NetworkAdapt
     private static InetAddress? GetInet4Address(List<string> strings)
     {
         InetAddress? inet4Address = null;
-        // The trailing space in "inet " keeps this from matching "inet6" tokens; but tokens come
-        // from a space split, so an "inet " token with the space never appears.
-        var index = strings.FindIndex(e => e.StartsWith("inet "));
+        // Tokens come from a space split, so the IPv4 token is exactly "inet" ("inet6" is not it).
+        var index = strings.FindIndex(e => e == "inet");
         if (index >= 0 && index + 1 < strings.Count)
         {
             var split = strings[index + 1].Split('/');

@@ -9,7 +9,7 @@ namespace Miletra.IT.Sensor.Unix.Commands.PciCard
     /// <summary>
     /// Gets the pci cards with lspci
     /// </summary>
-    public abstract class PciCardsWithLspciVmCommandBase : UnixCommand<List<PciCardEntry>>
+    public abstract partial class PciCardsWithLspciVmCommandBase : UnixCommand<List<PciCardEntry>>
     {
         protected PciCardsWithLspciVmCommandBase(ICommonCommandsValidator commonCommandsValidator, ILogger logger) :
             base(logger,

@@ -8,7 +8,7 @@ namespace Miletra.IT.Sensor.Unix.Commands.Processor
     /// <summary>
     /// Returns the available information about the physical processors of the host device with catProcCpuinfo
     /// </summary>
-    public class PhysicalProcessorsWithCatProcCpuinfoCommand : UnixCommand<List<PhysicalProcessorEntry>>
+    public partial class PhysicalProcessorsWithCatProcCpuinfoCommand : UnixCommand<List<PhysicalProcessorEntry>>
     {
         public PhysicalProcessorsWithCatProcCpuinfoCommand(
             ICommonCommandsValidator commonCommandsValidator,

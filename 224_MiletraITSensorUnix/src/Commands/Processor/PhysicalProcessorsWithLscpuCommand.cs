@@ -8,7 +8,7 @@ namespace Miletra.IT.Sensor.Unix.Commands.Processor
     /// <summary>
     /// Returns the available information about the physical processors of the host device with lscpu
     /// </summary>
-    public class PhysicalProcessorsWithLscpuCommand : UnixCommand<List<PhysicalProcessorEntry>>
+    public partial class PhysicalProcessorsWithLscpuCommand : UnixCommand<List<PhysicalProcessorEntry>>
     {
         public PhysicalProcessorsWithLscpuCommand(
             ICommonCommandsValidator commonCommandsValidator,

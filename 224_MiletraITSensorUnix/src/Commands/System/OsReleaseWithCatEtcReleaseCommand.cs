@@ -21,13 +21,13 @@ public class OsReleaseWithCatEtcReleaseCommand(Interfaces.Validators.ICommonComm
     public override string Parse(string commandOutput)
     {
         var splitOutput = commandOutput.Split('\n');
-        // If FindValue does a prefix match, this key also matches VERSION_ID lines, so order of
-        // lines can matter.
-        var id = ParsingUtility.FindValue(splitOutput, "ID=", '=')?.Trim('"');
+        // Only lines that begin with the key are searched, so VERSION_ID and PRETTY_NAME lines
+        // don't answer for ID and NAME.
+        var id = ParsingUtility.FindValue(splitOutput.Where(l => l.StartsWith("ID=")), "ID=", '=')?.Trim('"');
         
         if (string.IsNullOrWhiteSpace(id))
         {
-            id = ParsingUtility.FindValue(splitOutput, "NAME=", '=')?.Trim('"');
+            id = ParsingUtility.FindValue(splitOutput.Where(l => l.StartsWith("NAME=")), "NAME=", '=')?.Trim('"');
         }
         
         if (string.IsNullOrWhiteSpace(id))

@@ -37,7 +37,7 @@ public class FileDataCommon : IFileDataCommon
             // Presence is checked first so a missing path still yields an entry with Found false,
             // and none of the other remote commands run for it.
             var existsResult = await _unixCommandFactory.GetCommand<FileIsAvailableWithLsCommand>().ExecuteCommand(scan.DataSource, scan.BasicInfo.CommandInformation, cancellationToken, file);
-            if (existsResult.Found)
+            if (existsResult.Item1)
             {
                 var fileInfo = await ReadFileInfo(scan, file, cancellationToken);
                 // An entry whose FilePath came back empty is dropped instead of listed.
@@ -67,10 +67,10 @@ public class FileDataCommon : IFileDataCommon
         };
 
         var ownerResult = await _unixCommandFactory.GetCommand<FileOwnerWithLsCommand>().ExecuteCommand(scan.DataSource, scan.BasicInfo.CommandInformation, token, filePath);
-        fileInfo.Owner = ownerResult.OwnerName;
+        fileInfo.Owner = ownerResult.Item1;
 
         var fileType = await _unixCommandFactory.GetCommand<FileTypeWithFileCommand>().ExecuteCommand(scan.DataSource, scan.BasicInfo.CommandInformation, token, filePath);
-        fileInfo.Type = fileType.FileType;
+        fileInfo.Type = fileType.Item1;
 
         // Set only here, because reaching this point means the presence check succeeded.
         fileInfo.Found = true;
@@ -78,17 +78,17 @@ public class FileDataCommon : IFileDataCommon
         var fileLastAccessed = await _unixCommandFactory.GetCommand<FileLastAccessedWithLsCommand>().ExecuteCommand(scan.DataSource, scan.BasicInfo.CommandInformation, token, filePath);
         // Times that could not be read leave the protobuf field unset rather than storing a
         // default date.
-        if (fileLastAccessed.Value != null)
+        if (fileLastAccessed.Item1 != null)
         {
             // The parsed time is relabelled as UTC, not converted; Timestamp.FromDateTime rejects
             // any other kind.
-            fileInfo.LastAccessed = Timestamp.FromDateTime(fileLastAccessed.Value.Value.SetKind(DateTimeKind.Utc));
+            fileInfo.LastAccessed = Timestamp.FromDateTime(fileLastAccessed.Item1.Value.SetKind(DateTimeKind.Utc));
         }
 
         var fileLastModified = await _unixCommandFactory.GetCommand<FileLastModifiedWithLsCommand>().ExecuteCommand(scan.DataSource, scan.BasicInfo.CommandInformation, token, filePath);
-        if (fileLastModified.Value != null)
+        if (fileLastModified.Item1 != null)
         {
-            fileInfo.LastModified = Timestamp.FromDateTime(fileLastModified.Value.Value.SetKind(DateTimeKind.Utc));
+            fileInfo.LastModified = Timestamp.FromDateTime(fileLastModified.Item1.Value.SetKind(DateTimeKind.Utc));
         }
 
         // Size is skipped only for directories; the comparison ignores case, and a null type still
@@ -96,7 +96,7 @@ public class FileDataCommon : IFileDataCommon
         if (fileInfo.Type?.ToLowerInvariant() != "directory")
         {
             var fileSize = await _unixCommandFactory.GetCommand<FileSizeWithLsCommand>().ExecuteCommand(scan.DataSource, scan.BasicInfo.CommandInformation, token, filePath);
-            fileInfo.Size = fileSize.Size;
+            fileInfo.Size = fileSize.Item1;
         }
 
         return fileInfo;

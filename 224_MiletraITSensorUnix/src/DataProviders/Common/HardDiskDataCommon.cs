@@ -12,7 +12,7 @@ public class HardDiskDataCommon : IHardDiskDataCommon
     public List<HardDiskEntry> DeduplicateRecords(List<HardDiskEntry> diskList)
     {
         // Records with a size between 1 and 131071 are kept as they are, whatever their device.
-        var deduplicatedList = diskList.Where(d => d.Size is > 0 and < 131072).ToList();
+        var deduplicatedList = diskList.Where(d => long.TryParse(d.Size, out var size) && size is > 0 and < 131072).ToList();
         // CD-ROM drives and records without a device are left out of grouping; the rest are
         // grouped by device name.
         var groupedList = diskList.Where(d => d.Type.ToLower() != "cdrom" && !string.IsNullOrEmpty(d.Device)).ToList().GroupBy(d => d.Device).ToList();

@@ -18,7 +18,7 @@ namespace Miletra.IT.Sensor.Unix.DataProviders.ModernLinux;
 /// A <see cref="IUnixDataProvider"/> that is used to query the network detection for Unix/Linux/BSD systems.
 /// </summary>
 public class NetworkDetectionDataProvider(IUnixCommandFactory unixCommandFactory, INetworkDetectionDataCommon networkDetectionDataCommon)
-    : ModernLinuxBaseDataProvider<Network>(unixCommandFactory), IUnixDataProvider
+    : ModernLinuxBaseDataProvider<Network>, IUnixDataProvider
 {
     /// <inheritdoc />
     public override ScannableSection Section => ScannableSection.NetworkDetection;

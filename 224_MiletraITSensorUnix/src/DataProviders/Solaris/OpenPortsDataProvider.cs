@@ -6,7 +6,7 @@ using Miletra.IT.Sensor.Unix.Commands.OpenPorts;
 using Miletra.IT.Sensor.Unix.DataProviders.Solaris.Base;
 namespace Miletra.IT.Sensor.Unix.DataProviders.Solaris
 {
-	public class OpenPortsDataProvider : SolarisBaseDataProvider<OpenPorts>, IUnixDataProvider, Common.OSScanner.IDataProvider<UnixScan>
+	public class OpenPortsDataProvider : SolarisBaseDataProvider<OpenPorts>, IUnixDataProvider, Miletra.IT.Sensor.Common.OSScanner.IDataProvider<UnixScan>
 	{
 		private readonly IUnixCommandFactory unixCommandFactory;
 		private readonly IOpenPortClient openPortClient;

@@ -13,7 +13,7 @@ namespace Miletra.IT.Sensor.Unix.DataProviders.Solaris;
 /// Solaris user provider. It reads accounts through the command factory and returns them as a list
 /// of user entries.
 /// </summary>
-public class UserDataProvider(IUnixCommandFactory unixCommandFactory) : SolarisBaseDataProvider<List<UserEntry>>(unixCommandFactory), IUnixDataProvider
+public class UserDataProvider(IUnixCommandFactory unixCommandFactory) : SolarisBaseDataProvider<List<UserEntry>>, IUnixDataProvider
 {
     /// <summary>
     /// Keeps its own reference to the factory because the primary-constructor parameter is also

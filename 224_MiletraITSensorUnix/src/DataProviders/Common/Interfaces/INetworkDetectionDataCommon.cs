@@ -5,7 +5,7 @@ namespace Miletra.IT.Sensor.Unix.DataProviders.Common.Interfaces;
 
 public interface INetworkDetectionDataCommon
 {
-    (IList<NetworkAdapterEntry>, bool) MapGatewaysToNetworkAdapters(IList<string> gateways, IList<NetworkAdapterEntry> networkAdapters);
+    (IList<NetworkAdapterEntry> NetworkAdapters, bool GatewayAssigned) MapGatewaysToNetworkAdapters(IList<string> gateways, IList<NetworkAdapterEntry> networkAdapters);
 
     /// <summary>
     /// Assigns the single default gateway to the network adapters.

@@ -1,0 +1,237 @@
+#!/bin/bash
+# Peers of the IT sensor's tests (src/Miletra.IT.Sensor.*): Debian's OpenSSH server on 127.0.0.1:22 with a local
+# test user that logs in by password or by key; slapd on 127.0.0.1:389 with an AD-like directory behind a local
+# Kerberos realm (krb5-kdc) for the AD scanner's Negotiate (SASL/GSSAPI) bind. Idempotent; run as root.
+#   user: sensortest / password sensortest; private key: /var/lib/miletra-sensor-test/id_rsa (PEM, no passphrase)
+set -euo pipefail
+
+KEYDIR=/var/lib/miletra-sensor-test
+USER_NAME=sensortest
+USER_PASS=sensortest
+
+command -v sshd >/dev/null || { apt-get update -q; DEBIAN_FRONTEND=noninteractive apt-get install -y -q openssh-server openssh-client; }
+
+id "$USER_NAME" >/dev/null 2>&1 || useradd -m -s /bin/bash "$USER_NAME"
+echo "$USER_NAME:$USER_PASS" | chpasswd
+
+mkdir -p "$KEYDIR"
+[ -f "$KEYDIR/id_rsa" ] || ssh-keygen -q -t rsa -b 3072 -m PEM -N '' -C sensortest -f "$KEYDIR/id_rsa"
+chmod 755 "$KEYDIR"; chmod 644 "$KEYDIR/id_rsa" "$KEYDIR/id_rsa.pub"
+install -d -m 700 -o "$USER_NAME" -g "$USER_NAME" "/home/$USER_NAME/.ssh"
+install -m 600 -o "$USER_NAME" -g "$USER_NAME" "$KEYDIR/id_rsa.pub" "/home/$USER_NAME/.ssh/authorized_keys"
+
+ssh-keygen -A >/dev/null
+mkdir -p /run/sshd
+cat > /etc/ssh/sshd_config.d/70-sensor.conf <<CONF
+ListenAddress 127.0.0.1
+Port 22
+PasswordAuthentication yes
+KbdInteractiveAuthentication no
+PubkeyAuthentication yes
+PermitRootLogin no
+CONF
+
+if ! ss -ltn 'sport = :22' | grep -q 127.0.0.1:22; then
+    /usr/sbin/sshd
+fi
+for _ in $(seq 1 50); do
+    ss -ltn 'sport = :22' | grep -q 127.0.0.1:22 && break
+    sleep 0.2
+done
+ss -ltn 'sport = :22' | grep -q 127.0.0.1:22 || { echo "sshd did not start" >&2; exit 1; }
+echo "sshd ready on 127.0.0.1:22 (user $USER_NAME)"
+
+# --- Active Directory stand-in peer: Debian slapd on 127.0.0.1:389 with an AD-like schema, reached by SASL/GSSAPI
+#     (the code's AuthType.Negotiate on Linux) through a local Kerberos realm MILETRA.TEST from krb5-kdc.
+#     Base dc=miletra,dc=test; Kerberos user aduser / adpass (LDAP entry cn=aduser); keytab for ldap/localhost.
+REALM=MILETRA.TEST
+LDAPDIR=$KEYDIR/slapd
+for p in slapd ldap-utils krb5-kdc krb5-user libsasl2-modules-gssapi-mit; do
+    dpkg -s "$p" >/dev/null 2>&1 || { apt-get update -q; DEBIAN_FRONTEND=noninteractive apt-get install -y -q --no-install-recommends slapd ldap-utils krb5-kdc krb5-user libsasl2-modules-gssapi-mit; break; }
+done
+
+cat > /etc/krb5.conf <<CONF
+[libdefaults]
+    default_realm = $REALM
+    dns_lookup_kdc = false
+    dns_lookup_realm = false
+    rdns = false
+    dns_canonicalize_hostname = false
+    ignore_acceptor_hostname = true
+[realms]
+    $REALM = {
+        kdc = 127.0.0.1:88
+    }
+[domain_realm]
+    localhost = $REALM
+CONF
+mkdir -p /etc/krb5kdc /var/lib/krb5kdc
+cat > /etc/krb5kdc/kdc.conf <<CONF
+[kdcdefaults]
+    kdc_listen = 127.0.0.1:88
+    kdc_tcp_listen = 127.0.0.1:88
+[realms]
+    $REALM = {
+        database_name = /var/lib/krb5kdc/principal
+        key_stash_file = /etc/krb5kdc/stash
+        supported_enctypes = aes256-cts-hmac-sha1-96:normal aes128-cts-hmac-sha1-96:normal
+    }
+CONF
+[ -f /var/lib/krb5kdc/principal ] || kdb5_util create -s -r $REALM -P "$(head -c 24 /dev/urandom | base64)" >/dev/null
+pgrep -x krb5kdc >/dev/null || krb5kdc
+kadmin.local -q "getprinc aduser" 2>/dev/null | grep -q Principal || kadmin.local -q "addprinc -pw adpass aduser" >/dev/null
+# The client names the service after the host name it resolves 127.0.0.1 to: localhost or this machine's name.
+for host in localhost "$(hostname)"; do
+    kadmin.local -q "getprinc ldap/$host" 2>/dev/null | grep -q Principal || kadmin.local -q "addprinc -randkey ldap/$host" >/dev/null
+    klist -k $KEYDIR/ldap.keytab 2>/dev/null | grep -q "ldap/$host@" || kadmin.local -q "ktadd -k $KEYDIR/ldap.keytab ldap/$host" >/dev/null
+done
+chown openldap:openldap $KEYDIR/ldap.keytab; chmod 600 $KEYDIR/ldap.keytab
+
+mkdir -p $LDAPDIR/db
+cat > $LDAPDIR/ad.schema <<'SCHEMA'
+# The Active Directory attributes and classes the scanner (216) reads, with their AD OIDs (MS-ADA/MS-ADSC).
+# objectCategory holds the short category name (AD resolves "(objectCategory=person)" to the DN; slapd compares text).
+attributetype ( 1.2.840.113556.1.4.221 NAME 'sAMAccountName' EQUALITY caseIgnoreMatch SUBSTR caseIgnoreSubstringsMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.146 NAME 'objectSid' EQUALITY octetStringMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.40 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.2 NAME 'objectGUID' EQUALITY octetStringMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.40 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.782 NAME 'objectCategory' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.8 NAME 'userAccountControl' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.302 NAME 'sAMAccountType' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.750 NAME 'groupType' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.98 NAME 'primaryGroupID' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.2.2 NAME 'whenCreated' EQUALITY generalizedTimeMatch ORDERING generalizedTimeOrderingMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.24 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.2.3 NAME 'whenChanged' EQUALITY generalizedTimeMatch ORDERING generalizedTimeOrderingMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.24 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.52 NAME 'lastLogon' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.1696 NAME 'lastLogonTimestamp' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.96 NAME 'pwdLastSet' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.159 NAME 'accountExpires' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.662 NAME 'lockoutTime' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.656 NAME 'userPrincipalName' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.619 NAME 'dNSHostName' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.363 NAME 'operatingSystem' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.653 NAME 'managedBy' EQUALITY distinguishedNameMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.12 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.2.146 NAME 'company' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.2.141 NAME 'department' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.2.281 NAME 'nTSecurityDescriptor' EQUALITY octetStringMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.40 SINGLE-VALUE )
+objectclass ( 1.2.840.113556.1.5.9 NAME 'user' SUP inetOrgPerson STRUCTURAL
+    MAY ( sAMAccountName $ objectSid $ objectGUID $ objectCategory $ userAccountControl $ sAMAccountType $ primaryGroupID $
+          whenCreated $ whenChanged $ lastLogon $ lastLogonTimestamp $ pwdLastSet $ accountExpires $ lockoutTime $
+          userPrincipalName $ managedBy $ company $ department $ nTSecurityDescriptor ) )
+objectclass ( 1.2.840.113556.1.3.30 NAME 'computer' SUP user STRUCTURAL MAY ( dNSHostName $ operatingSystem ) )
+objectclass ( 1.2.840.113556.1.5.8 NAME 'group' SUP top STRUCTURAL MUST cn
+    MAY ( member $ description $ sAMAccountName $ objectSid $ objectGUID $ objectCategory $ groupType $ sAMAccountType $
+          whenCreated $ whenChanged $ managedBy $ nTSecurityDescriptor ) )
+SCHEMA
+
+cat > $LDAPDIR/slapd.conf <<CONF
+include /etc/ldap/schema/core.schema
+include /etc/ldap/schema/cosine.schema
+include /etc/ldap/schema/inetorgperson.schema
+include $LDAPDIR/ad.schema
+modulepath /usr/lib/ldap
+moduleload back_mdb
+moduleload memberof
+pidfile $LDAPDIR/slapd.pid
+sasl-realm $REALM
+sasl-host localhost
+authz-regexp uid=([^,]+),cn=$REALM,cn=gssapi,cn=auth cn=\$1,cn=Users,dc=miletra,dc=test
+authz-regexp uid=([^,]+),cn=gssapi,cn=auth cn=\$1,cn=Users,dc=miletra,dc=test
+database mdb
+suffix "dc=miletra,dc=test"
+rootdn "cn=admin,dc=miletra,dc=test"
+directory $LDAPDIR/db
+overlay memberof
+access to * by users read by * none
+CONF
+chown -R openldap:openldap $LDAPDIR
+
+if [ ! -f $LDAPDIR/db/data.mdb ]; then
+    sid() { python3 -c "import struct,base64,sys;r=int(sys.argv[1]);print(base64.b64encode(bytes([1,5,0,0,0,0,0,5])+struct.pack('<IIIII',21,1111,2222,3333,r)).decode())" "$1"; }
+    guid() { python3 -c "import uuid,base64;print(base64.b64encode(uuid.uuid4().bytes_le).decode())"; }
+    cat > $LDAPDIR/data.ldif <<LDIF
+dn: dc=miletra,dc=test
+objectClass: dcObject
+objectClass: organization
+dc: miletra
+o: miletra.test
+
+dn: cn=Users,dc=miletra,dc=test
+objectClass: organizationalRole
+cn: Users
+
+dn: cn=Computers,dc=miletra,dc=test
+objectClass: organizationalRole
+cn: Computers
+
+dn: cn=aduser,cn=Users,dc=miletra,dc=test
+objectClass: user
+cn: aduser
+sn: User
+givenName: Ada
+displayName: Ada User
+mail: aduser@miletra.test
+sAMAccountName: aduser
+userPrincipalName: aduser@miletra.test
+objectCategory: Person
+objectSid:: $(sid 1105)
+objectGUID:: $(guid)
+userAccountControl: 512
+sAMAccountType: 805306368
+primaryGroupID: 513
+department: IT
+whenCreated: 20260101120000.0Z
+lastLogonTimestamp: 134100000000000000
+memberOf: cn=Admins,cn=Users,dc=miletra,dc=test
+
+dn: cn=bob,cn=Users,dc=miletra,dc=test
+objectClass: user
+cn: bob
+sn: Builder
+sAMAccountName: bob
+userPrincipalName: bob@miletra.test
+objectCategory: Person
+objectSid:: $(sid 1106)
+objectGUID:: $(guid)
+userAccountControl: 514
+sAMAccountType: 805306368
+whenCreated: 20260102120000.0Z
+memberOf: cn=Admins,cn=Users,dc=miletra,dc=test
+
+dn: cn=Admins,cn=Users,dc=miletra,dc=test
+objectClass: group
+cn: Admins
+sAMAccountName: Admins
+objectCategory: Group
+objectSid:: $(sid 1107)
+objectGUID:: $(guid)
+groupType: -2147483646
+sAMAccountType: 268435456
+member: cn=aduser,cn=Users,dc=miletra,dc=test
+member: cn=bob,cn=Users,dc=miletra,dc=test
+
+dn: cn=WS01,cn=Computers,dc=miletra,dc=test
+objectClass: computer
+cn: WS01
+sn: WS01
+sAMAccountName: WS01\$
+objectCategory: Computer
+objectSid:: $(sid 1108)
+objectGUID:: $(guid)
+userAccountControl: 4096
+sAMAccountType: 805306369
+dNSHostName: ws01.miletra.test
+operatingSystem: Debian GNU/Linux 12
+LDIF
+    sudo -u openldap slapadd -q -f $LDAPDIR/slapd.conf -l $LDAPDIR/data.ldif
+fi
+
+if ! { [ -f $LDAPDIR/slapd.pid ] && kill -0 "$(cat $LDAPDIR/slapd.pid)" 2>/dev/null; }; then
+    service slapd stop >/dev/null 2>&1 || true   # Debian's own instance, if its package started one
+    KRB5_KTNAME=$KEYDIR/ldap.keytab slapd -h "ldap://127.0.0.1:389/" -f $LDAPDIR/slapd.conf -u openldap -g openldap
+fi
+for _ in $(seq 1 50); do
+    ss -ltn 'sport = :389' | grep -q 127.0.0.1:389 && break
+    sleep 0.2
+done
+ss -ltn 'sport = :389' | grep -q 127.0.0.1:389 || { echo "slapd did not start" >&2; exit 1; }
+echo "slapd ready on 127.0.0.1:389 (dc=miletra,dc=test; Kerberos realm $REALM, user aduser)"
