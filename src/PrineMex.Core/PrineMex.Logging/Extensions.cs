@@ -1,0 +1,13 @@
+namespace PrineMex.Logging;
+
+public static partial class Extensions
+{
+    public static bool CaseInsensitiveEquals(this string value, string other) => string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>The message of the innermost exception.</summary>
+    public static string GetInnermostExceptionMessage(this Exception exception)
+    {
+        while (exception?.InnerException != null) exception = exception.InnerException;
+        return exception?.Message;
+    }
+}
