@@ -7,6 +7,8 @@ using Miletra.Discovery.Common.IpAddress;
 using Miletra.Discovery.Common.Security;
 using Miletra.Discovery.Model.CredentialVault;
 using Miletra.Discovery.Model.Proto.Sensor.Api;
+using ActiveDirectoryObject = Miletra.Discovery.Model.Proto.Sensor.Api.ActiveDirectoryObject;
+using ActiveDirectoryScanResult = Miletra.Discovery.Model.Proto.Sensor.Api.ActiveDirectoryScanResult;
 using Miletra.Discovery.Model.Scan;
 using Miletra.Discovery.Model.Scan.ScanOptions;
 using Miletra.Discovery.ScanQueue;

@@ -67,7 +67,7 @@ public class ActiveDirectoryUserScanning(
         LdapConnection ldapConnection)
     {
         //Request all users
-        const string filter = "(&(objectCategory=person)(objectSid=*)(!samAccountType:1.2.840.113556.1.4.804:=3))";
+        const string filter = "(&(objectCategory=person)(objectSid=*)(!(samAccountType:1.2.840.113556.1.4.804:=3)))";
         // 500 is passed as the page size for the paged search, so large directories are read in
         // several round trips.
         var users = _activeDirectoryCommunication.SendSearchRequest(ldapConnection, adsiPath, filter,

@@ -53,7 +53,9 @@ public class LdapConnectionFactory : ILdapConnectionFactory
         var connected = false;
         // These options are set before the bind so that they apply to the session.
         connection.SessionOptions.ProtocolVersion = 3;
-        connection.SessionOptions.AutoReconnect = true;
+        // Auto-reconnect is a Windows LDAP option; libldap rejects it, which would end the connect before any bind.
+        if (OperatingSystem.IsWindows())
+            connection.SessionOptions.AutoReconnect = true;
         connection.Timeout = TimeSpan.FromMinutes(3);
 
         if (!string.IsNullOrEmpty(credential.UserName) && !string.IsNullOrEmpty(credential.Password))

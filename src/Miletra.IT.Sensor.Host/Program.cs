@@ -3,6 +3,8 @@
 //   ssh HOST USER (--password PW | --key FILE [--passphrase P]) [--port N] [--sections ...]
 //                                                    scan a Unix host over SSH
 //   os-version                                       the Unix OS name and version (GetUnixOsVersion consumer)
+//   ad DOMAIN USER --password PW [--port N] [--ldaps] [--base DN] [--devices] [--users] [--logons]
+//                                                    scan an Active Directory domain over LDAP (all three parts if none named)
 using System.Net;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -18,7 +20,7 @@ using Miletra.IT.Sensor.Unix;
 var options = Options.Parse(args);
 if (options.Command is null)
 {
-    Console.Error.WriteLine("usage: local | ssh HOST USER (--password PW | --key FILE [--passphrase P]) [--port N] | os-version   [--sections A,B] [--out FILE] [--verbose]");
+    Console.Error.WriteLine("usage: local | ssh HOST USER (--password PW | --key FILE [--passphrase P]) [--port N] | os-version | ad DOMAIN USER --password PW [--port N] [--ldaps] [--base DN] [--devices] [--users] [--logons]   [--sections A,B] [--out FILE] [--verbose]");
     return 2;
 }
 
@@ -71,6 +73,41 @@ switch (options.Command)
         var result = await mediator.Request<Miletra.Discovery.Model.Proto.Sensor.GetUnixOsVersionQuery, string>(new());
         output = result.IsSuccess ? new JsonObject { ["osVersion"] = result.Value } : new JsonObject { ["errors"] = Errors(result.Errors) };
         exitCode = result.IsSuccess ? 0 : 1;
+        break;
+    }
+    case "ad" when options.Positional.Count >= 3:
+    {
+        var scanner = services.GetServices<Miletra.IT.Model.Scan.IApiScanner>().Single(s => s.ScannerType == ScannerType.ActiveDirectory);
+        var rsa = services.GetRequiredService<ICredentialSecurityOptions>().RsaKey;
+        var credential = new ScanCredential { Name = "command line", Type = ScanCredentialType.ActiveDirectory, CredentialTypes = ScanCredentialTypes.Password }
+            .SetProperty(rsa, ScanCredentialPropertyTypes.Username, options.Positional[2])
+            .SetProperty(rsa, ScanCredentialPropertyTypes.Password, options.Get("password") ?? "");
+        var domain = options.Positional[1];
+        var all = !options.Has("devices") && !options.Has("users") && !options.Has("logons");
+        var adOptions = new Miletra.Discovery.Model.Scan.ScanOptions.AdScanOptions
+        {
+            Domain = domain,
+            Port = options.Get("port") is { } port ? int.Parse(port) : null,
+            LdapType = options.Has("ldaps") ? LdapType.Ldaps : LdapType.Ldap,
+            AdsiFilter = options.Get("base") ?? Miletra.ActiveDirectoryScanning.Tools.ActiveDirectoryTools.ConvertDomainDnsToAdsiPath(domain),
+            DeviceScan = all || options.Has("devices"),
+            UserGroupScan = all || options.Has("users"),
+            LogonScan = all || options.Has("logons")
+        };
+        var scanOptions = new Miletra.Discovery.Model.Scan.ScanOptions.ScanOptions { AdScanOptions = adOptions, SensorEncryptedScanCredentials = [credential] };
+        var result = await scanner.ExecuteScan(scanOptions, [credential]);
+        if (result.IsFailed)
+        {
+            (output, exitCode) = (new JsonObject { ["errors"] = Errors(result.Errors) }, 1);
+            break;
+        }
+        var queue = services.GetRequiredService<SensorScanQueue>();
+        output = new JsonObject
+        {
+            ["result"] = JsonNode.Parse(Google.Protobuf.JsonFormatter.Default.Format(result.Value)),
+            ["childScans"] = new JsonArray(queue.Items.Select(i => (JsonNode)new JsonArray(i.Targets.Select(t => (JsonNode)t.IpAddress?.ToString()).ToArray())).ToArray())
+        };
+        exitCode = 0;
         break;
     }
     default:

@@ -11,6 +11,9 @@ using Miletra.Discovery.Common.Security;
 using Miletra.Discovery.Sensor.Identity;
 using Miletra.IT.Sensor.Common.Clients.OpenPorts;
 using Miletra.IT.Sensor.Unix;
+using Miletra.ActiveDirectoryScanning;
+using Miletra.Discovery.Model.Scan.ScanOptions;
+using Miletra.Discovery.ScanQueue;
 
 namespace Miletra.IT.Sensor.Host;
 
@@ -32,6 +35,20 @@ public sealed class MachineSensorIdentificationProvider(Guid? configured = null)
     }
 }
 
+/// <summary>The sensor's scan queue: scans a running scan starts (an AD scan's computers and printers) wait here.</summary>
+public sealed class SensorScanQueue : IScanQueueManager<ScanOptions>
+{
+    private readonly System.Collections.Concurrent.ConcurrentQueue<ScanQueueItem<ScanOptions>> _items = new();
+
+    public IReadOnlyCollection<ScanQueueItem<ScanOptions>> Items => _items;
+
+    public bool TryEnqueueAsChildScan(ScanQueueItem<ScanOptions> item)
+    {
+        _items.Enqueue(item);
+        return true;
+    }
+}
+
 public static class SensorServices
 {
     public static ServiceProvider Build(LogLevel logLevel = LogLevel.Warning, Guid? sensorId = null) =>
@@ -45,6 +62,9 @@ public static class SensorServices
             .AddSingleton<IOpenPortClient, TcpOpenPortClient>()
             .AddTransient<IDataSource, ShellDataSource>()
             .AddUnixScanning()
+            .AddSingleton<SensorScanQueue>()
+            .AddSingleton<IScanQueueManager<ScanOptions>>(sp => sp.GetRequiredService<SensorScanQueue>())
+            .AddActiveDirectoryScanning()
             .AddMediator(m => m.AddConsumer<Miletra.IT.Sensor.Unix.Consumers.GetUnixOsVersionConsumer>())
             .BuildServiceProvider();
 }

@@ -9,7 +9,7 @@ public static class ActiveDirectoryTools
     /// Converts an AD FILETIME string to a UTC DateTime. Null, non-numeric, zero ("no value") and
     /// long.MaxValue ("never expires") all yield null.
     /// </summary>
-    public static DateTime? AdDateToDateTime(string? adDate)
+    public static DateTime? AdDateToDateTime(this string? adDate)
     {
         if (adDate is null)
         {

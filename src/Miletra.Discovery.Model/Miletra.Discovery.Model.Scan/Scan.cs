@@ -44,12 +44,6 @@ namespace Miletra.Discovery.Model.Scan
         public ScanTargetConfiguration ScanTarget { get; set; }
     }
 
-    [Flags]
-    public enum ScanCredentialTypes
-    {
-        None = 0
-    }
-
     public class DbCredential : IEntity
     {
         public Guid Id { get; set; }
@@ -70,11 +64,7 @@ namespace Miletra.Discovery.Model.Scan
         public Guid Id { get; set; }
     }
 
-    public class ScanSectionInfo;
-
     public enum ScanServiceType;
-
-    public enum ScannerType;
 
     public enum ScannerTypeInfo;
 }
@@ -86,8 +76,25 @@ namespace Miletra.Discovery.Model.Scan.ScanOptions
         MANUAL
     }
 
+    public enum ScanType
+    {
+        ManualScan,
+        ScheduledScan
+    }
+
     public partial class ScanOptions
     {
+        public ScanType ScanType { get; set; }
+        public ScannerType ScannerType { get; set; }
+        public AdScanOptions AdScanOptions { get; set; }
+        public IpScanOptions IpScanOptions { get; set; } = new();
+        /// <summary>Credentials as the sensor keeps them (property values sealed for its RSA key).</summary>
+        public List<ScanCredential> SensorEncryptedScanCredentials { get; set; } = [];
+
+        /// <summary>A queue item for a scan of the current targets, the sensor's own networks noted beside them.</summary>
+        public Miletra.Discovery.ScanQueue.ScanQueueItem<ScanOptions> MapToQueueItem(Miletra.Discovery.Common.IpAddress.IIpAddressDataProvider ipAddressDataProvider) =>
+            new(Guid.NewGuid(), this, ScanType, ScannerType, [.. IpScanOptions.Targets], [.. ipAddressDataProvider.GetNetworkAddresses()]);
+
         /// <summary>Addresses, ranges or host names left out of a scan.</summary>
         public List<string> Exclusions { get; set; } = [];
     }
@@ -113,6 +120,15 @@ namespace Miletra.Discovery.Model.Scan.ScanOptions
         public IPAddress IpAddress { get; set; }
         public IPAddressRange IpAddressRange { get; set; }
         public string Fqdn { get; set; }
+
+        public static ScanTargetInfo CreateInstance(IPAddress ipAddress) => new() { Type = ScanTargetInfoType.IpAddress, IpAddress = ipAddress };
+    }
+
+    public partial class AdScanOptions
+    {
+        public DateTime? LoggedOnSince => LoggedOnSinceTime?.ToDateTime();
+        public List<string> OuFilters => [.. OuFilter];
+        public List<string> SiteFilters => [.. SiteFilter];
     }
 }
 
@@ -132,5 +148,27 @@ namespace Miletra.Discovery.Model.CredentialVault
 
     public class CredentialVaultConfigurationProperty;
 
-    public class CredentialProperty;
+    public enum CredentialVaultServiceType
+    {
+        None,
+        Laps
+    }
+
+    /// <summary>One decrypted property of a scan credential.</summary>
+    public record CredentialProperty(Miletra.Discovery.Model.Scan.ScanCredentialPropertyTypes Type, string Value);
+}
+
+namespace Miletra.Discovery.ScanQueue
+{
+    using Miletra.Discovery.Model.Scan;
+    using Miletra.Discovery.Model.Scan.ScanOptions;
+
+    /// <summary>A scan waiting in the sensor's queue.</summary>
+    public record ScanQueueItem<T>(Guid Id, T Options, ScanType ScanType, ScannerType ScannerType, List<ScanTargetInfo> Targets, List<IPAddressRange> LocalNetworks);
+
+    public interface IScanQueueManager<T>
+    {
+        /// <summary>Queues <paramref name="item"/> as a scan started by a running one; false when it is not taken.</summary>
+        bool TryEnqueueAsChildScan(ScanQueueItem<T> item);
+    }
 }

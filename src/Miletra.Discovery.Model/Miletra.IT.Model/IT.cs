@@ -11,6 +11,4 @@ namespace Miletra.IT.Model
 namespace Miletra.IT.Model.Scan
 {
     public class EncryptedPacket;
-
-    public class DeviceScan;
 }

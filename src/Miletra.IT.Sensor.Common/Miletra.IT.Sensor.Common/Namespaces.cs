@@ -7,6 +7,5 @@ namespace Miletra.Discovery.Common.Ssh.Reader { internal static class NamespaceA
 namespace Miletra.Discovery.Sensor.SSH.Exceptions { internal static class NamespaceAnchor; }
 namespace Miletra.Discovery.Sensor.SSH.SSH.Shell { internal static class NamespaceAnchor; }
 namespace Miletra.Discovery.Sensor.SSH.SSH.Services { internal static class NamespaceAnchor; }
-namespace Miletra.Discovery.Model.Sensor.Scanner.SSH { internal static class NamespaceAnchor; }
 namespace Miletra.Discovery.Sensor.Identity.Contracts { internal static class NamespaceAnchor; }
 namespace Miletra.Discovery.Model.Proto.Sensor.Unix.Hardware { internal static class NamespaceAnchor; }

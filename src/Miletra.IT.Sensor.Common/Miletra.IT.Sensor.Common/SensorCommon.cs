@@ -62,6 +62,12 @@ namespace Miletra.Discovery.Sensor.Identity
 
 namespace Miletra.Discovery.Model.IT
 {
+    internal static class NamespaceAnchor;
+}
+
+// In the namespace both callers (224's UnixScanner, 216's ActiveDirectoryScanner) import.
+namespace Miletra.Discovery.Common.Security
+{
     /// <summary>A user name split into user and domain ("DOMAIN\user" or "user@domain").</summary>
     public class PrincipalUser
     {

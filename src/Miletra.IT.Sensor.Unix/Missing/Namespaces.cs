@@ -12,3 +12,5 @@ namespace Miletra.IT.Sensor.Unix.DataProviders.Flavour.Other { internal static c
 namespace Miletra.IT.Sensor.Unix.DataProviders.Primary { internal static class NamespaceAnchor; }
 namespace Miletra.IT.Sensor.Unix.DataProviders.Solaris.Helpers { internal static class NamespaceAnchor; }
 namespace Miletra.IT.Sensor.Unix.DataProviders.Solaris.Extensions { internal static class NamespaceAnchor; }
+// Beside the hub model type Miletra.Discovery.Model.Sensor; declared here, the namespace wins (warning CS0435) for 224's using line.
+namespace Miletra.Discovery.Model.Sensor.Scanner.SSH { internal static class NamespaceAnchor; }

@@ -46,7 +46,8 @@ public enum ScannerType
     Unknown = 0,
     Unix = 1,
     UnixShell = 2,
-    ActiveDirectory = 3
+    ActiveDirectory = 3,
+    ICMPPing = 4
 }
 
 public enum ScannableProtocols
@@ -135,7 +136,9 @@ public enum ScanCredentialTypes
 {
     None = 0,
     Password = 1,
-    Rsakey = 2
+    Rsakey = 2,
+    LapsAdministrator = 4,
+    BasicAuthentication = 8
 }
 
 public enum ScanCredentialPropertyTypes
@@ -144,7 +147,9 @@ public enum ScanCredentialPropertyTypes
     Password,
     SshKey,
     CertificatePassphrase,
-    Domain
+    Domain,
+    LocalAdministratorUsername,
+    DomainDns
 }
 
 /// <summary>Which credential a scan tried and whether it was the one used.</summary>
@@ -160,6 +165,10 @@ public class ScanCredential
     public string Name { get; set; }
     public ScanCredentialType Type { get; set; }
     public ScanCredentialTypes CredentialTypes { get; set; }
+    public Miletra.Discovery.Model.CredentialVault.CredentialVaultServiceType SourceType { get; set; }
+
+    /// <summary>Values a sensor made itself (e.g. a LAPS password it read), not sealed for a key.</summary>
+    public Dictionary<ScanCredentialPropertyTypes, string> PlainProperties { get; set; } = [];
 
     /// <summary>Property values, each sealed for the sensor's RSA key (see Encrypt) and base64 encoded.</summary>
     public Dictionary<ScanCredentialPropertyTypes, string> Properties { get; set; } = [];
@@ -167,16 +176,18 @@ public class ScanCredential
     public ScanCredentialSource GetScanCredentialSource(bool used) => new(Id, Name, used);
 
     /// <summary>Decrypts the asked properties present; a property that can't be decrypted is left out.</summary>
-    public Dictionary<ScanCredentialPropertyTypes, string> TryGetDecryptedPropertyValues(System.Security.Cryptography.RSA rsaKey, params ScanCredentialPropertyTypes[] types)
+    public List<Miletra.Discovery.Model.CredentialVault.CredentialProperty> TryGetDecryptedPropertyValues(System.Security.Cryptography.RSA rsaKey, params ScanCredentialPropertyTypes[] types)
     {
-        var values = new Dictionary<ScanCredentialPropertyTypes, string>();
+        var values = new List<Miletra.Discovery.Model.CredentialVault.CredentialProperty>();
         foreach (var type in types)
         {
+            if (PlainProperties.TryGetValue(type, out var plain))
+                values.Add(new(type, plain));
             if (!Properties.TryGetValue(type, out var encrypted) || string.IsNullOrEmpty(encrypted))
                 continue;
             try
             {
-                values[type] = Decrypt(rsaKey, Convert.FromBase64String(encrypted));
+                values.Add(new(type, Decrypt(rsaKey, Convert.FromBase64String(encrypted))));
             }
             catch (Exception e) when (e is FormatException or ArgumentException or System.Security.Cryptography.CryptographicException)
             {
@@ -219,6 +230,17 @@ public class ScanCredential
         return Encoding.UTF8.GetString(plain);
     }
 
-    public static string GetProperty(IReadOnlyDictionary<ScanCredentialPropertyTypes, string> values, ScanCredentialPropertyTypes type) =>
-        values.TryGetValue(type, out var value) ? value : null;
+    public static string GetProperty(IEnumerable<Miletra.Discovery.Model.CredentialVault.CredentialProperty> values, ScanCredentialPropertyTypes type) =>
+        values.FirstOrDefault(p => p.Type == type)?.Value;
+}
+
+public class ScanCredentialBuilder
+{
+    private readonly ScanCredential _credential = new();
+
+    public ScanCredentialBuilder SetType(ScanCredentialTypes types) { _credential.CredentialTypes = types; return this; }
+    public ScanCredentialBuilder SetName(string name) { _credential.Name = name; return this; }
+    public ScanCredentialBuilder AddProperty(ScanCredentialPropertyTypes type, string value) { _credential.PlainProperties[type] = value; return this; }
+    public ScanCredentialBuilder SetSourceType(Miletra.Discovery.Model.CredentialVault.CredentialVaultServiceType sourceType) { _credential.SourceType = sourceType; return this; }
+    public ScanCredential Build() => _credential;
 }
