@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Bitlocker.aspx.cs" Inherits="Asset_Bitlocker" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Asset_Bitlocker" EnableViewState="false" %>
 
 <%@ Import Namespace="LS" %>
 <%@ Import Namespace="LS.Models.ActiveDirectory" %>

@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using LS;
 
-public partial class Widgets_NumberOfOtAssets : System.Web.UI.Page
+public partial class Widgets_NumberOfOtAssets // its base, LS.BaseControl, is named in Widgets_NumberOfOtAssets.aspx.cs
 {
     /// <summary>
     /// Sets up a form whose contents are written by RenderWidgetForm, so the widget markup sits

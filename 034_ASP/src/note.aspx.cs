@@ -31,7 +31,7 @@ public class widgets_note : Controls_note
         form.SetRenderMethodDelegate(RenderWidgetForm);
         Controls.Add(form);
 
-        ValidateRequestMode = ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
     }
 
     protected override void Render(HtmlTextWriter writer)

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Navigation.aspx.cs" Inherits="User_Navigation" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="User_Navigation" EnableViewState="false" %>
 
 <table width="100%"  border="0" cellspacing="0" cellpadding="1" >
     <% if (LS.User.Current().IsInRole(LS.Enums.Permission.EditUserInformation)) { %>

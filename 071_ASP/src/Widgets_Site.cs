@@ -3,6 +3,9 @@ using System.Web.SessionState;
 using System;
 using LS;
 using LS.Models;
+// the LS namespaces the code names by their last part
+using Enums = LS.Enums;
+using Widgets = LS.Widgets;
 
 public partial class Widgets_Site : BaseControl , IRequiresSessionState
 {

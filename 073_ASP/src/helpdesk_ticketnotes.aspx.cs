@@ -11,7 +11,6 @@ using System.Net.Mail;
 using ASP;
 using LS;
 using System.Web.SessionState;
-using ActiveQueryBuilder.Web.Server;
 using LS.Controllers;
 using LS.DAL.Windows;
 using LS.WS;

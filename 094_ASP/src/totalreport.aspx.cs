@@ -3,7 +3,7 @@ using System.Web.UI.WebControls;
 
 using System.Web.UI.HtmlControls;
 using LS;
-using LS.WS.New;
+// using LS.WS.New; (stands nowhere; the page uses nothing of it)
 
 
 public partial class Totalreport : NoViewStatePage

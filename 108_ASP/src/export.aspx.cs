@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using System.Web.UI;
-using MiletraNew.Global_Bits;
+// using MiletraNew.Global_Bits; (stands nowhere; the page uses nothing of it)
 
 public partial class export : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Audit.aspx.cs" Inherits="User_Tabs_OnPremisesAd_Audit" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="User_Tabs_OnPremisesAd_Audit" EnableViewState="false" %>
 <%@ Import Namespace="LS" %>
 <%@ Import Namespace="LS.Enums" %>
 

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="ExtensionAttributes.aspx.cs" Inherits="User_Tabs_OnPremisesAd_ExtensionAttributes" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="User_Tabs_OnPremisesAd_ExtensionAttributes" EnableViewState="false" %>
 <%@ Import Namespace="LS" %>
 <%@ Import Namespace="LS.Enums" %>
 <%@ Import Namespace="LS.Models.ActiveDirectory" %>

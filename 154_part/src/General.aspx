@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="General.aspx.cs" Inherits="User_Tabs_Helpdesk_General" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="User_Tabs_Helpdesk_General" EnableViewState="false" %>
 
 <div data-parent-id="<%: 5 %>" data-id="<%: 1 %>" class="userdataTab">
     <div class="cbar" style="margin-left: 0px; margin-bottom: 0px; margin-top: -1px;">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="AdGroups.aspx.cs" Inherits="Asset_Summary_AdGroups" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Asset_Summary_AdGroups" EnableViewState="false" %>
 <%@ Import Namespace="LS" %>
 <%@ Import Namespace="LS.Models.ActiveDirectory" %>
 

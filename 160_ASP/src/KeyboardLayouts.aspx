@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="KeyboardLayouts.aspx.cs" Inherits="Asset_Summary_KeyboardLayouts" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Asset_Summary_KeyboardLayouts" EnableViewState="false" %>
 <%@ Import Namespace="System.Linq" %>
 <% if (KeyboardLayouts.Any())
   { %>

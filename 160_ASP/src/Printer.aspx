@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Printer.aspx.cs" Inherits="Asset_Summary_Printer" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Asset_Summary_Printer" EnableViewState="false" %>
 <% string printerStatus = DsPrinter.Rows.Count > 0 ? DsPrinter.Rows[0]["Printerstatus"].ToString() : string.Empty; %>
 <% if (TotalPrinted != 0 || !string.IsNullOrEmpty(printerStatus) || DsToners.Rows.Count > 0) { %>
     <table width="100%" border="0" cellpadding="3" cellspacing="1" style="border-collapse: collapse">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="SshVolumes.aspx.cs" Inherits="Asset_Summary_SshVolumes" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Asset_Summary_SshVolumes" EnableViewState="false" %>
 <%@ Import Namespace="LS" %>
 <%@ Import Namespace="System.Globalization" %>
 <% if (DsSSHvolumes.Rows.Count > 0)

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="WarrantySummaryData.aspx.cs" Inherits="Asset_Summary_WarrantySummaryData" EnableViewState="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Asset_Summary_WarrantySummaryData" EnableViewState="false" %>
 <%@ Import Namespace="System.Data" %>
 <%@ Import Namespace="LS" %>
 <% if (DsWarranty.Rows.Count > 0)

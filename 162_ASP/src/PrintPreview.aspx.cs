@@ -36,7 +36,7 @@ public partial class helpdesk_PrintPreview : LS.NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
         LS.User.Current().CheckUserWebsiteAccess();
-        PrintPreview.Load(sender, e, ref hasaccess, ref hdlogo, ref hdheader, ref user, ref notes, ref ticketdetails,
+        LS.WS.PrintPreview.Load(sender, e, ref hasaccess, ref hdlogo, ref hdheader, ref user, ref notes, ref ticketdetails,
             ref hdSettings, ref subtype, ref nroftickets, ref firstticket, ref lastticket, ref ccusers, ref updated,
             ref lastupdater, ref assets, ref schedule, ref agents, ref customfields, ref files);
         // agent is read after Load and is not passed to it, so the view can use it to tell agents

@@ -1,4 +1,4 @@
-<%@ Page Title="" EnableViewState="false" Language="C#" Inherits="Asset_Helpers_LastScanRow" CodeFile="LastScanRow.aspx.cs" %>
+<%@ Page Title="" EnableViewState="false" Language="C#" Inherits="Asset_Helpers_LastScanRow" %>
 <%@ Import Namespace="LS.Enums" %>
 
 <tr>

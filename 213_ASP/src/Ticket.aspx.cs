@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using LS;
-using LS.BLL;
 using LS.Controllers.Helpdesk;
 using LS.Enums;
 using LS.WS;

@@ -43,7 +43,8 @@ CREATE TABLE IF NOT EXISTS htblagents (
   active TINYINT(1) NOT NULL DEFAULT 1,
   emailoncreation TINYINT(1) NOT NULL DEFAULT 0, emailonassigned TINYINT(1) NOT NULL DEFAULT 0, emailonstatechange TINYINT(1) NOT NULL DEFAULT 0,
   emailonteamchange TINYINT(1) NOT NULL DEFAULT 0, emailonmyupdate TINYINT(1) NOT NULL DEFAULT 0, emailonagentupdate TINYINT(1) NOT NULL DEFAULT 0,
-  emailonclientupdate TINYINT(1) NOT NULL DEFAULT 0, shortcuts TINYINT(1) NOT NULL DEFAULT 1
+  emailonclientupdate TINYINT(1) NOT NULL DEFAULT 0, shortcuts TINYINT(1) NOT NULL DEFAULT 1,
+  agentid INT AS (userid) STORED
 );
 
 CREATE TABLE IF NOT EXISTS tsysroles (
@@ -87,11 +88,24 @@ CREATE TABLE IF NOT EXISTS tblAssets (
   AirwatchDeviceId VARCHAR(100) NULL, AirwatchUsername VARCHAR(150) NULL, AirwatchUserdomain VARCHAR(150) NULL, AirwatchUserDisplayName VARCHAR(300) NULL,
   AirwatchUserLastChanged DATETIME NULL, AirwatchDeviceLastChanged DATETIME NULL,
   XenPoolAssetId INT NULL, EsxiHostAssetId INT NULL, OtModuleId INT NULL, LocationAssetId INT NULL, Build VARCHAR(100) NULL,
-  VCenterAssetId INT NULL, ManagementServerIp VARCHAR(50) NULL
+  VCenterAssetId INT NULL, ManagementServerIp VARCHAR(50) NULL,
+  LocationID INT NULL -- IP location the scanning service found the asset in (tsysIPLocations; dashboard widgets, W6)
 );
 -- users of the Active Directory domains (last logged-on user of an asset, user pages)
 CREATE TABLE IF NOT EXISTS tblADusers (
-  Username VARCHAR(150) NOT NULL, Userdomain VARCHAR(150) NOT NULL, Displayname VARCHAR(300) NULL, Email VARCHAR(300) NULL, PRIMARY KEY (Userdomain, Username)
+  Username VARCHAR(150) NOT NULL, Userdomain VARCHAR(150) NOT NULL, Displayname VARCHAR(300) NULL, Email VARCHAR(300) NULL,
+  -- user page and its Active Directory tabs (W18)
+  ADObjectId INT NULL, UPN VARCHAR(300) NULL, OU VARCHAR(1000) NULL, Enabled TINYINT(1) NOT NULL DEFAULT 1, Firstname VARCHAR(300) NULL, Lastname VARCHAR(300) NULL,
+  Initials VARCHAR(50) NULL, Name VARCHAR(300) NULL, Description VARCHAR(1000) NULL, Homedirectory VARCHAR(500) NULL, Logonscript VARCHAR(500) NULL,
+  Profilepath VARCHAR(500) NULL, ObjectSid VARCHAR(200) NULL, WhenCreated DATETIME NULL, WhenChanged DATETIME NULL, LastChanged DATETIME NULL,
+  Street VARCHAR(500) NULL, PostOfficeBox VARCHAR(100) NULL, City VARCHAR(300) NULL, Zip VARCHAR(50) NULL, State VARCHAR(300) NULL, Country VARCHAR(300) NULL,
+  CountryCode VARCHAR(10) NULL, PostalAddress VARCHAR(1000) NULL, Telephone VARCHAR(100) NULL, Homephone VARCHAR(100) NULL, Mobile VARCHAR(100) NULL,
+  IpPhone VARCHAR(100) NULL, Fax VARCHAR(100) NULL, Pager VARCHAR(100) NULL, Info VARCHAR(1000) NULL, Company VARCHAR(300) NULL, Department VARCHAR(300) NULL,
+  Division VARCHAR(300) NULL, Title VARCHAR(300) NULL, Office VARCHAR(300) NULL, EmployeeId VARCHAR(100) NULL, EmployeeNumber VARCHAR(100) NULL,
+  EmployeeType VARCHAR(100) NULL, ManagerADObjectId INT NULL,
+  AccountExpires DATETIME NULL, LockoutTime DATETIME NULL, LastLogon DATETIME NULL, PwdLastSet DATETIME NULL, PwdExpires DATETIME NULL, PwdChangeable DATETIME NULL,
+  PwdNeverExpires TINYINT(1) NOT NULL DEFAULT 0, PwdRequired TINYINT(1) NOT NULL DEFAULT 1, CannotChangePwd TINYINT(1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (Userdomain, Username)
 );
 CREATE TABLE IF NOT EXISTS tblAssetCustom (
   AssetID INT NOT NULL PRIMARY KEY,
@@ -100,6 +114,7 @@ CREATE TABLE IF NOT EXISTS tblAssetCustom (
   Contact VARCHAR(300) NULL, OrderNumber VARCHAR(300) NULL, Comments VARCHAR(4000) NULL, State INT NOT NULL DEFAULT 1,
   PurchaseDate DATETIME NULL, Warrantydate DATETIME NULL, WarrantyCountryCode VARCHAR(10) NULL,
   LastPatched DATETIME NULL, LastFullbackup DATETIME NULL, LastFullimage DATETIME NULL, PreventCleanup TINYINT(1) NOT NULL DEFAULT 0,
+  Printedpages DECIMAL(18,0) NULL, PrintedColorPages INT NULL, PrintedMonoPages INT NULL, Printerstatus VARCHAR(300) NULL, -- printer page counts and state (W3)
   DeviceVersion VARCHAR(100) NULL, FirmwareVersion VARCHAR(100) NULL, HardwareVersion VARCHAR(100) NULL, SoftwareVersion VARCHAR(100) NULL, SystemVersion VARCHAR(100) NULL,
   AssetNameLock TINYINT(1) NOT NULL DEFAULT 0, AssetTypeLock TINYINT(1) NOT NULL DEFAULT 0, ManufacturerLock TINYINT(1) NOT NULL DEFAULT 0,
   ModelLock TINYINT(1) NOT NULL DEFAULT 0, SerialnumberLock TINYINT(1) NOT NULL DEFAULT 0, LockSystemSku TINYINT(1) NOT NULL DEFAULT 0,
@@ -159,7 +174,10 @@ CREATE TABLE IF NOT EXISTS htblsettings (
   shortcuts TINYINT(1) NOT NULL DEFAULT 0,
   kbenabled TINYINT(1) NOT NULL DEFAULT 0,
   kbagentonly TINYINT(1) NOT NULL DEFAULT 0,
-  disablehelpdesk TINYINT(1) NOT NULL DEFAULT 0
+  disablehelpdesk TINYINT(1) NOT NULL DEFAULT 0,
+  showpriority TINYINT(1) NOT NULL DEFAULT 1, clientclose TINYINT(1) NOT NULL DEFAULT 0, allowmerging TINYINT(1) NOT NULL DEFAULT 0, defaulttickettype INT NOT NULL DEFAULT 1,
+  allowattachments TINYINT(1) NOT NULL DEFAULT 1, allowselectotheruser TINYINT(1) NOT NULL DEFAULT 0, defaultpriority INT NOT NULL DEFAULT 0, defaultsourceid INT NOT NULL DEFAULT 0,
+  showagentnotes TINYINT(1) NOT NULL DEFAULT 1
 );
 INSERT INTO htblsettings (shortcuts) SELECT 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM htblsettings);
 
@@ -173,7 +191,9 @@ CREATE TABLE IF NOT EXISTS tsysWidgets (
   ControlID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Controlname VARCHAR(255) NOT NULL,
   Icon VARCHAR(255) NOT NULL DEFAULT '',
-  Url VARCHAR(255) NOT NULL
+  Url VARCHAR(255) NOT NULL,
+  -- widget configuration (W6): "can edit" flag, who may place it (1 asset management, 2 helpdesk agents), custom (WidgetsCustom/) or standard
+  CanEdit TINYINT(1) NOT NULL DEFAULT 0, Category INT NOT NULL DEFAULT 3, Custom TINYINT(1) NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS tsysTabs (
@@ -193,6 +213,87 @@ CREATE TABLE IF NOT EXISTS tsysTabControls (
   ColumnID INT NOT NULL DEFAULT 1,
   RowID INT NOT NULL DEFAULT 1
 );
+-- dashboard widgets (W6): the state a placed widget saves (widgetid = tsysTabControls.ID, statedata = its XML)
+CREATE TABLE IF NOT EXISTS widgetstate (
+  widgetid INT NOT NULL PRIMARY KEY,
+  statedata TEXT NULL
+);
+INSERT IGNORE INTO tsysWidgets (ControlID, Controlname, Icon, Url) VALUES
+  (1, 'Web note', 'images/note.png', 'Widgets/note.aspx'), (2, 'Last seen assets', 'images/computer.png', 'Widgets/LastAssets.aspx'),
+  (3, 'Asset overview', 'images/assets.png', 'Widgets/AssetOverview.aspx'), (4, 'Active assets per IP location', 'images/iplocation.png', 'Widgets/IPLocations.aspx'),
+  (5, 'Computer models', 'images/model.png', 'Widgets/CompModel.aspx'), (6, 'Web site', 'images/iframe.png', 'Widgets/Iframe.aspx'),
+  (7, 'Report dashboard', 'images/dashboardsm.gif', 'Widgets/DashBoard.aspx'), (8, 'Manufacturers', 'images/manufacturer.png', 'Widgets/ManufacturerOverview.aspx'),
+  (9, 'Assets per scanning server', 'images/server.png', 'Widgets/ScanserverAssetsOverview.aspx'), (10, 'User departments', 'images/company.png', 'Widgets/UserDepartments.aspx'),
+  (11, 'User OU overview', 'images/ou.png', 'Widgets/UserOUOverview.aspx'), (12, 'Computer OU overview', 'images/ou.png', 'Widgets/CompOUOverview.aspx'),
+  (13, 'Software publishers', 'images/publisher.png', 'Widgets/PublisherOverview.aspx'), (14, 'Chassis overview', 'images/chassis.png', 'Widgets/ChassisOverview.aspx'),
+  (15, 'Number of OT assets', 'images/ot.png', 'Widgets/NumberOfOtAssets.aspx');
+-- report pages (report dashboard widget, W6) and the reports on each, by priority (1 high, 2 important, 3 informational)
+CREATE TABLE IF NOT EXISTS tsysPages (
+  PageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Pagename VARCHAR(255) NOT NULL, image VARCHAR(255) NOT NULL DEFAULT 'dashboardsm.gif'
+);
+CREATE TABLE IF NOT EXISTS tsysHomepage (
+  HomepageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PageID INT NOT NULL, HomepageQuery VARCHAR(255) NOT NULL,
+  Priority INT NOT NULL DEFAULT 1, Sortorder INT NOT NULL DEFAULT 0, Showcolor TINYINT(1) NOT NULL DEFAULT 1
+);
+-- the last seen assets widget (Widgets/LastAssets.aspx): the 20 assets seen last, with the icon of their type or, for
+-- Windows, of their operating system
+CREATE PROCEDURE IF NOT EXISTS Web50LastSeenAssets()
+  SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Assettype, tblAssets.Lastseen AS lasttime,
+         IFNULL(tsysOS.Image, tsysAssetTypes.AssetTypeIcon10) AS compimage, tsysAssetTypes.AssetTypeIcon10
+  FROM tblAssets JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
+  WHERE tblAssets.Lastseen IS NOT NULL ORDER BY tblAssets.Lastseen DESC LIMIT 20;
+-- the asset overview widget (Widgets/AssetOverview.aspx): the number of assets of each type
+CREATE PROCEDURE IF NOT EXISTS web50assetoverview()
+  SELECT tsysAssetTypes.AssetType, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10 AS Assettypeicon10, COUNT(*) AS Total
+  FROM tblAssets JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+  GROUP BY tsysAssetTypes.AssetType, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10 ORDER BY tsysAssetTypes.AssetTypename;
+-- the computer models widget (Widgets/CompModel.aspx): assets per manufacturer, and per model of one manufacturer
+CREATE PROCEDURE IF NOT EXISTS web50computervendortotal()
+  SELECT Manufacturer AS Vendor, COUNT(*) AS Total FROM tblAssetCustom WHERE IFNULL(Manufacturer, '') <> '' GROUP BY Manufacturer ORDER BY COUNT(*) DESC, Manufacturer;
+-- the user departments widget (Widgets/UserDepartments.aspx): Active Directory users per company, and per department of one
+-- company, with the number of enabled ones
+CREATE PROCEDURE IF NOT EXISTS web50companytotal()
+  SELECT IFNULL(Company, '') AS company, SUM(Enabled) AS Enabled, COUNT(*) AS Total FROM tblADusers GROUP BY IFNULL(Company, '') ORDER BY company;
+CREATE PROCEDURE IF NOT EXISTS web50getdepartments(IN p_company VARCHAR(300))
+  SELECT IFNULL(Department, '') AS department, SUM(Enabled) AS Enabled, COUNT(*) AS Total FROM tblADusers WHERE IFNULL(Company, '') = p_company
+  GROUP BY IFNULL(Department, '') ORDER BY department;
+-- the user OU overview widget (Widgets/UserOUOverview.aspx): Active Directory users per domain, and per OU of one domain
+CREATE PROCEDURE IF NOT EXISTS web50getuserdomains()
+  SELECT Userdomain AS domain, SUM(Enabled) AS Enabled, COUNT(*) AS Total FROM tblADusers GROUP BY Userdomain ORDER BY Userdomain;
+CREATE PROCEDURE IF NOT EXISTS web50GetuserOUsbydomain(IN p_domain VARCHAR(150))
+  SELECT Userdomain AS domain, IFNULL(OU, '') AS myOU, SUM(Enabled) AS enabled, COUNT(*) AS total FROM tblADusers WHERE Userdomain = p_domain
+  GROUP BY Userdomain, IFNULL(OU, '') ORDER BY myOU;
+-- the computer OU overview widget (Widgets/CompOUOverview.aspx): computers in Active Directory per domain, and per OU of one domain
+CREATE PROCEDURE IF NOT EXISTS web50getdomains()
+  SELECT tblAssets.Domain AS domain, SUM(tblADComputers.Enabled) AS Enabled, COUNT(*) AS Total
+  FROM tblADComputers JOIN tblAssets ON tblAssets.AssetID = tblADComputers.AssetID GROUP BY tblAssets.Domain ORDER BY tblAssets.Domain;
+CREATE PROCEDURE IF NOT EXISTS web50GetOUsbydomain(IN p_domain VARCHAR(150))
+  SELECT tblAssets.Domain AS domain, IFNULL(tblADComputers.OU, '') AS ou, SUM(tblADComputers.Enabled) AS enabled, COUNT(*) AS total
+  FROM tblADComputers JOIN tblAssets ON tblAssets.AssetID = tblADComputers.AssetID WHERE tblAssets.Domain = p_domain
+  GROUP BY tblAssets.Domain, IFNULL(tblADComputers.OU, '') ORDER BY ou;
+-- the publisher overview widget (Widgets/PublisherOverview.aspx): software installations per publisher
+CREATE PROCEDURE IF NOT EXISTS web50publisheroverview()
+  SELECT tblSoftwareUni.SoftwarePublisher AS Softwarepublisher, COUNT(*) AS Total FROM tblSoftware JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+  WHERE IFNULL(tblSoftwareUni.SoftwarePublisher, '') <> '' GROUP BY tblSoftwareUni.SoftwarePublisher ORDER BY COUNT(*) DESC, Softwarepublisher;
+-- the chassis overview widget (Widgets/ChassisOverview.aspx): Windows computers per chassis type the scanning service found
+-- (tblSystemEnclosure.ChassisTypes, SMBIOS chassis type), "Not scanned" for those without one
+CREATE TABLE IF NOT EXISTS tblSystemEnclosure (AssetID INT NOT NULL PRIMARY KEY, ChassisTypes INT NULL);
+CREATE TABLE IF NOT EXISTS tsysChassisTypes (Chassistype INT NOT NULL PRIMARY KEY, ChassisName VARCHAR(100) NOT NULL, image VARCHAR(100) NOT NULL DEFAULT 'unknown10.png');
+INSERT IGNORE INTO tsysChassisTypes (Chassistype, ChassisName, image) VALUES (3, 'Desktop', 'desktop10.png'), (4, 'Low Profile Desktop', 'desktop10.png'),
+  (6, 'Mini Tower', 'tower10.png'), (7, 'Tower', 'tower10.png'), (9, 'Laptop', 'laptop10.png'), (10, 'Notebook', 'laptop10.png'),
+  (17, 'Main Server Chassis', 'server10.png'), (23, 'Rack Mount Chassis', 'server10.png'), (35, 'Mini PC', 'desktop10.png');
+CREATE PROCEDURE IF NOT EXISTS web50chassis()
+  SELECT IFNULL(tsysChassisTypes.Chassistype, 0) AS chassistype, IFNULL(tsysChassisTypes.ChassisName, 'Not scanned') AS chassis,
+         IFNULL(tsysChassisTypes.image, 'unknown10.png') AS image, COUNT(*) AS Total
+  FROM tblAssets LEFT JOIN tblSystemEnclosure ON tblSystemEnclosure.AssetID = tblAssets.AssetID
+  LEFT JOIN tsysChassisTypes ON tsysChassisTypes.Chassistype = tblSystemEnclosure.ChassisTypes
+  WHERE tblAssets.Assettype = -1 GROUP BY IFNULL(tsysChassisTypes.Chassistype, 0), IFNULL(tsysChassisTypes.ChassisName, 'Not scanned'), IFNULL(tsysChassisTypes.image, 'unknown10.png')
+  ORDER BY COUNT(*) DESC, chassis;
+-- the manufacturer overview widget (Widgets/ManufacturerOverview.aspx): active assets per manufacturer
+CREATE PROCEDURE IF NOT EXISTS web50manufactureroverview()
+  SELECT Manufacturer AS Vendor, COUNT(*) AS Total FROM tblAssetCustom WHERE IFNULL(Manufacturer, '') <> '' AND State = 1 GROUP BY Manufacturer ORDER BY COUNT(*) DESC, Manufacturer;
+CREATE PROCEDURE IF NOT EXISTS web50Getmodels(IN vendor VARCHAR(300))
+  SELECT IFNULL(Model, '') AS themodel, COUNT(*) AS total FROM tblAssetCustom WHERE tblAssetCustom.Manufacturer = vendor GROUP BY IFNULL(Model, '') ORDER BY COUNT(*) DESC, themodel;
 
 -- quick search (quicksearch.aspx, "EXEC web50fullsearch"): assets whose name, IP address or serial number start with
 -- @q, or whose name holds @qf. type 1 = asset; searchfield is its AssetID.
@@ -371,14 +472,195 @@ CREATE TABLE IF NOT EXISTS htbltickettypes (
   tickettypeid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, typename VARCHAR(300) NOT NULL, icon VARCHAR(300) NOT NULL DEFAULT ''
 );
 CREATE TABLE IF NOT EXISTS htblticketstates (
-  ticketstateid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, statename VARCHAR(300) NOT NULL, color VARCHAR(50) NOT NULL DEFAULT ''
+  ticketstateid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, statename VARCHAR(300) NOT NULL, color VARCHAR(50) NOT NULL DEFAULT '', isdefault TINYINT(1) NOT NULL DEFAULT 0
 );
 CREATE TABLE IF NOT EXISTS htblticket (
   ticketid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, subject VARCHAR(1000) NOT NULL DEFAULT '', date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
-  fromuserid INT NULL, agentid INT NULL, tickettypeid INT NULL, ticketstateid INT NULL, spam TINYINT(1) NOT NULL DEFAULT 0
+  fromuserid INT NULL, agentid INT NULL, tickettypeid INT NULL, ticketstateid INT NULL, spam TINYINT(1) NOT NULL DEFAULT 0,
+  priorityid INT NULL, sourceid INT NULL
 );
 CREATE TABLE IF NOT EXISTS htblticketasset (ticketid INT NOT NULL, assetid INT NOT NULL, PRIMARY KEY (ticketid, assetid));
 CREATE TABLE IF NOT EXISTS htblticketuserrelation (ticketid INT NOT NULL, userid INT NOT NULL, PRIMARY KEY (ticketid, userid));
 CREATE TABLE IF NOT EXISTS htblticketteam (ticketid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (ticketid, teamid));
 CREATE TABLE IF NOT EXISTS htblagentteam (agentid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (agentid, teamid));
 CREATE TABLE IF NOT EXISTS htblticketsubscribers (ticketid INT NOT NULL, agentid INT NOT NULL, PRIMARY KEY (ticketid, agentid));
+
+-- the helpdesk master and ticket list (batch W8): the look of the helpdesk tabs, teams, priorities, sources, event types,
+-- custom ticket fields and news; the filter tabs each user keeps open
+CREATE TABLE IF NOT EXISTS htbllook (
+  customheader TINYINT(1) NOT NULL DEFAULT 0, colorbg VARCHAR(50) NOT NULL DEFAULT '#ffffff', singlebg VARCHAR(50) NOT NULL DEFAULT '#ffffff',
+  selectedtabcolor VARCHAR(50) NOT NULL DEFAULT '#ffffff', selectedtabtext VARCHAR(50) NOT NULL DEFAULT '#000000',
+  tabcolor VARCHAR(50) NOT NULL DEFAULT '#e0e0e0', tabtext VARCHAR(50) NOT NULL DEFAULT '#000000',
+  font VARCHAR(100) NOT NULL DEFAULT 'Arial', name VARCHAR(300) NOT NULL DEFAULT 'Helpdesk', showname TINYINT(1) NOT NULL DEFAULT 1, logo VARCHAR(300) NOT NULL DEFAULT ''
+);
+INSERT INTO htbllook (customheader) SELECT 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM htbllook);
+CREATE TABLE IF NOT EXISTS htblteams (teamid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, teamname VARCHAR(300) NOT NULL, color VARCHAR(50) NOT NULL DEFAULT '#000000', leaderid INT NULL);
+CREATE TABLE IF NOT EXISTS htblpriorities (priorityid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, priorityname VARCHAR(300) NOT NULL, color VARCHAR(50) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htblsource (sourceid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, icon VARCHAR(300) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htbleventtypes (eventtypeid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, color VARCHAR(50) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htblcustomfields (fieldid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, type INT NOT NULL DEFAULT 1, data VARCHAR(4000) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htblnews (newsid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, title VARCHAR(300) NOT NULL DEFAULT '', enabled TINYINT(1) NOT NULL DEFAULT 1);
+CREATE TABLE IF NOT EXISTS htblfiltertabs (userid INT NOT NULL, tabid INT NOT NULL, filterid INT NOT NULL, PRIMARY KEY (userid, tabid));
+CREATE TABLE IF NOT EXISTS htblnotes (
+  noteid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ticketid INT NOT NULL, userid INT NULL, date DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  note TEXT NOT NULL, notetype INT NOT NULL DEFAULT 1, KEY (ticketid)
+);
+-- W3: hardware the scanning service stores per asset, as the asset page's summary shows it: UPS state, sound devices,
+-- motherboard, graphics cards, optical drives, logical disks (Asset/Summary/Diskspace.aspx), keyboards and the names of
+-- their layouts (Asset/Summary/KeyboardLayouts.aspx), the Active Directory groups of the asset's computer account (AdGroups.aspx)
+CREATE TABLE IF NOT EXISTS tblUps (
+  AssetID INT NOT NULL PRIMARY KEY, BatteryStatus INT NULL, EstimatedChargeRemaining INT NULL, EstimatedMinutesRemaining INT NULL,
+  BatteryVoltage DECIMAL(10,2) NULL, BatteryTemperature DECIMAL(10,2) NULL, SecondsOnBattery INT NULL, BatteryCurrent DECIMAL(10,2) NULL, LastChanged DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS tblSoundDevice (AssetID INT NOT NULL, Caption VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblBaseboard (AssetID INT NOT NULL PRIMARY KEY, Manufacturer VARCHAR(300) NULL, Product VARCHAR(300) NULL, SerialNumber VARCHAR(300) NULL, Version VARCHAR(300) NULL, LastChanged DATETIME NULL);
+CREATE TABLE IF NOT EXISTS tblVideoController (AssetID INT NOT NULL, Caption VARCHAR(300) NULL, AdapterRAM BIGINT NULL, DriverVersion VARCHAR(100) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblCDROMdrive (AssetID INT NOT NULL, Drive VARCHAR(10) NULL, Caption VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblDiskdrives (
+  AssetID INT NOT NULL, Caption VARCHAR(50) NOT NULL, Volumename VARCHAR(300) NULL, Description VARCHAR(300) NULL, DriveType INT NULL, FileSystem VARCHAR(50) NULL,
+  Size BIGINT NULL, Freespace BIGINT NULL, Volumeserialnumber VARCHAR(50) NULL, LastChanged DATETIME NULL, PRIMARY KEY (AssetID, Caption)
+);
+-- local disks (DriveType 3) of an asset: caption, label, size and free space in KB (stored in bytes), when they last changed
+CREATE PROCEDURE IF NOT EXISTS web50getdiskspace(IN comp INT)
+  SELECT Caption, IFNULL(Volumename, '') AS Volumename, Size DIV 1024 AS Size, Freespace DIV 1024 AS Freespace, LastChanged FROM tblDiskdrives
+  WHERE AssetID = comp AND (DriveType = 3 OR DriveType IS NULL) ORDER BY Caption;
+CREATE TABLE IF NOT EXISTS tblKeyboard (AssetID INT NOT NULL, Layout VARCHAR(20) NULL, Description VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblKeyboardLayout (Identifier VARCHAR(20) NOT NULL PRIMARY KEY, DisplayName VARCHAR(300) NULL, Variant VARCHAR(300) NULL, FileName VARCHAR(100) NULL);
+CREATE TABLE IF NOT EXISTS tblADObjects (ADObjectID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NOT NULL, Description VARCHAR(1000) NULL);
+CREATE TABLE IF NOT EXISTS tblADGroups (ADObjectID INT NOT NULL PRIMARY KEY, GroupType VARCHAR(100) NULL, ManagerADObjectId INT NULL);
+CREATE TABLE IF NOT EXISTS tblADMembership (ParentAdObjectID INT NOT NULL, ChildAdObjectID INT NOT NULL, PRIMARY KEY (ParentAdObjectID, ChildAdObjectID));
+CREATE TABLE IF NOT EXISTS tblADComputers (AssetID INT NOT NULL PRIMARY KEY, ADObjectID INT NOT NULL,
+  OU VARCHAR(1000) NULL, Enabled TINYINT(1) NOT NULL DEFAULT 1, -- OU and account state: computer OU overview widget (W6)
+  LastChanged DATETIME NULL); -- when the AD scan last read the account (W3, Asset/Bitlocker.aspx)
+-- BitLocker recovery keys stored under computer accounts (W3, Asset/Bitlocker.aspx)
+CREATE TABLE IF NOT EXISTS tblBitLockerRecoveryKeys (AssetID INT NOT NULL, RecoveryKey VARCHAR(100) NOT NULL, WhenCreated DATETIME NULL, PRIMARY KEY (AssetID, RecoveryKey));
+-- user page tabs (W18): a directory user's extra attribute values (phones beyond the first, web pages, extension
+-- attributes; TypeId as LS.Enums.AdPropertyType), the computers users logged on to (Windows, Mac), local accounts of computers
+CREATE TABLE IF NOT EXISTS tblADUserProperties (
+  Username VARCHAR(150) NOT NULL, Userdomain VARCHAR(150) NOT NULL, TypeId INT NOT NULL, Value VARCHAR(1000) NOT NULL
+);
+CREATE TABLE IF NOT EXISTS tblCPlogoninfo (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Domain VARCHAR(150) NOT NULL, Username VARCHAR(150) NOT NULL, logontime DATETIME NOT NULL
+);
+CREATE TABLE IF NOT EXISTS tblMacUserLogon (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, LogonTime DATETIME NOT NULL
+);
+CREATE TABLE IF NOT EXISTS tblUsers (
+  AssetID INT NOT NULL, Name VARCHAR(150) NOT NULL, Fullname VARCHAR(300) NULL, SID VARCHAR(200) NULL, Status VARCHAR(50) NULL,
+  BuildInAdmin TINYINT(1) NOT NULL DEFAULT 0, Disabled TINYINT(1) NULL, Lockout TINYINT(1) NULL, PasswordChangeable TINYINT(1) NULL,
+  PasswordExpires TINYINT(1) NULL, PasswordRequired TINYINT(1) NULL, PRIMARY KEY (AssetID, Name)
+);
+CREATE TABLE IF NOT EXISTS tblChromeOs (
+  AssetID INT NOT NULL PRIMARY KEY, AnnotatedUser VARCHAR(300) NULL, OsVersion VARCHAR(100) NULL, Status VARCHAR(50) NULL
+);
+CREATE TABLE IF NOT EXISTS tblAzureAdUser (
+  Id CHAR(36) NOT NULL PRIMARY KEY, DisplayName VARCHAR(300) NULL, UserPrincipalName VARCHAR(300) NULL, ManagerId CHAR(36) NULL
+);
+-- assets related to users (user page, User/Tabs/SubPages/Relations.aspx): to the user, its OU or one of its groups
+CREATE TABLE IF NOT EXISTS tsysAssetRelationTypes (
+  RelationTypeID INT NOT NULL PRIMARY KEY, Name VARCHAR(200) NOT NULL, IsUserRelation TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS tblAssetUserRelations (
+  RelationID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Type INT NOT NULL, Username VARCHAR(150) NULL, Userdomain VARCHAR(150) NULL,
+  UPN VARCHAR(300) NULL, OU VARCHAR(1000) NULL, ADObjectID INT NULL, Comments VARCHAR(1000) NULL, StartDate DATETIME NULL, EndDate DATETIME NULL
+);
+-- reports master (Report/Reports.master): the tables whose changes can be listed
+CREATE TABLE IF NOT EXISTS tsyshisttables (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Tablename VARCHAR(100) NOT NULL, Display VARCHAR(300) NOT NULL
+);
+-- user page navigation (User/Navigation.aspx): the basic and advanced actions that can be run on a user
+CREATE TABLE IF NOT EXISTS tsysUserActions (
+  ActionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Description VARCHAR(300) NOT NULL, Action VARCHAR(2000) NOT NULL DEFAULT '',
+  icon VARCHAR(100) NOT NULL DEFAULT 'action.png', confirmation TINYINT(1) NOT NULL DEFAULT 0, Advanced TINYINT(1) NOT NULL DEFAULT 0, Sortorder INT NOT NULL DEFAULT 0
+);
+CREATE PROCEDURE IF NOT EXISTS Web50userActionsB()
+  SELECT ActionID, Description, Action, icon, confirmation FROM tsysUserActions WHERE Advanced = 0 ORDER BY Sortorder, Description;
+CREATE PROCEDURE IF NOT EXISTS Web50userActionsA()
+  SELECT ActionID, Description, Action, icon, confirmation FROM tsysUserActions WHERE Advanced = 1 ORDER BY Sortorder, Description;
+-- W3: antivirus products the scanning service found (Security Center: state known; servers: neither state), the last scan
+-- of each kind per asset, the software found on each asset (tblSoftwareUni names it) and the software name patterns of antivirus products
+CREATE TABLE IF NOT EXISTS tblAntivirus (
+  AssetID INT NOT NULL, DisplayName VARCHAR(300) NOT NULL, onAccessScanningEnabled TINYINT(1) NULL, productUpToDate TINYINT(1) NULL, ProductState INT NULL,
+  LastChanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tsysLastscan (AssetID INT NOT NULL, CFGcode INT NOT NULL DEFAULT 0, Lasttime DATETIME NULL, Scantime DECIMAL(10,2) NULL, PRIMARY KEY (AssetID, CFGcode));
+CREATE TABLE IF NOT EXISTS tblSoftwareUni (SoftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, softwareName VARCHAR(300) NOT NULL, SoftwarePublisher VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS tblSoftware (AssetID INT NOT NULL, softID INT NOT NULL, softwareVersion VARCHAR(100) NULL, Installdate DATETIME NULL, LastChanged DATETIME NULL, KEY (AssetID), KEY (softID));
+CREATE TABLE IF NOT EXISTS tsysantivirus (Software VARCHAR(300) NOT NULL PRIMARY KEY);
+INSERT IGNORE INTO tsysantivirus (Software) VALUES ('%antivirus%'), ('%endpoint protection%'), ('%defender%'), ('%sophos%'), ('%eset%'), ('%kaspersky%');
+-- W3: toners of a printer (Asset/Summary/Printer.aspx): level and maximum (-3: level unknown but some left, other negatives unknown), colour number as the scanning service gives it
+CREATE TABLE IF NOT EXISTS tblCustDevPrinter (
+  AssetID INT NOT NULL, Tonernr INT NOT NULL, Tonername VARCHAR(300) NULL, TonerColorName VARCHAR(100) NULL, TonerColorNr INT NULL,
+  TonerMaximum INT NULL, TonerRemaining INT NULL, Tonerslot VARCHAR(100) NULL, Tonerstatus VARCHAR(100) NULL, PRIMARY KEY (AssetID, Tonernr)
+);
+-- W3: network of an asset (Asset/Summary/Interfaces.aspx): SNMP interfaces of switches and other SNMP devices, the MAC
+-- addresses each port saw (IndirectlyConnected 1: seen through another switch), the interface type names, the MAC addresses
+-- of each asset, and the interfaces Linux and Mac scans found
+CREATE TABLE IF NOT EXISTS tblSNMPInfo (
+  AssetID INT NOT NULL, IfIndex INT NOT NULL, IfDescription VARCHAR(300) NULL, IfType INT NULL, IfMTU INT NULL, IfSpeed BIGINT NULL,
+  IfMacaddress VARCHAR(50) NULL, IfAdminstatus INT NULL, IfOperstatus INT NULL, IfIPAddress VARCHAR(1000) NULL, IfMask VARCHAR(1000) NULL,
+  Portname VARCHAR(300) NULL, Uplink VARCHAR(5) NULL, Vlan VARCHAR(100) NULL, ifName VARCHAR(300) NULL, ifAlias VARCHAR(300) NULL, PRIMARY KEY (AssetID, IfIndex)
+);
+CREATE TABLE IF NOT EXISTS tblSNMPAssetMac (
+  AssetID INT NOT NULL, IfIndex INT NOT NULL, AssetMacAddress VARCHAR(50) NOT NULL, IndirectlyConnected TINYINT(1) NOT NULL DEFAULT 0, LastSeen DATETIME NULL,
+  PRIMARY KEY (AssetID, IfIndex, AssetMacAddress), KEY (AssetMacAddress)
+);
+CREATE TABLE IF NOT EXISTS tblSNMPIfTypes (IfType INT NOT NULL PRIMARY KEY, IfTypename VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (1, 'other'), (6, 'ethernetCsmacd'), (24, 'softwareLoopback'), (53, 'propVirtual'), (71, 'ieee80211'), (131, 'tunnel'), (135, 'l2vlan'), (161, 'ieee8023adLag');
+CREATE TABLE IF NOT EXISTS tblAssetMacAddress (AssetID INT NOT NULL, Mac VARCHAR(50) NOT NULL, PRIMARY KEY (AssetID, Mac), KEY (Mac));
+CREATE TABLE IF NOT EXISTS tblLinuxNetworkDetection (
+  AssetID INT NOT NULL, Name VARCHAR(100) NULL, LinkEncap VARCHAR(100) NULL, Mac VARCHAR(50) NULL, Ipv4 VARCHAR(1000) NULL, Ipv6 VARCHAR(1000) NULL,
+  Broadcast VARCHAR(100) NULL, Subnetmask VARCHAR(1000) NULL, Scope VARCHAR(100) NULL, Gateway VARCHAR(100) NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacNetwork (
+  AssetID INT NOT NULL, Name VARCHAR(300) NULL, ServiceOrder INT NULL, Hardware VARCHAR(100) NULL, BSDDeviceName VARCHAR(100) NULL, Type VARCHAR(100) NULL,
+  Mac VARCHAR(50) NULL, Ipv4 VARCHAR(1000) NULL, Ipv4Mask VARCHAR(1000) NULL, Ipv6 VARCHAR(1000) NULL, Ipv6Prefix VARCHAR(1000) NULL, Gateway VARCHAR(300) NULL, KEY (AssetID)
+);
+-- W3: the asset page's event log section (Asset/Summary/EventlogEntries.aspx): the three newest events of an asset, and
+-- the three sources/kinds with the most events in the last seven days
+CREATE PROCEDURE IF NOT EXISTS web50getEvent1comp(IN comp INT)
+  SELECT AssetID, Eventtype, Eventcode, Sourcename, Message, TimeGenerated AS Timegenerated FROM tblNtlog
+  WHERE AssetID = comp ORDER BY TimeGenerated DESC, EventlogID DESC LIMIT 3;
+CREATE PROCEDURE IF NOT EXISTS web50eventsummary(IN comp INT)
+  SELECT AssetID, Sourcename, Eventtype, COUNT(EventlogID) AS Total FROM tblNtlog
+  WHERE AssetID = comp AND TimeGenerated > NOW() - INTERVAL 6 DAY GROUP BY AssetID, Sourcename, Eventtype ORDER BY Total DESC LIMIT 3;
+-- calendar events (htblschedule) with their repeat rule and the agents and teams they are shared with
+CREATE TABLE IF NOT EXISTS htblschedule (
+  scheduleid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, title VARCHAR(500) NOT NULL DEFAULT '', description TEXT NULL, date DATETIME NOT NULL, enddate DATETIME NOT NULL,
+  typeid INT NULL, allday TINYINT(1) NOT NULL DEFAULT 0, createdby INT NULL, alteredby INT NULL, status INT NOT NULL DEFAULT 0, ticketid INT NULL,
+  reminder INT NULL, public TINYINT(1) NOT NULL DEFAULT 0, deleted TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS htblschedulerepeat (
+  repeatid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, scheduleid INT NOT NULL, repeattype INT NOT NULL DEFAULT 0, amount INT NOT NULL DEFAULT 1, dayofmonth INT NULL,
+  ends INT NOT NULL DEFAULT 0, occurrences INT NULL, weekdays VARCHAR(50) NULL, day INT NULL, enddate DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS htblscheduleagents (ScheduleID INT NOT NULL, AgentID INT NOT NULL, editAllowed TINYINT(1) NOT NULL DEFAULT 0, PRIMARY KEY (ScheduleID, AgentID));
+CREATE TABLE IF NOT EXISTS htblscheduleteams (ScheduleID INT NOT NULL, TeamID INT NOT NULL, editAllowed TINYINT(1) NOT NULL DEFAULT 0, PRIMARY KEY (ScheduleID, TeamID));
+-- W3: file systems of a Linux/Unix asset as df shows them (sizes in MB), for Asset/Summary/SshVolumes.aspx
+CREATE TABLE IF NOT EXISTS tblLinuxHardDisks (
+  AssetID INT NOT NULL, Filesystem VARCHAR(300) NULL, Size VARCHAR(50) NULL, Used VARCHAR(50) NULL, Available VARCHAR(50) NULL,
+  Percentage VARCHAR(10) NULL, MountedOn VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID)
+);
+CREATE PROCEDURE IF NOT EXISTS web50hwlinuxDiskpartition(IN comp INT)
+  SELECT Filesystem AS filesystem, Size, Available, Used AS used, Percentage AS percentage, MountedOn AS mountedon FROM tblLinuxHardDisks
+  WHERE AssetID = comp ORDER BY MountedOn;
+-- W3: warranty the manufacturer's warranty service returned for an asset (LastWarrantySuccess: when it last answered), and its services
+CREATE TABLE IF NOT EXISTS tblWarranty (
+  WarrantyId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, PurchaseCountry VARCHAR(100) NULL, ShipDate DATETIME NULL, LastWarrantySuccess DATETIME NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblWarrantyDetails (
+  WarrantyDetailsId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, WarrantyId INT NOT NULL, WarrantyStartDate DATETIME NULL, WarrantyEndDate DATETIME NULL, ServiceType VARCHAR(300) NULL, KEY (WarrantyId)
+);
+-- W3: scan items (CFGname, code of tsysLastscan.CFGcode) with how often (Waitdays) and whether (Mode: LS.Enums.ScanItemMode) the
+-- scanning service scans them; when SCCM last scanned an asset; the nodes of Windows clusters. Asset/Helpers/LastScanRow.aspx
+CREATE TABLE IF NOT EXISTS TsysWaittime (CFGCode INT NOT NULL PRIMARY KEY, CFGname VARCHAR(100) NOT NULL, Waitdays INT NOT NULL DEFAULT 0, Mode INT NOT NULL DEFAULT 0, UNIQUE KEY (CFGname));
+CREATE TABLE IF NOT EXISTS tblSccmAsset (AssetID INT NOT NULL PRIMARY KEY, LastScanDate DATETIME NULL);
+CREATE TABLE IF NOT EXISTS tblWindowsClusterNode (WindowsClusterId INT NOT NULL, AssetId INT NOT NULL, PRIMARY KEY (WindowsClusterId, AssetId));
+CREATE PROCEDURE IF NOT EXISTS web50getScantime(IN comp INT, IN cfgname VARCHAR(100))
+  SELECT TsysWaittime.Waitdays, TsysLastscan.Lasttime, TsysLastscan.Scantime, TsysWaittime.Mode FROM TsysWaittime
+  INNER JOIN TsysLastscan ON TsysWaittime.CFGCode = TsysLastscan.CFGcode WHERE TsysLastscan.AssetID = comp AND TsysWaittime.CFGname = cfgname;
+-- W3: the computer account of an asset in Active Directory (Asset/Summary/ActiveDirectory.aspx)
+CREATE PROCEDURE IF NOT EXISTS Web50GetAD(IN comp INT)
+  SELECT tblADObjects.Name AS `Name`, tblADObjects.Description AS `Description`, tblADComputers.OU AS `OU`,
+         CASE tblADComputers.Enabled WHEN 1 THEN 'Enabled' ELSE 'Disabled' END AS `Account`, tblADComputers.LastChanged AS `Last scanned`
+  FROM tblADComputers INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADComputers.ADObjectID WHERE tblADComputers.AssetID = comp;

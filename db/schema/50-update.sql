@@ -11,7 +11,8 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   ServerCurrentlyUpdating VARCHAR(255) NULL, adminlogin BIT NOT NULL DEFAULT 1, banner VARCHAR(4000) NOT NULL DEFAULT '',
   showbanner BIT NOT NULL DEFAULT 0, ForceHttps BIT NOT NULL DEFAULT 0, MigrateToNetworkDiscovery DATETIME NULL,
   updatecheck BIT NOT NULL DEFAULT 0, senddata BIT NOT NULL DEFAULT 0, showrolechanges BIT NOT NULL DEFAULT 0,
-  LastUpdateCheck DATETIME NULL
+  LastUpdateCheck DATETIME NULL,
+  AlertReportRefresh INT NOT NULL DEFAULT 5 -- minutes between reloads of the report dashboard widget, -1 never (W6)
 );
 -- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed
 INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('config', 1500, '', '1');

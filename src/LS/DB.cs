@@ -119,6 +119,16 @@ namespace LS
         /// <summary>ExecuteDataset as the pages call it with a second argument (always true: the rows are only read).</summary>
         public static DataTable ExecuteDataset(string sql, bool readOnly, params IDbDataParameter[] parameters) => ExecuteDataset(sql, parameters);
 
+        /// <summary>ExecuteObject's rows kept in the application cache under <paramref name="cacheKey"/> for <paramref name="seconds"/> seconds
+        /// (dashboard widgets and lists that may lag behind the database that long).</summary>
+        public static DataTable GetDataFromCache(bool isProcedure, int seconds, string cacheKey, string sqlOrProcedure)
+        {
+            if (System.Web.HttpRuntime.Cache["DB." + cacheKey] is DataTable cached) return cached;
+            var rows = ExecuteObject(sqlOrProcedure, isProcedure);
+            System.Web.HttpRuntime.Cache.Insert("DB." + cacheKey, rows, null, DateTime.UtcNow.AddSeconds(seconds), System.Web.Caching.Cache.NoSlidingExpiration);
+            return rows;
+        }
+
         /// <summary>ExecuteObject returning only the rows from <paramref name="start"/> on, at most <paramref name="length"/> of them (one page of a list).</summary>
         public static DataTable ExecuteObject(string sqlOrProcedure, int start, int length, bool isProcedure, params IDbDataParameter[] parameters)
         {

@@ -5,7 +5,7 @@ using System.Web;
 
 namespace LS
 {
-    public static class General
+    public static partial class General
     {
         /// <summary>Schema version this console is written for: the version the scanning service upgrades the
         /// database to (128 UpgradeManager).</summary>
@@ -17,6 +17,9 @@ namespace LS
             var root = HttpRuntime.AppDomainAppVirtualPath ?? "/";
             return root.EndsWith("/") ? root : root + "/";
         }
+
+        /// <summary>The short version (as cache-busting query string).</summary>
+        public static string GetWebversion() => GetWebversion(false);
 
         /// <summary>The console's version, used in pages and as cache-busting query string.</summary>
         public static string GetWebversion(bool full)
@@ -95,6 +98,16 @@ namespace LS
             int unit = 0;
             while (value >= 1024 && unit < units.Length - 1) { value /= 1024; unit++; }
             return Math.Round(value, 2).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + units[unit];
+        }
+
+        /// <summary>An interface speed in bits per second (SNMP ifSpeed) as bps, Kbps, Mbps or Gbps; empty when it is not a number.</summary>
+        public static string GetSpeed(object bitsPerSecond)
+        {
+            if (!double.TryParse(Convert.ToString(bitsPerSecond, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var speed)) return "";
+            var units = new[] { "bps", "Kbps", "Mbps", "Gbps", "Tbps" };
+            int unit = 0;
+            while (speed >= 1000 && unit < units.Length - 1) { speed /= 1000; unit++; }
+            return Math.Round(speed, 1).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + units[unit];
         }
 
         /// <summary>Video memory in bytes as MB.</summary>
@@ -188,6 +201,13 @@ namespace LS
 
         /// <summary>A text fit for a menu entry: null becomes "", line breaks and surrounding blanks go.</summary>
         public static string MakeTextok(string text) => (text ?? "").Replace("\r", " ").Replace("\n", " ").Trim();
+        /// <summary>Whether <paramref name="det"/> names a report (tsysreports.Reportquery).</summary>
+        public static bool IsReport(string det) => WS.ReportRunner.Title(det) != null && det != WS.ReportRunner.All;
+        /// <summary>Whether <paramref name="det"/> names an asset group (tblAssetGroups) rather than a report.</summary>
+        public static bool IsGroup(string det) =>
+            !string.IsNullOrEmpty(det) && System.Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroup = @det", DB.NewDBParameter("@det", det))) > 0;
+        /// <summary>The name an asset is shown by, from its AssetUnique key (DOMAIN\\NAME or NAME): the part after the domain.</summary>
+        public static string GetAssetID(string assetUnique) => (assetUnique ?? "").Substring((assetUnique ?? "").LastIndexOf('\\') + 1);
 
         /// <summary>The lowest version among the registered scanning servers ("" when none is registered).</summary>
         public static string GetLowestServiceVersion()

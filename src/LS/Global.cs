@@ -23,7 +23,8 @@ namespace LS
             application["LanguageUpdate"] = "false";
             application["forceHttps"] = Convert.ToBoolean(config["ForceHttps"]);
             application["httpsPort"] = HttpsPort();
-            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly FROM htblsettings");
+            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser FROM htblsettings");
+            application["hdlook"] = DB.ExecuteDataset("SELECT customheader, colorbg, singlebg, selectedtabcolor, selectedtabtext, tabcolor, tabtext FROM htbllook");
             CacheController.SetCacheItem(CacheItem.License, License.Load());
             Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories(); // pages lock this cache item before they read it
             application["ApplicatonStarted"] = true;

@@ -1,11 +1,17 @@
 // VB-style string helpers the pages call.
 namespace LS
 {
-    public static class Strings
+    public static partial class Strings
     {
         public static string UCase(string s) => s?.ToUpperInvariant();
 
         /// <summary>The text with its first letter in upper case.</summary>
+        /// <summary>Each word with a capital first letter: "new ticket" → "New Ticket".</summary>
+        public static string CamelCase(string s) => string.IsNullOrEmpty(s) ? s : string.Join(" ", System.Linq.Enumerable.Select(s.Split(' '), UCaseFirst));
+        /// <summary>The text cut to <paramref name="max"/> characters by leaving out its middle, keeping its last
+        /// <paramref name="keepEnd"/> characters (a file's extension): "averyveryverylongname.pdf" → "averyve....pdf".</summary>
+        public static string Shorten(string s, int max, int keepEnd) =>
+            s == null || s.Length <= max ? s : s.Substring(0, max - keepEnd - 3) + "..." + s.Substring(s.Length - keepEnd);
         public static string UCaseFirst(string s) => string.IsNullOrEmpty(s) ? s : char.ToUpper(s[0]) + s.Substring(1);
 
         /// <summary>0-based position of <paramref name="find"/> in <paramref name="s"/>, -1 when absent.</summary>

@@ -13,11 +13,15 @@ namespace LS
         {
             None = 0, Text = None, RawHtml = None, UFT8 = None,
             Html = 1, html = Html, Tr = Html, Trw = Html, HTML = Html, HtmlEncode = Html, HTMLEncode = Html, HTML_ENCODE = Html,
-            JavaScript = 2, Javascript = JavaScript, JAVASCRIPT_STRING = JavaScript, JsEncode = JavaScript,
+            JavaScript = 2, Javascript = JavaScript, JAVASCRIPT_STRING = JavaScript, JsEncode = JavaScript, DoubleQuotes = JavaScript, HtmlStripped = Html,
             JavascriptHTML = 3,
         }
 
         public static string Do(string key) => Do(key, TranslationEncoding.None);
+
+        /// <summary>The translation with {0}, {1} … filled in by <paramref name="args"/>.</summary>
+        public static string Do(string key, TranslationEncoding encoding, object[] args) =>
+            Do(args == null || args.Length == 0 ? key : string.Format(Lookup(key), args), encoding);
 
         public static string Do(string key, TranslationEncoding encoding)
         {

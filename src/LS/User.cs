@@ -27,6 +27,14 @@ namespace LS
         public bool DarkMode { get; private set; }
         public Language Lang { get; private set; } = Language.English;
         public string DateFormat { get; private set; } = "yyyy-MM-dd";
+        public string ShortDateTimeFormat => DateFormat + " HH:mm";
+        /// <summary>The address the user's browser connects from.</summary>
+        public string IP => HttpContext.Current?.Request.UserHostAddress ?? "";
+        /// <summary>The calendar's view (1 day, 2 week, 3 month, 4 list) and the agents, teams and event types it filters.</summary>
+        public int CalendarView { get; set; } = 2;
+        public Models.Helpdesk.CalendarSettings CalendarSettings { get; } = new Models.Helpdesk.CalendarSettings();
+        /// <summary>The user's name as the helpdesk shows it (htblusers.name), else the account name.</summary>
+        public string Displayname => DB.ExecuteScalar("SELECT name FROM htblusers WHERE userid = @id", DB.NewDBParameter("@id", UserId)) is string n && n != "" ? n : UserName;
         public string DateTimeFormat => DateFormat + " HH:mm:ss";
         /// <summary>The user's date format as jQuery UI's datepicker writes it (yy = four-digit year, mm = month, dd = day).</summary>
         public string JDateFormat => DateFormat.Replace("yyyy", "yy").Replace("MM", "mm");
@@ -82,6 +90,8 @@ namespace LS
         /// <summary>The user's open helpdesk ticket tabs (filter id → its row: title, filterid); lock TabsLock around use.</summary>
         public Dictionary<int, DataRow> Tabs { get; set; } = new Dictionary<int, DataRow>();
         public readonly object TabsLock = new object();
+        /// <summary>The user's helpdesk notifications and the ticket count of each open filter tab.</summary>
+        public Models.Helpdesk.HelpdeskCache Cache { get; } = new Models.Helpdesk.HelpdeskCache();
 
         public bool IsBuiltInAdmin => UserDomain == BuiltInAdminDomain && UserName == BuiltInAdminName;
 

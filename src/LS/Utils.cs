@@ -8,6 +8,9 @@ namespace LS
         public static bool RunningInproductionmode() => HttpContext.Current == null || !HttpContext.Current.IsDebuggingEnabled;
     
         /// <summary>The value of a database field as T; DBNull or null give default(T).</summary>
+        /// <summary>The request value <paramref name="name"/>, URL-encoded (for links that carry it on).</summary>
+        public static string GetEncodedQueryString(string name) => HttpUtility.UrlEncode(HttpContext.Current.Request[name] ?? "");
+
         public static T FixDbNull<T>(object value)
         {
             if (value == null || value == System.DBNull.Value) return default(T);

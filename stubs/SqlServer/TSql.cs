@@ -1,6 +1,7 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
-// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), EXEC proc) and leaves string literals alone.
+// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), EXEC proc, + between strings) and leaves string literals
+// as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -13,6 +14,8 @@ namespace Miletra.SqlServer
         private static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex GetDate = new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex GetUtcDate = new Regex(@"\bGETUTCDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
+        // T-SQL's string concatenation: parameters and string literals joined by + (at least one literal), e.g. @d + '\' + @u.
+        private static readonly Regex Concat = new Regex(@"(?<![\w.\]])(?:@\w+|\u0001\d+\u0002)(?:\s*\+\s*(?:@\w+|\u0001\d+\u0002))+");
         private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>Returns the statement in MariaDB's dialect.</summary>
@@ -28,6 +31,7 @@ namespace Miletra.SqlServer
             masked = GetDate.Replace(masked, "NOW()");
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");
             masked = MoveTop(masked);
+            masked = Concat.Replace(masked, m => m.Value.IndexOf('\u0001') < 0 ? m.Value : "CONCAT(" + Regex.Replace(m.Value, @"\s*\+\s*", ", ") + ")");
             return Unmask(masked, literals);
         }
 
@@ -81,6 +85,6 @@ namespace Miletra.SqlServer
         }
 
         private static string Unmask(string sql, System.Collections.Generic.List<string> literals) =>
-            literals.Count == 0 ? sql : Regex.Replace(sql, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
+            literals.Count == 0 ? sql : Regex.Replace(sql, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)].Replace("\\", "\\\\")); // (a backslash is no escape in T-SQL)
     }
 }

@@ -137,6 +137,19 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
         Assert.True(none.Contains("No information found"), none.Substring(Math.Max(0, none.IndexOf("assetdetail"))));
     }
 
+    [Theory]
+    [InlineData("Map.aspx?new=1", "<title>Miletra | New location</title>")]
+    [InlineData("Map.aspx?new=1&aid=1", "daasset[1] = 'WS-ALPHA';")]   // a new location for an asset: the asset is placed on it
+    [InlineData("Map.aspx?AssetID=2", "<title>printer-2")]
+    public async Task Location_map_page_shows_the_location_or_a_new_one(string page, string expected)
+    {
+        using var browser = await fixture.Admin();
+        var answer = await browser.GetAsync(_site.Url(page));
+        var html = await answer.Content.ReadAsStringAsync();
+        Assert.True(answer.StatusCode == HttpStatusCode.OK, html);
+        Assert.Contains(expected, html);
+    }
+
     [Fact]
     public async Task Custom_asset_page_frames_the_sites_custom_page_for_the_asset()
     {

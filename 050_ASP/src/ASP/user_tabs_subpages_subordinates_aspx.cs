@@ -12,7 +12,7 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using System.Web.UI.WebControls.DataVisualization.Charting;
+    // using System.Web.UI.WebControls.DataVisualization.Charting; (not in Mono; this page draws no chart)
     
     
     /// <summary>

@@ -23,7 +23,7 @@ public class calendar_calendaractions_aspx : global::Calendar_CalendarActions, S
         System.Web.UI.HtmlControls.HtmlForm @__ctrl;
         // When a WebObjectActivator is registered, it supplies the form so that dependency
         // injection can take part. Otherwise the form is created directly.
-        if (System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
         @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
         }
         else {
@@ -1256,7 +1256,7 @@ public class calendar_calendaractions_aspx : global::Calendar_CalendarActions, S
     protected override void FrameworkInitialize() {
         base.FrameworkInitialize();
         this.__BuildControlTree(this);
-        this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
 }
 }

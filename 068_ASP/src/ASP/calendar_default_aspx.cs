@@ -18,9 +18,6 @@ namespace ASP {
     using LS;
     using LS.Controllers.Helpdesk;
     using LS.Enums;
-    using LS.Models.Api.Types;
-    using LS.Models.Api.Ticket;
-    using LS.Models.Api.Ticket.FieldChange;
     
     
     /// <summary>

@@ -11,6 +11,7 @@ namespace ASP {
     using System.Web.UI.WebControls.WebParts;
     using System.Web.UI.HtmlControls;
     using LS;
+    using Enums = LS.Enums; // (the page names the enums by their namespace, as the site's imports let it)
     using System.Linq;
     
     
@@ -301,7 +302,7 @@ namespace ASP {
             base.FrameworkInitialize();
             this.__BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.report_report_aspx.__fileDependencies);
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
 
         [System.Diagnostics.DebuggerNonUserCode()]

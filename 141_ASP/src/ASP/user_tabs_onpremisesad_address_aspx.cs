@@ -5,8 +5,9 @@ namespace ASP {
     using System.Web.SessionState;
     using System.Collections.Generic;
     using Miletra;
-    using ClassLibrary;
+    // using ClassLibrary; (a namespace of the site's imports that no file of this repo declares and this page does not use)
     using LS;
+    using Enums = LS.Enums; // (the page names the enums by their namespace, as the site's imports let it)
     using System.Diagnostics;
     
     

@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using LS;
 using LS.Controllers.Helpdesk;
-using static LS.Enums;
+using LS.Enums;
 using LS.Models.Helpdesk;
 
 namespace ASP
@@ -363,7 +363,7 @@ namespace ASP
             AddWrappedFileDependencies(__fileDependencies);
             // Request validation is disabled for this page, so posted values reach the page
             // without ASP.NET's markup check.
-            this.ValidateRequestMode = ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
 
         public override int GetTypeHashCode()

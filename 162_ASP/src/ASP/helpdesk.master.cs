@@ -56,7 +56,7 @@ namespace ASP
         /// </summary>
         private static ContentPlaceHolder CreatePlaceHolder()
         {
-            if (HttpRuntime.WebObjectActivator != null)
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
                 return (ContentPlaceHolder)HttpRuntime.WebObjectActivator.GetService(typeof(ContentPlaceHolder));
             return new ContentPlaceHolder();
         }

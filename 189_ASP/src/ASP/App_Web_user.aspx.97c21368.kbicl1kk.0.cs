@@ -1,4 +1,5 @@
 #pragma checksum "C:\inetpub\wwwroot\user.aspx.cs" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "2071CD2F98D7E2D7A84E996B8DD80F2029D9C2BC26317B527AA797C809212F19"
+using LS.Enums; // the sub tab enums' GetIcon/GetDescription (the site's imported namespaces)
 namespace ASP {
     
     
@@ -1416,7 +1417,7 @@ namespace ASP {
             // The cached dependency list built in the constructor is attached to each instance
             // here.
             this.AddWrappedFileDependencies(global::ASP.user_aspx.@__fileDependencies);
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

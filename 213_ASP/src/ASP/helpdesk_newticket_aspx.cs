@@ -815,7 +815,7 @@ namespace ASP {
             base.FrameworkInitialize();
             @__BuildControlTree(this);
             this.AddWrappedFileDependencies(helpdesk_newticket_aspx.@__fileDependencies);
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -17,18 +17,26 @@ namespace LS.Controllers
         public static string GetItemFromCache(CacheItem item, TranslationAttribute attribute, string id, string defaultValue = null)
         {
             var table = item == CacheItem.HDTICKETTYPES
-                ? DB.ExecuteDataset("SELECT tickettypeid AS id, typename AS name, icon, '' AS color FROM htbltickettypes")
-                : DB.ExecuteDataset("SELECT ticketstateid AS id, statename AS name, '' AS icon, color FROM htblticketstates");
+                ? DB.ExecuteDataset("SELECT tickettypeid AS id, typename AS name, icon, '' AS color, '' AS username, '' AS userdomain FROM htbltickettypes")
+                : item == CacheItem.Teams ? DB.ExecuteDataset("SELECT teamid AS id, teamname AS name, '' AS icon, color, '' AS username, '' AS userdomain FROM htblteams")
+                : item == CacheItem.Users ? DB.ExecuteDataset("SELECT userid AS id, IFNULL(name, username) AS name, '' AS icon, '' AS color, username, userdomain FROM htblusers")
+                : DB.ExecuteDataset("SELECT ticketstateid AS id, statename AS name, '' AS icon, color, '' AS username, '' AS userdomain FROM htblticketstates");
             foreach (System.Data.DataRow row in table.Rows)
                 if (row["id"].ToString() == id)
                     switch (attribute)
                     {
                         case TranslationAttribute.Icon: return row["icon"].ToString();
                         case TranslationAttribute.Color: return row["color"].ToString();
+                        case TranslationAttribute.Username: return row["username"].ToString();
+                        case TranslationAttribute.UserDomain: return row["userdomain"].ToString();
                         default: return Tr.Do(row["name"].ToString());
                     }
             return defaultValue;
         }
+
+        /// <summary>GetItemFromCache as the user page's helpdesk tab calls it, naming the user (a WebUser) the text is for (Tr.Do already
+        /// translates for the signed-in user).</summary>
+        public static string GetItemFromCache(CacheItem item, TranslationAttribute attribute, string id, object user) => GetItemFromCache(item, attribute, id);
 
         public static void SetCacheItem(CacheItem item, object value)
         {

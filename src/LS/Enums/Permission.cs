@@ -14,10 +14,30 @@ namespace LS.Enums
         IsAdmin = 40, SubscribeOthers = 41, EditTickets = 42, Configlogs = 43, ManageDashboards = 44, ChangeLicenseKey = 45,
         AssetAccess = ViewAssets, Asset_all = ViewAssets, Assets_inventory = ViewAssets, AssetsRO = ViewAssets, AssetOverview = ViewAssets,
         EditAssets = 200, AssetMgmt = EditAssets, Edit = EditAssets, ScanAssets = 201, AssetsScanCreate = ScanAssets, WakeOnLan = 202, Deployment = 203, COMP_USERS_USERS = 204, ViewAllTickets = 205, EditDocument = 206, SearchCase = 207, ReadUptimeModule = 208, ViewAssetAvailability = ReadUptimeModule,
-        Viewing = ViewAssets, ShowAssets = ViewAssets, ViewAssetDetails = ViewAssets, ViewAssetInformation = ViewAssets,
+        Viewing = ViewAssets, Normal = ViewAssets, Read = ViewAssets, EditShowScan = EditAssets, xViewInformation = ViewAssets, Scanning = ScanAssets, ActiveDirectory = 209, ShowAssets = ViewAssets, ViewAssetDetails = ViewAssets, ViewAssetInformation = ViewAssets,
         // navigation bar and notification menus (W7)
         Assets = ViewAssets, Warnings = 700, ManageSiteAndImport = 701, ViewCalendar = 702, AgendaCalendar = ViewCalendar, AgendaAdd = 703, Lsagents = 704,
         InRnd = 705, InRndPlus = 706, Reports = 707, SoftwareLicenseEdit = 708, LicenseCompliance = 709, RecordsManage = 710, LicenseKeySettings = 711,
         DataSelection = 712, DeployPackages = Deployment, Database = 714, Risk = 715, ViewConfiguration = 716, EditKB = 717, ManageCategories = 718,
+        // dashboard widgets (W6)
+        LSWebAccess = Webinventory, AddHelpdeskLog = 719, ConfigurationAdmin = Configuration, SeeReports = Reports, DashboardAccess = 720, DashboardView = DashboardAccess, PERMISSION_READ = ViewAssets, View = ViewAssets, Dashboard = DashboardAccess, Reporting = Reports,
+        // helpdesk master and ticket list (W8)
+        AdminAccess = 800, AssignTickets = 801, AssignToSelf = 802, ChangeTicketPriority = 803, ChangeTicketSla = 804, ChangeTicketState = 805,
+        ChangeTicketTeam = 806, ChangeTicketType = 807, CreateKnowledgebaseArticles = 808, DeleteTickets = 809, DuplicateTickets = 810,
+        EditFollowUps = 811, EditTicketFields = 812, EditTicketUsers = 813, FullAccess = 814, IgnoreTickets = 815, ManageCalendar = 816,
+        MergeTickets = 817, SetPersonal = 818, SubscribeToTickets = 819, WriteTicket = 823,
+        CanAlwaysEditTicketDetails = 824, CannotAddNotesToFollowedTickets = 825, TicketDeleteAttachments = 826, TicketAlterFollowUp = 827,
+        TicketAdministrateOwnNotes = 828, TicketAdministrateNotes = 829, TicketAlterWithNote = 830, TicketAlterOthersAssigned = 831, TicketAlterOthers = 832,
+        Admin = IsAdmin, TicketEdit = EditTickets, TicketAssignSelf = TicketCanAssignSelf,
+        Administrator = IsAdmin, EditPlanner = ManageCalendar, TechAgent = 838, Helpdesk = 839, Agent = 840, EditCalendarEvent = 841,
+        DB_VIEW = ViewAssets, Team_AssignTickets = AssignTickets, Tkt_EditSetAFT = 842, Team_SolveAssigned = 843, Team_EditSubscribers = 844,
+        InventoryView = ViewAssets, HelpdeskCanRemoveNoteAttachments = TicketDeleteAttachments, HelpdeskSetHideAnonNotes = 845, HelpdeskSetHideInternalNotes = 846,
+        SeeAllTickets = ViewAllTickets,
+        TicketAlterClient = 833, TicketAlterDescription = 834, TicketAlterSLA = 835, TicketRespondToAPI = 836, TicketRespondToClient = 837,
+        EditPermissions = 820, TicketCanAssignSelf = 821, TicketCanViewOtherAgentsState = 822,
+        // user page and its tabs, reports (W18)
+        ViewUserInformation = 900, ViewUsers = ViewUserInformation, WebRole_Inventory = ViewUserInformation, EditUserInformation = 901,
+        BasicUserActions = 902, AdvancedUserActions = 903, ViewUnrelatedTickets = 904, ReadOnlyAccess = ViewUserInformation,
+        ReportAccess = Reports, TotalView_has_access = Reports, Login = Webinventory, ReportsLicensePermissions = 905, RedactReports = 906, AssetDiskEdit = EditAssets,
     }
 }

@@ -4,7 +4,8 @@ namespace LS.Enums
     public enum TranslationAttribute
     {
         Name, NAME = Name, LocalName = Name, Type = Name,
-        Icon, ICON = Icon,
+        Icon, ICON = Icon, SpriteIconURL = Icon, SpriteIconURL16 = Icon,
+        Username, UserDomain,
         Color, COLOR = Color, ColorCode = Color,
     }
 }

@@ -6,5 +6,8 @@ namespace LS.Exceptions
     public class CustomException : Exception
     {
         public CustomException(string message) : base(message) { }
+        /// <summary>With a detail for the log.</summary>
+        public CustomException(string message, string detail) : base(message) { Detail = detail; }
+        public string Detail { get; }
     }
 }

@@ -11,8 +11,8 @@ namespace LS.WS
     public static class AssetPageActions
     {
         /// <summary>Fills the asset page's extra blocks for the asset row: whether the Windows dashboard is shown, the
-        /// VMware host that runs the asset, and the memory label. The hardware tables (UPS, sound, motherboard,
-        /// graphics, optical) are filled by the scanning-section pages and stay empty here.</summary>
+        /// VMware host that runs the asset, the memory label and the hardware the scanning service stored for it
+        /// (UPS state, sound devices, motherboard, graphics cards, optical drives).</summary>
         public static void Load(object sender, EventArgs e, ref bool assetDashboard, ref DataTable dsWhichVmwareHost, DataTable dsAsset, ref DataTable dsUps,
             ref string memoryName, ref DataTable dsSound, ref DataTable dsMotherboard, ref DataTable dsGraphics, ref DataTable dsOptical)
         {
@@ -22,6 +22,21 @@ namespace LS.WS
                 ? new DataTable()
                 : DB.ExecuteDataset("SELECT AssetID, AssetName FROM tblAssets WHERE AssetID = @hostId", DB.NewDBParameter("@hostId", asset["EsxiHostAssetId"]));
             memoryName = "RAM";
+            dsUps = DB.ExecuteDataset("SELECT BatteryStatus, EstimatedChargeRemaining, EstimatedMinutesRemaining, BatteryVoltage, BatteryTemperature, SecondsOnBattery, BatteryCurrent, LastChanged FROM tblUps WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", asset["AssetID"]));
+            dsSound = DB.ExecuteDataset("SELECT Caption FROM tblSoundDevice WHERE AssetID = @assetId ORDER BY Caption", DB.NewDBParameter("@assetId", asset["AssetID"]));
+            dsMotherboard = DB.ExecuteDataset("SELECT Manufacturer, Product FROM tblBaseboard WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", asset["AssetID"]));
+            dsGraphics = DB.ExecuteDataset("SELECT Caption, CAST(MAX(AdapterRAM) AS DECIMAL(20,0)) AS MaxRam FROM tblVideoController WHERE AssetID = @assetId GROUP BY Caption ORDER BY Caption", DB.NewDBParameter("@assetId", asset["AssetID"]));
+            dsOptical = DB.ExecuteDataset("SELECT Drive, Caption FROM tblCDROMdrive WHERE AssetID = @assetId ORDER BY Drive", DB.NewDBParameter("@assetId", asset["AssetID"]));
+        }
+
+        private static readonly string[] TonerColors = { "unknown", "black", "green", "cyan", "yellow", "magenta", "blue", "orange", "red", "grey" };
+
+        /// <summary>The image name (images/toner&lt;colour&gt;.png) of a toner's level bar, by the colour number the scanning
+        /// service gives it (1 black … 9 grey, 0 or another value unknown).</summary>
+        public static string GetTonerImg(object tonerColorNr)
+        {
+            int.TryParse(Convert.ToString(tonerColorNr), out var nr);
+            return "toner" + TonerColors[nr >= 0 && nr < TonerColors.Length ? nr : 0];
         }
 
         public static string MakeSummaryHeaderRow(string title) => MakeSummaryHeaderRow(title, false, 2);

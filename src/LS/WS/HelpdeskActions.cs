@@ -1,6 +1,6 @@
 namespace LS.WS
 {
-    public static class HelpdeskActions
+    public static partial class HelpdeskActions
     {
         /// <summary>The condition that limits a ticket query to the tickets an agent may see for <paramref name="process"/>
         /// (AgentProcesses): tickets of the agent's teams (htblagentteam, needs htblticketteam joined), assigned to the

@@ -6,6 +6,16 @@ namespace LS.Models.Helpdesk
         public int EventID { get; set; }
         public string Title { get; set; } = "";
         public System.DateTime Start { get; set; }
+        public System.DateTime End { get; set; }
+        public bool Deleted { get; set; }
+        /// <summary>The agent who made the event; null when unknown.</summary>
+        public Agent Creator { get; set; }
+        public int EventTypeID { get; set; }
+        public int AgentID { get; set; }
+        /// <summary>The ticket the event is planned for (0: none).</summary>
+        public int TicketID { get; set; }
+        /// <summary>The event's description.</summary>
+        public string Summary { get; set; } = "";
         public bool IsAllDay { get; set; }
         /// <summary>Repeat interval in days; 0 for a one-off event.</summary>
         public int RepeatDays { get; set; }

@@ -10,5 +10,25 @@ namespace LS.Models.Helpdesk
         public Dictionary<int, UnassignedNotification> Unassigned { get; set; } = new Dictionary<int, UnassignedNotification>();
         public Dictionary<int, Notification> Notifications { get; set; } = new Dictionary<int, Notification>();
         public List<EventNotification> EventReminders { get; set; } = new List<EventNotification>();
+        /// <summary>Ticket count of each open filter tab (tab id → count), -1 until counted.</summary>
+        public Dictionary<int, int> TabTicketCounts { get; } = new Dictionary<int, int>();
+
+        public void AddFilterTab(int tabId)
+        {
+            lock (TabTicketCounts) TabTicketCounts[tabId] = -1;
+        }
+
+        /// <summary>Counts the tickets of each of the user's open filter tabs again.</summary>
+        public void RefreshTabsTicketCount(bool onlyChanged, bool notify)
+        {
+            var user = User.Current();
+            Dictionary<int, System.Data.DataRow> tabs;
+            lock (user.TabsLock) tabs = new Dictionary<int, System.Data.DataRow>(user.Tabs);
+            lock (TabTicketCounts)
+            {
+                TabTicketCounts.Clear();
+                foreach (var tab in tabs) TabTicketCounts[tab.Key] = tab.Value["title"].ToString() == "0" ? 0 : WS.HelpdeskActions.CountTickets(tab.Value);
+            }
+        }
     }
 }

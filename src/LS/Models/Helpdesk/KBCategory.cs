@@ -10,11 +10,14 @@ namespace LS.Models.Helpdesk
         public string Name { get; set; } = "";
         public bool UserAccess { get; set; }
         public int ArticleCount { get; set; }
+        public string Color { get; set; } = "";
         /// <summary>Name per language id (LS.Enums.Language).</summary>
         public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
 
         public string GetNameTranslation() =>
             NameTranslations.TryGetValue((int)User.Current().Lang, out var name) && !string.IsNullOrEmpty(name) ? name : Name;
+
+        public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
 
         public KBCategory Clone()
         {

@@ -6,5 +6,6 @@ namespace LS.Models.Helpdesk
         public int PriorityID { get; set; }
         public string Name { get; set; } = "";
         public string Color { get; set; } = "";
+        public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(null, Name, lang);
     }
 }

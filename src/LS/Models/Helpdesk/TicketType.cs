@@ -7,5 +7,17 @@ namespace LS.Models.Helpdesk
         public string Name { get; set; } = "";
         public string Color { get; set; } = "";
         public string Icon { get; set; } = "";
+        public bool Enabled { get; set; } = true;
+        /// <summary>The type users see instead of this one (0: users see this one).</summary>
+        public int ReplacementID { get; set; }
+        public bool Addccusers { get; set; }
+        /// <summary>Who sees the extra ticket options on a new ticket: 1 everyone, 2 agents, 3 users.</summary>
+        public int Extraticketoptions { get; set; }
+        /// <summary>How a new ticket's description starts (3: from the type's template).</summary>
+        public int Initialdescription { get; set; }
+        public bool Initialpriority { get; set; }
+        public System.Collections.Generic.Dictionary<int, string> NameTranslations { get; set; } = new System.Collections.Generic.Dictionary<int, string>();
+        public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
+        public TicketType Clone() => (TicketType)MemberwiseClone();
     }
 }

@@ -9,7 +9,9 @@ namespace LS.WS.Exclude
         public bool Error { get; set; }
         public string Emsg { get; set; } = "";
         /// <summary>Rows a handler added, for the script to show.</summary>
-        public List<object> AddedRows { get; set; } = new List<object>();
+        public List<object[]> AddedRows { get; set; } = new List<object[]>();
+        /// <summary>"known": Emsg is a message for the user.</summary>
+        public string ErrorType { get; set; } = "";
 
         public string GetJson() => JsonConvert.SerializeObject(this);
     }

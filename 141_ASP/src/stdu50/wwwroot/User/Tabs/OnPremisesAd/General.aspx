@@ -1,4 +1,5 @@
-<%@ Page Language="c#" CodeFile="General.aspx.cs" Inherits="User_Tabs_OnPremisesAd_General" EnableViewState="false" %>
+<%@ Page Language="c#" Inherits="User_Tabs_OnPremisesAd_General" EnableViewState="false" %>
+<%@ Import Namespace="System.Collections.Generic" %>
 <%@ Import Namespace="System.Data" %>
 <%@ Import Namespace="System.IO" %>
 <%@ Import Namespace="LS.Models.ActiveDirectory" %>

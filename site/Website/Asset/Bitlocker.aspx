@@ -1,0 +1,1 @@
+../../../017_ASP/src/Bitlocker.aspx

@@ -1,0 +1,1 @@
+../../../../210_part/src/LastScanRow.aspx

@@ -1,0 +1,1 @@
+../../../../160_ASP/src/KeyboardLayouts.aspx

@@ -1,0 +1,1 @@
+../../../069_part/src/Navigation.aspx

@@ -1,0 +1,1 @@
+../../../../../154_part/src/General.aspx

@@ -1,0 +1,1 @@
+../../../../../141_ASP/src/ExtensionAttributes.aspx

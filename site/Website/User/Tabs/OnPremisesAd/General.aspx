@@ -1,0 +1,1 @@
+../../../../../141_ASP/src/stdu50/wwwroot/User/Tabs/OnPremisesAd/General.aspx

@@ -1,0 +1,16 @@
+// Agent teams (htblteams): team id → team.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using LS.Models.Helpdesk;
+
+namespace LS.Controllers.Helpdesk
+{
+    public static class TeamController
+    {
+        public static Dictionary<int, Team> GetClonedCachedTeams() =>
+            DB.ExecuteDataset("SELECT teamid, teamname, color FROM htblteams ORDER BY teamname").Rows.Cast<DataRow>()
+                .ToDictionary(r => Convert.ToInt32(r["teamid"]), r => new Team { TeamID = Convert.ToInt32(r["teamid"]), Name = r["teamname"].ToString(), Color = r["color"].ToString() });
+    }
+}

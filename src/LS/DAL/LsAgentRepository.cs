@@ -1,0 +1,7 @@
+namespace LS.DAL
+{
+    /// <summary>Data access of one asset source, handed to AssetController (the user page's General tab builds it); its queries come with the pages that run them.</summary>
+    public class LsAgentRepository
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LS.Enums
+{
+    /// <summary>How the scanning service treats one scan item (TsysWaittime.Mode): scanned every Waitdays days, or left out.</summary>
+    public enum ScanItemMode
+    {
+        Enabled = 0,
+        Ignore = 1,
+    }
+}

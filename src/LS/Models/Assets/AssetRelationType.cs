@@ -1,0 +1,10 @@
+namespace LS.Models.Assets
+{
+    /// <summary>A kind of relation an asset can have (tsysAssetRelationTypes).</summary>
+    public class AssetRelationType
+    {
+        public int RelationTypeId;
+        public string Name;
+        public bool IsUserRelation;
+    }
+}

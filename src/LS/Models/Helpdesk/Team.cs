@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace LS.Models.Helpdesk
+{
+    /// <summary>An agent team (htblteams): its name and colour.</summary>
+    public class Team
+    {
+        public int TeamID { get; set; }
+        public string Name { get; set; } = "";
+        public string Color { get; set; } = "";
+        public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
+        public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
+    }
+}

@@ -1,0 +1,195 @@
+// The ticket list of a filter tab (see HelpdeskActions2): the tickets the user may see that match the tab's filters,
+// as the rows of the list, and the styles of states and priorities.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Web;
+using LS.Enums;
+using LS.WS.Exclude;
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        private const string TicketsFrom =
+            " FROM htblticket LEFT JOIN htblticketstates ON htblticketstates.ticketstateid = htblticket.ticketstateid" +
+            " LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid" +
+            " LEFT JOIN htblusers fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblusers agent ON agent.userid = htblticket.agentid";
+
+        /// <summary>WHERE clause and parameters of a filter tab for the signed-in user: tickets the user may see (all for
+        /// an agent allowed to view all tickets, else those of the agent's teams, assigned or subscribed, and a user's own),
+        /// not spam, open ones unless the tab shows all, then each filter kind (any of its items), and the search text.</summary>
+        private static string Where(DataRow tab, List<System.Data.IDbDataParameter> ps)
+        {
+            var user = User.Current();
+            var sql = " WHERE htblticket.spam = 0";
+            ps.Add(DB.NewDBParameter("@userid", user.UserId));
+            ps.Add(DB.NewDBParameter("@agentid", user.AgentId));
+            if (!user.IsAgent()) sql += " AND htblticket.fromuserid = @userid";
+            else if (!user.IsInRole(Permission.ViewAllTickets))
+                sql += " AND (htblticket.agentid = @agentid OR htblticket.fromuserid = @userid OR htblticket.ticketid IN (SELECT ticketid FROM htblticketsubscribers WHERE agentid = @agentid)" +
+                       " OR htblticket.ticketid IN (SELECT htblticketteam.ticketid FROM htblticketteam JOIN htblagentteam ON htblagentteam.teamid = htblticketteam.teamid WHERE htblagentteam.agentid = @agentid))";
+            var filters = ((DataTable)tab["filters"]).Rows.Cast<DataRow>().ToList();
+            var column = new Dictionary<FilterType, string>
+            {
+                [FilterType.State] = "htblticket.ticketstateid", [FilterType.Type] = "htblticket.tickettypeid", [FilterType.Priority] = "htblticket.priorityid",
+                [FilterType.Agent] = "htblticket.agentid", [FilterType.User] = "htblticket.fromuserid", [FilterType.Source] = "htblticket.sourceid",
+            };
+            if (!Convert.ToBoolean(tab["all"]) && !filters.Any(f => (int)f["type"] == (int)FilterType.State)) sql += " AND IFNULL(htblticket.ticketstateid, 0) <> 1";
+            var n = 0;
+            foreach (var kind in column)
+            {
+                var items = filters.Where(f => (int)f["type"] == (int)kind.Key).Select(f => f["itemid"].ToString()).ToList();
+                if (items.Count == 0) continue;
+                sql += " AND " + kind.Value + " IN (" + string.Join(", ", items.Select(i => { var p = "@f" + n++; ps.Add(DB.NewDBParameter(p, int.Parse(i))); return p; })) + ")";
+            }
+            foreach (var f in filters.Where(f => (int)f["type"] == (int)FilterType.Date))
+            {
+                var range = f["itemid"].ToString().Split('|');
+                if (range[0] != "") { sql += " AND htblticket.date >= @from"; ps.Add(DB.NewDBParameter("@from", DateTime.Parse(range[0]))); }
+                if (range.Length > 1 && range[1] != "") { sql += " AND htblticket.date < @to"; ps.Add(DB.NewDBParameter("@to", DateTime.Parse(range[1]).AddDays(1))); }
+            }
+            if (tab["search"].ToString() != "")
+            {
+                sql += " AND (htblticket.subject LIKE @search OR CAST(htblticket.ticketid AS CHAR) = @searchid)";
+                ps.Add(DB.NewDBParameter("@search", "%" + tab["search"].ToString().Trim('"') + "%"));
+                ps.Add(DB.NewDBParameter("@searchid", tab["search"].ToString()));
+            }
+            return sql;
+        }
+
+        public static int CountTickets(DataRow tab)
+        {
+            var ps = new List<System.Data.IDbDataParameter>();
+            var where = Where(tab, ps);
+            return Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*)" + TicketsFrom + where, ps.ToArray()));
+        }
+
+        /// <summary>The tickets of a filter tab, one page of them: Emsg is "count,"; the first added row is the list's
+        /// header, each next row one ticket (ticket number, subject linking to the ticket page, type, state, user, agent,
+        /// date).</summary>
+        public static JsReturnObject AllTickets(bool refresh, bool firstRun, int tabId, bool export)
+        {
+            var ret = new JsReturnObject();
+            var user = User.Current();
+            DataRow tab;
+            lock (user.TabsLock) tab = user.Tabs.TryGetValue(tabId, out var t) ? t : null;
+            if (tab == null) { ret.Error = true; ret.ErrorType = "known"; ret.Emsg = Tr.Do("Unknown filter tab"); return ret; }
+            var ps = new List<System.Data.IDbDataParameter>();
+            var where = Where(tab, ps);
+            var top = Convert.ToInt32(tab["top"]) == 0 ? 100 : Convert.ToInt32(tab["top"]);
+            var page = Math.Max(1, Convert.ToInt32(tab["page"]));
+            var count = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*)" + TicketsFrom + where, ps.ToArray()));
+            var rows = DB.ExecuteDataset("SELECT htblticket.ticketid, htblticket.subject, htblticket.date, htblticket.ticketstateid, htbltickettypes.typename, htbltickettypes.icon," +
+                                         " htblticketstates.statename, fromuser.name AS fromname, fromuser.username AS fromusername, agent.name AS agentname" + TicketsFrom + where +
+                                         " ORDER BY htblticket.ticketid " + (tab["order"].ToString().ToLower() == "asc" ? "ASC" : "DESC") + $" LIMIT {top} OFFSET {(page - 1) * top}", ps.ToArray());
+            string E(object o) => HttpUtility.HtmlEncode(o?.ToString() ?? "");
+            ret.Emsg = count + ",";
+            ret.AddedRows.Add(new object[] { "<tr class=\"ticketsheader\"><th></th><th>#</th><th>" + E(Tr.Do("Subject")) + "</th><th>" + E(Tr.Do("Type")) + "</th><th>" +
+                                             E(Tr.Do("State")) + "</th><th>" + E(Tr.Do("User")) + "</th><th>" + E(Tr.Do("Agent")) + "</th><th>" + E(Tr.Do("Date")) + "</th></tr>" });
+            var prefix = General.PathPrefix();
+            foreach (DataRow r in rows.Rows)
+            {
+                var id = r["ticketid"];
+                ret.AddedRows.Add(new object[] { "<tr data-id=\"" + id + "\"><td><input type=\"checkbox\" class=\"checkticket\" value=\"" + id + "\"/></td><td>" + id +
+                    "</td><td class=\"subject\"><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "\">" + E(r["subject"]) + "</a></td><td>" + E(r["typename"]) +
+                    "</td><td><span class=\"ticketstate\" style=\"" + GetStateStyle(r["ticketstateid"].ToString(), null) + "\">" + E(r["statename"]) + "</span></td><td>" +
+                    E(r["fromname"] is string n && n != "" ? n : r["fromusername"]) + "</td><td>" + E(r["agentname"]) + "</td><td>" +
+                    E(r["date"] is DateTime d ? d.ToString(user.DateTimeFormat) : "") + "</td></tr>" });
+            }
+            return ret;
+        }
+
+        /// <summary>The filter items of a tab for the filter panel's script: Emsg the filter id, each added row [type, itemid].</summary>
+        public static JsReturnObject GetCustomFilterInternal(int tabId, bool firstRun)
+        {
+            var ret = new JsReturnObject();
+            var user = User.Current();
+            DataRow tab;
+            lock (user.TabsLock) tab = user.Tabs.TryGetValue(tabId, out var t) ? t : null;
+            if (tab == null) { ret.Error = true; ret.Emsg = Tr.Do("Unknown filter tab"); return ret; }
+            ret.Emsg = tab["filterid"].ToString();
+            foreach (DataRow f in ((DataTable)tab["filters"]).Rows) ret.AddedRows.Add(new object[] { f["type"], f["itemid"] });
+            return ret;
+        }
+
+        /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
+        /// (a ticket from the new ticket form: tsubject, tdescription as its first note, ttype, tpriority, sourceselect, for the
+        /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number). Other actions
+        /// are the page's dialogs, which stay out (see the README).</summary>
+        public static void Load(object sender, EventArgs e, ref string strdata)
+        {
+            var context = HttpContext.Current;
+            var request = context.Request;
+            var ret = new JsReturnObject();
+            switch (request["action"])
+            {
+                case "savenewticket":
+                    SaveNewTicket(ret, request.Form);
+                    break;
+                default:
+                    return;
+            }
+            strdata = ret.GetJson();
+            context.Response.ContentType = "text/plain";
+            context.Response.Write(strdata);
+            context.Response.End();
+        }
+
+        private static void SaveNewTicket(JsReturnObject ret, System.Collections.Specialized.NameValueCollection form)
+        {
+            var user = User.Current();
+            var subject = (form["tsubject"] ?? "").Trim();
+            var description = form["tdescription"] ?? "";
+            if (subject == "") { ret.Error = true; ret.ErrorType = "known"; ret.Emsg = Tr.Do("Please fill in a subject"); return; }
+            int.TryParse(form["ttype"], out var type);
+            if (type == 0) type = Convert.ToInt32(DB.ExecuteScalar("SELECT defaulttickettype FROM htblsettings"));
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htbltickettypes WHERE tickettypeid = @id", DB.NewDBParameter("@id", type))) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("This ticket type does not exist"); return; }
+            var from = user.IsAgent() && int.TryParse(form["clientconcerning"], out var client) && client > 0 ? client : user.UserId;
+            int? Int(string v) => int.TryParse(v, out var i) && i > 0 ? i : (int?)null;
+            DB.ExecuteNonQuery("INSERT INTO htblticket (subject, date, fromuserid, agentid, tickettypeid, ticketstateid, priorityid, sourceid) VALUES " +
+                               "(@subject, NOW(), @from, @agent, @type, (SELECT MIN(ticketstateid) FROM htblticketstates WHERE isdefault = 1), @priority, @source)",
+                DB.NewDBParameter("@subject", subject), DB.NewDBParameter("@from", from), DB.NewDBParameter("@agent", user.IsAgent() ? Int(form["agentassign"]) : null),
+                DB.NewDBParameter("@type", type), DB.NewDBParameter("@priority", Int(form["tpriority"])), DB.NewDBParameter("@source", Int(form["sourceselect"])));
+            var ticketId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ticketid) FROM htblticket WHERE fromuserid = @from AND subject = @subject",
+                DB.NewDBParameter("@from", from), DB.NewDBParameter("@subject", subject)));
+            DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 1)",
+                DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@userid", user.UserId), DB.NewDBParameter("@note", description));
+            ret.Emsg = ticketId.ToString();
+        }
+
+        /// <summary>Link to a helpdesk user's page (hduser.aspx); in a popup when <paramref name="popup"/>.</summary>
+        public static string MakeClientLink(int clientId, bool popup, string cssClass)
+        {
+            var r = DB.ExecuteDataset("SELECT name, username, userdomain FROM htblusers WHERE userid = @id", DB.NewDBParameter("@id", clientId)).Rows;
+            if (r.Count == 0) return "";
+            var name = r[0]["name"] is string n && n != "" ? n : r[0]["username"].ToString();
+            return "<a" + (cssClass != "" ? " class=\"" + cssClass + "\"" : "") + (popup ? " target=\"_blank\"" : "") + " href=\"" + General.PathPrefix() + "hduser.aspx?uid=" + clientId + "\">" +
+                   HttpUtility.HtmlEncode(name) + "</a>";
+        }
+
+        /// <summary>The custom fields of a ticket's type as rows of the ticket's details table (none kept here).</summary>
+        public static string RenderTicketCustomFields(int ticketId, int ticketTypeId, bool editable) => "";
+
+        /// <summary>CSS of a ticket state's label: its colour (htblticketstates.color) as background.</summary>
+        public static string GetStateStyle(string stateId, Models.WebUser user = null)
+        {
+            var color = int.TryParse(stateId, out var id) ? DB.ExecuteScalar("SELECT color FROM htblticketstates WHERE ticketstateid = @id", DB.NewDBParameter("@id", id)) as string : null;
+            return string.IsNullOrEmpty(color) ? "" : "background-color: " + color + ";";
+        }
+
+        /// <summary>CSS of a priority's marker: its colour (htblpriorities.color) as background.</summary>
+        public static string GetPriorityStyle(string priorityId, Models.WebUser user)
+        {
+            var color = int.TryParse(priorityId, out var id) ? DB.ExecuteScalar("SELECT color FROM htblpriorities WHERE priorityid = @id", DB.NewDBParameter("@id", id)) as string : null;
+            return string.IsNullOrEmpty(color) ? "" : "background-color: " + color + ";";
+        }
+
+        /// <summary>Icon file (under helpdesk/icons/) of the type of an open ticket tab (the tab's key is the ticket id).</summary>
+        public static string GetTicketTypeIcon(int ticketId) =>
+            DB.ExecuteScalar("SELECT htbltickettypes.icon FROM htblticket JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid WHERE htblticket.ticketid = @id",
+                DB.NewDBParameter("@id", ticketId)) as string ?? "";
+    }
+}

@@ -1,0 +1,215 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace WebConsole.Tests;
+
+public class HelpdeskFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_helpdesk", true);
+
+    public HelpdeskFixture()
+    {
+        // the built-in admin is an agent; a user raised an open and a closed ticket (state 1 is closed)
+        Site.Sql("INSERT INTO htblagents (userid) SELECT userid FROM htblusers WHERE username = 'Unauthenticated'");
+        Site.Sql("INSERT INTO htblticketstates (ticketstateid, statename, color, isdefault) VALUES (1, 'Closed', '#9e9e9e', 0), (2, 'Open', '#4caf50', 1)");
+        Site.Sql("INSERT INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png')");
+        Site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (50, 'jdoe', 'CORP', 'John Doe')");
+        Site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid) VALUES (1, 'Printer jams', 50, 1, 2), (2, 'Old closed one', 50, 1, 1)");
+        Site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid, spam) VALUES (3, 'Cheap watches', 50, 1, 2, 1)");
+        // the agent planned a visit for the open ticket today, and one last month
+        Site.Sql("INSERT INTO htbleventtypes (eventtypeid, name, color) VALUES (1, 'Visit', '#2196f3')");
+        Site.Sql("INSERT INTO htblschedule (scheduleid, title, description, date, enddate, typeid, createdby, ticketid) VALUES " +
+                 "(1, 'Fix printer', 'bring toner', NOW(), NOW() + INTERVAL 1 HOUR, 1, 1, 1), (2, 'Old visit', '', NOW() - INTERVAL 40 DAY, NOW() - INTERVAL 40 DAY + INTERVAL 1 HOUR, 1, 1, NULL)");
+    }
+
+    public void Dispose() => Site.Dispose();
+}
+
+/// <summary>The helpdesk on its master: a new ticket, the ticket list's filter tabs and the tickets each shows an agent, the ticket page,
+/// its note and state actions, the calendar with the events planned for tickets, and the editor's picture upload.</summary>
+public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<HelpdeskFixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    private async Task<HttpClient> SignedIn()
+    {
+        var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        return browser;
+    }
+
+    private static string[] Subjects(string page) =>
+        Regex.Matches(page, "class=\"subject\"><a href=\"/helpdesk/ticket.aspx\\?tid=\\d+\">([^<]*)<").Select(m => m.Groups[1].Value).OrderBy(s => s).ToArray();
+
+    [Fact]
+    public async Task The_first_tab_lists_the_open_tickets_on_the_helpdesk_master()
+    {
+        using var browser = await SignedIn();
+        var page = await browser.GetStringAsync(_site.Url("helpdesk/Tickets.aspx"));
+        Assert.Contains("_hdmenubar\" class=\"menubar\"", page); // the helpdesk master's menu bar
+        Assert.Contains("data-amount=\"1\"", page);
+        Assert.Equal(new[] { "Printer jams" }, Subjects(page));
+        Assert.Contains("style=\"background-color: #4caf50;\">Open</span>", page);
+    }
+
+    [Theory]
+    [InlineData("all=1", new[] { "Old closed one", "Printer jams" })] // every state, never spam
+    [InlineData("tst=1", new[] { "Old closed one" })]                 // a state picked by the link
+    [InlineData("srch=printer", new[] { "Printer jams" })]
+    [InlineData("uid=51", new string[0])]                             // another user's tickets: none
+    public async Task A_link_opens_a_new_tab_with_its_filter(string link, string[] expected)
+    {
+        using var browser = await SignedIn();
+        var answer = await browser.GetAsync(_site.Url("helpdesk/Tickets.aspx?" + link));
+        Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
+        var tab = answer.Headers.Location!.OriginalString;
+        Assert.Matches("helpdesk/Tickets.aspx\\?fid=[1-9]", tab);
+        Assert.Equal(expected, Subjects(await browser.GetStringAsync(_site.Url(tab.TrimStart('/')))));
+    }
+
+    [Fact]
+    public async Task A_ticket_made_on_the_new_ticket_form_is_in_the_list_with_its_description()
+    {
+        using var browser = await SignedIn();
+        var form = await browser.GetStringAsync(_site.Url("helpdesk/NewTicket.aspx?uid=50"));
+        Assert.Contains("action=\"/helpdesk/HelpdeskActions.aspx?action=savenewticket\"", form);
+        Assert.Contains("John Doe", form); // the user the ticket is for
+
+        var saved = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"), new MultipartFormDataContent
+        {
+            { new StringContent("Monitor flickers"), "tsubject" }, { new StringContent("<p>since <b>Monday</b></p>"), "tdescription" },
+            { new StringContent("1"), "ttype" }, { new StringContent("50"), "clientconcerning" },
+        });
+        var id = Regex.Match(await saved.Content.ReadAsStringAsync(), "\"Error\":false,\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        Assert.NotEqual("", id);
+        Assert.Contains("Monitor flickers", Subjects(await browser.GetStringAsync(_site.Url("helpdesk/Tickets.aspx")))); // open: the default state
+        var ticket = await browser.GetStringAsync(_site.Url("helpdesk/ticket.aspx?tid=" + id));
+        Assert.Contains("<p>since <b>Monday</b></p>", ticket);
+        _site.Sql("DELETE FROM htblticket WHERE subject = 'Monitor flickers'");
+    }
+
+    [Theory]
+    [InlineData("  ", "1", "Please fill in a subject")]
+    [InlineData("Broken", "9", "This ticket type does not exist")]
+    public async Task A_new_ticket_with_a_mistake_is_refused(string subject, string type, string error)
+    {
+        using var browser = await SignedIn();
+        var saved = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["tsubject"] = subject, ["tdescription"] = "x", ["ttype"] = type }));
+        Assert.Contains("\"Error\":true,\"Emsg\":\"" + error + "\"", await saved.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task The_agent_opens_a_ticket_adds_a_note_and_closes_it()
+    {
+        using var browser = await SignedIn();
+        var page = await browser.GetStringAsync(_site.Url("helpdesk/ticket.aspx?tid=1"));
+        Assert.Contains("<title>#1: Printer jams</title>", page);
+        Assert.Contains("action=\"HelpdeskActions2.aspx?action=sendmessage&tid=1\"", page);
+
+        var note = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions2.aspx?action=sendmessage&tid=1"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["txtmail"] = "<p>Replaced the <b>toner</b></p>", ["notetype"] = "2" }));
+        Assert.Contains("\"Error\":false", await note.Content.ReadAsStringAsync());
+        Assert.Contains("class=\"notetext\" data-noteid=\"", page = await browser.GetStringAsync(_site.Url("helpdesk/ticket.aspx?tid=1")));
+        Assert.Contains("<p>Replaced the <b>toner</b></p>", page);
+        Assert.Contains("<p>Replaced the <b>toner</b></p>", await browser.GetStringAsync(_site.Url("helpdesk/TicketNotes.aspx?tid=1&p=1"))); // the notes' pages
+        Assert.DoesNotContain("toner", await browser.GetStringAsync(_site.Url("helpdesk/TicketNotes.aspx?tid=1&p=2")));
+
+        var closed = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions2.aspx?action=changestates&onlyown=0&state=1"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["change"] = "{\"1\":1}" }));
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[[\"Closed\",\"background-color: #9e9e9e;\",1]],\"ErrorType\":\"\"}", await closed.Content.ReadAsStringAsync());
+        Assert.Empty(Subjects(await browser.GetStringAsync(_site.Url("helpdesk/Tickets.aspx")))); // the open tickets: none left
+        _site.Sql("UPDATE htblticket SET ticketstateid = 2 WHERE ticketid = 1");
+    }
+
+    [Theory]
+    [InlineData("sendmessage&tid=1", "txtmail", " ", "The note is empty")]
+    [InlineData("sendmessage&tid=404", "txtmail", "hello", "You do not have access to this ticket")]
+    [InlineData("changestates&onlyown=0&state=99", "change", "{\"1\":1}", "This state does not exist")]
+    public async Task A_ticket_action_with_a_mistake_answers_an_error(string action, string field, string value, string error)
+    {
+        using var browser = await SignedIn();
+        var answer = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions2.aspx?action=" + action),
+            new FormUrlEncodedContent(new Dictionary<string, string> { [field] = value }));
+        var json = await answer.Content.ReadAsStringAsync();
+        Assert.Contains("\"Error\":true", json);
+        Assert.Contains(error, json);
+    }
+
+    [Fact]
+    public async Task A_ticket_the_user_may_not_see_goes_to_the_list()
+    {
+        using var browser = await SignedIn();
+        var answer = await browser.GetAsync(_site.Url("helpdesk/ticket.aspx?tid=404"));
+        Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
+        Assert.EndsWith("/helpdesk/Tickets.aspx?notAllowed=true", answer.Headers.Location!.OriginalString);
+    }
+
+    [Fact]
+    public async Task The_calendar_shows_the_visit_planned_for_the_ticket()
+    {
+        using var browser = await SignedIn();
+        var calendar = await browser.GetStringAsync(_site.Url("Calendar/Default.aspx"));
+        Assert.Contains("Calendar/CalendarActions.aspx?action=schedule", calendar);
+        Assert.Contains("_hdmenubar\" class=\"menubar\"", calendar); // on the helpdesk master
+
+        var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        var week = await browser.PostAsync(_site.Url("Calendar/CalendarActions.aspx?action=schedule&search=&types=&agents=&teams="),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["start"] = (now - 86400000).ToString(), ["end"] = (now + 86400000).ToString(), ["mode"] = "agendaWeek" }));
+        var events = await week.Content.ReadAsStringAsync();
+        Assert.Contains("{\"id\":1,\"title\":\"Fix printer\",\"allDay\":false,", events);
+        Assert.Contains("\"color\":\"#2196f3\",\"ticketid\":1,", events);
+        Assert.DoesNotContain("Old visit", events);
+
+        var dialog = await browser.GetStringAsync(_site.Url("Calendar/CalendarActions.aspx?action=scheduleinfo&id=1"));
+        Assert.Contains("value=\"Fix printer\"", dialog);
+        Assert.Contains("Printer jams", dialog); // the ticket the visit is for
+    }
+
+    [Fact]
+    public async Task The_print_view_shows_the_ticket_its_user_and_planned_visit()
+    {
+        using var browser = await SignedIn();
+        var print = await browser.GetStringAsync(_site.Url("helpdesk/PrintPreview.aspx?tid=1"));
+        Assert.Contains("<span>Printer jams</span></h2>", print);
+        Assert.Contains("John Doe", print);
+        Assert.Contains("Fix printer", print);
+        var missing = await browser.GetAsync(_site.Url("helpdesk/PrintPreview.aspx?tid=404"));
+        Assert.EndsWith("/helpdesk/Tickets.aspx?notAllowed=true", missing.Headers.Location!.OriginalString);
+    }
+
+    [Fact]
+    public async Task The_calendar_refuses_a_view_it_does_not_know()
+    {
+        using var browser = await SignedIn();
+        Assert.Equal(HttpStatusCode.InternalServerError, (await browser.GetAsync(_site.Url("Calendar/Default.aspx?view=year"))).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await browser.GetAsync(_site.Url("Calendar/Default.aspx?view=month"))).StatusCode);
+    }
+
+    [Fact]
+    public async Task The_editor_takes_a_picture_and_refuses_other_files()
+    {
+        using var browser = await SignedIn();
+        var form = await browser.GetStringAsync(_site.Url("cleditor/CleditorActions.aspx?action=imgupload&in=imgfile&bn=imgbtn"));
+        Assert.Contains("name=\"imgfile\" type=\"file\"", form);
+
+        var picture = new ByteArrayContent(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' });
+        var saved = await browser.PostAsync(_site.Url("cleditor/CleditorActions.aspx?action=imgupload&in=imgfile"), new MultipartFormDataContent { { picture, "imgfile", "dot.png" } });
+        var address = await saved.Content.ReadAsStringAsync();
+        Assert.Matches("^/helpdesk/editorimages/[0-9a-f]{32}\\.png$", address);
+        Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, await browser.GetByteArrayAsync(_site.Url(address.TrimStart('/'))));
+
+        var program = await browser.PostAsync(_site.Url("cleditor/CleditorActions.aspx?action=imgupload&in=imgfile"),
+            new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 0x4d, 0x5a }), "imgfile", "run.exe" } });
+        Assert.Equal(HttpStatusCode.BadRequest, program.StatusCode);
+    }
+
+    [Fact]
+    public async Task A_tab_that_does_not_exist_goes_back_to_the_first()
+    {
+        using var browser = await SignedIn();
+        var answer = await browser.GetAsync(_site.Url("helpdesk/Tickets.aspx?fid=29"));
+        Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
+        Assert.EndsWith("/helpdesk/Tickets.aspx", answer.Headers.Location!.OriginalString);
+    }
+}

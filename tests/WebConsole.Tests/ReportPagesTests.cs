@@ -1,0 +1,98 @@
+using MySqlConnector;
+using System.Text.Json.Nodes;
+
+namespace WebConsole.Tests;
+
+/// <summary>The reports: the report page on the reports master, the rows its script loads (ReportJson.aspx), the list of all
+/// reports with their totals (totalreport.aspx) and the export (Export.aspx), on a report view of its own.</summary>
+public class ReportPagesFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_reports", true);
+
+    public ReportPagesFixture()
+    {
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, Description) VALUES (1, 'WS-ALPHA', -1, 'CORP', 'Alice, desk'), " +
+                 "(2, 'WS-BETA', -1, 'LAB', NULL), (3, 'printer-2', 1, NULL, NULL)");
+        Site.Sql("CREATE VIEW web50repwindowsassets AS SELECT AssetID, AssetName, Domain, Description FROM tblAssets WHERE Assettype = -1");
+        Site.Sql("INSERT INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50repwindowsassets', 'Windows assets')");
+    }
+
+    public async Task<HttpClient> Admin()
+    {
+        var browser = Site.Browser();
+        await ConsoleSite.PostLogin(browser, Site.Url("login.aspx"), "", "", "defaultuser");
+        return browser;
+    }
+
+    public void Dispose() => Site.Dispose();
+}
+
+public class ReportPagesTests(ReportPagesFixture fx) : IClassFixture<ReportPagesFixture>
+{
+    private static async Task<JsonNode> Rows(HttpClient browser, string url, Dictionary<string, string>? filters = null) =>
+        JsonNode.Parse(await (await browser.PostAsync(url, new FormUrlEncodedContent(filters ?? new Dictionary<string, string>()))).Content.ReadAsStringAsync());
+
+    [Fact]
+    public async Task ReportPageLoadsItsRowsFromReportJson()
+    {
+        using var admin = await fx.Admin();
+        var page = await admin.GetStringAsync(fx.Site.Url("Report/report.aspx?det=web50repwindowsassets"));
+        Assert.Contains("<title>Windows assets</title>", page);
+        Assert.Contains("ReportJson.aspx?det=web50repwindowsassets", page);
+        Assert.Contains("id=\"exportcsv\"", page);
+
+        var all = await Rows(admin, fx.Site.Url("ReportJson.aspx?det=web50repwindowsassets&top=1&page=2&order=desc&orderby=AssetName"));
+        Assert.Equal(new[] { "AssetID", "AssetName", "Domain", "Description" }, all["Columns"]!.AsArray().Select(c => (string)c!).ToArray());
+        Assert.Equal(2, (int)all["Total"]!);
+        Assert.Equal("WS-ALPHA", (string)all["AddedRows"]![0]![1]!); // page 2 of 1 row, sorted by name descending
+    }
+
+    [Theory]
+    [InlineData("web50repwindowsassets", "AssetName", "beta", "WS-BETA")]
+    [InlineData("all", "Report", "windows", "Windows assets")]
+    public async Task FiltersNarrowTheRows(string det, string column, string text, string expected)
+    {
+        using var admin = await fx.Admin();
+        var rows = await Rows(admin, fx.Site.Url($"ReportJson.aspx?det={det}&top=10&page=1"), new() { [column] = text });
+        Assert.Equal(1, (int)rows["Total"]!);
+        Assert.Equal(expected, (string)rows["AddedRows"]![0]![0 + (det == "all" ? 0 : 1)]!);
+    }
+
+    [Fact]
+    public async Task OnlyReportsListedInTsysreportsRun()
+    {
+        using var admin = await fx.Admin();
+        var rows = await Rows(admin, fx.Site.Url("ReportJson.aspx?det=tblADusers&top=10&page=1"));
+        Assert.True((bool)rows["Error"]!);
+        Assert.Empty(rows["AddedRows"]!.AsArray());
+        var total = await Rows(admin, fx.Site.Url("totalreport.aspx"), new() { ["report"] = "tblADusers" });
+        Assert.Equal("-1", (string)total["Status"]!);
+    }
+
+    [Fact]
+    public async Task TotalIsCountedAndKept()
+    {
+        using var admin = await fx.Admin();
+        var total = await Rows(admin, fx.Site.Url("totalreport.aspx"), new() { ["report"] = "web50repwindowsassets" });
+        Assert.Equal("2", (string)total["Status"]!);
+        using var conn = new MySqlConnection($"Server=127.0.0.1;Port=3306;Database={fx.Site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        using var cmd = new MySqlCommand("SELECT Total FROM tsysreports WHERE Reportquery = 'web50repwindowsassets'", conn);
+        Assert.Equal(2, Convert.ToInt32(cmd.ExecuteScalar()));
+    }
+
+    [Fact]
+    public async Task ExportWritesTheFilteredSortedReportAsCsv()
+    {
+        using var admin = await fx.Admin();
+        var check = JsonNode.Parse(await (await admin.PostAsync(fx.Site.Url("Export.aspx?action=checkIsAllowed"), new StringContent(""))).Content.ReadAsStringAsync());
+        Assert.True((bool)check["ReturnValues"]!["IsAllowed"]!);
+
+        var response = await admin.GetAsync(fx.Site.Url("Export.aspx?det=web50repwindowsassets&orderby=assetname&order=asc&[domain]=CORP"));
+        Assert.Equal("text/csv", response.Content.Headers.ContentType!.MediaType);
+        var lines = (await response.Content.ReadAsStringAsync()).TrimEnd().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+        Assert.Equal(new[] { "AssetID,AssetName,Domain,Description", "1,WS-ALPHA,CORP,\"Alice, desk\"" }, lines);
+
+        Assert.Equal(404, (int)(await admin.GetAsync(fx.Site.Url("Export.aspx?det=nosuchreport"))).StatusCode);
+    }
+}
