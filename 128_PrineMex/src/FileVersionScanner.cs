@@ -23,7 +23,7 @@ using Miletra.Scanning.Extensions;
 /// for newly configured paths, re-reads existing ones over WMI and removes rows whose path is no
 /// longer configured.
 /// </summary>
-internal sealed class FileVersionScanner(IScanConfig scanConfig, IDB db, IScanningBase scanningCore, IDateTimeService dateTimeService, IFileVersionRepository fileVersionRepository, IDbContextFactory dbContextFactory) : IAssetStepRunner
+internal sealed partial class FileVersionScanner(IScanConfig scanConfig, IDB db, IScanningBase scanningCore, IDateTimeService dateTimeService, IFileVersionRepository fileVersionRepository, IDbContextFactory dbContextFactory) : IAssetStepRunner
 {
     private readonly IScanConfig scanConfig = scanConfig ?? throw new ArgumentNullException(nameof(scanConfig));
 

@@ -16,7 +16,7 @@ using System.Net;
 /// asset's hostname/domain/OS and MAC address, and persists the raw SMB identifiers as passive
 /// <c>Smb</c> fingerprints.
 /// </summary>
-internal sealed class NetBiosSmbScanner : INetBiosScanner
+internal sealed partial class NetBiosSmbScanner : INetBiosScanner
 {
     private readonly INetBiosAndSmbClient _client;
     private readonly IPortScannerFactory _portScannerFactory;

@@ -352,7 +352,7 @@ internal sealed class Pair2<T0, T1>
 /// This makes sure the default "Undefined" IP location exists and seeds any missing TsysWaittime
 /// rows.
 /// </summary>
-internal sealed class DatabaseInitializer : IAssetCleanup
+internal sealed partial class DatabaseInitializer : IAssetCleanup
 {
 	private readonly IScanConfig scanConfig;
 	private readonly IDB db;

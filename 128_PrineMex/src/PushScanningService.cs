@@ -52,7 +52,7 @@ using PrineMex.Utilities.Xml;
 using PrineMex;
 using PrineMex.BaseClasses.PushScanning;
 using PrineMex.Database;
-using PrineMex.EventLogScanning;
+using static PrineMex.EventLogScanning;
 using PrineMex.Interfaces;
 using Monitor = PrineMex.Utilities.BaseClasses.Monitor;
 

@@ -10,10 +10,6 @@ public partial class SmbiosCommandsInfo
 }
 
 
-public partial class DmiType
-{
-}
-
 public partial class LinuxBios
 {
 }

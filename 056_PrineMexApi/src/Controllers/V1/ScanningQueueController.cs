@@ -99,7 +99,7 @@ public class ScanningQueueController : ControllerBase
       Interlocked.Exchange(location1: ref _downloadWasServed, value: 1);
 
       var memStream = _scanConfig.GetMemConfigZippedStream();
-      memStream.Seek(offset: 0, origin: SeekOrigin.Begin);
+      memStream.Seek(offset: 0, loc: SeekOrigin.Begin);
 
       return new FileStreamResult(fileStream: memStream, contentType: new Microsoft.Net.Http.Headers.MediaTypeHeaderValue("text/plain"))
              {

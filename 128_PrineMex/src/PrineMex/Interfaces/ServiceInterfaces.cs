@@ -88,7 +88,7 @@ namespace PrineMex.Interfaces {
         void WritePremiumOnly(PrineMex.Domain.Scanning.IScanningAsset myScanningAsset, System.Data.IDbConnection sqlcon);
         void MakeAssetActive(PrineMex.Domain.Scanning.IScanningAsset myScanningAsset, System.Data.IDbConnection sqlcon);
         void GetAssetIDFromAssetUnique(PrineMex.Domain.Scanning.IScanningAsset myScanningAsset, System.Data.IDbConnection sqlcon);
-        (bool, string) CompareIpAddressFromFQDNAndName(string fqdn, string name);
+        (bool addressMatches, string error) CompareIpAddressFromFQDNAndName(string fqdn, string name);
         void SyncAssetIpFromAgentNetworkData(PrineMex.Domain.Scanning.ScanningAsset myScanningAsset, System.Data.IDbConnection sqlcon);
         void GetIpAddress(PrineMex.Domain.Scanning.ScanningAsset myScanningAsset);
         string ResolveIpAddress(PrineMex.Domain.Scanning.ScanningAsset myScanningAsset);

@@ -19,7 +19,7 @@ namespace PrineMex.Jobs
     /// Pulls agent scans through the cloud relay once an hour, after a startup delay set by the
     /// auth guard.
     /// </summary>
-    public class SynchronizeEchoAssetsJob : JobDefinition
+    public partial class SynchronizeEchoAssetsJob : JobDefinition
     {
         private static readonly int DataJobTimeout = 60;
 

@@ -1,0 +1,42 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace Miletra.EF.Toolkit;
+
+internal static partial class GeneratedExtensions
+{
+    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, PrineMex.Utilities.BaseClasses.AssetError arg0) => throw new NotImplementedException();
+    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, string arg0, PrineMex.Utilities.IpScanning.SsdpSubDevice arg1) => throw new NotImplementedException();
+    public static void BulkInsert(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection dbCon, System.Data.DataTable changesDataTable, string sqlTablename) => throw new NotImplementedException();
+    public static void CheckQualifyAndExposeData(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
+    public static bool ContainsSubstring(this string[] value, string arg0) => throw new NotImplementedException();
+    public static string CreateString(this object value) => throw new NotImplementedException();
+    public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db, object arg4) => throw new NotImplementedException();
+    public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db) => throw new NotImplementedException();
+    public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db, object arg4, object arg5) => throw new NotImplementedException();
+    public static void ExecuteDelete(this PrineMex.DL.Infrastructure.DB value, string arg0, string arg1, string arg2, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    public static int ExecuteInsertBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
+    public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, bool arg2) => throw new NotImplementedException();
+    public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => throw new NotImplementedException();
+    public static object FixDbNullInt(this object value) => throw new NotImplementedException();
+    public static PrineMex.Domain.Helper.MultiregionConfig GetConfig(this PrineMex.IBL.Deployment.IMultiregionManager value) => throw new NotImplementedException();
+    public static System.DateTime GetDBDate(this PrineMex.DL.Infrastructure.DB value) => throw new NotImplementedException();
+    public static string GetDescription(this object value) => throw new NotImplementedException();
+    public static PrineMex.Utilities.License.LecDigitalLicense GetDigitalLicense(this PrineMex.Utilities.Encryption.IEnterpriseServiceAgent value, PrineMex.Domain.Helper.IGraphQLClient graphQLClient, object cloudConfiguration) => throw new NotImplementedException();
+    public static string GetFirst(this System.Collections.Generic.IEnumerable<dynamic> value) => throw new NotImplementedException();
+    public static string GetSnmpString(this object value) => throw new NotImplementedException();
+    public static int GetUniqueKeyBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, string arg2, System.Data.IDbDataParameter arg3) => throw new NotImplementedException();
+    public static bool HasAccessToFeatures(this bool value) => throw new NotImplementedException();
+    public static void InitAsset(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
+    public static dynamic NormalizeBanner(this string value) => throw new NotImplementedException();
+    public static void OpenConnBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    public static void RunFallbackScanning(this ComputerScanner value, object e, string target) => throw new NotImplementedException();
+    public static void ScanDotNet(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
+    public static System.Collections.Generic.IEnumerable<dynamic> Slice(this object value, int batchSize) => throw new NotImplementedException();
+    public static void Update(this object value, System.Data.IDbConnection sqlConn, System.Nullable<System.DateTime> dtUpdate) => throw new NotImplementedException();
+    public static void Update(this object value, System.Nullable<System.DateTime> sqlConn, System.Data.IDbConnection dtUpdate) => throw new NotImplementedException();
+    public static void Update(this object value, System.Data.IDbConnection sqlConn, object dtUpdate) => throw new NotImplementedException();
+}
+
+public partial interface IAssetUserRelationManager
+{
+    void RemoveBy(string key, string adDomainName, PrineMex.DL.DatabaseContext context);
+}

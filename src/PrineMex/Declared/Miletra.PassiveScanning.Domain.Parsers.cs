@@ -1,0 +1,1083 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace Miletra.PassiveScanning.Domain.Parsers;
+
+public partial class AssetChangeTracker : PrineMex.IBL.AssetChangeLog.IAssetChangeTracker
+{
+    public void AddChangeLogForChangedAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Action saveAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes) => throw new NotImplementedException();
+    public void AddChangeLogForChangedAsset(object id, object recognition, System.Action arg2, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges) => throw new NotImplementedException();
+    public void AddChangeLogForChangedAsset(PrineMex.Domain.Asset asset, PrineMex.Domain.AssetCustom assetCustom) => throw new NotImplementedException();
+    public void AddChangeLogForChangedAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Action updateChangesAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes) => throw new NotImplementedException();
+    public void AddChangeLogForChangedAssetCustom(object id, object recognition, System.Func<PrineMex.Domain.AssetCustom> dbAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges) => throw new NotImplementedException();
+    public void AddChangeLogForNewAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes) => throw new NotImplementedException();
+    public void AddChangeLogForNewAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes) => throw new NotImplementedException();
+    public void CreateChangeLogsForExistingAsset(PrineMex.Domain.Asset item2, object arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public bool IsAssetFieldUpdatedBySource(int assetId, PrineMex.Domain.Enums.AssetField field, PrineMex.Domain.Enums.AssetChangeSource x) => throw new NotImplementedException();
+}
+
+public partial class AssetMerger : PrineMex.IDL.Keyboard.IAssetMerger
+{
+    public void AddMergeLoggingAndComment(PrineMex.Domain.Scanning.IScanningAsset remove, PrineMex.Domain.Scanning.IScanningAsset keep, System.Data.IDbConnection conn, object arg3) => throw new NotImplementedException();
+    public void LogWindowsAssetsToMerge(object e, System.Data.DataRow arg1) => throw new NotImplementedException();
+    public void MergeAssets(int id, object assetIdNumeric, System.Data.IDbConnection conn, string arg3) => throw new NotImplementedException();
+    public void MergeAssets(object assetIdNumeric, object arg1, System.Data.IDbConnection conn) => throw new NotImplementedException();
+}
+
+public partial class AssetRadarDevicesContainer : Miletra.PassiveScanning.Domain.Parsers.IAssetRadarDevicesContainer
+{
+}
+
+public partial class AssetTypeFieldStrategy
+{
+}
+
+public partial class AssetTypeMapper : Miletra.PassiveScanning.Domain.Parsers.IAssetTypeMapper
+{
+}
+
+public partial class AzureAdAgent : Miletra.PassiveScanning.Domain.Parsers.IAzureAdAgent
+{
+}
+
+public partial class AzureAdScanning : Miletra.Scanning.Windows.AzureAd.IAzureAdScanning
+{
+}
+
+public partial class BaseboardCommands : Miletra.IScanning.Linux.Commands.IBaseboardCommands
+{
+}
+
+public partial class BaseboardOrchestrator : Miletra.IScanning.Linux.Orchestrators.IBaseboardOrchestrator
+{
+}
+
+public partial class BaseboardParser : Miletra.PassiveScanning.Domain.Parsers.IBaseboardParser
+{
+}
+
+public partial class BiosCommands : Miletra.IScanning.Linux.Commands.IBiosCommands
+{
+}
+
+public partial class BiosOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IBiosOrchestrator
+{
+}
+
+public partial class BiosParser : Miletra.PassiveScanning.Domain.Parsers.IBiosParser
+{
+}
+
+public partial class CatalogSoftwareFetcher : Miletra.PassiveScanning.Domain.Parsers.ICatalogSoftwareFetcher
+{
+}
+
+public partial class CdpParser : Miletra.PassiveScanning.Domain.Parsers.ICdpParser
+{
+}
+
+public partial class CertificateScanner : Miletra.PassiveScanning.Domain.Parsers.ICertificateScanner
+{
+}
+
+public partial class ChromeOsServiceAgent : Miletra.PassiveScanning.Domain.Parsers.IChromeOsServiceAgent
+{
+}
+
+public partial class CitrixClient : PrineMex.IBL.Citrix.ICitrixClient
+{
+    public PrineMex.Domain.Lan.CitrixPool ScanCitrix(string ipAddress, string username, string password, PrineMex.LECServiceAgent.BL.IMacAddressBlackListFilter macAddressBlackListFilter, System.DateTime startDateTime, out PrineMex.Enums.CitrixConnectionResult result) => throw new NotImplementedException();
+}
+
+public partial class ClientProxySettingsProvider : Miletra.PassiveScanning.Domain.Parsers.IClientProxySettingsProvider
+{
+}
+
+public partial class CommonCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.ICommonCommandsValidator
+{
+}
+
+public partial class ComputerWaitQueue : PrineMex.Queue.IComputerWaitQueue
+{
+    public bool AlreadyInQueue(System.Func<dynamic, dynamic> arg0) => throw new NotImplementedException();
+    public void Clear() => throw new NotImplementedException();
+    public int Count { get; set; }
+    public object Dequeue() => throw new NotImplementedException();
+    public void Enqueue(object myScanningAsset, int arg1) => throw new NotImplementedException();
+}
+
+public partial class CreateLicenseTokenServiceAgent : Miletra.PassiveScanning.Domain.Parsers.ICreateLicenseTokenServiceAgent
+{
+}
+
+public partial class DateTimeService : PrineMex.Utilities.IDateTimeService
+{
+    public System.Nullable<System.DateTime> DatabaseToUtcDateTime(object value) => throw new NotImplementedException();
+    public double GetCurrentServiceAndUtcTimeDifference() => throw new NotImplementedException();
+    public double GetDatabaseAndUtcTimeDifference() => throw new NotImplementedException();
+    public System.DateTime GetDatabaseDateTime() => throw new NotImplementedException();
+    public System.DateTime GetServiceDateTime() => throw new NotImplementedException();
+    public System.DateTime GetUtcDateTime() => throw new NotImplementedException();
+    public void Reset() => throw new NotImplementedException();
+}
+
+public partial class DefaultLogging : Miletra.PassiveScanning.Domain.Parsers.ILogging
+{
+}
+
+public partial class DhcpHandler : Miletra.PassiveScanning.Domain.Parsers.IDhcpHandler
+{
+}
+
+public partial class DhcpHostnameResolver : PrineMex.IBL.Aix.IDhcpHostnameResolver
+{
+    public string Resolve(object mac, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+}
+
+public partial class DnsOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IDnsOrchestrator
+{
+}
+
+public partial class DriverScanner : Miletra.PassiveScanning.Domain.Parsers.IDriverScanner
+{
+}
+
+public partial class DuplicateChecker : PrineMex.IBL.Aix.IDuplicateChecker
+{
+    public PrineMex.Utilities.ELinq.DuplicateCheckResult CheckForDuplicates(object e, System.Data.IDbConnection i) => throw new NotImplementedException();
+}
+
+public partial class EmailQueue : Miletra.PassiveScanning.Domain.Parsers.IEmailQueue
+{
+}
+
+public partial class EnclosureCommands : Miletra.IScanning.Linux.Commands.IEnclosureCommands
+{
+}
+
+public partial class EnclosureOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IEnclosureOrchestrator
+{
+}
+
+public partial class EnclosureParser : Miletra.PassiveScanning.Domain.Parsers.IEnclosureParser
+{
+}
+
+public partial class EnterpriseServiceAgent : PrineMex.Utilities.Encryption.IEnterpriseServiceAgent, PrineMex.LECServiceAgent.Interfaces.ISA.IEnterpriseServiceAgent
+{
+    public dynamic CreateClient(object edgeGraphQLUrl, PrineMex.BL.IScanConfig scanConfig) => throw new NotImplementedException();
+    public PrineMex.LECServiceAgent.Domain.Enterprise.LecReadInstallation ReadInstallation(PrineMex.LECServiceAgent.Interfaces.ISA.IGraphQLClient client, object cloudConfiguration, bool arg2) => throw new NotImplementedException();
+}
+
+public partial class ExchangeClient : Miletra.PassiveScanning.Domain.Parsers.IExchangeClient
+{
+}
+
+public partial class FileInfoCommands : Miletra.IScanning.Linux.Commands.IFileInfoCommands
+{
+}
+
+public partial class FileInfoCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IFileInfoCommandsValidator
+{
+}
+
+public partial class FileInfoOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IFileInfoOrchestrator
+{
+}
+
+public partial class FileInfoParser : Miletra.PassiveScanning.Domain.Parsers.IFileInfoParser
+{
+}
+
+public partial class FirstRunHelper : PrineMex.IBL.Helper.IFirstRunHelper
+{
+    public bool IsSystemInFirstRunMode() => throw new NotImplementedException();
+    public System.Threading.Tasks.Task WaitForFirstRun() => throw new NotImplementedException();
+}
+
+public partial class GraphicsCardCommands : Miletra.IScanning.Linux.Commands.IGraphicsCardCommands
+{
+}
+
+public partial class GraphicsCardCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IGraphicsCardCommandsValidator
+{
+}
+
+public partial class GraphicsCardOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IGraphicsCardOrchestrator
+{
+}
+
+public partial class GraphicsCardParser : Miletra.PassiveScanning.Domain.Parsers.IGraphicsCardParser
+{
+}
+
+public partial class GroupCommands : Miletra.IScanning.Linux.Commands.IGroupCommands
+{
+}
+
+public partial class GroupCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IGroupCommandsValidator
+{
+}
+
+public partial class GroupOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IGroupOrchestrator
+{
+}
+
+public partial class GroupParser : Miletra.PassiveScanning.Domain.Parsers.IGroupParser
+{
+}
+
+public partial class GrpcChannelFactory : PrineMex.IBL.Aix.IGrpcChannelFactory
+{
+}
+
+public partial class HalCommandParsersCommon : Miletra.PassiveScanning.Domain.Parsers.IHalCommandParsersCommon
+{
+}
+
+public partial class HalCommandsCommon : Miletra.IScanning.Linux.Commands.Common.IHalCommandsCommon
+{
+}
+
+public partial class HardDiskCommands : Miletra.IScanning.Linux.Commands.IHardDiskCommands
+{
+}
+
+public partial class HardDiskCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IHardDiskCommandsValidator
+{
+}
+
+public partial class HardDiskOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IHardDiskOrchestrator
+{
+}
+
+public partial class HardDiskParser : Miletra.PassiveScanning.Domain.Parsers.IHardDiskParser
+{
+}
+
+public partial class HelpdeskConfig : Miletra.PassiveScanning.Domain.Parsers.IHelpdeskConfig
+{
+}
+
+public partial class HelpdeskLogging : Miletra.PassiveScanning.Domain.Parsers.IHelpdeskLogging
+{
+}
+
+public partial class HyperVLogClient : Miletra.PassiveScanning.Domain.Parsers.IHyperVLogClient
+{
+}
+
+public partial interface IAssetRadarDevicesContainer
+{
+}
+
+public partial interface IAssetTypeMapper
+{
+}
+
+public partial interface IAzureAdAgent
+{
+}
+
+public partial interface IBaseboardParser
+{
+}
+
+public partial interface IBiosOrchestrator
+{
+}
+
+public partial interface IBiosParser
+{
+}
+
+public partial interface ICatalogSoftwareFetcher
+{
+}
+
+public partial interface ICdpParser
+{
+}
+
+public partial interface ICertificateScanner
+{
+}
+
+public partial interface IChromeOsServiceAgent
+{
+}
+
+public partial interface IClientProxySettingsProvider
+{
+}
+
+public partial interface ICommonCommandsValidator
+{
+}
+
+public partial interface ICreateLicenseTokenServiceAgent
+{
+}
+
+public partial interface IDhcpHandler
+{
+}
+
+public partial interface IDnsOrchestrator
+{
+}
+
+public partial interface IDriverScanner
+{
+}
+
+public partial interface IEmailQueue
+{
+}
+
+public partial interface IEnclosureOrchestrator
+{
+}
+
+public partial interface IEnclosureParser
+{
+}
+
+public partial interface IEncodedLicenseInformationSource
+{
+}
+
+public partial interface IExchangeClient
+{
+}
+
+public partial interface IFileInfoCommandsValidator
+{
+}
+
+public partial interface IFileInfoOrchestrator
+{
+}
+
+public partial interface IFileInfoParser
+{
+}
+
+public partial interface IGraphicsCardCommandsValidator
+{
+}
+
+public partial interface IGraphicsCardOrchestrator
+{
+}
+
+public partial interface IGraphicsCardParser
+{
+}
+
+public partial interface IGroupCommandsValidator
+{
+}
+
+public partial interface IGroupOrchestrator
+{
+}
+
+public partial interface IGroupParser
+{
+}
+
+public partial interface IHalCommandParsersCommon
+{
+}
+
+public partial interface IHardDiskCommandsValidator
+{
+}
+
+public partial interface IHardDiskOrchestrator
+{
+}
+
+public partial interface IHardDiskParser
+{
+}
+
+public partial interface IHelpdeskConfig
+{
+}
+
+public partial interface IHelpdeskLogging
+{
+}
+
+public partial interface IHyperVLogClient
+{
+}
+
+public partial interface IInternetAccessHelper
+{
+}
+
+public partial interface IIntuneAgent
+{
+}
+
+public partial interface IIntuneV2Agent
+{
+}
+
+public partial interface ILdapConnectionLogger
+{
+}
+
+public partial interface ILdapConnectionTester
+{
+}
+
+public partial interface ILinuxScanning
+{
+}
+
+public partial interface ILinuxScanningClient
+{
+}
+
+public partial interface ILldpParser
+{
+}
+
+public partial interface ILogging
+{
+}
+
+public partial interface IMacScanningHelperFunctions
+{
+}
+
+public partial interface IMemoryControllerOrchestrator
+{
+}
+
+public partial interface IMemoryControllerParser
+{
+}
+
+public partial interface IMemoryDeviceOrchestrator
+{
+}
+
+public partial interface IMemoryDeviceParser
+{
+}
+
+public partial interface IMemoryModuleOrchestrator
+{
+}
+
+public partial interface IMemoryModuleParser
+{
+}
+
+public partial interface IMetricsCloudCommunicator
+{
+}
+
+public partial interface IMsCloudServiceHelper
+{
+}
+
+public partial interface INetworkDetectionOrchestrator
+{
+}
+
+public partial interface INetworkDetectionParser
+{
+}
+
+public partial class InternetAccessHelper : Miletra.PassiveScanning.Domain.Parsers.IInternetAccessHelper
+{
+}
+
+public partial class IntuneAgent : Miletra.PassiveScanning.Domain.Parsers.IIntuneAgent
+{
+}
+
+public partial class IntuneV2Agent : Miletra.PassiveScanning.Domain.Parsers.IIntuneV2Agent
+{
+}
+
+public partial interface IOAuthTokenServiceAgent
+{
+}
+
+public partial interface IOffice365Client
+{
+}
+
+public partial interface IOffice365V2Agent
+{
+}
+
+public partial interface IOffice365V2Client
+{
+}
+
+public partial interface IOpticalDriveCommandsValidator
+{
+}
+
+public partial interface IOpticalDriveOrchestrator
+{
+}
+
+public partial interface IOpticalDriveParser
+{
+}
+
+public partial interface IPassiveScanner
+{
+}
+
+public partial interface IPciCardCommandsValidator
+{
+}
+
+public partial interface IPciCardOrchestrator
+{
+}
+
+public partial interface IPciCardParser
+{
+}
+
+public partial interface IPciCardParsersCommon
+{
+}
+
+public partial interface IProcessorCommandsValidator
+{
+}
+
+public partial interface IProcessorOrchestrator
+{
+}
+
+public partial interface IProcessorParser
+{
+}
+
+public partial class IpWaitQueue : PrineMex.Queue.IIpWaitQueue
+{
+    public void Clear() => throw new NotImplementedException();
+    public int Count { get; set; }
+    public object Dequeue() => throw new NotImplementedException();
+    public void Enqueue(PrineMex.Utilities.BaseClasses.IpAddressToScan newItem, int arg1) => throw new NotImplementedException();
+}
+
+public partial interface IRecognitionApiCommunicator
+{
+}
+
+public partial interface IRecognitionDataDispatcher
+{
+}
+
+public partial interface IRecognitionResultApplier
+{
+}
+
+public partial interface IRelayCredentialProvider
+{
+}
+
+public partial interface IScanLogging
+{
+}
+
+public partial interface IScanServerNetworkAdapters
+{
+}
+
+public partial interface ISccmServiceAgent
+{
+}
+
+public partial interface ISmbiosCommandsCommonValidator
+{
+}
+
+public partial interface ISmbiosCommandsOrchestrator
+{
+}
+
+public partial interface ISmbiosCommandsParsersCommon
+{
+}
+
+public partial interface ISoftwareCommandsValidator
+{
+}
+
+public partial interface ISoftwareOrchestrator
+{
+}
+
+public partial interface ISoftwareParser
+{
+}
+
+public partial interface ISoundCardCommandsValidator
+{
+}
+
+public partial interface ISoundCardOrchestrator
+{
+}
+
+public partial interface ISoundCardParser
+{
+}
+
+public partial interface ISshOrchestrator
+{
+}
+
+public partial interface ISystemCommandsValidator
+{
+}
+
+public partial interface ISystemOrchestrator
+{
+}
+
+public partial interface ISystemParser
+{
+}
+
+public partial interface ISystemWebCalls
+{
+}
+
+public partial interface ITelemetry
+{
+}
+
+public partial interface IUrlChecker
+{
+}
+
+public partial interface IUserCommandsValidator
+{
+}
+
+public partial interface IUserLogonOrchestrator
+{
+}
+
+public partial interface IUserLogonParser
+{
+}
+
+public partial interface IUserOrchestrator
+{
+}
+
+public partial interface IUserParser
+{
+}
+
+public partial interface IVMwareWorkspaceOneUemServiceAgent
+{
+}
+
+public partial interface IVolumeCommandsValidator
+{
+}
+
+public partial interface IVolumeOrchestrator
+{
+}
+
+public partial interface IVolumeParser
+{
+}
+
+public partial interface IWindowsClusterLogClient
+{
+}
+
+public partial class JobExecutorFactory : PrineMex.IBL.Aix.IRoundTripJobExecutorFactory, PrineMex.IBL.Aix.IStatusJobExecutorFactory
+{
+}
+
+public partial class LdapConnectionCreator : PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator
+{
+    public System.DirectoryServices.DirectoryEntry GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object wvDomainDnsName, string dnsDomain, object username, object password, string escapedRelative, System.DirectoryServices.AuthenticationTypes secure) => throw new NotImplementedException();
+    public System.DirectoryServices.DirectoryEntry GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object path, string assetDomain, object username, object password, object arg5) => throw new NotImplementedException();
+    public dynamic GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object path, object netbiosName, object username, object arg4) => throw new NotImplementedException();
+    public object GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain) => throw new NotImplementedException();
+    public object GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain, string username, string password) => throw new NotImplementedException();
+}
+
+public partial class LdapConnectionLogger : Miletra.PassiveScanning.Domain.Parsers.ILdapConnectionLogger
+{
+}
+
+public partial class LdapConnectionTester : Miletra.PassiveScanning.Domain.Parsers.ILdapConnectionTester
+{
+}
+
+public partial class LicenseInformationDecoder : PrineMex.Utilities.Encryption.ILicenseInformationSource
+{
+    public PrineMex.Utilities.License.LicenseInformation GetLicenseInformation(object digitalLicense, bool bypassCache) => throw new NotImplementedException();
+}
+
+public partial class LinuxScanning
+{
+}
+
+public partial class LinuxScanningClient : Miletra.PassiveScanning.Domain.Parsers.ILinuxScanningClient
+{
+}
+
+public partial class LldpParser : Miletra.PassiveScanning.Domain.Parsers.ILldpParser
+{
+}
+
+public partial class MachinfoCommandCommon : Miletra.IScanning.Linux.Commands.Common.IMachinfoCommandCommon
+{
+}
+
+public partial class MacScanningHelperFunctions : Miletra.PassiveScanning.Domain.Parsers.IMacScanningHelperFunctions
+{
+}
+
+public partial class MemoryControllerCommands : Miletra.IScanning.Linux.Commands.IMemoryControllerCommands
+{
+}
+
+public partial class MemoryControllerOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IMemoryControllerOrchestrator
+{
+}
+
+public partial class MemoryControllerParser : Miletra.PassiveScanning.Domain.Parsers.IMemoryControllerParser
+{
+}
+
+public partial class MemoryDeviceCommands : Miletra.IScanning.Linux.Commands.IMemoryDeviceCommands
+{
+}
+
+public partial class MemoryDeviceOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IMemoryDeviceOrchestrator
+{
+}
+
+public partial class MemoryDeviceParser : Miletra.PassiveScanning.Domain.Parsers.IMemoryDeviceParser
+{
+}
+
+public partial class MemoryHelper : Miletra.Scanning.IMemoryHelper
+{
+    public void ForceGarbageCollector() => throw new NotImplementedException();
+}
+
+public partial class MemoryModuleCommands : Miletra.IScanning.Linux.Commands.IMemoryModuleCommands
+{
+}
+
+public partial class MemoryModuleOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IMemoryModuleOrchestrator
+{
+}
+
+public partial class MemoryModuleParser : Miletra.PassiveScanning.Domain.Parsers.IMemoryModuleParser
+{
+}
+
+public partial class MsCloudServiceHelper : Miletra.PassiveScanning.Domain.Parsers.IMsCloudServiceHelper
+{
+}
+
+public partial class NetworkDetectionCommands : Miletra.IScanning.Linux.Commands.INetworkDetectionCommands
+{
+}
+
+public partial class NetworkDetectionOrchestrator : Miletra.PassiveScanning.Domain.Parsers.INetworkDetectionOrchestrator
+{
+}
+
+public partial class NetworkDetectionParser : Miletra.PassiveScanning.Domain.Parsers.INetworkDetectionParser
+{
+}
+
+public partial class OAuthTokenServiceAgent : Miletra.PassiveScanning.Domain.Parsers.IOAuthTokenServiceAgent
+{
+}
+
+public partial class Office365Client : Miletra.PassiveScanning.Domain.Parsers.IOffice365Client
+{
+}
+
+public partial class Office365V2Agent : Miletra.PassiveScanning.Domain.Parsers.IOffice365V2Agent
+{
+}
+
+public partial class Office365V2Client : Miletra.PassiveScanning.Domain.Parsers.IOffice365V2Client
+{
+}
+
+public partial class OpticalDriveCommands : Miletra.IScanning.Linux.Commands.IOpticalDriveCommands
+{
+}
+
+public partial class OpticalDriveCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IOpticalDriveCommandsValidator
+{
+}
+
+public partial class OpticalDriveOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IOpticalDriveOrchestrator
+{
+}
+
+public partial class OpticalDriveParser : Miletra.PassiveScanning.Domain.Parsers.IOpticalDriveParser
+{
+}
+
+public partial class PassiveScanner : Miletra.PassiveScanning.Domain.Parsers.IPassiveScanner
+{
+}
+
+public partial class PciCardCommands : Miletra.IScanning.Linux.Commands.IPciCardCommands
+{
+}
+
+public partial class PciCardCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IPciCardCommandsValidator
+{
+}
+
+public partial class PciCardOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IPciCardOrchestrator
+{
+}
+
+public partial class PciCardParser : Miletra.PassiveScanning.Domain.Parsers.IPciCardParser
+{
+}
+
+public partial class PciCardParsersCommon : Miletra.PassiveScanning.Domain.Parsers.IPciCardParsersCommon
+{
+}
+
+public partial class PepperRotator : PrineMex.Domain.LocalInstallationNotifications.IPepperRotator
+{
+}
+
+public partial class ProcessorCommands : Miletra.IScanning.Linux.Commands.IProcessorCommands
+{
+}
+
+public partial class ProcessorCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IProcessorCommandsValidator
+{
+}
+
+public partial class ProcessorOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IProcessorOrchestrator
+{
+}
+
+public partial class ProcessorParser : Miletra.PassiveScanning.Domain.Parsers.IProcessorParser
+{
+}
+
+public partial class PrtconfCommandCommon : Miletra.IScanning.Linux.Commands.Common.IPrtconfCommandCommon
+{
+}
+
+public partial class RecognitionApiCommunicator : Miletra.PassiveScanning.Domain.Parsers.IRecognitionApiCommunicator
+{
+}
+
+public partial class RecognitionApiCommunicatorOptions
+{
+    public RecognitionApiCommunicatorOptions(string arg0) { }
+}
+
+public partial class RecognitionDataDispatcher : Miletra.PassiveScanning.Domain.Parsers.IRecognitionDataDispatcher
+{
+}
+
+public partial class RecognitionResultApplier : Miletra.PassiveScanning.Domain.Parsers.IRecognitionResultApplier
+{
+}
+
+public partial class RelayCredentialProvider : Miletra.PassiveScanning.Domain.Parsers.IRelayCredentialProvider
+{
+}
+
+public partial class RelayEnrolmentState : PrineMex.Jobs.IRelayEnrolmentState
+{
+    public void MarkFirstAttemptFinished() => throw new NotImplementedException();
+}
+
+public partial class S3ServiceAgentFactory : PrineMex.IBL.Aix.IS3ServiceAgentFactory
+{
+}
+
+public partial class ScanHistory : PrineMex.IScanHistory
+{
+    public void LogScan(object e, System.Data.IDbConnection i) => throw new NotImplementedException();
+}
+
+public partial class ScanLogger : Miletra.PassiveScanning.Domain.Parsers.IScanLogging
+{
+}
+
+public partial class ScanServerNetworkAdapters : Miletra.PassiveScanning.Domain.Parsers.IScanServerNetworkAdapters
+{
+}
+
+public partial class SccmServiceAgent : Miletra.PassiveScanning.Domain.Parsers.ISccmServiceAgent
+{
+}
+
+public partial class SmbiosCommandsCommon : Miletra.IScanning.Linux.Commands.Common.ISmbiosCommandsCommon
+{
+}
+
+public partial class SmbiosCommandsCommonValidator : Miletra.PassiveScanning.Domain.Parsers.ISmbiosCommandsCommonValidator
+{
+}
+
+public partial class SmbiosCommandsOrchestrator : Miletra.PassiveScanning.Domain.Parsers.ISmbiosCommandsOrchestrator
+{
+}
+
+public partial class SmbiosCommandsParsersCommon : Miletra.PassiveScanning.Domain.Parsers.ISmbiosCommandsParsersCommon
+{
+}
+
+public partial class SnmpScanner : ICredentialScanner
+{
+}
+
+public partial class SoftwareCommands : Miletra.IScanning.Linux.Commands.ISoftwareCommands
+{
+}
+
+public partial class SoftwareCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.ISoftwareCommandsValidator
+{
+}
+
+public partial class SoftwareOrchestrator : Miletra.PassiveScanning.Domain.Parsers.ISoftwareOrchestrator
+{
+}
+
+public partial class SoftwareParser : Miletra.PassiveScanning.Domain.Parsers.ISoftwareParser
+{
+}
+
+public partial class SoundCardCommands : Miletra.IScanning.Linux.Commands.ISoundCardCommands
+{
+}
+
+public partial class SoundCardCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.ISoundCardCommandsValidator
+{
+}
+
+public partial class SoundCardOrchestrator : Miletra.PassiveScanning.Domain.Parsers.ISoundCardOrchestrator
+{
+}
+
+public partial class SoundCardParser : Miletra.PassiveScanning.Domain.Parsers.ISoundCardParser
+{
+}
+
+public partial class SqlDistributedLockProvider : PrineMex.Utilities.DistributedLocking.IDistributedLockProvider
+{
+    public dynamic Create(string arg0, object singleAcquisition) => throw new NotImplementedException();
+}
+
+public partial class SshOrchestrator : Miletra.PassiveScanning.Domain.Parsers.ISshOrchestrator
+{
+}
+
+public partial class SystemCommands : Miletra.IScanning.Linux.Commands.ISystemCommands
+{
+}
+
+public partial class SystemCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.ISystemCommandsValidator
+{
+}
+
+public partial class SystemInfoHelper : PrineMex.IBL.Helper.ISystemInfoHelper
+{
+    public bool IsEnoughDiskSpaceAvailable(string file, int arg1) => throw new NotImplementedException();
+    public bool IsEnoughMemoryAvailable(System.Delegate info) => throw new NotImplementedException();
+}
+
+public partial class SystemOrchestrator : Miletra.PassiveScanning.Domain.Parsers.ISystemOrchestrator
+{
+}
+
+public partial class SystemWebCalls : Miletra.PassiveScanning.Domain.Parsers.ISystemWebCalls
+{
+}
+
+public partial class TsysConfigLicenseInformationSource : Miletra.PassiveScanning.Domain.Parsers.IEncodedLicenseInformationSource
+{
+}
+
+public partial class UrlChecker : Miletra.PassiveScanning.Domain.Parsers.IUrlChecker
+{
+}
+
+public partial class UserCommands : Miletra.IScanning.Linux.Commands.IUserCommands
+{
+}
+
+public partial class UserCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IUserCommandsValidator
+{
+}
+
+public partial class UserLogonCommands : Miletra.IScanning.Linux.Commands.IUserLogonCommands
+{
+}
+
+public partial class UserLogonOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IUserLogonOrchestrator
+{
+}
+
+public partial class UserLogonParser : Miletra.PassiveScanning.Domain.Parsers.IUserLogonParser
+{
+}
+
+public partial class UserOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IUserOrchestrator
+{
+}
+
+public partial class UserParser : Miletra.PassiveScanning.Domain.Parsers.IUserParser
+{
+}
+
+public partial class VMwareWorkspaceOneUemServiceAgent : Miletra.PassiveScanning.Domain.Parsers.IVMwareWorkspaceOneUemServiceAgent
+{
+}
+
+public partial class VolumeCommands : Miletra.IScanning.Linux.Commands.IVolumeCommands
+{
+}
+
+public partial class VolumeCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IVolumeCommandsValidator
+{
+}
+
+public partial class VolumeOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IVolumeOrchestrator
+{
+}
+
+public partial class VolumeParser : Miletra.PassiveScanning.Domain.Parsers.IVolumeParser
+{
+}
+
+public partial class WindowsClusterLogClient : Miletra.PassiveScanning.Domain.Parsers.IWindowsClusterLogClient
+{
+}
+
+public partial class X509StoreFactory
+{
+}

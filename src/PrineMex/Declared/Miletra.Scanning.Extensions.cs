@@ -1,0 +1,23 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace Miletra.Scanning.Extensions;
+
+public static partial class AssetExtensions
+{
+    public static void UpdateLastScan(object scanningAsset, string sectionName, System.DateTime databaseDateTime, System.Data.IDbConnection connection, PrineMex.Utilities.Data.IDB database) => throw new NotImplementedException();
+}
+
+public static partial class GeneratedExtensions
+{
+    public static bool CaseInsensitiveEquals(this string value, string assetName) => throw new NotImplementedException();
+    public static dynamic ConvertArray(this System.Array value, string arg0) => throw new NotImplementedException();
+    public static int FixDbNullInt(this object value) => throw new NotImplementedException();
+    public static System.Collections.Generic.IEnumerable<object> Get(this object value, object token) => throw new NotImplementedException();
+    public static dynamic GetSlice(this byte[] value, int arg0, int arg1) => throw new NotImplementedException();
+    public static bool IsNumeric(this string value) => throw new NotImplementedException();
+    public static bool IsValidSqlDate(this System.DateTime value) => throw new NotImplementedException();
+    public static bool Locked(this object value) => throw new NotImplementedException();
+    public static string NormalizeNvmeAdapterSerial(this string value) => throw new NotImplementedException();
+    public static object RemoveJunk(this string value) => throw new NotImplementedException();
+    public static string Right(this string value, int arg0) => throw new NotImplementedException();
+}
+

@@ -1,0 +1,7 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace Miletra.Scanning.Linux.Parsers.Common;
+
+public static partial class ParsersHelper
+{
+    public static bool IsAixKernelName(string kernel) => throw new NotImplementedException();
+}

@@ -1,0 +1,15 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace Miletra.Scanning.Windows.Wmi;
+
+public partial interface IWmiScanner
+{
+}
+
+public partial class WmiScanner : Miletra.Scanning.Windows.Wmi.IWmiScanner
+{
+}
+
+public partial class WmiSqlServerManager : Miletra.IScanning.MsStore.IWmiSqlServerManager
+{
+    public System.Collections.Generic.List<PrineMex.Domain.SQL_Server.SqlServer> GetSqlServerVersions(object omsWMI, object options) => throw new NotImplementedException();
+}

@@ -1,0 +1,22 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace Miletra.WarrantyScanning.Hp;
+
+public partial class HpWarrantyApiClient : Miletra.WarrantyScanning.Hp.IHpWarrantyApiClient
+{
+}
+
+public partial class HpWarrantyManager : Miletra.WarrantyScanning.Hp.IHpWarrantyManager
+{
+    public object GetWarrantyHp(System.Collections.Generic.List<PrineMex.Domain.Warranty.HpWarrantyDeviceData> chunk, string key, string secret, System.Delegate log) => throw new NotImplementedException();
+    public object ValidateCredentials(string key, string secret, System.Delegate log) => throw new NotImplementedException();
+}
+
+public partial interface IHpWarrantyApiClient
+{
+}
+
+public partial interface IHpWarrantyManager
+{
+    object GetWarrantyHp(System.Collections.Generic.List<PrineMex.Domain.Warranty.HpWarrantyDeviceData> chunk, string key, string secret, System.Delegate log);
+    object ValidateCredentials(string key, string secret, System.Delegate log);
+}

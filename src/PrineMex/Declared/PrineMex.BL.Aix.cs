@@ -1,0 +1,382 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.BL.Aix;
+
+public partial class AdComputerManager : PrineMex.IBL.ActiveDirectory.IAdComputerManager
+{
+    public int AddNonWindowsComputer(string ipAddress, object macAddress, string computerName, string netbios, object context) => throw new NotImplementedException();
+}
+
+public partial class AdGroupManager : PrineMex.IBL.ActiveDirectory.IAdGroupManager
+{
+    public System.Collections.Generic.List<PrineMex.AD.AdGroup> GetAllIncludingAdObjects(PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+}
+
+public partial class AdUserManager : PrineMex.IBL.ActiveDirectory.IAdUserManager
+{
+    public System.Collections.Generic.List<PrineMex.AdCleanup.AdUser> GetAll(PrineMex.DL.DatabaseContext context, System.Collections.Generic.List<string> arg1) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<dynamic> GetAllUserDomains(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void RemoveBy(string key, string adDomainName, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+}
+
+public partial class AixManager : PrineMex.IBL.Aix.IAixManager
+{
+    public void SaveAixData(object e, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class AntivirusManager : PrineMex.IBL.Aix.IAntivirusManager
+{
+}
+
+public partial class AsServerManager : PrineMex.IBL.Echo.IAsServerManager
+{
+    public PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string thisServer, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
+    public dynamic GetAsServers(PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    public void UpdateAsServer(PrineMex.DL.Infrastructure.AsServer thisServer, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class AssetCustomManager : PrineMex.IBL.IAssetCustomManager
+{
+    public object GetAssetCustomByAssetId(object arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public PrineMex.Domain.AssetCustom GetAssetCustomByAssetIdAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+    public void SetAssetCustomState(object assetIds, object notActive, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class AssetErrorManager : PrineMex.IBL.DriverScanning.IAssetErrorManager
+{
+    public void Add(object error) => throw new NotImplementedException();
+    public void DeleteOldScanErrors(object assetIdNumeric, PrineMex.Utilities.Data.IDB database, System.Data.IDbConnection dbc) => throw new NotImplementedException();
+    public void RemoveErrorByAssetIdAndErrorType(object assetIdNumeric, object errorType, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+}
+
+public partial class AssetGroupManager : PrineMex.IBL.Aix.IAssetGroupManager
+{
+}
+
+public partial class AssetJournalManager : PrineMex.IBL.Aix.IAssetJournalManager
+{
+}
+
+public partial class AssetManager : PrineMex.IBL.IAssetManager
+{
+    public PrineMex.Domain.Asset AddAndSaveHyperV(Miletra.EF.Toolkit.IDbContext transverseDisposable, PrineMex.Domain.Asset assetToAddHyperV, string arg2, string arg3) => throw new NotImplementedException();
+    public bool ApplyMacVendorToAsset(PrineMex.Domain.Asset asset, object macAddress) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<object> BuildAssetsForBulkInsert(object entries, Miletra.EF.Toolkit.IDbContext ctx, object deviceDiscovery) => throw new NotImplementedException();
+    public void BulkInsertAssets(object assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public PrineMex.Domain.Asset GetAsset(object assetIdNumeric, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
+    public PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+    public PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
+    public object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<object> GetAssetRadarAssetsNotLastSeen(object lastseenDateFilter, object assetTypes, object thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public dynamic GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public object GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt) => throw new NotImplementedException();
+    public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<PrineMex.IBL.Recognition.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
+    public void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void UpdateAndSave(PrineMex.Domain.Asset asset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void UpdateAndSaveBulk(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public void UpdateAssetCustomsBulk(System.Collections.Generic.List<PrineMex.Domain.AssetCustom> assetCustomsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+}
+
+public partial class AssetNetworkManager : PrineMex.IBL.DriverScanning.IAssetNetworkManager
+{
+    public string GetMacAddress(object assetId, object ipAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class AssetRadarManager : PrineMex.IBL.Configuration.IAssetRadarManager, PrineMex.IBL.Recognition.IAssetRadarManager
+{
+    public void CleanOlderDevices(int days, string thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class AssetServiceManager : PrineMex.IBL.Aix.IAssetServiceManager
+{
+}
+
+public partial class AssetServiceUniManager : PrineMex.IBL.Aix.IAssetServiceUniManager
+{
+}
+
+public partial class AssetStateManager : PrineMex.IBL.Aix.IAssetStateManager
+{
+}
+
+public partial class AssetTypeExcludeManager : PrineMex.IBL.Aix.IAssetTypeExcludeManager
+{
+}
+
+public partial class AssetTypeManager : PrineMex.IBL.Aix.IAssetTypeManager
+{
+}
+
+public partial class AssetUserRelationManager : Miletra.EF.Toolkit.IAssetUserRelationManager
+{
+    public void RemoveBy(string key, string adDomainName, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+}
+
+public partial class AzureScanningManager : PrineMex.IBL.Azure.IAzureScanningManager
+{
+}
+
+public partial class CloudApiManager : PrineMex.ICloudApiManager
+{
+    public void CheckIfNewCredentialsAreAvailableAndSaveOrUpdate(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration) => throw new NotImplementedException();
+    public PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(string thisServer) => throw new NotImplementedException();
+    public PrineMex.LECServiceAgent.Interfaces.ApiModels.MigrateToNetworkDiscovery.CleanUpRulesConfig SiteConfig(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration, System.Threading.CancellationToken cancellationToken) => throw new NotImplementedException();
+}
+
+public partial class CloudJobStatusManager : PrineMex.Utilities.Jobs.ICloudJobStatusManager
+{
+}
+
+public partial class CloudSiteInstallationsManager : PrineMex.IBL.Aix.ICloudSiteInstallationsManager
+{
+}
+
+public partial class CloudSyncStatusManager : PrineMex.Config.ICloudSyncStatusManager
+{
+    public void AlignInstallationDetails(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration, object arg1) => throw new NotImplementedException();
+    public void AlignInstallationDetails(object cloudConfiguration) => throw new NotImplementedException();
+    public void AlignJournalSyncSettings(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration, object arg1) => throw new NotImplementedException();
+    public bool IsCloudLinkActive(object cloudConfiguration, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void SyncFqdnToCloudIfChangedForSyncServer(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration) => throw new NotImplementedException();
+}
+
+public partial class CloudUnlinkingManager : PrineMex.UpgradeActions.ICloudUnlinkingManager
+{
+    public bool Unlink(object thisServer) => throw new NotImplementedException();
+}
+
+public partial class CreateLicenseTokenManager : PrineMex.IBL.Aix.ICreateLicenseTokenManager
+{
+}
+
+public partial class EsxiManager : PrineMex.IBL.Aix.IEsxiManager
+{
+    public int SaveOrUpdateData(object esxi, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class ExchangeManager : PrineMex.IBL.PerformanceCounters.IExchangeManager
+{
+    public bool HasRunningExchangeService(object ipAddress, System.Collections.Generic.IEnumerable<object> accounts) => throw new NotImplementedException();
+    public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
+    public void ScanAsset(object assetInformation, object credentialManager, PrineMex.DL.Infrastructure.DB instance) => throw new NotImplementedException();
+}
+
+public partial class FeatureManager : PrineMex.IBL.Aix.IFeatureManager
+{
+}
+
+public partial class FeatureUniManager : PrineMex.IBL.Aix.IFeatureUniManager
+{
+}
+
+public partial class FileImportManager : PrineMex.IBL.Aix.IFileImportManager
+{
+}
+
+public partial class FirstRunManager : PrineMex.IBL.Configuration.IFirstRunManager
+{
+    public System.Collections.Generic.List<System.Tuple<string, System.Exception>> Run() => throw new NotImplementedException();
+}
+
+public partial class GroupManager : PrineMex.IBL.Aix.IGroupManager
+{
+}
+
+public partial class GroupUniManager : PrineMex.IBL.Aix.IGroupUniManager
+{
+}
+
+public partial class InitialPushManager : PrineMex.IBL.Configuration.IInitialPushManager
+{
+}
+
+public partial class LecAuthenticationManager : PrineMex.IBL.Aix.ILecAuthenticationManager
+{
+}
+
+public partial class LecCommandManager : PrineMex.IBL.Aix.ILecCommandManager
+{
+}
+
+public partial class LecConnectionManager : PrineMex.IBL.Configuration.ILecConnectionManager
+{
+    public void ImportLecConnectionDetails(string lecConnectionDetailsPath) => throw new NotImplementedException();
+}
+
+public partial class LicenseTokenManager : PrineMex.IBL.Aix.ILicenseTokenManager
+{
+}
+
+public partial class LocalInstallationNotificationManager : PrineMex.IBL.ILocalInstallationNotificationManager
+{
+    public void AddAndSave(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    public void AddAndSaveNonExistingHighMemoryUsageNotification(string msg, string desc, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void DeleteLocalInstallationNotification(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    public void DeleteLocalInstallationNotifications(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class LogonManager : PrineMex.ILogonManager
+{
+    public void GetLastLogon(object asset, System.Data.IDbConnection conn, PrineMex.Utilities.Data.IDB database) => throw new NotImplementedException();
+    public void InsertLogonUserWithLogonTime(object assetIdNumeric, object ipAddress, object userDomain, object userName, object loggedOn, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB db) => throw new NotImplementedException();
+}
+
+public partial class LsFallBackListManager : PrineMex.IBL.Credentials.ILsFallBackListManager
+{
+    public System.Collections.Generic.IEnumerable<object> LsFallBackProcessList { get; set; }
+}
+
+public partial class MsStoreScanningManager : Miletra.IScanning.MsStore.IMsStoreScanningManager
+{
+    public dynamic GetPackageStates(object arg0, object arg1, System.Collections.Generic.List<string> arg2, System.Action<dynamic> arg3) => throw new NotImplementedException();
+    public PrineMex.Domain.MsStore.MsStoreScanOutcome ScanMsStoreApps(object omsWMI, object options, object loggedOnUserSID, System.Action<dynamic> arg3) => throw new NotImplementedException();
+}
+
+public partial class MuiCacheManager : Miletra.Scanning.Helper.IMuiCacheManager
+{
+    public bool TryGetValue(string empty, out string cachedValue) => throw new NotImplementedException();
+}
+
+public partial class MultiregionManager : PrineMex.IBL.Deployment.IMultiregionManager, PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager
+{
+}
+
+public partial class OidManager : PrineMex.BL.SNMP.IOidManager
+{
+    public PrineMex.Utilities.Strings.CustomSnmpByOidResponse Process(object assetIdNumeric, object snmpAssetType, object snmpManufacturer, object snmpModel, int arg4, PrineMex.Logging.SnmpProvider snmp, object ipAddress, string thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class OperatingSystemManager : PrineMex.IBL.DriverScanning.IOperatingSystemManager
+{
+    public dynamic GetOperatingSystemsForAsset(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class PackageStepConditionManager : PrineMex.IBL.Deployment.IPackageStepConditionManager
+{
+    public PrineMex.Domain.Helper.PackageStepCondition GetPackageStepCondition(int conditionId, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void UpdatePackageStepConditions(System.Collections.Generic.List<PrineMex.Domain.Helper.PackageStepCondition> packageStepConditions, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+}
+
+public partial class PerformanceCountersManager : PrineMex.IBL.PerformanceCounters.IPerformanceCountersManager
+{
+    public void Save(PrineMex.Utilities.Strings.PerformanceCountersScan countersScan) => throw new NotImplementedException();
+    public void Save(object scan, System.Data.IDbConnection sqlConnection) => throw new NotImplementedException();
+    public PrineMex.Utilities.Strings.PerformanceCountersScan Scan(PrineMex.Utilities.Strings.SshDataSource assetSSH, object performanceMetrics) => throw new NotImplementedException();
+}
+
+public partial class QuickFixEngineeringInstalledByManager : PrineMex.IBL.Aix.IQuickFixEngineeringInstalledByManager
+{
+}
+
+public partial class QuickFixEngineeringManager : PrineMex.IBL.Aix.IQuickFixEngineeringManager
+{
+}
+
+public partial class QuickFixEngineeringUniManager : PrineMex.IBL.Aix.IQuickFixEngineeringUniManager
+{
+}
+
+public partial class RegularSyncManager : PrineMex.IBL.Aix.IRegularSyncManager
+{
+}
+
+public partial class RelaySecretManager : PrineMex.IBL.Aix.IRelaySecretManager
+{
+}
+
+public partial class RoleManager : PrineMex.IDL.Lec.IRoleManager
+{
+    public void AddBitlockerPermissions(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
+}
+
+public partial class ScanFileManager : PrineMex.Jobs.IScanFileManager
+{
+    public void ProcessScans(object value, object arg1) => throw new NotImplementedException();
+}
+
+public partial class ScanningQueueManager : PrineMex.BL.LsPush.IScanningQueueManager
+{
+    public string GenerateScanningCache() => throw new NotImplementedException();
+    public string GenerateScanningQueuePage() => throw new NotImplementedException();
+}
+
+public partial class ScanningQueueStatusManager : PrineMex.IBL.Aix.IScanningQueueStatusManager
+{
+}
+
+public partial class SccmScanningManager : PrineMex.IBL.Azure.ISccmScanningManager
+{
+}
+
+public partial class ShareManager : PrineMex.IBL.Aix.IShareManager
+{
+}
+
+public partial class ShareUniManager : PrineMex.IBL.Aix.IShareUniManager
+{
+}
+
+public partial class SoftwareHistoryManager : PrineMex.IBL.DatabaseCleaning.ISoftwareHistoryManager
+{
+    public int CleanUpSoftwareHistoryDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
+}
+
+public partial class SoftwareManager : PrineMex.IBL.Softwares.ISoftwareManager
+{
+    public void BulkDeleteAndSaveWindowsSoftware(object softwareListToDelete, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void BulkInsertAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToAdd, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void BulkUpdateAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToUpdate, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
+    public int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<PrineMex.Domain.MsStore.Software> GetWindowsSoftwareByAssetId(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public object MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, object assetIdNumeric, object dbContext) => throw new NotImplementedException();
+}
+
+public partial class SoftwareUniManager : PrineMex.IBL.Softwares.ISoftwareUniManager
+{
+    public dynamic GetSoftwareUniId(object name, object arg1, int arg2, object arg3, object arg4) => throw new NotImplementedException();
+    public void SetSoftwareUniId(PrineMex.Domain.MsStore.Software softwareToScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class SqlServerManager : PrineMex.IBL.WindowsCluster.ISqlServerManager
+{
+    public void SaveSqlServers(System.Collections.Generic.List<PrineMex.Domain.SQL_Server.SqlServer> sqlServers, object assetIdNumeric, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void ScanSqlServersOfAsset(object assetIdNumeric, object arg1, object omsWMI, object options, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+}
+
+public partial class SystemPackageManager : PrineMex.IBL.Deployment.ISystemPackageManager
+{
+    public dynamic GetSystemPackage(int arg0, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+}
+
+public partial class SystemPackageScheduleManager : PrineMex.IBL.Aix.ISystemPackageScheduleManager
+{
+}
+
+public partial class ThreadListManager : PrineMex.IBL.IThreadListManager
+{
+    public dynamic IpThreadList { get; set; }
+    public dynamic MyThreadList { get; set; }
+}
+
+public partial class VCenterManager : PrineMex.IBL.Aix.IVCenterManager
+{
+    public int SaveOrUpdateData(object vCenter, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class VersionManager : PrineMex.IBL.Aix.IVersionManager
+{
+}
+
+public partial class WebsiteClickManager : PrineMex.IBL.Aix.IWebsiteClickManager
+{
+}
+
+public partial class WebTabManager : PrineMex.IDL.Lec.IWebTabManager
+{
+    public void AddNonItDevicesPageForAllUsers(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
+}

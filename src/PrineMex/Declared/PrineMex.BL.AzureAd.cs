@@ -1,0 +1,11 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.BL.AzureAd;
+
+public partial class AzureAdManager : PrineMex.IBL.AzureAd.IAzureAdManager
+{
+    public void DeleteAzureAdDevices(System.Collections.Generic.List<int> parentList) => throw new NotImplementedException();
+    public void RefreshAzureAdUserDetails() => throw new NotImplementedException();
+    public void RemoveDisabledAzureAdUsers() => throw new NotImplementedException();
+    public void RemoveNotFoundAzureAdGroups() => throw new NotImplementedException();
+    public void RemoveNotFoundAzureAdUsers() => throw new NotImplementedException();
+}

@@ -1,0 +1,18 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.BL.Credentials;
+
+public partial interface ILapsCredentialManager
+{
+    void CleanupExpired(int days, Miletra.EF.Toolkit.IDbContext context);
+}
+
+public partial class PrivacyManager
+{
+    public PrivacyManager(System.IServiceProvider services, PrineMex.Config.ScanConfiguration scanConfiguration) { }
+}
+
+public partial class ScannedCredentialsManager : PrineMex.IBL.Credentials.IScannedCredentialsManager
+{
+    public void SaveCustomScannedCredential(object myScanningAsset, object credentialsUsername, System.Data.IDbConnection sqlCon) => throw new NotImplementedException();
+    public void SaveScannedCredentials(object scanningAsset, System.Data.IDbConnection sqlConnection, PrineMex.Logging.LogSection aSSET_OS_WMI_RELEASEID) => throw new NotImplementedException();
+}

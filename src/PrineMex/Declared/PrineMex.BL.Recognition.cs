@@ -1,0 +1,18 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.BL.Recognition;
+
+public partial class RecognitionManager : PrineMex.IBL.Recognition.IRecognitionManager
+{
+    public void AddAssetAsFingerPrintIfNotExists(PrineMex.Domain.Asset fp) => throw new NotImplementedException();
+    public void AddAssetRadarDevicesAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> entities, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void AddAssetsAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.Domain.Asset> entities, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public PrineMex.Domain.Asset GetRecognizedAsset(int assetId) => throw new NotImplementedException();
+    public PrineMex.Domain.Mac.IRecognitionData GetRecognizedDevice(string primaryMac) => throw new NotImplementedException();
+    public PrineMex.Domain.Recognition.SystemRecognitionData GetSystemRecognitionData(object assetIdNumeric, Miletra.PassiveScanning.Domain.CaptureProtocol captureProt, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    public dynamic UpdateDeviceData(PrineMex.Domain.Scanning.IScanningAsset waf, object smb, string arg2, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class RecognitionQueueManager : PrineMex.IBL.Recognition.IRecognitionQueueManager
+{
+    public void TryEnqueueAssets(object arg0, object high, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+}

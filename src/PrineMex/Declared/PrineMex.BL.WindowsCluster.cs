@@ -1,0 +1,34 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.BL.WindowsCluster;
+
+public partial class WindowsClusterLogManager : PrineMex.IBL.WindowsCluster.IWindowsClusterLogManager
+{
+    public void CleanupWindowsClusterLogForHyperVGuestId(int value, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveAllAndSave(object thisServer, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveAndCleanupWindowsClusterLogsForWindowsClusterNodeIds(object windowsClusterNodeIds, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveByWindowsClusterId(object id, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveOlderThanAndSave(int days, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void SaveWindowsClusterLogsOfAsset(PrineMex.Domain.WindowsCluster.WindowsClusterLogScanResult windowsClusterLogs, object assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext, System.DateTime startDate) => throw new NotImplementedException();
+    public void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, object databaseTime, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
+}
+
+public partial class WindowsClusterManager : PrineMex.IBL.WindowsCluster.IWindowsClusterManager
+{
+    public System.Collections.Generic.IEnumerable<object> GetAll(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveAndSave(object windowsCluster, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class WindowsClusterNodeManager : PrineMex.IBL.WindowsCluster.IWindowsClusterNodeManager
+{
+    public dynamic GetAll(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public PrineMex.Domain.WindowsCluster.WindowsClusterNode GetWindowsClusterNodeByAssetId(object assetIdNumeric, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
+    public dynamic GetWindowsClusterNodeIdsByAssetIds(System.Collections.Generic.List<int> assetIds) => throw new NotImplementedException();
+    public void RemoveByWindowsClusterIdAndSave(object id, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void ScanAndSaveWindowsClusterNodeOfAsset(object assetIdNumeric, bool arg1, object domain, object arg3, object arg4, PrineMex.Domain.WindowsCluster.WindowsCluster arg5, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public dynamic ScanWindowsCluster(object omsWMI, object options) => throw new NotImplementedException();
+    public void UnlinkWindowsClusterNodesByAssetIds(System.Collections.Generic.List<int> assetIds, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class WmiWindowsClusterNodeManager : PrineMex.IBL.WindowsCluster.IWmiWindowsClusterNodeManager
+{
+}

@@ -1,0 +1,12 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.BL;
+
+public static partial class GeneratedExtensions
+{
+    public static dynamic ConvertDnsToAdsi(this string value) => throw new NotImplementedException();
+    public static string GetDnsDomainFromAdsiPath(this string value) => throw new NotImplementedException();
+    public static object GetPortFromUrl(this string value) => throw new NotImplementedException();
+    public static System.Nullable<System.TimeSpan> GetSchedule(this object value, System.DayOfWeek nowDay) => throw new NotImplementedException();
+    public static System.Security.SecureString StringToSecureString(this string value) => throw new NotImplementedException();
+    public static void Update(this bool value, System.Data.IDbConnection con) => throw new NotImplementedException();
+}

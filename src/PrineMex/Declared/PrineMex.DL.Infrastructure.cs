@@ -1,0 +1,30 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.DL.Infrastructure;
+
+public static partial class DbLogging
+{
+    public static void LogAssetError(object noData, object assetIdNumeric, string arg2, System.Data.IDbConnection sqlCon, object arg4, bool arg5) => throw new NotImplementedException();
+    public static void LogAssetError(object canConnectWithWmi, object assetIdNumeric, object assetName, System.Data.IDbConnection dbc) => throw new NotImplementedException();
+    public static void LogAssetError(object unKnownError, object assetIdNumeric, string wMIDomain, System.Data.IDbConnection dbc, string type) => throw new NotImplementedException();
+    public static void LogToDB(object workgroupScanError, string arg1, object thisServer) => throw new NotImplementedException();
+}
+
+public static partial class GeneratedExtensions
+{
+    public static dynamic ExecuteDataTableBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1) => throw new NotImplementedException();
+    public static System.Data.DataTable ExecuteDataTableBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
+    public static System.Data.DataTable ExecuteDataTableBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.Common.DbParameter[] arg2) => throw new NotImplementedException();
+    public static int ExecuteNonQueryBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
+    public static void ExecuteNonQueryBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1) => throw new NotImplementedException();
+    public static void ExecuteNonQueryBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2, System.Data.IDbDataParameter arg3, System.Data.IDbDataParameter arg4) => throw new NotImplementedException();
+    public static void ExecuteNonQueryBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2, System.Data.IDbDataParameter arg3, System.Data.IDbDataParameter arg4, System.Data.IDbDataParameter arg5, System.Data.IDbDataParameter arg6, System.Data.IDbDataParameter arg7, System.Data.IDbDataParameter arg8, System.Data.IDbDataParameter arg9, System.Data.IDbDataParameter arg10, System.Data.IDbDataParameter arg11, System.Data.IDbDataParameter arg12) => throw new NotImplementedException();
+    public static void ExecuteNonQueryBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2, System.Data.IDbDataParameter arg3) => throw new NotImplementedException();
+    public static void ExecuteNonQueryBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2, System.Data.IDbDataParameter arg3, System.Data.IDbDataParameter arg4, System.Data.IDbDataParameter arg5, System.Data.IDbDataParameter arg6) => throw new NotImplementedException();
+    public static void ExecuteUpgradeQuery(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref string exceptionText) => throw new NotImplementedException();
+    public static void ExecuteUpgradeQueryBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string query) => throw new NotImplementedException();
+}
+
+public partial class AsServer
+{
+    public int NumberOfDevicesToSetInterfaceAsUplink { get; set; }
+}

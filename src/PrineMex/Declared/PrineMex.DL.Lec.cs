@@ -1,0 +1,30 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.DL.Lec;
+
+public partial class AMQDefinitionRepository : PrineMex.IDL.Aix.IAMQDefinitionRepository
+{
+}
+
+public partial class AssetRepository
+{
+}
+
+public partial class DynamicGroupRepository : PrineMex.IDL.IDynamicGroupRepository
+{
+    public System.Collections.Generic.IEnumerable<object> Querybuilder(object assetGroupId, object thisServer, System.Data.IDbConnection dbConnection, int arg3, bool arg4, bool arg5) => throw new NotImplementedException();
+}
+
+public partial class WebTabControlRepository : PrineMex.IDL.Lec.IWebTabControlRepository
+{
+    public System.Collections.Generic.List<PrineMex.Domain.vCenter.WebTabControl> GetIFrameControls(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
+    public void RemoveIFrameControlById(object id, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    public void UpdateIFrameControl(PrineMex.Domain.vCenter.WebTabControl item2, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+}
+
+public partial class WebTabRepository : PrineMex.IDL.Aix.IWebTabRepository
+{
+}
+
+public partial class WebUserRepository : PrineMex.IDL.Aix.IWebUserRepository
+{
+}

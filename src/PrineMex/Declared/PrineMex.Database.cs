@@ -1,0 +1,10 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Database;
+
+public partial class CompareDatasetsResult
+{
+    public int Added { get; set; }
+    public int Deleted { get; set; }
+    public string ToDebugString(string arg0) => throw new NotImplementedException();
+    public int Updated { get; set; }
+}

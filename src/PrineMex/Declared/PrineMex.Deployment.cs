@@ -1,0 +1,12 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Deployment;
+
+public enum ExecutionMode { Password, System, ServiceAccount }
+
+public partial class PackageShare
+{
+    public dynamic EncryptionHash { get; set; }
+    public string Password { get; set; }
+    public object Path { get; set; }
+    public object Username { get; set; }
+}

@@ -1,0 +1,26 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.DeviceDiscovery;
+
+public static partial class ConnectedDeviceHelper
+{
+    public static dynamic NormalizeMacAddress(object macAddress) => throw new NotImplementedException();
+}
+
+public static partial class DeviceDiscoverySource
+{
+    public static object WirelessController { get; set; }
+}
+
+public static partial class MyConvert
+{
+    public static dynamic ToInt(object arg0) => throw new NotImplementedException();
+}
+
+public static partial class ScanQueueType
+{
+    public static object ScanIp { get; set; }
+}
+
+public partial class SystemScanQueue
+{
+}

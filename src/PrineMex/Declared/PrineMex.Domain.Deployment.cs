@@ -1,0 +1,31 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Domain.Deployment;
+
+public partial class DeploymentPackage
+{
+    public DeploymentPackage(PrineMex.Domain.Deployment.DeploymentPackage deploymentPackageOriginal) { }
+    public dynamic CommandDic { get; set; }
+    public object CredShowName { get; set; }
+    public object Destination { get; set; }
+    public string DomainName { get; set; }
+    public int ExecutionMode { get; set; }
+    public object Executor { get; set; }
+    public string Guid { get; set; }
+    public object IsVisible { get; set; }
+    public int Loops { get; set; }
+    public object PackageID { get; set; }
+    public string PackageName { get; set; }
+    public object PackageScheduleID { get; set; }
+    public System.Security.SecureString Password { get; set; }
+    public bool Rescan { get; set; }
+    public object ScheduleName { get; set; }
+    public string SharePath { get; set; }
+    public string ShareUserName { get; set; }
+    public int ShutDown { get; set; }
+    public int ShutDownTime { get; set; }
+    public int StepCount { get; set; }
+    public dynamic ThisScanningAsset { get; set; }
+    public double Timeout { get; set; }
+    public string UserName { get; set; }
+    public string Version { get; set; }
+}

@@ -1,0 +1,48 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Domain.Echo;
+
+
+public partial class EchoRelayConfig
+{
+    public bool Enabled { get; set; }
+    public object LastDataSync { get; set; }
+    public bool OverrideAvailable { get; set; }
+    public dynamic RelayKey { get; set; }
+    public bool RequestDisable { get; set; }
+    public bool RequestOverride { get; set; }
+    public bool RequestValidation { get; set; }
+}
+
+public static partial class LsAgentScanSourceMethods
+{
+    public static object GetDescription(object lsAgentScanSource) => throw new NotImplementedException();
+}
+
+public partial class LsScanInfo
+{
+    public PrineMex.LsAgentScanSource AgentScanSource { get; set; }
+    public System.Guid AssetId { get; set; }
+    public object AssetType { get; set; }
+    public object AssetUnique { get; set; }
+    public string DecompressedData { get; set; }
+    public bool FromLsAgent { get; set; }
+    public object GetLsAgentVersionFromXml() => throw new NotImplementedException();
+    public string LsAgentVersion { get; set; }
+    public object ScanDate { get; set; }
+}
+
+public static partial class RelayEnrolmentBackoff
+{
+    public static System.TimeSpan Interval(int consecutiveRejections, System.TimeSpan baseInterval, double arg2) => throw new NotImplementedException();
+}
+
+public partial class EchoAsset
+{
+    public int AssetID { get; set; }
+    public object AssetType { get; set; }
+    public object Created { get; set; }
+    public System.Guid EchoGroupID { get; set; }
+    public System.Guid Id { get; set; }
+    public PrineMex.BL.Echo.Enums.EchoAssetStatus Status { get; set; }
+    public string Version { get; set; }
+}

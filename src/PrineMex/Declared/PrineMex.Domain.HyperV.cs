@@ -1,0 +1,17 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Domain.HyperV;
+
+public partial class HyperVLogScanResult
+{
+    public dynamic Logs { get; set; }
+}
+
+public partial class HyperVVmInfo
+{
+    public int Enabledstate { get; set; }
+    public int Healthstate { get; set; }
+    public System.Collections.Generic.IEnumerable<dynamic> MacAddresses { get; set; }
+    public string Name { get; set; }
+    public string SystemName { get; set; }
+    public string TotalMemory { get; set; }
+}

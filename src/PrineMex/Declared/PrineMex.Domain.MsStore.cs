@@ -1,0 +1,67 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Domain.MsStore;
+
+public enum ExistenceState { Unknown, Found, NotFound }
+
+public static partial class InstallEvidence
+{
+    public static string ResolveProbeFile(string arg0, object arg1) => throw new NotImplementedException();
+}
+
+public static partial class MsStorePackageState
+{
+    public static object Uninstalled { get; set; }
+}
+
+public partial class MsStoreScanOutcome
+{
+    public System.Collections.Generic.List<PrineMex.Domain.MsStore.MsStoreScanResult> Results { get; set; }
+    public object Status { get; set; }
+}
+
+public partial class MsStoreScanResult
+{
+}
+
+public static partial class MsStoreScanStatus
+{
+    public static object NoMsStoreApps { get; set; }
+    public static object Observed { get; set; }
+}
+
+public partial class Software
+{
+    public object AssetId { get; set; }
+    public dynamic CatalogSoftwareId { get; set; }
+    public bool CurrentUser { get; set; }
+    public T HasPropertyChanged<T>(PrineMex.Domain.MsStore.Software softwareFromScan, string arg1) => throw new NotImplementedException();
+    public System.Nullable<System.DateTime> InstallDate { get; set; }
+    public string InstallLocation { get; set; }
+    public System.Nullable<bool> Is32Bit { get; set; }
+    public System.DateTime LastChanged { get; set; }
+    public bool MSI { get; set; }
+    public bool MsStore { get; set; }
+    public void SetInstallDate(object installDate) => throw new NotImplementedException();
+    public string SoftwareUni { get; set; }
+    public dynamic SoftwareUniId { get; set; }
+    public string SoftwareVersion { get; set; }
+}
+
+public partial class SoftwareComparer
+{
+    public SoftwareComparer(bool arg0) { }
+}
+
+public static partial class SoftwareOrphanDetector
+{
+    public static bool ShouldDropAsOrphan(bool arg0, bool windowsInstaller, string installFilePath, System.Func<dynamic, dynamic> arg3) => throw new NotImplementedException();
+}
+
+public partial class TsysSerialsCachedRow
+{
+    public string Id { get; set; }
+    public string RegKey { get; set; }
+    public int SerialID { get; set; }
+    public string Value { get; set; }
+    public bool Variations { get; set; }
+}

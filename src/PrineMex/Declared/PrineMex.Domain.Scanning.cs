@@ -1,0 +1,365 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Domain.Scanning;
+
+public static partial class GeneratedExtensions
+{
+    public static void AddLast(this System.Collections.Generic.IEnumerable<dynamic> value, string arg0) => throw new NotImplementedException();
+    public static bool CheckOpenPortTcp(this bool value, int arg0) => throw new NotImplementedException();
+    public static bool CheckOpenPortUdp(this bool value, int arg0, int arg1) => throw new NotImplementedException();
+    public static T FixDbNull<T>(this object value) => throw new NotImplementedException();
+    public static string LCase(this string value) => throw new NotImplementedException();
+    public static string Left(this string value, int maximumComputerNameLength) => throw new NotImplementedException();
+    public static string Mid(this string value, int arg0, int arg1) => throw new NotImplementedException();
+    public static dynamic Mid(this string value, int arg0) => throw new NotImplementedException();
+}
+
+public partial interface IChromeOsScanningTargetRepository
+{
+    void UpdateAndSave(object arg0, Miletra.EF.Toolkit.IDbContext context);
+}
+
+public partial interface IScanningAsset
+{
+    string AllUsersProfile { get; set; }
+    bool AlreadyCheckedDnsName { get; set; }
+    global::System.Collections.Generic.IEnumerable<dynamic> AssetErrors { get; set; }
+    string AssetID { get; set; }
+    int AssetIdNumeric { get; set; }
+    string AssetName { get; set; }
+    string AssetType { get; set; }
+    bool AssetTypeDetermined { get; set; }
+    string AssetUnique { get; set; }
+    string Bias { get; set; }
+    global::PrineMex.Utilities.IpAddresses.AssetCreatedBy CreatedBy { get; set; }
+    dynamic Credentials { get; set; }
+    dynamic CredentialsTried { get; set; }
+    dynamic CredentialsUsed { get; set; }
+    global::PrineMex.ExtraDebugInfo DebugInfo { get; set; }
+    dynamic DeprecatedLinuxScanResult { get; set; }
+    string Description { get; set; }
+    dynamic DeviceVersion { get; set; }
+    string DNSName { get; set; }
+    object DnsSdServices { get; set; }
+    string Domain { get; set; }
+    dynamic Esxi { get; set; }
+    global::System.Collections.Generic.IEnumerable<string> FallBackTargets { get; set; }
+    bool FirstScan { get; set; }
+    string FQDN { get; set; }
+    bool FTP { get; set; }
+    dynamic FtpHeader { get; set; }
+    dynamic HardwareVersion { get; set; }
+    string Hostname { get; set; }
+    object HostType { get; set; }
+    object HTTP { get; set; }
+    dynamic HttpData { get; set; }
+    object HTTPS { get; set; }
+    string HttpServer { get; set; }
+    dynamic HttpsServer { get; set; }
+    dynamic HttpTitle { get; set; }
+    string IpAddress { get; set; }
+    string IpAddressV6 { get; set; }
+    bool Is64Bit { get; set; }
+    bool IsAix { get; set; }
+    bool IsAssetNameDerivedFromDns { get; set; }
+    bool IsAzureAdJoined { get; set; }
+    bool IsCisco { get; set; }
+    bool IsDnsTargetMismatch { get; set; }
+    bool IsNetwork { get; set; }
+    bool IsPrinter { get; set; }
+    bool IsRPCUnavailable { get; set; }
+    bool IsSolaris { get; set; }
+    bool IsVistaOrLater { get; set; }
+    bool IsWin2000 { get; set; }
+    bool IsWindows10OrLater { get; set; }
+    bool JetDirect { get; set; }
+    string LinuxScanResult { get; set; }
+    string Location { get; set; }
+    global::System.DateTime LoggedOn { get; set; }
+    string LoggedOnUserSID { get; set; }
+    string Login { get; set; }
+    bool LoginSucceeded { get; set; }
+    PrineMex.LsAgentScanSource LsAgentScanSource { get; set; }
+    object LsAgentVersion { get; set; }
+    object LsAgentVersionDirect { get; set; }
+    object LsAgentVersionThroughRelay { get; set; }
+    string LsPushVersion { get; set; }
+    string Mac { get; set; }
+    System.Collections.Generic.IEnumerable<dynamic> MacAddresses { get; set; }
+    dynamic MacScanResult { get; set; }
+    string Manufacturer { get; set; }
+    string Model { get; set; }
+    global::PrineMex.Utilities.BaseClasses.Printer MyPrinterInfo { get; set; }
+    string NetbiosDomain { get; set; }
+    string NetbiosName { get; set; }
+    bool NoSsh { get; set; }
+    string ObjectID { get; set; }
+    bool OkToScan(string section);
+    dynamic OldIpAddress { get; set; }
+    string OSBuildNumber { get; set; }
+    string OScode { get; set; }
+    string OSVersion { get; set; }
+    string OU { get; set; }
+    bool PartOfDomain { get; set; }
+    dynamic Password { get; set; }
+    int PingTimeoutSeconds { get; set; }
+    int PingTTL { get; set; }
+    bool Port135Open { get; set; }
+    bool Port139Open { get; set; }
+    bool Port445Open { get; set; }
+    global::PrineMex.Utilities.IpScanning.PortScanner PortScanner { get; set; }
+    string ProgramData { get; set; }
+    string Programfiles { get; set; }
+    string ProgramfilesX86 { get; set; }
+    System.Collections.Generic.IEnumerable<dynamic> Relations { get; set; }
+    bool SameSubnet { get; set; }
+    string ScanDestination { get; set; }
+    global::PrineMex.Utilities.BaseClasses.ScanMethod ScanMethod { get; set; }
+    string ScanMethodDescription { get; set; }
+    int ScannedBy { get; set; }
+    bool ScanOnIP { get; set; }
+    string ScanReference { get; set; }
+    bool ScanSuccessful { get; set; }
+    dynamic SectionLastScannedTimes { get; set; }
+    string SerialNumber { get; set; }
+    bool SIP { get; set; }
+    int SipPort { get; set; }
+    bool SMTP { get; set; }
+    dynamic SMTPHeader { get; set; }
+    bool SNMP { get; set; }
+    global::System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.InterfaceInfo> SnmpInterfaceInfo { get; set; }
+    dynamic SoftwareVersion { get; set; }
+    bool SSH { get; set; }
+    int SshPort { get; set; }
+    string SSHServer { get; set; }
+    bool StopScanning { get; set; }
+    global::System.Collections.Generic.HashSet<string> SviMacAddresses { get; set; }
+    string SystemDrive { get; set; }
+    string SystemSKU { get; set; }
+    dynamic TblWaitTime { get; set; }
+    void UpdateLastScan(string section, System.DateTime currentDbDateTime, System.Data.IDbConnection oConn, PrineMex.Utilities.Data.IDB db);
+    object UpnpInfo { get; set; }
+    int Uptime { get; set; }
+    string UserDomain { get; set; }
+    string UserName { get; set; }
+    string UserUpn { get; set; }
+    dynamic VCenter { get; set; }
+    string VersionMajor { get; set; }
+    string VersionMinor { get; set; }
+    dynamic Windir { get; set; }
+    byte[] WindowsServicePack { get; set; }
+    int WindowsVersion { get; set; }
+    dynamic WmiInfo { get; set; }
+}
+
+public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
+{
+    public ScanningAsset(string empty, PrineMex.BL.IScanConfig scanConfig) { }
+    public string AllUsersProfile { get; set; }
+    public bool AlreadyCheckedDnsName { get; set; }
+    public bool AlreadyCheckedMacAddresses { get; set; }
+    public System.Collections.Generic.IEnumerable<dynamic> AssetErrors { get; set; }
+    public string AssetID { get; set; }
+    public int AssetIdNumeric { get; set; }
+    public string AssetName { get; set; }
+    public string AssetType { get; set; }
+    public bool AssetTypeDetermined { get; set; }
+    public string AssetUnique { get; set; }
+    public string Bias { get; set; }
+    public System.Collections.Generic.List<PrineMex.Domain.Scanning.CiscoAccessPoint> CiscoAccessPoints { get; set; }
+    public string CiscoName { get; set; }
+    public System.Collections.Generic.List<PrineMex.Domain.Scanning.CiscoWirelessClient> CiscoWirelessClients { get; set; }
+    public string ComputerSystemProductVersion { get; set; }
+    public string Contact { get; set; }
+    public PrineMex.Utilities.IpAddresses.AssetCreatedBy CreatedBy { get; set; }
+    public dynamic Credentials { get; set; }
+    public dynamic CredentialsTried { get; set; }
+    public dynamic CredentialsUsed { get; set; }
+    public void DBG(string arg0) => throw new NotImplementedException();
+    public void DBG(string arg0, System.Exception ex) => throw new NotImplementedException();
+    public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
+    public dynamic DeprecatedLinuxScanResult { get; set; }
+    public string Description { get; set; }
+    public string DeviceReportedModel { get; set; }
+    public dynamic DeviceVersion { get; set; }
+    public object DmidecodeNotInstalled { get; set; }
+    public string DNSName { get; set; }
+    public dynamic DnsSdServices { get; set; }
+    public string Domain { get; set; }
+    public bool DontPing { get; set; }
+    public dynamic Esxi { get; set; }
+    public bool FallBack { get; set; }
+    public System.Collections.Generic.IEnumerable<string> FallBackTargets { get; set; }
+    public dynamic FirmwareVersion { get; set; }
+    public bool FirstScan { get; set; }
+    public bool ForceFullRescan { get; set; }
+    public string FQDN { get; set; }
+    public bool FTP { get; set; }
+    public dynamic FtpHeader { get; set; }
+    public object HardDisks { get; set; }
+    public dynamic HardwareVersion { get; set; }
+    public string Hostname { get; set; }
+    public object HostType { get; set; }
+    public object HTTP { get; set; }
+    public dynamic HttpData { get; set; }
+    public object HTTPS { get; set; }
+    public string HttpServer { get; set; }
+    public dynamic HttpsServer { get; set; }
+    public dynamic HttpTitle { get; set; }
+    public string IpAddress { get; set; }
+    public string IpAddressV6 { get; set; }
+    public PrineMex.Domain.WmiScanning.IIpAddress IpAddressValue { get; set; }
+    public bool IpForwarding { get; set; }
+    public bool IPIgnoreKnownWindows { get; set; }
+    public bool IPIgnoreWindows { get; set; }
+    public bool Is64Bit { get; set; }
+    public bool IsAix { get; set; }
+    public bool IsAssetNameDerivedFromDns { get; set; }
+    public bool IsAzureAdJoined { get; set; }
+    public bool IsCisco { get; set; }
+    public bool IsDnsTargetMismatch { get; set; }
+    public bool IsNetwork { get; set; }
+    public bool IsPrinter { get; set; }
+    public bool IsRPCUnavailable { get; set; }
+    public bool IsSolaris { get; set; }
+    public bool IsVistaOrLater { get; set; }
+    public bool IsWin2000 { get; set; }
+    public bool IsWindows10OrLater { get; set; }
+    public bool IsWindowsSnmp { get; set; }
+    public bool JetDirect { get; set; }
+    public System.DateTime LastLsAgent { get; set; }
+    public System.DateTime LastLsAgentDirect { get; set; }
+    public System.DateTime LastLsAgentThroughRelay { get; set; }
+    public string LinuxScanResult { get; set; }
+    public string Location { get; set; }
+    public System.DateTime LoggedOn { get; set; }
+    public string LoggedOnUserSID { get; set; }
+    public string Login { get; set; }
+    public bool LoginSucceeded { get; set; }
+    public void LogSection(PrineMex.Logging.LogSection sECTION_WMI, PrineMex.Logging.LogLevel lOGGING_DEBUG_LEVEL, string arg2) => throw new NotImplementedException();
+    public PrineMex.LsAgentScanSource LsAgentScanSource { get; set; }
+    public object LsAgentVersion { get; set; }
+    public object LsAgentVersionDirect { get; set; }
+    public object LsAgentVersionThroughRelay { get; set; }
+    public string LsPushVersion { get; set; }
+    public string Mac { get; set; }
+    public System.Collections.Generic.IEnumerable<object> MacAddresses { get; set; }
+    public dynamic MacScanResult { get; set; }
+    public string Manufacturer { get; set; }
+    public string Model { get; set; }
+    public PrineMex.Utilities.BaseClasses.Printer MyPrinterInfo { get; set; }
+    public string NetbiosDomain { get; set; }
+    public string NetbiosName { get; set; }
+    public bool NoSsh { get; set; }
+    public string ObjectID { get; set; }
+    public bool OkToScan(string scanTypeTable) => throw new NotImplementedException();
+    public dynamic OldIpAddress { get; set; }
+    public string OSBuildNumber { get; set; }
+    public string OScode { get; set; }
+    public string OSVersion { get; set; }
+    public string OtherTypeDescription { get; set; }
+    public string OU { get; set; }
+    public bool PartOfDomain { get; set; }
+    public dynamic Password { get; set; }
+    public PrineMex.Utilities.BaseClasses.PerformanceMetrics PerformanceMetrics { get; set; }
+    public int PingTimeoutSeconds { get; set; }
+    public int PingTTL { get; set; }
+    public bool Port135Open { get; set; }
+    public bool Port139Open { get; set; }
+    public bool Port445Open { get; set; }
+    public PrineMex.Utilities.IpScanning.PortScanner PortScanner { get; set; }
+    public string ProgramData { get; set; }
+    public string Programfiles { get; set; }
+    public string ProgramfilesX86 { get; set; }
+    public int RebootShutdownAfterScan { get; set; }
+    public System.Collections.Generic.IEnumerable<dynamic> Relations { get; set; }
+    public void ResetAssetType() => throw new NotImplementedException();
+    public bool SameSubnet { get; set; }
+    public bool SavePingedIP { get; set; }
+    public string ScanDestination { get; set; }
+    public PrineMex.Utilities.BaseClasses.ScanMethod ScanMethod { get; set; }
+    public string ScanMethodDescription { get; set; }
+    public int ScannedBy { get; set; }
+    public bool ScanOnIP { get; set; }
+    public string ScanReference { get; set; }
+    public bool ScanSuccessful { get; set; }
+    public dynamic SectionLastScannedTimes { get; set; }
+    public dynamic SectionsRefreshedThisScan { get; set; }
+    public string SerialNumber { get; set; }
+    public void SetProvisionalAssetType(object networkDevice) => throw new NotImplementedException();
+    public int ShutdownTime { get; set; }
+    public bool SIP { get; set; }
+    public int SipPort { get; set; }
+    public bool SMTP { get; set; }
+    public dynamic SMTPHeader { get; set; }
+    public bool SNMP { get; set; }
+    public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> SnmpArpTable { get; set; }
+    public PrineMex.BaseClasses.Snmp SnmpInfo { get; set; }
+    public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.InterfaceInfo> SnmpInterfaceInfo { get; set; }
+    public dynamic SoftwareVersion { get; set; }
+    public bool SSH { get; set; }
+    public int SshPort { get; set; }
+    public string SSHServer { get; set; }
+    public bool StopScanning { get; set; }
+    public string Sudo { get; set; }
+    public System.Collections.Generic.HashSet<string> SviMacAddresses { get; set; }
+    public string SystemDrive { get; set; }
+    public dynamic SystemRoot { get; set; }
+    public string SystemSKU { get; set; }
+    public dynamic TblWaitTime { get; set; }
+    public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.DL.Infrastructure.DB instance) => throw new NotImplementedException();
+    public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB instance) => throw new NotImplementedException();
+    public object UpnpInfo { get; set; }
+    public PrineMex.Utilities.BaseClasses.UpsSnmpInfo UpsSnmpInfo { get; set; }
+    public int Uptime { get; set; }
+    public string UserDomain { get; set; }
+    public string UserName { get; set; }
+    public string UserUpn { get; set; }
+    public dynamic VCenter { get; set; }
+    public string VersionMajor { get; set; }
+    public string VersionMinor { get; set; }
+    public string VesaManufacturerCode { get; set; }
+    public dynamic Windir { get; set; }
+    public int WindowsProductType { get; set; }
+    public byte[] WindowsServicePack { get; set; }
+    public int WindowsVersion { get; set; }
+    public dynamic WmiInfo { get; set; }
+}
+
+
+public partial class CiscoAccessPoint
+{
+    public object ApLocation { get; set; }
+    public string ApMacAddress { get; set; }
+    public object ApName { get; set; }
+    public int ClientCount { get; set; }
+    public string EthernetMac { get; set; }
+}
+
+public partial class CiscoWirelessClient
+{
+    public object AccessPoint { get; set; }
+    public object ApLocation { get; set; }
+    public string ApMacAddress { get; set; }
+    public object ApName { get; set; }
+    public string AuthMode { get; set; }
+    public int Channel { get; set; }
+    public string IpAddress { get; set; }
+    public string Ipv6Address { get; set; }
+    public object MacAddress { get; set; }
+    public string RadioType { get; set; }
+    public string Ssid { get; set; }
+    public string Uptime { get; set; }
+    public string Username { get; set; }
+}
+
+public static partial class DeviceScanHelpers
+{
+    public static void DellDracSnmp(PrineMex.Logging.SnmpProvider snmp, PrineMex.Domain.Scanning.ScanningAsset asset, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public static string NormalizeMac(string value) => throw new NotImplementedException();
+    public static object ScanMAC(object mac, PrineMex.Config.ScanConfiguration scanConfig) => throw new NotImplementedException();
+}
+
+public static partial class SnmpMethods
+{
+    public static string GetSnmpString(object value) => throw new NotImplementedException();
+}

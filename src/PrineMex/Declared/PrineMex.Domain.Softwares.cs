@@ -1,0 +1,13 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Domain.Softwares;
+
+public partial class SoftwareHistory
+{
+    public object Action { get; set; }
+    public object SoftwareId { get; set; }
+}
+
+public partial class SoftwareUni
+{
+    public object Id { get; set; }
+}

@@ -1,0 +1,98 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Domain;
+
+public partial class Asset
+{
+    public PrineMex.Domain.AssetCustom AssetCustom { get; set; }
+    public System.Collections.Generic.IEnumerable<dynamic> AssetMacAddresses { get; set; }
+    public string AssetName { get; set; }
+    public dynamic AssetNameLock { get; set; }
+    public static dynamic AssetOperatingSystem { get; set; }
+    public int Assettype { get; set; }
+    public bool AssetTypeLock { get; set; }
+    public string AssetUnique { get; set; }
+    public string BuildNumber { get; set; }
+    public string CreateAssetUnique() => throw new NotImplementedException();
+    public string Domain { get; set; }
+    public static string FormatMonitorAssetUnique(object keyManufacturer, object serialNumber) => throw new NotImplementedException();
+    public dynamic FQDN { get; set; }
+    public int Id { get; set; }
+    public string IPAddress { get; set; }
+    public static bool IsVesaManufacturerCode(string trimmed) => throw new NotImplementedException();
+    public object LastChanged { get; set; }
+    public object Lastseen { get; set; }
+    public object Lasttried { get; set; }
+    public int LocationID { get; set; }
+    public string Mac { get; set; }
+    public System.Nullable<decimal> Memory { get; set; }
+    public string OScode { get; set; }
+    public dynamic ScannedBy { get; set; }
+    public object Scanserver { get; set; }
+    public string Version { get; set; }
+}
+
+public partial class AssetCustom
+{
+    public int Count { get; set; }
+    public object Lastchanged { get; set; }
+    public string Manufacturer { get; set; }
+    public bool ManufacturerLock { get; set; }
+    public string Model { get; set; }
+    public bool ModelLock { get; set; }
+    public string Serialnumber { get; set; }
+    public bool SerialnumberLock { get; set; }
+    public int State { get; set; }
+}
+
+public partial class AssetMacAddress
+{
+    public dynamic AssetID { get; set; }
+    public dynamic Mac { get; set; }
+}
+
+public static partial class Constants
+{
+    public static string CertificatesSection { get; set; }
+    public static object CloudAbbreviation { get; set; }
+    public static object LsAgentUser { get; set; }
+    public static object LsPushUser { get; set; }
+    public static string MsStoreAppSection { get; set; }
+    public static string PnpSignedDriversSection { get; set; }
+    public static string PrinterDriversSection { get; set; }
+    public static object ServiceName { get; set; }
+    public static object SnmpCiscoErrorMessage { get; set; }
+    public static string SystemDriversSection { get; set; }
+}
+
+public static partial class GeneratedExtensions
+{
+    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, object scanReference, object arg1) => throw new NotImplementedException();
+    public static void Add(this System.Collections.Generic.IEnumerable<object> value, SnmpSharpNet.Oid oidObject) => throw new NotImplementedException();
+    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, PrineMex.Domain.AssetMacAddress arg0) => throw new NotImplementedException();
+    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, string oidObject) => throw new NotImplementedException();
+    public static void AddFirst(this System.Collections.Generic.IEnumerable<object> value, string mac) => throw new NotImplementedException();
+    public static void Clear(this System.Collections.Generic.IEnumerable<object> value) => throw new NotImplementedException();
+}
+
+public partial interface IScanProgress
+{
+    void DeleteScan(string @scanReference, string @target);
+    System.Collections.Generic.List<string> IpProcessList { get; }
+    bool IsScanTypeBusy(global::PrineMex.Domain.Enums.ScannedBy @scanningType, global::PrineMex.Logging.LogSection @logSection);
+    string NewScan(string @target, bool @priority, global::PrineMex.Domain.ScanProgressType @scanType, string @ipAddress);
+    void ProcessScanQueueDbOnly(global::PrineMex.Domain.ScanProgressType @scanType, global::PrineMex.Domain.Enums.ScannedBy @scanningType, string @ipAddress, string @scanReference, global::PrineMex.DbAction @dbAction);
+    void UpdateScan(string @target, string @scanReference, global::PrineMex.Domain.ScanProgressType @scanType);
+}
+
+public partial class LastScan
+{
+}
+
+public partial class ScannedItemInterval
+{
+    public PrineMex.Domain.Enums.ScanItemMode Mode { get; set; }
+    public object WaitDays { get; set; }
+}
+
+public enum ScanProgressType { Asset, WindowsScan, Citrix, CHROMEOS, Computer, Added, ComputerScanning, IpScan, Queued }
+

@@ -1,0 +1,8 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Helper;
+
+public partial interface IAdsiScheduleScanning
+{
+    void Continue();
+    void Interrupt();
+}

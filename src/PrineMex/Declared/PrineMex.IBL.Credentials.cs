@@ -1,0 +1,13 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.IBL.Credentials;
+
+public partial interface ILsFallBackListManager
+{
+    System.Collections.Generic.IEnumerable<object> LsFallBackProcessList { get; set; }
+}
+
+public partial interface IScannedCredentialsManager
+{
+    void SaveCustomScannedCredential(object myScanningAsset, object credentialsUsername, System.Data.IDbConnection sqlCon);
+    void SaveScannedCredentials(object scanningAsset, System.Data.IDbConnection sqlConnection, PrineMex.Logging.LogSection aSSET_OS_WMI_RELEASEID);
+}

@@ -1,0 +1,9 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.IBL.VMwareWorkspaceOneUem;
+
+public partial interface IVMwareWorkspaceOneUemManager
+{
+    int IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential systemCredential);
+    object SaveVMwareWorkspaceOneUemOrganizationGroups(object organizationGroups, Miletra.EF.Toolkit.IDbContext repositoryContext);
+    PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanResult ScanTarget(string basicAuth, object apiURL, object apiKey);
+}

@@ -1,0 +1,8 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.IDL.AssetChangeLog;
+
+public partial interface IAssetChangeLogRepository
+{
+    bool HasOldChangeLogs(Miletra.EF.Toolkit.IDbContext context, object sinceDate);
+    void RemoveAllLogsOlderThan(Miletra.EF.Toolkit.IDbContext context, object sinceDate, PrineMex.Logging.LogSection cLEANUP);
+}

@@ -1,0 +1,7 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.IDL.ChromeOs;
+
+public partial interface IChromeOsRepository
+{
+    void AddOrUpdateAndSave(object chromeOs, Miletra.EF.Toolkit.IDbContext dbContext);
+}

@@ -1,0 +1,85 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.IDL.Lec;
+
+public partial interface ICloudConfigurationRepository
+{
+    object GetCloudConfiguration(Miletra.EF.Toolkit.IDbContext arg0, object thisServer);
+    dynamic GetPartialCloudConfiguration(string connectionString, object thisServer);
+    void UpdateDigitalLicenseInDatabase(string digitalLicense, PrineMex.DL.DatabaseContext context);
+    void UpdateMultipleConfigProperties(object storedConfiguration, System.Collections.Generic.Dictionary<string, object> changedProperties, Miletra.EF.Toolkit.IDbContext arg2);
+}
+
+public partial interface IRoleManager
+{
+    void AddBitlockerPermissions(Miletra.EF.Toolkit.IDbContext arg0);
+}
+
+public partial interface IScanningQueueStatusRepository
+{
+    System.Collections.Generic.IEnumerable<object> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext);
+}
+
+public partial interface ISystemScanQueueRepository
+{
+    void AddAndSave(PrineMex.DeviceDiscovery.SystemScanQueue arg0, Miletra.EF.Toolkit.IDbContext dbContext);
+    void AddRangeAndSave(System.Collections.Generic.List<PrineMex.DeviceDiscovery.SystemScanQueue> newQueueItems, Miletra.EF.Toolkit.IDbContext dbContext);
+    System.Collections.Generic.IEnumerable<object> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext);
+}
+
+public partial interface IWebTabControlRepository
+{
+    System.Collections.Generic.List<PrineMex.Domain.vCenter.WebTabControl> GetIFrameControls(Miletra.EF.Toolkit.IDbContext arg0);
+    void RemoveIFrameControlById(object id, Miletra.EF.Toolkit.IDbContext arg1);
+    void UpdateIFrameControl(PrineMex.Domain.vCenter.WebTabControl item2, Miletra.EF.Toolkit.IDbContext arg1);
+}
+
+public partial interface IWebTabManager
+{
+    void AddNonItDevicesPageForAllUsers(Miletra.EF.Toolkit.IDbContext arg0);
+}
+
+public partial class SqlRepository : PrineMex.ISqlRepository
+{
+    public void AddMissingTSysASServersDisabledADColumns(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void DeleteAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
+    public void DeleteEmptyOUUsers(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void DeleteOldPackageExecutions(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public dynamic GetAdObject(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId) => throw new NotImplementedException();
+    public int GetAdObjectId(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, string arg2, string domain) => throw new NotImplementedException();
+    public dynamic GetAdObjectRelations(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId) => throw new NotImplementedException();
+    public int GetAssetIdForAssetUnique(PrineMex.DL.Infrastructure.DB instance, string assetUnique) => throw new NotImplementedException();
+    public int GetCloudConfigurationCount(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    public object GetCurrentDateCondition(int arg0) => throw new NotImplementedException();
+    public dynamic GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public dynamic GetPackageExecutionIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
+    public dynamic GetPackageScheduleIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
+    public object GetSadduserColumn(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public dynamic GetTsysAsServer(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
+    public dynamic GetTsysConfigData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public dynamic GetTsysUpdateData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public int InsertAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
+    public void InsertMissingDefaultGroups(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void InsertMissingTblAssetCustom(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void InsertPackageExecutionForPackageSchedule(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer) => throw new NotImplementedException();
+    public void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<object> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
+    public void SetAdObjectForAdComputer(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
+    public int SetAdObjectManager(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, string subtypeTableName, int objectId, int objectId4) => throw new NotImplementedException();
+    public void TruncateDeviceRecognition(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void TruncateRecognitionQueue(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void UpdateActionPath(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
+    public void UpdateAdObjectLastScanned(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, int objectId) => throw new NotImplementedException();
+    public void UpdateDefaultPackageShare(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
+    public void UpdateInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object newInstallationMode) => throw new NotImplementedException();
+    public void UpdatePackageExecution(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer) => throw new NotImplementedException();
+    public void UpdateServiceOnlyTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3, string license) => throw new NotImplementedException();
+    public void UpdateTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3) => throw new NotImplementedException();
+    public void UpdateTsysConfigUpdateDate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void WriteServiceStatus(PrineMex.Utilities.Data.IDB db, object thisServer, object totalProcessed) => throw new NotImplementedException();
+}
+
+public partial class TsysIPLocationsCache : PrineMex.ISA.ITsysIpLocations
+{
+}

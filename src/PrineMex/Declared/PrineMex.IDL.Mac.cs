@@ -1,0 +1,18 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.IDL.Mac;
+
+public partial interface ICatalogOsRepository
+{
+    string FindById(object value, Miletra.EF.Toolkit.IDbContext dbContext);
+}
+
+public partial interface IDeviceFingerPrintRepository
+{
+    int RemoveOldHua(Miletra.EF.Toolkit.IDbContext dbContext);
+}
+
+public partial interface IMacOsInfoRepository
+{
+    void AddOrUpdateAndSave(object macOsInfo, Miletra.EF.Toolkit.IDbContext dbContext);
+    void DeleteByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext context);
+}

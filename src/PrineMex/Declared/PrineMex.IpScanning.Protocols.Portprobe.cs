@@ -1,0 +1,14 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.IpScanning.Protocols.Portprobe;
+
+public partial class HttpInfo
+{
+    public static void InitializeExclusionsFromConfig(string arg0) => throw new NotImplementedException();
+    public bool IsFromSecurityProxy() => throw new NotImplementedException();
+}
+
+public static partial class HttpProtocol
+{
+    public static object Http { get; set; }
+    public static object Https { get; set; }
+}

@@ -1,0 +1,57 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.IpScanning.Protocols;
+
+public static partial class AssetUniqueSetter
+{
+    public static void SetAssetUnique(object asset) => throw new NotImplementedException();
+}
+
+public static partial class CommandFactory
+{
+    public static dynamic Create(System.Data.IDbConnection connection) => throw new NotImplementedException();
+}
+
+public static partial class CredentialSaver
+{
+    public static void SaveScannedCredentials(object asset, System.Data.IDbConnection connection, PrineMex.Logging.LogSection gENERAL) => throw new NotImplementedException();
+}
+
+public static partial class DeviceDataUpdater
+{
+    public static void UpdateDeviceData(object asset, object snmpData, string arg2, object dbContext) => throw new NotImplementedException();
+}
+
+public static partial class GeneratedExtensions
+{
+    public static string GetInnermostException(this System.Exception value) => throw new NotImplementedException();
+}
+
+public static partial class IpPoolTracker
+{
+    public static void SetPoolLastTried(object ipAddress, object dbContext) => throw new NotImplementedException();
+}
+
+public partial class NetbiosData
+{
+}
+
+public static partial class RecognitionSender
+{
+    public static void ReplaceFieldsFromRecognition(object asset, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> assetUpdateSources) => throw new NotImplementedException();
+    public static void SendToRecognition(object asset) => throw new NotImplementedException();
+}
+
+public static partial class ScanDeleter
+{
+    public static void DeleteScan(object scanReference, object ipAddress) => throw new NotImplementedException();
+}
+
+public static partial class ScanPostProcessor
+{
+    public static void SendPackagesAndRetrieveAssetId(object asset, Miletra.Protocols.Smb.NetBiosAndSmbScanData dnsNetBiosAndSmbScanData, object dbContext) => throw new NotImplementedException();
+}
+
+public static partial class SoftwareRescanMarker
+{
+    public static void MarkAssetSoftwareForRescan(object assetID, object assetType) => throw new NotImplementedException();
+}

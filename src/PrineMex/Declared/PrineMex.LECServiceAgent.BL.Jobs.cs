@@ -1,0 +1,322 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.LECServiceAgent.BL.Jobs;
+
+public partial class ActiveScanJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public ActiveScanJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class AdsiScheduleJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public AdsiScheduleJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class AssetRadarJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public AssetRadarJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class AwsScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public AwsScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class AzureAdScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public AzureAdScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class AzureScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public AzureScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class CloudEncryptionJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public CloudEncryptionJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class CloudPrerequisitesJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public CloudPrerequisitesJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class ConfigRefreshJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public ConfigRefreshJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class CreateDefaultPerformanceScanningTargetJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public CreateDefaultPerformanceScanningTargetJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class EnablePushToCloudJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public EnablePushToCloudJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class EventLogMailingJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public EventLogMailingJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class ExtendedDisplayScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public ExtendedDisplayScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class FileImportJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public FileImportJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class GetScanFallBackFileJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public GetScanFallBackFileJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class InstallationDataAndScanServerStatusJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public InstallationDataAndScanServerStatusJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class IntuneScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public IntuneScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class IntuneV2ScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public IntuneV2ScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class LdapConfigurationTestJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public LdapConfigurationTestJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class LecGetSiteInstallationsJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public LecGetSiteInstallationsJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class LecMessageHandlerJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public LecMessageHandlerJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class LsFallBackJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public LsFallBackJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class MailProcessingJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public MailProcessingJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class MetricsJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public MetricsJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class NetworkDiscoveryMigrationProgressJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public NetworkDiscoveryMigrationProgressJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class NotificationsJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public NotificationsJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class Office365ScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public Office365ScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class Office365V2ScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public Office365V2ScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class PepperRotationJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public PepperRotationJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class RecognitionDispatchJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public RecognitionDispatchJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class RecognitionFillQueueJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public RecognitionFillQueueJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class RecognitionNewInstallDispatchJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public RecognitionNewInstallDispatchJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class RecognitionPrerequisitesJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public RecognitionPrerequisitesJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class ReportMailingJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public ReportMailingJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class ResyncDataToCloudJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public ResyncDataToCloudJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class RiskInsightsJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public RiskInsightsJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class ScanningQueueStatusJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public ScanningQueueStatusJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class ScanProgressJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public ScanProgressJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class SccmScanningJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public SccmScanningJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class SetCloudDualModeJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public SetCloudDualModeJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class SyncEchoConfigurationJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public SyncEchoConfigurationJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class SyncNetworkInterfacesJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public SyncNetworkInterfacesJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class SystemConfig
+{
+    public byte[] AssetState { get; set; }
+}
+
+public partial class UpdateDeviceCatalogDataJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public UpdateDeviceCatalogDataJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class WarrantyPrerequisitesJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public WarrantyPrerequisitesJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class WarrantyScanJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public WarrantyScanJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}

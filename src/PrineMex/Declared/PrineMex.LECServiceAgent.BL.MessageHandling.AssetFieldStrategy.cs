@@ -1,0 +1,6 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.LECServiceAgent.BL.MessageHandling.AssetFieldStrategy;
+
+public partial interface IAssetFieldStrategy
+{
+}

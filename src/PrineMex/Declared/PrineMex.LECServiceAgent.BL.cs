@@ -1,0 +1,67 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.LECServiceAgent.BL;
+
+public partial class HtblAgentOptionsCache
+{
+}
+
+public partial class HtblEmailAccountsCache
+{
+    public HtblEmailAccountsCache(PrineMex.Config.ScanConfiguration arg0, PrineMex.DL.Infrastructure.DB instance) { }
+}
+
+public partial class HtblEmailFiltersCache
+{
+}
+
+public partial class HtblEmailTemplateCache
+{
+}
+
+public partial class HtblFooterAttachmentsCache
+{
+}
+
+public partial interface IMacAddressBlackListFilter
+{
+    object Filter(object mac);
+    bool IsMatch(object macAddress);
+}
+
+public partial interface ITableInfoReader
+{
+}
+
+public partial class MacAddressBlackListFilter : PrineMex.LECServiceAgent.BL.IMacAddressBlackListFilter
+{
+    public MacAddressBlackListFilter(PrineMex.Domain.Helper.FileLogger arg0, PrineMex.LECServiceAgent.BL.TsysMacBlacklistCache arg1) { }
+    public object Filter(object mac) => throw new NotImplementedException();
+    public bool IsMatch(object macAddress) => throw new NotImplementedException();
+}
+
+public partial class MultiregionConfigUnavailableException : System.Exception
+{
+    public MultiregionConfigUnavailableException(string arg0) { }
+}
+
+public partial class ProcessTableManager : PrineMex.IProcessTableManager
+{
+    public System.Collections.Generic.IEnumerable<dynamic> ProcessTable { get; set; }
+}
+
+public partial class TableInfoReader : PrineMex.LECServiceAgent.BL.ITableInfoReader
+{
+}
+
+public partial class TblAssetGroupsCache
+{
+}
+
+public partial class TsysMacBlacklistCache
+{
+}
+
+public partial class UniTableManager : PrineMex.IBL.AzureAd.IUniTableManager
+{
+    public void CleanUpUniTables(int days, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}

@@ -1,0 +1,47 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.LECServiceAgent.Interfaces.ApiModels.MigrateToNetworkDiscovery;
+
+public partial class CipherManager
+{
+    public CipherManager(PrineMex.Utilities.IDateTimeService dateTimeService) { }
+    public void CheckForWeakCiphers(System.Data.IDbConnection conn) => throw new NotImplementedException();
+}
+
+public partial class CleanUpRulesConfig
+{
+    public dynamic AssetCleanUpRulesEnabled { get; set; }
+    public dynamic ErrorMessages { get; set; }
+    public dynamic UserCleanUpRulesEnabled { get; set; }
+}
+
+public static partial class CustomConnection
+{
+    public static void CheckCustomConnectionString(PrineMex.Config.ScanConfiguration scanConfig) => throw new NotImplementedException();
+}
+
+public partial class LicensedAssetCounter
+{
+}
+
+public static partial class MonitoringSettings
+{
+    public static dynamic CollectorHost { get; set; }
+    public static dynamic CollectorPort { get; set; }
+    public static dynamic CollectorSourceName { get; set; }
+}
+
+public static partial class PasswordChanger
+{
+    public static bool ChangeDefaultPassword(ref System.Data.IDbConnection conn, ref string strConn, PrineMex.Utilities.License.ILicenseCache licenseCache, object installStatus, string arg4) => throw new NotImplementedException();
+    public static void EncryptConnectionString() => throw new NotImplementedException();
+}
+
+public static partial class ScanningInitializer
+{
+    public static System.Action Initialize { get; set; }
+}
+
+public partial class StopTriggeredException : System.Exception
+{
+    public StopTriggeredException(string arg0) { }
+}

@@ -1,0 +1,18 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Linux;
+
+public partial class SMBiosField
+{
+    public dynamic MaxLength { get; set; }
+    public string Value { get; set; }
+}
+
+public partial class SMBiosItem
+{
+    public dynamic Values { get; set; }
+}
+
+public static partial class WMISoftwaretype
+{
+    public static int LinuxUnix { get; set; }
+}

@@ -1,0 +1,19 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Queue;
+
+public partial interface IComputerWaitQueue
+{
+    bool AlreadyInQueue(System.Func<dynamic, dynamic> arg0);
+    void Clear();
+    int Count { get; set; }
+    object Dequeue();
+    void Enqueue(object myScanningAsset, int arg1);
+}
+
+public partial interface IIpWaitQueue
+{
+    void Clear();
+    int Count { get; set; }
+    object Dequeue();
+    void Enqueue(PrineMex.Utilities.BaseClasses.IpAddressToScan newItem, int arg1);
+}

@@ -1,0 +1,145 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.BaseClasses;
+
+public partial class AssetError
+{
+}
+
+public enum AssetErrorType { ServiceUnavailable, MissingCredential, BadCredential, GeneralScanError, NoObjectIDSnmp, PingOk, CanConnectWithWmi, Credentials, UnKnownError, WmiAccessDenied, WmiUnavailable, RpcUnavailable, NoData, Warning, GeneralFault, WMI_ERROR, AuthFail, SnmpV3AuthFail, PERFORMANCECOUNTERS, LinuxNoSsh, UnixNoSsh, MacNoSsh, NoInformationWasFound, ClassFailedToRead, VMware }
+
+public enum AssetTypes { Unknown, Windows, AZUREHYPERVGUEST, ChromecastAsset, SmartSpeakerAsset, OutOfBand, HYPERVGUEST, Firewall, NetworkEndpoint, Nas, MediaDevice, Monitor, UNDEFINED, Hypervisor, MobilePhone, Disk, Accessory, UnknownAsset, EmptyVirtualMachineShell, EmptyComputerShell, Linux, VmwareESX, MacOS, XenHypervisor, Unix, Printer, MacOSX, Node, Telephone, Server, Webserver, SMTP, FTP, Wifi, AzureVirtualMachine, Hyperv, AmazonWebServicesAwsInstance, AmazonWebServicesAwsContainer, AzureActiveDirectorygroup, AzureActiveDirectoryUser, VMwareServer, VMwareVCenter, Playstation, VoIP, Pbx, ChromeBook, Computer, Network, VmWareServer, Chromecast, XenServer, NetworkDevice, Vcsa, UnknownNetwork, Vmware, INITIAL, HpUx, MobileDevice, Mac, IPDevice, VmwareHost, VMwareEsxi, AppleMac, VCenter, WebServer, WindowsServer, MedicalDevice, GenericOtDevice, NetworkInterface, OtherNetworkEquipment, UPS, Phone, Router, Switch, RemoteManagementUnit, VMware, HyperV, AgentlessDevice, ipcamera, printer, NoDeviceType, Gateway, WirelessAccessPoint, Hvac, AvDevice, MediaServer, MediaRenderer, NixMachine, OsxMachine, VM, LINUX, MAC, CHROME_OS, VIRTUAL_MACHINE }
+
+public partial class DeploymentAccess
+{
+}
+
+public partial class DeploymentLogging
+{
+    public dynamic AssetID { get; set; }
+    public bool DeployerPresent { get; set; }
+    public object Destination { get; set; }
+    public int Errorcode { get; set; }
+    public string Errormessage { get; set; }
+    public object Executor { get; set; }
+    public string Guid { get; set; }
+    public dynamic Ipaddress { get; set; }
+    public object IsVisible { get; set; }
+    public int LastStepID { get; set; }
+    public object PackageID { get; set; }
+    public object PackageScheduleID { get; set; }
+    public int RunMode { get; set; }
+    public object ScheduleName { get; set; }
+    public string Servername { get; set; }
+    public bool Success { get; set; }
+    public int TypeID { get; set; }
+    public string Version { get; set; }
+}
+
+public partial class Domain
+{
+    public string ADSIName { get; set; }
+    public dynamic credentials { get; set; }
+    public string DnsName { get; set; }
+    public string NetbiosName { get; set; }
+    public System.Security.SecureString Password { get; set; }
+    public string Username { get; set; }
+}
+
+public partial class InterfaceInfo
+{
+    public string AdminStatus { get; set; }
+    public string Alias { get; set; }
+    public System.Collections.Generic.List<string> connectedDevices { get; set; }
+    public bool ConnectedDevicesFiltered { get; set; }
+    public string DefaultGateway { get; set; }
+    public string Descr { get; set; }
+    public string HighSpeed { get; set; }
+    public string Index { get; set; }
+    public string IpAddress { get; set; }
+    public string Mask { get; set; }
+    public string MTU { get; set; }
+    public string Name { get; set; }
+    public string OperStatus { get; set; }
+    public string PhysAddress { get; set; }
+    public string Speed { get; set; }
+    public dynamic SuppressedConnectedDevices { get; set; }
+    public byte[] Type { get; set; }
+    public System.Collections.Generic.List<string> vlans { get; set; }
+}
+
+public partial class Monitor
+{
+    public string DeviceId { get; set; }
+    public string KeyManufacturer { get; set; }
+    public object ManufactureDate { get; set; }
+    public string Model { get; set; }
+    public string PNPDEviceID { get; set; }
+    public string PreviousSerialNumber { get; set; }
+    public bool SerialFromEdidText { get; set; }
+    public bool SerialIsEdidSerialNumber { get; set; }
+    public string SerialNumber { get; set; }
+    public string VesaManufacturer { get; set; }
+}
+
+public enum ScanMethod { Adsi, ByIPRange, ByAssetID, SNMPActive, Workgroup, Direct, CustomizedRemoteScan, LSAGENT, PUSH, SERVICE, LsTrigger, Push, AssetRescan, IpRescan, Exchange, PerformanceCounters, IPScanOnly, EVENT_LOG_ONLY, IP, LSAGENT_PERFORMANCE, WMI, RemoteDeployment, AssetCollector, FeaturesLastUser, Windows, FeaturesLastProcess, Agent, LeadTimeAnalysis, AgentAssetService, AssetRadar, LightSweeperTrigger, ActiveScanning, ApiTrigger, ScanNow, PerformanceCounterScanning, Manual, PowerShell, CHROMEOS, Ping, AD_Probe, WakeOnLan, Linux, PassiveScanner }
+
+public partial class ScanThread
+{
+    public ScanThread(System.Threading.Thread thread, object iPToPing) { }
+    public System.Nullable<System.DateTime> StartTime { get; set; }
+    public dynamic TheThread { get; set; }
+}
+
+public static partial class WmiError
+{
+    public static object WMI_E_INVALID_CLASS { get; set; }
+    public static object WMI_E_INVALID_NAMESPACE { get; set; }
+}
+
+public static partial class Telemetry
+{
+    public static dynamic Instance { get; set; }
+}
+
+public partial class UpdateCatalogSoftwareDataJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public UpdateCatalogSoftwareDataJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class IpAddressToScan
+{
+    public string IPToPing { get; set; }
+}
+
+public enum PerformanceMetrics { All }
+
+public partial class ArpTableEntry
+{
+    public int ArpType { get; set; }
+    public dynamic InterfaceIndex { get; set; }
+    public object IpAddress { get; set; }
+    public string MacAddress { get; set; }
+}
+
+public partial class Printer
+{
+    public object PrintedColorPages { get; set; }
+    public object PrintedMonoPages { get; set; }
+    public string PrintedPages { get; set; }
+    public string PrinterName { get; set; }
+    public string PrinterStatus { get; set; }
+    public string Serialnumber { get; set; }
+    public dynamic Toners { get; set; }
+}
+
+public partial class UpsSnmpInfo
+{
+    public UpsSnmpInfo(object dictData, System.Collections.Generic.Dictionary<string, string> chosenOid) { }
+    public void FillDataRow(System.Data.DataRow dr) => throw new NotImplementedException();
+    public static System.Collections.Generic.IEnumerable<object> GetAllOids() => throw new NotImplementedException();
+    public string Manufacturer { get; set; }
+    public string Model { get; set; }
+    public string Name { get; set; }
+}

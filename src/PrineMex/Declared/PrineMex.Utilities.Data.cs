@@ -1,0 +1,86 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.Data;
+
+public partial class AixVitalProductDataRepository : PrineMex.IDL.Aix.IAixVitalProductDataRepository
+{
+}
+
+public partial class DatabaseSqlRepository : PrineMex.Utilities.Data.IDatabaseSqlRepository
+{
+}
+
+public partial class DatabaseSqlServerManager : PrineMex.Utilities.Data.IDatabaseSqlServerManager, PrineMex.LECServiceAgent.Interfaces.IBL.IDatabaseSqlServerManager
+{
+    public void ClearChangeTracking(System.Data.IDbConnection dbConnection) => throw new NotImplementedException();
+    public void CreateChangeTrackingTriggers(string connectionString) => throw new NotImplementedException();
+    public void DeleteCloudIds(System.Data.IDbConnection dbConnection) => throw new NotImplementedException();
+    public void DropChangeTrackingTriggers(System.Data.IDbConnection dbConnection) => throw new NotImplementedException();
+}
+
+public partial interface IActiveScanning
+{
+    void Continue();
+    void Interrupt();
+}
+
+public partial interface IDatabaseSqlRepository
+{
+}
+
+public partial interface IDatabaseSqlServerManager
+{
+}
+
+public partial interface IDataTranslator
+{
+}
+
+public partial interface IInstallationDataManager
+{
+}
+
+public partial class InstallationDataManager : PrineMex.Utilities.Data.IInstallationDataManager
+{
+}
+
+public partial class MacDisplayDataType
+{
+    public System.Collections.Generic.IEnumerable<PrineMex.Domain.Mac.MacDisplay> displays { get; set; }
+    public string Name { get; set; }
+}
+
+public partial class MultipartFormDataParser
+{
+    public MultipartFormDataParser(System.IO.Stream inputStream) { }
+    public dynamic Files { get; set; }
+    public dynamic Parameters { get; set; }
+}
+
+public partial class PushAssetDataToCloudJob : PrineMex.Utilities.Jobs.JobDefinition
+{
+    // Not yet written: registered, not scheduled.
+    public PushAssetDataToCloudJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+}
+
+public partial class SQLCommands
+{
+    public static PrineMex.Utilities.Data.SQLCommands Create(PrineMex.DL.Infrastructure.DB instance) => throw new NotImplementedException();
+    public dynamic DBDeleteCommand { get; set; }
+    public dynamic DBInsertCommand { get; set; }
+    public dynamic DBUpdateCommand { get; set; }
+}
+
+public partial class SqlServerDatabase
+{
+}
+
+public static partial class XmlCertificateDataExtractor
+{
+    public static dynamic ExtractCertificateDataFromXml(object myScanningAsset, System.Xml.XmlDocument document) => throw new NotImplementedException();
+}
+
+public static partial class XmlDriverDataExtractor
+{
+    public static dynamic ExtractDriverDataFromXml(object myScanningAsset, System.Xml.XmlDocument document, System.Collections.Generic.Dictionary<string, bool> sectionsExcludedDict) => throw new NotImplementedException();
+}

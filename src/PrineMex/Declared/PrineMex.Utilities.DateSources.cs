@@ -1,0 +1,27 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.DateSources;
+
+public static partial class CredentialUtils
+{
+    public static PrineMex.Logging.LogSection CreateNetworkCredential(object username, object arg1) => throw new NotImplementedException();
+}
+
+public partial class GetLdapPathReturnObject
+{
+    public string ConnectionDns { get; set; }
+    public string CredentialDisplayName { get; set; }
+    public string DnsDomain { get; set; }
+    public string Password { get; set; }
+    public string Path { get; set; }
+    public string Username { get; set; }
+}
+
+public partial class TsysDomainControllersCachedRow
+{
+    public string DomainControllerDns { get; set; }
+}
+
+public static partial class DateTimeServiceHelper
+{
+    public static void SetInstance(PrineMex.Utilities.IDateTimeService dateTimeService) => throw new NotImplementedException();
+}

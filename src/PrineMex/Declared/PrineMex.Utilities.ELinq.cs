@@ -1,0 +1,24 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.ELinq;
+
+public enum DuplicateCheckResult { Merge, MergeIp, None, EquivalentWindowsBetter, EquivalentOtBetter, EquivalentIoMtBetter, Error, MergedDuplicate }
+
+public static partial class GeneratedExtensions
+{
+    public static bool IsNullOrEmpty(this System.Collections.Generic.List<System.DirectoryServices.Protocols.SearchResultEntry> value) => throw new NotImplementedException();
+    public static bool IsNullOrEmpty(this System.Collections.Generic.List<string> value) => throw new NotImplementedException();
+    public static bool IsNullOrEmpty(this object value) => throw new NotImplementedException();
+    public static bool IsNullOrEmpty(this System.Collections.Generic.IList<string> value) => throw new NotImplementedException();
+    public static bool IsNullOrEmpty(this System.Collections.Generic.IEnumerable<char> value) => throw new NotImplementedException();
+    public static bool IsNullOrEmpty(this System.Collections.Generic.IEnumerable<string> value) => throw new NotImplementedException();
+    public static bool IsNullOrEmpty(this System.Collections.Generic.List<int> value) => throw new NotImplementedException();
+    public static bool IsNullOrEmpty(this System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, int>> value) => throw new NotImplementedException();
+    public static bool IsNullOrEmpty(this string[] value) => throw new NotImplementedException();
+}
+
+public partial interface IChromeOsManager
+{
+    dynamic IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential systemCredential);
+    void SaveChromeOsDevices(object results, System.Delegate logAsset);
+    dynamic ScanTarget(object username, object jsonKey);
+}

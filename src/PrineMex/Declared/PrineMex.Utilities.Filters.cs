@@ -1,0 +1,36 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.Filters;
+
+public partial class ConverterChain<T>
+{
+    public ConverterChain(PrineMex.Utilities.MacAddresses.MacAddressConverter arg0, PrineMex.Utilities.Filters.FilteredChain<string> arg1) { }
+}
+
+public partial class DummyFilter<T>
+{
+    public DummyFilter(bool arg0) { }
+}
+
+public partial class FilteredChain<T>
+{
+    public FilteredChain(PrineMex.Utilities.Filters.InvertedFilter<string> arg0, object arg1) { }
+}
+
+public partial class InvertedFilter<T>
+{
+    public InvertedFilter(PrineMex.Utilities.Filters.DummyFilter<string> arg0) { }
+}
+
+public partial class MacAddressCollection
+{
+    public MacAddressCollection(PrineMex.Utilities.Filters.ConverterChain<string> macAddressChain) { }
+}
+
+public static partial class MacAddressHelper
+{
+    public static bool IsZeroMac(string address) => throw new NotImplementedException();
+}
+
+public partial class OrderedSetChain<T>
+{
+}

@@ -1,0 +1,40 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.IpAddresses;
+
+public partial class AssetCreatedBy
+{
+    public static int Agent { get; set; }
+    public static object Api { get; set; }
+    public static object Import { get; set; }
+    public static int Scan { get; set; }
+}
+
+public partial class IpAddressDataProvider : Miletra.VCenterScanning.Interfaces.IIpAddressDataProvider
+{
+}
+
+public static partial class IpAddressesLoggedOnUtils
+{
+    public static dynamic GetAdapterIpAddressesInPriorityOrder { get; set; }
+}
+
+public partial interface IPInfo
+{
+    dynamic GetARPResult();
+    string GetIpAddress(string mac);
+}
+
+public static partial class IpTools
+{
+    public static System.Net.Sockets.AddressFamily GetBroadcastAddress(string ipValue, string maskValue) => throw new NotImplementedException();
+    public static string GetDnsNameForIpAddressExcludeScanServerName(object ipAddress, string thisServer) => throw new NotImplementedException();
+    public static string GetIpAddress(string name) => throw new NotImplementedException();
+    public static string GetIpAddressForFqdnOrHostName(object fQDN, object assetName) => throw new NotImplementedException();
+    public static System.Net.IPAddress GetIpAddressFromHostName(string fQDN) => throw new NotImplementedException();
+    public static object IPtoIPnumeric(string detectedIpAddress) => throw new NotImplementedException();
+    public static bool IsCgnat(object scanDestination) => throw new NotImplementedException();
+    public static bool IsIPv4Address(object scanDestination) => throw new NotImplementedException();
+    public static bool IsLinkLocal(object scanDestination) => throw new NotImplementedException();
+    public static bool IsPrivateIp(string existingIp) => throw new NotImplementedException();
+    public static bool IsPublicIp(object ipAddress) => throw new NotImplementedException();
+}

@@ -1,0 +1,20 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.IpScanning;
+
+public static partial class HttpUtils
+{
+    public static string DownloadString(object arg0) => throw new NotImplementedException();
+}
+
+public partial class PortScanner
+{
+    public PortScanner(string name, int arg1) { }
+    public object GetCheckedOpenPorts() => throw new NotImplementedException();
+}
+
+public partial class SsdpSubDevice
+{
+    public System.Collections.Generic.IEnumerable<dynamic> Headers { get; set; }
+    public dynamic Location { get; set; }
+    public string XmlDetailString { get; set; }
+}

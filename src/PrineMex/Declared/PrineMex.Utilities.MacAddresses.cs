@@ -1,0 +1,7 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.MacAddresses;
+
+public partial class MacAddressConverter
+{
+    public static System.ReadOnlySpan<char> ConvertMac(string macAddress) => throw new NotImplementedException();
+}

@@ -1,0 +1,99 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.Strings;
+
+public static partial class GeneratedExtensions
+{
+    public static bool CaseInsensitiveContains(this string value, string arg0) => throw new NotImplementedException();
+}
+
+public static partial class MyStrings
+{
+    public static string CleanSoftwareName(string arg0, string softwareVersion, System.Action<dynamic> arg2) => throw new NotImplementedException();
+    public static int CompareVersions(object lsPushVersion, dynamic latestLsPushVersion) => throw new NotImplementedException();
+    public static string GetHighestVersion(string valueToReport, string highestVersion) => throw new NotImplementedException();
+    public static int InStr(string arg0, string arg1) => throw new NotImplementedException();
+    public static string LCase(string arg0) => throw new NotImplementedException();
+    public static string Left(string s, int arg1) => throw new NotImplementedException();
+    public static int Len(string value) => throw new NotImplementedException();
+    public static bool Like(object manufacturer, string arg1) => throw new NotImplementedException();
+    public static string ReplaceFirst(string input, string arg1, string arg2, System.StringComparison invariantCultureIgnoreCase) => throw new NotImplementedException();
+    public static string SecureStringToString(dynamic password) => throw new NotImplementedException();
+    public static bool Truncate(string itemValue, int charCount, out dynamic value) => throw new NotImplementedException();
+    public static dynamic UCase(string assetName) => throw new NotImplementedException();
+}
+
+public partial class StringExtensions
+{
+}
+
+public enum BlockInOnPrem { None, AssetCleanUpRules, UserCleanUpRules }
+
+public partial class CloudConfiguration
+{
+    public object Status { get; set; }
+}
+
+public partial class EnumHelper
+{
+}
+
+public partial class InstallationMode
+{
+    public static object Default { get; set; }
+    public static object InventoryAnalyzer { get; set; }
+}
+
+public static partial class RepositoryBuilder
+{
+    public static dynamic GetRepository<T>() => throw new NotImplementedException();
+}
+
+public static partial class StringHelpers
+{
+    public static string AddSignToInputValue(double serviceUtcDifference) => throw new NotImplementedException();
+}
+
+public static partial class DeploymentConfig
+{
+    public static void ClearDeploymentQueue(PrineMex.Config.ScanConfiguration scanConfig) => throw new NotImplementedException();
+}
+
+public partial class PerformanceCountersScan
+{
+    public object AssetId { get; set; }
+    public dynamic Metrics { get; set; }
+    public object ScanDateTime { get; set; }
+}
+
+public partial class RebexLogger
+{
+    public RebexLogger(object scanningAsset, PrineMex.Logging.LogSection sSH) { }
+}
+
+public static partial class SshCredentialSubType
+{
+    public static object Key { get; set; }
+    public static object UserPass { get; set; }
+}
+
+public partial class SshDataSource
+{
+    public SshDataSource(string sudo, dynamic userName, dynamic serverName, PrineMex.Ssh ssh) { }
+}
+
+public partial class SshHelper
+{
+    public dynamic CreateNewSsh() => throw new NotImplementedException();
+}
+
+public partial class TsysIPScanRangesCache
+{
+}
+
+public partial class CredentialType
+{
+    public static bool Snmp { get; set; }
+    public static bool SnmpV3 { get; set; }
+}
+
+public enum CustomSnmpByOidResponse { Retry, Success, Error }

@@ -1,0 +1,27 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities.Zipping;
+
+public partial class AgentQueueItem
+{
+    public System.Guid AssetId { get; set; }
+    public byte[] CompressedData { get; set; }
+    public static PrineMex.Utilities.Zipping.AgentQueueItem CreateForLsAgent(System.Guid assetId, byte[] compressedData, PrineMex.LsAgentScanSource lsAgentScanSource, System.DateTime scanDate) => throw new NotImplementedException();
+    public static PrineMex.Utilities.Zipping.AgentQueueItem CreateForLsPush(string assetUnique, string uncompressedData, System.DateTime scanDate) => throw new NotImplementedException();
+    public bool FromLsAgent { get; set; }
+    public System.ReadOnlySpan<char> GetScanData(object decompress, System.Text.Encoding uTF8) => throw new NotImplementedException();
+    public bool IsCompressed { get; set; }
+    public dynamic LsAgentScanSource { get; set; }
+    public object ScanDate { get; set; }
+}
+
+public static partial class EnqueueResult
+{
+    public static object MaxQueueSizeReached { get; set; }
+}
+
+public static partial class ZippingUtils
+{
+    public static byte[] Compress(byte[] arg0) => throw new NotImplementedException();
+    public static dynamic Decompress { get; set; }
+    public static System.IO.MemoryStream GZipStringToMemoryStream(string arg0) => throw new NotImplementedException();
+}

@@ -1,0 +1,67 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex.Utilities;
+
+public partial interface IDateTimeService
+{
+    System.Nullable<System.DateTime> DatabaseToUtcDateTime(object value);
+    double GetCurrentServiceAndUtcTimeDifference();
+    double GetDatabaseAndUtcTimeDifference();
+    System.DateTime GetDatabaseDateTime();
+    System.DateTime GetServiceDateTime();
+    System.DateTime GetUtcDateTime();
+    void Reset();
+}
+
+public partial interface IRegistryManager
+{
+    string GetAssetStateFromRegistry();
+    bool IsSmartInstall();
+    void WriteAssetStateToRegistry(string arg0);
+}
+
+public partial class ManagementObjectDisposer : System.IDisposable
+{
+    public static System.Management.EnumerationOptions DefaultEnumerationSettings { get; set; }
+    public void Dispose() => throw new NotImplementedException();
+    public static void DisposeOne(System.Management.ManagementBaseObject mo) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<System.Management.ManagementObject> Get(string arg0, object omsWMI, object defaultEnumerationSettings) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<System.Management.ManagementObject> Get(string arg0) => throw new NotImplementedException();
+}
+
+public partial class ManagementScopeDisposer : System.IDisposable
+{
+    public ManagementScopeDisposer(string arg0, object omsWMI, object options, bool arg3, bool arg4) { }
+    public ManagementScopeDisposer(object arg0, object options) { }
+    public ManagementScopeDisposer(object fullScopePath) { }
+    public ManagementScopeDisposer(string arg0, object omsWMI, object options) { }
+    public void Dispose() { }
+    public bool Error { get; set; }
+    public object ErrorCode { get; set; }
+    public System.Management.ManagementScope Scope { get; set; }
+}
+
+public enum RegHive { HKEY_LOCAL_MACHINE, HKEY_USERS, HkeyLocalMachine, HkeyUsers, HKLM, HkLocalMachine }
+
+public static partial class Utils
+{
+    public static string CleanBuildNumber(object osBuild) => throw new NotImplementedException();
+    public static dynamic DataTableToList<T>(System.Data.DataTable dataTable3) => throw new NotImplementedException();
+    public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1) => throw new NotImplementedException();
+    public static T FixDbNull<T>(object arg0) => throw new NotImplementedException();
+    public static System.DateTime FixDbNullDateTime(object arg0) => throw new NotImplementedException();
+    public static int FixDbNullInt(object arg0) => throw new NotImplementedException();
+    public static object FixDbNullNullableDateTime(object arg0) => throw new NotImplementedException();
+    public static object GetWindowsVersion(object oScode) => throw new NotImplementedException();
+    public static bool Locked(object arg0) => throw new NotImplementedException();
+    public static System.Collections.Generic.IEnumerable<string> ObjectToEnumerable<T>(object value) => throw new NotImplementedException();
+}
+
+public static partial class ScanningErrorType
+{
+    public static dynamic ThreadStatus { get; set; }
+}
+
+public static partial class DeploymentScheduler
+{
+    public static void ProcessDeploymentSchedules(System.Data.IDbConnection connection, PrineMex.DL.Infrastructure.DB instance, PrineMex.BL.IScanConfig scanConfig, PrineMex.Utilities.IDateTimeService dateTimeService, Miletra.Scanning.IAssetFactory assetFactory) => throw new NotImplementedException();
+}

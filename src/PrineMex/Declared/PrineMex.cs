@@ -1,0 +1,158 @@
+// Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
+namespace PrineMex;
+
+public enum DbAction { Insert, Delete, Update, START, END }
+
+public partial class ExtraDebugInfo
+{
+    public dynamic CustDNSSDOutput { get; set; }
+    public dynamic CustHTTPBODY { get; set; }
+    public dynamic CustHTTPHEADERS { get; set; }
+    public dynamic CustHTTPRESPONSEURI { get; set; }
+    public dynamic CustHTTPSBODY { get; set; }
+    public dynamic CustHTTPSCertificateIssuers { get; set; }
+    public dynamic CustHTTPSCertificateSubject { get; set; }
+    public dynamic CustHTTPSHEADERS { get; set; }
+    public dynamic CustHTTPSRESPONSEURI { get; set; }
+    public dynamic CustHTTPSWWWAuthenticate { get; set; }
+    public dynamic CustHTTPWWWAuthenticate { get; set; }
+    public dynamic CustSIPResponse { get; set; }
+    public dynamic CustSSDPDevices { get; set; }
+    public dynamic CustSSDPOutput { get; set; }
+    public dynamic CustSSDPXML { get; set; }
+    public dynamic CustTTL { get; set; }
+    public dynamic CustUPNPOutput { get; set; }
+    public dynamic CustUPNPXml { get; set; }
+}
+
+public static partial class GeneratedExtensions
+{
+    public static dynamic FixDbNullNullableDateTime(this object value) => throw new NotImplementedException();
+}
+
+public partial interface ICloudApiManager
+{
+    void CheckIfNewCredentialsAreAvailableAndSaveOrUpdate(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration);
+    PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(string thisServer);
+    PrineMex.LECServiceAgent.Interfaces.ApiModels.MigrateToNetworkDiscovery.CleanUpRulesConfig SiteConfig(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration, System.Threading.CancellationToken cancellationToken);
+}
+
+public partial interface IIpRescanner
+{
+}
+
+public partial interface ILogonManager
+{
+    void GetLastLogon(object asset, System.Data.IDbConnection conn, PrineMex.Utilities.Data.IDB database);
+    void InsertLogonUserWithLogonTime(object assetIdNumeric, object ipAddress, object userDomain, object userName, object loggedOn, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB db);
+}
+
+public partial interface IProcessTableManager
+{
+    System.Collections.Generic.IEnumerable<dynamic> ProcessTable { get; set; }
+}
+
+public partial interface IScanHistory
+{
+    void LogScan(object e, System.Data.IDbConnection i);
+}
+
+public partial interface IScannedAssetRecognitionManager
+{
+    global::System.Collections.Generic.Dictionary<global::PrineMex.Domain.Enums.AssetField, global::PrineMex.Domain.Enums.AssetChangeSource> ReplaceFieldsFromRecognition(global::PrineMex.Domain.Scanning.IScanningAsset @myDevice, global::System.Collections.Generic.Dictionary<global::PrineMex.Domain.Enums.AssetField, global::PrineMex.Domain.Enums.AssetChangeSource> @fieldChanges = null);
+    void SendToRecognition(PrineMex.Domain.Scanning.IScanningAsset computer);
+}
+
+public partial interface ISnmp
+{
+}
+
+public partial interface ISqlRepository
+{
+    void AddMissingTSysASServersDisabledADColumns(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    void DeleteAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child);
+    void DeleteEmptyOUUsers(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    void DeleteOldPackageExecutions(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    dynamic GetAdObject(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId);
+    int GetAdObjectId(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, string arg2, string domain);
+    dynamic GetAdObjectRelations(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId);
+    int GetAssetIdForAssetUnique(PrineMex.DL.Infrastructure.DB instance, string assetUnique);
+    int GetCloudConfigurationCount(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    object GetCurrentDateCondition(int arg0);
+    dynamic GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    dynamic GetPackageExecutionIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);
+    dynamic GetPackageScheduleIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);
+    object GetSadduserColumn(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    dynamic GetTsysAsServer(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);
+    dynamic GetTsysConfigData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    dynamic GetTsysUpdateData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    int InsertAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child);
+    void InsertMissingDefaultGroups(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    void InsertMissingTblAssetCustom(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    void InsertPackageExecutionForPackageSchedule(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer);
+    void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);
+    System.Collections.Generic.IEnumerable<object> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId);
+    void SetAdObjectForAdComputer(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId);
+    int SetAdObjectManager(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, string subtypeTableName, int objectId, int objectId4);
+    void TruncateDeviceRecognition(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    void TruncateRecognitionQueue(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    void UpdateActionPath(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);
+    void UpdateAdObjectLastScanned(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, int objectId);
+    void UpdateDefaultPackageShare(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);
+    void UpdateInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object newInstallationMode);
+    void UpdatePackageExecution(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer);
+    void UpdateServiceOnlyTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3, string license);
+    void UpdateTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3);
+    void UpdateTsysConfigUpdateDate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
+    void WriteServiceStatus(PrineMex.Utilities.Data.IDB db, object thisServer, object totalProcessed);
+}
+
+public partial interface IUpnp
+{
+}
+
+public partial interface IWarrantyScanning
+{
+    void AddAssetIfNeeded(global::PrineMex.Domain.Scanning.IScanningAsset @asset, global::System.Data.IDbConnection @cn);
+    void FillScanningAsset(global::PrineMex.Domain.Scanning.IScanningAsset @asset);
+    void SaveWarranties(global::PrineMex.Domain.Scanning.IScanningAsset @asset, global::System.Collections.Generic.IEnumerable<global::Miletra.WarrantyScanning.Warranty> @ws, global::System.Data.IDbConnection @cn, bool @forceWarrantyData = false);
+    void SaveWarrantyTry(int assetId);
+}
+
+public enum LsAgentScanSource { ThroughRelayServerService, FileImport, Relay, Unknown, LsAgentRelay, LsAgentScanProfileAsset }
+
+public static partial class SimpleUtils
+{
+    public static System.DBNull ConvertStringToDateTime(object arg0) => throw new NotImplementedException();
+}
+
+public partial class TResult
+{
+    public int AssetId { get; set; }
+    public object Folder { get; set; }
+}
+
+public partial class Ssh : System.IDisposable
+{
+    public void Connect(object ipAddress, int port) => throw new NotImplementedException();
+    public void Disconnect() => throw new NotImplementedException();
+    public void Dispose() { }
+    public dynamic GetConnectionState() => throw new NotImplementedException();
+    public void Login(object username, string password) => throw new NotImplementedException();
+    public void Login(string username, Rebex.Net.SshPrivateKey password) => throw new NotImplementedException();
+    public PrineMex.Utilities.Strings.RebexLogger LogWriter { get; set; }
+    public string RunCommand(string arg0) => throw new NotImplementedException();
+    public dynamic ServerName { get; set; }
+    public dynamic Session { get; set; }
+    public dynamic Settings { get; set; }
+    public int Timeout { get; set; }
+    public dynamic UserName { get; set; }
+}
+
+public partial class ScanningLogAdapter<T>
+{
+    // The numeric order is the threshold order IsLevelAllowed compares against: most severe first.
+    private enum Severity { ERROR, WARN, INFORM, DEBUG, VERBOSE, TRACE }
+}

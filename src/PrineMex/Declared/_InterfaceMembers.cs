@@ -1,0 +1,534 @@
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+    partial class ComputerScanner
+    {
+        public global::PrineMex.Domain.Scanning.ScanningAsset InitAsset(global::PrineMex.Domain.Scanning.ScanningAsset @myScanningAsset, global::System.Data.IDbConnection @sqlcon) => throw new NotImplementedException();
+        public object GetClosestLocalIP(global::System.Net.IPAddress @remoteIP) => throw new NotImplementedException();
+        public global::System.Net.IPAddress GetNextHop(global::System.Net.IPAddress @destination) => throw new NotImplementedException();
+        public bool NameResolvesToCorrectIP(string @hostname, string @ipaddress) => throw new NotImplementedException();
+        public global::PrineMex.Utilities.BaseClasses.DeploymentAccess DeploymentCheckWmi(string @wmisection, global::PrineMex.Domain.Scanning.ScanningAsset @myScanningAsset, global::System.Data.IDbConnection @sqlcon, global::System.Func<global::PrineMex.Domain.Scanning.ScanningAsset, bool> @checkFunction, global::PrineMex.Domain.Deployment.DeploymentPackage @deploymentPackage, global::PrineMex.Utilities.BaseClasses.DeploymentLogging @deploymentLogging) => throw new NotImplementedException();
+    }
+    partial class DatabaseInitializer
+    {
+        public void RemoveObsoleteData(global::System.Data.IDbConnection @connection) => throw new NotImplementedException();
+    }
+    partial class FileVersionScanner
+    {
+        public void RunStep(global::PrineMex.Domain.Scanning.ScanningAsset @scanningAsset, string @section, global::System.Data.IDbConnection @connection) => throw new NotImplementedException();
+    }
+    partial class NetBiosSmbScanner
+    {
+        public bool TryScanNetBios(global::PrineMex.Domain.Scanning.IScanningAsset @scanningAsset, global::PrineMex.BL.IScanConfig @scanConfig, bool @flag, out global::Miletra.Protocols.Smb.NetBiosAndSmbScanData @data) => throw new NotImplementedException();
+    }
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class BaseboardCommands
+    {
+        public global::PrineMex.Domain.Linux.LinuxBaseboard GetBaseBoardWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosPath, bool @useSudo) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.LinuxBaseboard GetBaseBoardWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodePath, bool @useSudo) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class BaseboardOrchestrator
+    {
+        public global::PrineMex.Domain.Linux.LinuxBaseboard GetBaseBoardInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @isSolaris, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo, global::System.Collections.Generic.List<global::Miletra.IScanning.Linux.Orchestrators.LinuxSectionInfo> @sectionInfos) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class BiosCommands
+    {
+        public global::PrineMex.Domain.Linux.LinuxBios GetBiosWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosPath, bool @useSudo) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.LinuxBios GetBiosWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodePath, bool @useSudo) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.LinuxBios GetAixBiosWithLsmcode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class EnclosureCommands
+    {
+        public global::PrineMex.Domain.Linux.LinuxEnclosure GetEnclosureWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosPath, bool @useSudo) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.LinuxEnclosure GetEnclosureWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodePath, bool @useSudo) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class FileInfoCommands
+    {
+        public global::PrineMex.Domain.Linux.LinuxFileInfo GetFileInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<string> GetFolders(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<string> GetExecutables(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<string> GetExecutablesInAIX(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
+        public string GetFileContent(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
+        public bool IsFileIsAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
+        public string GetFileOwner(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
+        public string GetFileType(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
+        public int? GetFileSize(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath, string @fileType) => throw new NotImplementedException();
+        public global::System.DateTime? GetFileLastAccessed(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
+        public global::System.DateTime? GetFileLastModified(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
+        public bool DoesPathExist(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class GraphicsCardCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxGraphicsCard> GetGraphicCardsWithLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxGraphicsCard> GetGraphicCardsWithPciconfLv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class GroupCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxGroup> GetGroupsWithCatGroup(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class HalCommandsCommon
+    {
+        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class HardDiskCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfTk(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfk(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfl(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfPk(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfg(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithBdf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk> GetPhysicalHardDisksWithLsblk(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class MachinfoCommandCommon
+    {
+        public string GetUsrContribBinMachinfoData(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class MemoryControllerCommands
+    {
+        public global::PrineMex.Domain.Linux.LinuxMemoryController GetMemoryControllerWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosPath, bool @useSudo) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.LinuxMemoryController GetMemoryControllerWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodePath, bool @useSudo) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class MemoryDeviceCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxMemoryDevice> GetMemoryDeviceWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxMemoryDevice> GetMemoryDeviceWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class MemoryModuleCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxMemoryModule> GetMemoryModuleWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxMemoryModule> GetMemoryModuleWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class NetworkDetectionCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithSbinIpA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithSbinIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithUsrSbinIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.LinuxNetworkDetection GetNetworkInterfaceWithIfconfigAndInterfaceName(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @interfaceName) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithNetstatIe(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithNetstatNi(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetMacInfoWithLanscanAI(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetMacInfoWithUsrSbinArp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @ip) => throw new NotImplementedException();
+        public string GetMacAddressWithSbinIfconfigAGrepOE(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetMacAddressWithSbinIfconfigAGrepE(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetMacAddressWithNetstatIaGrepE(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetMacAddressWithUsrSbinArpAndIp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @deviceIpAddress) => throw new NotImplementedException();
+        public bool GetAndMapDefaultGatewayWithIpRoute(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> @networkDetections) => throw new NotImplementedException();
+        public bool GetAndMapDefaultGatewayWithNetstatRn(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> @networkDetections) => throw new NotImplementedException();
+        public string GetMacInfoWithNetstatINAI(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @interfaceName) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class OpticalDriveCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithHwinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithSbinHwinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithLshw(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithUdevadm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetMountPointForDevice(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @devicePath) => throw new NotImplementedException();
+        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<string> GetOpticalDriveNamesWithHalFindByProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetVendorWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
+        public string GetProductWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
+        public string GetPathWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
+        public string GetBusWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
+        public string GetMountWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class PciCardCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPciCard> GetPciCardsWithLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPciCard> GetPciCardsWithPciconfLv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPciCard> GetAixPciCardsWithLsdev(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPciCard> GetPciCardsWithSbinLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class ProcessorCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithLscpu(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithCatProcCpuinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithSystctlHwNcpuHwModel(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetAixPhysicalProcessorsWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public int? GetAixSmtThreadsWithLsattr(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetPhysicalProcessorModelNameWithPsrinfoPv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetPhysicalProcessorModelNameWithUsrSbinPsrinfoPv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxProcessor> GetProcessorWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxProcessor> GetProcessorWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class PrtconfCommandCommon
+    {
+        public string GetPrtconfData(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetUsrSbinPrtconfData(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class SmbiosCommandsCommon
+    {
+        public string GetSmbiosData(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodepath, global::PrineMex.Domain.Linux.Enums.DmiType @type, bool @useSudo) => throw new NotImplementedException();
+        public string GetSmbiosPathWithCommandVSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
+        public string GetSmbiosPathWithUsrSbinSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetSmbiosPathWithSbinSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetDmidecodePathWithCommandVDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
+        public string GetDmidecodePathWithUsrSbinDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetDmidecodePathWithSbinDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public void CheckSmbiosPath(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosCommandPath, string @parameterForCheck, bool @useSudo) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class SnmpScanner
+    {
+        public void ScanCredentials(global::PrineMex.Domain.Scanning.ScanningAsset @scanningAsset, global::System.Collections.Generic.IEnumerable<global::PrineMex.Utilities.Credentials.ICredential> @credentials, global::System.Data.IDbConnection @connection, global::Miletra.EF.Toolkit.IDbContext @context, bool @firstFlag, bool @secondFlag) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class SoftwareCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithDpkgQuery(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithDpkg(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithRpm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithPkgSpaceInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithPkgUnderscoreInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithEquery(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithPkgInfoIl(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithLslpp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithSwlist(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithPacman(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithFlatpak(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithSnap(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class SoundCardCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoundCard> GetSoundCardsWithLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoundCard> GetSoundCardsWithLshw(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<string> GetSoundCardNamesWithHalFindByProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetParentWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @soundCardName) => throw new NotImplementedException();
+        public string GetCardWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @parentName) => throw new NotImplementedException();
+        public string GetVendorWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @parentName) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class SystemCommands
+    {
+        public string GetNetworkNodeHostnameWithUnameN(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetKernelNameWithUnameS(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetKernelReleaseWithUnameR(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetKernelVersionWithUnameV(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetMachineHardwareNameWithUnameM(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetProcessorTypeWithUnameP(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetHardwarePlatformWithUnameI(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetOperatingSystemWithUnameO(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetVersionWithCatEtcVersion(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetOsReleaseWithCatEtcRelease(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @versionFromCatEtcVersion) => throw new NotImplementedException();
+        public string GetOsReleaseWithCatEtcRedhatRelease(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetOsReleaseWithHostnamectl(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @versionFromCatEtcVersion) => throw new NotImplementedException();
+        public string GetOsReleaseWithOslevelR(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetSystemUdiFromHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetPcManufacturerWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
+        public string GetModelWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
+        public string GetModelWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetModelWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetModelWithPrtdiagV(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetModelWithUsrSbinPrtdiagV(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetModelWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetSerialWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
+        public string GetSerialWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetSerialWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetSerialWithUsrSbinEeprom(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetSerialWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetSerialWithLshal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetSerialWithDmidecodeSysSerialNumber(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodeCommandPath) => throw new NotImplementedException();
+        public string GetTotalMemoryWithCatProcMeminfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetTotalMemoryWithSystctlHwPhysmem(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetTotalMemoryWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetTotalMemoryWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetTotalMemoryWithXlInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetTotalMemoryWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetFirmwareWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetFirmwareWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
+        public string GetHostnameWithHostname(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public long GetUptimeWithCatProcUptime(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public long GetUptimeWithUptime(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public bool IsSudoAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public bool IsSudoUsable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class UserCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.Dto.LinuxUser> GetUsersWithCatPasswd(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.Dto.UserUidMinMaxDto @userUidMinMax) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Linux.Dto.UserUidMinMaxDto GetUserUidMinMax(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class UserLogonCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxUserLogon> GetUsersWithLastLog(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    public partial class VolumeCommands
+    {
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxLogicalVolume> GetLogicalVolumesWithLvs(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalVolume> GetPhysicalVolumesWithPvs(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxVolumeGroup> GetVolumeGroupsWithVgs(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<string> GetVolumeNamesWithHalFindByProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
+        public string GetTypeWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
+        public string GetSizeWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
+        public string GetMountedWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
+        public string GetPathWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
+        public string GetMountPointWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
+        public string GetLabelWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.Aix
+{
+    public partial class AsServerManager
+    {
+        public global::PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string @thisServer, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.Aix
+{
+    public partial class AssetCustomManager
+    {
+        public void SetAssetCustomState(int @assetIds, int @notActive, global::PrineMex.DL.DatabaseContext @context) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.Aix
+{
+    public partial class AssetManager
+    {
+        public global::PrineMex.Domain.Asset GetAsset(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Asset GetAssetByAssetUnique(string @assetUnique, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
+        public object GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => throw new NotImplementedException();
+        public void InsertAssetMacAddressesBulk(global::System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> @enrichedMacs, global::Miletra.EF.Toolkit.IDbContext @ctx) => throw new NotImplementedException();
+        public void InsertAssetMacAddressesBulk(object @enrichedMacs, global::Miletra.EF.Toolkit.IDbContext @ctx) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.ChromeOs
+{
+    public partial class ChromeOsManager
+    {
+        public dynamic IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential @systemCredential) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.DriverScanning
+{
+    public partial class DriverScanningManager
+    {
+        public dynamic ScanPnpSignedDrivers(PrineMex.Domain.DriverScanning.WmiScanningTarget @target) => throw new NotImplementedException();
+        public dynamic ScanPrinterDriverCompletelyAndSaveLinkedDevices(PrineMex.Domain.DriverScanning.WmiScanningTarget @target, global::PrineMex.Domain.Scanning.IScanningAsset @asset) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.HyperV
+{
+    public partial class HyperVLogManager
+    {
+        public void ScanHyperVLogs(global::System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> @credentials, global::PrineMex.Domain.Asset @asset, global::System.DateTime @databaseDateTime, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
+        public void ScanHyperVLogs(object @credentials, global::PrineMex.Domain.Asset @asset, global::System.DateTime @databaseDateTime, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.LsAgent
+{
+    public partial class LsAgentManager
+    {
+        public (byte[] responseBody, string contentType, global::System.Net.HttpStatusCode httpStatusCode) HandleEchoRequest(global::System.IO.Stream @body, string @remoteIp) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.Recognition
+{
+    public partial class RecognitionManager
+    {
+        public dynamic UpdateDeviceData(global::PrineMex.Domain.Scanning.IScanningAsset @waf, global::Miletra.PassiveScanning.Domain.CaptureProtocol @smb, string @arg2, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
+        public dynamic UpdateDeviceData(global::PrineMex.Domain.Scanning.ScanningAsset @waf, global::Miletra.PassiveScanning.Domain.CaptureProtocol @smb, string @arg2, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.WindowsCluster
+{
+    public partial class WindowsClusterLogManager
+    {
+        public void ScanWindowsClusterLogs(global::System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> @systemCredentials, global::PrineMex.Domain.WindowsCluster.WindowsClusterNode @connectionNode, global::System.DateTime @databaseTime, global::PrineMex.DL.DatabaseContext @ctx) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.WindowsCluster
+{
+    public partial class WindowsClusterNodeManager
+    {
+        public void ScanAndSaveWindowsClusterNodeOfAsset(int @assetIdNumeric, dynamic @arg1, string @domain, dynamic @arg3, dynamic @arg4, object @arg5, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IDL.Lec
+{
+    public partial class SqlRepository
+    {
+        public int GetCloudConfigurationCount(global::PrineMex.Utilities.Data.IDB @db, global::System.Data.IDbConnection @connection) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IDL.Lec
+{
+    public partial class TsysIPLocationsCache
+    {
+        public int GetLocationIdForIp(object @ipAddress) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.SA.VMwareWorkspaceOneUem
+{
+    public partial class VMwareWorkspaceOneUemManager
+    {
+        public int IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential @systemCredential) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.IpAddresses
+{
+    public partial class IpAddressDataProvider
+    {
+        public string GetIpAddressForFqdnOrHostName(string @fqdn, string @assetName) => throw new NotImplementedException();
+    }
+}
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+namespace PrineMex
+{
+    partial class ActiveDirectory
+    {
+        public void EnqueueScheduleUserAdsiPath(string @adsiPath, string @domainNetbiosName, global::System.Data.IDbConnection @sqlConnection, out string @error) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex
+{
+    partial class EventLogScanning
+    {
+        public void GetEventLog(string @queryString, global::PrineMex.Domain.Scanning.ScanningAsset @scanningAsset, string @section, global::System.Data.IDbConnection @sqlcon) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Jobs
+{
+    partial class SynchronizeEchoAssetsJob
+    {
+        // 128's job has its sync steps but no Execute: not yet written.
+        public override void Execute(global::PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex
+{
+    partial class EventLogScanning
+    {
+        // EventLogScanning names a Domain of its own (inside namespace PrineMex the name PrineMex.Domain is the namespace).
+        private sealed class Domain : global::PrineMex.Utilities.BaseClasses.Domain { }
+    }
+}
+namespace PrineMex.AD
+{
+    /// <summary>The domain the AD search model carries (inside namespace PrineMex the name Domain is the namespace).</summary>
+    public class Domain : global::PrineMex.Utilities.BaseClasses.Domain { }
+}
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    partial class ComputerWaitQueue
+    {
+        public object LockObject { get; set; }
+    }
+}
+namespace Miletra.PassiveScanning.Domain.Parsers
+{
+    partial class IpWaitQueue
+    {
+        public object LockObject { get; set; }
+    }
+}
+namespace PrineMex.BL.Aix
+{
+    partial class LsFallBackListManager
+    {
+        public object LockLsFallBackList { get; set; }
+    }
+}
+namespace PrineMex.BL.Aix
+{
+    partial class ThreadListManager
+    {
+        public object LockIpThreadList { get; set; }
+        public object LockMyThreadList { get; set; }
+    }
+}
+namespace PrineMex.IDL.Lec
+{
+    partial class SqlRepository
+    {
+        public object GetCurrentDateSql { get; set; }
+    }
+}
+namespace PrineMex.LECServiceAgent.BL
+{
+    partial class ProcessTableManager
+    {
+        public object LockProcessTable { get; set; }
+    }
+}

@@ -1,0 +1,254 @@
+// Members 128 uses on the declared types (second pass), typed from their use; bodies not yet written throw NotImplementedException.
+namespace Miletra.Scanning
+{
+    partial interface ICredentialManager
+    {
+        public object GetAllCredentialsForIp(string arg0, global::PrineMex.Logging.LogSection arg1, string arg2) => throw new NotImplementedException();
+        public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(global::PrineMex.Domain.Scanning.ScanningAsset arg0, dynamic arg1, bool arg2, global::PrineMex.Logging.LogSection arg3) => throw new NotImplementedException();
+        public void SetCorrectCredentialForAssetUnique(string arg0, dynamic arg1, dynamic arg2) => throw new NotImplementedException();
+        public object GetAllCredentialsForAsset(global::PrineMex.Domain.Scanning.ScanningAsset arg0, dynamic arg1, bool arg2) => throw new NotImplementedException();
+        public object GetAllCredentialsForAsset(string arg0, string arg1, string arg2, string arg3, string arg4, bool arg5, global::PrineMex.Logging.LogSection arg6) => throw new NotImplementedException();
+        public void SetCorrectCredentialForDomain(string arg0, dynamic arg1, object arg2) => throw new NotImplementedException();
+        public object GetCredentialsForChromeOsTarget(object arg0) => throw new NotImplementedException();
+        public object GetCredentialsForVMwareWorkspaceOneUemTarget(dynamic arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL
+{
+    partial interface IScanConfig
+    {
+        public global::PrineMex.Utilities.License.ILicenseCache LicenseCache { get; }
+        public object LockAutorunLocTable { get; }
+        public object LockAutorunUniTable { get; }
+        public object LockBootConfigurationUniTable { get; }
+        public object LockFeatureUniTable { get; }
+        public object LockGroupUniTable { get; }
+        public object LockLocalIpAddresses { get; }
+        public object LockNTLogFileTable { get; }
+        public object LockNTLogMessageTable { get; }
+        public object LockNTLogSourceTable { get; }
+        public object LockNTLogUserTable { get; }
+        public object LockQFEinstalledByTable { get; }
+        public object LockQFEtable { get; }
+        public object LockReliabilityRecordstable { get; }
+        public object LockServiceUniTable { get; }
+        public object LockShareUniTable { get; }
+        public object LockSsdpDevices { get; }
+        global::PrineMex.Domain.Helper.TsysConfigCache TsysConfig { get; }
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial interface IConfigurationCache<T>
+    {
+        public void ForceCacheRefresh() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial interface IScanningTargetCache<T>
+    {
+        public object CachedItems { get; set; }
+        public void ForceUpdate() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial interface ITsysASServersCache
+    {
+        public void Update(global::System.Data.IDbConnection arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial interface ITsysDomainExcludeCache
+    {
+        public global::Miletra.PassiveScanning.Domain.ITsysDomainExcludeCachedRow GetData(string arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial interface ITsysDoNotScanCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial interface ITsysIPExcludeCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IBL.ActiveDirectory
+{
+    partial interface IAdGroupManager
+    {
+        public void Remove(global::PrineMex.AD.AdGroup arg0, global::PrineMex.DL.DatabaseContext arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IBL.Credentials
+{
+    partial interface ILsFallBackListManager
+    {
+        public object LockLsFallBackList { get; set; }
+    }
+}
+namespace PrineMex.IBL.DatabaseCache
+{
+    partial interface ITsysASServersCachedRow
+    {
+        public object AllowLsPushConfigDownload { get; set; }
+        public bool ClearQueue { get; set; }
+        public object DelAssetRadarLogDays { get; set; }
+        public object DelConfigurationLogDays { get; set; }
+        public object DELDEPLOYMENTLOGDAYS { get; set; }
+        public object DELEVENTDAYS { get; set; }
+        public object DelHyperVLogsDays { get; set; }
+        public object DelLapsDays { get; set; }
+        public object DelLoginLogDays { get; set; }
+        public object DELLOGONINFO { get; set; }
+        public object DelPerformanceCounterDays { get; set; }
+        public object DELSCCMCOMP { get; set; }
+        public object DelSccmDataDays { get; set; }
+        public object DELSYSLOGDAYS { get; set; }
+        public object DELUptimeDays { get; set; }
+        public object DelWindowsClusterLogsDays { get; set; }
+        public bool DoFallbackScanning { get; set; }
+        public bool EnableAssetRecognition { get; set; }
+        public bool EnableProxy { get; set; }
+        public bool EnableProxyAuth { get; set; }
+        public bool enableWarrantyScanning { get; set; }
+        public bool EVfailure { get; set; }
+        public bool EVinfo { get; set; }
+        public bool EVsuccess { get; set; }
+        public bool EVwarning { get; set; }
+        public bool IgnoreNonWindowsForComputerPaths { get; set; }
+        public bool IomtCleanup { get; set; }
+        public object IomtCleanupDays { get; set; }
+        public bool MAKEACTIVE { get; set; }
+        public bool MAKEACTIVEINDIRECT { get; set; }
+        public object NAADCOMP { get; set; }
+        public object NACOMP { get; set; }
+        public object NACOMPDAYS { get; set; }
+        public object NADICOMP { get; set; }
+        public object ProxyDomain { get; set; }
+        public object ProxyLogin { get; set; }
+        public object ProxyName { get; set; }
+        public object ProxyPassword { get; set; }
+        public object ProxyPasswordEncryptionKeyHash { get; set; }
+        public object ProxyPort { get; set; }
+        public object ProxyTimeout { get; set; }
+        public object REFRADCOMP { get; set; }
+        public bool renamedComputerDetection { get; set; }
+        public bool RenamedComputerDetectionWithoutMac { get; set; }
+        public object RMADCOMP { get; set; }
+        public object RMDICOMP { get; set; }
+        public object UniTableCleanupDays { get; set; }
+    }
+}
+namespace PrineMex.IBL.DatabaseCache
+{
+    partial interface ITsysAssetTypeExcludeCache
+    {
+        public object GetData(int arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IBL
+{
+    partial interface IAssetManager
+    {
+        public void Remove(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IBL
+{
+    partial interface IThreadListManager
+    {
+        public object LockIpThreadList { get; set; }
+        public object LockMyThreadList { get; set; }
+    }
+}
+namespace PrineMex.IDL.ChromeOs
+{
+    partial interface IChromeOsRepository
+    {
+        public bool Any(object arg0) => throw new NotImplementedException();
+        public object FirstOrDefault(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IDL.Linux
+{
+    partial interface ILinuxSystemRepository
+    {
+        public bool Any(object arg0) => throw new NotImplementedException();
+        public object FirstOrDefault(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IDL.Mac
+{
+    partial interface IMacOsInfoRepository
+    {
+        public bool Any(object arg0) => throw new NotImplementedException();
+        public object FirstOrDefault(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.IDL.Warranty
+{
+    partial interface IInvalidWarrantySerialRepository
+    {
+        public global::PrineMex.Domain.Warranty.InvalidWarrantySerial FirstOrDefault(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex
+{
+    partial interface IProcessTableManager
+    {
+        public object LockProcessTable { get; set; }
+    }
+}
+namespace PrineMex
+{
+    partial interface ISqlRepository
+    {
+        public object GetCurrentDateSql { get; set; }
+        public object GetFirstTsysWarranty(global::PrineMex.Utilities.Data.IDB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
+        public void UpdateAsServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2, bool arg3, string arg4, string arg5, string arg6, string arg7, string arg8, string arg9) => throw new NotImplementedException();
+        public global::System.Data.DataTable GetMailServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
+        public void SetAsMailServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2) => throw new NotImplementedException();
+        public void UpdateAsServersUpdateDate(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
+        public global::System.Data.DataTable GetTsysAsServers(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
+        public void InsertAsServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2, string arg3, int arg4, int arg5, int arg6, bool arg7, bool arg8, string arg9, string arg10, string arg11, string arg12, string arg13, global::PrineMex.Domain.Enums.AssetRadarMode arg14, bool arg15) => throw new NotImplementedException();
+        public void AddDefaultLdapConfiguration(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2) => throw new NotImplementedException();
+        public void UpdateLdapConfigurationUpdateDate(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
+        public void ClearQueueForServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.LECServiceAgent.Interfaces.IBL
+{
+    partial interface IMultiregionManager
+    {
+        public global::PrineMex.LECServiceAgent.Domain.MultiregionConfig GetConfig() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Queue
+{
+    partial interface IComputerWaitQueue
+    {
+        public object LockObject { get; set; }
+    }
+}
+namespace PrineMex.Queue
+{
+    partial interface IIpWaitQueue
+    {
+        public object LockObject { get; set; }
+    }
+}
+namespace PrineMex.Utilities.Encryption
+{
+    partial interface ICredentialEncryptionManager
+    {
+        public object TryDecodePassword(string arg0, dynamic arg1) => throw new NotImplementedException();
+    }
+}

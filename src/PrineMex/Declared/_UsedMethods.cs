@@ -1,0 +1,330 @@
+// Methods 128 calls on the declared classes, typed from their arguments and use; bodies not yet written throw NotImplementedException.
+namespace PrineMex.DL.Repositories.Azure
+{
+    partial class AzureNetworkInterfaceRepository
+    {
+        public void UnlinkVirtualMachineInterfaces(global::System.Collections.Generic.IEnumerable<int> arg0) => throw new NotImplementedException();
+        public void UnlinkResourceGroupInterfaces(global::System.Collections.Generic.IEnumerable<int> arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysAdsiScheduleCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysAsDomainsCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysAsOUCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysAssetGroupScanCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysAsSitesCache
+    {
+        public object GetData(string arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysAsWorkgroupsCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysDomainControllersCache
+    {
+        public object GetData(string arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysEventAlertsCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysEventfilterCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysEventIgnoreCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysFilesCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysLogScheduleCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysMailConfigCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysManufacturerTranslationCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysModelTranslationCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysRegistryCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysSerialsCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysSerialTranslationCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysSystemSkuTranslationCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysUserScheduleCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysWaitTimeCache
+    {
+        public object GetData(int arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class TsysWarrantyApiKeyCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Helper
+{
+    partial class VMwareWorkspaceOneUemScanningTargetCache
+    {
+        public void ForceUpdate() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.Scanning
+{
+    partial class DeviceScanHelpers
+    {
+        public static object GetMacAddress(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
+        public static void NetbiosInfoToNt(string arg0, out string arg1, out string arg2) => throw new NotImplementedException();
+        public static void ApplySnmpObjectId(string arg0, global::PrineMex.Domain.Scanning.IScanningAsset arg1) => throw new NotImplementedException();
+        public static void MitigateOrInitializeSshAssetByProbeIfApplicable(global::PrineMex.Domain.Scanning.ScanningAsset arg0, int arg1) => throw new NotImplementedException();
+        public static void ProbeSshByFingerprintAndLookupCredentials(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, object arg2) => throw new NotImplementedException();
+        public static string GetMacFromArpTable(global::System.Net.IPAddress arg0, out bool arg1) => throw new NotImplementedException();
+        public static void GetMacFromArpTable(global::System.Net.IPAddress arg0, out bool arg1, int arg2, bool arg3) => throw new NotImplementedException();
+        public static string GetManufacturerFromMAC(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
+        public static void RetrieveV2(string arg0, global::PrineMex.Domain.Scanning.ScanningAsset arg1) => throw new NotImplementedException();
+        public static bool IsAssetAWindowsMachineViaWmi(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.DL.Infrastructure.DB arg3) => throw new NotImplementedException();
+        public static string GetManufacturerByMac(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
+        public static object FormatMacAddress(string arg0) => throw new NotImplementedException();
+        public static void DiscoverEsxi(global::PrineMex.Domain.Scanning.IScanningAsset arg0, global::PrineMex.Utilities.Credentials.ICredential arg1, out global::System.Exception arg2) => throw new NotImplementedException();
+        public static void DiscoverVCenter(global::PrineMex.Domain.Scanning.IScanningAsset arg0, global::PrineMex.Utilities.Credentials.ICredential arg1, out global::System.Exception arg2) => throw new NotImplementedException();
+        public static bool RpcProbe(string arg0) => throw new NotImplementedException();
+        public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) => throw new NotImplementedException();
+        public static bool gej(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
+        public static bool Ping(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
+        public static object DnsLookUp(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
+        public static string GetManufacturerNoAkzMan(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
+        public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
+        public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
+        public static bool PingHost(string arg0, int arg1, out int arg2) => throw new NotImplementedException();
+        public static object GetMACtoIPDirect(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Domain.vCenter
+{
+    partial class ExceptionExtension
+    {
+        public static string GetInnermostExceptionMessage(global::System.Exception arg0, string arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.LECServiceAgent.Interfaces.ApiModels.MigrateToNetworkDiscovery
+{
+    partial class LicensedAssetCounter
+    {
+        public object Count(global::System.Data.IDbConnection arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex
+{
+    partial class SimpleUtils
+    {
+        public static object ConvertArray(global::System.Array arg0, string arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.DateSources
+{
+    partial class DateTimeServiceHelper
+    {
+        public static global::System.DateTime GetDatabaseDateTime() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities
+{
+    partial class DeploymentScheduler
+    {
+        public static object ProcessRunNowListAsync(global::PrineMex.Utilities.Data.IDB arg0, global::PrineMex.BL.IScanConfig arg1, global::PrineMex.Utilities.IDateTimeService arg2, global::Miletra.Scanning.IAssetFactory arg3) => throw new NotImplementedException();
+        public static object CheckPackageSchedulesAsync(global::PrineMex.Utilities.Data.IDB arg0, global::PrineMex.BL.IScanConfig arg1, global::PrineMex.Utilities.IDateTimeService arg2) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.IpScanning
+{
+    partial class PortScanner
+    {
+        public bool CheckOpenPortTcp(int arg0) => throw new NotImplementedException();
+        public void ScanOpenPortTCP(int arg0) => throw new NotImplementedException();
+        public dynamic GetPortHeader(string arg0, int arg1, dynamic arg2) => throw new NotImplementedException();
+        public bool CheckOpenPortUdp(int arg0, int arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.Sql
+{
+    partial class SqlUtils
+    {
+        public static object GenerateSpLevelForSqlServer2016(string arg0) => throw new NotImplementedException();
+        public static bool IsValidSqlDate(dynamic arg0) => throw new NotImplementedException();
+        public static object RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();
+        public static string QuoteName(string arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.Strings
+{
+    partial class DeploymentConfig
+    {
+        public static void WriteDeploymentLog(global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg0, global::PrineMex.Utilities.Data.IDB arg1, global::PrineMex.Utilities.IDateTimeService arg2) => throw new NotImplementedException();
+        public static object ProcessScanDestination(dynamic arg0, string arg1) => throw new NotImplementedException();
+        public static void EndDeployment(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.Data.IDB arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.Utilities.IDateTimeService arg3) => throw new NotImplementedException();
+        public static void ServiceReset(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2) => throw new NotImplementedException();
+        public static object FailErrorMsg(int arg0) => throw new NotImplementedException();
+        public static bool CheckPackageList(dynamic arg0, global::PrineMex.Domain.Deployment.DeploymentPackage arg1) => throw new NotImplementedException();
+        public static bool IsDeployerPresent(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.Utilities.IDateTimeService arg3) => throw new NotImplementedException();
+        public static bool ServiceCheck(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2) => throw new NotImplementedException();
+        public static string FileTransfer(global::Service.Deployment.FileTransferModel arg0) => throw new NotImplementedException();
+        public static global::PrineMex.Deployment.PackageShare GetShareName(dynamic arg0, dynamic arg1, global::PrineMex.Utilities.Data.IDB arg2) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.Strings
+{
+    partial class EnumHelper
+    {
+        public static object GetDescription(dynamic arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.Strings
+{
+    partial class MyStrings
+    {
+        public static string Replace(string arg0, string arg1, string arg2) => throw new NotImplementedException();
+        public static string Mid(string arg0, int arg1, int arg2) => throw new NotImplementedException();
+        public static string Right(string arg0, int arg1) => throw new NotImplementedException();
+        public static string Trim(object arg0) => throw new NotImplementedException();
+        public static object Mid(string arg0, int arg1) => throw new NotImplementedException();
+        public static object StringToSecureString(string arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.Strings
+{
+    partial class StringExtensions
+    {
+        public static bool CaseInsensitiveEquals(dynamic arg0, string arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.Strings
+{
+    partial class StringHelpers
+    {
+        public static string RemoveJunk(dynamic arg0) => throw new NotImplementedException();
+        public static object ConvertDnsToAdsi(object arg0) => throw new NotImplementedException();
+        public static string RemoveInvisibleChars(string arg0) => throw new NotImplementedException();
+        public static string FixAdsiPath(string arg0) => throw new NotImplementedException();
+        public static object GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.Strings
+{
+    partial class TsysIPScanRangesCache
+    {
+        public object GetData() => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities
+{
+    partial class Utils
+    {
+        public static object Chunk(global::System.Collections.Generic.List<object> arg0, int arg1) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.Utilities.Wmi
+{
+    partial class WmiResultDictionary
+    {
+        public void Remove(string arg0) => throw new NotImplementedException();
+    }
+}

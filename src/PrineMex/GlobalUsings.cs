@@ -1,0 +1,9 @@
+// 128 was built with these implicit usings only (the SDK's full set makes System.IO and the
+// configuration/task-scheduler names ambiguous in its files).
+global using System;
+global using System.Collections.Generic;
+global using System.Linq;
+global using System.Threading.Tasks;
+// Names two imported namespaces both declare in 128's files: the SNMP OID and 128's own deployment task handler.
+global using Oid = SnmpSharpNet.Oid;
+global using ITaskHandler = PrineMex.Deployment.ITaskHandler;
