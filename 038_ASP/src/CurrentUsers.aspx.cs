@@ -6,7 +6,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public partial class configuration_HelpdeskUsers_CurrentUsers : System.Web.UI.Page
+public partial class configuration_HelpdeskUsers_CurrentUsers : LS.NoViewStatePage
 {
     protected override void FrameworkInitialize()
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LS.CL.DOMAIN;
 
 public partial class configuration_HelpdeskUsers_CurrentUsers : LS.NoViewStatePage
 {

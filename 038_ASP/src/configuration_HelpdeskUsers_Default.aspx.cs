@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using LS.Profiles;
 using LS.Enums;
-using LS.Request;
 using LS.Controllers;
-using LS.CL;
-using LS.Comparable;
 using LS.Models;
 using LS.Utility;
 using LS.DAL;

@@ -1,4 +1,3 @@
-using LS.EditorWeb;
 using LS.Models.Helpdesk;
 using LS.WS;
 using System;

@@ -1,4 +1,3 @@
-using LS.EditorWeb;
 using LS.Enums;
 using LS.Extensions.HtmlSanitizer;
 using LS.Models.Helpdesk;

@@ -12,7 +12,7 @@ using LS.CustomControls.NavBar;
 using LS.Controllers;
 using LS.Controllers.Helpdesk;
 
-public class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
+public partial class Knowledgebase_KnowledgebasePageActions // (its base, LS.NoViewStatePage, and Page_Load are in KnowledgebasePageActions.aspx.cs)
 {
     protected HtmlForm addkbfrm;
     protected HtmlForm addkbfrm2;

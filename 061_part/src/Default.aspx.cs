@@ -1,5 +1,4 @@
 using LS;
-using LS.Classes;
 using System;
 using System.Data;
 using System.Web.UI;

@@ -1,5 +1,4 @@
 using LS;
-using LS.Classes;
 using System;
 using System.Web; 
 using System.Web.UI;

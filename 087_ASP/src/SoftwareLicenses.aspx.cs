@@ -12,6 +12,6 @@ public partial class Software_licenses_SoftwareLicenses : LS.NoViewStatePage
     {
         // Redirects users without licence-tracking access before the table is loaded.
         User.Current().CheckRoleRedirect(Permission.SettingsLicenseTrackAccess);
-        CF.LicenseTracking.LoadSoftwareLicences(ref TblLicenses);
+        LS.CF.LicenseTracking.LoadSoftwareLicences(ref TblLicenses);
     }
 }

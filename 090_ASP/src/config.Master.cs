@@ -2,7 +2,6 @@ using LS;
 using LS.Controllers;
 using LS.DAL;
 using LS.Models.Cloud;
-using LS.ServerPusher.Interfaces;
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;

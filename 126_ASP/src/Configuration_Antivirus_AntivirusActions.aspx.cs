@@ -20,7 +20,7 @@ public partial class Configuration_Antivirus_AntivirusActions : NoViewStatePage
     {
         // Same permission as the list page, so this handler cannot be reached directly by a user
         // who is kept off the list.
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewConfig);
+        User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewConfig);
         // All add and delete handling lives in AntivirusActions.Load, which receives the page's
         // own sender and arguments.
         AntivirusActions.Load(sender, e);

@@ -19,7 +19,7 @@ public partial class Software_Antivirus_Default : NoViewStatePage
     {
         // Runs before the query, so a user without ViewConfig is redirected before any data is
         // read.
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewConfig);
+        User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewConfig);
         // Read in Page_Load because the generated render code enumerates this table later and
         // would throw if it were still null.
         Antivirus = DB.ExecuteDataset("SELECT * FROM tsysantivirus order by software asc");

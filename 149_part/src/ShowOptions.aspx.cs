@@ -16,7 +16,7 @@ public partial class Scanning_ScanningMethods_ShowOptions : LS.NoViewStatePage {
     protected void Page_Load(object sender, EventArgs e) {
         // Runs before loading, so a user without configuration rights is redirected before any
         // options are read.
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.Configuration); //Can't use modify as this is shared to read / modify
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Configuration); //Can't use modify as this is shared to read / modify
         ScanningServerActions.LoadOptions(sender, e, ref OptionInformations, ref SiteInformation, ref ExtraInformation);
     }
 	

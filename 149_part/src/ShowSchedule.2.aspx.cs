@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-public partial class Scanning_ScanningMethods_ShowSchedule : System.Web.UI.Page
+public partial class Scanning_ScanningMethods_ShowSchedule
 {
     private static readonly string[] DayNames = { "monday", "tuesday", "wednesday", "thursday", "friday", "saturday", "sunday" };
 
@@ -27,7 +27,7 @@ public partial class Scanning_ScanningMethods_ShowSchedule : System.Web.UI.Page
         Request.ValidateInput();
     }
 
-    protected void Page_Load(object sender, EventArgs e)
+    protected void Page_PreRender(object sender, EventArgs e)
     {
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");

@@ -12,7 +12,7 @@ public partial class Scanning_ScanningMethods_ShowSchedule : LS.NoViewStatePage 
 
     protected void Page_Load(object sender, EventArgs e) {
         // Checked before loading so a redirected user never triggers the schedule query.
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.Configuration); //Can't use modify as this is shared to read / modify
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Configuration); //Can't use modify as this is shared to read / modify
         ScanningServerActions.LoadSchedule(sender, e, ref SchedInformation);
     }
 }

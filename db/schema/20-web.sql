@@ -34,6 +34,7 @@ CREATE TABLE IF NOT EXISTS htblusers (
   firstdayofweek INT NULL, sortascending TINYINT(1) NOT NULL DEFAULT 0, ticketssort VARCHAR(10) NULL, nomailasuser TINYINT(1) NOT NULL DEFAULT 0,
   name VARCHAR(300) NULL, email VARCHAR(300) NULL, telephone VARCHAR(100) NULL, mobile VARCHAR(100) NULL, fax VARCHAR(100) NULL, department VARCHAR(300) NULL,
   company VARCHAR(300) NULL, address VARCHAR(1000) NULL, info VARCHAR(4000) NULL, description VARCHAR(4000) NULL, picture VARCHAR(300) NULL,
+  requestedemail VARCHAR(300) NULL,
   UNIQUE KEY (userdomain, username)
 );
 INSERT IGNORE INTO htblusers (userdomain, username) VALUES ('..', 'Unauthenticated');
@@ -177,7 +178,8 @@ CREATE TABLE IF NOT EXISTS htblsettings (
   disablehelpdesk TINYINT(1) NOT NULL DEFAULT 0,
   showpriority TINYINT(1) NOT NULL DEFAULT 1, clientclose TINYINT(1) NOT NULL DEFAULT 0, allowmerging TINYINT(1) NOT NULL DEFAULT 0, defaulttickettype INT NOT NULL DEFAULT 1,
   allowattachments TINYINT(1) NOT NULL DEFAULT 1, allowselectotheruser TINYINT(1) NOT NULL DEFAULT 0, defaultpriority INT NOT NULL DEFAULT 0, defaultsourceid INT NOT NULL DEFAULT 0,
-  showagentnotes TINYINT(1) NOT NULL DEFAULT 1
+  showagentnotes TINYINT(1) NOT NULL DEFAULT 1,
+  kbsort INT NOT NULL DEFAULT 1, kbattachmentstop TINYINT(1) NOT NULL DEFAULT 0, maxkbarticles INT NOT NULL DEFAULT 5, showkbembeddedimages TINYINT(1) NOT NULL DEFAULT 1
 );
 INSERT INTO htblsettings (shortcuts) SELECT 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM htblsettings);
 
@@ -332,11 +334,16 @@ CREATE TABLE IF NOT EXISTS tblExchangeServer (
 );
 -- knowledge base categories and articles (the navigation bar's knowledge base menu)
 CREATE TABLE IF NOT EXISTS htblknowledgebasecategories (
-  kbcatid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, useraccess TINYINT(1) NOT NULL DEFAULT 0
+  kbcatid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, color VARCHAR(20) NOT NULL DEFAULT '', useraccess TINYINT(1) NOT NULL DEFAULT 0
 );
 CREATE TABLE IF NOT EXISTS htblknowledgebase (
   kbid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, kbcatid INT NOT NULL, title VARCHAR(500) NOT NULL, message MEDIUMTEXT NULL,
   added DATETIME NOT NULL, altered DATETIME NULL, createdby INT NOT NULL, alteredby INT NULL
+);
+-- knowledge base attachments (files in htblfiles; contentid set for the ones shown inline in the text)
+CREATE TABLE IF NOT EXISTS htblfiles (fileid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, uid VARCHAR(64) NOT NULL);
+CREATE TABLE IF NOT EXISTS htblknowledgebaseattachments (
+  attachmentid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, kbid INT NOT NULL, fileid INT NOT NULL, filename VARCHAR(300) NOT NULL, contentid VARCHAR(300) NULL
 );
 -- features the console versions brought, shown in the warnings menu (IsGated: only for a licence with access to features)
 CREATE TABLE IF NOT EXISTS tsysNewFeatures (
@@ -488,7 +495,8 @@ CREATE TABLE IF NOT EXISTS htblticketsubscribers (ticketid INT NOT NULL, agentid
 -- the helpdesk master and ticket list (batch W8): the look of the helpdesk tabs, teams, priorities, sources, event types,
 -- custom ticket fields and news; the filter tabs each user keeps open
 CREATE TABLE IF NOT EXISTS htbllook (
-  customheader TINYINT(1) NOT NULL DEFAULT 0, colorbg VARCHAR(50) NOT NULL DEFAULT '#ffffff', singlebg VARCHAR(50) NOT NULL DEFAULT '#ffffff',
+  customheader TINYINT(1) NOT NULL DEFAULT 0, colorbg VARCHAR(50) NOT NULL DEFAULT '#ffffff', singlebg TINYINT(1) NOT NULL DEFAULT 1,
+  colorgradient1 VARCHAR(50) NOT NULL DEFAULT '#ffffff', colorgradient2 VARCHAR(50) NOT NULL DEFAULT '#e0e0e0', colortext VARCHAR(50) NOT NULL DEFAULT '#000000', nameshadow TINYINT(1) NOT NULL DEFAULT 0,
   selectedtabcolor VARCHAR(50) NOT NULL DEFAULT '#ffffff', selectedtabtext VARCHAR(50) NOT NULL DEFAULT '#000000',
   tabcolor VARCHAR(50) NOT NULL DEFAULT '#e0e0e0', tabtext VARCHAR(50) NOT NULL DEFAULT '#000000',
   font VARCHAR(100) NOT NULL DEFAULT 'Arial', name VARCHAR(300) NOT NULL DEFAULT 'Helpdesk', showname TINYINT(1) NOT NULL DEFAULT 1, logo VARCHAR(300) NOT NULL DEFAULT ''
@@ -558,7 +566,13 @@ CREATE TABLE IF NOT EXISTS tblAzureAdUser (
 );
 -- assets related to users (user page, User/Tabs/SubPages/Relations.aspx): to the user, its OU or one of its groups
 CREATE TABLE IF NOT EXISTS tsysAssetRelationTypes (
-  RelationTypeID INT NOT NULL PRIMARY KEY, Name VARCHAR(200) NOT NULL, IsUserRelation TINYINT(1) NOT NULL DEFAULT 0
+  RelationTypeID INT NOT NULL PRIMARY KEY, Name VARCHAR(200) NOT NULL, IsUserRelation TINYINT(1) NOT NULL DEFAULT 0,
+  Icon16 VARCHAR(100) NULL, -- asset relations list (Asset/Relations/EditRelations.aspx)
+  ReverseName VARCHAR(200) NULL, Icon10 VARCHAR(100) NULL, Standard TINYINT(1) NOT NULL DEFAULT 0, CloudId VARCHAR(100) NULL -- configuration/RelationalMapping
+);
+CREATE TABLE IF NOT EXISTS tblAssetRelations (
+  RelationID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ParentAssetID INT NOT NULL, ChildAssetID INT NOT NULL, Type INT NOT NULL,
+  Comments VARCHAR(1000) NULL, StartDate DATETIME NULL, EndDate DATETIME NULL
 );
 CREATE TABLE IF NOT EXISTS tblAssetUserRelations (
   RelationID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Type INT NOT NULL, Username VARCHAR(150) NULL, Userdomain VARCHAR(150) NULL,
@@ -584,7 +598,7 @@ CREATE TABLE IF NOT EXISTS tblAntivirus (
   LastChanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tsysLastscan (AssetID INT NOT NULL, CFGcode INT NOT NULL DEFAULT 0, Lasttime DATETIME NULL, Scantime DECIMAL(10,2) NULL, PRIMARY KEY (AssetID, CFGcode));
-CREATE TABLE IF NOT EXISTS tblSoftwareUni (SoftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, softwareName VARCHAR(300) NOT NULL, SoftwarePublisher VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS tblSoftwareUni (SoftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, softwareName VARCHAR(300) NOT NULL, SoftwarePublisher VARCHAR(300) NULL, Approved INT NOT NULL DEFAULT 0);
 CREATE TABLE IF NOT EXISTS tblSoftware (AssetID INT NOT NULL, softID INT NOT NULL, softwareVersion VARCHAR(100) NULL, Installdate DATETIME NULL, LastChanged DATETIME NULL, KEY (AssetID), KEY (softID));
 CREATE TABLE IF NOT EXISTS tsysantivirus (Software VARCHAR(300) NOT NULL PRIMARY KEY);
 INSERT IGNORE INTO tsysantivirus (Software) VALUES ('%antivirus%'), ('%endpoint protection%'), ('%defender%'), ('%sophos%'), ('%eset%'), ('%kaspersky%');
@@ -664,3 +678,34 @@ CREATE PROCEDURE IF NOT EXISTS Web50GetAD(IN comp INT)
   SELECT tblADObjects.Name AS `Name`, tblADObjects.Description AS `Description`, tblADComputers.OU AS `OU`,
          CASE tblADComputers.Enabled WHEN 1 THEN 'Enabled' ELSE 'Disabled' END AS `Account`, tblADComputers.LastChanged AS `Last scanned`
   FROM tblADComputers INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADComputers.ADObjectID WHERE tblADComputers.AssetID = comp;
+
+-- Scanning targets (W14): IP ranges of a scanning server, listed by Scanning/ScanningMethods/ScanningTargets.aspx.
+CREATE TABLE IF NOT EXISTS tsysIPScanRanges (
+  IprangeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Servername VARCHAR(60) NOT NULL,
+  Ipstart VARCHAR(50) NOT NULL,
+  Ipend VARCHAR(50) NOT NULL,
+  Enabled TINYINT(1) NOT NULL DEFAULT 1,
+  Description VARCHAR(500) NULL,
+  LastIPScan DATETIME NULL,
+  ScanNow TINYINT(1) NOT NULL DEFAULT 0,
+  ErrorText VARCHAR(1000) NULL,
+  PingTimeout INT NOT NULL DEFAULT 1,
+  DontPing TINYINT(1) NOT NULL DEFAULT 0, SavePingedIP TINYINT(1) NOT NULL DEFAULT 1, IPIgnoreWindows TINYINT(1) NOT NULL DEFAULT 0,
+  IPIgnoreKnownWindows TINYINT(1) NOT NULL DEFAULT 0, NoSSH TINYINT(1) NOT NULL DEFAULT 0, SSHport INT NOT NULL DEFAULT 22, SIPport INT NOT NULL DEFAULT 5060,
+  -- weekly schedule: Day1 (Monday) .. Day7 (Sunday) and the time of day of each; IP ranges don't repeat (Recurring stays 0)
+  Recurring TINYINT(1) NOT NULL DEFAULT 0,
+  Day1 TINYINT(1) NOT NULL DEFAULT 0, Day1Time TIME NOT NULL DEFAULT '00:00:00', Day2 TINYINT(1) NOT NULL DEFAULT 0, Day2Time TIME NOT NULL DEFAULT '00:00:00', Day3 TINYINT(1) NOT NULL DEFAULT 0, Day3Time TIME NOT NULL DEFAULT '00:00:00', Day4 TINYINT(1) NOT NULL DEFAULT 0, Day4Time TIME NOT NULL DEFAULT '00:00:00', Day5 TINYINT(1) NOT NULL DEFAULT 0, Day5Time TIME NOT NULL DEFAULT '00:00:00', Day6 TINYINT(1) NOT NULL DEFAULT 0, Day6Time TIME NOT NULL DEFAULT '00:00:00', Day7 TINYINT(1) NOT NULL DEFAULT 0, Day7Time TIME NOT NULL DEFAULT '00:00:00'
+);
+
+-- software licence tracking (Software/licenses/SoftwareLicenses.aspx): the software licences kept, by name (W17)
+CREATE TABLE IF NOT EXISTS tblLicenses (LicenseidID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, softwareName VARCHAR(300) NOT NULL);
+-- the registry places the scanning service reads product keys from (Software/ProductKeys): SerialID 1 Microsoft, 2 Adobe, 3 plain text (W17)
+CREATE TABLE IF NOT EXISTS TsysSerials (Product VARCHAR(300) NOT NULL PRIMARY KEY, Regkey VARCHAR(500) NOT NULL, Value VARCHAR(300) NOT NULL, SerialID INT NOT NULL DEFAULT 1, Enabled BOOLEAN NOT NULL DEFAULT 1, Variations BOOLEAN NOT NULL DEFAULT 0);
+
+-- helpdesk user configuration (W9): the Windows groups and users holding a role, the 5.x web roles, the ticket types of a team
+CREATE TABLE IF NOT EXISTS tsysRoleMembers (RoleID INT NOT NULL, Member VARCHAR(300) NOT NULL, PRIMARY KEY (RoleID, Member));
+CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AuthMembers VARCHAR(4000) NULL, AuthDescription VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS htbltickettypeteams (tickettypeid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (tickettypeid, teamid));
+-- software authorization (Software/Authorization): tblSoftwareUni.Approved above rates the software; the Active-X controls allowed (W17)
+CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY, Remark VARCHAR(500) NULL);

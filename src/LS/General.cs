@@ -11,6 +11,9 @@ namespace LS
         /// database to (128 UpgradeManager).</summary>
         public const int LibraryVersion = 1500;
 
+        /// <summary>The requesting browser's name (e.g. "Chrome"), for pages that adjust their layout to it.</summary>
+        public static string GetIEBrowserMode() => HttpContext.Current?.Request.Browser?.Browser ?? "";
+
         /// <summary>The site's virtual root, ending in "/".</summary>
         public static string PathPrefix()
         {

@@ -23,12 +23,16 @@ namespace LS
             application["LanguageUpdate"] = "false";
             application["forceHttps"] = Convert.ToBoolean(config["ForceHttps"]);
             application["httpsPort"] = HttpsPort();
-            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser FROM htblsettings");
-            application["hdlook"] = DB.ExecuteDataset("SELECT customheader, colorbg, singlebg, selectedtabcolor, selectedtabtext, tabcolor, tabtext FROM htbllook");
+            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser, kbsort, kbattachmentstop, maxkbarticles, showkbembeddedimages FROM htblsettings");
+            LoadHelpdeskLook(application);
             CacheController.SetCacheItem(CacheItem.License, License.Load());
             Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories(); // pages lock this cache item before they read it
             application["ApplicatonStarted"] = true;
         }
+
+        /// <summary>The helpdesk look (htbllook) the helpdesk pages and the look configuration draw with.</summary>
+        public static void LoadHelpdeskLook(HttpApplicationState application) =>
+            application["hdlook"] = DB.ExecuteDataset("SELECT customheader, colorbg, singlebg, colorgradient1, colorgradient2, colortext, selectedtabcolor, selectedtabtext, tabcolor, tabtext, font, name, showname, nameshadow FROM htbllook");
 
         // The https port of the site in IIS Express's configuration (..\IISexpress\iisexpress.config beside the site
         // folder); "" when the site has no https binding.

@@ -13,7 +13,7 @@ namespace LS
         {
             None = 0, Text = None, RawHtml = None, UFT8 = None,
             Html = 1, html = Html, Tr = Html, Trw = Html, HTML = Html, HtmlEncode = Html, HTMLEncode = Html, HTML_ENCODE = Html,
-            JavaScript = 2, Javascript = JavaScript, JAVASCRIPT_STRING = JavaScript, JsEncode = JavaScript, DoubleQuotes = JavaScript, HtmlStripped = Html,
+            JavaScript = 2, Javascript = JavaScript, JAVASCRIPT_STRING = JavaScript, JsEncode = JavaScript, HtmlEscapes = JavaScript, javascriptcompatible = JavaScript, sqlstringcompatible = 1, DoubleQuotes = JavaScript, HtmlStripped = Html,
             JavascriptHTML = 3,
         }
 

@@ -21,6 +21,8 @@ namespace LS
         public int UserId { get; private set; }
         public string UserName { get; private set; } = "";
         public string UserDomain { get; private set; } = "";
+        /// <summary>The session's token the configuration tables (ConfigTable.js) send back with their edits.</summary>
+        public string ConfigTableSecret { get; } = Guid.NewGuid().ToString("N");
         public bool CustomAuth { get; private set; }
         /// <summary>A helpdesk agent whose agent account is switched off (htblagents.active).</summary>
         public bool Inactive { get; private set; }

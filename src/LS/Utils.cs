@@ -10,6 +10,8 @@ namespace LS
         /// <summary>The value of a database field as T; DBNull or null give default(T).</summary>
         /// <summary>The request value <paramref name="name"/>, URL-encoded (for links that carry it on).</summary>
         public static string GetEncodedQueryString(string name) => HttpUtility.UrlEncode(HttpContext.Current.Request[name] ?? "");
+        /// <summary>The page title of the request, encoded (what the masters pass on as the report title).</summary>
+        public static string GetEncodedQueryString() => GetEncodedQueryString("title");
 
         public static T FixDbNull<T>(object value)
         {

@@ -12,14 +12,6 @@ public class AssetPagesFixture : IDisposable
 
     public AssetPagesFixture()
     {
-        // The edit page runs Asset/Relations/EditRelations.aspx (batch W5, not in the site yet): until it is, the copy
-        // gets an empty page there.
-        var relations = Path.Combine(Site.Root, "Website", "Asset", "Relations", "EditRelations.aspx");
-        if (!File.Exists(relations))
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(relations)!);
-            File.WriteAllText(relations, "<%@ Page Language=\"C#\" %><!-- Asset/Relations/EditRelations.aspx -->");
-        }
         Site.Sql("INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP) VALUES ('Head office', '127.0.0.1', '127.0.0.254')");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain, IPAddress, Mac, OScode, Memory, Uptime, Processor, Processors, Firstseen, Lastseen, Username, Userdomain) VALUES " +
                  "(1, 'WS-ALPHA', 'WS-ALPHA', -1, 'CORP', '127.0.0.1', '00:11:22:33:44:55', '10.0.19045', 17179869184, 93784, 'Intel(R) Core(TM) i5', 1, NOW(), NOW(), 'jdoe', 'CORP'), " +
@@ -38,6 +30,9 @@ public class AssetPagesFixture : IDisposable
         Site.Sql("INSERT INTO htblticketasset (ticketid, assetid) SELECT ticketid, 1 FROM htblticket WHERE subject = 'Printer jams'");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, IPAddress, Firstseen) VALUES (3, 'MAC-1', 116, '127.0.0.3', NOW())");
         Site.Sql("INSERT INTO tblMacApplications (AssetID, Name, Version, Approved) VALUES (3, 'Safari', '17.1', 1), (3, 'Zoom', '5.0', 2)");
+        Site.Sql("INSERT INTO tsysAssetRelationTypes (RelationTypeID, Name, IsUserRelation, Icon16) VALUES (1, 'Connected to', 0, 'link.png'), (2, 'Used by', 1, 'user.png')");
+        Site.Sql("INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type, Comments) VALUES (1, 3, 1, 'USB cable')");
+        Site.Sql("INSERT INTO tblAssetUserRelations (AssetID, Type, Username, Userdomain, Comments) VALUES (1, 2, 'jdoe', 'CORP', 'owner')");
     }
 
     public async Task<HttpClient> Admin()
@@ -234,6 +229,32 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
         Assert.Contains("<option value=\"Win 10\">Win 10</option>", page);     // operating systems in use
         Assert.Contains("navigationFrameTitle\">Asset actions", page);
         Assert.Contains("AssetActions.aspx?action=getallassets", page);        // where its rows come from
+    }
+
+    [Fact]
+    public async Task Edit_page_lists_the_asset_and_user_relations_of_the_asset()
+    {
+        using var browser = await fixture.Admin();
+        var page = await browser.GetStringAsync(_site.Url("editasset.aspx?AssetID=1"));
+        Assert.Contains("href=\"/asset.aspx?assetid=3\">MAC-1</a>", page);             // its child asset
+        Assert.Contains("value=\"USB cable\"", page);
+        Assert.Contains("value=\"owner\" type=\"hidden\"", page);                       // its user relation
+        Assert.Contains("rel=\"u||CORP||jdoe\" href=\"/user.aspx?username=jdoe&amp;userdomain=CORP\">John Doe</a>", page);
+        Assert.Contains("data-icon=\"link.png\">Connected to</option>", page);        // the asset relation types to add
+        var child = await browser.GetStringAsync(_site.Url("editasset.aspx?AssetID=3"));
+        Assert.Contains("href=\"/asset.aspx?assetid=1\">", child);                      // seen from the child: its parent
+    }
+
+    [Theory]
+    [InlineData("s1=ALPHA", "1", "\"WS-ALPHA\",\"Windows\",\"CORP\"")]
+    [InlineData("s2=116", "1", "\"MAC-1\"")]
+    [InlineData("s1=NO-SUCH-ASSET", "0", "\"AddedRows\":[]")]
+    public async Task Assets_list_rows_are_the_assets_matching_its_filters(string filter, string total, string row)
+    {
+        using var browser = await fixture.Admin();
+        var json = await browser.GetStringAsync(_site.Url("AssetActions.aspx?action=getallassets&page=1&top=50&order=asc&orderby=1&" + filter));
+        Assert.StartsWith($"{{\"Error\":false,\"Emsg\":\"{total}\",", json);
+        Assert.Contains(row, json);
     }
 
     [Fact]

@@ -20,11 +20,12 @@ public sealed class ConsoleSite : IDisposable
 
     public ConsoleSite() : this("miletra_test_webconsole", true) { }
 
-    public ConsoleSite(string database, bool scanServerRegistered)
+    public ConsoleSite(string database, bool scanServerRegistered, string seedSql = null)
     {
         Database = database;
         Run("mysql", $"-uroot -e \"DROP DATABASE IF EXISTS {database}\"");
         Run("bash", $"db/create.sh {database}");
+        if (seedSql != null) Sql(seedSql);   // data the application caches when it starts
         if (scanServerRegistered) Sql("INSERT INTO tsysASServers (ServerName, Version) VALUES ('testserver', '1.0')");
 
         CopyDir(Path.Combine(Repo, "site"), Root);

@@ -28,7 +28,7 @@ namespace ASP
             // When an object activator is registered, the control comes from it. Otherwise the
             // TextBox is created directly. Either way it is assigned to the page field before its
             // properties are set.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
             else {
@@ -53,7 +53,7 @@ namespace ASP
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private global::System.Web.UI.WebControls.TextBox __BuildControlreversename() {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
             else {
@@ -80,7 +80,7 @@ namespace ASP
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private global::System.Web.UI.WebControls.TextBox __BuildControlicon10() {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
             else {
@@ -106,7 +106,7 @@ namespace ASP
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private global::System.Web.UI.WebControls.TextBox __BuildControlicon16() {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
             else {
@@ -132,7 +132,7 @@ namespace ASP
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private global::System.Web.UI.HtmlControls.HtmlForm __BuildControlForm1() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {
@@ -646,7 +646,7 @@ __w.Write("configuration/RelationalMapping/RelationalMappingActions.aspx\" rel=\
         private void __BuildControlTree(configuration_relationalmapping_default_aspx __ctrl) {
             // The page uses Config.master, which itself uses main.master. All four of those files
             // are listed as dependencies below.
-            __ctrl.MasterPageFile = "~/Configuration/Config.master";
+            __ctrl.MasterPageFile = "~/configuration/Config.master"; // the site folder is lower case (Linux file names are case-sensitive)
             __ctrl.ResponseEncoding = "utf-8";
             __ctrl.EnableViewState = false;
             __ctrl.EnableEventValidation = false;

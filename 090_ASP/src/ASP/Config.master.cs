@@ -60,7 +60,7 @@ namespace ASP
         private System.Web.UI.WebControls.ContentPlaceHolder __BuildControlHeadContent()
         {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
@@ -83,7 +83,7 @@ namespace ASP
             }
             else
             {
-                @__ctrl.AddParsedSubObject(new System.Web.UI.LiteralControl(" \r\n    "));
+                ((System.Web.UI.IParserAccessor)@__ctrl).AddParsedSubObject(new System.Web.UI.LiteralControl(" \r\n    "));
             }
             return @__ctrl;
         }
@@ -92,7 +92,7 @@ namespace ASP
         private void __BuildControlContent1(System.Web.UI.Control __ctrl)
         {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl1 = this.__BuildControlHeadContent();
-            __ctrl.AddParsedSubObject(@__ctrl1);
+            ((System.Web.UI.IParserAccessor)__ctrl).AddParsedSubObject(@__ctrl1);
             __ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.__RenderContent1));
         }
 
@@ -172,7 +172,7 @@ LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Config);
         private System.Web.UI.WebControls.ContentPlaceHolder __BuildControlMainContent()
         {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
@@ -200,7 +200,7 @@ LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Config);
         private void __BuildControlContent2(System.Web.UI.Control __ctrl)
         {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl1 = this.__BuildControlMainContent();
-            __ctrl.AddParsedSubObject(@__ctrl1);
+            ((System.Web.UI.IParserAccessor)__ctrl).AddParsedSubObject(@__ctrl1);
             __ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.__RenderContent2));
         }
 

@@ -83,7 +83,7 @@ namespace ASP
             global::System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
             // A registered WebObjectActivator gets the chance to supply the placeholder instance.
             // Otherwise it is created directly.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.WebControls.ContentPlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {
@@ -111,7 +111,7 @@ namespace ASP
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
         private void __BuildControlContent1(global::System.Web.UI.Control __ctrl) {
-            @global::System.Web.UI.WebControls.ContentPlaceHolder @__parser1 = this.__BuildControlHeadContent();
+            global::System.Web.UI.WebControls.ContentPlaceHolder @__parser1 = this.__BuildControlHeadContent();
             ((global::System.Web.UI.IParserAccessor)(__ctrl)).AddParsedSubObject(@__parser1);
             __ctrl.SetRenderMethodDelegate(new global::System.Web.UI.RenderMethod(__RenderContent1));
         }
@@ -217,7 +217,7 @@ this.Response.Expires = -1;
         [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
         private global::System.Web.UI.WebControls.ContentPlaceHolder __BuildControlMainContent() {
             global::System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.WebControls.ContentPlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {
@@ -240,7 +240,7 @@ this.Response.Expires = -1;
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
         private void __BuildControlContent2(global::System.Web.UI.Control __ctrl) {
-            @global::System.Web.UI.WebControls.ContentPlaceHolder @__parser1 = this.__BuildControlMainContent();
+            global::System.Web.UI.WebControls.ContentPlaceHolder @__parser1 = this.__BuildControlMainContent();
             ((global::System.Web.UI.IParserAccessor)(__ctrl)).AddParsedSubObject(@__parser1);
             __ctrl.SetRenderMethodDelegate(new global::System.Web.UI.RenderMethod(__RenderContent2));
         }
@@ -318,7 +318,7 @@ this.Response.Expires = -1;
         
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-        private void __BuildControlTree(@global::ASP.scanning_scanning_master __ctrl) {
+        private void __BuildControlTree(global::ASP.scanning_scanning_master __ctrl) {
 // This master nests inside the main master. Casts of Master to main in the menu code rely on that.
 __ctrl.MasterPageFile = "~/main.master";
 // View state is off for the whole master, so nothing in the menu survives postback through view

@@ -1035,7 +1035,7 @@ public class knowledgebase_knowledgebaseoptions_default_aspx : global::Knowledge
         this.AddWrappedFileDependencies(global::ASP.knowledgebase_knowledgebaseoptions_default_aspx.@__fileDependencies);
         // Request validation is disabled for this page, so request values are not checked for
         // markup before they are read.
-        this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
     
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

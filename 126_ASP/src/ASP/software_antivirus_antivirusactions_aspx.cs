@@ -4,13 +4,11 @@ namespace ASP {
     using System.Web;
     using System.Web.Caching;
     using System.Web.DynamicData;
-    using System.Web.Mobile;
     using System.Web.Profile;
     using System.Web.Security;
     using System.Web.SessionState;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
-    using System.Web.UI.MobileControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
     using LS;
@@ -41,7 +39,7 @@ namespace ASP {
             System.Web.UI.WebControls.TextBox @__ctrl;
             // A registered WebObjectActivator supplies the control instance, which lets dependency
             // injection take part. Without one a plain TextBox is created.
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
             }
             else {
@@ -64,7 +62,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.HtmlControls.HtmlForm @__BuildControl__control2() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

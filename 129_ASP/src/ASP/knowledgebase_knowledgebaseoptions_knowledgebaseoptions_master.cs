@@ -60,7 +60,7 @@ namespace ASP {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
             // A configured WebObjectActivator, when present, creates the placeholder; otherwise it
             // is constructed directly.
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {
@@ -112,7 +112,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.WebControls.ContentPlaceHolder __BuildControlhelpdeskcontent() {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {

@@ -6,7 +6,7 @@ using System.Web;
 using Newtonsoft.Json;
 using Miletra.Scanning.Components.ScanJob;
 
-public partial class Scanning_ScanningMethods_ScanningServerActions : MiletraPage
+public partial class Scanning_ScanningMethods_ScanningServerActions
 {
     /// <summary>
     /// This holds one parameter object per page instance, so each request starts with a fresh one.
@@ -29,7 +29,7 @@ namespace ASP
             // When a WebObjectActivator is registered, controls come from it so the container can
             // build them; without one, the parameterless constructor is used. The result is cast
             // straight to T, so the activator must return an instance of that exact control type.
-            if (HttpRuntime.WebObjectActivator != null)
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
                 return (T)HttpRuntime.WebObjectActivator.GetService(typeof(T));
             return new T();
         }

@@ -17,7 +17,7 @@ namespace ASP {
             base.AddWrappedFileDependencies(@__fileDependencies);
             // Turning validation off for the whole page means posted markup-like input reaches the
             // page logic unchecked, so any handling of such input rests with the base class.
-            this.ValidateRequestMode = global::System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

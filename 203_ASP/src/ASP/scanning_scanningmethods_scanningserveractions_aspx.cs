@@ -6,7 +6,7 @@ namespace ASP {
     using System.Web.SessionState;
     using System.Web.Security;
     using System.Web.Profile;
-    using System.Web.HtmlControls;
+    using System.Web.UI.HtmlControls;
     using System.Web.Routing;
     using System.Web.UI;
     using System.Web.UI.WebControls;
@@ -20,7 +20,7 @@ namespace ASP {
             RadioButton @__ctrl;
             // When an activator is registered, it creates the control so dependency injection can
             // supply it; otherwise the control is constructed directly.
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((RadioButton)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.RadioButton))));
             }
             else {
@@ -50,7 +50,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private RadioButton __BuildControleditNewAwsCredential() {
             RadioButton @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((RadioButton)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.RadioButton))));
             }
             else {
@@ -70,7 +70,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private HtmlForm __BuildControlacteditscantargetFrm() {
             HtmlForm @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

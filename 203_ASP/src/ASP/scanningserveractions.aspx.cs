@@ -38,7 +38,7 @@ namespace ASP
             // When a WebObjectActivator is registered, it creates the control, which lets
             // dependency injection supply instances. Otherwise the control is built directly. Each
             // builder below follows this pattern.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.FileUpload)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.FileUpload))));
             }
@@ -62,7 +62,7 @@ namespace ASP
         private System.Web.UI.WebControls.Button @__BuildControlbtnOK()
         {
             global::System.Web.UI.WebControls.Button @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.Button)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.Button))));
             }
@@ -82,7 +82,7 @@ namespace ASP
         private System.Web.UI.HtmlControls.HtmlForm @__BuildControlfrmUploadScanningText()
         {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
@@ -148,7 +148,7 @@ global::LS.General.PathPrefix()
         private System.Web.UI.WebControls.TextBox @__BuildControlexclude()
         {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -171,7 +171,7 @@ global::LS.General.PathPrefix()
         private System.Web.UI.HtmlControls.HtmlForm @__BuildControlForm4()
         {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
@@ -202,7 +202,7 @@ global::LS.General.PathPrefix()
         private System.Web.UI.WebControls.FileUpload @__BuildControlFileUpload()
         {
             global::System.Web.UI.WebControls.FileUpload @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.FileUpload)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.FileUpload))));
             }
@@ -222,7 +222,7 @@ global::LS.General.PathPrefix()
         private System.Web.UI.HtmlControls.HtmlForm @__BuildControlimportForm()
         {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
@@ -267,7 +267,7 @@ global::LS.General.GetCsrfHtml()
         private System.Web.UI.WebControls.TextBox @__BuildControlexcludewindows()
         {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -290,7 +290,7 @@ global::LS.General.GetCsrfHtml()
         private System.Web.UI.HtmlControls.HtmlForm @__BuildControladdscanningexclusionfrm()
         {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
@@ -640,7 +640,7 @@ System.Web.HttpUtility.HtmlEncode(Request["Servername"])
         private System.Web.UI.WebControls.TextBox @__BuildControlDomDNS()
         {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -662,7 +662,7 @@ System.Web.HttpUtility.HtmlEncode(Request["Servername"])
         private System.Web.UI.WebControls.TextBox @__BuildControlAdsi()
         {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -683,7 +683,7 @@ System.Web.HttpUtility.HtmlEncode(Request["Servername"])
         private System.Web.UI.WebControls.TextBox @__BuildControlDomNetbios()
         {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }

@@ -23,9 +23,36 @@ namespace LS.Controllers
                 StartDate = r["StartDate"] as DateTime?, EndDate = r["EndDate"] as DateTime?,
             }).ToList();
 
+        /// <summary>The asset's parents: relations where it is the child (the list shows the parent asset).</summary>
+        public List<AssetRelation> GetParentRelations(int assetId) => Relations(_repository.GetAssetRelations(assetId, false));
+
+        /// <summary>The asset's children: relations where it is the parent (the list shows the child asset).</summary>
+        public List<AssetRelation> GetChildRelations(int assetId) => Relations(_repository.GetAssetRelations(assetId, true));
+
+        private static List<AssetRelation> Relations(DataTable table) => table.Rows.Cast<DataRow>().Select(r => new AssetRelation
+        {
+            RelationId = Convert.ToInt32(r["RelationID"]), ParentAssetId = Convert.ToInt32(r["ParentAssetID"]), ChildAssetId = Convert.ToInt32(r["ChildAssetID"]),
+            ParentAssetName = r["ParentName"].ToString(), ChildAssetName = r["ChildName"].ToString(),
+            IconParent = r["ParentIcon"] as string ?? "", IconChild = r["ChildIcon"] as string ?? "", Comments = r["Comments"] as string,
+            StartDate = r["StartDate"] as DateTime?, EndDate = r["EndDate"] as DateTime?,
+            Type = new AssetRelationType { RelationTypeId = Convert.ToInt32(r["Type"]), Name = r["TypeName"].ToString(), RelationTypeIcon16 = r["Icon16"] as string },
+        }).ToList();
+
+        /// <summary>The users, OUs and AD groups the asset is related to.</summary>
+        public List<AssetUserRelation> GetAssetUserRelations(int assetId) =>
+            _repository.GetAssetUserRelations(assetId).Rows.Cast<DataRow>().Select(r => new AssetUserRelation
+            {
+                RelationId = Convert.ToInt32(r["RelationID"]), AssetId = assetId, Comments = r["Comments"] as string,
+                StartDate = r["StartDate"] as DateTime?, EndDate = r["EndDate"] as DateTime?, Username = r["Username"] as string, Userdomain = r["Userdomain"] as string,
+                Upn = r["UPN"] as string, Ou = r["OU"] as string, AdObjectId = r["ADObjectID"] as int?, AdGroupName = r["GroupName"] as string,
+                User = r["Displayname"] as string ?? (r["Username"] as string), AzureAdDisplayName = r["Displayname"] as string,
+                RelationType = r["TypeName"].ToString(),
+                Type = new AssetRelationType { RelationTypeId = Convert.ToInt32(r["Type"]), Name = r["TypeName"].ToString(), RelationTypeIcon16 = r["Icon16"] as string, IsUserRelation = true },
+            }).ToList();
+
         public List<AssetRelationType> GetAssetRelationTypes(RelationType which) =>
             _repository.GetAssetRelationTypes().Rows.Cast<DataRow>()
-                .Select(r => new AssetRelationType { RelationTypeId = Convert.ToInt32(r["RelationTypeID"]), Name = r["Name"].ToString(), IsUserRelation = Convert.ToBoolean(r["IsUserRelation"]) })
+                .Select(r => new AssetRelationType { RelationTypeId = Convert.ToInt32(r["RelationTypeID"]), Name = r["Name"].ToString(), IsUserRelation = Convert.ToBoolean(r["IsUserRelation"]), RelationTypeIcon16 = r["Icon16"] as string })
                 .Where(t => which == RelationType.All || t.IsUserRelation == (which == RelationType.AssetToUser)).ToList();
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Collections.Generic;
 using LS.DAL;
 using LS.Models.Cloud;
@@ -11,5 +13,13 @@ namespace LS.Controllers
         public CloudConfigurationController(CloudConfigurationRepository repository) => _repository = repository;
 
         public List<CloudConfiguration> GetConfigurations() => _repository.GetConfigurations();
+
+        /// <summary>The installation is linked with a cloud site.</summary>
+        public bool GetHasCloudConfiguration() => GetConfigurations().Count > 0;
+
+        /// <summary>The installation's link with the cloud site named (any site when empty); with activeOnly only an active link; null when there is none.</summary>
+        public CloudConfiguration GetConfiguration(string siteName, bool activeOnly) =>
+            GetConfigurations().FirstOrDefault(c => (string.IsNullOrEmpty(siteName) || string.Equals(c.SiteName, siteName, StringComparison.OrdinalIgnoreCase))
+                                                   && (!activeOnly || c.Status == CloudConfigurationStatus.Active));
     }
 }

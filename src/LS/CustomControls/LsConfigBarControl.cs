@@ -7,13 +7,21 @@ namespace LS.CustomControls
     {
         public string Title { get; set; }
         public string OnlineHelp { get; set; }
-        /// <summary>Distance from the top in pixels; 0 leaves the default.</summary>
-        public int Top { get; set; }
+        /// <summary>Distance from the top in pixels (0 leaves the default), or true: the page's top bar (pages set either).</summary>
+        public BarTop Top { get; set; }
+
+        public struct BarTop
+        {
+            public int Pixels; public bool AtTop;
+            public static implicit operator BarTop(int pixels) => new BarTop { Pixels = pixels };
+            public static implicit operator BarTop(bool atTop) => new BarTop { AtTop = atTop };
+            public static implicit operator int(BarTop top) => top.Pixels;
+        }
 
         public override string ToString()
         {
-            var style = (Top > 0 ? "top: " + Top + "px;" : "") + (CustomStyle ?? "");
-            return "<div class=\"configbar\"" + (string.IsNullOrEmpty(ID) ? "" : " id=\"" + HttpUtility.HtmlAttributeEncode(ID) + "\"") +
+            var style = (Top > 0 ? "top: " + Top.Pixels + "px;" : "") + (CustomStyle ?? "");
+            return "<div class=\"configbar" + (Top.AtTop ? " top" : "") + "\"" + (string.IsNullOrEmpty(ID) ? "" : " id=\"" + HttpUtility.HtmlAttributeEncode(ID) + "\"") +
                    (style.Length > 0 ? " style=\"" + HttpUtility.HtmlAttributeEncode(style) + "\"" : "") +
                    (string.IsNullOrEmpty(CypressAttribute) ? "" : " data-cy=\"" + HttpUtility.HtmlAttributeEncode(CypressAttribute) + "\"") +
                    "><span class=\"configbartitle\">" + HttpUtility.HtmlEncode(Title) + "</span>" +

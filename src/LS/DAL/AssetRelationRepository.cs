@@ -26,6 +26,24 @@ namespace LS.DAL
         }
 
         public DataTable GetAssetRelationTypes() =>
-            DB.ExecuteDataset("SELECT RelationTypeID, Name, IsUserRelation FROM tsysAssetRelationTypes ORDER BY Name");
+            DB.ExecuteDataset("SELECT RelationTypeID, Name, IsUserRelation, Icon16 FROM tsysAssetRelationTypes ORDER BY Name");
+
+        /// <summary>The asset's relations to other assets (tblAssetRelations), as parent or as child.</summary>
+        public DataTable GetAssetRelations(int assetId, bool asParent) =>
+            DB.ExecuteDataset("SELECT r.RelationID, r.ParentAssetID, r.ChildAssetID, r.Type, r.Comments, r.StartDate, r.EndDate, t.Name AS TypeName, t.Icon16, " +
+                              "p.AssetName AS ParentName, c.AssetName AS ChildName, pt.AssetTypeIcon16 AS ParentIcon, ct.AssetTypeIcon16 AS ChildIcon " +
+                              "FROM tblAssetRelations r INNER JOIN tsysAssetRelationTypes t ON t.RelationTypeID = r.Type " +
+                              "INNER JOIN tblAssets p ON p.AssetID = r.ParentAssetID INNER JOIN tblAssets c ON c.AssetID = r.ChildAssetID " +
+                              "LEFT JOIN tsysAssetTypes pt ON pt.AssetType = p.Assettype LEFT JOIN tsysAssetTypes ct ON ct.AssetType = c.Assettype " +
+                              "WHERE " + (asParent ? "r.ParentAssetID" : "r.ChildAssetID") + " = @assetId ORDER BY t.Name", DB.NewDBParameter("@assetId", assetId));
+
+        /// <summary>The users, OUs and AD groups the asset is related to (tblAssetUserRelations).</summary>
+        public DataTable GetAssetUserRelations(int assetId) =>
+            DB.ExecuteDataset("SELECT r.RelationID, r.Type, r.Username, r.Userdomain, r.UPN, r.OU, r.ADObjectID, r.Comments, r.StartDate, r.EndDate, " +
+                              "t.Name AS TypeName, t.Icon16, u.Displayname, g.Name AS GroupName FROM tblAssetUserRelations r " +
+                              "INNER JOIN tsysAssetRelationTypes t ON t.RelationTypeID = r.Type " +
+                              "LEFT JOIN tblADusers u ON u.Username = r.Username AND u.Userdomain = r.Userdomain " +
+                              "LEFT JOIN tblADObjects g ON g.ADObjectID = r.ADObjectID WHERE r.AssetID = @assetId ORDER BY t.Name",
+                              DB.NewDBParameter("@assetId", assetId));
     }
 }

@@ -7,7 +7,7 @@ namespace LS.Enums
         SessionList, AppLockObject, ServerMessage, ServerState, UpdateAvailable, UpdateVersion, IISVersion, LibraryVersion,
         SchemaUpToDate, Schema = SchemaUpToDate, SqlServerVersion,
         Languages, Shortcuts,
-        Language = Languages, KBCategories = Shortcuts + 1,
+        Language = Languages, LANGUAGES = Languages, KBCategories = Shortcuts + 1,
         License, license = License, LICENSE = License, Licence = License, LsLicence = License, LsLicense = License, LicenseContents = License, LicensedAssets = License,
         HDTICKETTYPES, TicketType = HDTICKETTYPES, HDTICKETSTATES, Status = HDTICKETSTATES, TicketState = HDTICKETSTATES,
         HDCustomFields = HDTICKETSTATES + 1, TicketTypes = HDTICKETTYPES, TicketStates = HDTICKETSTATES, Teams = HDCustomFields + 1, Users, Team = Teams,

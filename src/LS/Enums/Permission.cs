@@ -14,7 +14,7 @@ namespace LS.Enums
         IsAdmin = 40, SubscribeOthers = 41, EditTickets = 42, Configlogs = 43, ManageDashboards = 44, ChangeLicenseKey = 45,
         AssetAccess = ViewAssets, Asset_all = ViewAssets, Assets_inventory = ViewAssets, AssetsRO = ViewAssets, AssetOverview = ViewAssets,
         EditAssets = 200, AssetMgmt = EditAssets, Edit = EditAssets, ScanAssets = 201, AssetsScanCreate = ScanAssets, WakeOnLan = 202, Deployment = 203, COMP_USERS_USERS = 204, ViewAllTickets = 205, EditDocument = 206, SearchCase = 207, ReadUptimeModule = 208, ViewAssetAvailability = ReadUptimeModule,
-        Viewing = ViewAssets, Normal = ViewAssets, Read = ViewAssets, EditShowScan = EditAssets, xViewInformation = ViewAssets, Scanning = ScanAssets, ActiveDirectory = 209, ShowAssets = ViewAssets, ViewAssetDetails = ViewAssets, ViewAssetInformation = ViewAssets,
+        Viewing = ViewAssets, Normal = ViewAssets, Read = ViewAssets, EditShowScan = EditAssets, xViewInformation = ViewAssets, Scanning = ScanAssets, MiletraScan = ScanAssets, Use_Scanningprofiles = ScanAssets, Use_Advancedscanoptions = ScanAssets, Manage_scanningcredentials = ScanAssets, LsAgent_Scanning = ScanAssets, ActiveDirectory = 209, ShowAssets = ViewAssets, ViewAssetDetails = ViewAssets, ViewAssetInformation = ViewAssets,
         // navigation bar and notification menus (W7)
         Assets = ViewAssets, Warnings = 700, ManageSiteAndImport = 701, ViewCalendar = 702, AgendaCalendar = ViewCalendar, AgendaAdd = 703, Lsagents = 704,
         InRnd = 705, InRndPlus = 706, Reports = 707, SoftwareLicenseEdit = 708, LicenseCompliance = 709, RecordsManage = 710, LicenseKeySettings = 711,
@@ -39,5 +39,16 @@ namespace LS.Enums
         ViewUserInformation = 900, ViewUsers = ViewUserInformation, WebRole_Inventory = ViewUserInformation, EditUserInformation = 901,
         BasicUserActions = 902, AdvancedUserActions = 903, ViewUnrelatedTickets = 904, ReadOnlyAccess = ViewUserInformation,
         ReportAccess = Reports, TotalView_has_access = Reports, Login = Webinventory, ReportsLicensePermissions = 905, RedactReports = 906, AssetDiskEdit = EditAssets,
+        // software, software licences, deployment (W17)
+        SettingsLicenseTrackAccess = SoftwareLicenseEdit, DeploymentRead = 1000,
+        Authorize_software = 1001,
+        ViewConfig = ViewConfiguration,
+        rlReadWrite = EditAssets,
+        // configuration master (W9)
+        Config = Configuration, SantaExecutor = 1100, AdministratePage = Configuration, Configure = Configuration,
+        // knowledge base (W11)
+        Knowledgebase = 1200, ITEM_SEARCH = 1201, CONFIG_KNOWLEDGEBASE = EditKB, HelpdeskAdmin = AdminAccess, ManageKnowledgebase = ManageCategories, ViewHelpdeskKB = Knowledgebase, SETTINGS = CreateKnowledgebaseArticles,
+        // configuration A (W12)
+        ConfigureSite = Configuration,
     }
 }

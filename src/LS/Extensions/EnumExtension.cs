@@ -12,5 +12,7 @@ namespace LS.Extensions
             var attr = field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
             return attr?.Description ?? value.ToString();
         }
+
+        public static string GetDescription<T>(T value) where T : struct, Enum => GetDescription((Enum)value);
     }
 }

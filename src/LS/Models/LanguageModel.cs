@@ -4,6 +4,7 @@ namespace LS.Models
     public class LanguageModel
     {
         public int LanguageId { get; set; }
+        public int Id => LanguageId;
         public string Name { get; set; }
         public string EnglishName { get; set; }
         public bool Enabled { get; set; }

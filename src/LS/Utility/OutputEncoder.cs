@@ -7,6 +7,13 @@ namespace LS.Utility
         private static readonly Regex Color = new Regex(@"^(#[0-9a-fA-F]{3,8}|[a-zA-Z]{1,30}|(rgb|rgba|hsl|hsla)\([0-9.,%\s]{1,60}\))$");
 
         /// <summary>The value when it is a CSS colour (#hex, a name, rgb()/hsl()), else "" so nothing else reaches the style.</summary>
+        /// <summary>HTML-encodes a search mark-up text, keeping only its &lt;span&gt; match marks.</summary>
+        public static string EncodeHighlighted(string value) => System.Web.HttpUtility.HtmlEncode(value ?? "").Replace("&lt;span&gt;", "<span>").Replace("&lt;/span&gt;", "</span>");
         public static string SafeCssColor(string value) => value != null && Color.IsMatch(value.Trim()) ? value.Trim() : "";
+
+        private static readonly Regex FontFamily = new Regex(@"^[a-zA-Z0-9 ,'""_-]{1,200}$");
+
+        /// <summary>The value when it is a CSS font-family list (names, spaces, commas, quotes), else "".</summary>
+        public static string SafeCssFontFamily(string value) => value != null && FontFamily.IsMatch(value.Trim()) ? value.Trim() : "";
     }
 }

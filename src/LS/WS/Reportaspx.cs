@@ -30,6 +30,18 @@ namespace LS.WS
             return vm;
         }
 
+        /// <summary>The report options of a master's left menu on a report page: the export of the report shown (det), titled as the page.</summary>
+        public static string LeftMenuReportOptions(string url, bool isAssetRadar) =>
+            new CustomControls.NavigationFrameControl
+            {
+                Text = "Report options",
+                Links = new CustomControls.LsControl[]
+                {
+                    new CustomControls.NavigationLinkControl { ID = "exportcsv", CssClass = "exportlink", Image = "export.png", Text = "Export to CSV",
+                        Link = General.PathPrefix() + "Export.aspx?det=" + HttpUtility.UrlEncode(HttpContext.Current.Request["det"] ?? "") + "&title=" + url },
+                },
+            }.ToString();
+
         public static void JSON_Load(object sender, EventArgs e)
         {
             var context = HttpContext.Current;

@@ -15,16 +15,19 @@ namespace LS.Controllers.Helpdesk
         {
             if (CacheController.GetFromCache(CacheItem.KBCategories) is Dictionary<int, KBCategory> cached) return cached;
             var categories = new Dictionary<int, KBCategory>();
-            foreach (DataRow r in DB.ExecuteDataset("SELECT htblknowledgebasecategories.kbcatid, htblknowledgebasecategories.name, htblknowledgebasecategories.useraccess, " +
+            foreach (DataRow r in DB.ExecuteDataset("SELECT htblknowledgebasecategories.kbcatid, htblknowledgebasecategories.name, htblknowledgebasecategories.color, htblknowledgebasecategories.useraccess, " +
                                                     "(SELECT COUNT(*) FROM htblknowledgebase WHERE htblknowledgebase.kbcatid = htblknowledgebasecategories.kbcatid) AS articles " +
                                                     "FROM htblknowledgebasecategories ORDER BY htblknowledgebasecategories.name").Rows)
             {
                 var id = Convert.ToInt32(r["kbcatid"]);
-                categories[id] = new KBCategory { KBCatergoryID = id, Name = r["name"] as string ?? "", UserAccess = Convert.ToBoolean(r["useraccess"]), ArticleCount = Convert.ToInt32(r["articles"]) };
+                categories[id] = new KBCategory { KBCatergoryID = id, Name = r["name"] as string ?? "", Color = r["color"] as string ?? "", UserAccess = Convert.ToBoolean(r["useraccess"]), ArticleCount = Convert.ToInt32(r["articles"]) };
             }
             CacheController.SetCacheItem(CacheItem.KBCategories, categories);
             return categories;
         }
+
+        /// <summary>One cached category; null when there is none with this id.</summary>
+        public static KBCategory GetCachedKbCategory(int kbcatid) => GetCachedKbCategories().TryGetValue(kbcatid, out var category) ? category : null;
 
         /// <summary>Session key of the categories the signed-in user may read: category id → the user may add articles there.</summary>
         public const string SessionKey = "kbcategories";

@@ -6,5 +6,6 @@ namespace LS.Models.Assets
         public int RelationTypeId;
         public string Name;
         public bool IsUserRelation;
+        public string RelationTypeIcon16;
     }
 }

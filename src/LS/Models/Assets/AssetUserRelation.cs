@@ -14,5 +14,13 @@ namespace LS.Models.Assets
         public string Comments;
         public DateTime? StartDate;
         public DateTime? EndDate;
+        // the relation as the asset's relations list shows it (Asset/Relations/EditRelations.aspx)
+        public AssetRelationType Type;
+        public string Username, Userdomain, Upn, Ou, AdGroupName, AzureAdDisplayName;
+        public int? AdObjectId;
+        /// <summary>The user's display name, when the user is known from Active Directory.</summary>
+        public string User;
+        /// <summary>A local (not Active Directory) user of the asset.</summary>
+        public bool IsLocalUser;
     }
 }

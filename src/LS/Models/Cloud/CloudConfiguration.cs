@@ -6,6 +6,8 @@ namespace LS.Models.Cloud
         public int CloudConfigurationId { get; set; }
         public string Region { get; set; }
         public string SiteName { get; set; }
+        /// <summary>The cloud site's name as other pages call it.</summary>
+        public string ClientName { get => SiteName; set => SiteName = value; }
         public CloudConfigurationStatus Status { get; set; }
         public string FeedbackMessage { get; set; }
     }

@@ -19,6 +19,9 @@ namespace LS.Models.Helpdesk
         /// <summary>Title and text per language id.</summary>
         public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
         public Dictionary<int, string> MessageTranslations { get; set; } = new Dictionary<int, string>();
+        /// <summary>Search result marks: title and text excerpt with the match in &lt;span&gt; (empty when it did not match there).</summary>
+        public string HighlightName { get; set; } = "";
+        public string Highlight { get; set; } = "";
 
         /// <summary>Title and text in the language asked for (the user's by default); the article's own when it has none.</summary>
         public string GetNameTranslation() => GetNameTranslation(User.Current().Lang);

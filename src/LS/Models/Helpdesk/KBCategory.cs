@@ -11,6 +11,8 @@ namespace LS.Models.Helpdesk
         public bool UserAccess { get; set; }
         public int ArticleCount { get; set; }
         public string Color { get; set; } = "";
+        /// <summary>Teams the category is opened to: team id → the team may add and edit articles (the team permission dialog).</summary>
+        public Dictionary<int, bool> TeamAccess { get; set; } = new Dictionary<int, bool>();
         /// <summary>Name per language id (LS.Enums.Language).</summary>
         public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
 

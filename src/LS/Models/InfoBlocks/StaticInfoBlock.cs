@@ -10,5 +10,13 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock MigratingToNetworkDiscovery = new StaticInfoBlock(1);
         public static readonly StaticInfoBlock RiskInsightsDashboard = new StaticInfoBlock(2);
         public static readonly StaticInfoBlock CdrScanningInProgress = new StaticInfoBlock(3);
+        public static readonly StaticInfoBlock CustomHeader = new StaticInfoBlock(90);
+        public static readonly StaticInfoBlock TeamleaderPermissions = new StaticInfoBlock(91);
+        public static readonly StaticInfoBlock RoleMembershipAfterLogin = new StaticInfoBlock(92);
+        public static readonly StaticInfoBlock SingleSignOn = new StaticInfoBlock(93);
+        public static readonly StaticInfoBlock UserImport = new StaticInfoBlock(94);
+        public static readonly StaticInfoBlock SoftwareNormalization = new StaticInfoBlock(95);
+        /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
+        public int Type => 0;
     }
 }

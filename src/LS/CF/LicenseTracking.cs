@@ -1,0 +1,13 @@
+using System.Data;
+
+namespace LS.CF
+{
+    /// <summary>The software licence tracking lists (Software/licenses): the licences kept in tblLicenses.</summary>
+    public static class LicenseTracking
+    {
+        public static void LoadSoftwareLicences(ref DataTable licences)
+        {
+            licences = DB.ExecuteDataset("SELECT LicenseidID, softwareName FROM tblLicenses ORDER BY softwareName");
+        }
+    }
+}

@@ -1,0 +1,112 @@
+// AssetActions.aspx: the asset list's actions. getallassets answers the assets list (Assets.aspx getReport):
+// {"Error":false,"Emsg":"<total>","AddedRows":[[...]],"ReturnValues":{"ScanningIssues":..}}, each row laid out by the
+// column numbers the list's script reads (0 AssetID, 1 type icon, 2 name, 3 type, 4 domain, 5 OS, 6 model, 7 manufacturer,
+// 8 IP, 9 IP location, 10 MAC, 11 OU, 12 state, 13-15 first seen / last seen / last tried, 16-30 asset fields, 31 name,
+// 32-51 Custom1-20, 57 type number, 60 state number, 64 scanning issues, 65 prevent cleanup, 66 scan server, 67 order
+// number, 68-70 user, 71 scanned by, 72-75 SCCM servers / sensor).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.UI.WebControls;
+
+namespace LS.WS
+{
+    public static class AssetActions
+    {
+        // sort column number (data-sort of the list's headers) → column to order by
+        private static readonly Dictionary<int, string> SortColumns = new Dictionary<int, string>
+        {
+            { 1, "tblAssets.AssetName" }, { 2, "tsysAssetTypes.AssetTypename" }, { 3, "tblAssets.Domain" }, { 4, "tblAssets.Username" },
+            { 5, "tsysOS.OSname" }, { 6, "tblAssetCustom.Model" }, { 7, "tblAssetCustom.Manufacturer" }, { 8, "INET_ATON(tblAssets.IPAddress)" },
+            { 9, "tsysIPLocations.IPLocation" }, { 10, "tblAssets.Mac" }, { 12, "tblState.Statename" }, { 13, "tblAssets.Firstseen" },
+            { 14, "tblAssets.Lastseen" }, { 15, "tblAssets.Lasttried" }, { 16, "tblAssets.Description" }, { 24, "tblAssetCustom.Location" },
+            { 29, "tblAssetCustom.Contact" }, { 30, "tblAssetCustom.Serialnumber" },
+        };
+
+        public static void Load(object sender, EventArgs e, FileUpload fileup, TextBox txtdocname, ref string comment, ref DataTable customFieldValues)
+        {
+            var context = HttpContext.Current;
+            var user = User.Current();
+            user.CheckRoleRedirect(Enums.Permission.Read);
+            switch (context.Request["action"])
+            {
+                case "getallassets":
+                    GetAllAssets(context, user);
+                    break;
+            }
+        }
+
+        private static void GetAllAssets(HttpContext context, User user)
+        {
+            var request = context.Request;
+            var where = new List<string>();
+            var parameters = new List<IDbDataParameter>();
+            void Filter(string name, string condition, object value)
+            {
+                where.Add(condition);
+                parameters.Add(DB.NewDBParameter(name, value));
+            }
+            if (!string.IsNullOrEmpty(request["s1"])) Filter("@s1", "tblAssets.AssetName LIKE CONCAT('%', @s1, '%')", request["s1"]);
+            var types = (request["s2"] ?? "").Split(',').Where(t => int.TryParse(t, out _)).ToList();
+            if (types.Count > 0) where.Add("tblAssets.Assettype IN (" + string.Join(", ", types.Select(int.Parse)) + ")");
+            var domains = (request["s3"] ?? "").Split(',').Where(d => d != "").ToList();
+            for (var i = 0; i < domains.Count; i++) parameters.Add(DB.NewDBParameter("@d" + i, domains[i]));
+            if (domains.Count > 0) where.Add("tblAssets.Domain IN (" + string.Join(", ", domains.Select((d, i) => "@d" + i)) + ")");
+            var states = (request["s12"] ?? "").Split(',').Where(t => int.TryParse(t, out _)).ToList();
+            if (states.Count > 0) where.Add("IFNULL(tblAssetCustom.State, 1) IN (" + string.Join(", ", states.Select(int.Parse)) + ")");
+            const string from = " FROM tblAssets LEFT JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID " +
+                                "LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype " +
+                                "LEFT JOIN tblState ON tblState.State = tblAssetCustom.State LEFT JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode " +
+                                "LEFT JOIN tsysIPLocations ON INET_ATON(tblAssets.IPAddress) BETWEEN INET_ATON(tsysIPLocations.StartIP) AND INET_ATON(tsysIPLocations.EndIP) " +
+                                "LEFT JOIN tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain";
+            var whereSql = where.Count == 0 ? "" : " WHERE " + string.Join(" AND ", where);
+            var total = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*)" + from + whereSql, parameters.ToArray()));
+
+            int.TryParse(request["orderby"], out var orderBy);
+            var order = SortColumns.TryGetValue(orderBy, out var column) ? column : "tblAssets.AssetName";
+            var direction = request["order"] == "1" || string.Equals(request["order"], "desc", StringComparison.OrdinalIgnoreCase) ? " DESC" : "";
+            int top = int.TryParse(request["top"], out var t1) && t1 > 0 ? t1 : 100;
+            int page = int.TryParse(request["page"], out var p1) && p1 > 0 ? p1 : 1;
+            var rows = DB.ExecuteDataset("SELECT tblAssets.*, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssetCustom.Serialnumber, " +
+                                         "tblAssetCustom.Location, tblAssetCustom.Building, tblAssetCustom.Department, tblAssetCustom.Branchoffice, tblAssetCustom.BarCode, " +
+                                         "tblAssetCustom.Contact, tblAssetCustom.OrderNumber, IFNULL(tblAssetCustom.State, 1) AS StateNr, tblAssetCustom.PurchaseDate, " +
+                                         "tblAssetCustom.Warrantydate, tblAssetCustom.LastPatched, tblAssetCustom.LastFullbackup, tblAssetCustom.LastFullimage, " +
+                                         "IFNULL(tblAssetCustom.PreventCleanup, 0) AS PreventCleanupNr, " +
+                                         string.Join(", ", Enumerable.Range(1, 20).Select(i => "tblAssetCustom.Custom" + i)) + ", " +
+                                         "tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10, tblState.Statename, tsysOS.OSname, tsysIPLocations.IPLocation, " +
+                                         "tblADusers.Displayname" + from + whereSql + " ORDER BY " + order + direction +
+                                         " LIMIT " + top + " OFFSET " + (page - 1) * top, parameters.ToArray());
+
+            var json = new StringBuilder("{\"Error\":false,\"Emsg\":\"" + total + "\",\"AddedRows\":[");
+            var first = true;
+            foreach (DataRow r in rows.Rows)
+            {
+                var val = Enumerable.Repeat("", 76).ToArray();
+                string Text(string name) => rows.Columns.Contains(name) && r[name] != DBNull.Value ? r[name].ToString() : "";
+                string Date(string name) => rows.Columns.Contains(name) && r[name] is DateTime d ? d.ToString(user.DateTimeFormat) : "";
+                val[0] = Text("AssetID"); val[1] = Text("AssetTypeIcon10"); val[2] = Text("AssetName"); val[3] = Text("AssetTypename");
+                val[4] = Text("Domain"); val[5] = Text("OSname"); val[6] = Text("Model"); val[7] = Text("Manufacturer"); val[8] = Text("IPAddress");
+                val[9] = Text("IPLocation"); val[10] = Text("Mac"); val[11] = Text("OU"); val[12] = Text("Statename");
+                val[13] = Date("Firstseen"); val[14] = Date("Lastseen"); val[15] = Date("Lasttried"); val[16] = Text("Description");
+                val[17] = Date("PurchaseDate"); val[18] = Date("Warrantydate"); val[19] = Text("FQDN"); val[20] = Text("DNSName");
+                val[21] = Date("LastPatched"); val[22] = Date("LastFullbackup"); val[23] = Date("LastFullimage"); val[24] = Text("Location");
+                val[25] = Text("Building"); val[26] = Text("Department"); val[27] = Text("Branchoffice"); val[28] = Text("BarCode");
+                val[29] = Text("Contact"); val[30] = Text("Serialnumber"); val[31] = Text("AssetName");
+                for (var i = 1; i <= 20; i++) val[31 + i] = Text("Custom" + i);
+                val[57] = Text("Assettype"); val[60] = Text("StateNr"); val[64] = "0";
+                val[65] = Convert.ToInt32(r["PreventCleanupNr"]) == 1 ? "Yes" : "No"; val[66] = Text("Scanserver"); val[67] = Text("OrderNumber");
+                val[68] = Text("Username"); val[69] = Text("Userdomain");
+                val[70] = Text("Displayname") != "" ? Text("Displayname") : (val[68] == "" ? "" : val[69] + "\\" + val[68]);
+                val[71] = Text("ScannedBy"); val[75] = Text("Scanserver");
+                json.Append(first ? "[" : ",[").Append(string.Join(",", val.Select(v => "\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(v)) + "\""))).Append("]");
+                first = false;
+            }
+            json.Append("],\"ReturnValues\":{\"ScanningIssues\":\"" + (request["scanningissues"] == "1" ? "1" : "0") + "\"}}");
+            context.Response.ContentType = "application/json";
+            context.Response.Write(json.ToString());
+        }
+    }
+}
