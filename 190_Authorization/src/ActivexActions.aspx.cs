@@ -8,7 +8,7 @@ public partial class software_ActiveX_ActivexActions : NoViewStatePage
     {
         // The check runs first, so adding or deleting allowed ActiveX IDs needs the software
         // authorization permission.
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.Authorize_software);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Authorize_software);
         LS.CF.ActiveX_ActivexActions.Load(sender, e);
     }
 }
