@@ -7,3 +7,5 @@ global using System.Threading.Tasks;
 // Names two imported namespaces both declare in 128's files: the SNMP OID and 128's own deployment task handler.
 global using Oid = SnmpSharpNet.Oid;
 global using ITaskHandler = PrineMex.Deployment.ITaskHandler;
+global using ConfigurationManager = System.Configuration.ConfigurationManager;
+global using DbDataAdapter = System.Data.Common.DbDataAdapter;

@@ -1,6 +1,7 @@
 // The scanning service's start (128 ships none): the shortest host that runs ServiceStart through DiContainer and
 // serves 056's HTTPS API. Settings: PrineMex.dll.config (appSettings, connection string "miletra"), appsettings.json
 // (MiletraApis:ListenPort, MiletraApis:ListenAddress).
+extern alias core;
 using System.IO;
 using System.Threading;
 using log4net;
@@ -28,6 +29,8 @@ public static class Program
         var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = baseDir });
         builder.Host.UseWindowsService(o => o.ServiceName = "prinemex");
         DiContainer.Initialize(builder.Services);
+        // 128's IScanConfig extends the core's: the core's callers (056, the job runner) get the same instance
+        builder.Services.AddSingleton<core::PrineMex.BL.IScanConfig>(sp => sp.GetRequiredService<PrineMex.BL.IScanConfig>());
         builder.Services.AddSingleton<IServiceReadiness, ServiceReadiness>();
         builder.Services.AddHostedService<ServiceHost>();
         (await builder.ConfigureMiletraApis(baseDir)).RemoveEventLogOffWindows();

@@ -473,7 +473,7 @@ public static class DiContainer
 
             e.AddSingleton<ILinuxScanningManager, LinuxScanningManager>();
             e.AddSingleton<ILinuxScanningClient, LinuxScanningClient>();
-            e.AddSingleton<ILinuxScanning, LinuxScanning>();
+            e.AddSingleton<ILinuxScanning, LinuxScanning.LinuxScanning>();
 
             e.AddSingleton<ICommonCommandsValidator, CommonCommandsValidator>();
             e.AddSingleton<INetworkDetectionOrchestrator, NetworkDetectionOrchestrator>();

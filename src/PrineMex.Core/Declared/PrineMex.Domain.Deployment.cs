@@ -9,5 +9,12 @@ public partial class PackageDeploymentQueues
     public dynamic DeploymentScheduleList { get; set; }
     public dynamic PackageProcessList { get; set; }
     public dynamic PackageScheduleList { get; set; }
+    public dynamic AfterScanDeployQueue { get; set; }
+    // One lock object per list, as the deployment code locks them
+    public object DeploymentAfterScanListLock { get; } = new();
+    public object DeploymentProcessPriorityQueueLock { get; } = new();
+    public object DeploymentScheduleListLock { get; } = new();
+    public object PackageProcessListLock { get; } = new();
+    public object PackageScheduleListLock { get; } = new();
 }
 

@@ -4,6 +4,27 @@ namespace PrineMex.Domain.Helper;
 public partial class TsysConfigCache
 {
     public TsysConfigRow Config { get; set; }
+
+    /// <summary>Reloads the row from tsysconfig: each column that has a property of the same name sets it.</summary>
+    public void Update(System.Data.IDbConnection conn)
+    {
+        var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT * FROM tsysconfig");
+        var row = new TsysConfigRow();
+        if (table.Rows.Count > 0)
+        {
+            foreach (System.Data.DataColumn column in table.Columns)
+            {
+                var property = typeof(TsysConfigRow).GetProperty(column.ColumnName,
+                    System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
+                var value = table.Rows[0][column];
+                if (property == null || value == System.DBNull.Value)
+                    continue;
+                var target = System.Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                property.SetValue(row, target == typeof(object) ? value : System.Convert.ChangeType(value, target));
+            }
+        }
+        Config = row;
+    }
 }
 
 /// <summary>The tsysconfig row the cache holds, with the columns its callers read.</summary>
@@ -17,4 +38,5 @@ public partial class TsysConfigRow
     public dynamic InstallationMode { get; set; }
     public string LatestLsPushVersion { get; set; }
     public int WolPort { get; set; }
+    public bool? FirstRun { get; set; }
 }

@@ -52,9 +52,9 @@ public sealed class DB : IDB
 
     public DbDataAdapter NewDbDataAdapter() => SqlServerDb.Factory.CreateDataAdapter();
 
-    public IDbDataParameter NewDBParameter() => SqlServerDb.Factory.CreateParameter();
+    public DbParameter NewDBParameter() => SqlServerDb.Factory.CreateParameter();
 
-    public IDbDataParameter NewDBParameter(string name, object value)
+    public DbParameter NewDBParameter(string name, object value)
     {
         var p = SqlServerDb.Factory.CreateParameter();
         p.ParameterName = name;

@@ -19,8 +19,8 @@ public interface IDB
     DbCommand NewDbCommand(string sql);
     DbCommand NewDbCommand(string sql, IDbConnection conn, IDbTransaction transaction = null);
     DbDataAdapter NewDbDataAdapter();
-    IDbDataParameter NewDBParameter();
-    IDbDataParameter NewDBParameter(string name, object value);
+    DbParameter NewDBParameter();
+    DbParameter NewDBParameter(string name, object value);
     IDbDataParameter NewHashParameter(string name, string hash);
     void AddParameterWithValue(IDbCommand command, string name, object value);
 

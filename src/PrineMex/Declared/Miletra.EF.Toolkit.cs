@@ -16,11 +16,11 @@ internal static partial class GeneratedExtensions
     public static int ExecuteInsertBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, bool arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => throw new NotImplementedException();
-    public static object FixDbNullInt(this object value) => throw new NotImplementedException();
-    public static PrineMex.Domain.Helper.MultiregionConfig GetConfig(this PrineMex.IBL.Deployment.IMultiregionManager value) => throw new NotImplementedException();
+    public static int FixDbNullInt(this object value) => throw new NotImplementedException();
+    public static global::PrineMex.LECServiceAgent.Domain.MultiregionConfig GetConfig(this global::PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager value) => throw new NotImplementedException();
     public static System.DateTime GetDBDate(this PrineMex.DL.Infrastructure.DB value) => throw new NotImplementedException();
     public static string GetDescription(this object value) => throw new NotImplementedException();
-    public static PrineMex.Utilities.License.LecDigitalLicense GetDigitalLicense(this PrineMex.Utilities.Encryption.IEnterpriseServiceAgent value, PrineMex.Domain.Helper.IGraphQLClient graphQLClient, object cloudConfiguration) => throw new NotImplementedException();
+    public static PrineMex.Utilities.License.LecDigitalLicense GetDigitalLicense(this global::PrineMex.LECServiceAgent.Interfaces.ISA.IEnterpriseServiceAgent value, global::PrineMex.LECServiceAgent.Interfaces.ISA.IGraphQLClient graphQLClient, object cloudConfiguration) => throw new NotImplementedException();
     public static string GetFirst(this System.Collections.Generic.IEnumerable<dynamic> value) => throw new NotImplementedException();
     public static string GetSnmpString(this object value) => throw new NotImplementedException();
     public static int GetUniqueKeyBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, string arg2, System.Data.IDbDataParameter arg3) => throw new NotImplementedException();

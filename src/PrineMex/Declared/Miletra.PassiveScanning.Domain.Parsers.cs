@@ -100,7 +100,7 @@ public partial class ComputerWaitQueue : PrineMex.Queue.IComputerWaitQueue
     public bool AlreadyInQueue(System.Func<dynamic, dynamic> arg0) => throw new NotImplementedException();
     public void Clear() => throw new NotImplementedException();
     public int Count { get; set; }
-    public object Dequeue() => throw new NotImplementedException();
+    public global::PrineMex.Domain.Scanning.ScanningAsset Dequeue() => throw new NotImplementedException();
     public void Enqueue(object myScanningAsset, int arg1) => throw new NotImplementedException();
 }
 
@@ -161,7 +161,7 @@ public partial class EnclosureParser : Miletra.PassiveScanning.Domain.Parsers.IE
 {
 }
 
-public partial class EnterpriseServiceAgent : PrineMex.Utilities.Encryption.IEnterpriseServiceAgent, PrineMex.LECServiceAgent.Interfaces.ISA.IEnterpriseServiceAgent
+public partial class EnterpriseServiceAgent : global::PrineMex.LECServiceAgent.Interfaces.ISA.IEnterpriseServiceAgent
 {
     public dynamic CreateClient(object edgeGraphQLUrl, PrineMex.BL.IScanConfig scanConfig) => throw new NotImplementedException();
     public PrineMex.LECServiceAgent.Domain.Enterprise.LecReadInstallation ReadInstallation(PrineMex.LECServiceAgent.Interfaces.ISA.IGraphQLClient client, object cloudConfiguration, bool arg2) => throw new NotImplementedException();
@@ -569,7 +569,7 @@ public partial class IpWaitQueue : PrineMex.Queue.IIpWaitQueue
 {
     public void Clear() => throw new NotImplementedException();
     public int Count { get; set; }
-    public object Dequeue() => throw new NotImplementedException();
+    public global::PrineMex.Utilities.BaseClasses.IpAddressToScan Dequeue() => throw new NotImplementedException();
     public void Enqueue(PrineMex.Utilities.BaseClasses.IpAddressToScan newItem, int arg1) => throw new NotImplementedException();
 }
 
@@ -729,10 +729,6 @@ public partial class LdapConnectionTester : Miletra.PassiveScanning.Domain.Parse
 public partial class LicenseInformationDecoder : PrineMex.Utilities.Encryption.ILicenseInformationSource
 {
     public PrineMex.Utilities.License.LicenseInformation GetLicenseInformation(object digitalLicense, bool bypassCache) => throw new NotImplementedException();
-}
-
-public partial class LinuxScanning
-{
 }
 
 public partial class LinuxScanningClient : Miletra.PassiveScanning.Domain.Parsers.ILinuxScanningClient

@@ -3,10 +3,7 @@ namespace Miletra.PassiveScanning.Domain;
 
 public enum CaptureProtocol { Smb, VmwareEsxi, VmwareVcenter, Wmi, NetbiosData, SnmpData, RawSshBanner, RawTelnetBanner, DnsSdServices, UPNPData, OpenPortData, DomainCachedCredential, LocalCachedCredential, Http, Ftp, MacAgent, LinuxAgent }
 
-public static partial class EDeviceState
-{
-    public static int Active { get; set; }
-}
+public enum EDeviceState { Active }
 
 public partial class FingerPrintCollection
 {

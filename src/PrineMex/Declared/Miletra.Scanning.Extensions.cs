@@ -8,7 +8,6 @@ public static partial class AssetExtensions
 
 public static partial class GeneratedExtensions
 {
-    public static bool CaseInsensitiveEquals(this string value, string assetName) => throw new NotImplementedException();
     public static dynamic ConvertArray(this System.Array value, string arg0) => throw new NotImplementedException();
     public static int FixDbNullInt(this object value) => throw new NotImplementedException();
     public static System.Collections.Generic.IEnumerable<object> Get(this object value, object token) => throw new NotImplementedException();
@@ -17,7 +16,7 @@ public static partial class GeneratedExtensions
     public static bool IsValidSqlDate(this System.DateTime value) => throw new NotImplementedException();
     public static bool Locked(this object value) => throw new NotImplementedException();
     public static string NormalizeNvmeAdapterSerial(this string value) => throw new NotImplementedException();
-    public static object RemoveJunk(this string value) => throw new NotImplementedException();
+    public static string RemoveJunk(this string value) => throw new NotImplementedException();
     public static string Right(this string value, int arg0) => throw new NotImplementedException();
 }
 

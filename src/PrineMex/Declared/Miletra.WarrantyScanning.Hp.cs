@@ -7,8 +7,8 @@ public partial class HpWarrantyApiClient : Miletra.WarrantyScanning.Hp.IHpWarran
 
 public partial class HpWarrantyManager : Miletra.WarrantyScanning.Hp.IHpWarrantyManager
 {
-    public object GetWarrantyHp(System.Collections.Generic.List<PrineMex.Domain.Warranty.HpWarrantyDeviceData> chunk, string key, string secret, System.Delegate log) => throw new NotImplementedException();
-    public object ValidateCredentials(string key, string secret, System.Delegate log) => throw new NotImplementedException();
+    public global::Miletra.WarrantyScanning.WarrantyApiResult GetWarrantyHp(System.Collections.Generic.List<PrineMex.Domain.Warranty.HpWarrantyDeviceData> chunk, string key, string secret, System.Delegate log) => throw new NotImplementedException();
+    public global::Miletra.WarrantyScanning.WarrantyApiResult ValidateCredentials(string key, string secret, System.Delegate log) => throw new NotImplementedException();
 }
 
 public partial interface IHpWarrantyApiClient
@@ -17,6 +17,6 @@ public partial interface IHpWarrantyApiClient
 
 public partial interface IHpWarrantyManager
 {
-    object GetWarrantyHp(System.Collections.Generic.List<PrineMex.Domain.Warranty.HpWarrantyDeviceData> chunk, string key, string secret, System.Delegate log);
-    object ValidateCredentials(string key, string secret, System.Delegate log);
+    global::Miletra.WarrantyScanning.WarrantyApiResult GetWarrantyHp(global::System.Collections.Generic.List<global::PrineMex.Domain.Warranty.HpWarrantyDeviceData> @chunk, string @key, string @secret, global::System.Delegate @log);
+    global::Miletra.WarrantyScanning.WarrantyApiResult ValidateCredentials(string @key, string @secret, global::System.Delegate @log);
 }

@@ -7,12 +7,4 @@ public partial class AdUser
     public object Username { get; set; }
 }
 
-public static partial class CleanupStatus
-{
-    public static object Error { get; set; }
-    public static object Fail { get; set; }
-    public static object Finished { get; set; }
-    public static object Idle { get; set; }
-    public static object Running { get; set; }
-    public static object Success { get; set; }
-}
+public enum CleanupStatus { Error, Fail, Finished, Idle, Running, Success }

@@ -15,7 +15,6 @@ public partial class AdUserManager : PrineMex.IBL.ActiveDirectory.IAdUserManager
 {
     public System.Collections.Generic.List<PrineMex.AdCleanup.AdUser> GetAll(PrineMex.DL.DatabaseContext context, System.Collections.Generic.List<string> arg1) => throw new NotImplementedException();
     public System.Collections.Generic.IEnumerable<dynamic> GetAllUserDomains(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public void RemoveBy(string key, string adDomainName, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
 }
 
 public partial class AixManager : PrineMex.IBL.Aix.IAixManager
@@ -73,7 +72,7 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public object GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt) => throw new NotImplementedException();
-    public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<PrineMex.IBL.Recognition.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSave(PrineMex.Domain.Asset asset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
@@ -86,7 +85,7 @@ public partial class AssetNetworkManager : PrineMex.IBL.DriverScanning.IAssetNet
     public string GetMacAddress(object assetId, object ipAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
-public partial class AssetRadarManager : PrineMex.IBL.Configuration.IAssetRadarManager, PrineMex.IBL.Recognition.IAssetRadarManager
+public partial class AssetRadarManager : global::PrineMex.IBL.Recognition.IAssetRadarManager
 {
     public void CleanOlderDevices(int days, string thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
@@ -113,7 +112,6 @@ public partial class AssetTypeManager : PrineMex.IBL.Aix.IAssetTypeManager
 
 public partial class AssetUserRelationManager : Miletra.EF.Toolkit.IAssetUserRelationManager
 {
-    public void RemoveBy(string key, string adDomainName, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
 }
 
 public partial class AzureScanningManager : PrineMex.IBL.Azure.IAzureScanningManager
@@ -241,7 +239,7 @@ public partial class MuiCacheManager : Miletra.Scanning.Helper.IMuiCacheManager
     public bool TryGetValue(string empty, out string cachedValue) => throw new NotImplementedException();
 }
 
-public partial class MultiregionManager : PrineMex.IBL.Deployment.IMultiregionManager, PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager
+public partial class MultiregionManager : global::PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager
 {
 }
 

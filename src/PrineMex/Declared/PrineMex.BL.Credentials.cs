@@ -6,8 +6,10 @@ public partial interface ILapsCredentialManager
     void CleanupExpired(int days, Miletra.EF.Toolkit.IDbContext context);
 }
 
-public partial class PrivacyManager
+public partial class PrivacyManager : PrineMex.IBL.Privacy.IPrivacyManager
 {
+    public bool AllowsMetrics(System.Data.IDbConnection conn) => throw new NotImplementedException();
+    public void FixWebServerTypeForSmartInstall(bool isNewInstall, System.Data.IDbConnection conn) => throw new NotImplementedException();
     public PrivacyManager(System.IServiceProvider services, PrineMex.Config.ScanConfiguration scanConfiguration) { }
 }
 

@@ -11,12 +11,12 @@ public partial class AssetMacAddressManager : PrineMex.IBL.IAssetMacAddressManag
 
 public static partial class Relation
 {
-    public static dynamic RelationDirection { get; set; }
+    public enum RelationDirection { Normal, Inverse, Bidirectional }
 }
 
 public partial class TsysOidLookupCachedRow
 {
-    public object ItemType { get; set; }
+    public global::PrineMex.Utilities.BaseClasses.AssetTypes ItemType { get; set; }
 }
 
 public partial class WindowsPrimaryMacAddressSelector

@@ -26,5 +26,5 @@ public static partial class GeneratedExtensions
 
 public partial class AsServer
 {
-    public int NumberOfDevicesToSetInterfaceAsUplink { get; set; }
+    public int? NumberOfDevicesToSetInterfaceAsUplink { get; set; }
 }

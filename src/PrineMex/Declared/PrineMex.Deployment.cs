@@ -7,6 +7,6 @@ public partial class PackageShare
 {
     public dynamic EncryptionHash { get; set; }
     public string Password { get; set; }
-    public object Path { get; set; }
-    public object Username { get; set; }
+    public string Path { get; set; }
+    public string Username { get; set; }
 }

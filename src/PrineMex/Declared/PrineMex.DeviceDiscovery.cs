@@ -6,20 +6,14 @@ public static partial class ConnectedDeviceHelper
     public static dynamic NormalizeMacAddress(object macAddress) => throw new NotImplementedException();
 }
 
-public static partial class DeviceDiscoverySource
-{
-    public static object WirelessController { get; set; }
-}
+public enum DeviceDiscoverySource { WirelessController }
 
 public static partial class MyConvert
 {
     public static dynamic ToInt(object arg0) => throw new NotImplementedException();
 }
 
-public static partial class ScanQueueType
-{
-    public static object ScanIp { get; set; }
-}
+public enum ScanQueueType { ScanIp }
 
 public partial class SystemScanQueue
 {

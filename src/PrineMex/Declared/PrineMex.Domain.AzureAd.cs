@@ -1,17 +1,9 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Domain.AzureAd;
 
-public static partial class BlockStates
-{
-    public static int AD { get; set; }
-    public static int Assets { get; set; }
-}
+public enum BlockStates { AD, Assets }
 
-public static partial class DistributedLockMode
-{
-    public static dynamic SingleAcquisition { get; set; }
-    public static dynamic WaitForLock { get; set; }
-}
+public enum DistributedLockMode { SingleAcquisition, WaitForLock }
 
 public partial class HyperVGuest
 {

@@ -8,7 +8,7 @@ public partial class DeploymentPackage
     public object CredShowName { get; set; }
     public object Destination { get; set; }
     public string DomainName { get; set; }
-    public int ExecutionMode { get; set; }
+    public global::PrineMex.Deployment.ExecutionMode ExecutionMode { get; set; }
     public object Executor { get; set; }
     public string Guid { get; set; }
     public object IsVisible { get; set; }

@@ -26,7 +26,7 @@ public partial class LsScanInfo
     public object AssetUnique { get; set; }
     public string DecompressedData { get; set; }
     public bool FromLsAgent { get; set; }
-    public object GetLsAgentVersionFromXml() => throw new NotImplementedException();
+    public string GetLsAgentVersionFromXml() => throw new NotImplementedException();
     public string LsAgentVersion { get; set; }
     public object ScanDate { get; set; }
 }
@@ -38,7 +38,7 @@ public static partial class RelayEnrolmentBackoff
 
 public partial class EchoAsset
 {
-    public int AssetID { get; set; }
+    public int? AssetID { get; set; }
     public object AssetType { get; set; }
     public object Created { get; set; }
     public System.Guid EchoGroupID { get; set; }

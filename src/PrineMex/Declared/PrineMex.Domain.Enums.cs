@@ -3,11 +3,7 @@ namespace PrineMex.Domain.Enums;
 
 public enum AssetChangeSource { CheckAsset, SNMP, DNS_SD, UPNP, SoftwareDetectionScan, Manual, Scan, Recognition }
 
-public static partial class AssetCustomStateEnum
-{
-    public static int Active { get; set; }
-    public static int NotActive { get; set; }
-}
+public enum AssetCustomStateEnum { Active, NotActive }
 
 public enum AssetField { SerialNumber, Version, ASSET_TYPE, MODEL, MANUFACTURER, SERIAL_NUMBER, OS_BUILD, OS_NAME, OS_VERSION }
 
@@ -20,29 +16,31 @@ public static partial class GeneratedExtensions
 
 public enum ScanItemMode { Enabled, Disabled, Default, Interval, Automatic, Immediate, MODE_WAITDAYS, MODE_CHANGEBASED, None, Some, All, Forced, Normal, OnlyWmiScanning, OnlyLsAgentScanning }
 
-public partial class ScannedBy
+/// <summary>Which scans found an asset: a bit mask stored in tblAssets.ScannedBy and tblAssetMacAddress.FoundByLastScanTypeBitmask.</summary>
+[System.Flags]
+public enum ScannedBy
 {
-    public static System.Nullable<int> AD_Probe { get; set; }
-    public static System.Nullable<int> Adsi { get; set; }
-    public static int AgentScan { get; set; }
-    public static int Airwatch { get; set; }
-    public static PrineMex.Domain.Enums.ScannedBy AssetRadar { get; set; }
-    public static int ChromeOs { get; set; }
-    public static object Citrix { get; set; }
-    public static object DeviceDiscovery { get; set; }
-    public static object Domain { get; set; }
-    public bool HasFlag(object laktop) => throw new NotImplementedException();
-    public static dynamic HyperV { get; set; }
-    public static int Intune { get; set; }
-    public static System.Nullable<int> IpScan { get; set; }
-    public static dynamic Laktop { get; set; }
-    public static PrineMex.Domain.Enums.ScannedBy None { get; set; }
-    public static object PrineMex { get; set; }
-    public static int Sccm { get; set; }
-    public static int SoftwareDetectionScan { get; set; }
-    public static object TSYSAPI_AAD { get; set; }
-    public static System.Nullable<int> Unknown { get; set; }
-    public static object Windows { get; set; }
+    None = 0,
+    Unknown = None,
+    IpScan = 1 << 0,
+    Domain = 1 << 1,
+    Windows = 1 << 2,
+    Adsi = 1 << 3,
+    AD_Probe = 1 << 4,
+    AgentScan = 1 << 5,
+    AssetRadar = 1 << 6,
+    ChromeOs = 1 << 7,
+    Citrix = 1 << 8,
+    DeviceDiscovery = 1 << 9,
+    HyperV = 1 << 10,
+    Intune = 1 << 11,
+    Airwatch = 1 << 12,
+    Laktop = 1 << 13,
+    PrineMex = 1 << 14,
+    Sccm = 1 << 15,
+    SoftwareDetectionScan = 1 << 16,
+    TSYSAPI_AAD = 1 << 17,
+    SCAN = 1 << 18,
 }
 
 public static partial class WaitTimeType

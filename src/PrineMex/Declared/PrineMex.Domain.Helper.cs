@@ -44,70 +44,10 @@ public partial class CleanupConfigurationCache
 
 public partial class CloudConfigurationCache
 {
-    public bool Config { get; set; }
+    public bool? Config { get; set; }
 }
 
-public static partial class ConfigUpdateItem
-{
-    public static dynamic AdSchedule { get; set; }
-    public static dynamic AsDomains { get; set; }
-    public static dynamic AssetStates { get; set; }
-    public static dynamic AsSites { get; set; }
-    public static dynamic CleanupConfiguration { get; set; }
-    public static dynamic CloudConfiguration { get; set; }
-    public static dynamic CloudEncryption { get; set; }
-    public static dynamic Credentials { get; set; }
-    public static dynamic DeploymentPackageSchedules { get; set; }
-    public static dynamic DeploymentWizardRunCaches { get; set; }
-    public static dynamic DomainControllers { get; set; }
-    public static dynamic DomainExcludes { get; set; }
-    public static dynamic DoNotScans { get; set; }
-    public static dynamic EventAlertsFilter { get; set; }
-    public static dynamic EventIgnore { get; set; }
-    public static dynamic HtblAgentOptions { get; set; }
-    public static dynamic HtblEmailAccounts { get; set; }
-    public static dynamic HtblEmailFilters { get; set; }
-    public static dynamic HtblEmailTemplates { get; set; }
-    public static dynamic IomtDeduplicationRules { get; set; }
-    public static dynamic IPExcludes { get; set; }
-    public static dynamic IPScanRanges { get; set; }
-    public static dynamic LdapConfigurations { get; set; }
-    public static dynamic License { get; set; }
-    public static dynamic MacBlacklist { get; set; }
-    public static dynamic ManufacturerTranslation { get; set; }
-    public static dynamic MetricsCloudSettings { get; set; }
-    public static dynamic ModelTranslation { get; set; }
-    public static dynamic ReportFooters { get; set; }
-    public static dynamic ScanningData { get; set; }
-    public static dynamic SerialTranslation { get; set; }
-    public static dynamic Servers { get; set; }
-    public static dynamic ServiceSettings { get; set; }
-    public static dynamic SystemSkuTranslation { get; set; }
-    public static dynamic TblAssetGroups { get; set; }
-    public static dynamic TsysAsOu { get; set; }
-    public static dynamic TsysAssetGroupScan { get; set; }
-    public static dynamic TsysAssetTypeExclude { get; set; }
-    public static dynamic TsysAsWorkgroups { get; set; }
-    public static dynamic TsysFiles { get; set; }
-    public static dynamic TsysIPLocations { get; set; }
-    public static dynamic TsysLogSchedule { get; set; }
-    public static dynamic TsysMailConfig { get; set; }
-    public static dynamic TsysOidLookup { get; set; }
-    public static dynamic TsysRegistry { get; set; }
-    public static dynamic TsysUpdateAwsTargets { get; set; }
-    public static dynamic TsysUpdateAzureAdTargets { get; set; }
-    public static dynamic TsysUpdateAzureTargets { get; set; }
-    public static dynamic TsysUpdateChromeOsTargets { get; set; }
-    public static dynamic TsysUpdateIntuneTargets { get; set; }
-    public static dynamic TsysUpdateIntuneTargetsV2 { get; set; }
-    public static dynamic TsysUpdateOffice365Targets { get; set; }
-    public static dynamic TsysUpdateOffice365TargetsV2 { get; set; }
-    public static dynamic TsysUpdatePerformanceCounterTargets { get; set; }
-    public static dynamic TsysUpdateSccmTargets { get; set; }
-    public static dynamic TsysWaitTime { get; set; }
-    public static dynamic UserSchedule { get; set; }
-    public static dynamic WarrantyApiKeyLastModificationDate { get; set; }
-}
+public enum ConfigUpdateItem { AdSchedule, AsDomains, AssetStates, AsSites, CleanupConfiguration, CloudConfiguration, CloudEncryption, Credentials, DeploymentPackageSchedules, DeploymentWizardRunCaches, DomainControllers, DomainExcludes, DoNotScans, EventAlertsFilter, EventIgnore, HtblAgentOptions, HtblEmailAccounts, HtblEmailFilters, HtblEmailTemplates, IomtDeduplicationRules, IPExcludes, IPScanRanges, LdapConfigurations, License, MacBlacklist, ManufacturerTranslation, MetricsCloudSettings, ModelTranslation, ReportFooters, ScanningData, SerialTranslation, Servers, ServiceSettings, SystemSkuTranslation, TblAssetGroups, TsysAsOu, TsysAssetGroupScan, TsysAssetTypeExclude, TsysAsWorkgroups, TsysFiles, TsysIPLocations, TsysLogSchedule, TsysMailConfig, TsysOidLookup, TsysRegistry, TsysUpdateAwsTargets, TsysUpdateAzureAdTargets, TsysUpdateAzureTargets, TsysUpdateChromeOsTargets, TsysUpdateIntuneTargets, TsysUpdateIntuneTargetsV2, TsysUpdateOffice365Targets, TsysUpdateOffice365TargetsV2, TsysUpdatePerformanceCounterTargets, TsysUpdateSccmTargets, TsysWaitTime, UserSchedule, WarrantyApiKeyLastModificationDate }
 
 public static partial class ErrorCode
 {
@@ -136,10 +76,6 @@ public partial interface IConfigurationCache<T>
 {
     T ThisServerCachedConfiguration { get; }
     void RefreshCache(System.Nullable<System.DateTime> dtUpdate, System.Data.IDbConnection sqlConn);
-}
-
-public partial interface IGraphQLClient
-{
 }
 
 public partial interface IHeap<T1, T2>
@@ -205,10 +141,6 @@ public static partial class LecSettings
     public static double LecMultiregionConfigCooldownInMinutes { get; set; }
 }
 
-public partial class MultiregionConfig
-{
-}
-
 public partial class Office365ScanningTargetCache
 {
     public Office365ScanningTargetCache(PrineMex.IDL.Scanning.IOffice365ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
@@ -261,7 +193,7 @@ public partial class TsysAdsiScheduleCache
     public TsysAdsiScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
-public partial class TsysAirWatchScanningTargetCredentialCache
+public partial class TsysAirWatchScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
@@ -301,19 +233,19 @@ public partial class TsysAsWorkgroupsCache
     public TsysAsWorkgroupsCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
-public partial class TsysAwsScanningRegionCredentialCache
+public partial class TsysAwsScanningRegionCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
-public partial class TsysAzureAdScanningTargetCredentialCache
+public partial class TsysAzureAdScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
-public partial class TsysAzureScanningTargetCredentialCache
+public partial class TsysAzureScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
-public partial class TsysChromeOsScanningTargetCredentialCache
+public partial class TsysChromeOsScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
@@ -327,7 +259,7 @@ public partial class TsysDomainControllersCache
     public TsysDomainControllersCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
-public partial class TsysDomainCredentialsCache
+public partial class TsysDomainCredentialsCache : global::PrineMex.Domain.Helper.CaseInsensitiveRelationsCache<int>
 {
 }
 
@@ -352,8 +284,8 @@ public partial class TsysEventfilterCache
 public partial class TsysEventfilterCachedRow
 {
     public object Compare { get; set; }
-    public object CompareValue { get; set; }
-    public object Operator { get; set; }
+    public string CompareValue { get; set; }
+    public int Operator { get; set; }
 }
 
 public partial class TsysEventIgnoreCache
@@ -364,11 +296,11 @@ public partial class TsysFilesCache
 {
 }
 
-public partial class TsysIntuneScanningTargetCredentialCache
+public partial class TsysIntuneScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
-public partial class TsysIntuneV2ScanningTargetCredentialCache
+public partial class TsysIntuneV2ScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
@@ -381,7 +313,7 @@ public partial class TsysIPExcludeCache : PrineMex.Domain.Helper.ITsysIPExcludeC
     public TsysIPExcludeCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
-public partial class TsysIPRangeCredentialsCache
+public partial class TsysIPRangeCredentialsCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
@@ -403,11 +335,11 @@ public partial class TsysModelTranslationCache
 {
 }
 
-public partial class TsysO365ScanningTargetCredentialCache
+public partial class TsysO365ScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
-public partial class TsysO365V2ScanningTargetCredentialCache
+public partial class TsysO365V2ScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
@@ -419,7 +351,7 @@ public partial class TsysRegistryCache
 {
 }
 
-public partial class TsysSccmScanningTargetCredentialCache
+public partial class TsysSccmScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
 }
 
@@ -435,11 +367,11 @@ public partial class TsysSystemSkuTranslationCache
 {
 }
 
-public partial class TsysUniqueIPCredentialsCache
+public partial class TsysUniqueIPCredentialsCache : global::PrineMex.Domain.Helper.CaseInsensitiveRelationsCache<int>
 {
 }
 
-public partial class TsysUniqueWindowsCredentialsCache
+public partial class TsysUniqueWindowsCredentialsCache : global::PrineMex.Domain.Helper.CaseInsensitiveRelationsCache<int>
 {
 }
 

@@ -76,7 +76,7 @@ public partial class MacApplication
     public object LastChanged { get; set; }
     public string Path { get; set; }
     public string RuntimeEnvironment { get; set; }
-    public int SoftwareUni { get; set; }
+    public int? SoftwareUni { get; set; }
     public object SoftwareUniId { get; set; }
     public string Version { get; set; }
 }
@@ -173,7 +173,7 @@ public partial class MacOsInfo
 
 public static partial class MacScanMapper
 {
-    public static object MapMacScanResultToAsset(PrineMex.Domain.Mac.MacScanResult scanner, object asset) => throw new NotImplementedException();
+    public static global::PrineMex.Domain.Scanning.ScanningAsset MapMacScanResultToAsset(PrineMex.Domain.Mac.MacScanResult scanner, object asset) => throw new NotImplementedException();
 }
 
 public partial class MacScanResult
@@ -183,17 +183,9 @@ public partial class MacScanResult
 
 public enum OperatingSystemFamily { Windows, Mac, Linux }
 
-public static partial class OsType
-{
-    public static int Mac { get; set; }
-    public static int None { get; set; }
-}
+public enum OsType { Mac, None }
 
-public partial class RequestAction
-{
-    public static object Invalid { get; set; }
-    public static object None { get; set; }
-}
+public enum RequestAction { Invalid, None }
 
 public enum RequestParam { Action, Company, Asset, ClientVersion, OperatingSystem }
 

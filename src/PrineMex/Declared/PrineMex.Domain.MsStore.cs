@@ -8,32 +8,25 @@ public static partial class InstallEvidence
     public static string ResolveProbeFile(string arg0, object arg1) => throw new NotImplementedException();
 }
 
-public static partial class MsStorePackageState
-{
-    public static object Uninstalled { get; set; }
-}
+public enum MsStorePackageState { Uninstalled }
 
 public partial class MsStoreScanOutcome
 {
     public System.Collections.Generic.List<PrineMex.Domain.MsStore.MsStoreScanResult> Results { get; set; }
-    public object Status { get; set; }
+    public global::PrineMex.Domain.MsStore.MsStoreScanStatus Status { get; set; }
 }
 
 public partial class MsStoreScanResult
 {
 }
 
-public static partial class MsStoreScanStatus
-{
-    public static object NoMsStoreApps { get; set; }
-    public static object Observed { get; set; }
-}
+public enum MsStoreScanStatus { NoMsStoreApps, Observed }
 
 public partial class Software
 {
     public object AssetId { get; set; }
     public dynamic CatalogSoftwareId { get; set; }
-    public bool CurrentUser { get; set; }
+    public bool? CurrentUser { get; set; }
     public T HasPropertyChanged<T>(PrineMex.Domain.MsStore.Software softwareFromScan, string arg1) => throw new NotImplementedException();
     public System.Nullable<System.DateTime> InstallDate { get; set; }
     public string InstallLocation { get; set; }

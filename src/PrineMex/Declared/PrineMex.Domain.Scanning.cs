@@ -18,7 +18,7 @@ public partial interface IChromeOsScanningTargetRepository
     void UpdateAndSave(object arg0, Miletra.EF.Toolkit.IDbContext context);
 }
 
-public partial interface IScanningAsset
+public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggingDescription
 {
     string AllUsersProfile { get; set; }
     bool AlreadyCheckedDnsName { get; set; }
@@ -26,7 +26,7 @@ public partial interface IScanningAsset
     string AssetID { get; set; }
     int AssetIdNumeric { get; set; }
     string AssetName { get; set; }
-    string AssetType { get; set; }
+    global::PrineMex.Utilities.BaseClasses.AssetTypes AssetType { get; set; }
     bool AssetTypeDetermined { get; set; }
     string AssetUnique { get; set; }
     string Bias { get; set; }
@@ -49,7 +49,7 @@ public partial interface IScanningAsset
     dynamic FtpHeader { get; set; }
     dynamic HardwareVersion { get; set; }
     string Hostname { get; set; }
-    object HostType { get; set; }
+    global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
     object HTTP { get; set; }
     dynamic HttpData { get; set; }
     object HTTPS { get; set; }
@@ -79,9 +79,9 @@ public partial interface IScanningAsset
     string Login { get; set; }
     bool LoginSucceeded { get; set; }
     PrineMex.LsAgentScanSource LsAgentScanSource { get; set; }
-    object LsAgentVersion { get; set; }
+    string LsAgentVersion { get; set; }
     object LsAgentVersionDirect { get; set; }
-    object LsAgentVersionThroughRelay { get; set; }
+    string LsAgentVersionThroughRelay { get; set; }
     string LsPushVersion { get; set; }
     string Mac { get; set; }
     System.Collections.Generic.IEnumerable<dynamic> MacAddresses { get; set; }
@@ -115,7 +115,7 @@ public partial interface IScanningAsset
     string ScanDestination { get; set; }
     global::PrineMex.Utilities.BaseClasses.ScanMethod ScanMethod { get; set; }
     string ScanMethodDescription { get; set; }
-    int ScannedBy { get; set; }
+    global::PrineMex.Domain.Enums.ScannedBy ScannedBy { get; set; }
     bool ScanOnIP { get; set; }
     string ScanReference { get; set; }
     bool ScanSuccessful { get; set; }
@@ -161,7 +161,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string AssetID { get; set; }
     public int AssetIdNumeric { get; set; }
     public string AssetName { get; set; }
-    public string AssetType { get; set; }
+    public global::PrineMex.Utilities.BaseClasses.AssetTypes AssetType { get; set; }
     public bool AssetTypeDetermined { get; set; }
     public string AssetUnique { get; set; }
     public string Bias { get; set; }
@@ -198,7 +198,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public object HardDisks { get; set; }
     public dynamic HardwareVersion { get; set; }
     public string Hostname { get; set; }
-    public object HostType { get; set; }
+    public global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
     public object HTTP { get; set; }
     public dynamic HttpData { get; set; }
     public object HTTPS { get; set; }
@@ -237,9 +237,9 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool LoginSucceeded { get; set; }
     public void LogSection(PrineMex.Logging.LogSection sECTION_WMI, PrineMex.Logging.LogLevel lOGGING_DEBUG_LEVEL, string arg2) => throw new NotImplementedException();
     public PrineMex.LsAgentScanSource LsAgentScanSource { get; set; }
-    public object LsAgentVersion { get; set; }
+    public string LsAgentVersion { get; set; }
     public object LsAgentVersionDirect { get; set; }
-    public object LsAgentVersionThroughRelay { get; set; }
+    public string LsAgentVersionThroughRelay { get; set; }
     public string LsPushVersion { get; set; }
     public string Mac { get; set; }
     public System.Collections.Generic.IEnumerable<object> MacAddresses { get; set; }
@@ -278,7 +278,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string ScanDestination { get; set; }
     public PrineMex.Utilities.BaseClasses.ScanMethod ScanMethod { get; set; }
     public string ScanMethodDescription { get; set; }
-    public int ScannedBy { get; set; }
+    public global::PrineMex.Domain.Enums.ScannedBy ScannedBy { get; set; }
     public bool ScanOnIP { get; set; }
     public string ScanReference { get; set; }
     public bool ScanSuccessful { get; set; }
@@ -356,7 +356,7 @@ public static partial class DeviceScanHelpers
 {
     public static void DellDracSnmp(PrineMex.Logging.SnmpProvider snmp, PrineMex.Domain.Scanning.ScanningAsset asset, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public static string NormalizeMac(string value) => throw new NotImplementedException();
-    public static object ScanMAC(object mac, PrineMex.Config.ScanConfiguration scanConfig) => throw new NotImplementedException();
+    public static string ScanMAC(object mac, PrineMex.Config.ScanConfiguration scanConfig) => throw new NotImplementedException();
 }
 
 public static partial class SnmpMethods

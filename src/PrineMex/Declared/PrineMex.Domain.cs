@@ -4,11 +4,11 @@ namespace PrineMex.Domain;
 public partial class Asset
 {
     public PrineMex.Domain.AssetCustom AssetCustom { get; set; }
-    public System.Collections.Generic.IEnumerable<dynamic> AssetMacAddresses { get; set; }
+    public global::System.Collections.Generic.List<dynamic> AssetMacAddresses { get; set; }
     public string AssetName { get; set; }
     public dynamic AssetNameLock { get; set; }
     public static dynamic AssetOperatingSystem { get; set; }
-    public int Assettype { get; set; }
+    public global::PrineMex.Utilities.BaseClasses.AssetTypes Assettype { get; set; }
     public bool AssetTypeLock { get; set; }
     public string AssetUnique { get; set; }
     public string BuildNumber { get; set; }
@@ -26,7 +26,7 @@ public partial class Asset
     public string Mac { get; set; }
     public System.Nullable<decimal> Memory { get; set; }
     public string OScode { get; set; }
-    public dynamic ScannedBy { get; set; }
+    public global::PrineMex.Domain.Enums.ScannedBy ScannedBy { get; set; }
     public object Scanserver { get; set; }
     public string Version { get; set; }
 }
@@ -36,9 +36,9 @@ public partial class AssetCustom
     public int Count { get; set; }
     public object Lastchanged { get; set; }
     public string Manufacturer { get; set; }
-    public bool ManufacturerLock { get; set; }
+    public bool? ManufacturerLock { get; set; }
     public string Model { get; set; }
-    public bool ModelLock { get; set; }
+    public bool? ModelLock { get; set; }
     public string Serialnumber { get; set; }
     public bool SerialnumberLock { get; set; }
     public int State { get; set; }
@@ -60,7 +60,7 @@ public static partial class Constants
     public static string PnpSignedDriversSection { get; set; }
     public static string PrinterDriversSection { get; set; }
     public static object ServiceName { get; set; }
-    public static object SnmpCiscoErrorMessage { get; set; }
+    public static string SnmpCiscoErrorMessage { get; set; }
     public static string SystemDriversSection { get; set; }
 }
 

@@ -50,10 +50,7 @@ public partial class LoginPopup
 {
 }
 
-public static partial class LoginPopupType
-{
-    public static object Error { get; set; }
-}
+public enum LoginPopupType { Error }
 
 public partial class MailConfig
 {
@@ -97,8 +94,8 @@ public partial class VmwareNetwork
 
 public partial class VmwareProductInfo
 {
-    public object FullName { get; set; }
-    public object Vendor { get; set; }
+    public string FullName { get; set; }
+    public string Vendor { get; set; }
 }
 
 public partial class WebsiteAdGroup

@@ -1,10 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.IBL.Configuration;
 
-public partial interface IAssetRadarManager
-{
-}
-
 public partial interface IBootConfigurationManager
 {
 }

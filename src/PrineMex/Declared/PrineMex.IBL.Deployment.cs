@@ -1,10 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.IBL.Deployment;
 
-public partial interface IMultiregionManager
-{
-}
-
 public partial interface IPackageStepConditionManager
 {
     PrineMex.Domain.Helper.PackageStepCondition GetPackageStepCondition(int conditionId, Miletra.EF.Toolkit.IDbContext context);

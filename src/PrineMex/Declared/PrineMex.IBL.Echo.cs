@@ -3,7 +3,6 @@ namespace PrineMex.IBL.Echo;
 
 public partial interface IAsServerManager
 {
-    PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string thisServer, PrineMex.DL.DatabaseContext dbContext);
     PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string thisServer, Miletra.EF.Toolkit.IDbContext dbContext);
     dynamic GetAsServers(PrineMex.DL.DatabaseContext context);
     void UpdateAsServer(PrineMex.DL.Infrastructure.AsServer thisServer, PrineMex.DL.DatabaseContext dbContext);
@@ -26,7 +25,6 @@ public partial interface IEchoGroupManager
 public partial interface IEchoRelayConfigManager : System.IDisposable
 {
     void CreateEchoRelayConfig(System.Guid assetState, PrineMex.DL.Infrastructure.AsServer asServer, PrineMex.DL.DatabaseContext context);
-    PrineMex.Domain.Echo.EchoRelayConfig GetEchoRelayConfig(PrineMex.DL.DatabaseContext context, object arg1);
     PrineMex.Domain.Echo.EchoRelayConfig GetEchoRelayConfig(Miletra.EF.Toolkit.IDbContext context, string arg1);
     void RequestRelayValidation(Miletra.EF.Toolkit.IDbContext dbContext, bool arg1);
     void UpdateRelayConfig(PrineMex.Domain.Echo.EchoRelayConfig echoRelayConfig, Miletra.EF.Toolkit.IDbContext dbContext);

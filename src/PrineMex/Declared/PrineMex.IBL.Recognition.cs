@@ -1,14 +1,10 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.IBL.Recognition;
 
-public partial class AssetMacAddress
-{
-}
-
 public partial interface IAsServerRepository
 {
     System.Collections.Generic.IEnumerable<object> FindBy(System.Func<dynamic, dynamic> arg0, Miletra.EF.Toolkit.IDbContext dbContext);
-    object GetAsServerByServerName(object thisServer, Miletra.EF.Toolkit.IDbContext context);
+    global::PrineMex.DL.Infrastructure.AsServer GetAsServerByServerName(object thisServer, Miletra.EF.Toolkit.IDbContext context);
     bool HasAnyServerAssetRecognitionEnabled(Miletra.EF.Toolkit.IDbContext context);
     void UpdateAndSave(object server, Miletra.EF.Toolkit.IDbContext dbContext);
     void UpdateMultipleConfigProperties(object asServerByServerName, System.Collections.Generic.Dictionary<string, object> arg1, Miletra.EF.Toolkit.IDbContext context);
@@ -39,8 +35,6 @@ public partial interface IRecognitionManager
     PrineMex.Domain.Mac.IRecognitionData GetRecognizedDevice(string primaryMac);
     PrineMex.Domain.Recognition.SystemRecognitionData GetSystemRecognitionData(object assetIdNumeric, Miletra.PassiveScanning.Domain.CaptureProtocol captureProt, System.Data.IDbConnection conn);
     dynamic UpdateDeviceData(PrineMex.Domain.Scanning.IScanningAsset waf, object smb, string arg2, Miletra.EF.Toolkit.IDbContext dbContext);
-    dynamic UpdateDeviceData(PrineMex.Domain.Scanning.IScanningAsset waf, Miletra.PassiveScanning.Domain.CaptureProtocol smb, string arg2, PrineMex.DL.DatabaseContext dbContext);
-    dynamic UpdateDeviceData(PrineMex.Domain.Scanning.ScanningAsset waf, Miletra.PassiveScanning.Domain.CaptureProtocol smb, string arg2, PrineMex.DL.DatabaseContext dbContext);
 }
 
 public partial interface IRecognitionQueueManager
@@ -48,7 +42,4 @@ public partial interface IRecognitionQueueManager
     void TryEnqueueAssets(object arg0, object high, Miletra.EF.Toolkit.IDbContext ctx);
 }
 
-public static partial class RecognitionQueuePriority
-{
-    public static dynamic High { get; set; }
-}
+public enum RecognitionQueuePriority { High }

@@ -32,7 +32,6 @@ public partial interface IWindowsClusterNodeManager
     dynamic GetWindowsClusterNodeIdsByAssetIds(System.Collections.Generic.List<int> assetIds);
     void RemoveByWindowsClusterIdAndSave(object id, Miletra.EF.Toolkit.IDbContext dbContext);
     void ScanAndSaveWindowsClusterNodeOfAsset(object assetIdNumeric, bool arg1, object domain, object arg3, object arg4, PrineMex.Domain.WindowsCluster.WindowsCluster arg5, Miletra.EF.Toolkit.IDbContext dbContext);
-    void ScanAndSaveWindowsClusterNodeOfAsset(int assetIdNumeric, dynamic arg1, string domain, dynamic arg3, dynamic arg4, object arg5, PrineMex.DL.DatabaseContext dbContext);
     dynamic ScanWindowsCluster(object omsWMI, object options);
     void UnlinkWindowsClusterNodesByAssetIds(System.Collections.Generic.List<int> assetIds, Miletra.EF.Toolkit.IDbContext dbContext);
 }

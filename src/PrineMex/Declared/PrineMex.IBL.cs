@@ -6,7 +6,6 @@ public partial interface IAssetCustomManager
     object GetAssetCustomByAssetId(object arg0, Miletra.EF.Toolkit.IDbContext dbContext);
     PrineMex.Domain.AssetCustom GetAssetCustomByAssetIdAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext);
     void SetAssetCustomState(object assetIds, object notActive, Miletra.EF.Toolkit.IDbContext context);
-    void SetAssetCustomState(int assetIds, int notActive, PrineMex.DL.DatabaseContext context);
 }
 
 public partial interface IAssetMacAddressManager
@@ -23,10 +22,8 @@ public partial interface IAssetManager
     bool ApplyMacVendorToAsset(PrineMex.Domain.Asset asset, object macAddress);
     System.Collections.Generic.IEnumerable<object> BuildAssetsForBulkInsert(object entries, Miletra.EF.Toolkit.IDbContext ctx, object deviceDiscovery);
     void BulkInsertAssets(object assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx);
-    PrineMex.Domain.Asset GetAsset(object assetIdNumeric, PrineMex.DL.DatabaseContext dbContext);
     PrineMex.Domain.Asset GetAsset(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext);
     PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext);
-    PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique, PrineMex.DL.DatabaseContext dbContext);
     PrineMex.Domain.Asset GetAssetByAssetUnique(string assetUnique, Miletra.EF.Toolkit.IDbContext dbContext);
     object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext);
     System.Collections.Generic.IEnumerable<object> GetAssetRadarAssetsNotLastSeen(object lastseenDateFilter, object assetTypes, object thisServer, Miletra.EF.Toolkit.IDbContext context);
@@ -35,10 +32,8 @@ public partial interface IAssetManager
     System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx);
     System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context);
     dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext);
-    object GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt);
     object GetLastScannedTimes(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbCxt);
-    void InsertAssetMacAddressesBulk(System.Collections.Generic.List<PrineMex.IBL.Recognition.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx);
-    void InsertAssetMacAddressesBulk(System.Collections.Generic.List<PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx);
+    void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx);
     void InsertAssetMacAddressesBulk(object enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx);
     bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext);
     void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext);

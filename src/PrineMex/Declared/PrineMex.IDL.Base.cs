@@ -19,10 +19,6 @@ public partial interface IGatedMigrationRepository
 {
 }
 
-public partial interface IIndirectScanRepository
-{
-}
-
 public partial interface ILoginPopupRepository
 {
 }
@@ -43,8 +39,7 @@ public partial interface IRepositoryBase<T>
     dynamic AddOrUpdateAndSave(PrineMex.Domain.Asset asset, Miletra.EF.Toolkit.IDbContext arg1);
     dynamic AddOrUpdateAndSave(System.Collections.Generic.List<PrineMex.Domain.vCenter.WebsiteAdGroup> asset, Miletra.EF.Toolkit.IDbContext arg1);
     void UpdateAndSave(PrineMex.Domain.vCenter.AssetGroup assetGroupById, Miletra.EF.Toolkit.IDbContext arg1);
-    void UpdateAndSaveMultiple(System.Collections.Generic.List<PrineMex.DL.ScannedItemInterval> arg0, Miletra.EF.Toolkit.IDbContext arg1);
-    void UpdateAndSaveMultiple(System.Collections.Generic.List<PrineMex.Domain.ScannedItemInterval> arg0, Miletra.EF.Toolkit.IDbContext arg1);
+    void UpdateAndSaveMultiple(System.Collections.Generic.List<global::PrineMex.Domain.ScannedItemInterval> arg0, Miletra.EF.Toolkit.IDbContext arg1);
     void UpdateAndSaveMultiple(object arg0, Miletra.EF.Toolkit.IDbContext arg1);
 }
 
@@ -58,5 +53,4 @@ public partial interface IWebsiteAdGroupRepository
 
 public partial interface IWindowsOsRepository
 {
-    void AddAndSave(PrineMex.Utilities.Time.WindowsOs osTsysRecord, PrineMex.DL.DatabaseContext dbContext);
 }

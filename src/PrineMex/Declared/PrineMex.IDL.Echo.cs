@@ -3,12 +3,12 @@ namespace PrineMex.IDL.Echo;
 
 public partial interface IEchoAssetRepository
 {
-    object AddAndSave(object lsAgentAsset, Miletra.EF.Toolkit.IDbContext dbContext);
-    object FindByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext dbContext);
+    global::PrineMex.Domain.Echo.EchoAsset AddAndSave(object lsAgentAsset, Miletra.EF.Toolkit.IDbContext dbContext);
+    global::PrineMex.Domain.Echo.EchoAsset FindByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext dbContext);
     dynamic FindById(System.Guid assetKey, Miletra.EF.Toolkit.IDbContext dbContext);
     void RemoveAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext);
     void RemoveById(System.Guid echoAssetId, Miletra.EF.Toolkit.IDbContext dbContext);
-    object UpdateAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext);
+    global::PrineMex.Domain.Echo.EchoAsset UpdateAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext);
 }
 
 public partial interface IEchoGroupRepository

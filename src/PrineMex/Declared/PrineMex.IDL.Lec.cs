@@ -3,7 +3,7 @@ namespace PrineMex.IDL.Lec;
 
 public partial interface ICloudConfigurationRepository
 {
-    object GetCloudConfiguration(Miletra.EF.Toolkit.IDbContext arg0, object thisServer);
+    global::PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(Miletra.EF.Toolkit.IDbContext arg0, object thisServer);
     dynamic GetPartialCloudConfiguration(string connectionString, object thisServer);
     void UpdateDigitalLicenseInDatabase(string digitalLicense, PrineMex.DL.DatabaseContext context);
     void UpdateMultipleConfigProperties(object storedConfiguration, System.Collections.Generic.Dictionary<string, object> changedProperties, Miletra.EF.Toolkit.IDbContext arg2);

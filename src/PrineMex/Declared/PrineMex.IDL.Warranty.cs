@@ -24,7 +24,7 @@ public partial class TsysWarrantyApiKeyCachedRow
     public string Key { get; set; }
     public dynamic KeyHash { get; set; }
     public dynamic LastScan { get; set; }
-    public int Requests { get; set; }
+    public int? Requests { get; set; }
     public dynamic ScanInterval { get; set; }
     public dynamic Schedule { get; set; }
     public string Secret { get; set; }

@@ -11,11 +11,11 @@ public partial interface IAssetRepository
 {
     bool DoAnyLsAgentWindowsAssetsExist(Miletra.EF.Toolkit.IDbContext arg0);
     PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique);
-    System.Collections.Generic.IEnumerable<object> GetAssetByIdsAndScanServer(System.Collections.Generic.List<int> arg0, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext);
-    System.Collections.Generic.IEnumerable<object> GetAssetsFromGroup(object assetGroupId, Miletra.EF.Toolkit.IDbContext dbContext);
+    global::System.Collections.Generic.List<global::PrineMex.Domain.Asset> GetAssetByIdsAndScanServer(System.Collections.Generic.List<int> arg0, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext);
+    global::System.Collections.Generic.List<global::PrineMex.Domain.Asset> GetAssetsFromGroup(object assetGroupId, Miletra.EF.Toolkit.IDbContext dbContext);
     System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetsWithDeviceRecognition(Miletra.EF.Toolkit.IDbContext context);
     dynamic GetAssetWithAssetCustom(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext context);
-    dynamic GetIpAddressOfAssetsWithinIpRange(object ipAddress, object ipAddress1, Miletra.EF.Toolkit.IDbContext dbContext);
+    System.Collections.Generic.IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(object ipAddress, object ipAddress1, Miletra.EF.Toolkit.IDbContext dbContext);
     void UpdateAndSave(PrineMex.Domain.Asset myDeviceAsset);
 }
 
@@ -43,7 +43,6 @@ public partial interface ILastScanRepository
 
 public partial interface ISystemConfigRepository
 {
-    dynamic GetConfig(PrineMex.DL.DatabaseContext dbContext);
     dynamic GetConfig(Miletra.EF.Toolkit.IDbContext dbContext);
     void SetBlockInOnPrem(int value, PrineMex.DL.DatabaseContext dbContext);
     void SetInstallStatus(object arg0, Miletra.EF.Toolkit.IDbContext dbContext);
@@ -53,6 +52,5 @@ public partial interface ISystemConfigRepository
 public partial interface ISystemUpdateRepository
 {
     void UpdateCacheItems(Miletra.EF.Toolkit.IDbContext arg0, object cloudConfiguration);
-    void UpdateCacheItems(PrineMex.DL.DatabaseContext arg0, PrineMex.Domain.Enums.SystemUpdate[] cloudConfiguration);
     void UpdateCacheItemsWithOffset(Miletra.EF.Toolkit.IDbContext dbContext, int arg1, object licenseChange);
 }

@@ -7,8 +7,4 @@ public partial class HttpInfo
     public bool IsFromSecurityProxy() => throw new NotImplementedException();
 }
 
-public static partial class HttpProtocol
-{
-    public static object Http { get; set; }
-    public static object Https { get; set; }
-}
+public enum HttpProtocol { Http, Https }

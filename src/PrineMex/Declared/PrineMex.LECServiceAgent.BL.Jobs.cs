@@ -295,8 +295,10 @@ public partial class SyncNetworkInterfacesJob : PrineMex.Utilities.Jobs.JobDefin
     public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
 }
 
-public partial class SystemConfig
+public partial class SystemConfig : PrineMex.ISA.ISystemConfig
 {
+    public object LastUpdateCheck { get; set; }
+    public int Schemaversion { get; set; }
     public byte[] AssetState { get; set; }
 }
 

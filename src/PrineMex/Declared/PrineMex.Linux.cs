@@ -9,10 +9,7 @@ public partial class SMBiosField
 
 public partial class SMBiosItem
 {
-    public dynamic Values { get; set; }
+    public global::System.Collections.Generic.List<dynamic> Values { get; set; }
 }
 
-public static partial class WMISoftwaretype
-{
-    public static int LinuxUnix { get; set; }
-}
+public enum WMISoftwaretype { LinuxUnix }

@@ -6,7 +6,7 @@ public partial interface IComputerWaitQueue
     bool AlreadyInQueue(System.Func<dynamic, dynamic> arg0);
     void Clear();
     int Count { get; set; }
-    object Dequeue();
+    global::PrineMex.Domain.Scanning.ScanningAsset Dequeue();
     void Enqueue(object myScanningAsset, int arg1);
 }
 
@@ -14,6 +14,6 @@ public partial interface IIpWaitQueue
 {
     void Clear();
     int Count { get; set; }
-    object Dequeue();
+    global::PrineMex.Utilities.BaseClasses.IpAddressToScan Dequeue();
     void Enqueue(PrineMex.Utilities.BaseClasses.IpAddressToScan newItem, int arg1);
 }

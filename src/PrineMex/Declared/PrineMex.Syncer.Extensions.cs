@@ -3,6 +3,6 @@ namespace PrineMex.Syncer.Extensions;
 
 public static partial class GeneratedExtensions
 {
-    public static void ForEach(this System.Collections.Generic.IEnumerable<System.Type> value, System.Func<dynamic, dynamic> arg0) => throw new NotImplementedException();
+    public static void ForEach<T>(this System.Collections.Generic.IEnumerable<T> value, System.Action<T> action) { foreach (var item in value) action(item); }
     public static void RegisterSyncer(this Microsoft.Extensions.DependencyInjection.IServiceCollection value) => throw new NotImplementedException();
 }

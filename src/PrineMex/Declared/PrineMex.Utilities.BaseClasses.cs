@@ -96,11 +96,6 @@ public static partial class WmiError
     public static object WMI_E_INVALID_NAMESPACE { get; set; }
 }
 
-public static partial class Telemetry
-{
-    public static dynamic Instance { get; set; }
-}
-
 public partial class UpdateCatalogSoftwareDataJob : PrineMex.Utilities.Jobs.JobDefinition
 {
     // Not yet written: registered, not scheduled.
@@ -117,9 +112,9 @@ public enum PerformanceMetrics { All }
 
 public partial class ArpTableEntry
 {
-    public int ArpType { get; set; }
+    public int? ArpType { get; set; }
     public dynamic InterfaceIndex { get; set; }
-    public object IpAddress { get; set; }
+    public string IpAddress { get; set; }
     public string MacAddress { get; set; }
 }
 

@@ -1,22 +1,7 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Utilities.Credentials;
 
-public static partial class CredentialFamily
-{
-    public static dynamic ActiveDirectory { get; set; }
-    public static dynamic ADSI { get; set; }
-    public static dynamic CredentialSnmp { get; set; }
-    public static dynamic CredentialVmware { get; set; }
-    public static object CredFamily_System { get; set; }
-    public static dynamic Linux { get; set; }
-    public static dynamic Local { get; set; }
-    public static dynamic OperatingSystem { get; set; }
-    public static dynamic SNMP { get; set; }
-    public static dynamic Token { get; set; }
-    public static dynamic VMware { get; set; }
-    public static dynamic Windows { get; set; }
-    public static dynamic Wmi { get; set; }
-}
+public enum CredentialFamily { ActiveDirectory, ADSI, CredentialSnmp, CredentialVmware, CredFamily_System, Linux, Local, OperatingSystem, SNMP, Token, VMware, Windows, Wmi }
 
 public partial interface ICredential
 {
@@ -24,7 +9,7 @@ public partial interface ICredential
     object ApiURL { get; set; }
     SnmpSharpNet.AuthenticationDigests AuthenticationDigest { get; set; }
     string Context { get; set; }
-    object CredentialType { get; set; }
+    global::PrineMex.Utilities.Strings.CredentialType CredentialType { get; set; }
     string DisplayName { get; set; }
     int Flags { get; set; }
     string GetSudo(System.Collections.Generic.List<PrineMex.Utilities.Credentials.ICredential> credentials);
@@ -34,8 +19,8 @@ public partial interface ICredential
     dynamic Password2 { get; set; }
     SnmpSharpNet.PrivacyProtocols PrivacyProtocol { get; set; }
     dynamic SSHKey { get; set; }
-    object SshSubType { get; set; }
-    int Type { get; set; }
+    global::PrineMex.Utilities.Strings.SshCredentialSubType SshSubType { get; set; }
+    global::PrineMex.Utilities.Strings.CredentialType Type { get; set; }
     string Username { get; set; }
 }
 
@@ -46,14 +31,7 @@ public partial class KeyRing
 }
 
 
-public partial class HostType
-{
-    public static object Aws { get; set; }
-    public static object Azure { get; set; }
-    public static object AzureAd { get; set; }
-    public static object Intune { get; set; }
-    public static object VMwareWorkspaceOneUem { get; set; }
-}
+public enum HostType { Aws, Azure, AzureAd, Intune, VMwareWorkspaceOneUem, Instance }
 
 public partial class SystemCredential
 {

@@ -9,7 +9,7 @@ public partial class DatabaseSqlRepository : PrineMex.Utilities.Data.IDatabaseSq
 {
 }
 
-public partial class DatabaseSqlServerManager : PrineMex.Utilities.Data.IDatabaseSqlServerManager, PrineMex.LECServiceAgent.Interfaces.IBL.IDatabaseSqlServerManager
+public partial class DatabaseSqlServerManager : global::PrineMex.LECServiceAgent.Interfaces.IBL.IDatabaseSqlServerManager
 {
     public void ClearChangeTracking(System.Data.IDbConnection dbConnection) => throw new NotImplementedException();
     public void CreateChangeTrackingTriggers(string connectionString) => throw new NotImplementedException();
@@ -24,10 +24,6 @@ public partial interface IActiveScanning
 }
 
 public partial interface IDatabaseSqlRepository
-{
-}
-
-public partial interface IDatabaseSqlServerManager
 {
 }
 
@@ -52,7 +48,7 @@ public partial class MacDisplayDataType
 public partial class MultipartFormDataParser
 {
     public MultipartFormDataParser(System.IO.Stream inputStream) { }
-    public dynamic Files { get; set; }
+    public global::System.Collections.Generic.List<dynamic> Files { get; set; }
     public dynamic Parameters { get; set; }
 }
 

@@ -27,7 +27,7 @@ public partial class CredentialEncryptionManager : PrineMex.Utilities.Encryption
     public PrineMex.Domain.Helper.PasswordEncoder StaticKeyEncryption { get; set; }
 }
 
-public partial class DataEncryption
+public partial class DataEncryption : PrineMex.Utilities.Encryption.IDataEncryption
 {
     public object Encrypt(object folder) => throw new NotImplementedException();
 }
@@ -44,10 +44,6 @@ public partial interface ICredentialEncryptionManager
 }
 
 public partial interface IDataEncryption
-{
-}
-
-public partial interface IEnterpriseServiceAgent
 {
 }
 

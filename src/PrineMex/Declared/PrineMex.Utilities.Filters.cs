@@ -13,7 +13,7 @@ public partial class DummyFilter<T>
 
 public partial class FilteredChain<T>
 {
-    public FilteredChain(PrineMex.Utilities.Filters.InvertedFilter<string> arg0, object arg1) { }
+    public FilteredChain(global::PrineMex.LECServiceAgent.BL.IMacAddressBlackListFilter arg0, object arg1) { }
 }
 
 public partial class InvertedFilter<T>

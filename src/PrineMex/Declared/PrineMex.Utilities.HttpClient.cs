@@ -7,9 +7,9 @@ public partial class CredentialCheckSummary
 {
     public void AddEmptyResult(object displayName, string missingData) => throw new NotImplementedException();
     public void AddFailure(object displayName, object credentialCheckResult) => throw new NotImplementedException();
-    public object ToErrorText() => throw new NotImplementedException();
+    public string ToErrorText() => throw new NotImplementedException();
     public object ToLogText() => throw new NotImplementedException();
-    public static object Truncate(object errorText) => throw new NotImplementedException();
+    public static string Truncate(object errorText) => throw new NotImplementedException();
 }
 
 public static partial class CredentialCompleteness

@@ -1,13 +1,7 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Utilities.IpAddresses;
 
-public partial class AssetCreatedBy
-{
-    public static int Agent { get; set; }
-    public static object Api { get; set; }
-    public static object Import { get; set; }
-    public static int Scan { get; set; }
-}
+public enum AssetCreatedBy { Agent, Api, Import, Scan }
 
 public partial class IpAddressDataProvider : Miletra.VCenterScanning.Interfaces.IIpAddressDataProvider
 {

@@ -14,15 +14,11 @@ public static partial class LicenseCacheBuilder
 public partial class LicenseInformation
 {
     public System.DateTime Date { get; set; }
-    public object Type { get; set; }
+    public global::PrineMex.Utilities.License.LicenseType Type { get; set; }
     public bool Validated { get; set; }
 }
 
-public static partial class LicenseType
-{
-    public static object Digital { get; set; }
-    public static object Regular { get; set; }
-}
+public enum LicenseType { Digital, Regular }
 
 public partial class RelayAuthRejectedException : System.Exception
 {

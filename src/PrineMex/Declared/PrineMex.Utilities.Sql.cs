@@ -22,12 +22,9 @@ public partial class SqlServerService
 {
 }
 
-public partial class SqlServerEngines
-{
-    public static object Unknown { get; set; }
-}
+public enum SqlServerEngines { Unknown, Windows, Linux, AzureSql }
 
 public static partial class SqlUtils
 {
-    public static object GetSqlServerVersion(string sqlServerVersionFull) => throw new NotImplementedException();
+    public static string GetSqlServerVersion(string sqlServerVersionFull) => throw new NotImplementedException();
 }

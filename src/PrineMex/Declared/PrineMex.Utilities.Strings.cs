@@ -37,11 +37,7 @@ public partial class EnumHelper
 {
 }
 
-public partial class InstallationMode
-{
-    public static object Default { get; set; }
-    public static object InventoryAnalyzer { get; set; }
-}
+public enum InstallationMode { Default, InventoryAnalyzer, Active, OfflineAndLocalOnly, OnPrem, ScanningClient, Unsupported }
 
 public static partial class RepositoryBuilder
 {
@@ -70,11 +66,7 @@ public partial class RebexLogger
     public RebexLogger(object scanningAsset, PrineMex.Logging.LogSection sSH) { }
 }
 
-public static partial class SshCredentialSubType
-{
-    public static object Key { get; set; }
-    public static object UserPass { get; set; }
-}
+public enum SshCredentialSubType { Key, UserPass }
 
 public partial class SshDataSource
 {
@@ -90,10 +82,6 @@ public partial class TsysIPScanRangesCache
 {
 }
 
-public partial class CredentialType
-{
-    public static bool Snmp { get; set; }
-    public static bool SnmpV3 { get; set; }
-}
+public enum CredentialType { Snmp, SnmpV3, Citrix, Linux, SnmpLanman, SnmpVM, Ssh, SshPkc }
 
 public enum CustomSnmpByOidResponse { Retry, Success, Error }

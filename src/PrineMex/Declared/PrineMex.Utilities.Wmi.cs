@@ -35,10 +35,10 @@ public partial class TsysFilesCachedRow
     public string Path { get; set; }
 }
 
-public partial class WmiResultDictionary
+/// <summary>One WMI record: its properties by name, case-insensitive.</summary>
+public partial class WmiResultDictionary : System.Collections.Generic.Dictionary<string, object>
 {
-    public WmiResultDictionary(System.Collections.Generic.Dictionary<string, object> s) { }
-    public System.Collections.Generic.IEnumerable<string> Keys { get; set; }
+    public WmiResultDictionary(System.Collections.Generic.Dictionary<string, object> s) : base(s, StringComparer.OrdinalIgnoreCase) { }
 }
 
 public static partial class WmiUtils

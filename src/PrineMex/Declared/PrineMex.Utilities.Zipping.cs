@@ -14,10 +14,7 @@ public partial class AgentQueueItem
     public object ScanDate { get; set; }
 }
 
-public static partial class EnqueueResult
-{
-    public static object MaxQueueSizeReached { get; set; }
-}
+public enum EnqueueResult { MaxQueueSizeReached }
 
 public static partial class ZippingUtils
 {

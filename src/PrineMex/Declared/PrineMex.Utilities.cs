@@ -45,23 +45,20 @@ public enum RegHive { HKEY_LOCAL_MACHINE, HKEY_USERS, HkeyLocalMachine, HkeyUser
 public static partial class Utils
 {
     public static string CleanBuildNumber(object osBuild) => throw new NotImplementedException();
-    public static dynamic DataTableToList<T>(System.Data.DataTable dataTable3) => throw new NotImplementedException();
+    public static global::System.Collections.Generic.List<global::PrineMex.DL.Infrastructure.AsServer> DataTableToList<T>(System.Data.DataTable dataTable3) => throw new NotImplementedException();
     public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1) => throw new NotImplementedException();
     public static T FixDbNull<T>(object arg0) => throw new NotImplementedException();
     public static System.DateTime FixDbNullDateTime(object arg0) => throw new NotImplementedException();
     public static int FixDbNullInt(object arg0) => throw new NotImplementedException();
-    public static object FixDbNullNullableDateTime(object arg0) => throw new NotImplementedException();
-    public static object GetWindowsVersion(object oScode) => throw new NotImplementedException();
+    public static global::System.DateTime? FixDbNullNullableDateTime(object arg0) => throw new NotImplementedException();
+    public static int GetWindowsVersion(object oScode) => throw new NotImplementedException();
     public static bool Locked(object arg0) => throw new NotImplementedException();
     public static System.Collections.Generic.IEnumerable<string> ObjectToEnumerable<T>(object value) => throw new NotImplementedException();
 }
 
-public static partial class ScanningErrorType
-{
-    public static dynamic ThreadStatus { get; set; }
-}
+public enum ScanningErrorType { ThreadStatus, ActiveDirectoryError, General, IpScanning, lastLogonDomainCouldNotBeReached, LDAPFailureCredentials, LdapFetchFailed, NoAsset, None, PingOk, ScanningCompletionFailed, SecurityScanning, TimingException, WorkgroupScanError }
 
 public static partial class DeploymentScheduler
 {
-    public static void ProcessDeploymentSchedules(System.Data.IDbConnection connection, PrineMex.DL.Infrastructure.DB instance, PrineMex.BL.IScanConfig scanConfig, PrineMex.Utilities.IDateTimeService dateTimeService, Miletra.Scanning.IAssetFactory assetFactory) => throw new NotImplementedException();
+    public static void ProcessDeploymentSchedules(System.Data.IDbConnection connection, global::PrineMex.Utilities.Data.IDB instance, PrineMex.BL.IScanConfig scanConfig, PrineMex.Utilities.IDateTimeService dateTimeService, Miletra.Scanning.IAssetFactory assetFactory) => throw new NotImplementedException();
 }

@@ -366,7 +366,6 @@ namespace PrineMex.BL.Aix
         public global::PrineMex.Domain.Asset GetAsset(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
         public global::PrineMex.Domain.Asset GetAssetByAssetUnique(string @assetUnique, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
         public object GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => throw new NotImplementedException();
-        public void InsertAssetMacAddressesBulk(global::System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> @enrichedMacs, global::Miletra.EF.Toolkit.IDbContext @ctx) => throw new NotImplementedException();
         public void InsertAssetMacAddressesBulk(object @enrichedMacs, global::Miletra.EF.Toolkit.IDbContext @ctx) => throw new NotImplementedException();
     }
 }
@@ -532,3 +531,26 @@ namespace PrineMex.LECServiceAgent.BL
         public object LockProcessTable { get; set; }
     }
 }
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+namespace PrineMex.BL.Aix
+{
+    partial class AdUserManager
+    {
+        public void RemoveBy(string @key, string @adDomainName, global::PrineMex.DL.DatabaseContext @context) => throw new NotImplementedException();
+    }
+}
+namespace PrineMex.BL.Aix
+{
+    partial class AssetUserRelationManager
+    {
+        public void RemoveBy(string @key, string @adDomainName, global::PrineMex.DL.DatabaseContext @context) => throw new NotImplementedException();
+    }
+}
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
+// Interface members the declared classes implement; bodies not yet written throw NotImplementedException.

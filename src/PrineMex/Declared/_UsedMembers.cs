@@ -35,7 +35,7 @@ namespace PrineMex.Domain
 {
     partial class AssetMacAddress
     {
-        public dynamic FoundByLastScanTypeBitmask { get; set; }
+        public global::PrineMex.Domain.Enums.ScannedBy FoundByLastScanTypeBitmask { get; set; }
         public global::System.DateTime LastChanged { get; set; }
     }
 }
@@ -133,15 +133,15 @@ namespace PrineMex.Domain.Helper
     partial class EventAlertFilter
     {
         public object Compare { get; set; }
-        public object Comparevalue { get; set; }
-        public object TheOperator { get; set; }
+        public string Comparevalue { get; set; }
+        public int TheOperator { get; set; }
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial class VMwareWorkspaceOneUemScanningTargetCache
     {
-        public object CachedItems { get; set; }
+        public global::System.Collections.Generic.IList<global::PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget> CachedItems { get; set; }
     }
 }
 namespace PrineMex.Domain.Keyboard
@@ -323,11 +323,11 @@ namespace PrineMex.Utilities.BaseClasses
         public bool ForceFullRescan { get; set; }
         public bool IPIgnoreKnownWindows { get; set; }
         public bool IPIgnoreWindows { get; set; }
-        public object MacAddress { get; set; }
+        public string MacAddress { get; set; }
         public bool NoSsh { get; set; }
         public int PingTimeOut { get; set; }
         public bool SavePingedIP { get; set; }
-        public string ScanMethod { get; set; }
+        public global::PrineMex.Utilities.BaseClasses.ScanMethod ScanMethod { get; set; }
         public string ScanMethodDescription { get; set; }
         public int SipPort { get; set; }
         public int SshPort { get; set; }
@@ -342,10 +342,6 @@ namespace PrineMex.Utilities.BaseClasses
 }
 namespace PrineMex.Utilities.Credentials
 {
-    partial class HostType
-    {
-        public static object Instance { get; set; }
-    }
 }
 namespace PrineMex.Utilities.License
 {
@@ -356,30 +352,9 @@ namespace PrineMex.Utilities.License
 }
 namespace PrineMex.Utilities
 {
-    partial class ScanningErrorType
-    {
-        public static object ActiveDirectoryError { get; set; }
-        public static object General { get; set; }
-        public static object IpScanning { get; set; }
-        public static object lastLogonDomainCouldNotBeReached { get; set; }
-        public static object LDAPFailureCredentials { get; set; }
-        public static object LdapFetchFailed { get; set; }
-        public static object NoAsset { get; set; }
-        public static object None { get; set; }
-        public static object PingOk { get; set; }
-        public static object ScanningCompletionFailed { get; set; }
-        public static object SecurityScanning { get; set; }
-        public static object TimingException { get; set; }
-        public static object WorkgroupScanError { get; set; }
-    }
 }
 namespace PrineMex.Utilities.Sql
 {
-    partial class SqlServerEngines
-    {
-        public static object AzureSql { get; set; }
-        public static object Linux { get; set; }
-    }
 }
 namespace PrineMex.Utilities.Strings
 {
@@ -391,15 +366,6 @@ namespace PrineMex.Utilities.Strings
 }
 namespace PrineMex.Utilities.Strings
 {
-    partial class CredentialType
-    {
-        public static object Citrix { get; set; }
-        public static object Linux { get; set; }
-        public static object SnmpLanman { get; set; }
-        public static object SnmpVM { get; set; }
-        public static object Ssh { get; set; }
-        public static object SshPkc { get; set; }
-    }
 }
 namespace PrineMex.Utilities.Strings
 {
@@ -411,14 +377,6 @@ namespace PrineMex.Utilities.Strings
 }
 namespace PrineMex.Utilities.Strings
 {
-    partial class InstallationMode
-    {
-        public static dynamic Active { get; set; }
-        public static dynamic OfflineAndLocalOnly { get; set; }
-        public static dynamic OnPrem { get; set; }
-        public static dynamic ScanningClient { get; set; }
-        public static global::PrineMex.Utilities.Strings.InstallationMode Unsupported { get; set; }
-    }
 }
 namespace PrineMex.Utilities.Strings
 {

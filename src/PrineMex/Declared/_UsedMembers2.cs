@@ -48,7 +48,7 @@ namespace PrineMex.Domain.Helper
 {
     partial interface IScanningTargetCache<T>
     {
-        public object CachedItems { get; set; }
+        public global::System.Collections.Generic.List<dynamic> CachedItems { get; set; }
         public void ForceUpdate() => throw new NotImplementedException();
     }
 }
@@ -70,21 +70,20 @@ namespace PrineMex.Domain.Helper
 {
     partial interface ITsysDoNotScanCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial interface ITsysIPExcludeCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.IBL.ActiveDirectory
 {
     partial interface IAdGroupManager
     {
-        public void Remove(global::PrineMex.AD.AdGroup arg0, global::PrineMex.DL.DatabaseContext arg1) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.IBL.Credentials
@@ -98,22 +97,22 @@ namespace PrineMex.IBL.DatabaseCache
 {
     partial interface ITsysASServersCachedRow
     {
-        public object AllowLsPushConfigDownload { get; set; }
+        public bool AllowLsPushConfigDownload { get; set; }
         public bool ClearQueue { get; set; }
-        public object DelAssetRadarLogDays { get; set; }
-        public object DelConfigurationLogDays { get; set; }
-        public object DELDEPLOYMENTLOGDAYS { get; set; }
-        public object DELEVENTDAYS { get; set; }
-        public object DelHyperVLogsDays { get; set; }
-        public object DelLapsDays { get; set; }
-        public object DelLoginLogDays { get; set; }
-        public object DELLOGONINFO { get; set; }
-        public object DelPerformanceCounterDays { get; set; }
-        public object DELSCCMCOMP { get; set; }
-        public object DelSccmDataDays { get; set; }
-        public object DELSYSLOGDAYS { get; set; }
-        public object DELUptimeDays { get; set; }
-        public object DelWindowsClusterLogsDays { get; set; }
+        public int DelAssetRadarLogDays { get; set; }
+        public int DelConfigurationLogDays { get; set; }
+        public int DELDEPLOYMENTLOGDAYS { get; set; }
+        public int DELEVENTDAYS { get; set; }
+        public int DelHyperVLogsDays { get; set; }
+        public int DelLapsDays { get; set; }
+        public int DelLoginLogDays { get; set; }
+        public int DELLOGONINFO { get; set; }
+        public int DelPerformanceCounterDays { get; set; }
+        public bool DELSCCMCOMP { get; set; }
+        public int DelSccmDataDays { get; set; }
+        public int DELSYSLOGDAYS { get; set; }
+        public int DELUptimeDays { get; set; }
+        public int DelWindowsClusterLogsDays { get; set; }
         public bool DoFallbackScanning { get; set; }
         public bool EnableAssetRecognition { get; set; }
         public bool EnableProxy { get; set; }
@@ -128,30 +127,30 @@ namespace PrineMex.IBL.DatabaseCache
         public object IomtCleanupDays { get; set; }
         public bool MAKEACTIVE { get; set; }
         public bool MAKEACTIVEINDIRECT { get; set; }
-        public object NAADCOMP { get; set; }
-        public object NACOMP { get; set; }
-        public object NACOMPDAYS { get; set; }
-        public object NADICOMP { get; set; }
-        public object ProxyDomain { get; set; }
-        public object ProxyLogin { get; set; }
+        public bool NAADCOMP { get; set; }
+        public bool NACOMP { get; set; }
+        public int NACOMPDAYS { get; set; }
+        public bool NADICOMP { get; set; }
+        public string ProxyDomain { get; set; }
+        public string ProxyLogin { get; set; }
         public object ProxyName { get; set; }
         public object ProxyPassword { get; set; }
         public object ProxyPasswordEncryptionKeyHash { get; set; }
         public object ProxyPort { get; set; }
-        public object ProxyTimeout { get; set; }
-        public object REFRADCOMP { get; set; }
+        public int ProxyTimeout { get; set; }
+        public bool REFRADCOMP { get; set; }
         public bool renamedComputerDetection { get; set; }
         public bool RenamedComputerDetectionWithoutMac { get; set; }
-        public object RMADCOMP { get; set; }
-        public object RMDICOMP { get; set; }
-        public object UniTableCleanupDays { get; set; }
+        public bool RMADCOMP { get; set; }
+        public bool RMDICOMP { get; set; }
+        public int UniTableCleanupDays { get; set; }
     }
 }
 namespace PrineMex.IBL.DatabaseCache
 {
     partial interface ITsysAssetTypeExcludeCache
     {
-        public object GetData(int arg0) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Helper.ITsysAssetTypeExcludeCachedRow GetData(int arg0) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.IBL

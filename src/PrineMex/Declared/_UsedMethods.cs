@@ -18,7 +18,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysAsDomainsCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -53,7 +53,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysDomainControllersCache
     {
-        public object GetData(string arg0) => throw new NotImplementedException();
+        public global::PrineMex.Utilities.DateSources.TsysDomainControllersCachedRow GetData(string arg0) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -67,14 +67,14 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysEventfilterCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial class TsysEventIgnoreCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -95,21 +95,21 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysMailConfigCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial class TsysManufacturerTranslationCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial class TsysModelTranslationCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -130,14 +130,14 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysSerialTranslationCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial class TsysSystemSkuTranslationCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -151,7 +151,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysWaitTimeCache
     {
-        public object GetData(int arg0) => throw new NotImplementedException();
+        public global::PrineMex.Domain.ScannedItemInterval GetData(int arg0) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -172,7 +172,7 @@ namespace PrineMex.Domain.Scanning
 {
     partial class DeviceScanHelpers
     {
-        public static object GetMacAddress(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
+        public static string GetMacAddress(global::System.Net.IPAddress arg0, out bool arg1, int arg2, bool arg3) => throw new NotImplementedException();
         public static void NetbiosInfoToNt(string arg0, out string arg1, out string arg2) => throw new NotImplementedException();
         public static void ApplySnmpObjectId(string arg0, global::PrineMex.Domain.Scanning.IScanningAsset arg1) => throw new NotImplementedException();
         public static void MitigateOrInitializeSshAssetByProbeIfApplicable(global::PrineMex.Domain.Scanning.ScanningAsset arg0, int arg1) => throw new NotImplementedException();
@@ -195,7 +195,7 @@ namespace PrineMex.Domain.Scanning
         public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static bool PingHost(string arg0, int arg1, out int arg2) => throw new NotImplementedException();
-        public static object GetMACtoIPDirect(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
+        public static string GetMACtoIPDirect(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.vCenter
@@ -239,7 +239,7 @@ namespace PrineMex.Utilities.IpScanning
     partial class PortScanner
     {
         public bool CheckOpenPortTcp(int arg0) => throw new NotImplementedException();
-        public void ScanOpenPortTCP(int arg0) => throw new NotImplementedException();
+        public void ScanOpenPortTCP(int[] arg0) => throw new NotImplementedException();
         public dynamic GetPortHeader(string arg0, int arg1, dynamic arg2) => throw new NotImplementedException();
         public bool CheckOpenPortUdp(int arg0, int arg1) => throw new NotImplementedException();
     }
@@ -250,7 +250,7 @@ namespace PrineMex.Utilities.Sql
     {
         public static object GenerateSpLevelForSqlServer2016(string arg0) => throw new NotImplementedException();
         public static bool IsValidSqlDate(dynamic arg0) => throw new NotImplementedException();
-        public static object RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();
+        public static string RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();
         public static string QuoteName(string arg0) => throw new NotImplementedException();
     }
 }
@@ -285,7 +285,7 @@ namespace PrineMex.Utilities.Strings
         public static string Mid(string arg0, int arg1, int arg2) => throw new NotImplementedException();
         public static string Right(string arg0, int arg1) => throw new NotImplementedException();
         public static string Trim(object arg0) => throw new NotImplementedException();
-        public static object Mid(string arg0, int arg1) => throw new NotImplementedException();
+        public static string Mid(string arg0, int arg1) => throw new NotImplementedException();
         public static object StringToSecureString(string arg0) => throw new NotImplementedException();
     }
 }
@@ -311,20 +311,19 @@ namespace PrineMex.Utilities.Strings
 {
     partial class TsysIPScanRangesCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities
 {
     partial class Utils
     {
-        public static object Chunk(global::System.Collections.Generic.List<object> arg0, int arg1) => throw new NotImplementedException();
+        public static IEnumerable<List<T>> Chunk<T>(List<T> items, int size) => items.Chunk(size).Select(c => c.ToList());
     }
 }
 namespace PrineMex.Utilities.Wmi
 {
     partial class WmiResultDictionary
     {
-        public void Remove(string arg0) => throw new NotImplementedException();
     }
 }
