@@ -356,7 +356,7 @@ namespace ASP {
             // With request validation disabled, field values are not screened for markup by the
             // framework; the client format checks and whatever the action page does are the checks
             // left.
-            this.ValidateRequestMode = global::System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
         
         /// <summary>

@@ -1,0 +1,14 @@
+// Reads the installation's configuration row (TsysConfig): whether the first-run wizard is still open.
+using System;
+
+namespace LS.DAL
+{
+    public class ConfigRepository
+    {
+        public bool IsFirstRun()
+        {
+            object value = DB.ExecuteScalar("SELECT Firstrun FROM TsysConfig WHERE Config = @config", DB.NewDBParameter("@config", "config"));
+            return value != null && value != DBNull.Value && Convert.ToBoolean(value);
+        }
+    }
+}
