@@ -39,7 +39,16 @@ public sealed class DB : IDB
         if (conn != null && conn.State != ConnectionState.Closed) conn.Close();
     }
 
+    public DbCommand NewDbCommand() => SqlServerDb.Factory.CreateCommand();
+
     public DbCommand NewDbCommand(string sql) => NewDbCommand(sql, null);
+
+    public DbCommand NewDbCommand(string sql, IDbConnection conn, params DbParameter[] parameters)
+    {
+        var cmd = NewDbCommand(sql, conn);
+        cmd.Parameters.AddRange(parameters);
+        return cmd;
+    }
 
     public DbCommand NewDbCommand(string sql, IDbConnection conn, IDbTransaction transaction = null)
     {

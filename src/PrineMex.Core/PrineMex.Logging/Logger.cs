@@ -62,6 +62,10 @@ public static class Logger
         if (ShouldBeLogged(logSection, logLevel)) Write(logLevel, "[" + logSection + "] " + Compose(parts));
     }
 
+    /// <summary>A message about one scanned asset, tagged with its logging type.</summary>
+    public static void LogSection(LogSection logSection, LogLevel logLevel, object asset, string message, LoggingType type = LoggingType.Normal) =>
+        LogSection(logSection, logLevel, new object[] { asset, message, type });
+
     /// <summary>Writes whatever the level.</summary>
     public static void AlwaysLogSection(LogSection section, LogLevel level, params object[] parts) =>
         Write(level < LogLevel.Info ? LogLevel.Info : level, "[" + section + "] " + Compose(parts));

@@ -16,7 +16,9 @@ public interface IDB
     void OpenConn(IDbConnection conn);
     void CloseConn(IDbConnection conn);
 
+    DbCommand NewDbCommand();
     DbCommand NewDbCommand(string sql);
+    DbCommand NewDbCommand(string sql, IDbConnection conn, params DbParameter[] parameters);
     DbCommand NewDbCommand(string sql, IDbConnection conn, IDbTransaction transaction = null);
     DbDataAdapter NewDbDataAdapter();
     DbParameter NewDBParameter();

@@ -15,7 +15,7 @@ public interface IJobDefinition
     void Execute(JobExecutionResultEventArgs e);
 }
 
-public enum JobReturnStatus { Done, RescheduleNow }
+public enum JobReturnStatus { Done, RescheduleNow, JobSuccessfullyRescheduled }
 
 public class JobExecutionResultEventArgs : EventArgs
 {

@@ -7,7 +7,7 @@ public partial class NormalWarranty
     public NormalWarranty(object n, bool arg1, bool arg2) { }
     public bool ForceHpe { get; set; }
     public bool ForceStartDate { get; set; }
-    public object[] ScanningAsset { get; set; }
+    public PrineMex.Domain.Scanning.IScanningAsset ScanningAsset { get; set; }
 }
 
 public static partial class UriHelper

@@ -71,7 +71,7 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public object GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt) => throw new NotImplementedException();
+    public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt) => throw new NotImplementedException();
     public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
@@ -225,7 +225,7 @@ public partial class LogonManager : PrineMex.ILogonManager
 
 public partial class LsFallBackListManager : PrineMex.IBL.Credentials.ILsFallBackListManager
 {
-    public System.Collections.Generic.IEnumerable<object> LsFallBackProcessList { get; set; }
+    public System.Collections.Generic.Dictionary<string, PrineMex.IBL.FallBackClass> LsFallBackProcessList { get; set; } = new();
 }
 
 public partial class MsStoreScanningManager : Miletra.IScanning.MsStore.IMsStoreScanningManager

@@ -48,4 +48,4 @@ public static partial class WaitTimeType
     public static dynamic HypScantime { get; set; }
 }
 
-public enum SystemUpdate { MigrateToNetworkDiscovery }
+public enum SystemUpdate { MigrateToNetworkDiscovery, TsysWarrantyApiKey, LecServers, LecNarrow, LicenseChange, CloudConfiguration }

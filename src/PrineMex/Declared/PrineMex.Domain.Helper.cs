@@ -44,7 +44,7 @@ public partial class CleanupConfigurationCache
 
 public partial class CloudConfigurationCache
 {
-    public bool? Config { get; set; }
+    public PrineMex.Utilities.Strings.CloudConfiguration Config { get; set; }
 }
 
 public enum ConfigUpdateItem { AdSchedule, AsDomains, AssetStates, AsSites, CleanupConfiguration, CloudConfiguration, CloudEncryption, Credentials, DeploymentPackageSchedules, DeploymentWizardRunCaches, DomainControllers, DomainExcludes, DoNotScans, EventAlertsFilter, EventIgnore, HtblAgentOptions, HtblEmailAccounts, HtblEmailFilters, HtblEmailTemplates, IomtDeduplicationRules, IPExcludes, IPScanRanges, LdapConfigurations, License, MacBlacklist, ManufacturerTranslation, MetricsCloudSettings, ModelTranslation, ReportFooters, ScanningData, SerialTranslation, Servers, ServiceSettings, SystemSkuTranslation, TblAssetGroups, TsysAsOu, TsysAssetGroupScan, TsysAssetTypeExclude, TsysAsWorkgroups, TsysFiles, TsysIPLocations, TsysLogSchedule, TsysMailConfig, TsysOidLookup, TsysRegistry, TsysUpdateAwsTargets, TsysUpdateAzureAdTargets, TsysUpdateAzureTargets, TsysUpdateChromeOsTargets, TsysUpdateIntuneTargets, TsysUpdateIntuneTargetsV2, TsysUpdateOffice365Targets, TsysUpdateOffice365TargetsV2, TsysUpdatePerformanceCounterTargets, TsysUpdateSccmTargets, TsysWaitTime, UserSchedule, WarrantyApiKeyLastModificationDate }

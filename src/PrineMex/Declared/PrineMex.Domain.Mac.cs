@@ -76,7 +76,7 @@ public partial class MacApplication
     public object LastChanged { get; set; }
     public string Path { get; set; }
     public string RuntimeEnvironment { get; set; }
-    public int? SoftwareUni { get; set; }
+    public PrineMex.Domain.Softwares.SoftwareUni SoftwareUni { get; set; }
     public object SoftwareUniId { get; set; }
     public string Version { get; set; }
 }

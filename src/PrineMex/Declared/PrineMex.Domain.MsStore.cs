@@ -35,7 +35,7 @@ public partial class Software
     public bool MSI { get; set; }
     public bool MsStore { get; set; }
     public void SetInstallDate(object installDate) => throw new NotImplementedException();
-    public string SoftwareUni { get; set; }
+    public PrineMex.Domain.Softwares.SoftwareUni SoftwareUni { get; set; }
     public dynamic SoftwareUniId { get; set; }
     public string SoftwareVersion { get; set; }
 }

@@ -84,7 +84,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string LsAgentVersionThroughRelay { get; set; }
     string LsPushVersion { get; set; }
     string Mac { get; set; }
-    System.Collections.Generic.IEnumerable<dynamic> MacAddresses { get; set; }
+    PrineMex.Utilities.Filters.MacAddressCollection MacAddresses { get; set; }
     dynamic MacScanResult { get; set; }
     string Manufacturer { get; set; }
     string Model { get; set; }
@@ -119,7 +119,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool ScanOnIP { get; set; }
     string ScanReference { get; set; }
     bool ScanSuccessful { get; set; }
-    dynamic SectionLastScannedTimes { get; set; }
+    System.Collections.Generic.Dictionary<int, dynamic> SectionLastScannedTimes { get; set; }
     string SerialNumber { get; set; }
     bool SIP { get; set; }
     int SipPort { get; set; }
@@ -135,7 +135,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     global::System.Collections.Generic.HashSet<string> SviMacAddresses { get; set; }
     string SystemDrive { get; set; }
     string SystemSKU { get; set; }
-    dynamic TblWaitTime { get; set; }
+    System.Collections.Generic.Dictionary<string, PrineMex.Domain.ScannedItemInterval> TblWaitTime { get; set; }
     void UpdateLastScan(string section, System.DateTime currentDbDateTime, System.Data.IDbConnection oConn, PrineMex.Utilities.Data.IDB db);
     object UpnpInfo { get; set; }
     int Uptime { get; set; }
@@ -242,7 +242,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string LsAgentVersionThroughRelay { get; set; }
     public string LsPushVersion { get; set; }
     public string Mac { get; set; }
-    public System.Collections.Generic.IEnumerable<object> MacAddresses { get; set; }
+    public PrineMex.Utilities.Filters.MacAddressCollection MacAddresses { get; set; }
     public dynamic MacScanResult { get; set; }
     public string Manufacturer { get; set; }
     public string Model { get; set; }
@@ -282,7 +282,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool ScanOnIP { get; set; }
     public string ScanReference { get; set; }
     public bool ScanSuccessful { get; set; }
-    public dynamic SectionLastScannedTimes { get; set; }
+    public System.Collections.Generic.Dictionary<int, dynamic> SectionLastScannedTimes { get; set; }
     public dynamic SectionsRefreshedThisScan { get; set; }
     public string SerialNumber { get; set; }
     public void SetProvisionalAssetType(object networkDevice) => throw new NotImplementedException();
@@ -305,7 +305,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string SystemDrive { get; set; }
     public dynamic SystemRoot { get; set; }
     public string SystemSKU { get; set; }
-    public dynamic TblWaitTime { get; set; }
+    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.ScannedItemInterval> TblWaitTime { get; set; }
     public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.DL.Infrastructure.DB instance) => throw new NotImplementedException();
     public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB instance) => throw new NotImplementedException();
     public object UpnpInfo { get; set; }

@@ -12,4 +12,6 @@ public partial class InvalidWarrantySerial
 
 public partial interface IWarrantyDeviceData
 {
+    int AssetId { get; set; }
+    string Serialnumber { get; set; }
 }

@@ -91,7 +91,7 @@ public partial class LastScan
 public partial class ScannedItemInterval
 {
     public PrineMex.Domain.Enums.ScanItemMode Mode { get; set; }
-    public object WaitDays { get; set; }
+    public int? WaitDays { get; set; }
 }
 
 public enum ScanProgressType { Asset, WindowsScan, Citrix, CHROMEOS, Computer, Added, ComputerScanning, IpScan, Queued }

@@ -3,7 +3,7 @@ namespace PrineMex.IBL.Credentials;
 
 public partial interface ILsFallBackListManager
 {
-    System.Collections.Generic.IEnumerable<object> LsFallBackProcessList { get; set; }
+    System.Collections.Generic.Dictionary<string, PrineMex.IBL.FallBackClass> LsFallBackProcessList { get; set; }
 }
 
 public partial interface IScannedCredentialsManager

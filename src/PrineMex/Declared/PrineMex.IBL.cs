@@ -32,7 +32,7 @@ public partial interface IAssetManager
     System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx);
     System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context);
     dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext);
-    object GetLastScannedTimes(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbCxt);
+    System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbCxt);
     void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx);
     void InsertAssetMacAddressesBulk(object enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx);
     bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext);

@@ -24,7 +24,7 @@ public partial class HtblFooterAttachmentsCache
 
 public partial interface IMacAddressBlackListFilter
 {
-    object Filter(object mac);
+    string Filter(string mac);
     bool IsMatch(object macAddress);
 }
 
@@ -35,7 +35,7 @@ public partial interface ITableInfoReader
 public partial class MacAddressBlackListFilter : PrineMex.LECServiceAgent.BL.IMacAddressBlackListFilter
 {
     public MacAddressBlackListFilter(PrineMex.Domain.Helper.FileLogger arg0, PrineMex.LECServiceAgent.BL.TsysMacBlacklistCache arg1) { }
-    public object Filter(object mac) => throw new NotImplementedException();
+    public string Filter(string mac) => throw new NotImplementedException();
     public bool IsMatch(object macAddress) => throw new NotImplementedException();
 }
 
@@ -46,7 +46,7 @@ public partial class MultiregionConfigUnavailableException : System.Exception
 
 public partial class ProcessTableManager : PrineMex.IProcessTableManager
 {
-    public System.Collections.Generic.IEnumerable<dynamic> ProcessTable { get; set; }
+    public System.Collections.Generic.Dictionary<string, (string Target, string IpAddress)> ProcessTable { get; set; } = new();
 }
 
 public partial class TableInfoReader : PrineMex.LECServiceAgent.BL.ITableInfoReader

@@ -1,13 +1,14 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Nbtstat;
 
+/// <summary>Big-endian (network order) conversions of the NetBIOS name service packets; names are ASCII.</summary>
 public static partial class BigEndianBitConverter
 {
-    public static System.Collections.Generic.IEnumerable<byte> BytesFromString(string name) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<byte> GetBytes(short versionNumber) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<byte> GetBytes(int versionNumber) => throw new NotImplementedException();
-    public static string StringFromBytes(byte[] bytes, int i, int arg2) => throw new NotImplementedException();
-    public static string StringFromBytes(byte[] nameBytes) => throw new NotImplementedException();
-    public static int ToInt(byte[] bytes, int i) => throw new NotImplementedException();
-    public static short ToShort(byte[] bytes, int i) => throw new NotImplementedException();
+    public static byte[] BytesFromString(string name) => System.Text.Encoding.ASCII.GetBytes(name);
+    public static byte[] GetBytes(short versionNumber) => new[] { (byte)(versionNumber >> 8), (byte)versionNumber };
+    public static byte[] GetBytes(int versionNumber) => new[] { (byte)(versionNumber >> 24), (byte)(versionNumber >> 16), (byte)(versionNumber >> 8), (byte)versionNumber };
+    public static string StringFromBytes(byte[] bytes, int i, int length) => System.Text.Encoding.ASCII.GetString(bytes, i, length);
+    public static string StringFromBytes(byte[] nameBytes) => System.Text.Encoding.ASCII.GetString(nameBytes);
+    public static int ToInt(byte[] bytes, int i) => System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(i, 4));
+    public static short ToShort(byte[] bytes, int i) => System.Buffers.Binary.BinaryPrimitives.ReadInt16BigEndian(bytes.AsSpan(i, 2));
 }

@@ -27,7 +27,7 @@ public partial interface ICredential
 public partial class KeyRing
 {
     public void DisposeLapsCredentials() => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<dynamic> Get(object activeDirectory) => throw new NotImplementedException();
+    public System.Collections.Generic.List<ICredential> Get(CredentialFamily family) => throw new NotImplementedException();
 }
 
 

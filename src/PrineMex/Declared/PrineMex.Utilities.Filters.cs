@@ -21,9 +21,14 @@ public partial class InvertedFilter<T>
     public InvertedFilter(PrineMex.Utilities.Filters.DummyFilter<string> arg0) { }
 }
 
-public partial class MacAddressCollection
+/// <summary>An asset's MAC addresses in order, the first being its primary one.</summary>
+public partial class MacAddressCollection : System.Collections.Generic.LinkedList<string>
 {
-    public MacAddressCollection(PrineMex.Utilities.Filters.ConverterChain<string> macAddressChain) { }
+    private readonly PrineMex.Utilities.Filters.ConverterChain<string> macAddressChain;
+
+    public MacAddressCollection(PrineMex.Utilities.Filters.ConverterChain<string> macAddressChain) { this.macAddressChain = macAddressChain; }
+
+    public void Add(string macAddress) => AddLast(macAddress);
 }
 
 public static partial class MacAddressHelper

@@ -49,7 +49,7 @@ public partial interface ILogonManager
 
 public partial interface IProcessTableManager
 {
-    System.Collections.Generic.IEnumerable<dynamic> ProcessTable { get; set; }
+    System.Collections.Generic.Dictionary<string, (string Target, string IpAddress)> ProcessTable { get; set; }
 }
 
 public partial interface IScanHistory

@@ -365,7 +365,7 @@ namespace PrineMex.BL.Aix
     {
         public global::PrineMex.Domain.Asset GetAsset(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
         public global::PrineMex.Domain.Asset GetAssetByAssetUnique(string @assetUnique, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-        public object GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => throw new NotImplementedException();
+        public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => throw new NotImplementedException();
         public void InsertAssetMacAddressesBulk(object @enrichedMacs, global::Miletra.EF.Toolkit.IDbContext @ctx) => throw new NotImplementedException();
     }
 }

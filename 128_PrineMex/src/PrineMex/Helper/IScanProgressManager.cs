@@ -6,7 +6,7 @@ namespace PrineMex.Helper {
         System.Collections.Generic.List<string> IpProcessList { get; }
         void NewScan(string target, bool priority, PrineMex.Domain.ScanProgressType scanType, string ipAddress);
         void UpdateScan(string target, string scanReference, PrineMex.Domain.ScanProgressType scanType);
-        void DeleteScan(string scanReference, string target);
+        void DeleteScan(string scanReference, string target = null);
         /// <summary>
         /// Adds an asset to the scan queue. A priority entry is meant to be scanned ahead of the
         /// others.

@@ -32,7 +32,7 @@ namespace PrineMex.Helper
             _scanProgress.UpdateScan(target, scanReference, scanType);
         }
 
-        public void DeleteScan(string scanReference, string target)
+        public void DeleteScan(string scanReference, string target = null)
         {
             _scanProgress.DeleteScan(scanReference, target);
         }
