@@ -9,6 +9,7 @@ using PrineMex.Utilities.Extensions;
 using PrineMex.Utilities.JSON;
 using PrineMex.Utilities.Zipping;
 using static PrineMex.Logging.Logger;
+using LogSection = PrineMex.Logging.LogSection;
 
 namespace PrineMex;
 #pragma warning disable IDE0290

@@ -95,6 +95,7 @@ public sealed class DB : IDB
     }
 
     public object ExecuteScalar(string sql, params IDbDataParameter[] parameters) => WithConnection(c => ExecuteScalar(c, sql, parameters));
+    public object ExecuteScalar(string sql, object[] parameters) => ExecuteScalar(sql, parameters.Cast<IDbDataParameter>().ToArray());
 
     public object ExecuteScalar(IDbConnection conn, string sql, params IDbDataParameter[] parameters)
     {

@@ -31,6 +31,7 @@ public interface IDB
     int ExecuteNonQuery(string sql, params IDbDataParameter[] parameters);
     int ExecuteNonQuery(IDbConnection conn, string sql, params IDbDataParameter[] parameters);
     object ExecuteScalar(string sql, params IDbDataParameter[] parameters);
+    object ExecuteScalar(string sql, object[] parameters);
     object ExecuteScalar(IDbConnection conn, string sql, params IDbDataParameter[] parameters);
     /// <summary>Runs an INSERT and returns the id it generated.</summary>
     void ExecuteInsert(string sql, out int generatedId, params IDataParameter[] parameters);

@@ -19,6 +19,8 @@ namespace PrineMex.Utilities
             return minValue.HasValue && value < minValue.Value ? minValue.Value : value;
         }
 
+        public static int GetIntSetting(string key, int defaultValue, int min) => GetIntSetting(key, defaultValue, (int?)min);
+
         public static int? GetNullableIntSetting(string key, int? defaultValue = null) =>
             int.TryParse(GetStringSetting(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
 

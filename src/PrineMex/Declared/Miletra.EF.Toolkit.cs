@@ -7,6 +7,7 @@ internal static partial class GeneratedExtensions
     public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, string arg0, PrineMex.Utilities.IpScanning.SsdpSubDevice arg1) => throw new NotImplementedException();
     public static void BulkInsert(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection dbCon, System.Data.DataTable changesDataTable, string sqlTablename) => throw new NotImplementedException();
     public static void CheckQualifyAndExposeData(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
+    public static IDbContext Create(this IDbContextFactory value, System.Data.IDbConnection connection, string memberName) => value.Create(connection, 0, memberName);
     public static bool ContainsSubstring(this string[] value, string arg0) => throw new NotImplementedException();
     public static string CreateString(this object value) => throw new NotImplementedException();
     public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db, object arg4) => throw new NotImplementedException();

@@ -1003,7 +1003,7 @@ public partial class SystemCommandsValidator : Miletra.PassiveScanning.Domain.Pa
 public partial class SystemInfoHelper : PrineMex.IBL.Helper.ISystemInfoHelper
 {
     public bool IsEnoughDiskSpaceAvailable(string file, int arg1) => throw new NotImplementedException();
-    public bool IsEnoughMemoryAvailable(System.Delegate info) => throw new NotImplementedException();
+    public bool IsEnoughMemoryAvailable(System.Action<string> info) => throw new NotImplementedException();
 }
 
 public partial class SystemOrchestrator : Miletra.PassiveScanning.Domain.Parsers.ISystemOrchestrator

@@ -59,14 +59,14 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
 {
     public PrineMex.Domain.Asset AddAndSaveHyperV(Miletra.EF.Toolkit.IDbContext transverseDisposable, PrineMex.Domain.Asset assetToAddHyperV, string arg2, string arg3) => throw new NotImplementedException();
     public bool ApplyMacVendorToAsset(PrineMex.Domain.Asset asset, object macAddress) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<object> BuildAssetsForBulkInsert(object entries, Miletra.EF.Toolkit.IDbContext ctx, object deviceDiscovery) => throw new NotImplementedException();
-    public void BulkInsertAssets(object assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public System.Collections.Generic.List<PrineMex.Domain.Asset> BuildAssetsForBulkInsert(System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> entries, Miletra.EF.Toolkit.IDbContext ctx, PrineMex.Domain.Enums.ScannedBy deviceDiscovery) => throw new NotImplementedException();
+    public void BulkInsertAssets(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public PrineMex.Domain.Asset GetAsset(object assetIdNumeric, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
     public PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public System.Collections.Generic.IEnumerable<object> GetAssetRadarAssetsNotLastSeen(object lastseenDateFilter, object assetTypes, object thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public dynamic GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();

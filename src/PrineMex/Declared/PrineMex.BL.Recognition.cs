@@ -6,7 +6,7 @@ public partial class RecognitionManager : PrineMex.IBL.Recognition.IRecognitionM
     public void AddAssetAsFingerPrintIfNotExists(PrineMex.Domain.Asset fp) => throw new NotImplementedException();
     public void AddAssetRadarDevicesAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> entities, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public void AddAssetsAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.Domain.Asset> entities, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public PrineMex.Domain.Asset GetRecognizedAsset(int assetId) => throw new NotImplementedException();
+    public PrineMex.Domain.Mac.IRecognitionData GetRecognizedAsset(int assetId) => throw new NotImplementedException();
     public PrineMex.Domain.Mac.IRecognitionData GetRecognizedDevice(string primaryMac) => throw new NotImplementedException();
     public PrineMex.Domain.Recognition.SystemRecognitionData GetSystemRecognitionData(object assetIdNumeric, Miletra.PassiveScanning.Domain.CaptureProtocol captureProt, System.Data.IDbConnection conn) => throw new NotImplementedException();
     public dynamic UpdateDeviceData(PrineMex.Domain.Scanning.IScanningAsset waf, object smb, string arg2, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
@@ -14,5 +14,5 @@ public partial class RecognitionManager : PrineMex.IBL.Recognition.IRecognitionM
 
 public partial class RecognitionQueueManager : PrineMex.IBL.Recognition.IRecognitionQueueManager
 {
-    public void TryEnqueueAssets(object arg0, object high, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
+    public void TryEnqueueAssets(System.Collections.Generic.IEnumerable<int> arg0, PrineMex.IBL.Recognition.RecognitionQueuePriority high, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
 }

@@ -26,5 +26,6 @@ public static partial class GeneratedExtensions
 
 public partial class AsServer
 {
+    public bool EnableAssetRecognition { get; set; }
     public int? NumberOfDevicesToSetInterfaceAsUplink { get; set; }
 }

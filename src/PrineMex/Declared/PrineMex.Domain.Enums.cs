@@ -11,7 +11,7 @@ public enum AssetRadarMode { Auto, On, Off }
 
 public static partial class GeneratedExtensions
 {
-    public static dynamic XMLDecode(this string value) => throw new NotImplementedException();
+    public static string XMLDecode(this string value) => throw new NotImplementedException();
 }
 
 public enum ScanItemMode { Enabled, Disabled, Default, Interval, Automatic, Immediate, MODE_WAITDAYS, MODE_CHANGEBASED, None, Some, All, Forced, Normal, OnlyWmiScanning, OnlyLsAgentScanning }

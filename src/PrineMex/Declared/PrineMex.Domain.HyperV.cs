@@ -3,7 +3,7 @@ namespace PrineMex.Domain.HyperV;
 
 public partial class HyperVLogScanResult
 {
-    public dynamic Logs { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.SQL_Server.HyperVLog> Logs { get; set; } = new();
 }
 
 public partial class HyperVVmInfo

@@ -45,17 +45,20 @@ public partial interface IRecognitionData
 
 public static partial class LinuxScanMapper
 {
-    public static object MapLinuxScanResultToAsset(PrineMex.Domain.Mac.LinuxScanResult scanner, object asset) => throw new NotImplementedException();
-    public static object MapLinuxScanResultToAsset(PrineMex.Domain.Mac.DeprecatedLinuxScanResult scanner, PrineMex.Domain.Scanning.IScanningAsset asset) => throw new NotImplementedException();
+    public static global::PrineMex.Domain.Scanning.ScanningAsset MapLinuxScanResultToAsset(PrineMex.Domain.Mac.LinuxScanResult scanner, global::PrineMex.Domain.Scanning.ScanningAsset asset) => throw new NotImplementedException();
+    public static global::PrineMex.Domain.Scanning.ScanningAsset MapLinuxScanResultToAsset(PrineMex.Domain.Mac.DeprecatedLinuxScanResult scanner, PrineMex.Domain.Scanning.IScanningAsset asset) => throw new NotImplementedException();
 }
 
 public partial class LinuxScanResult
 {
 }
 
-public partial class LinuxSMBiosInfoConverter
+public partial class LinuxSMBiosInfoConverter : Newtonsoft.Json.JsonConverter
 {
     public LinuxSMBiosInfoConverter() { }
+    public override bool CanConvert(System.Type objectType) => throw new NotImplementedException();
+    public override object ReadJson(Newtonsoft.Json.JsonReader reader, System.Type objectType, object existingValue, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
+    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
 }
 
 public partial class LinuxSystem
@@ -178,7 +181,7 @@ public static partial class MacScanMapper
 
 public partial class MacScanResult
 {
-    public object LsAgentVersion { get; set; }
+    public string LsAgentVersion { get; set; }
 }
 
 public enum OperatingSystemFamily { Windows, Mac, Linux }
@@ -186,6 +189,8 @@ public enum OperatingSystemFamily { Windows, Mac, Linux }
 public enum OsType { Mac, None }
 
 public enum RequestAction { Invalid, None }
+
+public enum RequestFile { ScanFile }
 
 public enum RequestParam { Action, Company, Asset, ClientVersion, OperatingSystem }
 
@@ -205,9 +210,12 @@ public partial class ServiceRule
     public object State { get; set; }
 }
 
-public partial class SMBiosItemConverter
+public partial class SMBiosItemConverter : Newtonsoft.Json.JsonConverter
 {
     public SMBiosItemConverter() { }
+    public override bool CanConvert(System.Type objectType) => throw new NotImplementedException();
+    public override object ReadJson(Newtonsoft.Json.JsonReader reader, System.Type objectType, object existingValue, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
+    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
 }
 
 public partial class SoftwareUniComparer

@@ -146,7 +146,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string VersionMajor { get; set; }
     string VersionMinor { get; set; }
     dynamic Windir { get; set; }
-    byte[] WindowsServicePack { get; set; }
+    string WindowsServicePack { get; set; }
     int WindowsVersion { get; set; }
     dynamic WmiInfo { get; set; }
 }
@@ -320,7 +320,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string VesaManufacturerCode { get; set; }
     public dynamic Windir { get; set; }
     public int WindowsProductType { get; set; }
-    public byte[] WindowsServicePack { get; set; }
+    public string WindowsServicePack { get; set; }
     public int WindowsVersion { get; set; }
     public dynamic WmiInfo { get; set; }
 }

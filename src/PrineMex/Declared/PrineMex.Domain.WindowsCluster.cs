@@ -7,7 +7,7 @@ public partial class WindowsCluster
 
 public partial class WindowsClusterLogScanResult
 {
-    public dynamic Logs { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.SQL_Server.WindowsClusterLog> Logs { get; set; } = new();
 }
 
 public partial class WindowsClusterNode

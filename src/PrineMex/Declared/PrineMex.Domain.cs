@@ -3,7 +3,7 @@ namespace PrineMex.Domain;
 
 public partial class Asset
 {
-    public PrineMex.Domain.AssetCustom AssetCustom { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.AssetCustom> AssetCustom { get; set; }
     public global::System.Collections.Generic.List<dynamic> AssetMacAddresses { get; set; }
     public string AssetName { get; set; }
     public dynamic AssetNameLock { get; set; }
@@ -19,8 +19,8 @@ public partial class Asset
     public int Id { get; set; }
     public string IPAddress { get; set; }
     public static bool IsVesaManufacturerCode(string trimmed) => throw new NotImplementedException();
-    public object LastChanged { get; set; }
-    public object Lastseen { get; set; }
+    public global::System.DateTime? LastChanged { get; set; }
+    public global::System.DateTime? Lastseen { get; set; }
     public object Lasttried { get; set; }
     public int LocationID { get; set; }
     public string Mac { get; set; }
@@ -33,7 +33,6 @@ public partial class Asset
 
 public partial class AssetCustom
 {
-    public int Count { get; set; }
     public object Lastchanged { get; set; }
     public string Manufacturer { get; set; }
     public bool? ManufacturerLock { get; set; }

@@ -15,7 +15,7 @@ public partial interface IFirstRunHelper
 public partial interface ISystemInfoHelper
 {
     bool IsEnoughDiskSpaceAvailable(string file, int arg1);
-    bool IsEnoughMemoryAvailable(System.Delegate info);
+    bool IsEnoughMemoryAvailable(System.Action<string> info);
 }
 
 public partial class TsysAssetGroupScanCachedRow

@@ -3,10 +3,10 @@ namespace PrineMex.IBL.Recognition;
 
 public partial interface IAsServerRepository
 {
-    System.Collections.Generic.IEnumerable<object> FindBy(System.Func<dynamic, dynamic> arg0, Miletra.EF.Toolkit.IDbContext dbContext);
+    System.Collections.Generic.List<global::PrineMex.DL.Infrastructure.AsServer> FindBy(System.Linq.Expressions.Expression<System.Func<global::PrineMex.DL.Infrastructure.AsServer, bool>> arg0, Miletra.EF.Toolkit.IDbContext dbContext);
     global::PrineMex.DL.Infrastructure.AsServer GetAsServerByServerName(object thisServer, Miletra.EF.Toolkit.IDbContext context);
     bool HasAnyServerAssetRecognitionEnabled(Miletra.EF.Toolkit.IDbContext context);
-    void UpdateAndSave(object server, Miletra.EF.Toolkit.IDbContext dbContext);
+    void UpdateAndSave(global::PrineMex.DL.Infrastructure.AsServer server, Miletra.EF.Toolkit.IDbContext dbContext);
     void UpdateMultipleConfigProperties(object asServerByServerName, System.Collections.Generic.Dictionary<string, object> arg1, Miletra.EF.Toolkit.IDbContext context);
 }
 
@@ -31,7 +31,7 @@ public partial interface IRecognitionManager
     void AddAssetAsFingerPrintIfNotExists(PrineMex.Domain.Asset fp);
     void AddAssetRadarDevicesAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> entities, Miletra.EF.Toolkit.IDbContext context);
     void AddAssetsAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.Domain.Asset> entities, Miletra.EF.Toolkit.IDbContext context);
-    PrineMex.Domain.Asset GetRecognizedAsset(int assetId);
+    PrineMex.Domain.Mac.IRecognitionData GetRecognizedAsset(int assetId);
     PrineMex.Domain.Mac.IRecognitionData GetRecognizedDevice(string primaryMac);
     PrineMex.Domain.Recognition.SystemRecognitionData GetSystemRecognitionData(object assetIdNumeric, Miletra.PassiveScanning.Domain.CaptureProtocol captureProt, System.Data.IDbConnection conn);
     dynamic UpdateDeviceData(PrineMex.Domain.Scanning.IScanningAsset waf, object smb, string arg2, Miletra.EF.Toolkit.IDbContext dbContext);
@@ -39,7 +39,7 @@ public partial interface IRecognitionManager
 
 public partial interface IRecognitionQueueManager
 {
-    void TryEnqueueAssets(object arg0, object high, Miletra.EF.Toolkit.IDbContext ctx);
+    void TryEnqueueAssets(System.Collections.Generic.IEnumerable<int> arg0, PrineMex.IBL.Recognition.RecognitionQueuePriority high, Miletra.EF.Toolkit.IDbContext ctx);
 }
 
 public enum RecognitionQueuePriority { High }

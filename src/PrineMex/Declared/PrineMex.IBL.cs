@@ -20,14 +20,14 @@ public partial interface IAssetManager
 {
     PrineMex.Domain.Asset AddAndSaveHyperV(Miletra.EF.Toolkit.IDbContext transverseDisposable, PrineMex.Domain.Asset assetToAddHyperV, string arg2, string arg3);
     bool ApplyMacVendorToAsset(PrineMex.Domain.Asset asset, object macAddress);
-    System.Collections.Generic.IEnumerable<object> BuildAssetsForBulkInsert(object entries, Miletra.EF.Toolkit.IDbContext ctx, object deviceDiscovery);
-    void BulkInsertAssets(object assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx);
+    System.Collections.Generic.List<PrineMex.Domain.Asset> BuildAssetsForBulkInsert(System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> entries, Miletra.EF.Toolkit.IDbContext ctx, PrineMex.Domain.Enums.ScannedBy deviceDiscovery);
+    void BulkInsertAssets(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx);
     PrineMex.Domain.Asset GetAsset(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext);
     PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext);
     PrineMex.Domain.Asset GetAssetByAssetUnique(string assetUnique, Miletra.EF.Toolkit.IDbContext dbContext);
     object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext);
     System.Collections.Generic.IEnumerable<object> GetAssetRadarAssetsNotLastSeen(object lastseenDateFilter, object assetTypes, object thisServer, Miletra.EF.Toolkit.IDbContext context);
-    dynamic GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx);
+    System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx);
     System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx);
     System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx);
     System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context);

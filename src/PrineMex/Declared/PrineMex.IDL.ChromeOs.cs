@@ -3,5 +3,5 @@ namespace PrineMex.IDL.ChromeOs;
 
 public partial interface IChromeOsRepository
 {
-    void AddOrUpdateAndSave(object chromeOs, Miletra.EF.Toolkit.IDbContext dbContext);
+    void AddOrUpdateAndSave(PrineMex.Domain.ChromeOs.ChromeOs chromeOs, Miletra.EF.Toolkit.IDbContext dbContext);
 }

@@ -3,6 +3,6 @@ namespace PrineMex.IDL.Linux;
 
 public partial interface ILinuxSystemRepository
 {
-    void AddOrUpdateAndSave(object linuxSystem, Miletra.EF.Toolkit.IDbContext dbContext);
+    void AddOrUpdateAndSave(PrineMex.Domain.Mac.LinuxSystem linuxSystem, Miletra.EF.Toolkit.IDbContext dbContext);
     void DeleteByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext context);
 }

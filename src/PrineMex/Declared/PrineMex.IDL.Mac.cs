@@ -13,6 +13,6 @@ public partial interface IDeviceFingerPrintRepository
 
 public partial interface IMacOsInfoRepository
 {
-    void AddOrUpdateAndSave(object macOsInfo, Miletra.EF.Toolkit.IDbContext dbContext);
+    void AddOrUpdateAndSave(PrineMex.Domain.Mac.MacOsInfo macOsInfo, Miletra.EF.Toolkit.IDbContext dbContext);
     void DeleteByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext context);
 }

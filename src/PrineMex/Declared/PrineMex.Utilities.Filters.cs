@@ -14,6 +14,7 @@ public partial class DummyFilter<T>
 public partial class FilteredChain<T>
 {
     public FilteredChain(global::PrineMex.LECServiceAgent.BL.IMacAddressBlackListFilter arg0, object arg1) { }
+    public FilteredChain(PrineMex.Utilities.Filters.InvertedFilter<T> arg0, object arg1) { }
 }
 
 public partial class InvertedFilter<T>

@@ -168,6 +168,9 @@ namespace PrineMex.Domain.Mac
     partial class LinuxSystem
     {
         public int AssetId { get; set; }
+        public int Id { get; set; }
+        public global::System.DateTime LastChanged { get; set; }
+        public string OsRelease { get; set; }
     }
 }
 namespace PrineMex.Domain.Mac
@@ -175,6 +178,9 @@ namespace PrineMex.Domain.Mac
     partial class MacOsInfo
     {
         public int AssetId { get; set; }
+        public int Id { get; set; }
+        public global::System.DateTime LastChanged { get; set; }
+        public string SystemVersion { get; set; }
     }
 }
 namespace PrineMex.Domain.Scanning
@@ -382,7 +388,7 @@ namespace PrineMex.Utilities.Strings
 {
     partial class StringHelpers
     {
-        public static object DigitsOnlyRegex { get; set; }
+        public static global::System.Text.RegularExpressions.Regex DigitsOnlyRegex { get; set; }
     }
 }
 namespace PrineMex.Utilities.Time

@@ -172,24 +172,24 @@ namespace PrineMex.IDL.ChromeOs
 {
     partial interface IChromeOsRepository
     {
-        public bool Any(object arg0) => throw new NotImplementedException();
-        public object FirstOrDefault(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+        public bool Any(global::System.Linq.Expressions.Expression<global::System.Func<global::PrineMex.Domain.ChromeOs.ChromeOs, bool>> arg0) => throw new NotImplementedException();
+        public global::PrineMex.Domain.ChromeOs.ChromeOs FirstOrDefault(global::System.Linq.Expressions.Expression<global::System.Func<global::PrineMex.Domain.ChromeOs.ChromeOs, bool>> arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.IDL.Linux
 {
     partial interface ILinuxSystemRepository
     {
-        public bool Any(object arg0) => throw new NotImplementedException();
-        public object FirstOrDefault(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+        public bool Any(global::System.Linq.Expressions.Expression<global::System.Func<global::PrineMex.Domain.Mac.LinuxSystem, bool>> arg0) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Mac.LinuxSystem FirstOrDefault(global::System.Linq.Expressions.Expression<global::System.Func<global::PrineMex.Domain.Mac.LinuxSystem, bool>> arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.IDL.Mac
 {
     partial interface IMacOsInfoRepository
     {
-        public bool Any(object arg0) => throw new NotImplementedException();
-        public object FirstOrDefault(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+        public bool Any(global::System.Linq.Expressions.Expression<global::System.Func<global::PrineMex.Domain.Mac.MacOsInfo, bool>> arg0) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Mac.MacOsInfo FirstOrDefault(global::System.Linq.Expressions.Expression<global::System.Func<global::PrineMex.Domain.Mac.MacOsInfo, bool>> arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.IDL.Warranty

@@ -248,7 +248,7 @@ namespace PrineMex.Utilities.Sql
 {
     partial class SqlUtils
     {
-        public static object GenerateSpLevelForSqlServer2016(string arg0) => throw new NotImplementedException();
+        public static string GenerateSpLevelForSqlServer2016(string arg0) => throw new NotImplementedException();
         public static bool IsValidSqlDate(dynamic arg0) => throw new NotImplementedException();
         public static string RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();
         public static string QuoteName(string arg0) => throw new NotImplementedException();
@@ -302,7 +302,7 @@ namespace PrineMex.Utilities.Strings
     {
         public static string RemoveJunk(dynamic arg0) => throw new NotImplementedException();
         public static object ConvertDnsToAdsi(object arg0) => throw new NotImplementedException();
-        public static string RemoveInvisibleChars(string arg0) => throw new NotImplementedException();
+        public static string RemoveInvisibleChars(this string arg0) => throw new NotImplementedException();
         public static string FixAdsiPath(string arg0) => throw new NotImplementedException();
         public static object GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
     }

@@ -3,6 +3,7 @@ using PrineMex.Domain.Scanning;
 using PrineMex.Logging;
 using PrineMex.Utilities;
 using static PrineMex.Logging.Logger;
+using LogSection = PrineMex.Logging.LogSection;
 
 namespace PrineMex.Recognition;
 
