@@ -140,7 +140,7 @@ internal sealed class DatasetSynchronizer
 			// History is written before Delete, while the row's values can still be read.
 			if(trackAssets && !isTableType)
 			{
-				HistoryTracker.WriteTrackerHistory((int)PrineMex.Enums.Action.Removed, section, tblOriginal.Rows[deletedIndex], table, sqlcon);
+				HistoryTracker.WriteTrackerHistory((int)PrineMex.Enums.Action.Deleted, section, tblOriginal.Rows[deletedIndex], table, sqlcon);
 			}
 
 			//remove the row
@@ -253,7 +253,7 @@ internal sealed class DatasetSynchronizer
 	private static IEqualityComparer<string> GetDefaultKeyComparer(IScanningAsset asset)
 	{
 		// VCenter hosts get case-insensitive keys; every other asset matches keys exactly.
-		if(asset != null && asset.AssetType == AssetTypes.VCenterHost)
+		if(asset != null && asset.AssetType == PrineMex.Utilities.BaseClasses.AssetTypes.VCenterHost)
 			return StringComparer.OrdinalIgnoreCase;
 
 		return StringComparer.Ordinal;
@@ -268,7 +268,7 @@ internal sealed class DatasetSynchronizer
 		{
 			if(trackAssets && !isTableType)
 			{
-				HistoryTracker.WriteTrackerHistory((int)PrineMex.Enums.Action.Removed, vM.Section, rows[index], vM.Table, vM.SqlCon);
+				HistoryTracker.WriteTrackerHistory((int)PrineMex.Enums.Action.Deleted, vM.Section, rows[index], vM.Table, vM.SqlCon);
 			}
 
 			rows[index].Delete();

@@ -9,3 +9,5 @@ global using Oid = SnmpSharpNet.Oid;
 global using ITaskHandler = PrineMex.Deployment.ITaskHandler;
 global using ConfigurationManager = System.Configuration.ConfigurationManager;
 global using DbDataAdapter = System.Data.Common.DbDataAdapter;
+// 128's ServiceCollectionExtensions names the log category records of Miletra.Logging.LogSections by the last namespace part.
+global using LogSections = Miletra.Logging.LogSections;

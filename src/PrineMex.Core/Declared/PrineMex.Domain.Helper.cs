@@ -25,6 +25,18 @@ public partial class TsysConfigCache
         }
         Config = row;
     }
+
+    private System.DateTime? loadedUpdate;
+
+    /// <summary>Reloads the row when the change time differs from the one last loaded (or nothing is loaded yet); true when it reloaded.</summary>
+    public bool Update(System.Data.IDbConnection conn, System.DateTime? lastUpdate)
+    {
+        if (Config != null && lastUpdate == loadedUpdate)
+            return false;
+        Update(conn);
+        loadedUpdate = lastUpdate;
+        return true;
+    }
 }
 
 /// <summary>The tsysconfig row the cache holds, with the columns its callers read.</summary>

@@ -6,16 +6,18 @@ public interface ILicenseCache
     bool HasLicense { get; }
     ILicense License { get; }
     LicenseStatus LicenseStatus { get; }
-    void RefreshLicense(System.DateTime arg0, System.Data.IDbConnection conn, int installStatus, string arg3);
+    void RefreshLicense(System.DateTime? arg0, System.Data.IDbConnection conn, int installStatus, string arg3);
 }
 
 public enum LicenseStatus { Missing, Success }
+
+public enum LicenseType { Digital, Regular }
 
 /// <summary>The license the cache holds, with the checks its callers make; not yet written (no license is made here).</summary>
 public interface ILicense
 {
     LicenseStatus Status { get; }
-    object Type { get; }
+    LicenseType Type { get; }
     bool Validated { get; }
     string OrderReference { get; }
     string OrderedByEmail { get; }

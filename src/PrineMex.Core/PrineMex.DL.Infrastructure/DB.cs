@@ -94,6 +94,20 @@ public sealed class DB : IDB
         return cmd.ExecuteNonQuery();
     }
 
+    public int ExecuteNonQuery(IDbConnection conn, string sql, out int sqlError)
+    {
+        try
+        {
+            sqlError = 0;
+            return ExecuteNonQuery(conn, sql, Array.Empty<IDbDataParameter>());
+        }
+        catch (DbException ex)
+        {
+            sqlError = ex.ErrorCode != 0 ? ex.ErrorCode : -1;
+            return -1;
+        }
+    }
+
     public object ExecuteScalar(string sql, params IDbDataParameter[] parameters) => WithConnection(c => ExecuteScalar(c, sql, parameters));
 
     public object ExecuteScalar(IDbConnection conn, string sql, params IDbDataParameter[] parameters)

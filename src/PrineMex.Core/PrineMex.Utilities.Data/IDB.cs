@@ -30,6 +30,8 @@ public interface IDB
     DataTable ExecuteDataset(IDbConnection conn, string sql, params IDbDataParameter[] parameters);
     int ExecuteNonQuery(string sql, params IDbDataParameter[] parameters);
     int ExecuteNonQuery(IDbConnection conn, string sql, params IDbDataParameter[] parameters);
+    /// <summary>Runs the statement; <paramref name="sqlError"/> is 0 on success, else the server's error number.</summary>
+    int ExecuteNonQuery(IDbConnection conn, string sql, out int sqlError);
     object ExecuteScalar(string sql, params IDbDataParameter[] parameters);
     object ExecuteScalar(IDbConnection conn, string sql, params IDbDataParameter[] parameters);
     /// <summary>Runs an INSERT and returns the id it generated.</summary>

@@ -8,7 +8,8 @@ public partial class AdComputerManager : PrineMex.IBL.ActiveDirectory.IAdCompute
 
 public partial class AdGroupManager : PrineMex.IBL.ActiveDirectory.IAdGroupManager
 {
-    public System.Collections.Generic.List<PrineMex.AD.AdGroup> GetAllIncludingAdObjects(PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    public System.Collections.Generic.List<PrineMex.AdCleanup.AdGroup> GetAllIncludingAdObjects(PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    public void Remove(PrineMex.AdCleanup.AdGroup adGroup, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
 }
 
 public partial class AdUserManager : PrineMex.IBL.ActiveDirectory.IAdUserManager
@@ -65,7 +66,7 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
     public PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<object> GetAssetRadarAssetsNotLastSeen(object lastseenDateFilter, object assetTypes, object thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetRadarAssetsNotLastSeen(System.DateTime lastseenDateFilter, System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.AssetTypes> assetTypes, string thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public dynamic GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
@@ -357,8 +358,8 @@ public partial class SystemPackageScheduleManager : PrineMex.IBL.Aix.ISystemPack
 
 public partial class ThreadListManager : PrineMex.IBL.IThreadListManager
 {
-    public dynamic IpThreadList { get; set; }
-    public dynamic MyThreadList { get; set; }
+    public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ScanThread> IpThreadList { get; set; } = new();
+    public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ScanThread> MyThreadList { get; set; } = new();
 }
 
 public partial class VCenterManager : PrineMex.IBL.Aix.IVCenterManager

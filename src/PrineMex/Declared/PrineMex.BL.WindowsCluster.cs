@@ -14,13 +14,13 @@ public partial class WindowsClusterLogManager : PrineMex.IBL.WindowsCluster.IWin
 
 public partial class WindowsClusterManager : PrineMex.IBL.WindowsCluster.IWindowsClusterManager
 {
-    public System.Collections.Generic.IEnumerable<object> GetAll(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveAndSave(object windowsCluster, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.List<PrineMex.Domain.WindowsCluster.WindowsCluster> GetAll(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveAndSave(PrineMex.Domain.WindowsCluster.WindowsCluster windowsCluster, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class WindowsClusterNodeManager : PrineMex.IBL.WindowsCluster.IWindowsClusterNodeManager
 {
-    public dynamic GetAll(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.List<PrineMex.Domain.WindowsCluster.WindowsClusterNode> GetAll(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public PrineMex.Domain.WindowsCluster.WindowsClusterNode GetWindowsClusterNodeByAssetId(object assetIdNumeric, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
     public dynamic GetWindowsClusterNodeIdsByAssetIds(System.Collections.Generic.List<int> assetIds) => throw new NotImplementedException();
     public void RemoveByWindowsClusterIdAndSave(object id, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();

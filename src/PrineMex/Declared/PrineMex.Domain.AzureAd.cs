@@ -7,7 +7,7 @@ public enum DistributedLockMode { SingleAcquisition, WaitForLock }
 
 public partial class HyperVGuest
 {
-    public object GuestAssetId { get; set; }
+    public System.Nullable<int> GuestAssetId { get; set; }
     public int Id { get; set; }
 }
 

@@ -4,14 +4,14 @@ namespace PrineMex.Domain.Helper;
 public partial class AssetStateCache
 {
     public AssetStateCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.AzureAd.IAssetStateRepository arg1) { }
-    public dynamic GetCachedItems() => throw new NotImplementedException();
+    public global::System.Collections.Generic.List<global::PrineMex.Domain.AssetState> GetCachedItems() => throw new NotImplementedException();
 }
 
 public partial class AzureAdScanningTarget
 {
 }
 
-public partial class AzureAdScanningTargetCache
+public partial class AzureAdScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.AzureAdScanningTarget>
 {
     public AzureAdScanningTargetCache(PrineMex.IDL.Scanning.IAzureAdScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
 }
@@ -28,7 +28,7 @@ public partial class ChromeOsScanningTarget
 {
 }
 
-public partial class ChromeOsScanningTargetCache
+public partial class ChromeOsScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.ChromeOsScanningTarget>
 {
     public ChromeOsScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Domain.Scanning.IChromeOsScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
@@ -37,9 +37,11 @@ public partial class CleanupConfiguration
 {
 }
 
-public partial class CleanupConfigurationCache
+public partial class CleanupConfigurationCache : PrineMex.Domain.Helper.IConfigurationCache<PrineMex.Domain.Helper.CleanupConfiguration>
 {
     public CleanupConfigurationCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Configuration.ICleanupConfigurationRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
+    public PrineMex.Domain.Helper.CleanupConfiguration ThisServerCachedConfiguration => throw new NotImplementedException();
+    public void RefreshCache(System.Nullable<System.DateTime> dtUpdate, System.Data.IDbConnection sqlConn) => throw new NotImplementedException();
 }
 
 public partial class CloudConfigurationCache
@@ -62,7 +64,7 @@ public partial class EventAlertFilter
 {
 }
 
-public partial class FibonacciHeap<T1, T2>
+public partial class FibonacciHeap<T1, T2> : PrineMex.Domain.Helper.IHeap<T1, T2>
 {
     public FibonacciHeap(object arg0, bool arg1) { }
 }
@@ -91,7 +93,7 @@ public partial class IntuneScanningTarget
 {
 }
 
-public partial class IntuneScanningTargetCache
+public partial class IntuneScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.IntuneScanningTarget>
 {
     public IntuneScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IIntuneScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
@@ -100,7 +102,7 @@ public partial class IntuneV2ScanningTarget
 {
 }
 
-public partial class IntuneV2ScanningTargetCache
+public partial class IntuneV2ScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.IntuneV2ScanningTarget>
 {
     public IntuneV2ScanningTargetCache(PrineMex.IDL.Scanning.IIntuneV2ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
 }
@@ -166,7 +168,7 @@ public partial class PerformanceCounterTarget
 {
 }
 
-public partial class PerformanceCounterTargetsCache
+public partial class PerformanceCounterTargetsCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.PerformanceCounterTarget>
 {
     public PerformanceCounterTargetsCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.AzureAd.IPerformanceCounterTargetRepository arg1) { }
 }
@@ -183,7 +185,7 @@ public partial class SccmScanningTarget
 {
 }
 
-public partial class SccmScanningTargetCache
+public partial class SccmScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.SccmScanningTarget>
 {
     public SccmScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.ISccmScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
@@ -191,6 +193,7 @@ public partial class SccmScanningTargetCache
 public partial class TsysAdsiScheduleCache
 {
     public TsysAdsiScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public bool Update(System.Data.IDbConnection sqlConn, System.Nullable<System.DateTime> dtUpdate) => throw new NotImplementedException();
 }
 
 public partial class TsysAirWatchScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
@@ -226,6 +229,11 @@ public partial class TsysAssetTypeExcludeCache : PrineMex.IBL.DatabaseCache.ITsy
 public partial class TsysAsSitesCache
 {
     public TsysAsSitesCache(PrineMex.Config.ScanConfiguration arg0) { }
+}
+
+public partial class TsysAsSitesCachedRow
+{
+    public global::System.Collections.Generic.List<string> Relations { get; set; }
 }
 
 public partial class TsysAsWorkgroupsCache
@@ -275,6 +283,13 @@ public partial class TsysDoNotScanCache : PrineMex.Domain.Helper.ITsysDoNotScanC
 
 public partial class TsysEventAlertsCache
 {
+}
+
+public partial class TsysEventAlertsCachedRow
+{
+    public int Id { get; set; }
+    public string AlertName { get; set; }
+    public string Recipients { get; set; }
 }
 
 public partial class TsysEventfilterCache
@@ -378,6 +393,7 @@ public partial class TsysUniqueWindowsCredentialsCache : global::PrineMex.Domain
 public partial class TsysUserScheduleCache
 {
     public TsysUserScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public bool Update(System.Data.IDbConnection sqlConn, System.Nullable<System.DateTime> dtUpdate) => throw new NotImplementedException();
 }
 
 public partial class TsysWaitTimeCache

@@ -22,7 +22,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
 {
     string AllUsersProfile { get; set; }
     bool AlreadyCheckedDnsName { get; set; }
-    global::System.Collections.Generic.IEnumerable<dynamic> AssetErrors { get; set; }
+    global::System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.AssetError> AssetErrors { get; set; }
     string AssetID { get; set; }
     int AssetIdNumeric { get; set; }
     string AssetName { get; set; }
@@ -157,7 +157,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string AllUsersProfile { get; set; }
     public bool AlreadyCheckedDnsName { get; set; }
     public bool AlreadyCheckedMacAddresses { get; set; }
-    public System.Collections.Generic.IEnumerable<dynamic> AssetErrors { get; set; }
+    public System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.AssetError> AssetErrors { get; set; } = new();
     public string AssetID { get; set; }
     public int AssetIdNumeric { get; set; }
     public string AssetName { get; set; }

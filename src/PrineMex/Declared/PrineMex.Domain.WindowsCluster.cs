@@ -3,6 +3,7 @@ namespace PrineMex.Domain.WindowsCluster;
 
 public partial class WindowsCluster
 {
+    public int Id { get; set; }
 }
 
 public partial class WindowsClusterLogScanResult
@@ -12,4 +13,6 @@ public partial class WindowsClusterLogScanResult
 
 public partial class WindowsClusterNode
 {
+    public System.Nullable<int> AssetId { get; set; }
+    public int WindowsClusterId { get; set; }
 }

@@ -3,7 +3,7 @@ namespace PrineMex.Domain;
 
 public partial class Asset
 {
-    public PrineMex.Domain.AssetCustom AssetCustom { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.AssetCustom> AssetCustom { get; set; }
     public global::System.Collections.Generic.List<dynamic> AssetMacAddresses { get; set; }
     public string AssetName { get; set; }
     public dynamic AssetNameLock { get; set; }
@@ -42,6 +42,12 @@ public partial class AssetCustom
     public string Serialnumber { get; set; }
     public bool SerialnumberLock { get; set; }
     public int State { get; set; }
+}
+
+public partial class AssetState
+{
+    public int Id { get; set; }
+    public bool PreserveOnRescan { get; set; }
 }
 
 public partial class AssetMacAddress

@@ -8,7 +8,8 @@ public partial interface IAdComputerManager
 
 public partial interface IAdGroupManager
 {
-    System.Collections.Generic.List<PrineMex.AD.AdGroup> GetAllIncludingAdObjects(PrineMex.DL.DatabaseContext context);
+    System.Collections.Generic.List<PrineMex.AdCleanup.AdGroup> GetAllIncludingAdObjects(PrineMex.DL.DatabaseContext context);
+    void Remove(PrineMex.AdCleanup.AdGroup adGroup, PrineMex.DL.DatabaseContext context);
 }
 
 public partial interface IAdUserManager

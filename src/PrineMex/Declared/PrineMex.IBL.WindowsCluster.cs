@@ -21,13 +21,13 @@ public partial interface IWindowsClusterLogManager
 
 public partial interface IWindowsClusterManager
 {
-    System.Collections.Generic.IEnumerable<object> GetAll(Miletra.EF.Toolkit.IDbContext dbContext);
-    void RemoveAndSave(object windowsCluster, Miletra.EF.Toolkit.IDbContext dbContext);
+    System.Collections.Generic.List<PrineMex.Domain.WindowsCluster.WindowsCluster> GetAll(Miletra.EF.Toolkit.IDbContext dbContext);
+    void RemoveAndSave(PrineMex.Domain.WindowsCluster.WindowsCluster windowsCluster, Miletra.EF.Toolkit.IDbContext dbContext);
 }
 
 public partial interface IWindowsClusterNodeManager
 {
-    dynamic GetAll(Miletra.EF.Toolkit.IDbContext dbContext);
+    System.Collections.Generic.List<PrineMex.Domain.WindowsCluster.WindowsClusterNode> GetAll(Miletra.EF.Toolkit.IDbContext dbContext);
     PrineMex.Domain.WindowsCluster.WindowsClusterNode GetWindowsClusterNodeByAssetId(object assetIdNumeric, PrineMex.DL.DatabaseContext ctx);
     dynamic GetWindowsClusterNodeIdsByAssetIds(System.Collections.Generic.List<int> assetIds);
     void RemoveByWindowsClusterIdAndSave(object id, Miletra.EF.Toolkit.IDbContext dbContext);

@@ -26,7 +26,7 @@ public partial interface IAssetManager
     PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext);
     PrineMex.Domain.Asset GetAssetByAssetUnique(string assetUnique, Miletra.EF.Toolkit.IDbContext dbContext);
     object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext);
-    System.Collections.Generic.IEnumerable<object> GetAssetRadarAssetsNotLastSeen(object lastseenDateFilter, object assetTypes, object thisServer, Miletra.EF.Toolkit.IDbContext context);
+    System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetRadarAssetsNotLastSeen(System.DateTime lastseenDateFilter, System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.AssetTypes> assetTypes, string thisServer, Miletra.EF.Toolkit.IDbContext context);
     dynamic GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx);
     System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx);
     System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx);
@@ -70,6 +70,6 @@ public partial interface ISsdpDiscovery
 
 public partial interface IThreadListManager
 {
-    dynamic IpThreadList { get; set; }
-    dynamic MyThreadList { get; set; }
+    System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ScanThread> IpThreadList { get; set; }
+    System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ScanThread> MyThreadList { get; set; }
 }

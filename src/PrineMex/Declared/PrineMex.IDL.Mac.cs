@@ -6,7 +6,7 @@ public partial interface ICatalogOsRepository
     string FindById(object value, Miletra.EF.Toolkit.IDbContext dbContext);
 }
 
-public partial interface IDeviceFingerPrintRepository
+public partial interface IDeviceFingerPrintRepository : PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked
 {
     int RemoveOldHua(Miletra.EF.Toolkit.IDbContext dbContext);
 }

@@ -20,11 +20,11 @@ public partial interface ICanRemoveOldAndUnlinked
     int RemoveOldAndUnlinked(System.DateTime arg0, Miletra.EF.Toolkit.IDbContext context);
 }
 
-public partial interface IDeviceRecognitionRepository
+public partial interface IDeviceRecognitionRepository : PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked
 {
     System.Collections.Generic.IList<PrineMex.IDL.Recognition.DeviceRecognition> FindByMacAddresses(object arg0, Miletra.EF.Toolkit.IDbContext context);
 }
 
-public partial interface ISystemRecognitionQueueRepository
+public partial interface ISystemRecognitionQueueRepository : PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked
 {
 }

@@ -59,6 +59,7 @@ public partial class TblAssetGroupsCache
 
 public partial class TsysMacBlacklistCache
 {
+    public bool Update(System.Data.IDbConnection sqlConn, System.Nullable<System.DateTime> dtUpdate) => throw new NotImplementedException();
 }
 
 public partial class UniTableManager : PrineMex.IBL.AzureAd.IUniTableManager

@@ -7,7 +7,7 @@ public partial class AssetError
 
 public enum AssetErrorType { ServiceUnavailable, MissingCredential, BadCredential, GeneralScanError, NoObjectIDSnmp, PingOk, CanConnectWithWmi, Credentials, UnKnownError, WmiAccessDenied, WmiUnavailable, RpcUnavailable, NoData, Warning, GeneralFault, WMI_ERROR, AuthFail, SnmpV3AuthFail, PERFORMANCECOUNTERS, LinuxNoSsh, UnixNoSsh, MacNoSsh, NoInformationWasFound, ClassFailedToRead, VMware }
 
-public enum AssetTypes { Unknown, Windows, AZUREHYPERVGUEST, ChromecastAsset, SmartSpeakerAsset, OutOfBand, HYPERVGUEST, Firewall, NetworkEndpoint, Nas, MediaDevice, Monitor, UNDEFINED, Hypervisor, MobilePhone, Disk, Accessory, UnknownAsset, EmptyVirtualMachineShell, EmptyComputerShell, Linux, VmwareESX, MacOS, XenHypervisor, Unix, Printer, MacOSX, Node, Telephone, Server, Webserver, SMTP, FTP, Wifi, AzureVirtualMachine, Hyperv, AmazonWebServicesAwsInstance, AmazonWebServicesAwsContainer, AzureActiveDirectorygroup, AzureActiveDirectoryUser, VMwareServer, VMwareVCenter, Playstation, VoIP, Pbx, ChromeBook, Computer, Network, VmWareServer, Chromecast, XenServer, NetworkDevice, Vcsa, UnknownNetwork, Vmware, INITIAL, HpUx, MobileDevice, Mac, IPDevice, VmwareHost, VMwareEsxi, AppleMac, VCenter, WebServer, WindowsServer, MedicalDevice, GenericOtDevice, NetworkInterface, OtherNetworkEquipment, UPS, Phone, Router, Switch, RemoteManagementUnit, VMware, HyperV, AgentlessDevice, ipcamera, printer, NoDeviceType, Gateway, WirelessAccessPoint, Hvac, AvDevice, MediaServer, MediaRenderer, NixMachine, OsxMachine, VM, LINUX, MAC, CHROME_OS, VIRTUAL_MACHINE }
+public enum AssetTypes { Unknown, Windows, AZUREHYPERVGUEST, ChromecastAsset, SmartSpeakerAsset, OutOfBand, HYPERVGUEST, Firewall, NetworkEndpoint, Nas, MediaDevice, Monitor, UNDEFINED, Hypervisor, MobilePhone, Disk, Accessory, UnknownAsset, EmptyVirtualMachineShell, EmptyComputerShell, Linux, VmwareESX, MacOS, XenHypervisor, Unix, Printer, MacOSX, Node, Telephone, Server, Webserver, SMTP, FTP, Wifi, AzureVirtualMachine, Hyperv, AmazonWebServicesAwsInstance, AmazonWebServicesAwsContainer, AzureActiveDirectorygroup, AzureActiveDirectoryUser, VMwareServer, VMwareVCenter, Playstation, VoIP, Pbx, ChromeBook, Computer, Network, VmWareServer, Chromecast, XenServer, NetworkDevice, Vcsa, UnknownNetwork, Vmware, INITIAL, HpUx, MobileDevice, Mac, IPDevice, VmwareHost, VMwareEsxi, AppleMac, VCenter, WebServer, WindowsServer, MedicalDevice, GenericOtDevice, NetworkInterface, OtherNetworkEquipment, UPS, Phone, Router, Switch, RemoteManagementUnit, VMware, HyperV, AgentlessDevice, ipcamera, printer, NoDeviceType, Gateway, WirelessAccessPoint, Hvac, AvDevice, MediaServer, MediaRenderer, NixMachine, OsxMachine, VM, LINUX, MAC, CHROME_OS, VIRTUAL_MACHINE, VCenterHost }
 
 public partial class DeploymentAccess
 {
@@ -88,6 +88,7 @@ public partial class ScanThread
     public ScanThread(System.Threading.Thread thread, object iPToPing) { }
     public System.Nullable<System.DateTime> StartTime { get; set; }
     public dynamic TheThread { get; set; }
+    public string UniqueScanId { get; set; }
 }
 
 public static partial class WmiError

@@ -6,7 +6,7 @@ public partial class AwsScanningRegionCache
     public AwsScanningRegionCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IAwsScanningRegionRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
 
-public partial class AzureScanningTargetCache
+public partial class AzureScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.AzureScanningTarget>
 {
     public AzureScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IAzureScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
@@ -56,7 +56,7 @@ public partial class MetricsCloudCommunicator : Miletra.PassiveScanning.Domain.P
 {
 }
 
-public partial class XTeaEncryption
+public partial class XTeaEncryption : PrineMex.Domain.Helper.PasswordEncoder
 {
     public XTeaEncryption(int arg0, bool arg1) { }
 }

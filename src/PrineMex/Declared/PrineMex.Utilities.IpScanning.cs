@@ -11,10 +11,3 @@ public partial class PortScanner
     public PortScanner(string name, int arg1) { }
     public object GetCheckedOpenPorts() => throw new NotImplementedException();
 }
-
-public partial class SsdpSubDevice
-{
-    public System.Collections.Generic.IEnumerable<dynamic> Headers { get; set; }
-    public dynamic Location { get; set; }
-    public string XmlDetailString { get; set; }
-}

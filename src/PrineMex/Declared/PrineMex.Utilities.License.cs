@@ -18,8 +18,6 @@ public partial class LicenseInformation
     public bool Validated { get; set; }
 }
 
-public enum LicenseType { Digital, Regular }
-
 public partial class RelayAuthRejectedException : System.Exception
 {
 }

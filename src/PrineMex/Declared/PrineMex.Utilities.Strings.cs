@@ -30,7 +30,7 @@ public enum BlockInOnPrem { None, AssetCleanUpRules, UserCleanUpRules }
 
 public partial class CloudConfiguration
 {
-    public object Status { get; set; }
+    public PrineMex.Domain.Lec.Enums.CloudConfigurationStatus Status { get; set; }
 }
 
 public partial class EnumHelper
@@ -80,6 +80,7 @@ public partial class SshHelper
 
 public partial class TsysIPScanRangesCache
 {
+    public TsysIPScanRangesCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
 public enum CredentialType { Snmp, SnmpV3, Citrix, Linux, SnmpLanman, SnmpVM, Ssh, SshPkc }

@@ -50,6 +50,7 @@ public static partial class Utils
     public static T FixDbNull<T>(object arg0) => throw new NotImplementedException();
     public static System.DateTime FixDbNullDateTime(object arg0) => throw new NotImplementedException();
     public static int FixDbNullInt(object arg0) => throw new NotImplementedException();
+    public static int FixDbNullInt(object value, int defaultValue) => value == null || value == System.DBNull.Value ? defaultValue : System.Convert.ToInt32(value);
     public static global::System.DateTime? FixDbNullNullableDateTime(object arg0) => throw new NotImplementedException();
     public static int GetWindowsVersion(object oScode) => throw new NotImplementedException();
     public static bool Locked(object arg0) => throw new NotImplementedException();

@@ -17,7 +17,7 @@ namespace PrineMex.BL
 {
     partial interface IScanConfig
     {
-        public global::PrineMex.Utilities.License.ILicenseCache LicenseCache { get; }
+        public global::PrineMex.Utilities.License.ILicenseCache LicenseCache { get; set; }
         public object LockAutorunLocTable { get; }
         public object LockAutorunUniTable { get; }
         public object LockBootConfigurationUniTable { get; }
@@ -48,7 +48,7 @@ namespace PrineMex.Domain.Helper
 {
     partial interface IScanningTargetCache<T>
     {
-        public global::System.Collections.Generic.List<dynamic> CachedItems { get; set; }
+        public global::System.Collections.Generic.List<dynamic> CachedItems => throw new NotImplementedException();
         public void ForceUpdate() => throw new NotImplementedException();
     }
 }
@@ -124,7 +124,7 @@ namespace PrineMex.IBL.DatabaseCache
         public bool EVwarning { get; set; }
         public bool IgnoreNonWindowsForComputerPaths { get; set; }
         public bool IomtCleanup { get; set; }
-        public object IomtCleanupDays { get; set; }
+        public int IomtCleanupDays { get; set; }
         public bool MAKEACTIVE { get; set; }
         public bool MAKEACTIVEINDIRECT { get; set; }
         public bool NAADCOMP { get; set; }

@@ -39,7 +39,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysAsSitesCache
     {
-        public object GetData(string arg0) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Helper.TsysAsSitesCachedRow GetData(string arg0) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -60,7 +60,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysEventAlertsCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysEventAlertsCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper

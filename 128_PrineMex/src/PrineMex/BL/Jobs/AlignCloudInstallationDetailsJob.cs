@@ -13,6 +13,12 @@ namespace PrineMex.BL.Jobs
         private readonly ICloudApiManager _cloudApiManager;
         private readonly ICloudSyncStatusManager _cloudSyncStatusManager;
 
+        public AlignCloudInstallationDetailsJob(ScanConfiguration scanConfiguration, ICloudApiManager cloudApiManager, ICloudSyncStatusManager cloudSyncStatusManager)
+            : base(TimeSpan.FromMinutes(1), awaitStart: true)
+        {
+            (_scanConfiguration, _cloudApiManager, _cloudSyncStatusManager) = (scanConfiguration, cloudApiManager, cloudSyncStatusManager);
+        }
+
         public override void Execute(JobExecutionResultEventArgs e)
         {
             var cloudConfiguration = _cloudApiManager.GetCloudConfiguration(_scanConfiguration.ThisServer);
