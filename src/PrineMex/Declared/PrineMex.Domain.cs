@@ -43,6 +43,12 @@ public partial class AssetCustom
     public int State { get; set; }
 }
 
+public partial class AssetState
+{
+    public int Id { get; set; }
+    public bool PreserveOnRescan { get; set; }
+}
+
 public partial class AssetMacAddress
 {
     public dynamic AssetID { get; set; }
