@@ -51,7 +51,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string Hostname { get; set; }
     global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
     object HTTP { get; set; }
-    dynamic HttpData { get; set; }
+    System.Collections.Generic.List<PrineMex.IpScanning.Protocols.Portprobe.HttpInfo> HttpData { get; set; }
     object HTTPS { get; set; }
     string HttpServer { get; set; }
     dynamic HttpsServer { get; set; }
@@ -200,7 +200,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string Hostname { get; set; }
     public global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
     public object HTTP { get; set; }
-    public dynamic HttpData { get; set; }
+    public System.Collections.Generic.List<PrineMex.IpScanning.Protocols.Portprobe.HttpInfo> HttpData { get; set; }
     public object HTTPS { get; set; }
     public string HttpServer { get; set; }
     public dynamic HttpsServer { get; set; }
@@ -361,5 +361,6 @@ public static partial class DeviceScanHelpers
 
 public static partial class SnmpMethods
 {
-    public static string GetSnmpString(object value) => throw new NotImplementedException();
+    public static string GetSnmpString(this global::SnmpSharpNet.AsnType value) => throw new NotImplementedException();
+    public static string GetSnmpMacAddress(this global::SnmpSharpNet.AsnType value) => throw new NotImplementedException();
 }

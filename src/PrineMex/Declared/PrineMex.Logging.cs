@@ -8,13 +8,11 @@ public abstract partial class SnmpProvider
     public abstract System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> GetBulk(string root, int expectedSize = 20);
     public abstract bool Valid { get; }
     public abstract global::SnmpSharpNet.SnmpVersion Version { get; }
-    public System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> Get(global::SnmpSharpNet.FixedPdu wanted) => throw new NotImplementedException();
-    public System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> Get(global::SnmpSharpNet.FixedPdu pdu, string arg1) => throw new NotImplementedException();
-    public System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> Get(string wanted) => throw new NotImplementedException();
+    public global::SnmpSharpNet.AsnType Get(string wanted) => throw new NotImplementedException();
     public int Timeout { get; set; }
     public global::System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> Walk(string arg0) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> Walk(string oidPrefix, string arg1, int maxRows) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<dynamic> Walk(string arg0, string arg1, int arg2, int arg3) => throw new NotImplementedException();
+    public System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> Walk(string arg0, string arg1, int arg2, int arg3) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> Walk(string arg0, string arg1) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> Walk(global::SnmpSharpNet.Oid oidPrefix, string arg1, int maxRows) => throw new NotImplementedException();
 }

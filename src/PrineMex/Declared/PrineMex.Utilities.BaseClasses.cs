@@ -63,7 +63,7 @@ public partial class InterfaceInfo
     public string PhysAddress { get; set; }
     public string Speed { get; set; }
     public dynamic SuppressedConnectedDevices { get; set; }
-    public byte[] Type { get; set; }
+    public string Type { get; set; }
     public System.Collections.Generic.List<string> vlans { get; set; }
 }
 
@@ -120,20 +120,30 @@ public partial class ArpTableEntry
 
 public partial class Printer
 {
-    public object PrintedColorPages { get; set; }
-    public object PrintedMonoPages { get; set; }
+    public string PrintedColorPages { get; set; }
+    public string PrintedMonoPages { get; set; }
     public string PrintedPages { get; set; }
     public string PrinterName { get; set; }
     public string PrinterStatus { get; set; }
     public string Serialnumber { get; set; }
-    public dynamic Toners { get; set; }
+    public System.Collections.Generic.List<Toner> Toners { get; set; }
+
+    public partial class Toner
+    {
+        public string Color { get; set; }
+        public int ColorNr { get; set; }
+        public int MaximumTonerLevel { get; set; }
+        public string Name { get; set; }
+        public int Number { get; set; }
+        public int RemainingTonerLevel { get; set; }
+    }
 }
 
 public partial class UpsSnmpInfo
 {
-    public UpsSnmpInfo(object dictData, System.Collections.Generic.Dictionary<string, string> chosenOid) { }
+    public UpsSnmpInfo(System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> dictData, System.Collections.Generic.Dictionary<string, string> chosenOid) { }
     public void FillDataRow(System.Data.DataRow dr) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<object> GetAllOids() => throw new NotImplementedException();
+    public static System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>> GetAllOids() => throw new NotImplementedException();
     public string Manufacturer { get; set; }
     public string Model { get; set; }
     public string Name { get; set; }

@@ -5,6 +5,7 @@ public enum DuplicateCheckResult { Merge, MergeIp, None, EquivalentWindowsBetter
 
 public static partial class GeneratedExtensions
 {
+    public static void AddRange<TKey, TValue>(this System.Collections.Generic.Dictionary<TKey, TValue> target, System.Collections.Generic.IDictionary<TKey, TValue> source, bool overwrite) => throw new NotImplementedException();
     public static bool IsNullOrEmpty(this System.Collections.Generic.List<System.DirectoryServices.Protocols.SearchResultEntry> value) => throw new NotImplementedException();
     public static bool IsNullOrEmpty(this System.Collections.Generic.List<string> value) => throw new NotImplementedException();
     public static bool IsNullOrEmpty(this object value) => throw new NotImplementedException();

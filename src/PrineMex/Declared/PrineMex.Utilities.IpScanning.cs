@@ -1,6 +1,8 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Utilities.IpScanning;
 
+public enum HttpProtocol { Http, Https }
+
 public static partial class HttpUtils
 {
     public static string DownloadString(object arg0) => throw new NotImplementedException();

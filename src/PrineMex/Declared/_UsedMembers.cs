@@ -292,7 +292,7 @@ namespace PrineMex.IpScanning.Protocols.Portprobe
 {
     partial class HttpInfo
     {
-        public object HttpProtocol { get; set; }
+        public PrineMex.Utilities.IpScanning.HttpProtocol HttpProtocol { get; set; }
         public string HttpServer { get; set; }
         public object Port { get; set; }
     }
