@@ -725,7 +725,7 @@ internal static class DeploymentProcessor
     {
         // The connection is made under the impersonated identity. IsPreWindowsVista selects the
         // older task scheduler interface.
-        using var taskService = new TaskService(package.ThisScanningAsset.ScanDestination, null, null, null,
+        using var taskService = new TaskService(package.ThisScanningAsset.ScanDestination, null, null, password: null,
             package.ThisScanningAsset.IsPreWindowsVista);
         if (taskService.RootFolder.Tasks.Exists(package.Guid))
         {
@@ -778,7 +778,7 @@ internal static class DeploymentProcessor
     {
         try
         {
-            using var taskService = new TaskService(package.ThisScanningAsset.ScanDestination, null, null, null,
+            using var taskService = new TaskService(package.ThisScanningAsset.ScanDestination, null, null, password: null,
                 package.ThisScanningAsset.IsPreWindowsVista);
             Logger.LogSection(LogSection.Database, LogLevel.Debug, package.ThisScanningAsset,
                 "Accessing task service successful.");

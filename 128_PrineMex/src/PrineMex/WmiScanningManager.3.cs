@@ -186,7 +186,7 @@ namespace PrineMex
         /// <param name="onlyAddData">if set to <c>true</c> [execute only add data].</param>
         /// <param name="PacketPrivacy">if set to <c>true</c> [use PacketPrivacy].</param>
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        public void GetWMI(string querystr, string table, ScanningAsset myScanningAsset, string section, IDbConnection sqlConnection, bool onlyAddData = false, bool PacketPrivacy = false, string CustomScope = "", IList<string> keyColumns = null)
+        public void GetWMI(string querystr, string table, ScanningAsset myScanningAsset, string section, IDbConnection sqlConnection, bool onlyAddData = false, bool PacketPrivacy = false, string CustomScope = "", IList<string> additionalKeyFields = null)
         {
             var rst = new DataTable();
             DataTable rstNewScan = null;
@@ -280,7 +280,7 @@ namespace PrineMex
                     // as removed. The last scan time is still updated at the end of the method.
                     if (!statementCannotBeExecuted && !onlyAddData)
                     {
-                        SaveCompareModel(table, myScanningAsset, section, sqlConnection, keyColumns, rstNewScan, rst);
+                        SaveCompareModel(table, myScanningAsset, section, sqlConnection, additionalKeyFields, rstNewScan, rst);
                     }
 
                     //update tables

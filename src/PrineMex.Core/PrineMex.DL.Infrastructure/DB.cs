@@ -26,7 +26,7 @@ public sealed class DB : IDB
 
     public IDbConnection NewDbConnection() => NewDbConnection(ConnectionString);
     public IDbConnection NewDbConnection(string connectionString) => SqlServerDb.CreateConnection(connectionString);
-    public IDbConnection NewDbConnection(int line, string member, string file = null) => NewDbConnection(ConnectionString);
+    public IDbConnection NewDbConnection(int line, string member = null, string file = null) => NewDbConnection(ConnectionString);
     public IDbConnection NewDbConnection(string connectionString, int line, string member, string file) => NewDbConnection(connectionString);
 
     public void OpenConn(IDbConnection conn)

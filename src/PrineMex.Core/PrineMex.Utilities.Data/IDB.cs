@@ -11,7 +11,7 @@ public interface IDB
 
     IDbConnection NewDbConnection();
     IDbConnection NewDbConnection(string connectionString);
-    IDbConnection NewDbConnection(int line, string member, string file = null);
+    IDbConnection NewDbConnection(int line, string member = null, string file = null);
     IDbConnection NewDbConnection(string connectionString, int line, string member, string file);
     void OpenConn(IDbConnection conn);
     void CloseConn(IDbConnection conn);

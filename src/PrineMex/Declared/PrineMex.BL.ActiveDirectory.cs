@@ -9,7 +9,7 @@ public static partial class AdMethods
 public partial class EventAlert
 {
     public object Alertname { get; set; }
-    public int AssetUnique { get; set; }
+    public string AssetUnique { get; set; }
     public string Eventcode { get; set; }
     public string Eventtype { get; set; }
     public string Logfile { get; set; }
@@ -32,8 +32,8 @@ public partial class LsLdapConnection : System.IDisposable
 public partial class TsysLogScheduleCachedRow
 {
     public object Id { get; set; }
-    public int Interval { get; set; }
-    public int LastScanned { get; set; }
+    public System.TimeSpan Interval { get; set; }
+    public System.DateTime? LastScanned { get; set; }
     public string NetbiosDomain { get; set; }
     public bool ScanNow { get; set; }
     public string ScanTarget { get; set; }

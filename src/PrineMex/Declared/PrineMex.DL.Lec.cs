@@ -11,7 +11,7 @@ public partial class AssetRepository
 
 public partial class DynamicGroupRepository : PrineMex.IDL.IDynamicGroupRepository
 {
-    public System.Collections.Generic.IEnumerable<object> Querybuilder(object assetGroupId, object thisServer, System.Data.IDbConnection dbConnection, int arg3, bool arg4, bool arg5) => throw new NotImplementedException();
+    public System.Data.DataTable Querybuilder(object assetGroupId, object thisServer, System.Data.IDbConnection dbConnection, int arg3, bool arg4, bool arg5) => throw new NotImplementedException();
 }
 
 public partial class WebTabControlRepository : PrineMex.IDL.Lec.IWebTabControlRepository

@@ -5,7 +5,7 @@ public enum ExecutionMode { Password, System, ServiceAccount }
 
 public partial class PackageShare
 {
-    public dynamic EncryptionHash { get; set; }
+    public int? EncryptionHash { get; set; }
     public string Password { get; set; }
     public string Path { get; set; }
     public string Username { get; set; }

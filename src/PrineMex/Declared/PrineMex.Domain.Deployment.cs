@@ -4,7 +4,7 @@ namespace PrineMex.Domain.Deployment;
 public partial class DeploymentPackage
 {
     public DeploymentPackage(PrineMex.Domain.Deployment.DeploymentPackage deploymentPackageOriginal) { }
-    public dynamic CommandDic { get; set; }
+    public System.Collections.Generic.Dictionary<int, string> CommandDic { get; set; }
     public object CredShowName { get; set; }
     public object Destination { get; set; }
     public string DomainName { get; set; }
@@ -24,7 +24,7 @@ public partial class DeploymentPackage
     public int ShutDown { get; set; }
     public int ShutDownTime { get; set; }
     public int StepCount { get; set; }
-    public dynamic ThisScanningAsset { get; set; }
+    public global::PrineMex.Domain.Scanning.ScanningAsset ThisScanningAsset { get; set; }
     public double Timeout { get; set; }
     public string UserName { get; set; }
     public string Version { get; set; }

@@ -9,6 +9,8 @@ public partial class AssetStateCache
 
 public partial class AzureAdScanningTarget
 {
+    public string Name { get; set; }
+    public bool ScanIsRunning { get; set; }
 }
 
 public partial class AzureAdScanningTargetCache
@@ -26,6 +28,11 @@ public partial class CaseInsensitiveRelationsCache<T>
 
 public partial class ChromeOsScanningTarget
 {
+    public string ErrorText { get; set; }
+    public int Id { get; set; }
+    public System.DateTime? LastScanned { get; set; }
+    public bool ScanNow { get; set; }
+    public bool IsScanNow() => throw new NotImplementedException();
 }
 
 public partial class ChromeOsScanningTargetCache
@@ -159,11 +166,26 @@ public partial class PackageStepCondition
 public partial class PasswordEncoder
 {
     public string DecodePassword(string password) => throw new NotImplementedException();
+    public string DecodePassword(string password, int? encryptionKeyHash) => throw new NotImplementedException();
     public string EncodePassword(string password) => throw new NotImplementedException();
 }
 
 public partial class PerformanceCounterTarget
 {
+    public PrineMex.Domain.vCenter.AssetGroup AssetGroup { get; set; }
+    public int Id { get; set; }
+    public long? Metrics { get; set; }
+    public string Name { get; set; }
+    public System.Collections.Generic.ICollection<PrineMex.Domain.Helper.PerformanceCounterTargetAsset> PerformanceCounterTargetAssets { get; set; }
+    public System.Collections.Generic.ICollection<PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan> PerformanceCounterTargetScans { get; set; }
+    public string ReportQuery { get; set; }
+    public PrineMex.IDL.PerformanceCounters.TargetGroupType TargetGroupType { get; set; }
+    public bool IsScanNow(string thisServer, System.DateTime databaseDateTime) => throw new NotImplementedException();
+}
+
+public partial class PerformanceCounterTargetAsset
+{
+    public PrineMex.Domain.Asset Asset { get; set; }
 }
 
 public partial class PerformanceCounterTargetsCache
@@ -231,6 +253,13 @@ public partial class TsysAsSitesCache
 public partial class TsysAsWorkgroupsCache
 {
     public TsysAsWorkgroupsCache(PrineMex.Config.ScanConfiguration arg0) { }
+}
+
+public partial class TsysAsWorkgroupsCachedRow
+{
+    public string Id { get; set; }
+    public System.DateTime? LastScanned { get; set; }
+    public bool ScanNow { get; set; }
 }
 
 public partial class TsysAwsScanningRegionCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
@@ -378,6 +407,16 @@ public partial class TsysUniqueWindowsCredentialsCache : global::PrineMex.Domain
 public partial class TsysUserScheduleCache
 {
     public TsysUserScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
+}
+
+public partial class TsysUserScheduleCachedRow
+{
+    public int Id { get; set; }
+    public System.DateTime? LastScan { get; set; }
+    public string NetbiosDomain { get; set; }
+    public bool ScanNow { get; set; }
+    public string ScanTarget { get; set; }
+    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
 }
 
 public partial class TsysWaitTimeCache

@@ -10,7 +10,7 @@ public partial class HyperVVmInfo
 {
     public int Enabledstate { get; set; }
     public int Healthstate { get; set; }
-    public global::System.Collections.Generic.List<dynamic> MacAddresses { get; set; }
+    public global::System.Collections.Generic.List<string> MacAddresses { get; set; } = new();
     public string Name { get; set; }
     public string SystemName { get; set; }
     public string TotalMemory { get; set; }

@@ -138,7 +138,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     System.Collections.Generic.Dictionary<string, PrineMex.Domain.ScannedItemInterval> TblWaitTime { get; set; }
     void UpdateLastScan(string section, System.DateTime currentDbDateTime, System.Data.IDbConnection oConn, PrineMex.Utilities.Data.IDB db);
     object UpnpInfo { get; set; }
-    int Uptime { get; set; }
+    long Uptime { get; set; }
     string UserDomain { get; set; }
     string UserName { get; set; }
     string UserUpn { get; set; }
@@ -146,7 +146,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string VersionMajor { get; set; }
     string VersionMinor { get; set; }
     dynamic Windir { get; set; }
-    byte[] WindowsServicePack { get; set; }
+    string WindowsServicePack { get; set; }
     int WindowsVersion { get; set; }
     dynamic WmiInfo { get; set; }
 }
@@ -218,6 +218,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool IsCisco { get; set; }
     public bool IsDnsTargetMismatch { get; set; }
     public bool IsNetwork { get; set; }
+    public bool IsPreWindowsVista { get; set; }
     public bool IsPrinter { get; set; }
     public bool IsRPCUnavailable { get; set; }
     public bool IsSolaris { get; set; }
@@ -310,7 +311,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB instance) => throw new NotImplementedException();
     public object UpnpInfo { get; set; }
     public PrineMex.Utilities.BaseClasses.UpsSnmpInfo UpsSnmpInfo { get; set; }
-    public int Uptime { get; set; }
+    public long Uptime { get; set; }
     public string UserDomain { get; set; }
     public string UserName { get; set; }
     public string UserUpn { get; set; }
@@ -320,7 +321,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string VesaManufacturerCode { get; set; }
     public dynamic Windir { get; set; }
     public int WindowsProductType { get; set; }
-    public byte[] WindowsServicePack { get; set; }
+    public string WindowsServicePack { get; set; }
     public int WindowsVersion { get; set; }
     public dynamic WmiInfo { get; set; }
 }

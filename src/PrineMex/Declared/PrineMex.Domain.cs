@@ -3,7 +3,7 @@ namespace PrineMex.Domain;
 
 public partial class Asset
 {
-    public PrineMex.Domain.AssetCustom AssetCustom { get; set; }
+    public System.Collections.Generic.List<PrineMex.Domain.AssetCustom> AssetCustom { get; set; }
     public global::System.Collections.Generic.List<dynamic> AssetMacAddresses { get; set; }
     public string AssetName { get; set; }
     public dynamic AssetNameLock { get; set; }
@@ -27,7 +27,7 @@ public partial class Asset
     public System.Nullable<decimal> Memory { get; set; }
     public string OScode { get; set; }
     public global::PrineMex.Domain.Enums.ScannedBy ScannedBy { get; set; }
-    public object Scanserver { get; set; }
+    public string Scanserver { get; set; }
     public string Version { get; set; }
 }
 

@@ -3,7 +3,9 @@ namespace PrineMex.Domain.vCenter;
 
 public partial class AssetGroup
 {
+    public int AssetGroupId { get; set; }
     public dynamic Assets { get; set; }
+    public bool? Dynamic { get; set; }
 }
 
 public enum DuplicateHeaderFlags { SmtpDuplicate, FtpDuplicate }

@@ -53,4 +53,5 @@ public partial interface IWebsiteAdGroupRepository
 
 public partial interface IWindowsOsRepository
 {
+    void AddAndSave(PrineMex.Utilities.Time.WindowsOs windowsOs, Miletra.EF.Toolkit.IDbContext dbContext);
 }

@@ -26,7 +26,7 @@ public partial interface ICitrixScanning
 
 public partial interface IDynamicGroupRepository
 {
-    System.Collections.Generic.IEnumerable<object> Querybuilder(object assetGroupId, object thisServer, System.Data.IDbConnection dbConnection, int arg3, bool arg4, bool arg5);
+    System.Data.DataTable Querybuilder(object assetGroupId, object thisServer, System.Data.IDbConnection dbConnection, int arg3, bool arg4, bool arg5);
 }
 
 public partial interface IIndirectScanRepository

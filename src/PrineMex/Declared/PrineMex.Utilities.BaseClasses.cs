@@ -24,7 +24,7 @@ public partial class DeploymentLogging
     public string Guid { get; set; }
     public dynamic Ipaddress { get; set; }
     public object IsVisible { get; set; }
-    public int LastStepID { get; set; }
+    public object LastStepID { get; set; }
     public object PackageID { get; set; }
     public object PackageScheduleID { get; set; }
     public int RunMode { get; set; }

@@ -15,6 +15,7 @@ public partial interface ICredential
     string GetSudo(System.Collections.Generic.List<PrineMex.Utilities.Credentials.ICredential> credentials);
     dynamic Id { get; set; }
     bool IsGlobal { get; set; }
+    System.Security.SecureString JsonKey { get; set; }
     dynamic Password { get; set; }
     dynamic Password2 { get; set; }
     SnmpSharpNet.PrivacyProtocols PrivacyProtocol { get; set; }

@@ -4,6 +4,7 @@ namespace PrineMex.Utilities.Strings;
 public static partial class GeneratedExtensions
 {
     public static bool CaseInsensitiveContains(this string value, string arg0) => throw new NotImplementedException();
+    public static bool CaseInsensitiveContains(this System.Collections.Generic.IEnumerable<string> values, string value) => throw new NotImplementedException();
 }
 
 public static partial class MyStrings

@@ -371,8 +371,8 @@ namespace PrineMex.Utilities.Strings
 {
     partial class DeploymentConfig
     {
-        public static object StepType { get; set; }
-        public static object Type { get; set; }
+        public enum StepType { Condition = 5 }
+        public enum Type { Installation = 1, Deployment = 2 }
     }
 }
 namespace PrineMex.Utilities.Strings
@@ -382,7 +382,7 @@ namespace PrineMex.Utilities.Strings
 {
     partial class StringHelpers
     {
-        public static object DigitsOnlyRegex { get; set; }
+        public static global::System.Text.RegularExpressions.Regex DigitsOnlyRegex { get; } = new(@"^\d+$");
     }
 }
 namespace PrineMex.Utilities.Time

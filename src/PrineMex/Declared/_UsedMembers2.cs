@@ -9,7 +9,7 @@ namespace Miletra.Scanning
         public object GetAllCredentialsForAsset(global::PrineMex.Domain.Scanning.ScanningAsset arg0, dynamic arg1, bool arg2) => throw new NotImplementedException();
         public object GetAllCredentialsForAsset(string arg0, string arg1, string arg2, string arg3, string arg4, bool arg5, global::PrineMex.Logging.LogSection arg6) => throw new NotImplementedException();
         public void SetCorrectCredentialForDomain(string arg0, dynamic arg1, object arg2) => throw new NotImplementedException();
-        public object GetCredentialsForChromeOsTarget(object arg0) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Utilities.Credentials.ICredential> GetCredentialsForChromeOsTarget(int arg0) => throw new NotImplementedException();
         public object GetCredentialsForVMwareWorkspaceOneUemTarget(dynamic arg0) => throw new NotImplementedException();
     }
 }
@@ -48,8 +48,9 @@ namespace PrineMex.Domain.Helper
 {
     partial interface IScanningTargetCache<T>
     {
-        public global::System.Collections.Generic.List<dynamic> CachedItems { get; set; }
+        public global::System.Collections.Generic.List<T> CachedItems { get; set; }
         public void ForceUpdate() => throw new NotImplementedException();
+        public void ForceUpdate(global::System.Data.IDbConnection arg0) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper

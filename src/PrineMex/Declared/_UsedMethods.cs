@@ -46,7 +46,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysAsWorkgroupsCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysAsWorkgroupsCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -81,14 +81,14 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysFilesCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Utilities.Wmi.TsysFilesCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial class TsysLogScheduleCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.BL.ActiveDirectory.TsysLogScheduleCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -116,7 +116,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysRegistryCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.BL.Helper.TsysRegistryCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -144,7 +144,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysUserScheduleCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysUserScheduleCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -216,7 +216,7 @@ namespace PrineMex
 {
     partial class SimpleUtils
     {
-        public static object ConvertArray(global::System.Array arg0, string arg1) => throw new NotImplementedException();
+        public static string ConvertArray(global::System.Array arg0, string arg1) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.DateSources
@@ -230,8 +230,8 @@ namespace PrineMex.Utilities
 {
     partial class DeploymentScheduler
     {
-        public static object ProcessRunNowListAsync(global::PrineMex.Utilities.Data.IDB arg0, global::PrineMex.BL.IScanConfig arg1, global::PrineMex.Utilities.IDateTimeService arg2, global::Miletra.Scanning.IAssetFactory arg3) => throw new NotImplementedException();
-        public static object CheckPackageSchedulesAsync(global::PrineMex.Utilities.Data.IDB arg0, global::PrineMex.BL.IScanConfig arg1, global::PrineMex.Utilities.IDateTimeService arg2) => throw new NotImplementedException();
+        public static global::System.Threading.Tasks.Task ProcessRunNowListAsync(global::PrineMex.Utilities.Data.IDB arg0, global::PrineMex.BL.IScanConfig arg1, global::PrineMex.Utilities.IDateTimeService arg2, global::Miletra.Scanning.IAssetFactory arg3) => throw new NotImplementedException();
+        public static global::System.Threading.Tasks.Task CheckPackageSchedulesAsync(global::PrineMex.Utilities.Data.IDB arg0, global::PrineMex.BL.IScanConfig arg1, global::PrineMex.Utilities.IDateTimeService arg2) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.IpScanning
@@ -262,7 +262,7 @@ namespace PrineMex.Utilities.Strings
         public static object ProcessScanDestination(dynamic arg0, string arg1) => throw new NotImplementedException();
         public static void EndDeployment(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.Data.IDB arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.Utilities.IDateTimeService arg3) => throw new NotImplementedException();
         public static void ServiceReset(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2) => throw new NotImplementedException();
-        public static object FailErrorMsg(int arg0) => throw new NotImplementedException();
+        public static string FailErrorMsg(int arg0) => throw new NotImplementedException();
         public static bool CheckPackageList(dynamic arg0, global::PrineMex.Domain.Deployment.DeploymentPackage arg1) => throw new NotImplementedException();
         public static bool IsDeployerPresent(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.Utilities.IDateTimeService arg3) => throw new NotImplementedException();
         public static bool ServiceCheck(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2) => throw new NotImplementedException();

@@ -995,7 +995,7 @@ namespace PrineMex.Deployment
                             !string.IsNullOrWhiteSpace(deployunit.UserName) && !string.IsNullOrWhiteSpace(deployunit.Password.SecureStringToString()) ?
                             new TaskScheduler.TaskService(deployunit.ThisScanningAsset.ScanDestination, deployunit.UserName,
                                 deployunit.DomainName, deployunit.Password, deployunit.ThisScanningAsset.IsPreWindowsVista) :
-                            new TaskScheduler.TaskService(deployunit.ThisScanningAsset.ScanDestination, null, null, null, deployunit.ThisScanningAsset.IsPreWindowsVista);
+                            new TaskScheduler.TaskService(deployunit.ThisScanningAsset.ScanDestination, null, null, password: null, deployunit.ThisScanningAsset.IsPreWindowsVista);
                 using (taskServ)
                 {
                     var taskDef = taskServ.NewTask();
