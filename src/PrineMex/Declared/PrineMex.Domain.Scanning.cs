@@ -148,7 +148,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     dynamic Windir { get; set; }
     string WindowsServicePack { get; set; }
     int WindowsVersion { get; set; }
-    dynamic WmiInfo { get; set; }
+    PrineMex.Domain.Wmi.AssetWmiInfo WmiInfo { get; set; }
 }
 
 public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
@@ -323,7 +323,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public int WindowsProductType { get; set; }
     public string WindowsServicePack { get; set; }
     public int WindowsVersion { get; set; }
-    public dynamic WmiInfo { get; set; }
+    public PrineMex.Domain.Wmi.AssetWmiInfo WmiInfo { get; set; }
 }
 
 
