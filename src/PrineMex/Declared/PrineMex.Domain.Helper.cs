@@ -15,6 +15,7 @@ public partial class AzureAdScanningTarget
 
 public partial class AzureAdScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.AzureAdScanningTarget>
 {
+    public System.Collections.Generic.List<PrineMex.Domain.Helper.AzureAdScanningTarget> CachedItems { get; set; }
     public AzureAdScanningTargetCache(PrineMex.IDL.Scanning.IAzureAdScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
 }
 
@@ -37,6 +38,7 @@ public partial class ChromeOsScanningTarget
 
 public partial class ChromeOsScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.ChromeOsScanningTarget>
 {
+    public System.Collections.Generic.List<PrineMex.Domain.Helper.ChromeOsScanningTarget> CachedItems { get; set; }
     public ChromeOsScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Domain.Scanning.IChromeOsScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
 
@@ -102,6 +104,7 @@ public partial class IntuneScanningTarget
 
 public partial class IntuneScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.IntuneScanningTarget>
 {
+    public System.Collections.Generic.List<PrineMex.Domain.Helper.IntuneScanningTarget> CachedItems { get; set; }
     public IntuneScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IIntuneScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
 
@@ -111,6 +114,7 @@ public partial class IntuneV2ScanningTarget
 
 public partial class IntuneV2ScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.IntuneV2ScanningTarget>
 {
+    public System.Collections.Generic.List<PrineMex.Domain.Helper.IntuneV2ScanningTarget> CachedItems { get; set; }
     public IntuneV2ScanningTargetCache(PrineMex.IDL.Scanning.IIntuneV2ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
 }
 
@@ -192,6 +196,7 @@ public partial class PerformanceCounterTargetAsset
 
 public partial class PerformanceCounterTargetsCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.PerformanceCounterTarget>
 {
+    public System.Collections.Generic.List<PrineMex.Domain.Helper.PerformanceCounterTarget> CachedItems { get; set; }
     public PerformanceCounterTargetsCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.AzureAd.IPerformanceCounterTargetRepository arg1) { }
 }
 
@@ -209,6 +214,7 @@ public partial class SccmScanningTarget
 
 public partial class SccmScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.SccmScanningTarget>
 {
+    public System.Collections.Generic.List<PrineMex.Domain.Helper.SccmScanningTarget> CachedItems { get; set; }
     public SccmScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.ISccmScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
 

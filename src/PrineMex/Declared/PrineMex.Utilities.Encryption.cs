@@ -8,6 +8,7 @@ public partial class AwsScanningRegionCache
 
 public partial class AzureScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.AzureScanningTarget>
 {
+    public System.Collections.Generic.List<PrineMex.Domain.Helper.AzureScanningTarget> CachedItems { get; set; }
     public AzureScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IAzureScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
 
