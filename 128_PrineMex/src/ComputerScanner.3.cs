@@ -62,7 +62,7 @@ internal sealed partial class ComputerScanner : PrineMex.Interfaces.IComputerSca
 		}
 	}
 
-	private static bool IsAssetInitialized(
+	private bool IsAssetInitialized(
 		@PrineMex.Domain.Scanning.ScanningAsset asset)
 	{
 		// An asset without an id cannot be stored against, so callers should stop when this
@@ -180,7 +180,7 @@ internal sealed partial class ComputerScanner : PrineMex.Interfaces.IComputerSca
 		}
 	}
 
-	private static void ScanVproAmt(@PrineMex.Domain.Scanning.ScanningAsset asset, @System.Data.IDbConnection conn)
+	private void ScanVproAmt(@PrineMex.Domain.Scanning.ScanningAsset asset, @System.Data.IDbConnection conn)
 	{
 		if (!asset.StopScanning)
 		{
@@ -324,7 +324,7 @@ internal sealed partial class ComputerScanner : PrineMex.Interfaces.IComputerSca
 		}
 	}
 
-	private static void QueueDeploymentAfterScan(@PrineMex.Domain.Scanning.ScanningAsset asset)
+	private void QueueDeploymentAfterScan(@PrineMex.Domain.Scanning.ScanningAsset asset)
 	{
 		if (asset.ScanMethod == PrineMex.Utilities.BaseClasses.ScanMethod.AgentAssetService)
 		{

@@ -185,7 +185,7 @@ internal sealed partial class ComputerScanner : IComputerScanning
             { "USBCONTROLLER", wmiScanningManager.LSUSBController },
             { "VIDEOCONTROLLER", wmiScanningManager.LSVideoController },
             
-            { "FILES", fileScanner.GetCimSystemFiles },
+            { "FILES", fileScanner.ProcessFiles },
             { "AUTORUN", wmiScanningManager.LSAutorun },
             { "PROXY", wmiScanningManager.LSProxy },
             { "CODEC", wmiScanningManager.LSCodec },
@@ -412,7 +412,7 @@ internal sealed partial class ComputerScanner : IComputerScanning
         return IsExcluded(asset);
     }
 
-    private static void LoadLoggedOnUserSid(ScanningAsset scanningAsset)
+    private void LoadLoggedOnUserSid(ScanningAsset scanningAsset)
     {
         // The lookup is skipped when the SID is already known, on Windows 2000, or when the user
         // name or domain is missing.

@@ -23,7 +23,7 @@ internal interface IAssetMonitorScanner {
 /// Runs one named section of an asset scan.
 /// </summary>
 internal interface IAssetStepRunner {
-    void RunStep(PrineMex.Domain.Scanning.ScanningAsset scanningAsset, string section, System.Data.IDbConnection connection);
+    void ProcessFiles(PrineMex.Domain.Scanning.ScanningAsset scanningAsset, string section, System.Data.IDbConnection connection);
 }
 
 /// <summary>

@@ -311,7 +311,7 @@ internal sealed class IpScanMaster
 
 internal static class AssetIpUpdater
 {
-    internal enum IpStoreResult { Stored, Superseded, Failed }
+    internal enum IpStoreResult { Stored, Superseded, Failed, Updated = Stored }
 
     /// <summary>
     /// Writes the detected address only if the stored one still equals the expected value, so a

@@ -29,14 +29,16 @@ public sealed class DB : IDB
     public IDbConnection NewDbConnection(int line, string member, string file = null) => NewDbConnection(ConnectionString);
     public IDbConnection NewDbConnection(string connectionString, int line, string member, string file) => NewDbConnection(connectionString);
 
-    public void OpenConn(IDbConnection conn)
+    public bool OpenConn(IDbConnection conn)
     {
         if (conn.State != ConnectionState.Open) conn.Open();
+        return conn.State == ConnectionState.Open;
     }
 
-    public void CloseConn(IDbConnection conn)
+    public bool CloseConn(IDbConnection conn)
     {
         if (conn != null && conn.State != ConnectionState.Closed) conn.Close();
+        return conn == null || conn.State == ConnectionState.Closed;
     }
 
     public DbCommand NewDbCommand() => SqlServerDb.Factory.CreateCommand();

@@ -2,8 +2,6 @@ namespace PrineMex.Logging;
 
 public static partial class Extensions
 {
-    public static bool CaseInsensitiveEquals(this string value, string other) => string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
-
     /// <summary>The message of the innermost exception.</summary>
     public static string GetInnermostExceptionMessage(this Exception exception)
     {

@@ -13,8 +13,8 @@ public interface IDB
     IDbConnection NewDbConnection(string connectionString);
     IDbConnection NewDbConnection(int line, string member, string file = null);
     IDbConnection NewDbConnection(string connectionString, int line, string member, string file);
-    void OpenConn(IDbConnection conn);
-    void CloseConn(IDbConnection conn);
+    bool OpenConn(IDbConnection conn);
+    bool CloseConn(IDbConnection conn);
 
     DbCommand NewDbCommand();
     DbCommand NewDbCommand(string sql);
@@ -22,7 +22,7 @@ public interface IDB
     DbCommand NewDbCommand(string sql, IDbConnection conn, IDbTransaction transaction = null);
     DbDataAdapter NewDbDataAdapter();
     DbParameter NewDBParameter();
-    DbParameter NewDBParameter(string name, object value);
+    DbParameter NewDBParameter(string ParameterName, object Value);
     IDbDataParameter NewHashParameter(string name, string hash);
     void AddParameterWithValue(IDbCommand command, string name, object value);
 

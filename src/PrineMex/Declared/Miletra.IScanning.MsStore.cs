@@ -3,8 +3,8 @@ namespace Miletra.IScanning.MsStore;
 
 public partial interface IMsStoreScanningManager
 {
-    dynamic GetPackageStates(object arg0, object arg1, System.Collections.Generic.List<string> arg2, System.Action<dynamic> arg3);
-    PrineMex.Domain.MsStore.MsStoreScanOutcome ScanMsStoreApps(object omsWMI, object options, object loggedOnUserSID, System.Action<dynamic> arg3);
+    System.Collections.Generic.Dictionary<string, PrineMex.Domain.MsStore.MsStorePackageState> GetPackageStates(System.Management.ManagementScope arg0, System.Management.ConnectionOptions arg1, System.Collections.Generic.List<string> arg2, System.Action<string> arg3);
+    PrineMex.Domain.MsStore.MsStoreScanOutcome ScanMsStoreApps(System.Management.ManagementScope omsWMI, System.Management.ConnectionOptions options, string loggedOnUserSID, System.Action<string> arg3);
 }
 
 public partial interface IWmiSqlServerManager

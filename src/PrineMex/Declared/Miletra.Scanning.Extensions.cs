@@ -11,9 +11,10 @@ public static partial class GeneratedExtensions
     public static dynamic ConvertArray(this System.Array value, string arg0) => throw new NotImplementedException();
     public static int FixDbNullInt(this object value) => throw new NotImplementedException();
     public static System.Collections.Generic.IEnumerable<object> Get(this object value, object token) => throw new NotImplementedException();
-    public static dynamic GetSlice(this byte[] value, int arg0, int arg1) => throw new NotImplementedException();
+    public static System.ArraySegment<byte> GetSlice(this byte[] value, int offset, int count) => new System.ArraySegment<byte>(value, offset, count);
     public static bool IsNumeric(this string value) => throw new NotImplementedException();
     public static bool IsValidSqlDate(this System.DateTime value) => throw new NotImplementedException();
+    public static bool IsWmiResponsive(this System.Management.ManagementScope value) => throw new NotImplementedException();
     public static bool Locked(this object value) => throw new NotImplementedException();
     public static string NormalizeNvmeAdapterSerial(this string value) => throw new NotImplementedException();
     public static string RemoveJunk(this string value) => throw new NotImplementedException();

@@ -230,8 +230,8 @@ public partial class LsFallBackListManager : PrineMex.IBL.Credentials.ILsFallBac
 
 public partial class MsStoreScanningManager : Miletra.IScanning.MsStore.IMsStoreScanningManager
 {
-    public dynamic GetPackageStates(object arg0, object arg1, System.Collections.Generic.List<string> arg2, System.Action<dynamic> arg3) => throw new NotImplementedException();
-    public PrineMex.Domain.MsStore.MsStoreScanOutcome ScanMsStoreApps(object omsWMI, object options, object loggedOnUserSID, System.Action<dynamic> arg3) => throw new NotImplementedException();
+    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.MsStore.MsStorePackageState> GetPackageStates(System.Management.ManagementScope arg0, System.Management.ConnectionOptions arg1, System.Collections.Generic.List<string> arg2, System.Action<string> arg3) => throw new NotImplementedException();
+    public PrineMex.Domain.MsStore.MsStoreScanOutcome ScanMsStoreApps(System.Management.ManagementScope omsWMI, System.Management.ConnectionOptions options, string loggedOnUserSID, System.Action<string> arg3) => throw new NotImplementedException();
 }
 
 public partial class MuiCacheManager : Miletra.Scanning.Helper.IMuiCacheManager
@@ -250,7 +250,7 @@ public partial class OidManager : PrineMex.BL.SNMP.IOidManager
 
 public partial class OperatingSystemManager : PrineMex.IBL.DriverScanning.IOperatingSystemManager
 {
-    public dynamic GetOperatingSystemsForAsset(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public System.Collections.Generic.List<PrineMex.Domain.AssetOperatingSystem> GetOperatingSystemsForAsset(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
 public partial class PackageStepConditionManager : PrineMex.IBL.Deployment.IPackageStepConditionManager
@@ -325,13 +325,13 @@ public partial class SoftwareHistoryManager : PrineMex.IBL.DatabaseCleaning.ISof
 
 public partial class SoftwareManager : PrineMex.IBL.Softwares.ISoftwareManager
 {
-    public void BulkDeleteAndSaveWindowsSoftware(object softwareListToDelete, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void BulkDeleteAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToDelete, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void BulkInsertAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToAdd, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void BulkUpdateAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToUpdate, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
     public int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<PrineMex.Domain.MsStore.Software> GetWindowsSoftwareByAssetId(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public object MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, object assetIdNumeric, object dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<PrineMex.Domain.MsStore.Software> GetWindowsSoftwareByAssetId(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public PrineMex.Domain.MsStore.Software MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class SoftwareUniManager : PrineMex.IBL.Softwares.ISoftwareUniManager

@@ -9,7 +9,7 @@ public partial class WindowsClusterLogManager : PrineMex.IBL.WindowsCluster.IWin
     public void RemoveByWindowsClusterId(object id, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void RemoveOlderThanAndSave(int days, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void SaveWindowsClusterLogsOfAsset(PrineMex.Domain.WindowsCluster.WindowsClusterLogScanResult windowsClusterLogs, object assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext, System.DateTime startDate) => throw new NotImplementedException();
-    public void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, object databaseTime, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
+    public void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Domain.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, object databaseTime, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
 }
 
 public partial class WindowsClusterManager : PrineMex.IBL.WindowsCluster.IWindowsClusterManager

@@ -3,9 +3,7 @@ namespace PrineMex.DL.Infrastructure;
 
 public static partial class DbLogging
 {
-    public static void LogAssetError(object noData, object assetIdNumeric, string arg2, System.Data.IDbConnection sqlCon, object arg4, bool arg5) => throw new NotImplementedException();
-    public static void LogAssetError(object canConnectWithWmi, object assetIdNumeric, object assetName, System.Data.IDbConnection dbc) => throw new NotImplementedException();
-    public static void LogAssetError(object unKnownError, object assetIdNumeric, string wMIDomain, System.Data.IDbConnection dbc, string type) => throw new NotImplementedException();
+    public static void LogAssetError(PrineMex.Utilities.BaseClasses.AssetErrorType errorType, int assetIdNumeric, string errorText, System.Data.IDbConnection dbc, string type = null, bool logNoticeEmail = false) => throw new NotImplementedException();
     public static void LogToDB(object workgroupScanError, string arg1, object thisServer) => throw new NotImplementedException();
 }
 

@@ -4,7 +4,7 @@ namespace PrineMex.DL.Repositories.Keyboard;
 public partial class KeyboardLayoutRepository : PrineMex.IDL.Keyboard.IKeyboardLayoutRepository
 {
     public void AddAndSave(PrineMex.Domain.Keyboard.KeyboardLayout arg0, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<object> GetAllAsNoTracking(PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<PrineMex.Domain.Keyboard.KeyboardLayout> GetAllAsNoTracking(PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
 }
 
 public partial class KeyboardRepository : PrineMex.IDL.Keyboard.IKeyboardRepository

@@ -24,25 +24,27 @@ public enum MsStoreScanStatus { NoMsStoreApps, Observed }
 
 public partial class Software
 {
-    public object AssetId { get; set; }
-    public dynamic CatalogSoftwareId { get; set; }
+    public int AssetId { get; set; }
+    public long? CatalogSoftwareId { get; set; }
     public bool? CurrentUser { get; set; }
-    public T HasPropertyChanged<T>(PrineMex.Domain.MsStore.Software softwareFromScan, string arg1) => throw new NotImplementedException();
+    public bool HasPropertyChanged<T>(PrineMex.Domain.MsStore.Software softwareFromScan, string arg1) => throw new NotImplementedException();
     public System.Nullable<System.DateTime> InstallDate { get; set; }
     public string InstallLocation { get; set; }
     public System.Nullable<bool> Is32Bit { get; set; }
     public System.DateTime LastChanged { get; set; }
     public bool MSI { get; set; }
     public bool MsStore { get; set; }
-    public void SetInstallDate(object installDate) => throw new NotImplementedException();
+    public void SetInstallDate(System.DateTime? installDate) => throw new NotImplementedException();
     public PrineMex.Domain.Softwares.SoftwareUni SoftwareUni { get; set; }
-    public dynamic SoftwareUniId { get; set; }
+    public int SoftwareUniId { get; set; }
     public string SoftwareVersion { get; set; }
 }
 
-public partial class SoftwareComparer
+public partial class SoftwareComparer : System.Collections.Generic.IEqualityComparer<PrineMex.Domain.MsStore.Software>
 {
     public SoftwareComparer(bool arg0) { }
+    public bool Equals(PrineMex.Domain.MsStore.Software x, PrineMex.Domain.MsStore.Software y) => throw new NotImplementedException();
+    public int GetHashCode(PrineMex.Domain.MsStore.Software obj) => throw new NotImplementedException();
 }
 
 public static partial class SoftwareOrphanDetector

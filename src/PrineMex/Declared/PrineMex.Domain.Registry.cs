@@ -10,10 +10,10 @@ public partial class RegistryValue
 
 public static partial class RegistryValues
 {
-    public static dynamic DisplayVersion(bool arg0) => throw new NotImplementedException();
+    public static PrineMex.Domain.Registry.RegistryValue DisplayVersion(bool arg0) => throw new NotImplementedException();
     public static PrineMex.Domain.Registry.RegistryValue KeyboardLayout(string layoutId, string arg1) => throw new NotImplementedException();
-    public static dynamic ReleaseId(bool arg0) => throw new NotImplementedException();
-    public static dynamic SystemRoot { get; set; }
-    public static dynamic Ubr(bool arg0) => throw new NotImplementedException();
-    public static dynamic WinDir { get; set; }
+    public static PrineMex.Domain.Registry.RegistryValue ReleaseId(bool arg0) => throw new NotImplementedException();
+    public static PrineMex.Domain.Registry.RegistryValue SystemRoot { get; set; }
+    public static PrineMex.Domain.Registry.RegistryValue Ubr(bool arg0) => throw new NotImplementedException();
+    public static PrineMex.Domain.Registry.RegistryValue WinDir { get; set; }
 }

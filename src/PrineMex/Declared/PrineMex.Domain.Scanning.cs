@@ -94,7 +94,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool NoSsh { get; set; }
     string ObjectID { get; set; }
     bool OkToScan(string section);
-    dynamic OldIpAddress { get; set; }
+    string OldIpAddress { get; set; }
     string OSBuildNumber { get; set; }
     string OScode { get; set; }
     string OSVersion { get; set; }
@@ -148,7 +148,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     dynamic Windir { get; set; }
     byte[] WindowsServicePack { get; set; }
     int WindowsVersion { get; set; }
-    dynamic WmiInfo { get; set; }
+    PrineMex.Domain.Wmi.AssetWmiInfo WmiInfo { get; set; }
 }
 
 public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
@@ -252,7 +252,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool NoSsh { get; set; }
     public string ObjectID { get; set; }
     public bool OkToScan(string scanTypeTable) => throw new NotImplementedException();
-    public dynamic OldIpAddress { get; set; }
+    public string OldIpAddress { get; set; }
     public string OSBuildNumber { get; set; }
     public string OScode { get; set; }
     public string OSVersion { get; set; }
@@ -322,7 +322,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public int WindowsProductType { get; set; }
     public byte[] WindowsServicePack { get; set; }
     public int WindowsVersion { get; set; }
-    public dynamic WmiInfo { get; set; }
+    public PrineMex.Domain.Wmi.AssetWmiInfo WmiInfo { get; set; }
 }
 
 

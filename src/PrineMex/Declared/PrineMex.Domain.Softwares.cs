@@ -3,8 +3,8 @@ namespace PrineMex.Domain.Softwares;
 
 public partial class SoftwareHistory
 {
-    public object Action { get; set; }
-    public object SoftwareId { get; set; }
+    public int Action { get; set; }
+    public int SoftwareId { get; set; }
 }
 
 public partial class SoftwareUni

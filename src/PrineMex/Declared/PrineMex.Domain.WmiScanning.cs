@@ -1,22 +1,27 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Domain.WmiScanning;
 
-public partial interface IIpAddress
+public partial interface IIpAddress : System.IComparable<PrineMex.Domain.WmiScanning.IIpAddress>
 {
+    public static bool operator <=(IIpAddress left, IIpAddress right) => left.CompareTo(right) <= 0;
+    public static bool operator >=(IIpAddress left, IIpAddress right) => left.CompareTo(right) >= 0;
 }
 
 public partial interface ITsysDoNotScanCachedRow
 {
     string Id { get; set; }
-    dynamic WildCard { get; set; }
+    string WildCard { get; set; }
     PrineMex.Domain.WmiScanning.WildCardTypes WildCardTypeAsEnum { get; set; }
+    bool IsMatch(string assetName);
 }
 
 public partial interface ITsysIPExcludeCachedRow
 {
     string Id { get; set; }
+    string IPAddress { get; set; }
     PrineMex.Domain.WmiScanning.IIpAddress IPFROM { get; set; }
     PrineMex.Domain.WmiScanning.IIpAddress IPUNTIL { get; set; }
+    bool InRange(string ipAddress);
 }
 
 public enum WildCardTypes { WildCardStart, WildCardEnd, WildCardEndAndStart }

@@ -44,6 +44,11 @@ public partial class AssetCustom
     public int State { get; set; }
 }
 
+public partial class AssetOperatingSystem
+{
+    public bool IsWindowsServerOs { get; set; }
+}
+
 public partial class AssetMacAddress
 {
     public dynamic AssetID { get; set; }
@@ -92,6 +97,17 @@ public partial class ScannedItemInterval
 {
     public PrineMex.Domain.Enums.ScanItemMode Mode { get; set; }
     public int? WaitDays { get; set; }
+}
+
+public partial class SystemCredential
+{
+    public SystemCredential() { }
+    public SystemCredential(string displayName, string username, string password) { }
+    public object ApiKey { get; set; }
+    public object ApiURL { get; set; }
+    public object JsonKey { get; set; }
+    public string Password { get; set; }
+    public string Username { get; set; }
 }
 
 public enum ScanProgressType { Asset, WindowsScan, Citrix, CHROMEOS, Computer, Added, ComputerScanning, IpScan, Queued }

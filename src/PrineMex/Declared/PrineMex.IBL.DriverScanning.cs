@@ -39,5 +39,5 @@ public partial interface INtlogMessageManager
 
 public partial interface IOperatingSystemManager
 {
-    dynamic GetOperatingSystemsForAsset(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext context);
+    System.Collections.Generic.List<PrineMex.Domain.AssetOperatingSystem> GetOperatingSystemsForAsset(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext context);
 }

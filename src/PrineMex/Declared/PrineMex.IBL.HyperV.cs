@@ -18,6 +18,6 @@ public partial interface IHyperVLogManager
     void RemoveAndCleanupHyperVLogForAssetIds(System.Collections.Generic.List<int> assetIds, Miletra.EF.Toolkit.IDbContext dbContext);
     void RemoveOlderThanAndSave(int days, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext);
     void SaveHyperVLogsOfAsset(PrineMex.Domain.HyperV.HyperVLogScanResult hyperVLogs, object assetIdNumeric, System.DateTime startDate, Miletra.EF.Toolkit.IDbContext dbContext);
-    void ScanHyperVLogs(System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> credentials, PrineMex.Domain.Asset asset, System.DateTime databaseDateTime, PrineMex.DL.DatabaseContext dbContext);
+    void ScanHyperVLogs(System.Collections.Generic.List<PrineMex.Domain.SystemCredential> credentials, PrineMex.Domain.Asset asset, System.DateTime databaseDateTime, PrineMex.DL.DatabaseContext dbContext);
     void ScanHyperVLogs(object credentials, PrineMex.Domain.Asset asset, System.DateTime databaseDateTime, PrineMex.DL.DatabaseContext dbContext);
 }

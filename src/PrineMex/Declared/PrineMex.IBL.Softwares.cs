@@ -3,13 +3,13 @@ namespace PrineMex.IBL.Softwares;
 
 public partial interface ISoftwareManager
 {
-    void BulkDeleteAndSaveWindowsSoftware(object softwareListToDelete, Miletra.EF.Toolkit.IDbContext dbContext);
+    void BulkDeleteAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToDelete, Miletra.EF.Toolkit.IDbContext dbContext);
     void BulkInsertAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToAdd, Miletra.EF.Toolkit.IDbContext dbContext);
     void BulkUpdateAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToUpdate, Miletra.EF.Toolkit.IDbContext dbContext);
     int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet);
     int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet);
-    System.Collections.Generic.IEnumerable<PrineMex.Domain.MsStore.Software> GetWindowsSoftwareByAssetId(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext);
-    object MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, object assetIdNumeric, object dbContext);
+    System.Collections.Generic.IEnumerable<PrineMex.Domain.MsStore.Software> GetWindowsSoftwareByAssetId(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext);
+    PrineMex.Domain.MsStore.Software MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext);
 }
 
 public partial interface ISoftwareUniManager

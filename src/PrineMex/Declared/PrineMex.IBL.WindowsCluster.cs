@@ -15,8 +15,8 @@ public partial interface IWindowsClusterLogManager
     void RemoveByWindowsClusterId(object id, Miletra.EF.Toolkit.IDbContext dbContext);
     void RemoveOlderThanAndSave(int days, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext);
     void SaveWindowsClusterLogsOfAsset(PrineMex.Domain.WindowsCluster.WindowsClusterLogScanResult windowsClusterLogs, object assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext, System.DateTime startDate);
-    void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, object databaseTime, PrineMex.DL.DatabaseContext ctx);
-    void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, System.DateTime databaseTime, PrineMex.DL.DatabaseContext ctx);
+    void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Domain.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, object databaseTime, PrineMex.DL.DatabaseContext ctx);
+    void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Domain.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, System.DateTime databaseTime, PrineMex.DL.DatabaseContext ctx);
 }
 
 public partial interface IWindowsClusterManager

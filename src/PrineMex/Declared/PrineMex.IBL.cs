@@ -32,10 +32,10 @@ public partial interface IAssetManager
     System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx);
     System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context);
     dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext);
-    System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbCxt);
+    System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext _context);
     void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx);
     void InsertAssetMacAddressesBulk(object enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx);
-    bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext);
+    bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext _context);
     void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext);
     void UpdateAndSave(PrineMex.Domain.Asset asset, Miletra.EF.Toolkit.IDbContext dbContext);
     void UpdateAndSaveBulk(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToUpdate, Miletra.EF.Toolkit.IDbContext ctx);

@@ -12,7 +12,7 @@ public partial interface IAssetMerger
 public partial interface IKeyboardLayoutRepository
 {
     void AddAndSave(PrineMex.Domain.Keyboard.KeyboardLayout arg0, PrineMex.DL.DatabaseContext context);
-    System.Collections.Generic.IEnumerable<object> GetAllAsNoTracking(PrineMex.DL.DatabaseContext context);
+    System.Collections.Generic.IEnumerable<PrineMex.Domain.Keyboard.KeyboardLayout> GetAllAsNoTracking(PrineMex.DL.DatabaseContext context);
 }
 
 public partial interface IKeyboardRepository

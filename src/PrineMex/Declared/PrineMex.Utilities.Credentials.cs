@@ -32,13 +32,3 @@ public partial class KeyRing
 
 
 public enum HostType { Aws, Azure, AzureAd, Intune, VMwareWorkspaceOneUem, Instance }
-
-public partial class SystemCredential
-{
-    public SystemCredential(dynamic arg0, dynamic arg1, dynamic arg2) { }
-    public object ApiKey { get; set; }
-    public object ApiURL { get; set; }
-    public object JsonKey { get; set; }
-    public string Password { get; set; }
-    public string Username { get; set; }
-}

@@ -18,7 +18,7 @@ public static partial class GeneratedExtensions
 
 public partial interface IChromeOsManager
 {
-    dynamic IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential systemCredential);
+    dynamic IsValidCredential(PrineMex.Domain.SystemCredential systemCredential);
     void SaveChromeOsDevices(object results, System.Delegate logAsset);
     dynamic ScanTarget(object username, object jsonKey);
 }

@@ -9,13 +9,13 @@ public partial class IpAddressDataProvider : Miletra.VCenterScanning.Interfaces.
 
 public static partial class IpAddressesLoggedOnUtils
 {
-    public static dynamic GetAdapterIpAddressesInPriorityOrder { get; set; }
+    public static System.Collections.Generic.IEnumerable<string> GetAdapterIpAddressesInPriorityOrder(System.Data.DataRow adapterRow) => throw new NotImplementedException();
 }
 
-public partial interface IPInfo
+public static partial class IPInfo
 {
-    dynamic GetARPResult();
-    string GetIpAddress(string mac);
+    public static string GetARPResult() => throw new NotImplementedException();
+    public static string GetIpAddress(string mac) => throw new NotImplementedException();
 }
 
 public static partial class IpTools

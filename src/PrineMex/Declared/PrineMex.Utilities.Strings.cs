@@ -22,7 +22,7 @@ public static partial class MyStrings
     public static dynamic UCase(string assetName) => throw new NotImplementedException();
 }
 
-public partial class StringExtensions
+public static partial class StringExtensions
 {
 }
 

@@ -45,8 +45,8 @@ public static partial class WmiUtils
 {
     public static object GetAccountType(string arg0) => throw new NotImplementedException();
     public static object GetDomainName(string arg0) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<object> GetForwardOnlyObjectCollection(string arg0, object omsWMI) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<dynamic> GetForwardOnlyObjectCollection(string arg0, object omsWMI, double queryTimeOut) => throw new NotImplementedException();
+    public static System.Collections.Generic.List<PrineMex.Utilities.Wmi.WmiResultDictionary> GetForwardOnlyObjectCollection(string arg0, object omsWMI) => throw new NotImplementedException();
+    public static System.Collections.Generic.List<PrineMex.Utilities.Wmi.WmiResultDictionary> GetForwardOnlyObjectCollection(string arg0, object omsWMI, double queryTimeOut) => throw new NotImplementedException();
     public static System.Management.ManagementObjectCollection GetForwardOnlyObjectCollectionLegacy(string arg0, System.Management.ManagementScope connection) => throw new NotImplementedException();
     public static object GetGroupName(string arg0) => throw new NotImplementedException();
     public static System.Collections.Generic.IEnumerable<dynamic> GetRegistryKeysWithWmi(string loc, object omsWMI, object options, object hkLocalMachine, bool arg4) => throw new NotImplementedException();

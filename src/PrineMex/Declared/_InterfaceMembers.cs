@@ -373,7 +373,7 @@ namespace PrineMex.BL.ChromeOs
 {
     public partial class ChromeOsManager
     {
-        public dynamic IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential @systemCredential) => throw new NotImplementedException();
+        public dynamic IsValidCredential(PrineMex.Domain.SystemCredential @systemCredential) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.BL.DriverScanning
@@ -388,7 +388,7 @@ namespace PrineMex.BL.HyperV
 {
     public partial class HyperVLogManager
     {
-        public void ScanHyperVLogs(global::System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> @credentials, global::PrineMex.Domain.Asset @asset, global::System.DateTime @databaseDateTime, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
+        public void ScanHyperVLogs(global::System.Collections.Generic.List<PrineMex.Domain.SystemCredential> @credentials, global::PrineMex.Domain.Asset @asset, global::System.DateTime @databaseDateTime, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
         public void ScanHyperVLogs(object @credentials, global::PrineMex.Domain.Asset @asset, global::System.DateTime @databaseDateTime, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
     }
 }
@@ -411,7 +411,7 @@ namespace PrineMex.BL.WindowsCluster
 {
     public partial class WindowsClusterLogManager
     {
-        public void ScanWindowsClusterLogs(global::System.Collections.Generic.List<PrineMex.Utilities.Credentials.SystemCredential> @systemCredentials, global::PrineMex.Domain.WindowsCluster.WindowsClusterNode @connectionNode, global::System.DateTime @databaseTime, global::PrineMex.DL.DatabaseContext @ctx) => throw new NotImplementedException();
+        public void ScanWindowsClusterLogs(global::System.Collections.Generic.List<PrineMex.Domain.SystemCredential> @systemCredentials, global::PrineMex.Domain.WindowsCluster.WindowsClusterNode @connectionNode, global::System.DateTime @databaseTime, global::PrineMex.DL.DatabaseContext @ctx) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.BL.WindowsCluster
@@ -439,7 +439,7 @@ namespace PrineMex.SA.VMwareWorkspaceOneUem
 {
     public partial class VMwareWorkspaceOneUemManager
     {
-        public int IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential @systemCredential) => throw new NotImplementedException();
+        public int IsValidCredential(PrineMex.Domain.SystemCredential @systemCredential) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.IpAddresses

@@ -189,8 +189,8 @@ namespace PrineMex.Domain.Softwares
 {
     partial class SoftwareHistory
     {
-        public object AssetId { get; set; }
-        public bool CurrentUser { get; set; }
+        public int AssetId { get; set; }
+        public bool? CurrentUser { get; set; }
         public global::System.DateTime? InstallDate { get; set; }
         public bool? Is32Bit { get; set; }
         public bool MSI { get; set; }

@@ -123,7 +123,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysSerialsCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.MsStore.TsysSerialsCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -190,7 +190,7 @@ namespace PrineMex.Domain.Scanning
         public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) => throw new NotImplementedException();
         public static bool gej(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
         public static bool Ping(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
-        public static object DnsLookUp(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
+        public static string DnsLookUp(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
         public static string GetManufacturerNoAkzMan(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
@@ -293,7 +293,7 @@ namespace PrineMex.Utilities.Strings
 {
     partial class StringExtensions
     {
-        public static bool CaseInsensitiveEquals(dynamic arg0, string arg1) => throw new NotImplementedException();
+        public static bool CaseInsensitiveEquals(this string value, string other) => string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
     }
 }
 namespace PrineMex.Utilities.Strings
