@@ -7,7 +7,6 @@ public static partial class GeneratedExtensions
     public static bool ContainsKey(this System.Collections.Generic.IEnumerable<dynamic> value, dynamic scanReference) => throw new NotImplementedException();
     public static void Rescan(this object value, object assetIdNumeric) => throw new NotImplementedException();
     public static void RescanAsset(this object value, object assetIdNumeric) => throw new NotImplementedException();
-    public static string SecureStringToString(this System.Security.SecureString value) => throw new NotImplementedException();
 }
 
 public partial interface IAssetFactory

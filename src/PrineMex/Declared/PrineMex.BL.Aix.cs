@@ -264,6 +264,7 @@ public partial class PerformanceCountersManager : PrineMex.IBL.PerformanceCounte
     public void Save(PrineMex.Utilities.Strings.PerformanceCountersScan countersScan) => throw new NotImplementedException();
     public void Save(object scan, System.Data.IDbConnection sqlConnection) => throw new NotImplementedException();
     public PrineMex.Utilities.Strings.PerformanceCountersScan Scan(PrineMex.Utilities.Strings.SshDataSource assetSSH, object performanceMetrics) => throw new NotImplementedException();
+    public PrineMex.Utilities.Strings.PerformanceCountersScan Scan(System.Management.ManagementScope omsWMI, object performanceMetrics) => throw new NotImplementedException();
 }
 
 public partial class QuickFixEngineeringInstalledByManager : PrineMex.IBL.Aix.IQuickFixEngineeringInstalledByManager

@@ -7,6 +7,5 @@ public static partial class GeneratedExtensions
     public static string GetDnsDomainFromAdsiPath(this string value) => throw new NotImplementedException();
     public static object GetPortFromUrl(this string value) => throw new NotImplementedException();
     public static System.Nullable<System.TimeSpan> GetSchedule(this object value, System.DayOfWeek nowDay) => throw new NotImplementedException();
-    public static System.Security.SecureString StringToSecureString(this string value) => throw new NotImplementedException();
     public static void Update(this bool value, System.Data.IDbConnection con) => throw new NotImplementedException();
 }

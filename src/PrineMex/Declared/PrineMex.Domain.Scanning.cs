@@ -31,7 +31,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string AssetUnique { get; set; }
     string Bias { get; set; }
     global::PrineMex.Utilities.IpAddresses.AssetCreatedBy CreatedBy { get; set; }
-    dynamic Credentials { get; set; }
+    PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; }
     dynamic CredentialsTried { get; set; }
     dynamic CredentialsUsed { get; set; }
     global::PrineMex.ExtraDebugInfo DebugInfo { get; set; }
@@ -171,7 +171,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string ComputerSystemProductVersion { get; set; }
     public string Contact { get; set; }
     public PrineMex.Utilities.IpAddresses.AssetCreatedBy CreatedBy { get; set; }
-    public dynamic Credentials { get; set; }
+    public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; }
     public dynamic CredentialsTried { get; set; }
     public dynamic CredentialsUsed { get; set; }
     public void DBG(string arg0) => throw new NotImplementedException();

@@ -17,6 +17,7 @@ public partial interface IPerformanceCountersManager
     void Save(PrineMex.Utilities.Strings.PerformanceCountersScan countersScan);
     void Save(object scan, System.Data.IDbConnection sqlConnection);
     PrineMex.Utilities.Strings.PerformanceCountersScan Scan(PrineMex.Utilities.Strings.SshDataSource assetSSH, object performanceMetrics);
+    PrineMex.Utilities.Strings.PerformanceCountersScan Scan(System.Management.ManagementScope omsWMI, object performanceMetrics);
 }
 
 public partial class PerformanceCountersAgent : PrineMex.IBL.PerformanceCounters.IPerformanceCountersAgent

@@ -15,7 +15,7 @@ public partial interface ICredential
     string GetSudo(System.Collections.Generic.List<PrineMex.Utilities.Credentials.ICredential> credentials);
     dynamic Id { get; set; }
     bool IsGlobal { get; set; }
-    dynamic Password { get; set; }
+    System.Security.SecureString Password { get; set; }
     dynamic Password2 { get; set; }
     SnmpSharpNet.PrivacyProtocols PrivacyProtocol { get; set; }
     dynamic SSHKey { get; set; }
@@ -26,6 +26,9 @@ public partial interface ICredential
 
 public partial class KeyRing
 {
+    public void Add(System.Collections.Generic.List<ICredential> credentials) => throw new NotImplementedException();
+    public void AddAll(KeyRing keyRing) => throw new NotImplementedException();
+    public void ClearAll() => throw new NotImplementedException();
     public void DisposeLapsCredentials() => throw new NotImplementedException();
     public System.Collections.Generic.List<ICredential> Get(CredentialFamily family) => throw new NotImplementedException();
 }

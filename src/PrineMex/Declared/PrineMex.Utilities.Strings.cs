@@ -17,7 +17,7 @@ public static partial class MyStrings
     public static int Len(string value) => throw new NotImplementedException();
     public static bool Like(object manufacturer, string arg1) => throw new NotImplementedException();
     public static string ReplaceFirst(string input, string arg1, string arg2, System.StringComparison invariantCultureIgnoreCase) => throw new NotImplementedException();
-    public static string SecureStringToString(dynamic password) => throw new NotImplementedException();
+    public static string SecureStringToString(this System.Security.SecureString password) => new System.Net.NetworkCredential(string.Empty, password).Password;
     public static bool Truncate(string itemValue, int charCount, out dynamic value) => throw new NotImplementedException();
     public static dynamic UCase(string assetName) => throw new NotImplementedException();
 }

@@ -286,7 +286,7 @@ namespace PrineMex.Utilities.Strings
         public static string Right(string arg0, int arg1) => throw new NotImplementedException();
         public static string Trim(object arg0) => throw new NotImplementedException();
         public static string Mid(string arg0, int arg1) => throw new NotImplementedException();
-        public static object StringToSecureString(string arg0) => throw new NotImplementedException();
+        public static System.Security.SecureString StringToSecureString(this string value) => new System.Net.NetworkCredential(string.Empty, value).SecurePassword;
     }
 }
 namespace PrineMex.Utilities.Strings
