@@ -16,7 +16,7 @@ public partial interface ICredential
     dynamic Id { get; set; }
     bool IsGlobal { get; set; }
     System.Security.SecureString JsonKey { get; set; }
-    dynamic Password { get; set; }
+    System.Security.SecureString Password { get; set; }
     dynamic Password2 { get; set; }
     SnmpSharpNet.PrivacyProtocols PrivacyProtocol { get; set; }
     dynamic SSHKey { get; set; }
@@ -27,19 +27,12 @@ public partial interface ICredential
 
 public partial class KeyRing
 {
+    public void Add(System.Collections.Generic.List<ICredential> credentials) => throw new NotImplementedException();
+    public void AddAll(KeyRing keyRing) => throw new NotImplementedException();
+    public void ClearAll() => throw new NotImplementedException();
     public void DisposeLapsCredentials() => throw new NotImplementedException();
     public System.Collections.Generic.List<ICredential> Get(CredentialFamily family) => throw new NotImplementedException();
 }
 
 
 public enum HostType { Aws, Azure, AzureAd, Intune, VMwareWorkspaceOneUem, Instance }
-
-public partial class SystemCredential
-{
-    public SystemCredential(dynamic arg0, dynamic arg1, dynamic arg2) { }
-    public object ApiKey { get; set; }
-    public object ApiURL { get; set; }
-    public object JsonKey { get; set; }
-    public string Password { get; set; }
-    public string Username { get; set; }
-}
