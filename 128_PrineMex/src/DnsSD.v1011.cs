@@ -34,7 +34,7 @@ internal sealed class DnsSdSweepJob : ICancelableWorker
             // Blocks the worker thread until the sweep ends; cancellation comes through the token
             // and is caught below.
             IDictionary<DeviceKey, DnsSdScanData> multicastResponses = _dnsSdClient
-                .GetDevicesViaMulticast(null, DnsSdClientMulticastSettings.Default, stopRequestToken)
+                .GetDevicesViaMulticast(nicFilters: null, DnsSdClientMulticastSettings.Default, stopRequestToken)
                 .GetAwaiter()
                 .GetResult();
 

@@ -606,7 +606,7 @@ internal sealed partial class IpScanner : IIpScan
 
             // An existing state is switched to Active only when configuration allows it for IP
             // scans and for the current state.
-            if (ServiceStart.ScanConfig.MakeActive(fromIpScan: true) && ServiceStart.ScanConfig.CanChangeStateOnRescan(row["State"].FixDbNullInt()))
+            if (ServiceStart.ScanConfig.MakeActive(defaultActivation: true) && ServiceStart.ScanConfig.CanChangeStateOnRescan(row["State"].FixDbNullInt()))
                 row["State"] = (int)EDeviceState.Active;
         }
 

@@ -105,10 +105,11 @@ public sealed class DB : IDB
     public void ExecuteInsert(string sql, out int generatedId, params IDataParameter[] parameters)
     {
         using var conn = NewDbConnection();
-        ExecuteInsert(conn, sql, out generatedId, parameters);
+        generatedId = 0;
+        ExecuteInsert(conn, sql, ref generatedId, parameters);
     }
 
-    public void ExecuteInsert(IDbConnection conn, string sql, out int generatedId, params IDataParameter[] parameters)
+    public void ExecuteInsert(IDbConnection conn, string sql, ref int generatedId, params IDataParameter[] parameters)
     {
         using var cmd = Command(conn, sql, parameters.Cast<IDbDataParameter>().ToArray());
         cmd.ExecuteNonQuery();
@@ -123,7 +124,8 @@ public sealed class DB : IDB
         var found = ExecuteScalar(conn, $"SELECT {idColumn} FROM {table} WHERE {where}", Clone(parameters));
         if (found != null && found != DBNull.Value) return Convert.ToInt32(found);
         var insert = $"INSERT INTO {table} ({string.Join(", ", parameters.Select(Col))}) VALUES ({string.Join(", ", parameters.Select(p => p.ParameterName))})";
-        ExecuteInsert(conn, insert, out var id, Clone(parameters));
+        var id = 0;
+        ExecuteInsert(conn, insert, ref id, Clone(parameters));
         return id;
     }
 

@@ -34,7 +34,7 @@ public interface IDB
     object ExecuteScalar(IDbConnection conn, string sql, params IDbDataParameter[] parameters);
     /// <summary>Runs an INSERT and returns the id it generated.</summary>
     void ExecuteInsert(string sql, out int generatedId, params IDataParameter[] parameters);
-    void ExecuteInsert(IDbConnection conn, string sql, out int generatedId, params IDataParameter[] parameters);
+    void ExecuteInsert(IDbConnection conn, string sql, ref int generatedId, params IDataParameter[] parameters);
     /// <summary>The id of the row of <paramref name="table"/> whose columns equal the parameters (the first parameter's column holds the id); the row is added when missing.</summary>
     int GetUniqueKey(IDbConnection conn, string table, string idColumn, params IDbDataParameter[] parameters);
 }

@@ -571,6 +571,8 @@ public partial class IpWaitQueue : PrineMex.Queue.IIpWaitQueue
     public int Count { get; set; }
     public global::PrineMex.Utilities.BaseClasses.IpAddressToScan Dequeue() => throw new NotImplementedException();
     public void Enqueue(PrineMex.Utilities.BaseClasses.IpAddressToScan newItem, int arg1) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerator<PrineMex.Utilities.BaseClasses.IpAddressToScan> GetEnumerator() => throw new NotImplementedException();
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 }
 
 public partial interface IRecognitionApiCommunicator
@@ -714,8 +716,8 @@ public partial class LdapConnectionCreator : PrineMex.IBL.ActiveDirectory.ILdapC
     public System.DirectoryServices.DirectoryEntry GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object wvDomainDnsName, string dnsDomain, object username, object password, string escapedRelative, System.DirectoryServices.AuthenticationTypes secure) => throw new NotImplementedException();
     public System.DirectoryServices.DirectoryEntry GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object path, string assetDomain, object username, object password, object arg5) => throw new NotImplementedException();
     public dynamic GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object path, object netbiosName, object username, object arg4) => throw new NotImplementedException();
-    public object GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain) => throw new NotImplementedException();
-    public object GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain, string username, string password) => throw new NotImplementedException();
+    public System.DirectoryServices.AccountManagement.PrincipalContext GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain) => throw new NotImplementedException();
+    public System.DirectoryServices.AccountManagement.PrincipalContext GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain, string username, string password) => throw new NotImplementedException();
 }
 
 public partial class LdapConnectionLogger : Miletra.PassiveScanning.Domain.Parsers.ILdapConnectionLogger

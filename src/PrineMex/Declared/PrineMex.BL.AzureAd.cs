@@ -5,6 +5,7 @@ public partial class AzureAdManager : PrineMex.IBL.AzureAd.IAzureAdManager
 {
     public void DeleteAzureAdDevices(System.Collections.Generic.List<int> parentList) => throw new NotImplementedException();
     public void RefreshAzureAdUserDetails() => throw new NotImplementedException();
+    public void RescanAsset(int assetId, System.DateTime rescanDate) => throw new NotImplementedException();
     public void RemoveDisabledAzureAdUsers() => throw new NotImplementedException();
     public void RemoveNotFoundAzureAdGroups() => throw new NotImplementedException();
     public void RemoveNotFoundAzureAdUsers() => throw new NotImplementedException();

@@ -3,6 +3,6 @@ namespace PrineMex.BL.ChromeOs;
 
 public partial class ChromeOsManager : PrineMex.Utilities.ELinq.IChromeOsManager
 {
-    public void SaveChromeOsDevices(object results, System.Delegate logAsset) => throw new NotImplementedException();
-    public dynamic ScanTarget(object username, object jsonKey) => throw new NotImplementedException();
+    public void SaveChromeOsDevices(System.Collections.Generic.List<PrineMex.Domain.ChromeOs.ChromeOs> results, System.Action<PrineMex.Domain.Asset, Miletra.EF.Toolkit.IDbContext> logAsset) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<PrineMex.Domain.ChromeOs.ChromeOs> ScanTarget(object username, object jsonKey) => throw new NotImplementedException();
 }

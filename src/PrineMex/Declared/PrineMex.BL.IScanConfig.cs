@@ -85,6 +85,7 @@ public partial interface IScanConfig : core::PrineMex.BL.IScanConfig
     global::PrineMex.Utilities.Strings.TsysIPScanRangesCache TsysIpScanRanges { get; }
     global::PrineMex.Domain.Helper.TsysLogScheduleCache TsysLogSchedule { get; }
     global::PrineMex.Domain.Helper.TsysMailConfigCache TsysMailConfig { get; }
+    global::PrineMex.Domain.Helper.TsysOidLookupCache TsysOidLookup { get; }
     global::PrineMex.Domain.Helper.TsysRegistryCache TsysRegistry { get; }
     global::PrineMex.Domain.Helper.TsysSerialsCache TsysSerialsCache { get; }
     global::PrineMex.Domain.Helper.TsysUserScheduleCache TsysUserSchedule { get; }

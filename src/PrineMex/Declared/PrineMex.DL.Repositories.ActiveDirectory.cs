@@ -5,7 +5,7 @@ public partial class AdProperty
 {
     public int AdObjectId { get; set; }
     public System.DateTime LastChanged { get; set; }
-    public object TypeId { get; set; }
+    public int TypeId { get; set; }
     public string Value { get; set; }
 }
 
@@ -13,7 +13,7 @@ public partial class AdPropertyManager
 {
     public AdPropertyManager(PrineMex.DL.Repositories.ActiveDirectory.AdPropertyRepository arg0, PrineMex.DL.Toolkit.DbContextFactory arg1) { }
     public void AddAndSave(System.Collections.Generic.List<PrineMex.DL.Repositories.ActiveDirectory.AdProperty> newAdProperties, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<object> GetAllByAdObjectId(int objectId, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.List<PrineMex.DL.Repositories.ActiveDirectory.AdProperty> GetAllByAdObjectId(int objectId, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public System.Collections.Generic.List<PrineMex.DL.Repositories.ActiveDirectory.AdProperty> GetProperties(System.DirectoryServices.PropertyCollection properties) => throw new NotImplementedException();
     public void RemoveAndSave(object propertiesNoLongerExist, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSave(object existingAdProperty, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();

@@ -159,6 +159,7 @@ public partial class PackageStepCondition
 public partial class PasswordEncoder
 {
     public string DecodePassword(string password) => throw new NotImplementedException();
+    public string DecodePassword(string password, int? encryptionKeyHash) => throw new NotImplementedException();
     public string EncodePassword(string password) => throw new NotImplementedException();
 }
 
@@ -205,6 +206,12 @@ public partial class TsysAsDomainsCache
 public partial class TsysAsOUCache
 {
     public TsysAsOUCache(PrineMex.Config.ScanConfiguration arg0) { }
+}
+
+public partial class TsysAsOUCachedRow
+{
+    public int Id { get; set; }
+    public System.Collections.Generic.List<string> Relations { get; set; }
 }
 
 public partial class TsysASServersCache : PrineMex.Domain.Helper.ITsysASServersCache
@@ -378,6 +385,16 @@ public partial class TsysUniqueWindowsCredentialsCache : global::PrineMex.Domain
 public partial class TsysUserScheduleCache
 {
     public TsysUserScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
+}
+
+public partial class TsysUserScheduleCachedRow
+{
+    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
+    public int Id { get; set; }
+    public System.DateTime? LastScan { get; set; }
+    public string NetbiosDomain { get; set; }
+    public bool ScanNow { get; set; }
+    public string ScanTarget { get; set; }
 }
 
 public partial class TsysWaitTimeCache

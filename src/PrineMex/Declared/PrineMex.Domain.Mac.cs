@@ -16,6 +16,116 @@ public partial class ComputerScanResult
 
 public partial class DeprecatedLinuxScanResult
 {
+    public global::System.Collections.Generic.List<LinuxPciCardInfo> GraphicsCards { get; set; }
+    public global::System.Collections.Generic.List<LinuxHardDiskInfo> HardDisks { get; set; }
+    public global::System.Collections.Generic.List<LinuxNetworkDetectionInfo> NetworkDetection { get; set; }
+    public global::System.Collections.Generic.List<LinuxOpticalDriveInfo> OpticalDrives { get; set; }
+    public global::System.Collections.Generic.List<LinuxPciCardInfo> PciCards { get; set; }
+    public LinuxSMBiosInfo SmBiosInfo { get; set; }
+    public global::System.Collections.Generic.List<LinuxSoftwareInfo> Software { get; set; }
+    public global::System.Collections.Generic.List<LinuxSoundCardInfo> SoundCards { get; set; }
+    public LinuxSystemInfo System { get; set; }
+    public global::System.Collections.Generic.List<LinuxVolumeInfo> Volumes { get; set; }
+}
+
+public partial class LinuxHardDiskInfo
+{
+    public string Available { get; set; }
+    public string Filesystem { get; set; }
+    public string MountedOn { get; set; }
+    public string Percentage { get; set; }
+    public string Size { get; set; }
+    public string Used { get; set; }
+}
+
+public partial class LinuxNetworkDetectionInfo
+{
+    public string Broadcast { get; set; }
+    public string Gateway { get; set; }
+    public string Ip4 { get; set; }
+    public string Ip6 { get; set; }
+    public string LinkEncap { get; set; }
+    public string Mac { get; set; }
+    public string Mask { get; set; }
+    public string Name { get; set; }
+    public string Scope { get; set; }
+}
+
+public partial class LinuxOpticalDriveInfo
+{
+    public string Bus { get; set; }
+    public string BusType { get; set; }
+    public string Mount { get; set; }
+    public string Path { get; set; }
+    public string Product { get; set; }
+    public string Vendor { get; set; }
+}
+
+public partial class LinuxPciCardInfo
+{
+    public string DeviceId { get; set; }
+    public string Manufacturer { get; set; }
+    public string Name { get; set; }
+    public string SubsystemManufacturer { get; set; }
+    public string SubsystemName { get; set; }
+    public string Type { get; set; }
+}
+
+public partial class LinuxSMBiosInfo
+{
+    public PrineMex.Linux.SMBiosItem BaseBoardInfo { get; set; }
+    public PrineMex.Linux.SMBiosItem BiosBiosInfo { get; set; }
+    public PrineMex.Linux.SMBiosItem BootStatus { get; set; }
+    public PrineMex.Linux.SMBiosItem Enclosure { get; set; }
+    public PrineMex.Linux.SMBiosItem MemoryControllerInfo { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Linux.SMBiosItem> MemoryDeviceInfo { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Linux.SMBiosItem> MemoryModuleInfo { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Linux.SMBiosItem> ProcessorInfo { get; set; }
+    public PrineMex.Linux.SMBiosItem SystemInfo { get; set; }
+}
+
+public partial class LinuxSoftwareInfo
+{
+    public string Architecture { get; set; }
+    public string InstallDate { get; set; }
+    public string Name { get; set; }
+    public string Release { get; set; }
+    public string Version { get; set; }
+}
+
+public partial class LinuxSoundCardInfo
+{
+    public string Manufacturer { get; set; }
+    public string Name { get; set; }
+    public string Parent { get; set; }
+}
+
+public partial class LinuxSystemInfo
+{
+    public int CpuCount { get; set; }
+    public string CpuName { get; set; }
+    public string HardwarePlatform { get; set; }
+    public string KernelName { get; set; }
+    public string KernelRelease { get; set; }
+    public string KernelVersion { get; set; }
+    public string MachineHardwareName { get; set; }
+    public string Manufacturer { get; set; }
+    public string NetworkNodeHostname { get; set; }
+    public string OperatingSystem { get; set; }
+    public string OsRelease { get; set; }
+    public string ProcessorType { get; set; }
+    public string Serial { get; set; }
+    public string TotalMemory { get; set; }
+}
+
+public partial class LinuxVolumeInfo
+{
+    public string Label { get; set; }
+    public string Mounted { get; set; }
+    public string MountPoint { get; set; }
+    public string Path { get; set; }
+    public string Size { get; set; }
+    public string Type { get; set; }
 }
 
 public partial interface IHasLoggingDescription
@@ -51,6 +161,7 @@ public static partial class LinuxScanMapper
 
 public partial class LinuxScanResult
 {
+    public LinuxSystemInfo System { get; set; }
 }
 
 public partial class LinuxSMBiosInfoConverter
@@ -81,8 +192,10 @@ public partial class MacApplication
     public string Version { get; set; }
 }
 
-public partial class MacApplicationComparer
+public partial class MacApplicationComparer : System.Collections.Generic.IEqualityComparer<MacApplication>
 {
+    public bool Equals(MacApplication x, MacApplication y) => throw new NotImplementedException();
+    public int GetHashCode(MacApplication obj) => throw new NotImplementedException();
 }
 
 public partial class MacDiscBurning
@@ -116,8 +229,11 @@ public partial class MacDisplay
 
 public partial class MacFirewall
 {
-    public System.Collections.Generic.IEnumerable<PrineMex.Domain.Mac.ApplicationRule> ApplicationRules { get; set; }
-    public System.Collections.Generic.IEnumerable<PrineMex.Domain.Mac.ServiceRule> ServiceRules { get; set; }
+    public System.Collections.Generic.List<PrineMex.Domain.Mac.ApplicationRule> ApplicationRules { get; set; }
+    public string GlobalState { get; set; }
+    public string LoggingEnabled { get; set; }
+    public System.Collections.Generic.List<PrineMex.Domain.Mac.ServiceRule> ServiceRules { get; set; }
+    public string StealthEnabled { get; set; }
 }
 
 public partial class MacHardDisk
@@ -133,8 +249,8 @@ public partial class MacHardDisk
 public partial class MacLastUser
 {
     public object IpAddress { get; set; }
-    public object Login { get; set; }
-    public object Name { get; set; }
+    public System.DateTime Login { get; set; }
+    public string Name { get; set; }
 }
 
 public partial class MacMemory
@@ -179,6 +295,64 @@ public static partial class MacScanMapper
 public partial class MacScanResult
 {
     public object LsAgentVersion { get; set; }
+    public global::System.Collections.Generic.List<MacApplication> MacApplicationList { get; set; }
+    public global::System.Collections.Generic.List<MacDiscBurning> MacDiscBurning { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Utilities.Data.MacDisplayDataType> MacDisplays { get; set; }
+    public global::System.Collections.Generic.List<MacFireWire> MacFireWires { get; set; }
+    public MacFirewall MacFirewall { get; set; }
+    public global::System.Collections.Generic.List<MacHardDisk> MacHardDisks { get; set; }
+    public MacHwOverview MacHwOverview { get; set; }
+    public global::System.Collections.Generic.List<MacLastUser> MacLastUsers { get; set; }
+    public global::System.Collections.Generic.List<MacMemory> MacMemories { get; set; }
+    public global::System.Collections.Generic.List<MacModem> MacModems { get; set; }
+    public global::System.Collections.Generic.List<MacNetworkVolume> MacNetworkVolumes { get; set; }
+    public global::System.Collections.Generic.List<MacNetwork> MacNetworks { get; set; }
+    public MacOsDetails MacOSInfo { get; set; }
+}
+
+public partial class MacFireWire
+{
+    public string MaxSpeed { get; set; }
+    public string Name { get; set; }
+}
+
+public partial class MacHwOverview
+{
+    public string BootROMVersion { get; set; }
+    public string BusSpeed { get; set; }
+    public string CPUSpeed { get; set; }
+    public string CPUType { get; set; }
+    public string L2CachePerCPU { get; set; }
+    public string MachineModel { get; set; }
+    public string MachineName { get; set; }
+    public string Memory { get; set; }
+    public string NrOfCPUs { get; set; }
+    public string Packages { get; set; }
+    public string PlatformUUID { get; set; }
+    public string SerialNumber { get; set; }
+    public string SMCVersionSystem { get; set; }
+}
+
+public partial class MacModem
+{
+    public string CountryInfo { get; set; }
+    public string DriverInfo { get; set; }
+    public string HwVersion { get; set; }
+    public string InterfaceType { get; set; }
+    public string Model { get; set; }
+    public string Modulation { get; set; }
+}
+
+public partial class MacOsDetails
+{
+    public string BootMode { get; set; }
+    public string BootVolume { get; set; }
+    public string ComputerName { get; set; }
+    public string KernelVersion { get; set; }
+    public string SecureVirtualMemory { get; set; }
+    public string SixtyFourBitKernelAndExts { get; set; }
+    public string SystemVersion { get; set; }
+    public string UserName { get; set; }
 }
 
 public enum OperatingSystemFamily { Windows, Mac, Linux }
@@ -210,6 +384,8 @@ public partial class SMBiosItemConverter
     public SMBiosItemConverter() { }
 }
 
-public partial class SoftwareUniComparer
+public partial class SoftwareUniComparer : System.Collections.Generic.IEqualityComparer<PrineMex.Domain.Softwares.SoftwareUni>
 {
+    public bool Equals(PrineMex.Domain.Softwares.SoftwareUni x, PrineMex.Domain.Softwares.SoftwareUni y) => throw new NotImplementedException();
+    public int GetHashCode(PrineMex.Domain.Softwares.SoftwareUni obj) => throw new NotImplementedException();
 }

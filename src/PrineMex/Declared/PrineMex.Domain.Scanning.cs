@@ -22,7 +22,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
 {
     string AllUsersProfile { get; set; }
     bool AlreadyCheckedDnsName { get; set; }
-    global::System.Collections.Generic.IEnumerable<dynamic> AssetErrors { get; set; }
+    global::System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.AssetError> AssetErrors { get; set; }
     string AssetID { get; set; }
     int AssetIdNumeric { get; set; }
     string AssetName { get; set; }
@@ -35,7 +35,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     dynamic CredentialsTried { get; set; }
     dynamic CredentialsUsed { get; set; }
     global::PrineMex.ExtraDebugInfo DebugInfo { get; set; }
-    dynamic DeprecatedLinuxScanResult { get; set; }
+    global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     string Description { get; set; }
     dynamic DeviceVersion { get; set; }
     string DNSName { get; set; }
@@ -51,7 +51,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string Hostname { get; set; }
     global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
     object HTTP { get; set; }
-    dynamic HttpData { get; set; }
+    global::System.Collections.Generic.List<global::PrineMex.IpScanning.Protocols.Portprobe.HttpInfo> HttpData { get; set; }
     object HTTPS { get; set; }
     string HttpServer { get; set; }
     dynamic HttpsServer { get; set; }
@@ -72,7 +72,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool IsWin2000 { get; set; }
     bool IsWindows10OrLater { get; set; }
     bool JetDirect { get; set; }
-    string LinuxScanResult { get; set; }
+    global::PrineMex.Domain.Mac.LinuxScanResult LinuxScanResult { get; set; }
     string Location { get; set; }
     global::System.DateTime LoggedOn { get; set; }
     string LoggedOnUserSID { get; set; }
@@ -85,7 +85,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string LsPushVersion { get; set; }
     string Mac { get; set; }
     PrineMex.Utilities.Filters.MacAddressCollection MacAddresses { get; set; }
-    dynamic MacScanResult { get; set; }
+    global::PrineMex.Domain.Mac.MacScanResult MacScanResult { get; set; }
     string Manufacturer { get; set; }
     string Model { get; set; }
     global::PrineMex.Utilities.BaseClasses.Printer MyPrinterInfo { get; set; }
@@ -138,7 +138,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     System.Collections.Generic.Dictionary<string, PrineMex.Domain.ScannedItemInterval> TblWaitTime { get; set; }
     void UpdateLastScan(string section, System.DateTime currentDbDateTime, System.Data.IDbConnection oConn, PrineMex.Utilities.Data.IDB db);
     object UpnpInfo { get; set; }
-    int Uptime { get; set; }
+    long Uptime { get; set; }
     string UserDomain { get; set; }
     string UserName { get; set; }
     string UserUpn { get; set; }
@@ -157,7 +157,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string AllUsersProfile { get; set; }
     public bool AlreadyCheckedDnsName { get; set; }
     public bool AlreadyCheckedMacAddresses { get; set; }
-    public System.Collections.Generic.IEnumerable<dynamic> AssetErrors { get; set; }
+    public System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.AssetError> AssetErrors { get; set; }
     public string AssetID { get; set; }
     public int AssetIdNumeric { get; set; }
     public string AssetName { get; set; }
@@ -177,7 +177,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public void DBG(string arg0) => throw new NotImplementedException();
     public void DBG(string arg0, System.Exception ex) => throw new NotImplementedException();
     public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
-    public dynamic DeprecatedLinuxScanResult { get; set; }
+    public global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     public string Description { get; set; }
     public string DeviceReportedModel { get; set; }
     public dynamic DeviceVersion { get; set; }
@@ -200,7 +200,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string Hostname { get; set; }
     public global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
     public object HTTP { get; set; }
-    public dynamic HttpData { get; set; }
+    public global::System.Collections.Generic.List<global::PrineMex.IpScanning.Protocols.Portprobe.HttpInfo> HttpData { get; set; }
     public object HTTPS { get; set; }
     public string HttpServer { get; set; }
     public dynamic HttpsServer { get; set; }
@@ -229,7 +229,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public System.DateTime LastLsAgent { get; set; }
     public System.DateTime LastLsAgentDirect { get; set; }
     public System.DateTime LastLsAgentThroughRelay { get; set; }
-    public string LinuxScanResult { get; set; }
+    public global::PrineMex.Domain.Mac.LinuxScanResult LinuxScanResult { get; set; }
     public string Location { get; set; }
     public System.DateTime LoggedOn { get; set; }
     public string LoggedOnUserSID { get; set; }
@@ -243,7 +243,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string LsPushVersion { get; set; }
     public string Mac { get; set; }
     public PrineMex.Utilities.Filters.MacAddressCollection MacAddresses { get; set; }
-    public dynamic MacScanResult { get; set; }
+    public global::PrineMex.Domain.Mac.MacScanResult MacScanResult { get; set; }
     public string Manufacturer { get; set; }
     public string Model { get; set; }
     public PrineMex.Utilities.BaseClasses.Printer MyPrinterInfo { get; set; }
@@ -310,7 +310,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB instance) => throw new NotImplementedException();
     public object UpnpInfo { get; set; }
     public PrineMex.Utilities.BaseClasses.UpsSnmpInfo UpsSnmpInfo { get; set; }
-    public int Uptime { get; set; }
+    public long Uptime { get; set; }
     public string UserDomain { get; set; }
     public string UserName { get; set; }
     public string UserUpn { get; set; }

@@ -21,7 +21,7 @@ public partial class Asset
     public static bool IsVesaManufacturerCode(string trimmed) => throw new NotImplementedException();
     public object LastChanged { get; set; }
     public object Lastseen { get; set; }
-    public object Lasttried { get; set; }
+    public System.DateTime? Lasttried { get; set; }
     public int LocationID { get; set; }
     public string Mac { get; set; }
     public System.Nullable<decimal> Memory { get; set; }

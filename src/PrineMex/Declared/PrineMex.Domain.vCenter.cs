@@ -20,7 +20,7 @@ public partial class Esxi
     public string Model { get; set; }
     public System.Collections.Generic.List<PrineMex.Domain.vCenter.VmwareNetwork> NetworkDevices { get; set; }
     public string Serial { get; set; }
-    public object UpTime { get; set; }
+    public int? UpTime { get; set; }
     public string Vendor { get; set; }
 }
 

@@ -23,6 +23,6 @@ public partial interface ILdapConnectionCreator
     System.DirectoryServices.DirectoryEntry GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object wvDomainDnsName, string dnsDomain, object username, object password, string escapedRelative, System.DirectoryServices.AuthenticationTypes secure);
     System.DirectoryServices.DirectoryEntry GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object path, string assetDomain, object username, object password, object arg5);
     dynamic GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object path, object netbiosName, object username, object arg4);
-    object GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain);
-    object GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain, string username, string password);
+    System.DirectoryServices.AccountManagement.PrincipalContext GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain);
+    System.DirectoryServices.AccountManagement.PrincipalContext GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain, string username, string password);
 }

@@ -17,9 +17,11 @@ public partial interface IAzureServiceAgent
 {
 }
 
-public partial interface IPInterval
+public partial class IPInterval : System.Collections.Generic.IEnumerable<string>
 {
-    PrineMex.IBL.Azure.IPInterval Parse(string target);
+    public static PrineMex.IBL.Azure.IPInterval Parse(string target) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerator<string> GetEnumerator() => throw new NotImplementedException();
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 }
 
 public partial interface ISccmScanningManager

@@ -5,6 +5,7 @@ public partial interface IAzureAdManager
 {
     void DeleteAzureAdDevices(System.Collections.Generic.List<int> parentList);
     void RefreshAzureAdUserDetails();
+    void RescanAsset(int assetId, System.DateTime rescanDate);
     void RemoveDisabledAzureAdUsers();
     void RemoveNotFoundAzureAdGroups();
     void RemoveNotFoundAzureAdUsers();

@@ -21,6 +21,12 @@ public partial interface ISystemInfoHelper
 public partial class TsysAssetGroupScanCachedRow
 {
     public System.Collections.Generic.IEnumerable<dynamic> getRange(System.Data.IDbConnection db2) => throw new NotImplementedException();
+    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
+    public int Id { get; set; }
+    public System.DateTime? LastScan { get; set; }
+    public bool Recurring { get; set; }
+    public int RecurringSeconds { get; set; }
+    public bool ScanNow { get; set; }
     public bool UseDns { get; set; }
 }
 

@@ -3,7 +3,7 @@ namespace PrineMex.IBL.VMwareWorkspaceOneUem;
 
 public partial interface IVMwareWorkspaceOneUemManager
 {
-    int IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential systemCredential);
+    PrineMex.Utilities.HttpClient.CredentialCheckResult IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential systemCredential);
     object SaveVMwareWorkspaceOneUemOrganizationGroups(object organizationGroups, Miletra.EF.Toolkit.IDbContext repositoryContext);
     PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanResult ScanTarget(string basicAuth, object apiURL, object apiKey);
 }

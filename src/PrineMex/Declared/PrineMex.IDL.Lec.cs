@@ -16,14 +16,19 @@ public partial interface IRoleManager
 
 public partial interface IScanningQueueStatusRepository
 {
-    System.Collections.Generic.IEnumerable<object> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext);
+    System.Collections.Generic.IEnumerable<ScanningQueueStatus> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext);
+}
+
+public partial class ScanningQueueStatus
+{
+    public string Target { get; set; }
 }
 
 public partial interface ISystemScanQueueRepository
 {
     void AddAndSave(PrineMex.DeviceDiscovery.SystemScanQueue arg0, Miletra.EF.Toolkit.IDbContext dbContext);
     void AddRangeAndSave(System.Collections.Generic.List<PrineMex.DeviceDiscovery.SystemScanQueue> newQueueItems, Miletra.EF.Toolkit.IDbContext dbContext);
-    System.Collections.Generic.IEnumerable<object> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext);
+    System.Collections.Generic.IEnumerable<PrineMex.DeviceDiscovery.SystemScanQueue> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext);
 }
 
 public partial interface IWebTabControlRepository
@@ -64,7 +69,7 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<object> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<int> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
     public void SetAdObjectForAdComputer(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
     public int SetAdObjectManager(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, string subtypeTableName, int objectId, int objectId4) => throw new NotImplementedException();
     public void TruncateDeviceRecognition(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();

@@ -8,7 +8,7 @@ public static partial class AssetUniqueSetter
 
 public static partial class CommandFactory
 {
-    public static dynamic Create(System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public static Miletra.EF.Toolkit.IDbContext Create(System.Data.IDbConnection connection) => throw new NotImplementedException();
 }
 
 public static partial class CredentialSaver

@@ -3,13 +3,12 @@ namespace PrineMex.Linux;
 
 public partial class SMBiosField
 {
-    public dynamic MaxLength { get; set; }
+    public int MaxLength { get; set; }
     public string Value { get; set; }
 }
 
-public partial class SMBiosItem
+public partial class SMBiosItem : global::System.Collections.Generic.Dictionary<string, SMBiosField>
 {
-    public global::System.Collections.Generic.List<dynamic> Values { get; set; }
 }
 
 public enum WMISoftwaretype { LinuxUnix }

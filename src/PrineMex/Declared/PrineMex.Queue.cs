@@ -10,7 +10,7 @@ public partial interface IComputerWaitQueue
     void Enqueue(object myScanningAsset, int arg1);
 }
 
-public partial interface IIpWaitQueue
+public partial interface IIpWaitQueue : System.Collections.Generic.IEnumerable<PrineMex.Utilities.BaseClasses.IpAddressToScan>
 {
     void Clear();
     int Count { get; set; }

@@ -63,7 +63,7 @@ public partial class InterfaceInfo
     public string PhysAddress { get; set; }
     public string Speed { get; set; }
     public dynamic SuppressedConnectedDevices { get; set; }
-    public byte[] Type { get; set; }
+    public string Type { get; set; }
     public System.Collections.Generic.List<string> vlans { get; set; }
 }
 
@@ -120,8 +120,8 @@ public partial class ArpTableEntry
 
 public partial class Printer
 {
-    public object PrintedColorPages { get; set; }
-    public object PrintedMonoPages { get; set; }
+    public string PrintedColorPages { get; set; }
+    public string PrintedMonoPages { get; set; }
     public string PrintedPages { get; set; }
     public string PrinterName { get; set; }
     public string PrinterStatus { get; set; }

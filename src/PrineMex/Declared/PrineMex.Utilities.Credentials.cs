@@ -35,6 +35,7 @@ public enum HostType { Aws, Azure, AzureAd, Intune, VMwareWorkspaceOneUem, Insta
 
 public partial class SystemCredential
 {
+    public SystemCredential() { }
     public SystemCredential(dynamic arg0, dynamic arg1, dynamic arg2) { }
     public object ApiKey { get; set; }
     public object ApiURL { get; set; }

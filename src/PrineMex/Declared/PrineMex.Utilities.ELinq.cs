@@ -5,6 +5,14 @@ public enum DuplicateCheckResult { Merge, MergeIp, None, EquivalentWindowsBetter
 
 public static partial class GeneratedExtensions
 {
+    public static void AddRange<TKey, TValue>(this System.Collections.Generic.IDictionary<TKey, TValue> target, System.Collections.Generic.IDictionary<TKey, TValue> source, bool overwrite)
+    {
+        foreach (var pair in source)
+        {
+            if (overwrite) target[pair.Key] = pair.Value;
+            else target.TryAdd(pair.Key, pair.Value);
+        }
+    }
     public static bool IsNullOrEmpty(this System.Collections.Generic.List<System.DirectoryServices.Protocols.SearchResultEntry> value) => throw new NotImplementedException();
     public static bool IsNullOrEmpty(this System.Collections.Generic.List<string> value) => throw new NotImplementedException();
     public static bool IsNullOrEmpty(this object value) => throw new NotImplementedException();
@@ -19,6 +27,6 @@ public static partial class GeneratedExtensions
 public partial interface IChromeOsManager
 {
     dynamic IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential systemCredential);
-    void SaveChromeOsDevices(object results, System.Delegate logAsset);
-    dynamic ScanTarget(object username, object jsonKey);
+    void SaveChromeOsDevices(System.Collections.Generic.List<PrineMex.Domain.ChromeOs.ChromeOs> results, System.Action<PrineMex.Domain.Asset, Miletra.EF.Toolkit.IDbContext> logAsset);
+    System.Collections.Generic.IEnumerable<PrineMex.Domain.ChromeOs.ChromeOs> ScanTarget(object username, object jsonKey);
 }

@@ -12,15 +12,15 @@ public static partial class IpAddressesLoggedOnUtils
     public static dynamic GetAdapterIpAddressesInPriorityOrder { get; set; }
 }
 
-public partial interface IPInfo
+public static partial class IPInfo
 {
-    dynamic GetARPResult();
-    string GetIpAddress(string mac);
+    public static string GetARPResult() => throw new NotImplementedException();
+    public static string GetIpAddress(string mac) => throw new NotImplementedException();
 }
 
 public static partial class IpTools
 {
-    public static System.Net.Sockets.AddressFamily GetBroadcastAddress(string ipValue, string maskValue) => throw new NotImplementedException();
+    public static System.Net.IPAddress GetBroadcastAddress(string ipValue, string maskValue) => throw new NotImplementedException();
     public static string GetDnsNameForIpAddressExcludeScanServerName(object ipAddress, string thisServer) => throw new NotImplementedException();
     public static string GetIpAddress(string name) => throw new NotImplementedException();
     public static string GetIpAddressForFqdnOrHostName(object fQDN, object assetName) => throw new NotImplementedException();

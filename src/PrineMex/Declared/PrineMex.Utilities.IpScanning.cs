@@ -10,11 +10,7 @@ public partial class PortScanner
 {
     public PortScanner(string name, int arg1) { }
     public object GetCheckedOpenPorts() => throw new NotImplementedException();
+    public void RecordCheckedPortTcp(ushort port, bool open) => throw new NotImplementedException();
 }
 
-public partial class SsdpSubDevice
-{
-    public System.Collections.Generic.IEnumerable<dynamic> Headers { get; set; }
-    public dynamic Location { get; set; }
-    public string XmlDetailString { get; set; }
-}
+public enum HttpProtocol { Http, Https }

@@ -3,5 +3,5 @@ namespace PrineMex.Utilities.MacAddresses;
 
 public partial class MacAddressConverter
 {
-    public static System.ReadOnlySpan<char> ConvertMac(string macAddress) => throw new NotImplementedException();
+    public static string ConvertMac(string macAddress) => throw new NotImplementedException();
 }

@@ -53,7 +53,7 @@ public static partial class Utils
     public static global::System.DateTime? FixDbNullNullableDateTime(object arg0) => throw new NotImplementedException();
     public static int GetWindowsVersion(object oScode) => throw new NotImplementedException();
     public static bool Locked(object arg0) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<string> ObjectToEnumerable<T>(object value) => throw new NotImplementedException();
+    public static System.Collections.Generic.IEnumerable<T> ObjectToEnumerable<T>(object value) => throw new NotImplementedException();
 }
 
 public enum ScanningErrorType { ThreadStatus, ActiveDirectoryError, General, IpScanning, lastLogonDomainCouldNotBeReached, LDAPFailureCredentials, LdapFetchFailed, NoAsset, None, PingOk, ScanningCompletionFailed, SecurityScanning, TimingException, WorkgroupScanError }

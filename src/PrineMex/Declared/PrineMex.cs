@@ -93,7 +93,7 @@ public partial interface ISqlRepository
     void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
     bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
     void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);
-    System.Collections.Generic.IEnumerable<object> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId);
+    System.Collections.Generic.IEnumerable<int> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId);
     void SetAdObjectForAdComputer(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId);
     int SetAdObjectManager(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, string subtypeTableName, int objectId, int objectId4);
     void TruncateDeviceRecognition(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
@@ -117,7 +117,7 @@ public partial interface IWarrantyScanning
 {
     void AddAssetIfNeeded(global::PrineMex.Domain.Scanning.IScanningAsset @asset, global::System.Data.IDbConnection @cn);
     void FillScanningAsset(global::PrineMex.Domain.Scanning.IScanningAsset @asset);
-    void SaveWarranties(global::PrineMex.Domain.Scanning.IScanningAsset @asset, global::System.Collections.Generic.IEnumerable<global::Miletra.WarrantyScanning.Warranty> @ws, global::System.Data.IDbConnection @cn, bool @forceWarrantyData = false);
+    void SaveWarranties(global::PrineMex.Domain.Scanning.IScanningAsset @asset, global::System.Collections.Generic.IEnumerable<global::Miletra.WarrantyScanning.Warranty> @ws, global::System.Data.IDbConnection @cn, bool @fillScanningAsset = false);
     void SaveWarrantyTry(int assetId);
 }
 
@@ -125,7 +125,7 @@ public enum LsAgentScanSource { ThroughRelayServerService, FileImport, Relay, Un
 
 public static partial class SimpleUtils
 {
-    public static System.DBNull ConvertStringToDateTime(object arg0) => throw new NotImplementedException();
+    public static System.DateTime? ConvertStringToDateTime(string arg0) => throw new NotImplementedException();
 }
 
 public partial class TResult

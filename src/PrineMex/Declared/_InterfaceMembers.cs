@@ -439,7 +439,7 @@ namespace PrineMex.SA.VMwareWorkspaceOneUem
 {
     public partial class VMwareWorkspaceOneUemManager
     {
-        public int IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential @systemCredential) => throw new NotImplementedException();
+        public PrineMex.Utilities.HttpClient.CredentialCheckResult IsValidCredential(PrineMex.Utilities.Credentials.SystemCredential @systemCredential) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.IpAddresses

@@ -292,7 +292,7 @@ namespace PrineMex.IpScanning.Protocols.Portprobe
 {
     partial class HttpInfo
     {
-        public object HttpProtocol { get; set; }
+        public global::PrineMex.Utilities.IpScanning.HttpProtocol HttpProtocol { get; set; }
         public string HttpServer { get; set; }
         public object Port { get; set; }
     }
@@ -382,7 +382,7 @@ namespace PrineMex.Utilities.Strings
 {
     partial class StringHelpers
     {
-        public static object DigitsOnlyRegex { get; set; }
+        public static global::System.Text.RegularExpressions.Regex DigitsOnlyRegex { get; set; }
     }
 }
 namespace PrineMex.Utilities.Time

@@ -7,7 +7,7 @@ namespace Miletra.Scanning
         public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(global::PrineMex.Domain.Scanning.ScanningAsset arg0, dynamic arg1, bool arg2, global::PrineMex.Logging.LogSection arg3) => throw new NotImplementedException();
         public void SetCorrectCredentialForAssetUnique(string arg0, dynamic arg1, dynamic arg2) => throw new NotImplementedException();
         public object GetAllCredentialsForAsset(global::PrineMex.Domain.Scanning.ScanningAsset arg0, dynamic arg1, bool arg2) => throw new NotImplementedException();
-        public object GetAllCredentialsForAsset(string arg0, string arg1, string arg2, string arg3, string arg4, bool arg5, global::PrineMex.Logging.LogSection arg6) => throw new NotImplementedException();
+        public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(string arg0, string arg1, string arg2, string arg3, string arg4, bool arg5, global::PrineMex.Logging.LogSection arg6) => throw new NotImplementedException();
         public void SetCorrectCredentialForDomain(string arg0, dynamic arg1, object arg2) => throw new NotImplementedException();
         public object GetCredentialsForChromeOsTarget(object arg0) => throw new NotImplementedException();
         public object GetCredentialsForVMwareWorkspaceOneUemTarget(dynamic arg0) => throw new NotImplementedException();
@@ -133,10 +133,10 @@ namespace PrineMex.IBL.DatabaseCache
         public bool NADICOMP { get; set; }
         public string ProxyDomain { get; set; }
         public string ProxyLogin { get; set; }
-        public object ProxyName { get; set; }
-        public object ProxyPassword { get; set; }
-        public object ProxyPasswordEncryptionKeyHash { get; set; }
-        public object ProxyPort { get; set; }
+        public string ProxyName { get; set; }
+        public string ProxyPassword { get; set; }
+        public int? ProxyPasswordEncryptionKeyHash { get; set; }
+        public int ProxyPort { get; set; }
         public int ProxyTimeout { get; set; }
         public bool REFRADCOMP { get; set; }
         public bool renamedComputerDetection { get; set; }

@@ -11,7 +11,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysAdsiScheduleCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.BL.Utilities.TsysAdsiScheduleCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -25,14 +25,14 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysAsOUCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<TsysAsOUCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial class TsysAssetGroupScanCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.IBL.Helper.TsysAssetGroupScanCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -144,7 +144,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysUserScheduleCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<TsysUserScheduleCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -158,7 +158,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysWarrantyApiKeyCache
     {
-        public object GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
@@ -239,7 +239,7 @@ namespace PrineMex.Utilities.IpScanning
     partial class PortScanner
     {
         public bool CheckOpenPortTcp(int arg0) => throw new NotImplementedException();
-        public void ScanOpenPortTCP(int[] arg0) => throw new NotImplementedException();
+        public void ScanOpenPortTCP(params int[] arg0) => throw new NotImplementedException();
         public dynamic GetPortHeader(string arg0, int arg1, dynamic arg2) => throw new NotImplementedException();
         public bool CheckOpenPortUdp(int arg0, int arg1) => throw new NotImplementedException();
     }
@@ -286,7 +286,7 @@ namespace PrineMex.Utilities.Strings
         public static string Right(string arg0, int arg1) => throw new NotImplementedException();
         public static string Trim(object arg0) => throw new NotImplementedException();
         public static string Mid(string arg0, int arg1) => throw new NotImplementedException();
-        public static object StringToSecureString(string arg0) => throw new NotImplementedException();
+        public static System.Security.SecureString StringToSecureString(string arg0) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.Strings
@@ -304,7 +304,7 @@ namespace PrineMex.Utilities.Strings
         public static object ConvertDnsToAdsi(object arg0) => throw new NotImplementedException();
         public static string RemoveInvisibleChars(string arg0) => throw new NotImplementedException();
         public static string FixAdsiPath(string arg0) => throw new NotImplementedException();
-        public static object GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
+        public static string GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.Strings
