@@ -571,6 +571,8 @@ public partial class IpWaitQueue : PrineMex.Queue.IIpWaitQueue
     public int Count { get; set; }
     public global::PrineMex.Utilities.BaseClasses.IpAddressToScan Dequeue() => throw new NotImplementedException();
     public void Enqueue(PrineMex.Utilities.BaseClasses.IpAddressToScan newItem, int arg1) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerator<PrineMex.Utilities.BaseClasses.IpAddressToScan> GetEnumerator() => throw new NotImplementedException();
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 }
 
 public partial interface IRecognitionApiCommunicator

@@ -238,6 +238,12 @@ public partial class TsysAsOUCache
     public TsysAsOUCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
+public partial class TsysAsOUCachedRow
+{
+    public int Id { get; set; }
+    public System.Collections.Generic.List<string> Relations { get; set; }
+}
+
 public partial class TsysASServersCache : PrineMex.Domain.Helper.ITsysASServersCache
 {
     public TsysASServersCache(PrineMex.Config.ScanConfiguration arg0) { }
@@ -439,6 +445,16 @@ public partial class TsysUserScheduleCachedRow
     public bool ScanNow { get; set; }
     public string ScanTarget { get; set; }
     public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
+}
+
+public partial class TsysUserScheduleCachedRow
+{
+    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
+    public int Id { get; set; }
+    public System.DateTime? LastScan { get; set; }
+    public string NetbiosDomain { get; set; }
+    public bool ScanNow { get; set; }
+    public string ScanTarget { get; set; }
 }
 
 public partial class TsysWaitTimeCache

@@ -35,7 +35,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     dynamic CredentialsTried { get; set; }
     dynamic CredentialsUsed { get; set; }
     global::PrineMex.ExtraDebugInfo DebugInfo { get; set; }
-    dynamic DeprecatedLinuxScanResult { get; set; }
+    global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     string Description { get; set; }
     dynamic DeviceVersion { get; set; }
     string DNSName { get; set; }
@@ -72,7 +72,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool IsWin2000 { get; set; }
     bool IsWindows10OrLater { get; set; }
     bool JetDirect { get; set; }
-    string LinuxScanResult { get; set; }
+    global::PrineMex.Domain.Mac.LinuxScanResult LinuxScanResult { get; set; }
     string Location { get; set; }
     global::System.DateTime LoggedOn { get; set; }
     string LoggedOnUserSID { get; set; }
@@ -85,7 +85,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string LsPushVersion { get; set; }
     string Mac { get; set; }
     PrineMex.Utilities.Filters.MacAddressCollection MacAddresses { get; set; }
-    dynamic MacScanResult { get; set; }
+    global::PrineMex.Domain.Mac.MacScanResult MacScanResult { get; set; }
     string Manufacturer { get; set; }
     string Model { get; set; }
     global::PrineMex.Utilities.BaseClasses.Printer MyPrinterInfo { get; set; }
@@ -177,7 +177,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public void DBG(string arg0) => throw new NotImplementedException();
     public void DBG(string arg0, System.Exception ex) => throw new NotImplementedException();
     public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
-    public dynamic DeprecatedLinuxScanResult { get; set; }
+    public global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     public string Description { get; set; }
     public string DeviceReportedModel { get; set; }
     public dynamic DeviceVersion { get; set; }
@@ -230,7 +230,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public System.DateTime LastLsAgent { get; set; }
     public System.DateTime LastLsAgentDirect { get; set; }
     public System.DateTime LastLsAgentThroughRelay { get; set; }
-    public string LinuxScanResult { get; set; }
+    public global::PrineMex.Domain.Mac.LinuxScanResult LinuxScanResult { get; set; }
     public string Location { get; set; }
     public System.DateTime LoggedOn { get; set; }
     public string LoggedOnUserSID { get; set; }
@@ -244,7 +244,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string LsPushVersion { get; set; }
     public string Mac { get; set; }
     public PrineMex.Utilities.Filters.MacAddressCollection MacAddresses { get; set; }
-    public dynamic MacScanResult { get; set; }
+    public global::PrineMex.Domain.Mac.MacScanResult MacScanResult { get; set; }
     public string Manufacturer { get; set; }
     public string Model { get; set; }
     public PrineMex.Utilities.BaseClasses.Printer MyPrinterInfo { get; set; }

@@ -20,7 +20,7 @@ public static partial class IPInfo
 
 public static partial class IpTools
 {
-    public static System.Net.Sockets.AddressFamily GetBroadcastAddress(string ipValue, string maskValue) => throw new NotImplementedException();
+    public static System.Net.IPAddress GetBroadcastAddress(string ipValue, string maskValue) => throw new NotImplementedException();
     public static string GetDnsNameForIpAddressExcludeScanServerName(object ipAddress, string thisServer) => throw new NotImplementedException();
     public static string GetIpAddress(string name) => throw new NotImplementedException();
     public static string GetIpAddressForFqdnOrHostName(object fQDN, object assetName) => throw new NotImplementedException();

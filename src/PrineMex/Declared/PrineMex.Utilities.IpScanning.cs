@@ -12,4 +12,5 @@ public partial class PortScanner
 {
     public PortScanner(string name, int arg1) { }
     public object GetCheckedOpenPorts() => throw new NotImplementedException();
+    public void RecordCheckedPortTcp(ushort port, bool open) => throw new NotImplementedException();
 }
