@@ -447,16 +447,6 @@ public partial class TsysUserScheduleCachedRow
     public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
 }
 
-public partial class TsysUserScheduleCachedRow
-{
-    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
-    public int Id { get; set; }
-    public System.DateTime? LastScan { get; set; }
-    public string NetbiosDomain { get; set; }
-    public bool ScanNow { get; set; }
-    public string ScanTarget { get; set; }
-}
-
 public partial class TsysWaitTimeCache
 {
 }

@@ -9,8 +9,4 @@ public partial class HttpInfo
     public string HttpTitle { get; set; }
     public static void InitializeExclusionsFromConfig(string arg0) => throw new NotImplementedException();
     public bool IsFromSecurityProxy() => throw new NotImplementedException();
-    public System.Collections.Generic.List<string> HttpHeaderWwwAuthenticate { get; set; }
-    public System.Collections.Generic.List<string> HttpsCertificateIssuers { get; set; }
-    public System.Collections.Generic.List<string> HttpsCertificateSubjects { get; set; }
-    public string HttpTitle { get; set; }
 }
