@@ -90,7 +90,8 @@ CREATE TABLE IF NOT EXISTS tblAssets (
   AirwatchUserLastChanged DATETIME NULL, AirwatchDeviceLastChanged DATETIME NULL,
   XenPoolAssetId INT NULL, EsxiHostAssetId INT NULL, OtModuleId INT NULL, LocationAssetId INT NULL, Build VARCHAR(100) NULL,
   VCenterAssetId INT NULL, ManagementServerIp VARCHAR(50) NULL,
-  LocationID INT NULL -- IP location the scanning service found the asset in (tsysIPLocations; dashboard widgets, W6)
+  LocationID INT NULL, -- IP location the scanning service found the asset in (tsysIPLocations; dashboard widgets, W6)
+  LastActiveScan DATETIME NULL, LastIPScan DATETIME NULL, LastScheduled DATETIME NULL, Lasttriggered DATETIME NULL -- scanning service (30-service.sql)
 );
 -- users of the Active Directory domains (last logged-on user of an asset, user pages)
 CREATE TABLE IF NOT EXISTS tblADusers (
@@ -124,11 +125,13 @@ CREATE TABLE IF NOT EXISTS tblAssetCustom (
   Custom1 VARCHAR(300) NULL, Custom2 VARCHAR(300) NULL, Custom3 VARCHAR(300) NULL, Custom4 VARCHAR(300) NULL, Custom5 VARCHAR(300) NULL,
   Custom6 VARCHAR(300) NULL, Custom7 VARCHAR(300) NULL, Custom8 VARCHAR(300) NULL, Custom9 VARCHAR(300) NULL, Custom10 VARCHAR(300) NULL,
   Custom11 VARCHAR(300) NULL, Custom12 VARCHAR(300) NULL, Custom13 VARCHAR(300) NULL, Custom14 VARCHAR(300) NULL, Custom15 VARCHAR(300) NULL,
-  Custom16 VARCHAR(300) NULL, Custom17 VARCHAR(300) NULL, Custom18 VARCHAR(300) NULL, Custom19 VARCHAR(300) NULL, Custom20 VARCHAR(300) NULL
+  Custom16 VARCHAR(300) NULL, Custom17 VARCHAR(300) NULL, Custom18 VARCHAR(300) NULL, Custom19 VARCHAR(300) NULL, Custom20 VARCHAR(300) NULL,
+  Lastchanged DATETIME NULL -- scanning service (30-service.sql)
 );
 CREATE TABLE IF NOT EXISTS tsysAssetTypes (
   AssetType INT NOT NULL PRIMARY KEY, AssetTypename VARCHAR(100) NOT NULL, AssetTypeIcon10 VARCHAR(100) NOT NULL DEFAULT '', AssetTypeIcon16 VARCHAR(100) NOT NULL DEFAULT '',
-  AssetTypeIcon48 VARCHAR(100) NOT NULL DEFAULT '', SortOrder INT NOT NULL DEFAULT 0
+  AssetTypeIcon48 VARCHAR(100) NOT NULL DEFAULT '', SortOrder INT NOT NULL DEFAULT 0,
+  CloudId VARCHAR(100) NULL -- scanning service cleanup (30-service.sql)
 );
 INSERT IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48, SortOrder) VALUES
   (-1, 'Windows', 'windows10.png', 'windows16.png', 'windows48.png', 1), (0, 'Unknown', 'unknown10.png', 'unknown16.png', 'unknown48.png', 99),
@@ -141,7 +144,8 @@ CREATE TABLE IF NOT EXISTS tsysHostTypes (
 INSERT IGNORE INTO tsysHostTypes (HostTypeId, HostTypeName, HostTypeIcon) VALUES (1, 'VMware', 'vmware16.png'), (2, 'Intune', 'intune16.png');
 CREATE TABLE IF NOT EXISTS tsysIPLocations (
   LocationID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, IPLocation VARCHAR(300) NOT NULL,
-  StartIP VARCHAR(50) NULL, EndIP VARCHAR(50) NULL -- range of the location (navigation bar counts its assets)
+  StartIP VARCHAR(50) NULL, EndIP VARCHAR(50) NULL, -- range of the location (navigation bar counts its assets)
+  Realstart VARCHAR(50) NULL, Realend VARCHAR(50) NULL, SharePassword VARCHAR(1000) NULL, ShareKeyHash INT NULL -- scanning service (30-service.sql)
 );
 CREATE TABLE IF NOT EXISTS tblAssetGroups (
   AssetGroupID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetGroup VARCHAR(300) NOT NULL,
@@ -155,7 +159,8 @@ CREATE TABLE IF NOT EXISTS tsysPackageShare (
   SharePath VARCHAR(500) NULL, ShareUsername VARCHAR(300) NULL
 );
 CREATE TABLE IF NOT EXISTS tblState (
-  State INT NOT NULL PRIMARY KEY, Statename VARCHAR(100) NOT NULL
+  State INT NOT NULL PRIMARY KEY, Statename VARCHAR(100) NOT NULL,
+  CloudId VARCHAR(100) NULL -- scanning service cleanup (30-service.sql)
 );
 INSERT IGNORE INTO tblState (State, Statename) VALUES (1, 'Active'), (2, 'Non-active'), (3, 'Stolen'), (4, 'Sold'), (5, 'Broken');
 CREATE TABLE IF NOT EXISTS tsysOS (
@@ -360,7 +365,8 @@ CREATE TABLE IF NOT EXISTS tblAssetDocs (
 );
 CREATE TABLE IF NOT EXISTS tblNtlog (
   EventlogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Logfile VARCHAR(100) NULL, Eventtype INT NOT NULL DEFAULT 1, Eventcode INT NULL,
-  Sourcename VARCHAR(300) NULL, Message VARCHAR(4000) NULL, User VARCHAR(300) NULL, TimeGenerated DATETIME NOT NULL
+  Sourcename VARCHAR(300) NULL, Message VARCHAR(4000) NULL, User VARCHAR(300) NULL, TimeGenerated DATETIME NOT NULL,
+  MessageID INT NULL -- scanning service: the event's text in tblNtlogMessage (30-service.sql)
 );
 -- event log of an asset, newest first, of the sources matching @source (LIKE); its sources
 CREATE PROCEDURE IF NOT EXISTS web50getEvents(IN comp INT, IN source VARCHAR(300))
@@ -468,6 +474,7 @@ CREATE TABLE IF NOT EXISTS tsysupdate (
   TsysUpdatePerformanceCounterTargets DATETIME NULL,
   TsysUpdateSccmTargets DATETIME NULL,
   TsysWaitTime DATETIME NULL,
+  Waittime DATETIME NULL, -- scanning service (30-service.sql)
   UserSchedule DATETIME NULL,
   WarrantyApiKeyLastModificationDate DATETIME NULL
 );
@@ -539,7 +546,8 @@ CREATE TABLE IF NOT EXISTS tblADGroups (ADObjectID INT NOT NULL PRIMARY KEY, Gro
 CREATE TABLE IF NOT EXISTS tblADMembership (ParentAdObjectID INT NOT NULL, ChildAdObjectID INT NOT NULL, PRIMARY KEY (ParentAdObjectID, ChildAdObjectID));
 CREATE TABLE IF NOT EXISTS tblADComputers (AssetID INT NOT NULL PRIMARY KEY, ADObjectID INT NOT NULL,
   OU VARCHAR(1000) NULL, Enabled TINYINT(1) NOT NULL DEFAULT 1, -- OU and account state: computer OU overview widget (W6)
-  LastChanged DATETIME NULL); -- when the AD scan last read the account (W3, Asset/Bitlocker.aspx)
+  LastChanged DATETIME NULL, -- when the AD scan last read the account (W3, Asset/Bitlocker.aspx)
+  AdcomputerID INT NOT NULL AUTO_INCREMENT UNIQUE); -- scanning service cleanup (30-service.sql)
 -- BitLocker recovery keys stored under computer accounts (W3, Asset/Bitlocker.aspx)
 CREATE TABLE IF NOT EXISTS tblBitLockerRecoveryKeys (AssetID INT NOT NULL, RecoveryKey VARCHAR(100) NOT NULL, WhenCreated DATETIME NULL, PRIMARY KEY (AssetID, RecoveryKey));
 -- user page tabs (W18): a directory user's extra attribute values (phones beyond the first, web pages, extension
@@ -551,15 +559,17 @@ CREATE TABLE IF NOT EXISTS tblCPlogoninfo (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Domain VARCHAR(150) NOT NULL, Username VARCHAR(150) NOT NULL, logontime DATETIME NOT NULL
 );
 CREATE TABLE IF NOT EXISTS tblMacUserLogon (
-  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, LogonTime DATETIME NOT NULL
+  MacUserLogonId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, LogonTime DATETIME NOT NULL
 );
 CREATE TABLE IF NOT EXISTS tblUsers (
   AssetID INT NOT NULL, Name VARCHAR(150) NOT NULL, Fullname VARCHAR(300) NULL, SID VARCHAR(200) NULL, Status VARCHAR(50) NULL,
   BuildInAdmin TINYINT(1) NOT NULL DEFAULT 0, Disabled TINYINT(1) NULL, Lockout TINYINT(1) NULL, PasswordChangeable TINYINT(1) NULL,
-  PasswordExpires TINYINT(1) NULL, PasswordRequired TINYINT(1) NULL, PRIMARY KEY (AssetID, Name)
+  PasswordExpires TINYINT(1) NULL, PasswordRequired TINYINT(1) NULL, PRIMARY KEY (AssetID, Name),
+  UserID INT NOT NULL AUTO_INCREMENT UNIQUE -- scanning service: tblConfigLog rows point at it (30-service.sql)
 );
 CREATE TABLE IF NOT EXISTS tblChromeOs (
-  AssetID INT NOT NULL PRIMARY KEY, AnnotatedUser VARCHAR(300) NULL, OsVersion VARCHAR(100) NULL, Status VARCHAR(50) NULL
+  AssetID INT NOT NULL PRIMARY KEY, AnnotatedUser VARCHAR(300) NULL, OsVersion VARCHAR(100) NULL, Status VARCHAR(50) NULL,
+  ChromeOsId INT NOT NULL AUTO_INCREMENT UNIQUE -- the scanning service's cleanup deletes by it (30-service.sql)
 );
 CREATE TABLE IF NOT EXISTS tblAzureAdUser (
   Id CHAR(36) NOT NULL PRIMARY KEY, DisplayName VARCHAR(300) NULL, UserPrincipalName VARCHAR(300) NULL, ManagerId CHAR(36) NULL
@@ -667,9 +677,12 @@ CREATE TABLE IF NOT EXISTS tblWarrantyDetails (
 );
 -- W3: scan items (CFGname, code of tsysLastscan.CFGcode) with how often (Waitdays) and whether (Mode: LS.Enums.ScanItemMode) the
 -- scanning service scans them; when SCCM last scanned an asset; the nodes of Windows clusters. Asset/Helpers/LastScanRow.aspx
-CREATE TABLE IF NOT EXISTS TsysWaittime (CFGCode INT NOT NULL PRIMARY KEY, CFGname VARCHAR(100) NOT NULL, Waitdays INT NOT NULL DEFAULT 0, Mode INT NOT NULL DEFAULT 0, UNIQUE KEY (CFGname));
-CREATE TABLE IF NOT EXISTS tblSccmAsset (AssetID INT NOT NULL PRIMARY KEY, LastScanDate DATETIME NULL);
-CREATE TABLE IF NOT EXISTS tblWindowsClusterNode (WindowsClusterId INT NOT NULL, AssetId INT NOT NULL, PRIMARY KEY (WindowsClusterId, AssetId));
+CREATE TABLE IF NOT EXISTS TsysWaittime (CFGCode INT NOT NULL PRIMARY KEY, CFGname VARCHAR(100) NOT NULL, Waitdays INT NOT NULL DEFAULT 0, Mode INT NOT NULL DEFAULT 0, UNIQUE KEY (CFGname),
+  Trackchanges TINYINT(1) NOT NULL DEFAULT 0); -- scanning service (30-service.sql)
+CREATE TABLE IF NOT EXISTS tblSccmAsset (AssetID INT NOT NULL PRIMARY KEY, LastScanDate DATETIME NULL,
+  SccmAssetId INT NOT NULL AUTO_INCREMENT UNIQUE); -- the scanning service's cleanup deletes by it (30-service.sql)
+CREATE TABLE IF NOT EXISTS tblWindowsClusterNode (WindowsClusterId INT NOT NULL, AssetId INT NOT NULL, PRIMARY KEY (WindowsClusterId, AssetId),
+  WindowsClusterNodeId INT NOT NULL AUTO_INCREMENT UNIQUE); -- the scanning service's cluster logs point at it (30-service.sql)
 CREATE PROCEDURE IF NOT EXISTS web50getScantime(IN comp INT, IN cfgname VARCHAR(100))
   SELECT TsysWaittime.Waitdays, TsysLastscan.Lasttime, TsysLastscan.Scantime, TsysWaittime.Mode FROM TsysWaittime
   INNER JOIN TsysLastscan ON TsysWaittime.CFGCode = TsysLastscan.CFGcode WHERE TsysLastscan.AssetID = comp AND TsysWaittime.CFGname = cfgname;

@@ -12,7 +12,10 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   showbanner BIT NOT NULL DEFAULT 0, ForceHttps BIT NOT NULL DEFAULT 0, MigrateToNetworkDiscovery DATETIME NULL,
   updatecheck BIT NOT NULL DEFAULT 0, senddata BIT NOT NULL DEFAULT 0, showrolechanges BIT NOT NULL DEFAULT 0,
   LastUpdateCheck DATETIME NULL,
-  AlertReportRefresh INT NOT NULL DEFAULT 5 -- minutes between reloads of the report dashboard widget, -1 never (W6)
+  AlertReportRefresh INT NOT NULL DEFAULT 5, -- minutes between reloads of the report dashboard widget, -1 never (W6)
+  -- scanning service start (30-service.sql): credential encryption, deployment paths
+  UseFileEncryption BIT NOT NULL DEFAULT 0, EncryptionVersion INT NOT NULL DEFAULT 0, DefaultSharePassword VARCHAR(1000) NULL,
+  DefaultShareKeyHash INT NULL, ActionPath VARCHAR(1000) NULL, DefaultPackageShare VARCHAR(1000) NULL
 );
 -- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed
 INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('config', 1500, '', '1');
@@ -30,7 +33,25 @@ CREATE TABLE IF NOT EXISTS tsysASServers (
   ProxyPasswordKeyHash INT NULL,
   Version VARCHAR(50) NOT NULL,
   ListenPort NUMERIC(18,0) NOT NULL DEFAULT 0,
-  ServiceLastPolled DATETIME NULL
+  ServiceLastPolled DATETIME NULL,
+  -- scanning service (30-service.sql): uplink seed (start) and the cleanup settings CleanupService reads per server
+  NumberOfDevicesToSetInterfaceAsUplink INT NULL, EncryptionKeyHash INT NULL,
+  DELCOMPDAYS INT NOT NULL DEFAULT 0, DELDEPLOYMENTLOGDAYS INT NOT NULL DEFAULT 0, DELEVENTDAYS INT NOT NULL DEFAULT 0,
+  DELHISTDAYS INT NOT NULL DEFAULT 0, DELLOGONINFO INT NOT NULL DEFAULT 0, DELSYSLOGDAYS INT NOT NULL DEFAULT 0,
+  DELUptimeDays INT NOT NULL DEFAULT 0, DelAssetRadarCompUnknownOnlyDays INT NOT NULL DEFAULT 0, DelAssetRadarDays INT NOT NULL DEFAULT 0,
+  DelAssetRadarLogDays INT NOT NULL DEFAULT 0, DelConfigurationLogDays INT NOT NULL DEFAULT 0, DelHyperVLogsDays INT NOT NULL DEFAULT 0,
+  DelLapsDays INT NOT NULL DEFAULT 0, DelLoginLogDays INT NOT NULL DEFAULT 0, DelPerformanceCounterDays INT NOT NULL DEFAULT 0,
+  DelSccmDataDays INT NOT NULL DEFAULT 0, DelWindowsClusterLogsDays INT NOT NULL DEFAULT 0, NACOMPDAYS INT NOT NULL DEFAULT 0,
+  NonActiveAssetRadarCompDays INT NOT NULL DEFAULT 0, NonActiveAssetRadarCompUnknownOnlyDays INT NOT NULL DEFAULT 0,
+  ScanHistoryDays INT NOT NULL DEFAULT 0, UniTableCleanupDays INT NOT NULL DEFAULT 0,
+  DELCOMP BIT NOT NULL DEFAULT 0, DELHIST BIT NOT NULL DEFAULT 0, DELSCCMCOMP BIT NOT NULL DEFAULT 0, DelAssetRadarComp BIT NOT NULL DEFAULT 0,
+  DelAssetRadarCompUnknownOnly BIT NOT NULL DEFAULT 0, NAADCOMP BIT NOT NULL DEFAULT 0, NACOMP BIT NOT NULL DEFAULT 0,
+  NADICOMP BIT NOT NULL DEFAULT 0, NonActiveAssetRadarComp BIT NOT NULL DEFAULT 0, NonActiveAssetRadarCompUnknownOnly BIT NOT NULL DEFAULT 0,
+  REFRADCOMP BIT NOT NULL DEFAULT 0, RMADCOMP BIT NOT NULL DEFAULT 0, RMDICOMP BIT NOT NULL DEFAULT 0,
+  RefreshAzureAdUserDetails BIT NOT NULL DEFAULT 0, RemoveDisabledAzureAdDevices BIT NOT NULL DEFAULT 0,
+  RemoveDisabledAzureAdUsers BIT NOT NULL DEFAULT 0, RemoveNotFoundAzureAdDevices BIT NOT NULL DEFAULT 0,
+  RemoveNotFoundAzureAdGroups BIT NOT NULL DEFAULT 0, RemoveNotFoundAzureAdUsers BIT NOT NULL DEFAULT 0,
+  SetDisabledAzureAdDevicesToNonActive BIT NOT NULL DEFAULT 0, SetNotFoundAzureAdDevicesToNonActive BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS tsysWebsiteInstall (

@@ -1,0 +1,114 @@
+-- Scanning service (128): the tables its start (ServiceStart, DatabaseInitializer, UpgradeManager) and its housekeeping
+-- jobs (CleanUpJob → CleanupService, ServiceStatusJob, DuplicateCleanupJob, ProcessAgentScanningQueueJob → PushScanningService)
+-- read and write that no other area creates, with the columns their SQL names. The columns the service needs on tables
+-- made elsewhere are in those tables' CREATE TABLE (tblAssets, tblAssetCustom, tblADComputers, tblNtlog, tblUsers, tblState,
+-- tsysAssetTypes, tsysIPLocations, tsysupdate, TsysWaittime in 20-web.sql; tsysASServers in 50-update.sql).
+
+-- start: this server's error and status rows (DbLogging, LogStartupInformation), the scans in progress (cleared at stop)
+CREATE TABLE IF NOT EXISTS tsyserrors (
+  Errorid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Scanserver VARCHAR(60) NULL, Added DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  ErrorType INT NULL, ErrorText VARCHAR(4000) NULL, KEY (Scanserver, Added)
+);
+CREATE TABLE IF NOT EXISTS tsysCurrentScans (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Scanserver VARCHAR(60) NOT NULL, AssetUnique VARCHAR(300) NULL, KEY (Scanserver)
+);
+-- UpgradeManager.RunGatedMigrations: the development scripts already run
+CREATE TABLE IF NOT EXISTS tsysGatedMigrations (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeatureToggle VARCHAR(255) NOT NULL, UNIQUE KEY (FeatureToggle)
+);
+
+-- PushScanningService (agent XML): the computer system section, and the event log's look-up tables
+CREATE TABLE IF NOT EXISTS tblComputersystem (
+  AssetID INT NOT NULL PRIMARY KEY, Domainrole INT NULL, Lastchanged DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS tblNtlogMessage (
+  MessageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Hash VARCHAR(100) NOT NULL, Message LONGTEXT NULL, KEY (Hash)
+);
+CREATE TABLE IF NOT EXISTS tblNtlogFile (LogfileID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Logfile VARCHAR(300) NOT NULL, KEY (Logfile));
+CREATE TABLE IF NOT EXISTS tblNtlogSource (SourcenameID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Sourcename VARCHAR(300) NOT NULL, KEY (Sourcename));
+CREATE TABLE IF NOT EXISTS tblNtlogUser (LoguserID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Loguser VARCHAR(300) NOT NULL, KEY (Loguser));
+CREATE TABLE IF NOT EXISTS tblWindowsClusterLog (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, WindowsClusterNodeScannedId INT NULL, EventMessageId INT NULL, KEY (EventMessageId)
+);
+CREATE TABLE IF NOT EXISTS tblHyperVLog (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HyperVHostScannedId INT NULL, EventMessageId INT NULL, KEY (EventMessageId)
+);
+
+-- CleanupService.CleanUp (daily, from the start): the rows it ages out and the tables its asset selection joins
+CREATE TABLE IF NOT EXISTS tblIndirectScan (AssetId INT NOT NULL, LastChanged DATETIME NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
+  AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AirWatchUserId INT NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblAirWatchUser (
+  AirWatchUserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AirWatchOrganizationGroupId INT NULL
+);
+CREATE TABLE IF NOT EXISTS tblAirWatchOrganizationGroup (AirWatchOrganizationGroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+CREATE TABLE IF NOT EXISTS tblIntuneContainer (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+CREATE TABLE IF NOT EXISTS tblIntuneDevice (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, IntuneContainerId INT NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblIntuneApplication (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+CREATE TABLE IF NOT EXISTS tblIntuneDeviceApplication (IntuneDeviceId INT NOT NULL, IntuneApplicationId INT NOT NULL, PRIMARY KEY (IntuneDeviceId, IntuneApplicationId));
+CREATE TABLE IF NOT EXISTS tblAzureResourceGroup (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAzureVirtualMachine (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AzureResourceGroupId INT NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblAWSContainer (AWSContainerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAWSInstance (AWSInstanceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAzureAdDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AccountEnabled BIT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblDeviceRecognition (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Type INT NULL);
+CREATE TABLE IF NOT EXISTS tblDeviceFingerPrint (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MacAddress VARCHAR(50) NULL, KEY (MacAddress));
+CREATE TABLE IF NOT EXISTS tblAssetRadarDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MacAddress VARCHAR(50) NULL, KEY (MacAddress));
+CREATE TABLE IF NOT EXISTS tsysAssetTypeExclude (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetType INT NOT NULL);
+CREATE TABLE IF NOT EXISTS tblIomtDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RecognitionDate DATETIME NULL);
+CREATE TABLE IF NOT EXISTS tblScanHistory (
+  ScanHistoryId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, ScanTime DATETIME NOT NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblLoginLog (LogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Date DATETIME NOT NULL);
+CREATE TABLE IF NOT EXISTS tblConfigLog (LogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, UserID INT NULL, Date DATETIME NOT NULL);
+CREATE TABLE IF NOT EXISTS tblUptime (
+  UptimeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, EventTime DATETIME NOT NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblPerformanceCountersScan (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, ScanDateTime DATETIME NOT NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxUser (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL);
+CREATE TABLE IF NOT EXISTS tblLinuxUserLogon (Id INT NOT NULL, logontime DATETIME NOT NULL, KEY (Id));
+CREATE TABLE IF NOT EXISTS htblscheduleinfo (InfoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+CREATE TABLE IF NOT EXISTS htbleventinfochecks (
+  EventCheckID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, InfoID INT NULL, datechanged DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS htblhistory (histid INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+CREATE TABLE IF NOT EXISTS htblnotificationschecked (checkid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, histid INT NULL, date DATETIME NULL);
+
+-- start, ScanConfig.InitCredentialEncryption: the stored secrets it re-encrypts and checks against the key's hash
+CREATE TABLE IF NOT EXISTS tsysCredentials (
+  CredID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Credname VARCHAR(300) NOT NULL, Credtype INT NOT NULL,
+  Password VARCHAR(1000) NULL, Password2 VARCHAR(1000) NULL, SSHKey LONGTEXT NULL, ApiKey LONGTEXT NULL, JsonKey LONGTEXT NULL,
+  CertificateThumbprint VARCHAR(1000) NULL, KeyHash INT NULL, KeyHashValid BIT NOT NULL DEFAULT 1
+);
+CREATE TABLE IF NOT EXISTS htblemailaccounts (
+  accountid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, address VARCHAR(300) NULL,
+  passwordincoming VARCHAR(1000) NULL, passwordoutgoing VARCHAR(1000) NULL, PasswordKeyHash INT NULL
+);
+CREATE TABLE IF NOT EXISTS tsysMailConfig (
+  ConfigID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SMTPFrom VARCHAR(300) NULL, SMTPPassword VARCHAR(1000) NULL, SMTPPasswordKeyHash INT NULL
+);
+
+-- CleanupService.DeleteAssetList (an asset the cleanup removes): the VMware rows hanging off it
+CREATE TABLE IF NOT EXISTS tblVmwareGuest (GuestID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblVmwareGuestNetwork (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, KEY (GuestId));
+CREATE TABLE IF NOT EXISTS tblVmwareGuestSnapShots (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, KEY (GuestId));
+CREATE TABLE IF NOT EXISTS tblVmwareInfo (VmwareID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblVmwareNetwork (NetworkId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, KEY (HostID));
+CREATE TABLE IF NOT EXISTS tblVmwareVcenters (VcenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblVmwareDatacenters (DatacenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, VcenterID INT NULL, KEY (VcenterID));
+CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusters (DatastoreClusterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusterConfigRules (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreClusterID INT NOT NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusterVmOverrides (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreClusterID INT NOT NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareEsxiClusters (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareDatastores (
+  DatastoreID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, DatacenterID INT NULL, DatastoreClusterID INT NULL, KEY (HostID)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareDisk (DiskID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreID INT NULL, KEY (DatastoreID));
+CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, VcenterID INT NULL);
