@@ -50,10 +50,15 @@ public sealed class ServiceHost(IServiceStart serviceStart, IServiceReadiness re
 {
     private readonly CancellationTokenSource lifetime = new();
 
-    public async Task StartAsync(CancellationToken cancellationToken)
+    // The host opens the API only after every hosted service has started: the start runs beside it
+    public Task StartAsync(CancellationToken cancellationToken)
     {
-        await serviceStart.StartSweeper(lifetime.Token);
-        readiness.MarkReady();
+        _ = Task.Run(async () =>
+        {
+            await serviceStart.StartSweeper(lifetime.Token);
+            readiness.MarkReady();
+        }, CancellationToken.None);
+        return Task.CompletedTask;
     }
 
     public async Task StopAsync(CancellationToken cancellationToken)
