@@ -567,11 +567,13 @@ public partial interface IProcessorParser
 
 public partial class IpWaitQueue : PrineMex.Queue.IIpWaitQueue
 {
-    public void Clear() => throw new NotImplementedException();
-    public int Count { get; set; }
-    public global::PrineMex.Utilities.BaseClasses.IpAddressToScan Dequeue() => throw new NotImplementedException();
-    public void Enqueue(PrineMex.Utilities.BaseClasses.IpAddressToScan newItem, int arg1) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerator<PrineMex.Utilities.BaseClasses.IpAddressToScan> GetEnumerator() => throw new NotImplementedException();
+    // the IPs waiting for a scan thread, with their priority (lower first, then in arrival order); callers lock LockObject
+    private readonly System.Collections.Generic.List<(PrineMex.Utilities.BaseClasses.IpAddressToScan Item, int Priority)> items = new();
+    public void Clear() => items.Clear();
+    public int Count { get => items.Count; set { } }
+    public global::PrineMex.Utilities.BaseClasses.IpAddressToScan Dequeue() { var next = items.OrderBy(i => i.Priority).First(); items.Remove(next); return next.Item; }
+    public void Enqueue(PrineMex.Utilities.BaseClasses.IpAddressToScan newItem, int arg1) => items.Add((newItem, arg1));
+    public System.Collections.Generic.IEnumerator<PrineMex.Utilities.BaseClasses.IpAddressToScan> GetEnumerator() => items.OrderBy(i => i.Priority).Select(i => i.Item).GetEnumerator();
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 }
 

@@ -298,10 +298,43 @@ public partial class ScanFileManager : PrineMex.Jobs.IScanFileManager
     public void ProcessScans(object value, object arg1) => throw new NotImplementedException();
 }
 
-public partial class ScanningQueueManager : PrineMex.BL.LsPush.IScanningQueueManager
+public partial class ScanningQueueManager(PrineMex.Queue.IIpWaitQueue ipWaitQueue, PrineMex.Queue.IComputerWaitQueue computerWaitQueue, PrineMex.IBL.IThreadListManager threadListManager, PrineMex.IProcessTableManager processTableManager) : PrineMex.BL.LsPush.IScanningQueueManager
 {
-    public string GenerateScanningCache() => throw new NotImplementedException();
-    public string GenerateScanningQueuePage() => throw new NotImplementedException();
+    // the scans in progress (process table: scan reference, target, IP address)
+    public string GenerateScanningCache()
+    {
+        var html = new System.Text.StringBuilder("<html><body><h3>Scans in progress</h3><table>");
+        lock (processTableManager.LockProcessTable)
+            foreach (var scan in processTableManager.ProcessTable)
+                html.Append($"<tr><td>{System.Net.WebUtility.HtmlEncode(scan.Key)}</td><td>{System.Net.WebUtility.HtmlEncode(scan.Value.Target)}</td><td>{scan.Value.IpAddress}</td></tr>");
+        return html.Append("</table></body></html>").ToString();
+    }
+
+    // the IP wait queue, the computer wait queue and the IP and computer scan threads
+    public string GenerateScanningQueuePage()
+    {
+        var html = new System.Text.StringBuilder("<html><body>");
+        lock (ipWaitQueue.LockObject)
+        {
+            html.Append($"<h3>IP queue ({ipWaitQueue.Count})</h3>");
+            foreach (var ip in ipWaitQueue) html.Append(System.Net.WebUtility.HtmlEncode(ip.IPToPing)).Append("<br>");
+        }
+        lock (computerWaitQueue.LockObject) html.Append($"<h3>Computer queue ({computerWaitQueue.Count})</h3>");
+        AppendThreads(html, "IP scan threads", threadListManager.LockIpThreadList, threadListManager.IpThreadList);
+        AppendThreads(html, "Computer scan threads", threadListManager.LockMyThreadList, threadListManager.MyThreadList);
+        return html.Append("</body></html>").ToString();
+    }
+
+    private static void AppendThreads(System.Text.StringBuilder html, string title, object lockObject, System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ScanThread> threads)
+    {
+        lock (lockObject)
+        {
+            html.Append($"<h3>{title} ({threads.Count})</h3><table>");
+            foreach (var thread in threads)
+                html.Append($"<tr><td>{System.Net.WebUtility.HtmlEncode((string)thread.TheThread.Name)}</td><td>{thread.StartTime}</td><td>{thread.TheThread.ThreadState}</td></tr>");
+            html.Append("</table>");
+        }
+    }
 }
 
 public partial class ScanningQueueStatusManager : PrineMex.IBL.Aix.IScanningQueueStatusManager

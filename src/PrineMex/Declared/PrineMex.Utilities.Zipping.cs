@@ -20,5 +20,11 @@ public static partial class ZippingUtils
 {
     public static byte[] Compress(byte[] arg0) => throw new NotImplementedException();
     public static dynamic Decompress { get; set; }
-    public static System.IO.MemoryStream GZipStringToMemoryStream(string arg0) => throw new NotImplementedException();
+    // the text UTF-8 encoded and gzipped, the stream left at its end (the caller seeks to 0)
+    public static System.IO.MemoryStream GZipStringToMemoryStream(string arg0)
+    {
+        var stream = new System.IO.MemoryStream();
+        using (var gzip = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true)) gzip.Write(System.Text.Encoding.UTF8.GetBytes(arg0));
+        return stream;
+    }
 }

@@ -492,14 +492,14 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     partial class ComputerWaitQueue
     {
-        public object LockObject { get; set; }
+        public object LockObject { get; set; } = new();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
 {
     partial class IpWaitQueue
     {
-        public object LockObject { get; set; }
+        public object LockObject { get; set; } = new();
     }
 }
 namespace PrineMex.BL.Aix
@@ -528,7 +528,7 @@ namespace PrineMex.LECServiceAgent.BL
 {
     partial class ProcessTableManager
     {
-        public object LockProcessTable { get; set; }
+        public object LockProcessTable { get; set; } = new();
     }
 }
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
