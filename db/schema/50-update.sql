@@ -51,7 +51,9 @@ CREATE TABLE IF NOT EXISTS tsysASServers (
   RefreshAzureAdUserDetails BIT NOT NULL DEFAULT 0, RemoveDisabledAzureAdDevices BIT NOT NULL DEFAULT 0,
   RemoveDisabledAzureAdUsers BIT NOT NULL DEFAULT 0, RemoveNotFoundAzureAdDevices BIT NOT NULL DEFAULT 0,
   RemoveNotFoundAzureAdGroups BIT NOT NULL DEFAULT 0, RemoveNotFoundAzureAdUsers BIT NOT NULL DEFAULT 0,
-  SetDisabledAzureAdDevicesToNonActive BIT NOT NULL DEFAULT 0, SetNotFoundAzureAdDevicesToNonActive BIT NOT NULL DEFAULT 0
+  SetDisabledAzureAdDevicesToNonActive BIT NOT NULL DEFAULT 0, SetNotFoundAzureAdDevicesToNonActive BIT NOT NULL DEFAULT 0,
+  -- 056 GET /config: whether this server serves its LsPush scan configuration
+  AllowLsPushConfigDownload BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS tsysWebsiteInstall (

@@ -125,6 +125,7 @@ public partial interface IScanningTargetCache<T>
 public partial interface ITsysASServersCache
 {
     PrineMex.IBL.DatabaseCache.ITsysASServersCachedRow ThisServer { get; set; }
+    void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged);
 }
 
 public partial interface ITsysAssetTypeExcludeCachedRow
@@ -246,8 +247,116 @@ public partial class TsysAsOUCachedRow
 
 public partial class TsysASServersCache : PrineMex.Domain.Helper.ITsysASServersCache
 {
-    public TsysASServersCache(PrineMex.Config.ScanConfiguration arg0) { }
+    private readonly PrineMex.Config.ScanConfiguration scanConfig;
+    public TsysASServersCache(PrineMex.Config.ScanConfiguration arg0) { scanConfig = arg0; }
     public PrineMex.IBL.DatabaseCache.ITsysASServersCachedRow ThisServer { get; set; }
+    public void Update(System.Data.IDbConnection conn) => Update(conn, null);
+
+    // this server's row of tsysASServers (none when the server is not registered yet)
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT * FROM tsysASServers WHERE ServerName = @name", PrineMex.DL.Infrastructure.DB.Instance.NewDBParameter("@name", scanConfig.ThisServer));
+        ThisServer = table.Rows.Count == 0 ? null : TsysASServersCachedRow.From(table.Rows[0]);
+    }
+}
+
+/// <summary>A row of tsysASServers: each property is read from the column of its name, when the table has it.</summary>
+public partial class TsysASServersCachedRow : PrineMex.IBL.DatabaseCache.ITsysASServersCachedRow
+{
+    internal static TsysASServersCachedRow From(System.Data.DataRow row)
+    {
+        var server = new TsysASServersCachedRow();
+        foreach (var property in typeof(TsysASServersCachedRow).GetProperties())
+        {
+            if (!row.Table.Columns.Contains(property.Name) || row[property.Name] == DBNull.Value) continue;
+            var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+            property.SetValue(server, type.IsEnum ? Enum.ToObject(type, row[property.Name]) : Convert.ChangeType(row[property.Name], type));
+        }
+        return server;
+    }
+
+    public bool DelAssetRadarComp { get; set; }
+    public bool DelAssetRadarCompUnknownOnly { get; set; }
+    public int DelAssetRadarCompUnknownOnlyDays { get; set; }
+    public int DelAssetRadarDays { get; set; }
+    public bool DELCOMP { get; set; }
+    public int DELCOMPDAYS { get; set; }
+    public bool DELHIST { get; set; }
+    public int DELHISTDAYS { get; set; }
+    public bool NonActiveAssetRadarComp { get; set; }
+    public int NonActiveAssetRadarCompDays { get; set; }
+    public bool NonActiveAssetRadarCompUnknownOnly { get; set; }
+    public int NonActiveAssetRadarCompUnknownOnlyDays { get; set; }
+    public bool REFRADUSERS { get; set; }
+    public bool RefreshAzureAdUserDetails { get; set; }
+    public bool RemoveDisabledAzureAdDevices { get; set; }
+    public bool RemoveDisabledAzureAdUsers { get; set; }
+    public bool RemoveNotFoundAdGroups { get; set; }
+    public bool RemoveNotFoundAzureAdDevices { get; set; }
+    public bool RemoveNotFoundAzureAdGroups { get; set; }
+    public bool RemoveNotFoundAzureAdUsers { get; set; }
+    public bool RMADUSER { get; set; }
+    public bool RMDIUSER { get; set; }
+    public bool SADDCOMP { get; set; }
+    public bool SADDUSER { get; set; }
+    public int ScanHistoryDays { get; set; }
+    public bool ScanLastLogon { get; set; }
+    public bool ScanSecurityGroups { get; set; }
+    public bool SetDisabledAzureAdDevicesToNonActive { get; set; }
+    public bool SetNotFoundAzureAdDevicesToNonActive { get; set; }
+    public bool SkipCrossDomainADRelations { get; set; }
+    public bool SkipUnknownDomainADRelations { get; set; }
+    public bool AllowLsPushConfigDownload { get; set; }
+    public bool ClearQueue { get; set; }
+    public int DelAssetRadarLogDays { get; set; }
+    public int DelConfigurationLogDays { get; set; }
+    public int DELDEPLOYMENTLOGDAYS { get; set; }
+    public int DELEVENTDAYS { get; set; }
+    public int DelHyperVLogsDays { get; set; }
+    public int DelLapsDays { get; set; }
+    public int DelLoginLogDays { get; set; }
+    public int DELLOGONINFO { get; set; }
+    public int DelPerformanceCounterDays { get; set; }
+    public bool DELSCCMCOMP { get; set; }
+    public int DelSccmDataDays { get; set; }
+    public int DELSYSLOGDAYS { get; set; }
+    public int DELUptimeDays { get; set; }
+    public int DelWindowsClusterLogsDays { get; set; }
+    public bool DoFallbackScanning { get; set; }
+    public bool EnableAssetRecognition { get; set; }
+    public bool EnableProxy { get; set; }
+    public bool EnableProxyAuth { get; set; }
+    public bool enableWarrantyScanning { get; set; }
+    public bool EVfailure { get; set; }
+    public bool EVinfo { get; set; }
+    public bool EVsuccess { get; set; }
+    public bool EVwarning { get; set; }
+    public bool IgnoreNonWindowsForComputerPaths { get; set; }
+    public bool IomtCleanup { get; set; }
+    public int IomtCleanupDays { get; set; }
+    public bool MAKEACTIVE { get; set; }
+    public bool MAKEACTIVEINDIRECT { get; set; }
+    public bool NAADCOMP { get; set; }
+    public bool NACOMP { get; set; }
+    public int NACOMPDAYS { get; set; }
+    public bool NADICOMP { get; set; }
+    public string ProxyDomain { get; set; }
+    public string ProxyLogin { get; set; }
+    public string ProxyName { get; set; }
+    public string ProxyPassword { get; set; }
+    public int? ProxyPasswordEncryptionKeyHash { get; set; }
+    public int ProxyPort { get; set; }
+    public int ProxyTimeout { get; set; }
+    public bool REFRADCOMP { get; set; }
+    public bool renamedComputerDetection { get; set; }
+    public bool RenamedComputerDetectionWithoutMac { get; set; }
+    public bool RMADCOMP { get; set; }
+    public bool RMDICOMP { get; set; }
+    public int UniTableCleanupDays { get; set; }
+    public bool SupportDhcpRelay { get; set; }
+    public bool SupportErspan { get; set; }
+    public bool SupportUdpTunnel { get; set; }
+    public global::PrineMex.Domain.Enums.ScannedBy? SetLastSeenForIndirectScans { get; set; }
 }
 
 public partial class TsysAssetGroupScanCache

@@ -57,7 +57,7 @@ namespace PrineMex.Domain.Helper
 {
     partial interface ITsysASServersCache
     {
-        public void Update(global::System.Data.IDbConnection arg0) => throw new NotImplementedException();
+        public void Update(global::System.Data.IDbConnection arg0);
     }
 }
 namespace PrineMex.Domain.Helper
