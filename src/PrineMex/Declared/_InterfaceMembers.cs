@@ -492,14 +492,14 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     partial class ComputerWaitQueue
     {
-        public object LockObject { get; set; }
+        public object LockObject { get; set; } = new();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
 {
     partial class IpWaitQueue
     {
-        public object LockObject { get; set; }
+        public object LockObject { get; set; } = new();
     }
 }
 namespace PrineMex.BL.Aix
@@ -513,8 +513,8 @@ namespace PrineMex.BL.Aix
 {
     partial class ThreadListManager
     {
-        public object LockIpThreadList { get; set; }
-        public object LockMyThreadList { get; set; }
+        public object LockIpThreadList { get; set; } = new();
+        public object LockMyThreadList { get; set; } = new();
     }
 }
 namespace PrineMex.IDL.Lec
@@ -528,7 +528,7 @@ namespace PrineMex.LECServiceAgent.BL
 {
     partial class ProcessTableManager
     {
-        public object LockProcessTable { get; set; }
+        public object LockProcessTable { get; set; } = new();
     }
 }
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
