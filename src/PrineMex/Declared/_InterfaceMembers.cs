@@ -513,8 +513,8 @@ namespace PrineMex.BL.Aix
 {
     partial class ThreadListManager
     {
-        public object LockIpThreadList { get; set; }
-        public object LockMyThreadList { get; set; }
+        public object LockIpThreadList { get; set; } = new();
+        public object LockMyThreadList { get; set; } = new();
     }
 }
 namespace PrineMex.IDL.Lec
