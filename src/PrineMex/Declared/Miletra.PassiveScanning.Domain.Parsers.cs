@@ -113,7 +113,7 @@ public partial class DateTimeService : PrineMex.Utilities.IDateTimeService
     public System.Nullable<System.DateTime> DatabaseToUtcDateTime(object value) => throw new NotImplementedException();
     public double GetCurrentServiceAndUtcTimeDifference() => throw new NotImplementedException();
     public double GetDatabaseAndUtcTimeDifference() => throw new NotImplementedException();
-    public System.DateTime GetDatabaseDateTime() => throw new NotImplementedException();
+    public System.DateTime GetDatabaseDateTime() => System.Convert.ToDateTime(PrineMex.DL.Infrastructure.DB.Instance.ExecuteScalar("SELECT GETDATE()"));
     public System.DateTime GetServiceDateTime() => throw new NotImplementedException();
     public System.DateTime GetUtcDateTime() => throw new NotImplementedException();
     public void Reset() => throw new NotImplementedException();
@@ -187,9 +187,10 @@ public partial class FileInfoParser : Miletra.PassiveScanning.Domain.Parsers.IFi
 {
 }
 
-public partial class FirstRunHelper : PrineMex.IBL.Helper.IFirstRunHelper
+public partial class FirstRunHelper(PrineMex.BL.IScanConfig scanConfig) : PrineMex.IBL.Helper.IFirstRunHelper
 {
-    public bool IsSystemInFirstRunMode() => throw new NotImplementedException();
+    // as ServiceStart.RunFirstrunIfNeeded: a Default installation whose tsysConfig FirstRun is not yet cleared
+    public bool IsSystemInFirstRunMode() => scanConfig.TsysConfig?.Config?.InstallationMode == PrineMex.Utilities.Strings.InstallationMode.Default && (scanConfig.TsysConfig?.Config?.FirstRun ?? true);
     public System.Threading.Tasks.Task WaitForFirstRun() => throw new NotImplementedException();
 }
 

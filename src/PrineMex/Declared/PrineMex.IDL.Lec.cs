@@ -82,7 +82,9 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void UpdateServiceOnlyTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3, string license) => throw new NotImplementedException();
     public void UpdateTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3) => throw new NotImplementedException();
     public void UpdateTsysConfigUpdateDate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
-    public void WriteServiceStatus(PrineMex.Utilities.Data.IDB db, object thisServer, object totalProcessed) => throw new NotImplementedException();
+    // the status row the web console reads: a server is "up" while ServiceLastPolled is within 90 s of the database time
+    public void WriteServiceStatus(PrineMex.Utilities.Data.IDB db, string thisServer, long totalProcessed) =>
+        db.ExecuteNonQuery("UPDATE tsysASServers SET ServiceLastPolled=GETDATE() WHERE ServerName=@ServerName", db.NewDBParameter("@ServerName", thisServer));
 }
 
 public partial class TsysIPLocationsCache : PrineMex.ISA.ITsysIpLocations

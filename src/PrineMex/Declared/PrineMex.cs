@@ -106,7 +106,7 @@ public partial interface ISqlRepository
     void UpdateServiceOnlyTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3, string license);
     void UpdateTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3);
     void UpdateTsysConfigUpdateDate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
-    void WriteServiceStatus(PrineMex.Utilities.Data.IDB db, object thisServer, object totalProcessed);
+    void WriteServiceStatus(PrineMex.Utilities.Data.IDB db, string thisServer, long totalProcessed);
 }
 
 public partial interface IUpnp
