@@ -40,6 +40,10 @@ namespace Miletra.SqlServer
                 }
                 dst[key] = value;
             }
+            // EF Core (Pomelo) opens its contexts on these connections and requires both spelled out; rows matched,
+            // not changed, is also what SQL Server counts
+            dst.AllowUserVariables = true;
+            dst.UseAffectedRows = false;
             return dst.ConnectionString;
         }
 

@@ -776,7 +776,11 @@ public partial class MemoryDeviceParser : Miletra.PassiveScanning.Domain.Parsers
 
 public partial class MemoryHelper : Miletra.Scanning.IMemoryHelper
 {
-    public void ForceGarbageCollector() => throw new NotImplementedException();
+    public void ForceGarbageCollector()
+    {
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+    }
 }
 
 public partial class MemoryModuleCommands : Miletra.IScanning.Linux.Commands.IMemoryModuleCommands

@@ -15,7 +15,9 @@ public partial class AdGroupManager : PrineMex.IBL.ActiveDirectory.IAdGroupManag
 public partial class AdUserManager : PrineMex.IBL.ActiveDirectory.IAdUserManager
 {
     public System.Collections.Generic.List<PrineMex.AdCleanup.AdUser> GetAll(PrineMex.DL.DatabaseContext context, System.Collections.Generic.List<string> arg1) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<dynamic> GetAllUserDomains(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    // the domains of the AD users the service has stored
+    public System.Collections.Generic.IEnumerable<string> GetAllUserDomains(Miletra.EF.Toolkit.IDbContext context) =>
+        Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.SqlQueryRaw<string>(((Microsoft.EntityFrameworkCore.DbContext)context).Database, "SELECT DISTINCT Userdomain AS Value FROM tblADusers").ToList();
 }
 
 public partial class AixManager : PrineMex.IBL.Aix.IAixManager

@@ -20,6 +20,10 @@ public partial class JoinTable
 
 public partial class Schedule
 {
-    public static PrineMex.Domain.AzureAd.Schedule CreateSchedule(object ticks, long ticks1, int arg2, int arg3) => throw new NotImplementedException();
-    public long GetNextSchedule(long initialTicksValue) => throw new NotImplementedException();
+    private long start, interval;
+    /// <summary>Slots every <paramref name="ticks1"/> ticks from <paramref name="ticks"/> on.</summary>
+    public static PrineMex.Domain.AzureAd.Schedule CreateSchedule(long ticks, long ticks1, int arg2, int arg3) => new() { start = ticks, interval = ticks1 };
+    /// <summary>The first slot after <paramref name="initialTicksValue"/>.</summary>
+    public long GetNextSchedule(long initialTicksValue) =>
+        initialTicksValue < start ? start : start + ((initialTicksValue - start) / interval + 1) * interval;
 }

@@ -48,9 +48,18 @@ public partial class CleanupConfiguration
 
 public partial class CleanupConfigurationCache : PrineMex.Domain.Helper.IConfigurationCache<PrineMex.Domain.Helper.CleanupConfiguration>
 {
+    // this server's cleanup step statuses: the run sets them, CleanupConfigurationManager saves them; a newer
+    // tsysUpdate date (or ForceCacheRefresh) starts a fresh set
+    private System.DateTime? loaded;
     public CleanupConfigurationCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Configuration.ICleanupConfigurationRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
-    public PrineMex.Domain.Helper.CleanupConfiguration ThisServerCachedConfiguration => throw new NotImplementedException();
-    public void RefreshCache(System.Nullable<System.DateTime> dtUpdate, System.Data.IDbConnection sqlConn) => throw new NotImplementedException();
+    public PrineMex.Domain.Helper.CleanupConfiguration ThisServerCachedConfiguration { get; private set; } = new();
+    public void RefreshCache(System.Nullable<System.DateTime> dtUpdate, System.Data.IDbConnection sqlConn)
+    {
+        if (loaded != null && dtUpdate <= loaded) return;
+        ThisServerCachedConfiguration = new();
+        loaded = dtUpdate;
+    }
+    public void ForceCacheRefresh() => loaded = null;
 }
 
 public partial class CloudConfigurationCache

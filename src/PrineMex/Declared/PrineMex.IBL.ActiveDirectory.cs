@@ -15,7 +15,7 @@ public partial interface IAdGroupManager
 public partial interface IAdUserManager
 {
     System.Collections.Generic.List<PrineMex.AdCleanup.AdUser> GetAll(PrineMex.DL.DatabaseContext context, System.Collections.Generic.List<string> arg1);
-    System.Collections.Generic.IEnumerable<dynamic> GetAllUserDomains(Miletra.EF.Toolkit.IDbContext context);
+    System.Collections.Generic.IEnumerable<string> GetAllUserDomains(Miletra.EF.Toolkit.IDbContext context);
     void RemoveBy(string key, string adDomainName, PrineMex.DL.DatabaseContext context);
 }
 
