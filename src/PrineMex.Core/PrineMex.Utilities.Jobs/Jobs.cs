@@ -91,11 +91,13 @@ public class JobRunner : IJobRunner, IDisposable
             while (!token.IsCancellationRequested)
             {
                 if (wait > TimeSpan.Zero) await Task.Delay(wait, token);
-                if (!job.TriggerAsSingleton) RunOnce(job, token);
+                var status = JobReturnStatus.Done;
+                if (!job.TriggerAsSingleton) status = RunOnce(job, token);
                 else if (Interlocked.CompareExchange(ref running, 1, 0) == 0)
                     _ = Task.Run(() => { try { RunOnce(job, token); } finally { Volatile.Write(ref running, 0); } }, CancellationToken.None);
                 if (job.Interval <= TimeSpan.Zero) return;
-                wait = job.Interval;
+                // a job that changed its interval may ask to run again right away (the deployment jobs do)
+                wait = status.HasFlag(JobReturnStatus.RescheduleNow) ? TimeSpan.Zero : job.Interval;
             }
         }
         catch (OperationCanceledException) { }
