@@ -114,8 +114,8 @@ public partial class DateTimeService : PrineMex.Utilities.IDateTimeService
     public double GetCurrentServiceAndUtcTimeDifference() => throw new NotImplementedException();
     public double GetDatabaseAndUtcTimeDifference() => throw new NotImplementedException();
     public System.DateTime GetDatabaseDateTime() => System.Convert.ToDateTime(PrineMex.DL.Infrastructure.DB.Instance.ExecuteScalar("SELECT GETDATE()"));
-    public System.DateTime GetServiceDateTime() => throw new NotImplementedException();
-    public System.DateTime GetUtcDateTime() => throw new NotImplementedException();
+    public System.DateTime GetServiceDateTime() => System.DateTime.Now;
+    public System.DateTime GetUtcDateTime() => System.DateTime.UtcNow;
     public void Reset() => throw new NotImplementedException();
 }
 
