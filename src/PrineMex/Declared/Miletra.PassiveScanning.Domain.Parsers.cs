@@ -113,9 +113,9 @@ public partial class DateTimeService : PrineMex.Utilities.IDateTimeService
     public System.Nullable<System.DateTime> DatabaseToUtcDateTime(object value) => throw new NotImplementedException();
     public double GetCurrentServiceAndUtcTimeDifference() => throw new NotImplementedException();
     public double GetDatabaseAndUtcTimeDifference() => throw new NotImplementedException();
-    public System.DateTime GetDatabaseDateTime() => throw new NotImplementedException();
-    public System.DateTime GetServiceDateTime() => throw new NotImplementedException();
-    public System.DateTime GetUtcDateTime() => throw new NotImplementedException();
+    public System.DateTime GetDatabaseDateTime() => System.Convert.ToDateTime(PrineMex.DL.Infrastructure.DB.Instance.ExecuteScalar("SELECT GETDATE()"));
+    public System.DateTime GetServiceDateTime() => System.DateTime.Now;
+    public System.DateTime GetUtcDateTime() => System.DateTime.UtcNow;
     public void Reset() => throw new NotImplementedException();
 }
 
@@ -187,9 +187,10 @@ public partial class FileInfoParser : Miletra.PassiveScanning.Domain.Parsers.IFi
 {
 }
 
-public partial class FirstRunHelper : PrineMex.IBL.Helper.IFirstRunHelper
+public partial class FirstRunHelper(PrineMex.BL.IScanConfig scanConfig) : PrineMex.IBL.Helper.IFirstRunHelper
 {
-    public bool IsSystemInFirstRunMode() => throw new NotImplementedException();
+    // as ServiceStart.RunFirstrunIfNeeded: a Default installation whose tsysConfig FirstRun is not yet cleared
+    public bool IsSystemInFirstRunMode() => scanConfig.TsysConfig?.Config?.InstallationMode == PrineMex.Utilities.Strings.InstallationMode.Default && (scanConfig.TsysConfig?.Config?.FirstRun ?? true);
     public System.Threading.Tasks.Task WaitForFirstRun() => throw new NotImplementedException();
 }
 
@@ -777,7 +778,11 @@ public partial class MemoryDeviceParser : Miletra.PassiveScanning.Domain.Parsers
 
 public partial class MemoryHelper : Miletra.Scanning.IMemoryHelper
 {
-    public void ForceGarbageCollector() => throw new NotImplementedException();
+    public void ForceGarbageCollector()
+    {
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+    }
 }
 
 public partial class MemoryModuleCommands : Miletra.IScanning.Linux.Commands.IMemoryModuleCommands
