@@ -4,5 +4,7 @@ namespace PrineMex.Syncer.Extensions;
 public static partial class GeneratedExtensions
 {
     public static void ForEach<T>(this System.Collections.Generic.IEnumerable<T> value, System.Action<T> action) { foreach (var item in value) action(item); }
-    public static void RegisterSyncer(this Microsoft.Extensions.DependencyInjection.IServiceCollection value) => throw new NotImplementedException();
+    // registers the cloud syncer's services (UpgradeManager resolves IResyncService)
+    public static void RegisterSyncer(this Microsoft.Extensions.DependencyInjection.IServiceCollection value) =>
+        Microsoft.Extensions.DependencyInjection.ServiceCollectionServiceExtensions.AddSingleton<PrineMex.Syncer.Resync.IResyncService, PrineMex.Syncer.Resync.ResyncService>(value);
 }

@@ -6,3 +6,9 @@ public partial interface IResyncService
     dynamic ResyncAll(string connectionString, bool arg1, bool arg2);
     dynamic ResyncEntityType(string connectionString, object installation);
 }
+
+public class ResyncService : IResyncService
+{
+    public dynamic ResyncAll(string connectionString, bool arg1, bool arg2) => throw new NotImplementedException();
+    public dynamic ResyncEntityType(string connectionString, object installation) => throw new NotImplementedException();
+}
