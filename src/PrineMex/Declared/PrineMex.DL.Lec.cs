@@ -5,8 +5,16 @@ public partial class AMQDefinitionRepository : PrineMex.IDL.Aix.IAMQDefinitionRe
 {
 }
 
-public partial class AssetRepository
+public partial class AssetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IAssetRepository
 {
+    public bool DoAnyLsAgentWindowsAssetsExist(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
+    public PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique) => throw new NotImplementedException();
+    public global::System.Collections.Generic.List<global::PrineMex.Domain.Asset> GetAssetByIdsAndScanServer(System.Collections.Generic.List<int> arg0, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public global::System.Collections.Generic.List<global::PrineMex.Domain.Asset> GetAssetsFromGroup(object assetGroupId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetsWithDeviceRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public dynamic GetAssetWithAssetCustom(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(object ipAddress, object ipAddress1, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void UpdateAndSave(PrineMex.Domain.Asset myDeviceAsset) => throw new NotImplementedException();
 }
 
 public partial class DynamicGroupRepository : PrineMex.IDL.IDynamicGroupRepository
