@@ -82,3 +82,219 @@ public partial class AssetMacAddressRepository : Miletra.EF.Toolkit.IRepository,
 {
     public void MarkLastSeenByScanType(object arg0, object windows, bool arg2, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
 }
+
+public partial class MacApplicationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.Domain.Mac.IMacApplicationRepository
+{
+    public void BulkDeleteAndSave(System.Collections.Generic.IEnumerable<PrineMex.Domain.Mac.MacApplication> macApplicationsToDelete, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void BulkInsertAndSave(System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> macApplicationsToInsert, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void BulkUpdateAndSave(System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> macApplicationsToUpdate, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public dynamic GetByAssetIdWithSoftwareUnis(int assetId, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class AssetChangeLogRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.AssetChangeLog.IAssetChangeLogRepository
+{
+    public bool HasOldChangeLogs(Miletra.EF.Toolkit.IDbContext context, object sinceDate) => throw new NotImplementedException();
+    public void RemoveAllLogsOlderThan(Miletra.EF.Toolkit.IDbContext context, object sinceDate, PrineMex.Logging.LogSection cLEANUP) => throw new NotImplementedException();
+}
+
+public partial class AutoUpdateConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.AutoUpdate.IAutoUpdateConfigRepository
+{
+    public void UpdateType(int arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+}
+
+public partial class AssetStateRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.AzureAd.IAssetStateRepository
+{
+}
+
+public partial class PerformanceCounterTargetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.AzureAd.IPerformanceCounterTargetRepository
+{
+}
+
+public partial class SystemInitialNetworkInterfaceRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.AzureAd.ISystemInitialNetworkInterfaceRepository
+{
+}
+
+public partial class AssetGroupRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IAssetGroupRepository
+{
+    public PrineMex.Domain.vCenter.AssetGroup GetAssetGroupById(int arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+}
+
+public partial class CloudSiteInstallationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.ICloudSiteInstallationRepository
+{
+    public bool GetHasOtInstall(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
+}
+
+public partial class EmailAccountRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IEmailAccountRepository
+{
+}
+
+public partial class GatedMigrationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IGatedMigrationRepository
+{
+}
+
+public partial class LoginPopupRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.ILoginPopupRepository
+{
+}
+
+public partial class MailConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IMailConfigRepository
+{
+}
+
+public partial class NewFeatureRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.INewFeatureRepository
+{
+}
+
+public partial class ScannedItemIntervalRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IScannedItemIntervalRepository
+{
+}
+
+public partial class WebsiteAdGroupRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IWebsiteAdGroupRepository
+{
+}
+
+public partial class WindowsOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IWindowsOsRepository
+{
+    public void AddAndSave(PrineMex.Utilities.Time.WindowsOs windowsOs, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class ChromeOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ChromeOs.IChromeOsRepository
+{
+    public void AddOrUpdateAndSave(PrineMex.Domain.ChromeOs.ChromeOs chromeOs, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class CleanupConfigurationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Configuration.ICleanupConfigurationRepository
+{
+}
+
+public partial class LdapConfigurationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Configuration.ILdapConfigurationRepository
+{
+}
+
+public partial class EchoGroupRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Echo.IEchoGroupRepository
+{
+    public dynamic FindById(object echoGroupID, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Guid GetDefaultGroupId(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class EchoRelayConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Echo.IEchoRelayConfigRepository
+{
+    public dynamic GetEchoRelayConfig(Miletra.EF.Toolkit.IDbContext dbContext, object arg1) => throw new NotImplementedException();
+}
+
+public partial class AssetCustomRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IAssetCustomRepository
+{
+    public PrineMex.Domain.AssetCustom GetByAssetId(object id, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public PrineMex.Domain.AssetCustom UpdateAndSave(object assetCustom, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class IndirectScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IIndirectScanRepository
+{
+    public void AddOrUpdateAndSave(int guestAssetId, object hyperV, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+}
+
+public partial class LastScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ILastScanRepository
+{
+    public void AddAndSave(PrineMex.Domain.LastScan newLastScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public dynamic GetLastScanByAssetIdAndCode(int assetId, object hypScantime, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveAndSave(object existingLastScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class CloudConfigurationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.ICloudConfigurationRepository
+{
+    public global::PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(Miletra.EF.Toolkit.IDbContext arg0, object thisServer) => throw new NotImplementedException();
+    public dynamic GetPartialCloudConfiguration(string connectionString, object thisServer) => throw new NotImplementedException();
+    public void UpdateDigitalLicenseInDatabase(string digitalLicense, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    public void UpdateMultipleConfigProperties(object storedConfiguration, System.Collections.Generic.Dictionary<string, object> changedProperties, Miletra.EF.Toolkit.IDbContext arg2) => throw new NotImplementedException();
+}
+
+public partial class ScanningQueueStatusRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.IScanningQueueStatusRepository
+{
+    public System.Collections.Generic.IEnumerable<PrineMex.IDL.Lec.ScanningQueueStatus> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class SystemScanQueueRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.ISystemScanQueueRepository
+{
+    public void AddAndSave(PrineMex.DeviceDiscovery.SystemScanQueue arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void AddRangeAndSave(System.Collections.Generic.List<PrineMex.DeviceDiscovery.SystemScanQueue> newQueueItems, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<PrineMex.DeviceDiscovery.SystemScanQueue> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class LinuxSystemRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Linux.ILinuxSystemRepository
+{
+    public void AddOrUpdateAndSave(PrineMex.Domain.Mac.LinuxSystem linuxSystem, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void DeleteByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class CatalogOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Mac.ICatalogOsRepository
+{
+    public string FindById(object value, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class MacOsInfoRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Mac.IMacOsInfoRepository
+{
+    public void AddOrUpdateAndSave(PrineMex.Domain.Mac.MacOsInfo macOsInfo, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void DeleteByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class PerformanceCounterTargetScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.PerformanceCounters.IPerformanceCounterTargetScanRepository
+{
+    public void AddOrUpdateAndSave(PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan performanceCounterTargetScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class PerformanceCountersScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository
+{
+    public dynamic GetLastScanDateTimes(System.Collections.Generic.List<int> assetIds, PrineMex.Utilities.Data.IDB database, System.Data.IDbConnection dbConnection) => throw new NotImplementedException();
+}
+
+public partial class AssetRadarDeviceRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Recognition.IAssetRadarDeviceRepository
+{
+    public System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> GetAssetRadarDevicesNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class DeviceRecognitionRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Recognition.IDeviceRecognitionRepository
+{
+    public System.Collections.Generic.IList<PrineMex.IDL.Recognition.DeviceRecognition> FindByMacAddresses(object arg0, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public int RemoveOldAndUnlinked(System.DateTime arg0, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class SystemRecognitionQueueRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Recognition.ISystemRecognitionQueueRepository
+{
+    public int RemoveOldAndUnlinked(System.DateTime arg0, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class AzureAdScanningTargetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Scanning.IAzureAdScanningTargetRepository
+{
+}
+
+public partial class IntuneScanningTargetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Scanning.IIntuneScanningTargetRepository
+{
+}
+
+public partial class IntuneV2ScanningTargetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Scanning.IIntuneV2ScanningTargetRepository
+{
+}
+
+public partial class Office365ScanningTargetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Scanning.IOffice365ScanningTargetRepository
+{
+}
+
+public partial class Office365V2ScanningTargetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Scanning.IOffice365V2ScanningTargetRepository
+{
+}
+
+public partial class SccmScanningTargetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Scanning.ISccmScanningTargetRepository
+{
+}
+
+public partial class SoftwareUniRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Softwares.ISoftwareUniRepository
+{
+    public void BulkInsertAndSave(System.Collections.Generic.List<PrineMex.Domain.Softwares.SoftwareUni> softwareListInInventory, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public dynamic GetSoftwareUnisByOsType(object mac, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class WarrantyApiKeyRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Warranty.IWarrantyApiKeyRepository
+{
+    public void UpdateLastScan(string vendorType, System.DateTime databaseDateTime, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext2) => throw new NotImplementedException();
+    public void UpdateRequests(string vendorType, int arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void UpdateStatus(string vendorType, string arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
