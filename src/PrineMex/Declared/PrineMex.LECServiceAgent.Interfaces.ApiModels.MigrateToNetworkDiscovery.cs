@@ -38,7 +38,7 @@ public static partial class PasswordChanger
 
 public static partial class ScanningInitializer
 {
-    public static System.Action Initialize { get; set; }
+    public static void Initialize() => throw new NotImplementedException();
 }
 
 public partial class StopTriggeredException : System.Exception
