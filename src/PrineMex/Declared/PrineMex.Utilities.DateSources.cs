@@ -23,5 +23,6 @@ public partial class TsysDomainControllersCachedRow
 
 public static partial class DateTimeServiceHelper
 {
-    public static void SetInstance(PrineMex.Utilities.IDateTimeService dateTimeService) => throw new NotImplementedException();
+    private static PrineMex.Utilities.IDateTimeService instance;
+    public static void SetInstance(PrineMex.Utilities.IDateTimeService dateTimeService) => instance = dateTimeService;
 }

@@ -223,7 +223,7 @@ namespace PrineMex.Utilities.DateSources
 {
     partial class DateTimeServiceHelper
     {
-        public static global::System.DateTime GetDatabaseDateTime() => throw new NotImplementedException();
+        public static global::System.DateTime GetDatabaseDateTime() => instance.GetDatabaseDateTime();
     }
 }
 namespace PrineMex.Utilities
