@@ -16,7 +16,7 @@ internal static partial class GeneratedExtensions
     public static void ExecuteDelete(this PrineMex.DL.Infrastructure.DB value, string arg0, string arg1, string arg2, System.Data.IDbConnection conn) => throw new NotImplementedException();
     public static int ExecuteInsertBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, bool arg2) => throw new NotImplementedException();
-    public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => throw new NotImplementedException();
+    public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => value.ExecuteScalar(conn, arg1);
     public static int FixDbNullInt(this object value) => throw new NotImplementedException();
     public static global::PrineMex.LECServiceAgent.Domain.MultiregionConfig GetConfig(this global::PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager value) => throw new NotImplementedException();
     public static System.DateTime GetDBDate(this PrineMex.DL.Infrastructure.DB value) => throw new NotImplementedException();
@@ -28,7 +28,7 @@ internal static partial class GeneratedExtensions
     public static bool HasAccessToFeatures(this bool value) => throw new NotImplementedException();
     public static void InitAsset(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
     public static dynamic NormalizeBanner(this string value) => throw new NotImplementedException();
-    public static void OpenConnBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    public static void OpenConnBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn) => value.OpenConn(conn);
     public static void RunFallbackScanning(this ComputerScanner value, object e, string target) => throw new NotImplementedException();
     public static void ScanDotNet(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
     public static System.Collections.Generic.IEnumerable<dynamic> Slice(this object value, int batchSize) => throw new NotImplementedException();
