@@ -202,7 +202,7 @@ namespace PrineMex.Domain.vCenter
 {
     partial class ExceptionExtension
     {
-        public static string GetInnermostExceptionMessage(global::System.Exception arg0, string arg1) => throw new NotImplementedException();
+        public static string GetInnermostExceptionMessage(global::System.Exception arg0, string arg1) => arg1 + " " + global::PrineMex.Logging.Extensions.GetInnermostExceptionMessage(arg0);
     }
 }
 namespace PrineMex.LECServiceAgent.Interfaces.ApiModels.MigrateToNetworkDiscovery
