@@ -16,7 +16,9 @@ public partial class CleanUpRulesConfig
 
 public static partial class CustomConnection
 {
-    public static void CheckCustomConnectionString(PrineMex.Config.ScanConfiguration scanConfig) => throw new NotImplementedException();
+    // LEAD: no source of a custom connection string exists in this build (no key, file or table names one), so the
+    // "miletra" connection string ScanConfiguration was built with stays the one in use
+    public static void CheckCustomConnectionString(PrineMex.Config.ScanConfiguration scanConfig) { }
 }
 
 public partial class LicensedAssetCounter
@@ -38,7 +40,7 @@ public static partial class PasswordChanger
 
 public static partial class ScanningInitializer
 {
-    public static System.Action Initialize { get; set; }
+    public static void Initialize() => throw new NotImplementedException();
 }
 
 public partial class StopTriggeredException : System.Exception
