@@ -118,3 +118,182 @@ public partial class VMwareWorkspaceOneUemScanningTargetRepository : PrineMex.ID
     void PrineMex.IDL.ScanningTargets.IVMwareWorkspaceOneUemScanningTargetRepository.UpdateAndSave(PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget @handleTarget, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
 }
 
+
+public partial class SystemConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ISystemConfigRepository
+{
+    public dynamic GetConfig(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void SetBlockInOnPrem(int value, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
+    public void SetInstallStatus(object arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void UpdateAndSave(object config, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class InvalidWarrantySerialRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Warranty.IInvalidWarrantySerialRepository
+{
+    public void AddAndSave(PrineMex.Domain.Warranty.InvalidWarrantySerial arg0, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void UpdateAndSave(PrineMex.Domain.Warranty.InvalidWarrantySerial invalidWarrantySerial, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class AsServerRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IBL.Recognition.IAsServerRepository
+{
+    public System.Collections.Generic.List<global::PrineMex.DL.Infrastructure.AsServer> FindBy(System.Linq.Expressions.Expression<System.Func<global::PrineMex.DL.Infrastructure.AsServer, bool>> arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public global::PrineMex.DL.Infrastructure.AsServer GetAsServerByServerName(object thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public bool HasAnyServerAssetRecognitionEnabled(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void UpdateAndSave(global::PrineMex.DL.Infrastructure.AsServer server, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void UpdateMultipleConfigProperties(object asServerByServerName, System.Collections.Generic.Dictionary<string, object> arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class EchoAssetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Echo.IEchoAssetRepository
+{
+    public global::PrineMex.Domain.Echo.EchoAsset AddAndSave(object lsAgentAsset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public global::PrineMex.Domain.Echo.EchoAsset FindByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public dynamic FindById(System.Guid assetKey, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveById(System.Guid echoAssetId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public global::PrineMex.Domain.Echo.EchoAsset UpdateAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class FeatureRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Features.IFeatureRepository
+{
+    public dynamic GetByAssetIdAndFeatureName(object assetIdNumeric, string arg1, object context) => throw new NotImplementedException();
+}
+
+public partial class FileVersionRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.Utilities.Wmi.IFileVersionRepository
+{
+    public void AddAndSave(PrineMex.Utilities.Wmi.FileVersion entry, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.ICollection<PrineMex.Utilities.Wmi.FileVersion> FindByAsNoTracking(System.Linq.Expressions.Expression<System.Func<PrineMex.Utilities.Wmi.FileVersion, bool>> predicate, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveAndSave(PrineMex.Utilities.Wmi.FileVersion version, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void UpdateAndSave(PrineMex.Utilities.Wmi.FileVersion entry, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class AssetMacAddressRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IBL.Echo.IAssetMacAddressRepository
+{
+    public void MarkLastSeenByScanType(object arg0, object windows, bool arg2, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+}
+
+public partial class MacApplicationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.Domain.Mac.IMacApplicationRepository
+{
+    public void BulkDeleteAndSave(System.Collections.Generic.IEnumerable<PrineMex.Domain.Mac.MacApplication> macApplicationsToDelete, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void BulkInsertAndSave(System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> macApplicationsToInsert, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void BulkUpdateAndSave(System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> macApplicationsToUpdate, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public dynamic GetByAssetIdWithSoftwareUnis(int assetId, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class AutoUpdateConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.AutoUpdate.IAutoUpdateConfigRepository
+{
+    public void UpdateType(int arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+}
+
+public partial class CloudSiteInstallationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.ICloudSiteInstallationRepository
+{
+    public bool GetHasOtInstall(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
+}
+
+public partial class EmailAccountRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IEmailAccountRepository
+{
+}
+
+public partial class GatedMigrationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IGatedMigrationRepository
+{
+}
+
+public partial class LoginPopupRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.ILoginPopupRepository
+{
+}
+
+public partial class MailConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IMailConfigRepository
+{
+}
+
+public partial class NewFeatureRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.INewFeatureRepository
+{
+}
+
+public partial class ScannedItemIntervalRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IScannedItemIntervalRepository
+{
+}
+
+public partial class WebsiteAdGroupRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IWebsiteAdGroupRepository
+{
+}
+
+public partial class WindowsOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IWindowsOsRepository
+{
+    public void AddAndSave(PrineMex.Utilities.Time.WindowsOs windowsOs, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class ChromeOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ChromeOs.IChromeOsRepository
+{
+    public void AddOrUpdateAndSave(PrineMex.Domain.ChromeOs.ChromeOs chromeOs, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class EchoGroupRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Echo.IEchoGroupRepository
+{
+    public dynamic FindById(object echoGroupID, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Guid GetDefaultGroupId(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class EchoRelayConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Echo.IEchoRelayConfigRepository
+{
+    public dynamic GetEchoRelayConfig(Miletra.EF.Toolkit.IDbContext dbContext, object arg1) => throw new NotImplementedException();
+}
+
+public partial class AssetCustomRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IAssetCustomRepository
+{
+    public PrineMex.Domain.AssetCustom GetByAssetId(object id, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public PrineMex.Domain.AssetCustom UpdateAndSave(object assetCustom, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class IndirectScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IIndirectScanRepository
+{
+    public void AddOrUpdateAndSave(int guestAssetId, object hyperV, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+}
+
+public partial class LastScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ILastScanRepository
+{
+    public void AddAndSave(PrineMex.Domain.LastScan newLastScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public dynamic GetLastScanByAssetIdAndCode(int assetId, object hypScantime, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void RemoveAndSave(object existingLastScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class CloudConfigurationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.ICloudConfigurationRepository
+{
+    public global::PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(Miletra.EF.Toolkit.IDbContext arg0, object thisServer) => throw new NotImplementedException();
+    public dynamic GetPartialCloudConfiguration(string connectionString, object thisServer) => throw new NotImplementedException();
+    public void UpdateDigitalLicenseInDatabase(string digitalLicense, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    public void UpdateMultipleConfigProperties(object storedConfiguration, System.Collections.Generic.Dictionary<string, object> changedProperties, Miletra.EF.Toolkit.IDbContext arg2) => throw new NotImplementedException();
+}
+
+public partial class ScanningQueueStatusRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.IScanningQueueStatusRepository
+{
+    public System.Collections.Generic.IEnumerable<PrineMex.IDL.Lec.ScanningQueueStatus> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class SystemScanQueueRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.ISystemScanQueueRepository
+{
+    public void AddAndSave(PrineMex.DeviceDiscovery.SystemScanQueue arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void AddRangeAndSave(System.Collections.Generic.List<PrineMex.DeviceDiscovery.SystemScanQueue> newQueueItems, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public System.Collections.Generic.IEnumerable<PrineMex.DeviceDiscovery.SystemScanQueue> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class CatalogOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Mac.ICatalogOsRepository
+{
+    public string FindById(object value, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+}
+
+public partial class AssetRadarDeviceRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Recognition.IAssetRadarDeviceRepository
+{
+    public System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> GetAssetRadarDevicesNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class SoftwareUniRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Softwares.ISoftwareUniRepository
+{
+    public void BulkInsertAndSave(System.Collections.Generic.List<PrineMex.Domain.Softwares.SoftwareUni> softwareListInInventory, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public dynamic GetSoftwareUnisByOsType(object mac, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
+
+public partial class WarrantyApiKeyRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Warranty.IWarrantyApiKeyRepository
+{
+    public void UpdateLastScan(string vendorType, System.DateTime databaseDateTime, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext2) => throw new NotImplementedException();
+    public void UpdateRequests(string vendorType, int arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void UpdateStatus(string vendorType, string arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+}
