@@ -3,7 +3,11 @@ namespace PrineMex.BL.Registry;
 
 public partial class RegistryManager : PrineMex.Utilities.IRegistryManager
 {
-    public string GetAssetStateFromRegistry() => throw new NotImplementedException();
+    private const string MiletraUninstallKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall\Miletra_is1";
+
+    // the installer's value; a machine without a registry (Linux) has none
+    public string GetAssetStateFromRegistry() =>
+        OperatingSystem.IsWindows() ? Microsoft.Win32.Registry.GetValue(MiletraUninstallKey, "Inno Setup CodeFile: AssetState", null)?.ToString() : null;
     public bool IsSmartInstall() => throw new NotImplementedException();
     public void WriteAssetStateToRegistry(string arg0) => throw new NotImplementedException();
 }
