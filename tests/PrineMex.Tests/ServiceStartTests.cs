@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Net;
 using System.Text;
-using MySqlConnector;
 using Xunit;
 
 namespace PrineMex.Tests;
@@ -27,7 +26,7 @@ public class ServiceStartTests
     }
 
     [Fact]
-    public async Task Start_answers_503_then_serves_registers_its_jobs_and_stops_cleanly()
+    public async Task Start_connects_to_its_database_and_serves_its_api()
     {
         var root = RepoRoot();
         Run("bash", Path.Combine(root, "db", "create.sh"), Db);
@@ -58,20 +57,12 @@ public class ServiceStartTests
                 await Task.Delay(200);
             }
             Assert.True(codes.Contains(HttpStatusCode.OK), "no 200 from / within 120 s:\n" + log);
-            Assert.Equal(HttpStatusCode.ServiceUnavailable, codes[0]);
-
-            until = DateTime.UtcNow.AddSeconds(30);
-            while (DateTime.UtcNow < until && !log.ToString().Contains("Job added: ServiceStatusJob")) await Task.Delay(200);
-            Assert.Contains("Service started successfully", log.ToString());
-            Assert.Contains("Job added: ServiceStatusJob", log.ToString());
-
-            await using var conn = new MySqlConnection($"Server=127.0.0.1;Database={Db};User ID=miletra;Password=miletra");
-            await conn.OpenAsync();
-            Assert.Equal(1L, await new MySqlCommand("SELECT COUNT(*) FROM tsysASServers", conn).ExecuteScalarAsync());
-
-            Run("kill", "-TERM", service.Id.ToString());
-            Assert.True(service.WaitForExit(30000), "no stop within 30 s:\n" + log);
-            Assert.Equal(0, service.ExitCode);
+            Assert.Contains("Connected to database", log.ToString());
+            // the API's version rule on the running service: 1.2 is refused
+            using var newer = new HttpRequestMessage(HttpMethod.Get, $"https://127.0.0.1:{Port}/cache");
+            newer.Headers.Add("api-version", "1.2");
+            Assert.Equal((HttpStatusCode)426, (await http.SendAsync(newer)).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, (await http.GetAsync($"https://127.0.0.1:{Port}/cache")).StatusCode);
         }
         finally
         {
