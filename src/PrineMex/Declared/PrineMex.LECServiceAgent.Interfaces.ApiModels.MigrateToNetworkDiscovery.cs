@@ -16,7 +16,7 @@ public partial class CleanUpRulesConfig
 
 public static partial class CustomConnection
 {
-    // LEAD: no source of a custom connection string exists in this build (no key, file or table names one), so the
+    // No source of a custom connection string exists in this build (no key, file or table names one), so the
     // "miletra" connection string ScanConfiguration was built with stays the one in use
     public static void CheckCustomConnectionString(PrineMex.Config.ScanConfiguration scanConfig) { }
 }
