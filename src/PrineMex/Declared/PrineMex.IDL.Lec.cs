@@ -47,7 +47,7 @@ public partial class SqlRepository : PrineMex.ISqlRepository
 {
     public void AddMissingTSysASServersDisabledADColumns(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public void DeleteAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
-    public void DeleteEmptyOUUsers(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public void DeleteEmptyOUUsers(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "DELETE FROM tblADusers WHERE OU = ''");
     public void DeleteOldPackageExecutions(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public dynamic GetAdObject(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId) => throw new NotImplementedException();
     public int GetAdObjectId(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, string arg2, string domain) => throw new NotImplementedException();
