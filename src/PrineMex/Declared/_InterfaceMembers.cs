@@ -9,7 +9,8 @@
     }
     partial class DatabaseInitializer
     {
-        public void RemoveObsoleteData(global::System.Data.IDbConnection @connection) => throw new NotImplementedException();
+        // the class does two things (its summary): ClearStaleData seeds TsysWaittime, this restores the "Undefined" IP location
+        public void RemoveObsoleteData(global::System.Data.IDbConnection @connection) => RestoreDefaultIpLocation(@connection);
     }
     partial class FileVersionScanner
     {
