@@ -102,7 +102,7 @@ public static class Logger
                 default: Append(sb, p.ToString()); break;
             }
         }
-        if (ex != null) Append(sb, Environment.GetEnvironmentVariable("LOG_STACKS") == "1" ? ex.ToString() : ex.GetType().Name + ": " + ex.Message); // TEMP-DIAG
+        if (ex != null) Append(sb, ex.GetType().Name + ": " + ex.Message);
         return sb.ToString();
     }
 
