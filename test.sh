@@ -3,6 +3,8 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+# the hosts started by tests watch no config files: parallel test runs reach the inotify instance limit otherwise
+export DOTNET_hostBuilder__reloadConfigOnChange=false
 dotnet build Miletra.sln -v q -nologo -clp:ErrorsOnly || exit 1
 log=$(mktemp)
 dotnet test Miletra.sln --no-build -v m -nologo 2>&1 | tee "$log"

@@ -38,6 +38,7 @@ public class ServiceStartTests
 
         var psi = new ProcessStartInfo("dotnet", "PrineMex.dll") { WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true };
         psi.Environment["MiletraApis__ListenPort"] = Port.ToString();
+        psi.Environment["DOTNET_hostBuilder__reloadConfigOnChange"] = "false";
         var log = new StringBuilder();
         using var service = Process.Start(psi)!;
         service.OutputDataReceived += (_, e) => { lock (log) log.AppendLine(e.Data); };

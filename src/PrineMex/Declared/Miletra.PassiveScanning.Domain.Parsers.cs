@@ -113,10 +113,17 @@ public partial class DateTimeService : PrineMex.Utilities.IDateTimeService
     public System.Nullable<System.DateTime> DatabaseToUtcDateTime(object value) => throw new NotImplementedException();
     public double GetCurrentServiceAndUtcTimeDifference() => throw new NotImplementedException();
     public double GetDatabaseAndUtcTimeDifference() => throw new NotImplementedException();
-    public System.DateTime GetDatabaseDateTime() => System.Convert.ToDateTime(PrineMex.DL.Infrastructure.DB.Instance.ExecuteScalar("SELECT GETDATE()"));
+    private System.TimeSpan databaseUtcOffset;
+    public System.DateTime GetDatabaseDateTime() => System.DateTime.UtcNow + databaseUtcOffset;
     public System.DateTime GetServiceDateTime() => System.DateTime.Now;
     public System.DateTime GetUtcDateTime() => System.DateTime.UtcNow;
-    public void Reset() => throw new NotImplementedException();
+
+    /// <summary>Reads the database clock's offset to UTC again (whole minutes).</summary>
+    public void Reset()
+    {
+        System.Data.DataRow row = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset("SELECT GETDATE() AS DbNow, GETUTCDATE() AS DbUtc").Rows[0];
+        databaseUtcOffset = System.TimeSpan.FromMinutes(System.Math.Round((System.Convert.ToDateTime(row["DbNow"]) - System.Convert.ToDateTime(row["DbUtc"])).TotalMinutes));
+    }
 }
 
 public partial class DefaultLogging : Miletra.PassiveScanning.Domain.Parsers.ILogging
