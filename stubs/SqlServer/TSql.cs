@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
-// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), EXEC proc, + between strings) and leaves string literals
-// as they are, but for their backslashes, which T-SQL takes as plain characters.
+// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), EXEC proc, + between strings, COL_LENGTH,
+// SET IDENTITY_INSERT) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -16,6 +16,10 @@ namespace Miletra.SqlServer
         private static readonly Regex GetUtcDate = new Regex(@"\bGETUTCDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         // T-SQL's string concatenation: parameters and string literals joined by + (at least one literal), e.g. @d + '\' + @u.
         private static readonly Regex Concat = new Regex(@"(?<![\w.\]])(?:@\w+|\u0001\d+\u0002)(?:\s*\+\s*(?:@\w+|\u0001\d+\u0002))+");
+        // COL_LENGTH('[dbo.]table', 'column'): NULL when the column is missing; the byte length of a character column, else 1.
+        private static readonly Regex ColLength = new Regex(@"\bCOL_LENGTH\s*\(\s*(?<t>\u0001\d+\u0002)\s*,\s*(?<c>\u0001\d+\u0002)\s*\)", RegexOptions.IgnoreCase);
+        // MariaDB takes explicit values in an AUTO_INCREMENT column without a switch: SET IDENTITY_INSERT t ON|OFF does nothing (DO 0).
+        private static readonly Regex IdentityInsert = new Regex(@"\bSET\s+IDENTITY_INSERT\s+[\w.\[\]]+\s+(ON|OFF)\b", RegexOptions.IgnoreCase);
         private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>Returns the statement in MariaDB's dialect.</summary>
@@ -27,6 +31,8 @@ namespace Miletra.SqlServer
                 return "CALL " + exec.Groups["proc"].Value.Trim('[', ']') + "(" + exec.Groups["args"].Value + ")";
             var masked = Mask(sql, out var literals);
             masked = NoLock.Replace(masked, "");
+            masked = IdentityInsert.Replace(masked, "DO 0");
+            masked = ColLength.Replace(masked, "(SELECT MAX(IFNULL(CHARACTER_OCTET_LENGTH, 1)) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = SUBSTRING_INDEX(${t}, '.', -1) AND COLUMN_NAME = ${c})");
             masked = IsNull.Replace(masked, "IFNULL(");
             masked = GetDate.Replace(masked, "NOW()");
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");

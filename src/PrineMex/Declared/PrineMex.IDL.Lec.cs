@@ -45,7 +45,12 @@ public partial interface IWebTabManager
 
 public partial class SqlRepository : PrineMex.ISqlRepository
 {
-    public void AddMissingTSysASServersDisabledADColumns(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    // the flags for adding disabled AD users and computers (SADDUSER, SADDCOMP), off like the other flags
+    public void AddMissingTSysASServersDisabledADColumns(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection)
+    {
+        db.ExecuteNonQuery(connection, "ALTER TABLE tsysASServers ADD SADDUSER bit NOT NULL DEFAULT 0");
+        db.ExecuteNonQuery(connection, "ALTER TABLE tsysASServers ADD SADDCOMP bit NOT NULL DEFAULT 0");
+    }
     public void DeleteAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
     public void DeleteEmptyOUUsers(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "DELETE FROM tblADusers WHERE OU = ''");
     public void DeleteOldPackageExecutions(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
@@ -58,15 +63,24 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public dynamic GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public dynamic GetPackageExecutionIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     public dynamic GetPackageScheduleIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
-    public object GetSadduserColumn(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
-    public dynamic GetTsysAsServer(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
+    // null when tsysASServers has no SADDUSER column
+    public object GetSadduserColumn(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection)
+    {
+        var length = db.ExecuteScalar(connection, "SELECT COL_LENGTH('tsysASServers', 'SADDUSER')");
+        return length is DBNull ? null : length;
+    }
+    public dynamic GetTsysAsServer(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) =>
+        db.ExecuteDataset(connection, "SELECT * FROM tsysASServers WHERE ServerName = @ServerName", db.NewDBParameter("@ServerName", thisServer));
     public dynamic GetTsysConfigData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysconfig");
     public dynamic GetTsysUpdateData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysupdate");
     public int InsertAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
-    public void InsertMissingDefaultGroups(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    // every asset is in the default group (AssetGroupID 0), as the scanners link each asset they add
+    public void InsertMissingDefaultGroups(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) =>
+        db.ExecuteNonQuery(connection, "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) SELECT AssetID, 0 FROM tblAssets WHERE AssetID NOT IN (SELECT AssetID FROM tblAssetGroupLink WHERE AssetGroupID = 0)");
     public void InsertMissingTblAssetCustom(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "INSERT INTO tblAssetCustom (AssetID) SELECT AssetID FROM tblAssets WHERE AssetID NOT IN (SELECT AssetID FROM tblAssetCustom)");
     public void InsertPackageExecutionForPackageSchedule(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer) => throw new NotImplementedException();
-    public void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    // the one row of change dates; no configuration has changed yet
+    public void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "INSERT INTO tsysupdate (License) VALUES (NULL)");
     public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => db.ExecuteNonQuery(connection, "DELETE FROM tsysCurrentScans WHERE Scanserver = @Scanserver", db.NewDBParameter("@Scanserver", thisServer));
     public System.Collections.Generic.IEnumerable<int> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
