@@ -152,7 +152,7 @@ CREATE TABLE IF NOT EXISTS tblAssetGroups (
   Dynamic TINYINT(1) NULL DEFAULT 0
 );
 CREATE TABLE IF NOT EXISTS tblAssetGroupLink (
-  AssetID INT NOT NULL, AssetGroupID INT NOT NULL, PRIMARY KEY (AssetID, AssetGroupID)
+  AssetID INT NOT NULL, AssetGroupID INT NOT NULL DEFAULT 0, PRIMARY KEY (AssetID, AssetGroupID)
 );
 -- deployment package share; the asset page offers deploying only once it is filled in
 CREATE TABLE IF NOT EXISTS tsysPackageShare (
@@ -416,6 +416,7 @@ CREATE PROCEDURE IF NOT EXISTS web50softwaremac(IN mac_asset_id INT)
 -- scanning service (128) reads the row and reloads what changed
 CREATE TABLE IF NOT EXISTS tsysupdate (
   AdSchedule DATETIME NULL,
+  AssetGroupScan DATETIME NULL, AsServers DATETIME NULL, AsWorkgroups DATETIME NULL, DomainUserScanning DATETIME NULL, LogSchedule DATETIME NULL, ScheduledComputerScanning DATETIME NULL,
   AsDomains DATETIME NULL,
   AsSites DATETIME NULL,
   AssetStates DATETIME NULL,
