@@ -8,7 +8,17 @@ public partial class LecDigitalLicense
 
 public static partial class LicenseCacheBuilder
 {
-    public static PrineMex.Utilities.License.ILicenseCache BuildLicenseCache(PrineMex.Domain.Helper.PasswordEncoder staticKeyEncryption, string thisServer, PrineMex.ISqlRepository sqlRepository, PrineMex.Utilities.IDateTimeService dateTimeService, PrineMex.BL.Credentials.PrivacyManager privacyManager, PrineMex.IDL.ISystemUpdateRepository systemUpdateRepository) => throw new NotImplementedException();
+    public static PrineMex.Utilities.License.ILicenseCache BuildLicenseCache(PrineMex.Domain.Helper.PasswordEncoder staticKeyEncryption, string thisServer, PrineMex.ISqlRepository sqlRepository, PrineMex.Utilities.IDateTimeService dateTimeService, PrineMex.BL.Credentials.PrivacyManager privacyManager, PrineMex.IDL.ISystemUpdateRepository systemUpdateRepository) => new LicenseCache();
+}
+
+/// <summary>The server's licence. Reading and checking a stored key is the maker's own code, not in the repo: no key is
+/// made or accepted, so the cache finds no valid licence (HasLicense false, status Missing, no License): the unlicensed server.</summary>
+public partial class LicenseCache : PrineMex.Utilities.License.ILicenseCache
+{
+    public bool HasLicense => false;
+    public PrineMex.Utilities.License.ILicense License => null;
+    public PrineMex.Utilities.License.LicenseStatus LicenseStatus => PrineMex.Utilities.License.LicenseStatus.Missing;
+    public void RefreshLicense(System.DateTime? arg0, System.Data.IDbConnection conn, int installStatus, string arg3) { }
 }
 
 public partial class LicenseInformation
