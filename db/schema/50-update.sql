@@ -15,7 +15,9 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   AlertReportRefresh INT NOT NULL DEFAULT 5, -- minutes between reloads of the report dashboard widget, -1 never (W6)
   -- scanning service start (30-service.sql): credential encryption, deployment paths
   UseFileEncryption BIT NOT NULL DEFAULT 0, EncryptionVersion INT NOT NULL DEFAULT 0, DefaultSharePassword VARCHAR(1000) NULL,
-  DefaultShareKeyHash INT NULL, ActionPath VARCHAR(1000) NULL, DefaultPackageShare VARCHAR(1000) NULL
+  DefaultShareKeyHash INT NULL, ActionPath VARCHAR(1000) NULL, DefaultPackageShare VARCHAR(1000) NULL,
+  -- scanning service (SystemConfigRepository): install status flags (NoLicense), web access groups (comma-separated), negotiated terms
+  InstallStatus INT NOT NULL DEFAULT 0, WebsiteAccess VARCHAR(4000) NULL, NegotiatedTerms INT NULL
 );
 -- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed
 INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('config', 1500, '', '1');

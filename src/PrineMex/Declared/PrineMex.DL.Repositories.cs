@@ -121,7 +121,18 @@ public partial class VMwareWorkspaceOneUemScanningTargetRepository : PrineMex.ID
 
 public partial class SystemConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ISystemConfigRepository
 {
-    public dynamic GetConfig(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    /// <summary>The configuration row (tsysconfig), read on the context's connection.</summary>
+    public PrineMex.LECServiceAgent.BL.Jobs.SystemConfig GetConfig(Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)dbContext).Database);
+        var row = global::PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT InstallStatus, WebsiteAccess, NegotiatedTerms FROM tsysconfig").Rows[0];
+        return new PrineMex.LECServiceAgent.BL.Jobs.SystemConfig
+        {
+            InstallStatus = (global::PrineMex.Domain.vCenter.InstallStatus)System.Convert.ToInt32(row["InstallStatus"]),
+            WebsiteAccess = row["WebsiteAccess"] as string,
+            NegotiatedTerms = row["NegotiatedTerms"] is System.DBNull ? null : (global::PrineMex.Recognition.NegotiatedTerms)System.Convert.ToInt32(row["NegotiatedTerms"]),
+        };
+    }
     public void SetBlockInOnPrem(int value, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public void SetInstallStatus(object arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSave(object config, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();

@@ -35,7 +35,8 @@ public partial class GatedMigration
     public dynamic FeatureToggle { get; set; }
 }
 
-public enum InstallStatus { NoLicense }
+[System.Flags]
+public enum InstallStatus { NoLicense = 1 }
 
 public partial interface IStopWatchManager
 {

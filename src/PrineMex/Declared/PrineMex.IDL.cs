@@ -43,7 +43,7 @@ public partial interface ILastScanRepository
 
 public partial interface ISystemConfigRepository
 {
-    dynamic GetConfig(Miletra.EF.Toolkit.IDbContext dbContext);
+    PrineMex.LECServiceAgent.BL.Jobs.SystemConfig GetConfig(Miletra.EF.Toolkit.IDbContext dbContext);
     void SetBlockInOnPrem(int value, PrineMex.DL.DatabaseContext dbContext);
     void SetInstallStatus(object arg0, Miletra.EF.Toolkit.IDbContext dbContext);
     void UpdateAndSave(object config, Miletra.EF.Toolkit.IDbContext dbContext);
