@@ -55,7 +55,8 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public int GetAssetIdForAssetUnique(PrineMex.DL.Infrastructure.DB instance, string assetUnique) => throw new NotImplementedException();
     public int GetCloudConfigurationCount(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn) => throw new NotImplementedException();
     public object GetCurrentDateCondition(int arg0) => throw new NotImplementedException();
-    public dynamic GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public global::PrineMex.Utilities.Strings.InstallationMode GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) =>
+        (global::PrineMex.Utilities.Strings.InstallationMode)System.Convert.ToInt32(db.ExecuteScalar(connection, "SELECT InstallationMode FROM tsysconfig"));
     public dynamic GetPackageExecutionIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     public dynamic GetPackageScheduleIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     public object GetSadduserColumn(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
@@ -67,7 +68,7 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void InsertMissingTblAssetCustom(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "INSERT INTO tblAssetCustom (AssetID) SELECT AssetID FROM tblAssets WHERE AssetID NOT IN (SELECT AssetID FROM tblAssetCustom)");
     public void InsertPackageExecutionForPackageSchedule(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer) => throw new NotImplementedException();
     public void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
-    public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => System.Convert.ToBoolean(db.ExecuteScalar(connection, "SELECT adminlogin FROM tsysconfig"));
     public void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => db.ExecuteNonQuery(connection, "DELETE FROM tsysCurrentScans WHERE Scanserver = @Scanserver", db.NewDBParameter("@Scanserver", thisServer));
     public System.Collections.Generic.IEnumerable<int> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
     public void SetAdObjectForAdComputer(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
@@ -77,7 +78,8 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void UpdateActionPath(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     public void UpdateAdObjectLastScanned(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, int objectId) => throw new NotImplementedException();
     public void UpdateDefaultPackageShare(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
-    public void UpdateInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object newInstallationMode) => throw new NotImplementedException();
+    public void UpdateInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, global::PrineMex.Utilities.Strings.InstallationMode newInstallationMode) =>
+        db.ExecuteNonQuery(connection, "UPDATE tsysconfig SET InstallationMode = @InstallationMode", db.NewDBParameter("@InstallationMode", (int)newInstallationMode));
     public void UpdatePackageExecution(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer) => throw new NotImplementedException();
     public void UpdateServiceOnlyTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3, string license) => throw new NotImplementedException();
     public void UpdateTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3) => throw new NotImplementedException();

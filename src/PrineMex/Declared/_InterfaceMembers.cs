@@ -426,7 +426,7 @@ namespace PrineMex.IDL.Lec
 {
     public partial class SqlRepository
     {
-        public int GetCloudConfigurationCount(global::PrineMex.Utilities.Data.IDB @db, global::System.Data.IDbConnection @connection) => throw new NotImplementedException();
+        public int GetCloudConfigurationCount(global::PrineMex.Utilities.Data.IDB @db, global::System.Data.IDbConnection @connection) => System.Convert.ToInt32(@db.ExecuteScalar(@connection, "SELECT COUNT(*) FROM tsysCloudConfiguration"));
     }
 }
 namespace PrineMex.IDL.Lec
