@@ -68,7 +68,7 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void InsertMissingTblAssetCustom(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "INSERT INTO tblAssetCustom (AssetID) SELECT AssetID FROM tblAssets WHERE AssetID NOT IN (SELECT AssetID FROM tblAssetCustom)");
     public void InsertPackageExecutionForPackageSchedule(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer) => throw new NotImplementedException();
     public void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
-    public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => System.Convert.ToBoolean(db.ExecuteScalar(connection, "SELECT adminlogin FROM tsysconfig"));
+    public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => db.ExecuteNonQuery(connection, "DELETE FROM tsysCurrentScans WHERE Scanserver = @Scanserver", db.NewDBParameter("@Scanserver", thisServer));
     public System.Collections.Generic.IEnumerable<int> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
     public void SetAdObjectForAdComputer(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
