@@ -60,7 +60,8 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public int GetAssetIdForAssetUnique(PrineMex.DL.Infrastructure.DB instance, string assetUnique) => throw new NotImplementedException();
     public int GetCloudConfigurationCount(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn) => throw new NotImplementedException();
     public object GetCurrentDateCondition(int arg0) => throw new NotImplementedException();
-    public dynamic GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
+    public global::PrineMex.Utilities.Strings.InstallationMode GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) =>
+        (global::PrineMex.Utilities.Strings.InstallationMode)System.Convert.ToInt32(db.ExecuteScalar(connection, "SELECT InstallationMode FROM tsysconfig"));
     public dynamic GetPackageExecutionIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     public dynamic GetPackageScheduleIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     // null when tsysASServers has no SADDUSER column
@@ -91,7 +92,8 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void UpdateActionPath(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     public void UpdateAdObjectLastScanned(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, int objectId) => throw new NotImplementedException();
     public void UpdateDefaultPackageShare(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
-    public void UpdateInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object newInstallationMode) => throw new NotImplementedException();
+    public void UpdateInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, global::PrineMex.Utilities.Strings.InstallationMode newInstallationMode) =>
+        db.ExecuteNonQuery(connection, "UPDATE tsysconfig SET InstallationMode = @InstallationMode", db.NewDBParameter("@InstallationMode", (int)newInstallationMode));
     public void UpdatePackageExecution(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer) => throw new NotImplementedException();
     public void UpdateServiceOnlyTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3, string license) => throw new NotImplementedException();
     public void UpdateTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3) => throw new NotImplementedException();
