@@ -20,7 +20,7 @@ public partial class TsysConfigCache
                 if (property == null || value == System.DBNull.Value)
                     continue;
                 var target = System.Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                property.SetValue(row, target == typeof(object) ? value : System.Convert.ChangeType(value, target));
+                property.SetValue(row, target == typeof(object) ? value : target.IsEnum ? System.Enum.ToObject(target, value) : System.Convert.ChangeType(value, target));
             }
         }
         Config = row;
@@ -47,7 +47,7 @@ public partial class TsysConfigRow
     public dynamic BlockInOnPrem { get; set; }
     public bool DoNotShrinkLogFiles { get; set; }
     public int InstallStatus { get; set; }
-    public dynamic InstallationMode { get; set; }
+    public PrineMex.Utilities.Strings.InstallationMode InstallationMode { get; set; }
     public string LatestLsPushVersion { get; set; }
     public int WolPort { get; set; }
     public bool? FirstRun { get; set; }

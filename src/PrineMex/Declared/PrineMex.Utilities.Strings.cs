@@ -38,7 +38,6 @@ public partial class EnumHelper
 {
 }
 
-public enum InstallationMode { Default, InventoryAnalyzer, Active, OfflineAndLocalOnly, OnPrem, ScanningClient, Unsupported }
 
 public static partial class RepositoryBuilder
 {
