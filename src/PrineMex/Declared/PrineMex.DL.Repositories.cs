@@ -150,6 +150,7 @@ public partial class EchoAssetRepository : Miletra.EF.Toolkit.IRepository, globa
     public void RemoveAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void RemoveById(System.Guid echoAssetId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public global::PrineMex.Domain.Echo.EchoAsset UpdateAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    public void UpdateAssetId(object echoAsset, int assetId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class FeatureRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Features.IFeatureRepository

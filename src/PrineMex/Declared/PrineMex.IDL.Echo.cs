@@ -9,6 +9,7 @@ public partial interface IEchoAssetRepository
     void RemoveAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext);
     void RemoveById(System.Guid echoAssetId, Miletra.EF.Toolkit.IDbContext dbContext);
     global::PrineMex.Domain.Echo.EchoAsset UpdateAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext);
+    void UpdateAssetId(object echoAsset, int assetId, Miletra.EF.Toolkit.IDbContext dbContext);
 }
 
 public partial interface IEchoGroupRepository

@@ -41,7 +41,7 @@ public partial class EnumHelper
 
 public static partial class RepositoryBuilder
 {
-    public static dynamic GetRepository<T>() => throw new NotImplementedException();
+    public static T GetRepository<T>() where T : class => PrineMex.DiContainer.GetInstance<T>();
 }
 
 public static partial class StringHelpers
