@@ -567,6 +567,26 @@ public partial class TsysUserScheduleCachedRow
 
 public partial class TsysWaitTimeCache
 {
+    private System.Collections.Generic.List<PrineMex.Domain.ScannedItemInterval> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    // tsysWaittime: the scan interval and mode of each scanned item, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT CFGCode, CFGname, Waitdays, Mode, Trackchanges FROM tsysWaittime");
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new PrineMex.Domain.ScannedItemInterval
+        {
+            Id = System.Convert.ToInt32(r["CFGCode"]),
+            Name = (string)r["CFGname"],
+            WaitDays = PrineMex.Utilities.Utils.FixDbNull<int?>(r["Waitdays"]),
+            Mode = (PrineMex.Domain.Enums.ScanItemMode)System.Convert.ToInt32(r["Mode"]),
+            Trackchanges = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["Trackchanges"]),
+        }));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class TsysWarrantyApiKeyCache

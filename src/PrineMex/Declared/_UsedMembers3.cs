@@ -85,6 +85,6 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysWaitTimeCache
     {
-        public System.Collections.Generic.IEnumerable<global::PrineMex.Domain.ScannedItemInterval> GetData() => throw new NotImplementedException();
+        public System.Collections.Generic.IEnumerable<global::PrineMex.Domain.ScannedItemInterval> GetData() => data;
     }
 }

@@ -151,7 +151,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysWaitTimeCache
     {
-        public global::PrineMex.Domain.ScannedItemInterval GetData(int arg0) => throw new NotImplementedException();
+        public global::PrineMex.Domain.ScannedItemInterval GetData(int arg0) => System.Linq.Enumerable.FirstOrDefault(data, x => x.Id == arg0);
     }
 }
 namespace PrineMex.Domain.Helper
