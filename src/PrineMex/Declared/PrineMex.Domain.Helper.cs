@@ -531,6 +531,26 @@ public partial class TsysSccmScanningTargetCredentialCache : global::PrineMex.Do
 
 public partial class TsysSerialsCache
 {
+    private System.Collections.Generic.List<PrineMex.Domain.MsStore.TsysSerialsCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    // tsysserials: the enabled registry locations of software serials, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT Product, Regkey, Value, SerialID, Variations FROM tsysserials WHERE Enabled = 1");
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new PrineMex.Domain.MsStore.TsysSerialsCachedRow
+        {
+            Id = (string)r["Product"],
+            RegKey = (string)r["Regkey"],
+            Value = (string)r["Value"],
+            SerialID = System.Convert.ToInt32(r["SerialID"]),
+            Variations = System.Convert.ToBoolean(r["Variations"]),
+        }));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class TsysSerialTranslationCache

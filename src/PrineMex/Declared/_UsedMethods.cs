@@ -123,7 +123,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysSerialsCache
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.MsStore.TsysSerialsCachedRow> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.MsStore.TsysSerialsCachedRow> GetData() => data;
     }
 }
 namespace PrineMex.Domain.Helper
