@@ -14,6 +14,8 @@ namespace Miletra.SqlServer
         private static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex GetDate = new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex GetUtcDate = new Regex(@"\bGETUTCDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
+        // CAST(x AS NVARCHAR(MAX)) / VARCHAR(MAX): MariaDB casts to CHAR.
+        private static readonly Regex CastMax = new Regex(@"\bAS\s+N?VARCHAR\s*\(\s*MAX\s*\)", RegexOptions.IgnoreCase);
         // T-SQL's string concatenation: parameters and string literals joined by + (at least one literal), e.g. @d + '\' + @u.
         private static readonly Regex Concat = new Regex(@"(?<![\w.\]])(?:@\w+|\u0001\d+\u0002)(?:\s*\+\s*(?:@\w+|\u0001\d+\u0002))+");
         // COL_LENGTH('[dbo.]table', 'column'): NULL when the column is missing; the byte length of a character column, else 1.
@@ -36,6 +38,7 @@ namespace Miletra.SqlServer
             masked = IsNull.Replace(masked, "IFNULL(");
             masked = GetDate.Replace(masked, "NOW()");
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");
+            masked = CastMax.Replace(masked, "AS CHAR");
             masked = MoveTop(masked);
             masked = Concat.Replace(masked, m => m.Value.IndexOf('\u0001') < 0 ? m.Value : "CONCAT(" + Regex.Replace(m.Value, @"\s*\+\s*", ", ") + ")");
             return Unmask(masked, literals);

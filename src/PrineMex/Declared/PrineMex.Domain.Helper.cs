@@ -531,6 +531,26 @@ public partial class TsysSccmScanningTargetCredentialCache : global::PrineMex.Do
 
 public partial class TsysSerialsCache
 {
+    private System.Collections.Generic.List<PrineMex.Domain.MsStore.TsysSerialsCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    // tsysserials: the enabled registry locations of software serials, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT Product, Regkey, Value, SerialID, Variations FROM tsysserials WHERE Enabled = 1");
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new PrineMex.Domain.MsStore.TsysSerialsCachedRow
+        {
+            Id = (string)r["Product"],
+            RegKey = (string)r["Regkey"],
+            Value = (string)r["Value"],
+            SerialID = System.Convert.ToInt32(r["SerialID"]),
+            Variations = System.Convert.ToBoolean(r["Variations"]),
+        }));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class TsysSerialTranslationCache
@@ -567,6 +587,26 @@ public partial class TsysUserScheduleCachedRow
 
 public partial class TsysWaitTimeCache
 {
+    private System.Collections.Generic.List<PrineMex.Domain.ScannedItemInterval> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    // tsysWaittime: the scan interval and mode of each scanned item, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT CFGCode, CFGname, Waitdays, Mode, Trackchanges FROM tsysWaittime");
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new PrineMex.Domain.ScannedItemInterval
+        {
+            Id = System.Convert.ToInt32(r["CFGCode"]),
+            Name = (string)r["CFGname"],
+            WaitDays = PrineMex.Utilities.Utils.FixDbNull<int?>(r["Waitdays"]),
+            Mode = (PrineMex.Domain.Enums.ScanItemMode)System.Convert.ToInt32(r["Mode"]),
+            Trackchanges = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["Trackchanges"]),
+        }));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class TsysWarrantyApiKeyCache

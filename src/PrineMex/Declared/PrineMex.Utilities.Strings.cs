@@ -38,11 +38,10 @@ public partial class EnumHelper
 {
 }
 
-public enum InstallationMode { Default, InventoryAnalyzer, Active, OfflineAndLocalOnly, OnPrem, ScanningClient, Unsupported }
 
 public static partial class RepositoryBuilder
 {
-    public static dynamic GetRepository<T>() => throw new NotImplementedException();
+    public static T GetRepository<T>() where T : class => PrineMex.DiContainer.GetInstance<T>();
 }
 
 public static partial class StringHelpers
