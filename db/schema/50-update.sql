@@ -34,7 +34,11 @@ CREATE TABLE IF NOT EXISTS tsysASServers (
   ProxyTimeout INT NULL,
   ProxyPasswordKeyHash INT NULL,
   Version VARCHAR(50) NOT NULL,
-  ListenPort NUMERIC(18,0) NOT NULL DEFAULT 0,
+  ListenPort NUMERIC(18,0) NOT NULL DEFAULT 9524,
+  -- scanning service registration (ServerConfigSync): threads, mail server, domain, user, IP range, asset radar (0 off, 1 auto, 2 on)
+  ConcurrentThreads INT NULL, IPScanThreads INT NULL, MaxDeploymentThreads INT NULL, Mailserver BIT NOT NULL DEFAULT 0,
+  IsDomain BIT NOT NULL DEFAULT 0, CurrentUser VARCHAR(300) NULL, CurrentDomain VARCHAR(300) NULL, CurrentDnsDomain VARCHAR(300) NULL,
+  StartRange VARCHAR(50) NULL, EndRange VARCHAR(50) NULL, IsAssetRadarEnabled INT NOT NULL DEFAULT 1, IsFirstServer BIT NOT NULL DEFAULT 0,
   ServiceLastPolled DATETIME NULL,
   -- scanning service (30-service.sql): uplink seed (start) and the cleanup settings CleanupService reads per server
   NumberOfDevicesToSetInterfaceAsUplink INT NULL, EncryptionKeyHash INT NULL,

@@ -59,6 +59,9 @@ public class ServiceStartTests
             }
             Assert.True(codes.Contains(HttpStatusCode.OK), "no 200 from / within 120 s:\n" + log);
             Assert.Contains("Connected to database", log.ToString());
+            // the start registers this server: the first one gets the mail server role and asset radar on (2)
+            var mysql = Process.Start(new ProcessStartInfo("mysql", ["-uroot", "-N", "-e", "SELECT ServerName, Mailserver + 0, IsAssetRadarEnabled, IsFirstServer + 0 FROM tsysASServers", Db]) { RedirectStandardOutput = true })!;
+            Assert.Equal($"{Environment.MachineName.ToLowerInvariant()}\t1\t2\t1", mysql.StandardOutput.ReadToEnd().Trim().ToLowerInvariant());
             // the API's version rule on the running service: 1.2 is refused
             using var newer = new HttpRequestMessage(HttpMethod.Get, $"https://127.0.0.1:{Port}/cache");
             newer.Headers.Add("api-version", "1.2");

@@ -7,7 +7,8 @@ public enum AssetCustomStateEnum { Active, NotActive }
 
 public enum AssetField { SerialNumber, Version, ASSET_TYPE, MODEL, MANUFACTURER, SERIAL_NUMBER, OS_BUILD, OS_NAME, OS_VERSION }
 
-public enum AssetRadarMode { Auto, On, Off }
+// stored in tsysASServers.IsAssetRadarEnabled: 0 off, 2 on (ServerConfigSync)
+public enum AssetRadarMode { Off, Auto, On }
 
 public static partial class GeneratedExtensions
 {

@@ -72,6 +72,23 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     }
     public dynamic GetTsysAsServer(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) =>
         db.ExecuteDataset(connection, "SELECT * FROM tsysASServers WHERE ServerName = @ServerName", db.NewDBParameter("@ServerName", thisServer));
+    // this server's registration in tsysASServers (ServerConfigSync): its version, thread counts, domain, user and IP range
+    public System.Data.DataTable GetTsysAsServers(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysASServers");
+    public void InsertAsServer(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName, string version, int computerThreads, int ipScanThreads, int maxDeploymentThreads, bool mailServer, bool isDomain, string currentUser, string currentDomain, string currentDnsDomain, string startRange, string endRange, global::PrineMex.Domain.Enums.AssetRadarMode assetRadar, bool isFirstServer) =>
+        db.ExecuteNonQuery(connection, "INSERT INTO tsysASServers (ServerName, Version, ConcurrentThreads, IPScanThreads, MaxDeploymentThreads, Mailserver, IsDomain, CurrentUser, CurrentDomain, CurrentDnsDomain, StartRange, EndRange, IsAssetRadarEnabled, IsFirstServer) VALUES (@ServerName, @Version, @ConcurrentThreads, @IPScanThreads, @MaxDeploymentThreads, @Mailserver, @IsDomain, @CurrentUser, @CurrentDomain, @CurrentDnsDomain, @StartRange, @EndRange, @IsAssetRadarEnabled, @IsFirstServer)",
+            db.NewDBParameter("@ServerName", serverName), db.NewDBParameter("@Version", version), db.NewDBParameter("@ConcurrentThreads", computerThreads), db.NewDBParameter("@IPScanThreads", ipScanThreads),
+            db.NewDBParameter("@MaxDeploymentThreads", maxDeploymentThreads), db.NewDBParameter("@Mailserver", mailServer), db.NewDBParameter("@IsDomain", isDomain), db.NewDBParameter("@CurrentUser", currentUser),
+            db.NewDBParameter("@CurrentDomain", currentDomain), db.NewDBParameter("@CurrentDnsDomain", currentDnsDomain), db.NewDBParameter("@StartRange", startRange), db.NewDBParameter("@EndRange", endRange),
+            db.NewDBParameter("@IsAssetRadarEnabled", (int)assetRadar), db.NewDBParameter("@IsFirstServer", isFirstServer));
+    public void UpdateAsServer(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName, bool isDomain, string currentUser, string currentDomain, string currentDnsDomain, string startRange, string endRange, string version) =>
+        db.ExecuteNonQuery(connection, "UPDATE tsysASServers SET IsDomain = @IsDomain, CurrentUser = @CurrentUser, CurrentDomain = @CurrentDomain, CurrentDnsDomain = @CurrentDnsDomain, StartRange = @StartRange, EndRange = @EndRange, Version = @Version WHERE ServerName = @ServerName",
+            db.NewDBParameter("@IsDomain", isDomain), db.NewDBParameter("@CurrentUser", currentUser), db.NewDBParameter("@CurrentDomain", currentDomain), db.NewDBParameter("@CurrentDnsDomain", currentDnsDomain),
+            db.NewDBParameter("@StartRange", startRange), db.NewDBParameter("@EndRange", endRange), db.NewDBParameter("@Version", version), db.NewDBParameter("@ServerName", serverName));
+    public System.Data.DataTable GetMailServer(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT servername FROM tsysASServers WHERE Mailserver = 1 ORDER BY servername");
+    // one server sends the mail
+    public void SetAsMailServer(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName) =>
+        db.ExecuteNonQuery(connection, "UPDATE tsysASServers SET Mailserver = CASE WHEN ServerName = @ServerName THEN 1 ELSE 0 END", db.NewDBParameter("@ServerName", serverName));
+    public void UpdateAsServersUpdateDate(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "UPDATE tsysupdate SET AsServers = GETDATE()");
     public dynamic GetTsysConfigData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysconfig");
     public dynamic GetTsysUpdateData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysupdate");
     public int InsertAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
