@@ -47,11 +47,11 @@ public static partial class Utils
     public static string CleanBuildNumber(object osBuild) => throw new NotImplementedException();
     public static global::System.Collections.Generic.List<global::PrineMex.DL.Infrastructure.AsServer> DataTableToList<T>(System.Data.DataTable dataTable3) => throw new NotImplementedException();
     public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1) => throw new NotImplementedException();
-    public static T FixDbNull<T>(object arg0) => throw new NotImplementedException();
-    public static System.DateTime FixDbNullDateTime(object arg0) => throw new NotImplementedException();
-    public static int FixDbNullInt(object arg0) => throw new NotImplementedException();
+    public static T FixDbNull<T>(object arg0) => arg0 == null || arg0 == System.DBNull.Value ? default : arg0 is T t ? t : (T)System.Convert.ChangeType(arg0, System.Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+    public static System.DateTime FixDbNullDateTime(object arg0) => FixDbNull<System.DateTime>(arg0);
+    public static int FixDbNullInt(object arg0) => FixDbNullInt(arg0, 0);
     public static int FixDbNullInt(object value, int defaultValue) => value == null || value == System.DBNull.Value ? defaultValue : System.Convert.ToInt32(value);
-    public static global::System.DateTime? FixDbNullNullableDateTime(object arg0) => throw new NotImplementedException();
+    public static global::System.DateTime? FixDbNullNullableDateTime(object arg0) => FixDbNull<global::System.DateTime?>(arg0);
     public static int GetWindowsVersion(object oScode) => throw new NotImplementedException();
     public static bool Locked(object arg0) => throw new NotImplementedException();
     public static System.Collections.Generic.IEnumerable<T> ObjectToEnumerable<T>(object value) => throw new NotImplementedException();
