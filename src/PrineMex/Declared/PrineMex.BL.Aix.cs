@@ -33,7 +33,14 @@ public partial class AsServerManager : PrineMex.IBL.Echo.IAsServerManager
 {
     public PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string thisServer, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public dynamic GetAsServers(PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
-    public void UpdateAsServer(PrineMex.DL.Infrastructure.AsServer thisServer, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
+    /// <summary>Writes the server's settings read by GetAsServerByName back to its tsysASServers row.</summary>
+    public void UpdateAsServer(PrineMex.DL.Infrastructure.AsServer thisServer, PrineMex.DL.DatabaseContext dbContext)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        db.ExecuteNonQuery(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(dbContext.Database),
+            "UPDATE tsysASServers SET NumberOfDevicesToSetInterfaceAsUplink = @Number WHERE ServerName = @ServerName",
+            db.NewDBParameter("@Number", thisServer.NumberOfDevicesToSetInterfaceAsUplink), db.NewDBParameter("@ServerName", thisServer.ServerName));
+    }
 }
 
 public partial class AssetCustomManager : PrineMex.IBL.IAssetCustomManager

@@ -32,4 +32,5 @@ public partial class AsServer
 {
     public bool EnableAssetRecognition { get; set; }
     public int? NumberOfDevicesToSetInterfaceAsUplink { get; set; }
+    public string ServerName { get; set; }
 }

@@ -35,7 +35,15 @@ public static partial class MonitoringSettings
 public static partial class PasswordChanger
 {
     public static bool ChangeDefaultPassword(ref System.Data.IDbConnection conn, ref string strConn, PrineMex.Utilities.License.ILicenseCache licenseCache, object installStatus, string arg4) => throw new NotImplementedException();
-    public static void EncryptConnectionString() => throw new NotImplementedException();
+    /// <summary>Keeps the database password out of plain text: protects the connectionStrings section of the service's config (as the web console does with web.config).</summary>
+    public static void EncryptConnectionString()
+    {
+        var config = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
+        var section = config.GetSection("connectionStrings");
+        if (section == null || section.SectionInformation.IsProtected) return;
+        section.SectionInformation.ProtectSection("RsaProtectedConfigurationProvider");
+        config.Save();
+    }
 }
 
 public static partial class ScanningInitializer

@@ -350,7 +350,19 @@ namespace PrineMex.BL.Aix
 {
     public partial class AsServerManager
     {
-        public global::PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string @thisServer, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
+        /// <summary>This server's row of tsysASServers (null when the server is not registered), read on the context's connection.</summary>
+        public global::PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string @thisServer, global::Miletra.EF.Toolkit.IDbContext @dbContext)
+        {
+            var conn = global::Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((global::Microsoft.EntityFrameworkCore.DbContext)dbContext).Database);
+            var db = global::PrineMex.DL.Infrastructure.DB.Instance;
+            var rows = db.ExecuteDataset(conn, "SELECT ServerName, NumberOfDevicesToSetInterfaceAsUplink FROM tsysASServers WHERE ServerName = @ServerName", db.NewDBParameter("@ServerName", thisServer)).Rows;
+            if (rows.Count == 0) return null;
+            return new global::PrineMex.DL.Infrastructure.AsServer
+            {
+                ServerName = (string)rows[0]["ServerName"],
+                NumberOfDevicesToSetInterfaceAsUplink = rows[0]["NumberOfDevicesToSetInterfaceAsUplink"] is global::System.DBNull ? null : global::System.Convert.ToInt32(rows[0]["NumberOfDevicesToSetInterfaceAsUplink"]),
+            };
+        }
     }
 }
 namespace PrineMex.BL.Aix
