@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
 // (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), EXEC proc, + between strings, COL_LENGTH,
-// SET IDENTITY_INSERT) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
+// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX)) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
 
