@@ -12,11 +12,12 @@ public static partial class LicenseCacheBuilder
 }
 
 /// <summary>The server's licence. Reading and checking a stored key is the maker's own code, not in the repo: no key is
-/// made or accepted, so the cache finds no valid licence (HasLicense false, status Missing, no License): the unlicensed server.</summary>
+/// made or accepted, so the cache finds no valid licence (HasLicense false, status Missing): the unlicensed server, whose
+/// licence allows no licensed feature.</summary>
 public partial class LicenseCache : PrineMex.Utilities.License.ILicenseCache
 {
     public bool HasLicense => false;
-    public PrineMex.Utilities.License.ILicense License => null;
+    public PrineMex.Utilities.License.ILicense License { get; } = new MissingLicense();
     public PrineMex.Utilities.License.LicenseStatus LicenseStatus => PrineMex.Utilities.License.LicenseStatus.Missing;
     public void RefreshLicense(System.DateTime? arg0, System.Data.IDbConnection conn, int installStatus, string arg3) { }
 }
@@ -30,4 +31,18 @@ public partial class LicenseInformation
 
 public partial class RelayAuthRejectedException : System.Exception
 {
+}
+
+/// <summary>No licence: not validated, no order, no licensed feature (callers read License without a null check).</summary>
+public partial class MissingLicense : PrineMex.Utilities.License.ILicense
+{
+    public PrineMex.Utilities.License.LicenseStatus Status => PrineMex.Utilities.License.LicenseStatus.Missing;
+    public PrineMex.Utilities.License.LicenseType Type => PrineMex.Utilities.License.LicenseType.Digital;
+    public bool Validated => false;
+    public string OrderReference => null;
+    public string OrderedByEmail => null;
+    public bool HasAccessToFeatures() => false;
+    public bool IsSqlServerScanningAllowed() => false;
+    public bool IsWindowsClusterScanningAllowed() => false;
+    public bool IsOverAssetLimit(System.Data.IDbConnection connection) => true;
 }
