@@ -54,11 +54,14 @@ public class ArpJobTests
         const EthernetProtocolType All = (EthernetProtocolType)0x0003; // ETH_P_ALL: outgoing frames too
         using ISocket capture = Open(All, ArpProbe.ArpReplyFilter(PeerB));
         using ISocket send = Open(EthernetProtocolType.Arp, null);
+        var buffer = new byte[1500];
+        // frames the kernel queued before the filter was attached are not filtered: drop them first
+        try { while (true) { using var quiet = new CancellationTokenSource(200); await capture.ReceiveAsync(buffer, SocketFlags.None, quiet.Token); } }
+        catch (OperationCanceledException) { }
 
         // the capturing socket sees the request going out on veth-a before the reply: the filter must drop it
         byte[] request = ArpProbe.Request(PhysicalAddress.Parse("02-00-00-77-00-01"), IPAddress.Parse("10.77.0.1"), PeerB);
         await send.SendAsync(request, SocketFlags.None);
-        var buffer = new byte[1500];
         using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(3));
         int read = await capture.ReceiveAsync(buffer, SocketFlags.None, cts.Token);
 
