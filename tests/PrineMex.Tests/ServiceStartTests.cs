@@ -25,19 +25,29 @@ public class ServiceStartTests
         Assert.Equal(0, p.ExitCode);
     }
 
-    [Fact]
-    public async Task Start_connects_to_its_database_and_serves_its_api()
+    private static string Sql(string db, string sql)
+    {
+        using var mysql = Process.Start(new ProcessStartInfo("mysql", ["-uroot", "-N", "-e", sql, db]) { RedirectStandardOutput = true })!;
+        var output = mysql.StandardOutput.ReadToEnd().Trim();
+        mysql.WaitForExit();
+        Assert.Equal(0, mysql.ExitCode);
+        return output;
+    }
+
+    /// <summary>Starts a copy of the built program on a fresh database (after <paramref name="setupSql"/>) and waits for its 200 on /.</summary>
+    private static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, string, Task> whileRunning)
     {
         var root = RepoRoot();
-        Run("bash", Path.Combine(root, "db", "create.sh"), Db);
+        Run("bash", Path.Combine(root, "db", "create.sh"), db);
+        if (setupSql != null) Sql(db, setupSql);
         // the program reads PrineMex.dll.config beside itself: a copy of the build with this test's database
         var dir = Path.Combine(Path.GetTempPath(), "prinemex-test-" + Guid.NewGuid().ToString("N"));
         Run("cp", "-r", Path.Combine(root, "src", "PrineMex", "bin", "Debug", "net10.0"), dir);
         var configFile = Path.Combine(dir, "PrineMex.dll.config");
-        File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("Catalog=miletra;", $"Catalog={Db};"));
+        File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("Catalog=miletra;", $"Catalog={db};"));
 
         var psi = new ProcessStartInfo("dotnet", "PrineMex.dll") { WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true };
-        psi.Environment["MiletraApis__ListenPort"] = Port.ToString();
+        psi.Environment["MiletraApis__ListenPort"] = port.ToString();
         psi.Environment["DOTNET_hostBuilder__reloadConfigOnChange"] = "false";
         var log = new StringBuilder();
         using var service = Process.Start(psi)!;
@@ -53,20 +63,12 @@ public class ServiceStartTests
             var until = DateTime.UtcNow.AddSeconds(120);
             while (DateTime.UtcNow < until && !codes.Contains(HttpStatusCode.OK))
             {
-                try { codes.Add((await http.GetAsync($"https://127.0.0.1:{Port}/")).StatusCode); }
+                try { codes.Add((await http.GetAsync($"https://127.0.0.1:{port}/")).StatusCode); }
                 catch (HttpRequestException) { }
                 await Task.Delay(200);
             }
             Assert.True(codes.Contains(HttpStatusCode.OK), "no 200 from / within 120 s:\n" + log);
-            Assert.Contains("Connected to database", log.ToString());
-            // the start registers this server: the first one gets the mail server role and asset radar on (2)
-            var mysql = Process.Start(new ProcessStartInfo("mysql", ["-uroot", "-N", "-e", "SELECT ServerName, Mailserver + 0, IsAssetRadarEnabled, IsFirstServer + 0 FROM tsysASServers", Db]) { RedirectStandardOutput = true })!;
-            Assert.Equal($"{Environment.MachineName.ToLowerInvariant()}\t1\t2\t1", mysql.StandardOutput.ReadToEnd().Trim().ToLowerInvariant());
-            // the API's version rule on the running service: 1.2 is refused
-            using var newer = new HttpRequestMessage(HttpMethod.Get, $"https://127.0.0.1:{Port}/cache");
-            newer.Headers.Add("api-version", "1.2");
-            Assert.Equal((HttpStatusCode)426, (await http.SendAsync(newer)).StatusCode);
-            Assert.Equal(HttpStatusCode.OK, (await http.GetAsync($"https://127.0.0.1:{Port}/cache")).StatusCode);
+            await whileRunning(http, log.ToString());
         }
         finally
         {
@@ -74,4 +76,29 @@ public class ServiceStartTests
             Directory.Delete(dir, true);
         }
     }
+
+    private static readonly string ThisServer = Environment.MachineName.ToLowerInvariant();
+
+    [Fact]
+    public Task Start_connects_to_its_database_and_serves_its_api() => RunService(Db, Port, null, async (http, log) =>
+    {
+        Assert.Contains("Connected to database", log);
+        // the start registers this server: the first one gets the mail server role and asset radar on (2)
+        Assert.Equal($"{ThisServer}\t1\t2\t1", Sql(Db, "SELECT ServerName, Mailserver + 0, IsAssetRadarEnabled, IsFirstServer + 0 FROM tsysASServers").ToLowerInvariant());
+        // the API's version rule on the running service: 1.2 is refused
+        using var newer = new HttpRequestMessage(HttpMethod.Get, $"https://127.0.0.1:{Port}/cache");
+        newer.Headers.Add("api-version", "1.2");
+        Assert.Equal((HttpStatusCode)426, (await http.SendAsync(newer)).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await http.GetAsync($"https://127.0.0.1:{Port}/cache")).StatusCode);
+    });
+
+    [Fact]
+    public Task A_server_joining_others_takes_their_asset_radar_mode_and_not_the_mail_role() => RunService(Db + "_second", Port + 1,
+        "INSERT INTO tsysASServers (ServerName, Version, Mailserver, IsAssetRadarEnabled) VALUES ('other', '1.0.0.0', 1, 0)", (_, _) =>
+        {
+            // every existing server has radar off (0), so the new one is off too; the mail server stays the other one
+            Assert.Equal("0\t0\t0", Sql(Db + "_second", $"SELECT IsAssetRadarEnabled, Mailserver + 0, IsFirstServer + 0 FROM tsysASServers WHERE ServerName = '{ThisServer}'"));
+            Assert.Equal("other", Sql(Db + "_second", "SELECT ServerName FROM tsysASServers WHERE Mailserver = 1"));
+            return Task.CompletedTask;
+        });
 }

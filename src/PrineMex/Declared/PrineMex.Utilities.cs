@@ -45,7 +45,15 @@ public enum RegHive { HKEY_LOCAL_MACHINE, HKEY_USERS, HkeyLocalMachine, HkeyUser
 public static partial class Utils
 {
     public static string CleanBuildNumber(object osBuild) => throw new NotImplementedException();
-    public static global::System.Collections.Generic.List<global::PrineMex.DL.Infrastructure.AsServer> DataTableToList<T>(System.Data.DataTable dataTable3) => throw new NotImplementedException();
+    // one T per row, each property read from the column of its name when the table has it
+    public static global::System.Collections.Generic.List<T> DataTableToList<T>(System.Data.DataTable dataTable3) where T : new() =>
+        dataTable3.Rows.Cast<System.Data.DataRow>().Select(row =>
+        {
+            var item = new T();
+            foreach (var property in typeof(T).GetProperties().Where(p => p.CanWrite && dataTable3.Columns.Contains(p.Name)))
+                property.SetValue(item, typeof(Utils).GetMethod(nameof(FixDbNull))!.MakeGenericMethod(property.PropertyType).Invoke(null, [row[property.Name]]));
+            return item;
+        }).ToList();
     public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1) => throw new NotImplementedException();
     public static T FixDbNull<T>(object arg0) => arg0 == null || arg0 == System.DBNull.Value ? default : arg0 is T t ? t : (T)System.Convert.ChangeType(arg0, System.Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), System.Globalization.CultureInfo.InvariantCulture);
     public static System.DateTime FixDbNullDateTime(object arg0) => FixDbNull<System.DateTime>(arg0);
