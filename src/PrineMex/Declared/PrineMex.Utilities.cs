@@ -50,8 +50,8 @@ public static partial class Utils
         dataTable3.Rows.Cast<System.Data.DataRow>().Select(row =>
         {
             var item = new T();
-            foreach (var property in typeof(T).GetProperties().Where(p => p.CanWrite && dataTable3.Columns.Contains(p.Name)))
-                property.SetValue(item, typeof(Utils).GetMethod(nameof(FixDbNull))!.MakeGenericMethod(property.PropertyType).Invoke(null, [row[property.Name]]));
+            foreach (var property in typeof(T).GetProperties().Where(p => dataTable3.Columns.Contains(p.Name) && row[p.Name] != DBNull.Value))
+                property.SetValue(item, Convert.ChangeType(row[property.Name], Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType));
             return item;
         }).ToList();
     public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1) => throw new NotImplementedException();
