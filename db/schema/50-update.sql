@@ -17,7 +17,9 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   UseFileEncryption BIT NOT NULL DEFAULT 0, EncryptionVersion INT NOT NULL DEFAULT 0, DefaultSharePassword VARCHAR(1000) NULL,
   DefaultShareKeyHash INT NULL, ActionPath VARCHAR(1000) NULL, DefaultPackageShare VARCHAR(1000) NULL,
   -- scanning service (SystemConfigRepository): install status flags (NoLicense), web access groups (comma-separated), negotiated terms
-  InstallStatus INT NOT NULL DEFAULT 0, WebsiteAccess VARCHAR(4000) NULL, NegotiatedTerms INT NULL
+  InstallStatus INT NOT NULL DEFAULT 0, WebsiteAccess VARCHAR(4000) NULL, NegotiatedTerms INT NULL,
+  -- the service version the upgrade actions last ran for (UpgradeActionManager); NULL on a fresh install
+  UpgradeActionsVersion VARCHAR(50) NULL
 );
 -- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed
 INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('config', 1500, '', '1');

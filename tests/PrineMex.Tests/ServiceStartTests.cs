@@ -85,6 +85,8 @@ public class ServiceStartTests
         Assert.Contains("Connected to database", log);
         // the start registers this server: the first one gets the mail server role and asset radar on (2)
         Assert.Equal($"{ThisServer}\t1\t2\t1", Sql(Db, "SELECT ServerName, Mailserver + 0, IsAssetRadarEnabled, IsFirstServer + 0 FROM tsysASServers").ToLowerInvariant());
+        // a fresh install has no version to upgrade from: the upgrade actions are only marked as done for this version
+        Assert.Equal("1.0.0.0", Sql(Db, "SELECT UpgradeActionsVersion FROM TsysConfig"));
         // the API's version rule on the running service: 1.2 is refused
         using var newer = new HttpRequestMessage(HttpMethod.Get, $"https://127.0.0.1:{Port}/cache");
         newer.Headers.Add("api-version", "1.2");

@@ -22,7 +22,7 @@ public partial interface INegotiatedTermsManager
     void UpdateNegotiatedTermsIfNotSet(Miletra.EF.Toolkit.IDbContext dbContext);
 }
 
-public partial interface IPrefillRecognition
+public partial interface IPrefillRecognition : PrineMex.UpgradeActions.IUpgradeAction
 {
 }
 

@@ -10,7 +10,8 @@ public static partial class GeneratedExtensions
 public static partial class MyStrings
 {
     public static string CleanSoftwareName(string arg0, string softwareVersion, System.Action<dynamic> arg2) => throw new NotImplementedException();
-    public static int CompareVersions(object lsPushVersion, dynamic latestLsPushVersion) => throw new NotImplementedException();
+    // -1, 0 or 1 as the first dotted version is lower, equal or higher
+    public static int CompareVersions(string version, string otherVersion) => System.Math.Sign(System.Version.Parse(version).CompareTo(System.Version.Parse(otherVersion)));
     public static string GetHighestVersion(string valueToReport, string highestVersion) => throw new NotImplementedException();
     public static int InStr(string arg0, string arg1) => throw new NotImplementedException();
     public static string LCase(string arg0) => throw new NotImplementedException();
