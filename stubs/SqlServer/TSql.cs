@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
-// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), EXEC proc, + between strings, COL_LENGTH,
+// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, EXEC proc, + between strings, COL_LENGTH,
 // SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX)) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
@@ -22,6 +22,15 @@ namespace Miletra.SqlServer
         private static readonly Regex ColLength = new Regex(@"\bCOL_LENGTH\s*\(\s*(?<t>\u0001\d+\u0002)\s*,\s*(?<c>\u0001\d+\u0002)\s*\)", RegexOptions.IgnoreCase);
         // MariaDB takes explicit values in an AUTO_INCREMENT column without a switch: SET IDENTITY_INSERT t ON|OFF does nothing (DO 0).
         private static readonly Regex IdentityInsert = new Regex(@"\bSET\s+IDENTITY_INSERT\s+[\w.\[\]]+\s+(ON|OFF)\b", RegexOptions.IgnoreCase);
+        // DATEADD(unit, n, date): MariaDB's TIMESTAMPADD takes the same arguments in the same order.
+        private static readonly Regex DateAdd = new Regex(@"\bDATEADD\s*\(\s*(?<u>year|yyyy|yy|quarter|qq|q|month|mm|m|week|wk|ww|day|dd|d|hour|hh|minute|mi|n|second|ss|s)\s*,", RegexOptions.IgnoreCase);
+        private static readonly System.Collections.Generic.Dictionary<string, string> DateAddUnits = new(System.StringComparer.OrdinalIgnoreCase)
+        {
+            ["year"] = "YEAR", ["yyyy"] = "YEAR", ["yy"] = "YEAR", ["quarter"] = "QUARTER", ["qq"] = "QUARTER", ["q"] = "QUARTER",
+            ["month"] = "MONTH", ["mm"] = "MONTH", ["m"] = "MONTH", ["week"] = "WEEK", ["wk"] = "WEEK", ["ww"] = "WEEK",
+            ["day"] = "DAY", ["dd"] = "DAY", ["d"] = "DAY", ["hour"] = "HOUR", ["hh"] = "HOUR",
+            ["minute"] = "MINUTE", ["mi"] = "MINUTE", ["n"] = "MINUTE", ["second"] = "SECOND", ["ss"] = "SECOND", ["s"] = "SECOND",
+        };
         private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>Returns the statement in MariaDB's dialect.</summary>
@@ -38,6 +47,7 @@ namespace Miletra.SqlServer
             masked = IsNull.Replace(masked, "IFNULL(");
             masked = GetDate.Replace(masked, "NOW()");
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");
+            masked = DateAdd.Replace(masked, m => "TIMESTAMPADD(" + DateAddUnits[m.Groups["u"].Value] + ",");
             masked = CastMax.Replace(masked, "AS CHAR");
             masked = MoveTop(masked);
             masked = Concat.Replace(masked, m => m.Value.IndexOf('\u0001') < 0 ? m.Value : "CONCAT(" + Regex.Replace(m.Value, @"\s*\+\s*", ", ") + ")");

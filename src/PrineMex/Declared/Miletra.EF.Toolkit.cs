@@ -10,10 +10,12 @@ internal static partial class GeneratedExtensions
     public static IDbContext Create(this IDbContextFactory value, System.Data.IDbConnection connection, string memberName) => value.Create(connection, 0, memberName);
     public static bool ContainsSubstring(this string[] value, string arg0) => throw new NotImplementedException();
     public static string CreateString(this object value) => throw new NotImplementedException();
-    public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db, object arg4) => throw new NotImplementedException();
-    public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db) => throw new NotImplementedException();
-    public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db, object arg4, object arg5) => throw new NotImplementedException();
-    public static void ExecuteDelete(this PrineMex.DL.Infrastructure.DB value, string arg0, string arg1, string arg2, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    // deletes the rows of a table (by its key) that the condition selects, the condition may name the joined tables' columns
+    public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string table, string keyColumn, object condition, System.Data.IDbConnection db, params PrineMex.Domain.AzureAd.JoinTable[] joins)
+    {
+        var key = table + "." + keyColumn.Trim();
+        value.ExecuteNonQuery(db, $"DELETE FROM {table} WHERE {key} IN (SELECT {key} FROM {table}{string.Concat(joins.Select(j => j.ToSql(table)))} WHERE {condition})");
+    }
     public static int ExecuteInsertBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, bool arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => value.ExecuteScalar(conn, arg1);

@@ -1001,7 +1001,7 @@ public partial class SoundCardParser : Miletra.PassiveScanning.Domain.Parsers.IS
 
 public partial class SqlDistributedLockProvider : PrineMex.Utilities.DistributedLocking.IDistributedLockProvider
 {
-    public dynamic Create(string arg0, object singleAcquisition) => throw new NotImplementedException();
+    public PrineMex.Utilities.Sql.SqlDistributedLock Create(string name, PrineMex.Domain.AzureAd.DistributedLockMode mode) => new(PrineMex.DL.Infrastructure.DB.Instance.ConnectionString, name, mode);
 }
 
 public partial class SshOrchestrator : Miletra.PassiveScanning.Domain.Parsers.ISshOrchestrator

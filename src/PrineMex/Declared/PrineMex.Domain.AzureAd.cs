@@ -11,11 +11,14 @@ public partial class HyperVGuest
     public int Id { get; set; }
 }
 
+/// <summary>A table joined to the rows a delete selects: Table.Column = FromTable.FromColumn (FromTable: the deleted table, unless given).</summary>
 public partial class JoinTable
 {
-    public JoinTable(string arg0, string arg1) { }
-    public JoinTable(string arg0, string arg1, string arg2) { }
-    public JoinTable(string arg0, string arg1, string arg2, string arg3) { }
+    private readonly string table, column, fromColumn, fromTable;
+    public JoinTable(string table, string column) : this(table, column, column) { }
+    public JoinTable(string table, string column, string fromColumn) : this(table, column, fromColumn, null) { }
+    public JoinTable(string table, string column, string fromColumn, string fromTable) { this.table = table; this.column = column; this.fromColumn = fromColumn; this.fromTable = fromTable; }
+    public string ToSql(string deletedTable) => $" INNER JOIN {table} ON {table}.{column} = {fromTable ?? deletedTable}.{fromColumn}";
 }
 
 public partial class Schedule

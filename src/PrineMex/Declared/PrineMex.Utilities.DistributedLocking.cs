@@ -3,5 +3,5 @@ namespace PrineMex.Utilities.DistributedLocking;
 
 public partial interface IDistributedLockProvider
 {
-    dynamic Create(string arg0, object singleAcquisition);
+    PrineMex.Utilities.Sql.SqlDistributedLock Create(string name, PrineMex.Domain.AzureAd.DistributedLockMode mode);
 }

@@ -2,7 +2,7 @@
 namespace PrineMex.Utilities.Sql;
 
 // A named lock held by its own connection; on MariaDB GET_LOCK/RELEASE_LOCK stand in for SQL Server's session app lock.
-public partial class SqlDistributedLock
+public partial class SqlDistributedLock : System.IDisposable
 {
     private readonly System.Data.IDbConnection _conn;
     private readonly string _name;

@@ -534,7 +534,8 @@ namespace PrineMex.IDL.Lec
 {
     partial class SqlRepository
     {
-        public object GetCurrentDateSql { get; set; }
+        // the database's current date in the statements' dialect (T-SQL; stubs/SqlServer rewrites it for MariaDB)
+        public object GetCurrentDateSql { get; set; } = "GETDATE()";
     }
 }
 namespace PrineMex.LECServiceAgent.BL
