@@ -31,6 +31,7 @@ namespace Miletra.SqlServer
             ["day"] = "DAY", ["dd"] = "DAY", ["d"] = "DAY", ["hour"] = "HOUR", ["hh"] = "HOUR",
             ["minute"] = "MINUTE", ["mi"] = "MINUTE", ["n"] = "MINUTE", ["second"] = "SECOND", ["ss"] = "SECOND", ["s"] = "SECOND",
         };
+        private static readonly Regex InSubquery = new Regex(@"\bIN\s*\(\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>Returns the statement in MariaDB's dialect.</summary>
@@ -65,7 +66,9 @@ namespace Miletra.SqlServer
                 var head = "SELECT" + m.Groups[1].Value + " ";
                 var rest = sql.Substring(m.Index + m.Length);
                 var end = EndOfSelect(rest);
-                sql = sql.Substring(0, m.Index) + head + rest.Substring(0, end).TrimEnd() + " LIMIT " + n + (end < rest.Length ? " " : "") + rest.Substring(end);
+                // MariaDB takes no LIMIT in an IN (...) subquery, but in a derived table inside it
+                var inList = InSubquery.IsMatch(sql.Substring(0, m.Index));
+                sql = sql.Substring(0, m.Index) + (inList ? "SELECT * FROM (" : "") + head + rest.Substring(0, end).TrimEnd() + " LIMIT " + n + (inList ? ") AS top_rows" : "") + (end < rest.Length ? " " : "") + rest.Substring(end);
             }
             return sql;
         }
