@@ -112,3 +112,6 @@ CREATE TABLE IF NOT EXISTS tblVmwareDatastores (
 );
 CREATE TABLE IF NOT EXISTS tblVmwareDisk (DiskID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreID INT NULL, KEY (DatastoreID));
 CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, VcenterID INT NULL);
+
+-- config refresh (ScanConfiguration.Refresh → TsysMacBlacklistCache): MAC address patterns added to the built-in blacklist
+CREATE TABLE IF NOT EXISTS tsysMacBlacklist (Pattern VARCHAR(17) NOT NULL PRIMARY KEY);

@@ -246,7 +246,18 @@ public partial class MsStoreScanningManager : Miletra.IScanning.MsStore.IMsStore
 
 public partial class MuiCacheManager : Miletra.Scanning.Helper.IMuiCacheManager
 {
-    public bool TryGetValue(string empty, out string cachedValue) => throw new NotImplementedException();
+    // the shell's MUI cache ("@file,-id" -> text), read once; a system without a registry (Registry.CurrentUser
+    // null) has none, as the agent's MuiCacheManagerEmpty
+    private readonly System.Lazy<System.Collections.Generic.Dictionary<string, string>> cache = new(Load);
+    public bool TryGetValue(string empty, out string cachedValue) => cache.Value.TryGetValue(empty, out cachedValue);
+    private static System.Collections.Generic.Dictionary<string, string> Load()
+    {
+        var values = new System.Collections.Generic.Dictionary<string, string>(System.StringComparer.OrdinalIgnoreCase);
+        using var key = Microsoft.Win32.Registry.CurrentUser?.OpenSubKey(@"Software\Classes\Local Settings\Software\Microsoft\Windows\Shell\MuiCache");
+        foreach (var name in key?.GetValueNames() ?? System.Array.Empty<string>())
+            if (key.GetValue(name) is string text) values[name] = text;
+        return values;
+    }
 }
 
 public partial class MultiregionManager : global::PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager

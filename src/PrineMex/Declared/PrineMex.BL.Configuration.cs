@@ -11,7 +11,10 @@ public partial class BootConfigurationUniManager : PrineMex.IBL.Configuration.IB
 
 public partial class CleanupConfigurationManager : PrineMex.IBL.Configuration.ICleanupConfigurationManager
 {
-    public void ReCreateAndSaveCleanupConfiguration(string thisServer) => throw new NotImplementedException();
+    // the statuses live in each server's CleanupConfigurationCache (no table holds them); a newer tsysUpdate date makes
+    // the next config refresh start a fresh set
+    public void ReCreateAndSaveCleanupConfiguration(string thisServer) =>
+        PrineMex.DL.Infrastructure.DB.Instance.ExecuteNonQuery("UPDATE tsysupdate SET CleanupConfiguration=GETDATE()");
     public void UpdateAndSaveCleanupConfiguration(object thisServerCachedConfiguration) => throw new NotImplementedException();
 }
 
