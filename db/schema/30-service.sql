@@ -10,7 +10,8 @@ CREATE TABLE IF NOT EXISTS tsyserrors (
   ErrorType INT NULL, ErrorText VARCHAR(4000) NULL, KEY (Scanserver, Added)
 );
 CREATE TABLE IF NOT EXISTS tsysCurrentScans (
-  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Scanserver VARCHAR(60) NOT NULL, AssetUnique VARCHAR(300) NULL, KEY (Scanserver)
+  ScanID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Scanserver VARCHAR(60) NOT NULL, target VARCHAR(300) NULL,
+  priority BIT NOT NULL DEFAULT 0, scantype INT NOT NULL DEFAULT 0, IPAddress VARCHAR(50) NULL, KEY (Scanserver)
 );
 -- UpgradeManager.RunGatedMigrations: the development scripts already run
 CREATE TABLE IF NOT EXISTS tsysGatedMigrations (

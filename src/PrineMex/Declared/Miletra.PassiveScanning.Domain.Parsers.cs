@@ -97,11 +97,13 @@ public partial class CommonCommandsValidator : Miletra.PassiveScanning.Domain.Pa
 
 public partial class ComputerWaitQueue : PrineMex.Queue.IComputerWaitQueue
 {
-    public bool AlreadyInQueue(System.Func<dynamic, dynamic> arg0) => throw new NotImplementedException();
-    public void Clear() => throw new NotImplementedException();
-    public int Count { get; set; }
-    public global::PrineMex.Domain.Scanning.ScanningAsset Dequeue() => throw new NotImplementedException();
-    public void Enqueue(object myScanningAsset, int arg1) => throw new NotImplementedException();
+    // the assets waiting for a scan thread, with their priority (lower first, then in arrival order); callers lock LockObject
+    private readonly System.Collections.Generic.List<(global::PrineMex.Domain.Scanning.ScanningAsset Item, int Priority)> items = new();
+    public bool AlreadyInQueue(System.Func<global::PrineMex.Domain.Scanning.ScanningAsset, bool> arg0) => items.Any(i => arg0(i.Item));
+    public void Clear() => items.Clear();
+    public int Count { get => items.Count; set { } }
+    public global::PrineMex.Domain.Scanning.ScanningAsset Dequeue() { var next = items.OrderBy(i => i.Priority).First(); items.Remove(next); return next.Item; }
+    public void Enqueue(global::PrineMex.Domain.Scanning.ScanningAsset myScanningAsset, int arg1) => items.Add((myScanningAsset, arg1));
 }
 
 public partial class CreateLicenseTokenServiceAgent : Miletra.PassiveScanning.Domain.Parsers.ICreateLicenseTokenServiceAgent

@@ -3,11 +3,11 @@ namespace PrineMex.Queue;
 
 public partial interface IComputerWaitQueue
 {
-    bool AlreadyInQueue(System.Func<dynamic, dynamic> arg0);
+    bool AlreadyInQueue(System.Func<global::PrineMex.Domain.Scanning.ScanningAsset, bool> arg0);
     void Clear();
     int Count { get; set; }
     global::PrineMex.Domain.Scanning.ScanningAsset Dequeue();
-    void Enqueue(object myScanningAsset, int arg1);
+    void Enqueue(global::PrineMex.Domain.Scanning.ScanningAsset myScanningAsset, int arg1);
 }
 
 public partial interface IIpWaitQueue : System.Collections.Generic.IEnumerable<PrineMex.Utilities.BaseClasses.IpAddressToScan>

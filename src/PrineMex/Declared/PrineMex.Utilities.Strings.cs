@@ -15,7 +15,8 @@ public static partial class MyStrings
     public static string GetHighestVersion(string valueToReport, string highestVersion) => throw new NotImplementedException();
     public static int InStr(string arg0, string arg1) => throw new NotImplementedException();
     public static string LCase(string arg0) => throw new NotImplementedException();
-    public static string Left(string s, int arg1) => throw new NotImplementedException();
+    // the first arg1 characters (all of a shorter string; "" for null), as VB's Left
+    public static string Left(string s, int arg1) => s == null ? string.Empty : s.Length <= arg1 ? s : s.Substring(0, arg1);
     public static int Len(string value) => throw new NotImplementedException();
     public static bool Like(object manufacturer, string arg1) => throw new NotImplementedException();
     public static string ReplaceFirst(string input, string arg1, string arg2, System.StringComparison invariantCultureIgnoreCase) => throw new NotImplementedException();
