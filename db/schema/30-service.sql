@@ -10,8 +10,8 @@ CREATE TABLE IF NOT EXISTS tsyserrors (
   ErrorType INT NULL, ErrorText VARCHAR(4000) NULL, KEY (Scanserver, Added)
 );
 CREATE TABLE IF NOT EXISTS tsysCurrentScans (
-  ScanID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Scanserver VARCHAR(60) NOT NULL, AssetUnique VARCHAR(300) NULL, KEY (Scanserver),
-  target VARCHAR(300) NULL, priority INT NULL, scantype INT NULL, IPAddress VARCHAR(50) NULL
+  ScanID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Scanserver VARCHAR(60) NOT NULL, target VARCHAR(300) NULL,
+  priority BIT NOT NULL DEFAULT 0, scantype INT NOT NULL DEFAULT 0, IPAddress VARCHAR(50) NULL, KEY (Scanserver)
 );
 -- UpgradeManager.RunGatedMigrations: the development scripts already run
 CREATE TABLE IF NOT EXISTS tsysGatedMigrations (
@@ -113,3 +113,6 @@ CREATE TABLE IF NOT EXISTS tblVmwareDatastores (
 );
 CREATE TABLE IF NOT EXISTS tblVmwareDisk (DiskID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreID INT NULL, KEY (DatastoreID));
 CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, VcenterID INT NULL);
+
+-- config refresh (ScanConfiguration.Refresh → TsysMacBlacklistCache): MAC address patterns added to the built-in blacklist
+CREATE TABLE IF NOT EXISTS tsysMacBlacklist (Pattern VARCHAR(17) NOT NULL PRIMARY KEY);
