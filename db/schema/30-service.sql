@@ -112,3 +112,9 @@ CREATE TABLE IF NOT EXISTS tblVmwareDatastores (
 );
 CREATE TABLE IF NOT EXISTS tblVmwareDisk (DiskID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreID INT NULL, KEY (DatastoreID));
 CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, VcenterID INT NULL);
+-- the installation's agent relay (one row; ServerName is the scanning server acting as relay): read by the start (InitLsAgentData) and the relay jobs
+CREATE TABLE IF NOT EXISTS tblEchoRelayConfig (
+  ServerName VARCHAR(60) NOT NULL PRIMARY KEY, RelayKey CHAR(36) NULL, Enabled BIT NOT NULL DEFAULT 0,
+  RequestValidation BIT NOT NULL DEFAULT 0, RequestOverride BIT NOT NULL DEFAULT 0, RequestDisable BIT NOT NULL DEFAULT 0,
+  OverrideAvailable BIT NOT NULL DEFAULT 0, LastDataSync DATETIME NULL
+);

@@ -125,9 +125,10 @@ public partial class SystemConfigRepository : Miletra.EF.Toolkit.IRepository, gl
     public PrineMex.LECServiceAgent.BL.Jobs.SystemConfig GetConfig(Miletra.EF.Toolkit.IDbContext dbContext)
     {
         var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)dbContext).Database);
-        var row = global::PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT InstallStatus, WebsiteAccess, NegotiatedTerms FROM tsysconfig").Rows[0];
+        var row = global::PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT AssetState, InstallStatus, WebsiteAccess, NegotiatedTerms FROM tsysconfig").Rows[0];
         return new PrineMex.LECServiceAgent.BL.Jobs.SystemConfig
         {
+            AssetState = row["AssetState"] as string,
             InstallStatus = (global::PrineMex.Domain.vCenter.InstallStatus)System.Convert.ToInt32(row["InstallStatus"]),
             WebsiteAccess = row["WebsiteAccess"] as string,
             NegotiatedTerms = row["NegotiatedTerms"] is System.DBNull ? null : (global::PrineMex.Recognition.NegotiatedTerms)System.Convert.ToInt32(row["NegotiatedTerms"]),

@@ -7,7 +7,7 @@ public partial class EchoRelayConfig
     public bool Enabled { get; set; }
     public object LastDataSync { get; set; }
     public bool OverrideAvailable { get; set; }
-    public dynamic RelayKey { get; set; }
+    public System.Guid? RelayKey { get; set; }
     public bool RequestDisable { get; set; }
     public bool RequestOverride { get; set; }
     public bool RequestValidation { get; set; }

@@ -299,7 +299,7 @@ public partial class SystemConfig : PrineMex.ISA.ISystemConfig
 {
     public object LastUpdateCheck { get; set; }
     public int Schemaversion { get; set; }
-    public byte[] AssetState { get; set; }
+    public string AssetState { get; set; }
     public global::PrineMex.Domain.vCenter.InstallStatus InstallStatus { get; set; }
     public string WebsiteAccess { get; set; }
     public global::PrineMex.Recognition.NegotiatedTerms? NegotiatedTerms { get; set; }
