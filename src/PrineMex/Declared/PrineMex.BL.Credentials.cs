@@ -9,7 +9,12 @@ public partial interface ILapsCredentialManager
 public partial class PrivacyManager : PrineMex.IBL.Privacy.IPrivacyManager
 {
     public bool AllowsMetrics(System.Data.IDbConnection conn) => throw new NotImplementedException();
-    public void FixWebServerTypeForSmartInstall(bool isNewInstall, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    // an install the service has seen before keeps the web server type it has; what a new smart install gets is not in the repo
+    public void FixWebServerTypeForSmartInstall(bool isNewInstall, System.Data.IDbConnection conn)
+    {
+        if (!isNewInstall) return;
+        throw new NotImplementedException();
+    }
     public PrivacyManager(System.IServiceProvider services, PrineMex.Config.ScanConfiguration scanConfiguration) { }
 }
 
