@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
-// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), EXEC proc, + between strings, COL_LENGTH,
+// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, EXEC proc, + between strings, COL_LENGTH,
 // SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX)) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
@@ -14,6 +14,8 @@ namespace Miletra.SqlServer
         private static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex GetDate = new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex GetUtcDate = new Regex(@"\bGETUTCDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
+        // DATEADD(unit, n, date): MariaDB's TIMESTAMPADD takes the same arguments (unit names as day, hour, month).
+        private static readonly Regex DateAdd = new Regex(@"\bDATEADD\s*\(", RegexOptions.IgnoreCase);
         // CAST(x AS NVARCHAR(MAX)) / VARCHAR(MAX): MariaDB casts to CHAR.
         private static readonly Regex CastMax = new Regex(@"\bAS\s+N?VARCHAR\s*\(\s*MAX\s*\)", RegexOptions.IgnoreCase);
         // T-SQL's string concatenation: parameters and string literals joined by + (at least one literal), e.g. @d + '\' + @u.
@@ -38,6 +40,7 @@ namespace Miletra.SqlServer
             masked = IsNull.Replace(masked, "IFNULL(");
             masked = GetDate.Replace(masked, "NOW()");
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");
+            masked = DateAdd.Replace(masked, "TIMESTAMPADD(");
             masked = CastMax.Replace(masked, "AS CHAR");
             masked = MoveTop(masked);
             masked = Concat.Replace(masked, m => m.Value.IndexOf('\u0001') < 0 ? m.Value : "CONCAT(" + Regex.Replace(m.Value, @"\s*\+\s*", ", ") + ")");

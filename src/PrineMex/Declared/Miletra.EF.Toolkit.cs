@@ -13,7 +13,9 @@ internal static partial class GeneratedExtensions
     public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db, object arg4) => throw new NotImplementedException();
     public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db) => throw new NotImplementedException();
     public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string arg0, string arg1, object arg2, System.Data.IDbConnection db, object arg4, object arg5) => throw new NotImplementedException();
-    public static void ExecuteDelete(this PrineMex.DL.Infrastructure.DB value, string arg0, string arg1, string arg2, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    // deletes the table's rows that meet the condition (SQL text the caller builds), found by their key column
+    public static void ExecuteDelete(this PrineMex.DL.Infrastructure.DB value, string table, string keyColumn, string condition, System.Data.IDbConnection conn) =>
+        value.ExecuteNonQuery(conn, $"DELETE FROM {table} WHERE {keyColumn} IN (SELECT {keyColumn} FROM {table} WHERE {condition})");
     public static int ExecuteInsertBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, bool arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => value.ExecuteScalar(conn, arg1);

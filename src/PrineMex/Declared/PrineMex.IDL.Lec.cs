@@ -59,7 +59,8 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public dynamic GetAdObjectRelations(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId) => throw new NotImplementedException();
     public int GetAssetIdForAssetUnique(PrineMex.DL.Infrastructure.DB instance, string assetUnique) => throw new NotImplementedException();
     public int GetCloudConfigurationCount(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn) => throw new NotImplementedException();
-    public object GetCurrentDateCondition(int arg0) => throw new NotImplementedException();
+    // the database's current time moved by a number of days, as SQL text
+    public string GetCurrentDateCondition(int days) => $"DATEADD(day, {days}, GETDATE())";
     public global::PrineMex.Utilities.Strings.InstallationMode GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) =>
         (global::PrineMex.Utilities.Strings.InstallationMode)System.Convert.ToInt32(db.ExecuteScalar(connection, "SELECT InstallationMode FROM tsysconfig"));
     public dynamic GetPackageExecutionIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();

@@ -78,7 +78,7 @@ public partial interface ISqlRepository
     dynamic GetAdObjectRelations(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId);
     int GetAssetIdForAssetUnique(PrineMex.DL.Infrastructure.DB instance, string assetUnique);
     int GetCloudConfigurationCount(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
-    object GetCurrentDateCondition(int arg0);
+    string GetCurrentDateCondition(int days);
     global::PrineMex.Utilities.Strings.InstallationMode GetInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
     dynamic GetPackageExecutionIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);
     dynamic GetPackageScheduleIds(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer);

@@ -534,7 +534,7 @@ namespace PrineMex.IDL.Lec
 {
     partial class SqlRepository
     {
-        public object GetCurrentDateSql { get; set; }
+        public string GetCurrentDateSql => "GETDATE()"; // the database's current time, as SQL text
     }
 }
 namespace PrineMex.LECServiceAgent.BL

@@ -211,7 +211,7 @@ namespace PrineMex
 {
     partial interface ISqlRepository
     {
-        public object GetCurrentDateSql { get; set; }
+        public string GetCurrentDateSql { get; }
         public object GetFirstTsysWarranty(global::PrineMex.Utilities.Data.IDB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
         public void UpdateAsServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2, bool arg3, string arg4, string arg5, string arg6, string arg7, string arg8, string arg9) => throw new NotImplementedException();
         public global::System.Data.DataTable GetMailServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
