@@ -34,14 +34,21 @@ public static partial class MonitoringSettings
 
 public static partial class PasswordChanger
 {
-    public static bool ChangeDefaultPassword(ref System.Data.IDbConnection conn, ref string strConn, PrineMex.Utilities.License.ILicenseCache licenseCache, object installStatus, string arg4) => throw new NotImplementedException();
+    /// <summary>Replaces the installer's default database password (the one the web console's database page flags, in its two spellings).</summary>
+    public static bool ChangeDefaultPassword(ref System.Data.IDbConnection conn, ref string strConn, PrineMex.Utilities.License.ILicenseCache licenseCache, object installStatus, string arg4)
+    {
+        string password = new Microsoft.Data.SqlClient.SqlConnectionStringBuilder(strConn).Password;
+        if (password != "mysecretpassword0*" && password != "Mysecretpassword0*") return false;
+        // When the default is still in use: how the licence, install status and whitelist decide and what the new password is are not in the repo
+        throw new NotImplementedException();
+    }
     /// <summary>Keeps the database password out of plain text: protects the connectionStrings section of the service's config (as the web console does with web.config).</summary>
     public static void EncryptConnectionString()
     {
         var config = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
         var section = config.GetSection("connectionStrings");
         if (section == null || section.SectionInformation.IsProtected) return;
-        section.SectionInformation.ProtectSection("RsaProtectedConfigurationProvider");
+        section.SectionInformation.ProtectSection(null); // the config's default provider (RsaProtectedConfigurationProvider unless the config names another)
         config.Save();
     }
 }
