@@ -111,8 +111,9 @@ public partial class CreateLicenseTokenServiceAgent : Miletra.PassiveScanning.Do
 public partial class DateTimeService : PrineMex.Utilities.IDateTimeService
 {
     public System.Nullable<System.DateTime> DatabaseToUtcDateTime(object value) => throw new NotImplementedException();
-    public double GetCurrentServiceAndUtcTimeDifference() => throw new NotImplementedException();
-    public double GetDatabaseAndUtcTimeDifference() => throw new NotImplementedException();
+    // hours the service's (local) clock and the database's clock are ahead of UTC
+    public double GetCurrentServiceAndUtcTimeDifference() => System.TimeZoneInfo.Local.GetUtcOffset(GetServiceDateTime()).TotalHours;
+    public double GetDatabaseAndUtcTimeDifference() => databaseUtcOffset.TotalHours;
     private System.TimeSpan databaseUtcOffset;
     public System.DateTime GetDatabaseDateTime() => System.DateTime.UtcNow + databaseUtcOffset;
     public System.DateTime GetServiceDateTime() => System.DateTime.Now;

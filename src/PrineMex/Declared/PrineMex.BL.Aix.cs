@@ -131,7 +131,12 @@ public partial class AzureScanningManager : PrineMex.IBL.Azure.IAzureScanningMan
 public partial class CloudApiManager : PrineMex.ICloudApiManager
 {
     public void CheckIfNewCredentialsAreAvailableAndSaveOrUpdate(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration) => throw new NotImplementedException();
-    public PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(string thisServer) => throw new NotImplementedException();
+    /// <summary>The installation's stored link with a cloud site; null when it is not linked.</summary>
+    public PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(string thisServer)
+    {
+        using var dbContext = PrineMex.DiContainer.GetInstance<Miletra.EF.Toolkit.IDbContextFactory>().Create();
+        return PrineMex.DiContainer.GetInstance<PrineMex.IDL.Lec.ICloudConfigurationRepository>().GetCloudConfiguration(dbContext, thisServer);
+    }
     public PrineMex.LECServiceAgent.Interfaces.ApiModels.MigrateToNetworkDiscovery.CleanUpRulesConfig SiteConfig(PrineMex.Utilities.Strings.CloudConfiguration cloudConfiguration, System.Threading.CancellationToken cancellationToken) => throw new NotImplementedException();
 }
 

@@ -269,7 +269,14 @@ public partial class LastScanRepository : Miletra.EF.Toolkit.IRepository, global
 
 public partial class CloudConfigurationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.ICloudConfigurationRepository
 {
-    public global::PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(Miletra.EF.Toolkit.IDbContext arg0, object thisServer) => throw new NotImplementedException();
+    /// <summary>The link row of tsysCloudConfiguration (the web console writes it when the installation is linked); null when there is none.</summary>
+    public global::PrineMex.Utilities.Strings.CloudConfiguration GetCloudConfiguration(Miletra.EF.Toolkit.IDbContext dbContext, object thisServer)
+    {
+        var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)dbContext).Database);
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(conn);
+        var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT Status FROM tsysCloudConfiguration ORDER BY CloudConfigurationId").Rows;
+        return rows.Count == 0 ? null : new global::PrineMex.Utilities.Strings.CloudConfiguration { Status = (global::PrineMex.Domain.Lec.Enums.CloudConfigurationStatus)System.Convert.ToInt32(rows[0]["Status"]) };
+    }
     public dynamic GetPartialCloudConfiguration(string connectionString, object thisServer) => throw new NotImplementedException();
     public void UpdateDigitalLicenseInDatabase(string digitalLicense, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
     public void UpdateMultipleConfigProperties(object storedConfiguration, System.Collections.Generic.Dictionary<string, object> changedProperties, Miletra.EF.Toolkit.IDbContext arg2) => throw new NotImplementedException();

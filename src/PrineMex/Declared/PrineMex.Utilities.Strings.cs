@@ -47,7 +47,8 @@ public static partial class RepositoryBuilder
 
 public static partial class StringHelpers
 {
-    public static string AddSignToInputValue(double serviceUtcDifference) => throw new NotImplementedException();
+    // an offset as it follows "UTC": +2, -5.5, +0
+    public static string AddSignToInputValue(double serviceUtcDifference) => (serviceUtcDifference >= 0 ? "+" : "") + serviceUtcDifference.ToString(System.Globalization.CultureInfo.InvariantCulture);
 }
 
 public static partial class DeploymentConfig

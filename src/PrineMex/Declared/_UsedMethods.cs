@@ -274,7 +274,7 @@ namespace PrineMex.Utilities.Strings
 {
     partial class EnumHelper
     {
-        public static object GetDescription(dynamic arg0) => throw new NotImplementedException();
+        public static string GetDescription(System.Enum value) => global::PrineMex.Utilities.EnumExtensions.GetDescription(value);
     }
 }
 namespace PrineMex.Utilities.Strings
