@@ -534,8 +534,7 @@ namespace PrineMex.IDL.Lec
 {
     partial class SqlRepository
     {
-        // the database's current date in the statements' dialect (T-SQL; stubs/SqlServer rewrites it for MariaDB)
-        public object GetCurrentDateSql { get; set; } = "GETDATE()";
+        public string GetCurrentDateSql => "GETDATE()"; // the database's current time, as SQL text
     }
 }
 namespace PrineMex.LECServiceAgent.BL
