@@ -198,7 +198,12 @@ public partial class FirstRunHelper(PrineMex.BL.IScanConfig scanConfig) : PrineM
 {
     // as ServiceStart.RunFirstrunIfNeeded: a Default installation whose tsysConfig FirstRun is not yet cleared
     public bool IsSystemInFirstRunMode() => scanConfig.TsysConfig?.Config?.InstallationMode == PrineMex.Utilities.Strings.InstallationMode.Default && (scanConfig.TsysConfig?.Config?.FirstRun ?? true);
-    public System.Threading.Tasks.Task WaitForFirstRun() => throw new NotImplementedException();
+    // the first-run wizard clears FirstRun in tsysConfig; the config refresh reloads the cached row this polls
+    public async System.Threading.Tasks.Task WaitForFirstRun()
+    {
+        while (IsSystemInFirstRunMode() && !PrineMex.Utilities.PrineMexLifetime.PrineMexLifetime.IsServiceStopping)
+            await System.Threading.Tasks.Task.Delay(1000).ConfigureAwait(false);
+    }
 }
 
 public partial class GraphicsCardCommands : Miletra.IScanning.Linux.Commands.IGraphicsCardCommands
@@ -923,7 +928,9 @@ public partial class RelayCredentialProvider : Miletra.PassiveScanning.Domain.Pa
 
 public partial class RelayEnrolmentState : PrineMex.Jobs.IRelayEnrolmentState
 {
-    public void MarkFirstAttemptFinished() => throw new NotImplementedException();
+    // set once the relay job's first enrolment attempt has run (whatever its outcome)
+    private volatile bool firstAttemptFinished;
+    public void MarkFirstAttemptFinished() => firstAttemptFinished = true;
 }
 
 public partial class S3ServiceAgentFactory : PrineMex.IBL.Aix.IS3ServiceAgentFactory

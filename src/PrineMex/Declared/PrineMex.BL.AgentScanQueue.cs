@@ -3,15 +3,24 @@ namespace PrineMex.BL.AgentScanQueue;
 
 public partial class AgentScanQueue : PrineMex.BL.AgentScanQueue.IAgentScanQueue
 {
-    public AgentScanQueue(System.Nullable<int> maxNumberOfEntriesPerQueue) { }
-    public int Count { get; set; }
-    public dynamic Enqueue(PrineMex.Utilities.Zipping.AgentQueueItem agentQueueItem) => throw new NotImplementedException();
-    public bool TryDequeue(out PrineMex.Utilities.Zipping.AgentQueueItem agentQueueItem) => throw new NotImplementedException();
+    // the agent scans waiting to be processed, oldest first; no limit when the maximum is null
+    private readonly System.Collections.Concurrent.ConcurrentQueue<PrineMex.Utilities.Zipping.AgentQueueItem> queue = new();
+    private readonly int? maxNumberOfEntriesPerQueue;
+    public AgentScanQueue(System.Nullable<int> maxNumberOfEntriesPerQueue) { this.maxNumberOfEntriesPerQueue = maxNumberOfEntriesPerQueue; }
+    public int Count => queue.Count;
+    public PrineMex.Utilities.Zipping.EnqueueResult Enqueue(PrineMex.Utilities.Zipping.AgentQueueItem agentQueueItem)
+    {
+        if (queue.Count >= maxNumberOfEntriesPerQueue)
+            return PrineMex.Utilities.Zipping.EnqueueResult.MaxQueueSizeReached;
+        queue.Enqueue(agentQueueItem);
+        return PrineMex.Utilities.Zipping.EnqueueResult.Enqueued;
+    }
+    public bool TryDequeue(out PrineMex.Utilities.Zipping.AgentQueueItem agentQueueItem) => queue.TryDequeue(out agentQueueItem);
 }
 
 public partial interface IAgentScanQueue
 {
-    int Count { get; set; }
-    dynamic Enqueue(PrineMex.Utilities.Zipping.AgentQueueItem agentQueueItem);
+    int Count { get; }
+    PrineMex.Utilities.Zipping.EnqueueResult Enqueue(PrineMex.Utilities.Zipping.AgentQueueItem agentQueueItem);
     bool TryDequeue(out PrineMex.Utilities.Zipping.AgentQueueItem agentQueueItem);
 }

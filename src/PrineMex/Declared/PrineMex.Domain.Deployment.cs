@@ -29,3 +29,20 @@ public partial class DeploymentPackage
     public string UserName { get; set; }
     public string Version { get; set; }
 }
+
+// The deployment queues the scan config holds, typed as the deployment code uses them; one lock object per list.
+public partial class PackageDeploymentQueues
+{
+    public System.Collections.Concurrent.ConcurrentQueue<System.Collections.Generic.KeyValuePair<long, DeploymentPackage>> DeployerWaitQueue { get; } = new();
+    public System.Collections.Generic.List<DeploymentPackage> DeploymentAfterScanList { get; } = new();
+    public PrineMex.Domain.Helper.IHeap<long, DeploymentPackage> DeploymentProcessPriorityQueue { get; } = new PrineMex.Domain.Helper.FibonacciHeap<long, DeploymentPackage>(null, false);
+    public System.Collections.Generic.List<DeploymentPackage> DeploymentScheduleList { get; } = new();
+    public System.Collections.Generic.List<DeploymentPackage> PackageProcessList { get; } = new();
+    public System.Collections.Generic.List<DeploymentPackage> PackageScheduleList { get; } = new();
+    public System.Collections.Concurrent.ConcurrentQueue<string> AfterScanDeployQueue { get; } = new();
+    public object DeploymentAfterScanListLock { get; } = new();
+    public object DeploymentProcessPriorityQueueLock { get; } = new();
+    public object DeploymentScheduleListLock { get; } = new();
+    public object PackageProcessListLock { get; } = new();
+    public object PackageScheduleListLock { get; } = new();
+}

@@ -33,7 +33,8 @@ public partial class LsScanInfo
 
 public static partial class RelayEnrolmentBackoff
 {
-    public static System.TimeSpan Interval(int consecutiveRejections, System.TimeSpan baseInterval, double arg2) => throw new NotImplementedException();
+    // no failures: the base interval (RelayJob). How far failures stretch it (growth, cap, jitter size) the repo does not tell.
+    public static System.TimeSpan Interval(int consecutiveRejections, System.TimeSpan baseInterval, double arg2) => consecutiveRejections == 0 ? baseInterval : throw new NotImplementedException();
 }
 
 public partial class EchoAsset

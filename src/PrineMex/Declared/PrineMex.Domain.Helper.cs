@@ -84,7 +84,12 @@ public partial class EventAlertFilter
 
 public partial class FibonacciHeap<T1, T2> : PrineMex.Domain.Helper.IHeap<T1, T2>
 {
-    public FibonacciHeap(object arg0, bool arg1) { }
+    // entries in key order, the smallest key first (arg0: a comparer of the keys, or null for the default one)
+    private readonly System.Collections.Generic.PriorityQueue<System.Collections.Generic.KeyValuePair<T1, T2>, T1> heap;
+    public FibonacciHeap(object arg0, bool arg1) { heap = new(arg0 as System.Collections.Generic.IComparer<T1>); }
+    public void Add(T1 key, T2 value) => heap.Enqueue(new(key, value), key);
+    public System.Collections.Generic.KeyValuePair<T1, T2>? Peek() => heap.TryPeek(out var entry, out _) ? entry : null;
+    public System.Collections.Generic.KeyValuePair<T1, T2>? Pop() => heap.TryDequeue(out var entry, out _) ? entry : null;
 }
 
 public partial class FileLogger
@@ -100,6 +105,9 @@ public partial interface IConfigurationCache<T>
 
 public partial interface IHeap<T1, T2>
 {
+    void Add(T1 key, T2 value);
+    System.Collections.Generic.KeyValuePair<T1, T2>? Peek();
+    System.Collections.Generic.KeyValuePair<T1, T2>? Pop();
 }
 
 public partial class InitialNetworkInterfacesCache

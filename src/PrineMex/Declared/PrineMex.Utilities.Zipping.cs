@@ -14,7 +14,7 @@ public partial class AgentQueueItem
     public object ScanDate { get; set; }
 }
 
-public enum EnqueueResult { MaxQueueSizeReached }
+public enum EnqueueResult { Enqueued, MaxQueueSizeReached }
 
 public static partial class ZippingUtils
 {
