@@ -103,4 +103,13 @@ public class ServiceStartTests
             Assert.Equal("other", Sql(Db + "_second", "SELECT ServerName FROM tsysASServers WHERE Mailserver = 1"));
             return Task.CompletedTask;
         });
+
+    [Fact]
+    public Task A_newer_service_runs_the_upgrade_actions_once_for_the_version_it_upgrades_from() => RunService(Db + "_upgrade", Port + 2,
+        "UPDATE TsysConfig SET UpgradeActionsVersion = '0.9.0.0'", (_, log) =>
+        {
+            Assert.Contains("Upgraded from version 0.9.0.0 to 1.0.0.0 - finished checking negotiated terms", log);
+            Assert.Equal("1.0.0.0", Sql(Db + "_upgrade", "SELECT UpgradeActionsVersion FROM TsysConfig"));
+            return Task.CompletedTask;
+        });
 }
