@@ -88,6 +88,22 @@ CREATE TABLE IF NOT EXISTS tsysCredentials (
   Password VARCHAR(1000) NULL, Password2 VARCHAR(1000) NULL, SSHKey LONGTEXT NULL, ApiKey LONGTEXT NULL, JsonKey LONGTEXT NULL,
   CertificateThumbprint VARCHAR(1000) NULL, KeyHash INT NULL, KeyHashValid BIT NOT NULL DEFAULT 1
 );
+-- config refresh (ScanConfiguration.RefreshCredentials): the credentials the web console maps to a target, in its saved priority order
+CREATE TABLE IF NOT EXISTS tsysIPRangeCredentials (IprangeID INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (IprangeID, CredID));
+CREATE TABLE IF NOT EXISTS tsysDomainCredentials (Domain VARCHAR(300) NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (Domain, CredID));
+CREATE TABLE IF NOT EXISTS tsysUniqueWindowsCredentials (AssetUnique VARCHAR(300) NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (AssetUnique, CredID));
+-- IpAddress: the asset's IP, or its MAC address when it is in the scanning server's subnet
+CREATE TABLE IF NOT EXISTS tsysUniqueIpCredentials (IpAddress VARCHAR(50) NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (IpAddress, CredID));
+CREATE TABLE IF NOT EXISTS tsysO365ScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysO365V2ScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysAzureScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysAzureAdScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysIntuneScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysIntuneV2ScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysChromeOsScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysSccmScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysAirWatchScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
+CREATE TABLE IF NOT EXISTS tsysAwsScanningRegionCredentials (ScanningRegionId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningRegionId, CredID));
 CREATE TABLE IF NOT EXISTS htblemailaccounts (
   accountid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, address VARCHAR(300) NULL,
   passwordincoming VARCHAR(1000) NULL, passwordoutgoing VARCHAR(1000) NULL, PasswordKeyHash INT NULL

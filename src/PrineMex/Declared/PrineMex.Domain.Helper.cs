@@ -23,8 +23,9 @@ public partial class AzureScanningTarget
 {
 }
 
-public partial class CaseInsensitiveRelationsCache<T>
+public partial class CaseInsensitiveRelationsCache<T> : global::PrineMex.Domain.Helper.RelationsCache<string, T>
 {
+    protected CaseInsensitiveRelationsCache(string table, string keyColumn) : base(table, keyColumn, System.StringComparer.OrdinalIgnoreCase) { }
 }
 
 public partial class ChromeOsScanningTarget
@@ -220,6 +221,27 @@ public partial class PerformanceCounterTargetsCache : PrineMex.Domain.Helper.ISc
 
 public partial class RelationsCache<T1, T2>
 {
+    private readonly string table, keyColumn;
+    private readonly System.Collections.Generic.IEqualityComparer<T1> comparer;
+    private System.Collections.Generic.Dictionary<T1, System.Collections.Generic.List<T2>> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+    protected RelationsCache(string table, string keyColumn, System.Collections.Generic.IEqualityComparer<T1> comparer = null) { this.table = table; this.keyColumn = keyColumn; this.comparer = comparer; data = new(comparer); }
+
+    // the credentials (CredID) the web console mapped to a key, in the priority order it saved
+    public System.Collections.Generic.List<T2> Get(T1 key) => data.TryGetValue(key, out var values) ? values : new();
+
+    // a credential mapping table (key column, CredID, Priority), reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, $"SELECT {keyColumn}, CredID FROM {table} ORDER BY Priority, CredID");
+        data = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.GroupBy(System.Linq.Enumerable.Cast<System.Data.DataRow>(rows.Rows),
+            r => (T1)System.Convert.ChangeType(r[keyColumn], typeof(T1)), r => (T2)System.Convert.ChangeType(r["CredID"], typeof(T2)), comparer),
+            g => g.Key, g => System.Linq.Enumerable.ToList(g), comparer);
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class RemoteConfigurationCache
@@ -244,6 +266,7 @@ public partial class TsysAdsiScheduleCache
 
 public partial class TsysAirWatchScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysAirWatchScanningTargetCredentialCache() : base("tsysAirWatchScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysAsDomainsCache
@@ -410,23 +433,43 @@ public partial class TsysAsWorkgroupsCachedRow
 
 public partial class TsysAwsScanningRegionCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysAwsScanningRegionCredentialCache() : base("tsysAwsScanningRegionCredentials", "ScanningRegionId") { }
 }
 
 public partial class TsysAzureAdScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysAzureAdScanningTargetCredentialCache() : base("tsysAzureAdScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysAzureScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysAzureScanningTargetCredentialCache() : base("tsysAzureScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysChromeOsScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysChromeOsScanningTargetCredentialCache() : base("tsysChromeOsScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysCredentialsCache
 {
+    private System.Collections.Generic.Dictionary<int, System.Data.DataRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
     public TsysCredentialsCache(PrineMex.Config.ScanConfiguration arg0) { }
+
+    // a stored credential by its CredID, its secrets as stored (encrypted, KeyHash = the key that encrypted them)
+    public System.Data.DataRow Get(int credId) => data.GetValueOrDefault(credId);
+
+    // tsysCredentials: the scanning credentials the web console stores, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT * FROM tsysCredentials");
+        data = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => System.Convert.ToInt32(r["CredID"]));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class TsysDomainControllersCache
@@ -436,6 +479,7 @@ public partial class TsysDomainControllersCache
 
 public partial class TsysDomainCredentialsCache : global::PrineMex.Domain.Helper.CaseInsensitiveRelationsCache<int>
 {
+    public TsysDomainCredentialsCache() : base("tsysDomainCredentials", "Domain") { }
 }
 
 public partial class TsysDomainExcludeCache : PrineMex.Domain.Helper.ITsysDomainExcludeCache
@@ -480,10 +524,12 @@ public partial class TsysFilesCache
 
 public partial class TsysIntuneScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysIntuneScanningTargetCredentialCache() : base("tsysIntuneScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysIntuneV2ScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysIntuneV2ScanningTargetCredentialCache() : base("tsysIntuneV2ScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysIomtDeduplicationCache
@@ -497,6 +543,7 @@ public partial class TsysIPExcludeCache : PrineMex.Domain.Helper.ITsysIPExcludeC
 
 public partial class TsysIPRangeCredentialsCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysIPRangeCredentialsCache() : base("tsysIPRangeCredentials", "IprangeID") { }
 }
 
 public partial class TsysLogScheduleCache
@@ -519,10 +566,12 @@ public partial class TsysModelTranslationCache
 
 public partial class TsysO365ScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysO365ScanningTargetCredentialCache() : base("tsysO365ScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysO365V2ScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysO365V2ScanningTargetCredentialCache() : base("tsysO365V2ScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysOidLookupCache
@@ -535,6 +584,7 @@ public partial class TsysRegistryCache
 
 public partial class TsysSccmScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
+    public TsysSccmScanningTargetCredentialCache() : base("tsysSccmScanningTargetCredentials", "ScanningTargetId") { }
 }
 
 public partial class TsysSerialsCache
@@ -571,10 +621,12 @@ public partial class TsysSystemSkuTranslationCache
 
 public partial class TsysUniqueIPCredentialsCache : global::PrineMex.Domain.Helper.CaseInsensitiveRelationsCache<int>
 {
+    public TsysUniqueIPCredentialsCache() : base("tsysUniqueIpCredentials", "IpAddress") { }
 }
 
 public partial class TsysUniqueWindowsCredentialsCache : global::PrineMex.Domain.Helper.CaseInsensitiveRelationsCache<int>
 {
+    public TsysUniqueWindowsCredentialsCache() : base("tsysUniqueWindowsCredentials", "AssetUnique") { }
 }
 
 public partial class TsysUserScheduleCache
