@@ -228,9 +228,6 @@ public partial class RelationsCache<T1, T2>
     private bool loaded;
     protected RelationsCache(string table, string keyColumn, System.Collections.Generic.IEqualityComparer<T1> comparer = null) { this.table = table; this.keyColumn = keyColumn; this.comparer = comparer; data = new(comparer); }
 
-    // the credentials (CredID) the web console mapped to a key, in the priority order it saved
-    public System.Collections.Generic.List<T2> Get(T1 key) => data.TryGetValue(key, out var values) ? values : new();
-
     // a credential mapping table (key column, CredID, Priority), reloaded when its change time differs
     public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
     {
@@ -457,9 +454,6 @@ public partial class TsysCredentialsCache
     private System.DateTime? loadedUpdate;
     private bool loaded;
     public TsysCredentialsCache(PrineMex.Config.ScanConfiguration arg0) { }
-
-    // a stored credential by its CredID, its secrets as stored (encrypted, KeyHash = the key that encrypted them)
-    public System.Data.DataRow Get(int credId) => data.GetValueOrDefault(credId);
 
     // tsysCredentials: the scanning credentials the web console stores, reloaded when its change time differs
     public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
