@@ -122,3 +122,22 @@ CREATE TABLE IF NOT EXISTS tblEchoRelayConfig (
   RequestValidation BIT NOT NULL DEFAULT 0, RequestOverride BIT NOT NULL DEFAULT 0, RequestDisable BIT NOT NULL DEFAULT 0,
   OverrideAvailable BIT NOT NULL DEFAULT 0, LastDataSync DATETIME NULL
 );
+-- config refresh (ScanConfiguration.Refresh): the tables the scan settings caches read
+-- translations of scanned values (TranslateManufacturer/Model/Serial/SystemSku): a value matching Regex becomes Name, the first match by ID wins
+CREATE TABLE IF NOT EXISTS tsysManufacturerTranslation (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Regex VARCHAR(500) NOT NULL, Name VARCHAR(300) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysModelTranslation (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Regex VARCHAR(500) NOT NULL, Name VARCHAR(300) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysSerialTranslation (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Regex VARCHAR(500) NOT NULL, Name VARCHAR(300) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysSystemSkuTranslation (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Regex VARCHAR(500) NOT NULL, Name VARCHAR(300) NOT NULL);
+-- the asset type (AssetTypes) of an SNMP device by its sysObjectID
+CREATE TABLE IF NOT EXISTS tsysOidLookup (OID VARCHAR(300) NOT NULL PRIMARY KEY, ItemType INT NOT NULL);
+-- custom scanning (web console CustomScanning): registry values and file versions scanned on Windows assets, event log sources not scanned
+CREATE TABLE IF NOT EXISTS tsysRegistry (
+  RegistryID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Rootkey VARCHAR(50) NOT NULL, Regpath VARCHAR(500) NOT NULL, Regvalue VARCHAR(300) NOT NULL DEFAULT '', Enabled BIT NOT NULL DEFAULT 1
+);
+CREATE TABLE IF NOT EXISTS tsysFiles (FileID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Filename VARCHAR(500) NOT NULL, Enabled BIT NOT NULL DEFAULT 1);
+CREATE TABLE IF NOT EXISTS tsysEventIgnore (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SourceName VARCHAR(300) NOT NULL, EventCode INT NOT NULL DEFAULT 0);
+-- event log alerts (web console Emailalerts) and their conditions (Compare: the event field, Operator: the comparison)
+CREATE TABLE IF NOT EXISTS tsysEventAlerts (AlertID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Alertname VARCHAR(300) NOT NULL, Recipients VARCHAR(1000) NULL);
+CREATE TABLE IF NOT EXISTS tsysEventfilter (
+  FilterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AlertID INT NOT NULL, Compare INT NOT NULL, Operator INT NOT NULL, Comparevalue VARCHAR(1000) NULL, KEY (AlertID)
+);

@@ -448,7 +448,13 @@ public partial class TsysDoNotScanCache : PrineMex.Domain.Helper.ITsysDoNotScanC
     public TsysDoNotScanCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
-public partial class TsysEventAlertsCache
+// tsysEventAlerts: the event log alerts and who gets their mails
+public partial class TsysEventAlertsCache() : TsysRowsCache<TsysEventAlertsCachedRow>("SELECT AlertID, Alertname, Recipients FROM tsysEventAlerts", r => new TsysEventAlertsCachedRow
+{
+    Id = System.Convert.ToInt32(r["AlertID"]),
+    AlertName = (string)r["Alertname"],
+    Recipients = PrineMex.Utilities.Utils.FixDbNull<string>(r["Recipients"]),
+})
 {
 }
 
@@ -459,22 +465,42 @@ public partial class TsysEventAlertsCachedRow
     public string Recipients { get; set; }
 }
 
-public partial class TsysEventfilterCache
+// tsysEventfilter: the conditions of an alert (Compare: the event field, Operator: how Comparevalue is compared)
+public partial class TsysEventfilterCache() : TsysRowsCache<TsysEventfilterCachedRow>("SELECT AlertID, Compare, Operator, Comparevalue FROM tsysEventfilter", r => new TsysEventfilterCachedRow
+{
+    AlertID = System.Convert.ToInt32(r["AlertID"]),
+    Compare = System.Convert.ToInt32(r["Compare"]),
+    Operator = System.Convert.ToInt32(r["Operator"]),
+    CompareValue = PrineMex.Utilities.Utils.FixDbNull<string>(r["Comparevalue"]),
+})
 {
 }
 
 public partial class TsysEventfilterCachedRow
 {
+    public int AlertID { get; set; }
     public object Compare { get; set; }
     public string CompareValue { get; set; }
     public int Operator { get; set; }
 }
 
-public partial class TsysEventIgnoreCache
+// tsysEventIgnore: event log sources (and event codes, 0 for all) not scanned
+public partial class TsysEventIgnoreCache() : TsysRowsCache<TsysEventIgnoreCachedRow>("SELECT SourceName, EventCode FROM tsysEventIgnore", r => new TsysEventIgnoreCachedRow
+{
+    SourceName = (string)r["SourceName"],
+    EventCode = System.Convert.ToInt32(r["EventCode"]),
+})
 {
 }
 
-public partial class TsysFilesCache
+public partial class TsysEventIgnoreCachedRow
+{
+    public string SourceName { get; set; }
+    public int EventCode { get; set; }
+}
+
+// tsysFiles: the enabled files whose version is scanned
+public partial class TsysFilesCache() : TsysRowsCache<PrineMex.Utilities.Wmi.TsysFilesCachedRow>("SELECT Filename FROM tsysFiles WHERE Enabled = 1", r => new PrineMex.Utilities.Wmi.TsysFilesCachedRow { Path = (string)r["Filename"] })
 {
 }
 
@@ -509,12 +535,49 @@ public partial class TsysMailConfigCache
     public TsysMailConfigCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
-public partial class TsysManufacturerTranslationCache
+public partial class TsysManufacturerTranslationCache : TsysTranslationCache
 {
+    public TsysManufacturerTranslationCache() : base("tsysManufacturerTranslation") { }
 }
 
-public partial class TsysModelTranslationCache
+public partial class TsysModelTranslationCache : TsysTranslationCache
 {
+    public TsysModelTranslationCache() : base("tsysModelTranslation") { }
+}
+
+// A translation table (tsysManufacturerTranslation, tsysModelTranslation, tsysSerialTranslation, tsysSystemSkuTranslation):
+// the value matching Regex becomes Name; rows in ID order (the first match wins)
+public abstract class TsysTranslationCache(string table) : TsysRowsCache<TsysTranslationCachedRow>("SELECT Regex, Name FROM " + table + " ORDER BY ID", r => new TsysTranslationCachedRow
+{
+    Regex = (string)r["Regex"],
+    Name = (string)r["Name"],
+    CompiledRegex = new System.Text.RegularExpressions.Regex((string)r["Regex"], System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Compiled, System.TimeSpan.FromMilliseconds(200)),
+});
+
+// The rows of one config table (sql) as mapped objects, reloaded when the table's change time in tsysupdate differs
+public abstract class TsysRowsCache<T>(string sql, System.Func<System.Data.DataRow, T> map)
+{
+    private System.Collections.Generic.List<T> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    public System.Collections.Generic.List<T> GetData() => data;
+
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, sql);
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(rows.Rows), map));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
+}
+
+public partial class TsysTranslationCachedRow
+{
+    public string Regex { get; set; }
+    public string Name { get; set; }
+    public System.Text.RegularExpressions.Regex CompiledRegex { get; set; }
 }
 
 public partial class TsysO365ScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
@@ -525,11 +588,30 @@ public partial class TsysO365V2ScanningTargetCredentialCache : global::PrineMex.
 {
 }
 
+// tsysOidLookup: the asset type of a device by its SNMP sysObjectID
 public partial class TsysOidLookupCache
 {
+    private System.Collections.Generic.Dictionary<string, PrineMex.BL.MacAddress.TsysOidLookupCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT OID, ItemType FROM tsysOidLookup");
+        data = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => (string)r["OID"], r => new PrineMex.BL.MacAddress.TsysOidLookupCachedRow { ItemType = (PrineMex.Utilities.BaseClasses.AssetTypes)System.Convert.ToInt32(r["ItemType"]) });
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
-public partial class TsysRegistryCache
+// tsysRegistry: the enabled registry values scanned on Windows assets
+public partial class TsysRegistryCache() : TsysRowsCache<PrineMex.BL.Helper.TsysRegistryCachedRow>("SELECT Rootkey, Regpath, Regvalue FROM tsysRegistry WHERE Enabled = 1", r => new PrineMex.BL.Helper.TsysRegistryCachedRow
+{
+    RootKey = (string)r["Rootkey"],
+    Path = (string)r["Regpath"],
+    Value = (string)r["Regvalue"],
+})
 {
 }
 
@@ -561,12 +643,14 @@ public partial class TsysSerialsCache
     }
 }
 
-public partial class TsysSerialTranslationCache
+public partial class TsysSerialTranslationCache : TsysTranslationCache
 {
+    public TsysSerialTranslationCache() : base("tsysSerialTranslation") { }
 }
 
-public partial class TsysSystemSkuTranslationCache
+public partial class TsysSystemSkuTranslationCache : TsysTranslationCache
 {
+    public TsysSystemSkuTranslationCache() : base("tsysSystemSkuTranslation") { }
 }
 
 public partial class TsysUniqueIPCredentialsCache : global::PrineMex.Domain.Helper.CaseInsensitiveRelationsCache<int>

@@ -3,7 +3,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysOidLookupCache
     {
-        public global::PrineMex.BL.MacAddress.TsysOidLookupCachedRow GetData(string arg0) => throw new NotImplementedException();
+        public global::PrineMex.BL.MacAddress.TsysOidLookupCachedRow GetData(string arg0) => data.GetValueOrDefault(arg0);
     }
 }
 namespace Miletra.Scanning

@@ -58,34 +58,6 @@ namespace PrineMex.Domain.Helper
 }
 namespace PrineMex.Domain.Helper
 {
-    partial class TsysEventAlertsCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysEventAlertsCachedRow> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysEventfilterCache
-    {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysEventIgnoreCache
-    {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysFilesCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Utilities.Wmi.TsysFilesCachedRow> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
     partial class TsysLogScheduleCache
     {
         public global::System.Collections.Generic.List<global::PrineMex.BL.ActiveDirectory.TsysLogScheduleCachedRow> GetData() => throw new NotImplementedException();
@@ -100,44 +72,9 @@ namespace PrineMex.Domain.Helper
 }
 namespace PrineMex.Domain.Helper
 {
-    partial class TsysManufacturerTranslationCache
-    {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysModelTranslationCache
-    {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysRegistryCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.BL.Helper.TsysRegistryCachedRow> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
     partial class TsysSerialsCache
     {
         public global::System.Collections.Generic.List<global::PrineMex.Domain.MsStore.TsysSerialsCachedRow> GetData() => data;
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysSerialTranslationCache
-    {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysSystemSkuTranslationCache
-    {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
