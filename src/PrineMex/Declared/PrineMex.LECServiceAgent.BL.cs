@@ -5,16 +5,18 @@ public partial class HtblAgentOptionsCache
 {
 }
 
-public partial class HtblEmailAccountsCache
+// htblemailaccounts: the helpdesk mailboxes, as stored (nothing in the service reads their columns yet)
+public partial class HtblEmailAccountsCache : PrineMex.Domain.Helper.TsysRowsCache<System.Data.DataRow>
 {
-    public HtblEmailAccountsCache(PrineMex.Config.ScanConfiguration arg0, PrineMex.DL.Infrastructure.DB instance) { }
+    public HtblEmailAccountsCache(PrineMex.Config.ScanConfiguration arg0, PrineMex.DL.Infrastructure.DB instance) : base("SELECT * FROM htblemailaccounts", r => r) { }
 }
 
 public partial class HtblEmailFiltersCache
 {
 }
 
-public partial class HtblEmailTemplateCache
+// htblemailtemplates: the helpdesk mail templates, as stored (nothing in the service reads their columns yet)
+public partial class HtblEmailTemplateCache() : PrineMex.Domain.Helper.TsysRowsCache<System.Data.DataRow>("SELECT * FROM htblemailtemplates", r => r)
 {
 }
 
