@@ -3,7 +3,8 @@ namespace PrineMex.BL.Helper;
 
 public static partial class Regconvertor
 {
-    public static PrineMex.Utilities.RegHive ConvertRoot(object rootKey) => throw new NotImplementedException();
+    // a root key name as stored in tsysRegistry (HKEY_LOCAL_MACHINE, HKEY_CURRENT_USER, ...)
+    public static PrineMex.Utilities.RegHive ConvertRoot(object rootKey) => System.Enum.Parse<PrineMex.Utilities.RegHive>(System.Convert.ToString(rootKey), true);
 }
 
 public partial class TsysRegistryCachedRow

@@ -40,7 +40,8 @@ public partial class ManagementScopeDisposer : System.IDisposable
     public System.Management.ManagementScope Scope { get; set; }
 }
 
-public enum RegHive { HKEY_LOCAL_MACHINE, HKEY_USERS, HkeyLocalMachine, HkeyUsers, HKLM, HkLocalMachine }
+// the hDefKey values of the registry provider (StdRegProv)
+public enum RegHive : uint { HKEY_CLASSES_ROOT = 0x80000000, HKEY_CURRENT_USER = 0x80000001, HKEY_LOCAL_MACHINE = 0x80000002, HKEY_USERS = 0x80000003, HKEY_CURRENT_CONFIG = 0x80000005, HkeyLocalMachine = HKEY_LOCAL_MACHINE, HkeyUsers = HKEY_USERS, HKLM = HKEY_LOCAL_MACHINE, HkLocalMachine = HKEY_LOCAL_MACHINE }
 
 public static partial class Utils
 {
