@@ -93,7 +93,8 @@ CREATE TABLE IF NOT EXISTS htblemailaccounts (
   passwordincoming VARCHAR(1000) NULL, passwordoutgoing VARCHAR(1000) NULL, PasswordKeyHash INT NULL
 );
 CREATE TABLE IF NOT EXISTS tsysMailConfig (
-  ConfigID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SMTPFrom VARCHAR(300) NULL, SMTPPassword VARCHAR(1000) NULL, SMTPPasswordKeyHash INT NULL
+  ConfigID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SMTPFrom VARCHAR(300) NULL, SMTPPassword VARCHAR(1000) NULL, SMTPPasswordKeyHash INT NULL,
+  SendEventAlerts TINYINT(1) NULL -- PushScanningService: event log entries are checked against the alerts only when set
 );
 
 -- CleanupService.DeleteAssetList (an asset the cleanup removes): the VMware rows hanging off it

@@ -383,7 +383,28 @@ public partial class TsysAssetGroupScanCache
 
 public partial class TsysAssetTypeExcludeCache : PrineMex.IBL.DatabaseCache.ITsysAssetTypeExcludeCache
 {
+    private System.Collections.Generic.Dictionary<int, ITsysAssetTypeExcludeCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
     public TsysAssetTypeExcludeCache(PrineMex.Config.ScanConfiguration arg0) { }
+
+    // tsysAssetTypeExclude: the asset types not to save, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT DISTINCT AssetType FROM tsysAssetTypeExclude");
+        data = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => System.Convert.ToInt32(r["AssetType"]), r => (ITsysAssetTypeExcludeCachedRow)new TsysAssetTypeExcludeCachedRow { Id = System.Convert.ToInt32(r["AssetType"]) });
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
+
+    // the exclusion of an asset type, null when the type is not excluded
+    public ITsysAssetTypeExcludeCachedRow GetData(int assetType) => data.GetValueOrDefault(assetType);
+}
+
+public partial class TsysAssetTypeExcludeCachedRow : ITsysAssetTypeExcludeCachedRow
+{
+    public object Id { get; set; }
 }
 
 public partial class TsysAsSitesCache
@@ -506,7 +527,30 @@ public partial class TsysLogScheduleCache
 
 public partial class TsysMailConfigCache
 {
+    private System.Collections.Generic.List<TsysMailConfigCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
     public TsysMailConfigCache(PrineMex.Config.ScanConfiguration arg0) { }
+
+    // tsysMailConfig: the mail settings, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT ConfigID, SendEventAlerts FROM tsysMailConfig");
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new TsysMailConfigCachedRow
+        {
+            Id = System.Convert.ToInt32(r["ConfigID"]),
+            SendEventAlerts = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["SendEventAlerts"]),
+        }));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
+}
+
+public partial class TsysMailConfigCachedRow
+{
+    public int Id { get; set; }
+    public bool? SendEventAlerts { get; set; }
 }
 
 public partial class TsysManufacturerTranslationCache

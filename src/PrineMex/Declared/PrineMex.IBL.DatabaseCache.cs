@@ -38,4 +38,5 @@ public partial interface ITsysASServersCachedRow
 
 public partial interface ITsysAssetTypeExcludeCache
 {
+    void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged);
 }

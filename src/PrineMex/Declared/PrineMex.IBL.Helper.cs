@@ -32,13 +32,60 @@ public partial class TsysAssetGroupScanCachedRow
 
 public partial class TsysIPScanRangesCachedRow
 {
+    internal static TsysIPScanRangesCachedRow From(System.Data.DataRow r)
+    {
+        var row = new TsysIPScanRangesCachedRow
+        {
+            Id = System.Convert.ToInt32(r["IprangeID"]), IpStart = (string)r["Ipstart"], IpEnd = (string)r["Ipend"],
+            Description = PrineMex.Utilities.Utils.FixDbNull<string>(r["Description"]), Enabled = System.Convert.ToBoolean(r["Enabled"]),
+            ScanNow = System.Convert.ToBoolean(r["ScanNow"]), LastScan = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastIPScan"]),
+            Recurring = System.Convert.ToBoolean(r["Recurring"]), PingTimeout = System.Convert.ToInt32(r["PingTimeout"]),
+            DontPing = System.Convert.ToBoolean(r["DontPing"]), SavePingedIP = System.Convert.ToBoolean(r["SavePingedIP"]),
+            IgnoreWindows = System.Convert.ToBoolean(r["IPIgnoreWindows"]), IgnoreKnownWindows = System.Convert.ToBoolean(r["IPIgnoreKnownWindows"]),
+            NoSsh = System.Convert.ToBoolean(r["NoSSH"]), SshPort = System.Convert.ToInt32(r["SSHport"]),
+        };
+        // Day1 (Monday) .. Day7 (Sunday) with the time of day of each
+        for (int day = 1; day <= 7; day++)
+            row.schedule[day % 7] = System.Convert.ToBoolean(r["Day" + day]) ? (System.TimeSpan?)r["Day" + day + "Time"] : null;
+        return row;
+    }
+
+    private readonly System.TimeSpan?[] schedule = new System.TimeSpan?[7];
+    public int Id { get; set; }
+    public string IpStart { get; set; }
+    public string IpEnd { get; set; }
+    public string Description { get; set; }
+    public bool Enabled { get; set; }
+    public bool ScanNow { get; set; }
+    public System.DateTime? LastScan { get; set; }
+    public bool Recurring { get; set; }
+    public int RecurringSeconds { get; set; }
     public bool DontPing { get; set; }
-    public System.Collections.Generic.IEnumerable<string> getRange() => throw new NotImplementedException();
+    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => schedule[(int)day];
+
+    // due once a scheduled time of today has passed and the range was not scanned since then
+    public bool IsScheduledNow(System.DateTime now)
+    {
+        var time = GetSchedule(now.DayOfWeek);
+        return time != null && time < now.TimeOfDay && (LastScan == null || LastScan.Value.Date < now.Date || LastScan.Value.TimeOfDay < time);
+    }
+
+    // every IPv4 address from the start to the end of the range
+    public System.Collections.Generic.IEnumerable<string> getRange()
+    {
+        uint start = ToNumber(IpStart), end = ToNumber(IpEnd);
+        for (ulong ip = start; ip <= end; ip++)
+            yield return new System.Net.IPAddress(System.Net.IPAddress.HostToNetworkOrder((int)(uint)ip)).ToString();
+    }
+
+    public bool InRange(System.Net.IPAddress ip) => ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork && ToNumber(IpStart) <= ToNumber(ip.ToString()) && ToNumber(ip.ToString()) <= ToNumber(IpEnd);
+    private static uint ToNumber(string ip) => (uint)System.Net.IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(System.Net.IPAddress.Parse(ip.Trim()).GetAddressBytes(), 0));
     public bool IgnoreKnownWindows { get; set; }
     public bool IgnoreWindows { get; set; }
     public bool NoSsh { get; set; }
     public int PingTimeout { get; set; }
     public bool SavePingedIP { get; set; }
-    public string ScheduleSummary() => throw new NotImplementedException();
+    public string ScheduleSummary() => ToString();
+    public override string ToString() => IpStart + " - " + IpEnd + (string.IsNullOrEmpty(Description) ? "" : " (" + Description + ")");
     public int SshPort { get; set; }
 }

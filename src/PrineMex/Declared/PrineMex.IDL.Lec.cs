@@ -123,4 +123,24 @@ public partial class SqlRepository : PrineMex.ISqlRepository
 
 public partial class TsysIPLocationsCache : PrineMex.ISA.ITsysIpLocations
 {
+    private System.Collections.Generic.List<(int Id, uint Start, uint End)> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    // tsysIPLocations: the IP range (StartIP..EndIP) of each location, reloaded when its change time differs;
+    // rows without an IP range (the 'Undefined' location -1) are not matched
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT LocationID, StartIP, EndIP FROM tsysIPLocations ORDER BY LocationID");
+        var rows = new System.Collections.Generic.List<(int, uint, uint)>();
+        foreach (System.Data.DataRow r in table.Rows)
+            if (ToNumber(r["StartIP"]) is uint start && ToNumber(r["EndIP"]) is uint end) rows.Add((System.Convert.ToInt32(r["LocationID"]), start, end));
+        data = rows;
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
+
+    private static uint? ToNumber(object ip) => System.Net.IPAddress.TryParse(System.Convert.ToString(ip), out var address) && address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
+        ? (uint)System.Net.IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(address.GetAddressBytes(), 0)) : null;
 }

@@ -55,6 +55,19 @@ public partial class TableInfoReader : PrineMex.LECServiceAgent.BL.ITableInfoRea
 
 public partial class TblAssetGroupsCache
 {
+    private System.Collections.Generic.Dictionary<int, string> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    // tblAssetGroups: the name of each asset group, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT AssetGroupID, AssetGroup FROM tblAssetGroups");
+        data = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => System.Convert.ToInt32(r["AssetGroupID"]), r => (string)r["AssetGroup"]);
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class TsysMacBlacklistCache

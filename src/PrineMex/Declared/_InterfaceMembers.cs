@@ -445,7 +445,8 @@ namespace PrineMex.IDL.Lec
 {
     public partial class TsysIPLocationsCache
     {
-        public int GetLocationIdForIp(object @ipAddress) => throw new NotImplementedException();
+        // the first location whose range holds the address, else the 'Undefined' location -1
+        public int GetLocationIdForIp(object @ipAddress) => ToNumber(@ipAddress) is uint ip && data.Find(l => l.Start <= ip && ip <= l.End) is var l && l.Id != 0 ? l.Id : -1;
     }
 }
 namespace PrineMex.SA.VMwareWorkspaceOneUem

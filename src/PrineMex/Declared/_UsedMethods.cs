@@ -95,7 +95,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysMailConfigCache
     {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysMailConfigCachedRow> GetData() => data;
     }
 }
 namespace PrineMex.Domain.Helper
@@ -311,7 +311,7 @@ namespace PrineMex.Utilities.Strings
 {
     partial class TsysIPScanRangesCache
     {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.IBL.Helper.TsysIPScanRangesCachedRow> GetData() => data;
     }
 }
 namespace PrineMex.Utilities
