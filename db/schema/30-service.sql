@@ -123,3 +123,9 @@ CREATE TABLE IF NOT EXISTS tblEchoRelayConfig (
   RequestValidation BIT NOT NULL DEFAULT 0, RequestOverride BIT NOT NULL DEFAULT 0, RequestDisable BIT NOT NULL DEFAULT 0,
   OverrideAvailable BIT NOT NULL DEFAULT 0, LastDataSync DATETIME NULL
 );
+
+-- WorkgroupScanner: the workgroups a scanning server enumerates (ScanConfig.TsysAsWorkgroups); the scan stamps LastScanned, clears ScanNow
+CREATE TABLE IF NOT EXISTS tsysASWorkgroups (
+  ServerName VARCHAR(60) NOT NULL, Workgroup VARCHAR(100) NOT NULL, LastScanned DATETIME NULL, ScanNow TINYINT(1) NOT NULL DEFAULT 0,
+  ErrorText VARCHAR(250) NULL, PRIMARY KEY (ServerName, Workgroup)
+);

@@ -419,7 +419,26 @@ public partial class TsysAsSitesCachedRow
 
 public partial class TsysAsWorkgroupsCache
 {
-    public TsysAsWorkgroupsCache(PrineMex.Config.ScanConfiguration arg0) { }
+    private readonly PrineMex.Config.ScanConfiguration scanConfig;
+    private System.Collections.Generic.List<TsysAsWorkgroupsCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+    public TsysAsWorkgroupsCache(PrineMex.Config.ScanConfiguration arg0) { scanConfig = arg0; }
+
+    // tsysASWorkgroups: the workgroups this scanning server scans, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT Workgroup, LastScanned, ScanNow FROM tsysASWorkgroups WHERE ServerName = @name", PrineMex.DL.Infrastructure.DB.Instance.NewDBParameter("@name", scanConfig.ThisServer));
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new TsysAsWorkgroupsCachedRow
+        {
+            Id = (string)r["Workgroup"],
+            LastScanned = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastScanned"]),
+            ScanNow = System.Convert.ToBoolean(r["ScanNow"]),
+        }));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class TsysAsWorkgroupsCachedRow

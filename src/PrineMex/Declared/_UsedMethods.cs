@@ -46,7 +46,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysAsWorkgroupsCache
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysAsWorkgroupsCachedRow> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysAsWorkgroupsCachedRow> GetData() => data;
     }
 }
 namespace PrineMex.Domain.Helper
