@@ -109,7 +109,8 @@ CREATE TABLE IF NOT EXISTS htblemailaccounts (
   passwordincoming VARCHAR(1000) NULL, passwordoutgoing VARCHAR(1000) NULL, PasswordKeyHash INT NULL
 );
 CREATE TABLE IF NOT EXISTS tsysMailConfig (
-  ConfigID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SMTPFrom VARCHAR(300) NULL, SMTPPassword VARCHAR(1000) NULL, SMTPPasswordKeyHash INT NULL
+  ConfigID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SMTPFrom VARCHAR(300) NULL, SMTPPassword VARCHAR(1000) NULL, SMTPPasswordKeyHash INT NULL,
+  SendEventAlerts TINYINT(1) NULL -- PushScanningService: event log entries are checked against the alerts only when set
 );
 
 -- CleanupService.DeleteAssetList (an asset the cleanup removes): the VMware rows hanging off it
@@ -156,4 +157,10 @@ CREATE TABLE IF NOT EXISTS tsysEventIgnore (ID INT NOT NULL AUTO_INCREMENT PRIMA
 CREATE TABLE IF NOT EXISTS tsysEventAlerts (AlertID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Alertname VARCHAR(300) NOT NULL, Recipients VARCHAR(1000) NULL);
 CREATE TABLE IF NOT EXISTS tsysEventfilter (
   FilterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AlertID INT NOT NULL, Compare INT NOT NULL, Operator INT NOT NULL, Comparevalue VARCHAR(1000) NULL, KEY (AlertID)
+);
+
+-- WorkgroupScanner: the workgroups a scanning server enumerates (ScanConfig.TsysAsWorkgroups); the scan stamps LastScanned, clears ScanNow
+CREATE TABLE IF NOT EXISTS tsysASWorkgroups (
+  ServerName VARCHAR(60) NOT NULL, Workgroup VARCHAR(100) NOT NULL, LastScanned DATETIME NULL, ScanNow TINYINT(1) NOT NULL DEFAULT 0,
+  ErrorText VARCHAR(250) NULL, PRIMARY KEY (ServerName, Workgroup)
 );

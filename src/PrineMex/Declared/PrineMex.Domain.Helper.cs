@@ -403,7 +403,28 @@ public partial class TsysAssetGroupScanCache
 
 public partial class TsysAssetTypeExcludeCache : PrineMex.IBL.DatabaseCache.ITsysAssetTypeExcludeCache
 {
+    private System.Collections.Generic.Dictionary<int, ITsysAssetTypeExcludeCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
     public TsysAssetTypeExcludeCache(PrineMex.Config.ScanConfiguration arg0) { }
+
+    // tsysAssetTypeExclude: the asset types not to save, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT DISTINCT AssetType FROM tsysAssetTypeExclude");
+        data = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => System.Convert.ToInt32(r["AssetType"]), r => (ITsysAssetTypeExcludeCachedRow)new TsysAssetTypeExcludeCachedRow { Id = System.Convert.ToInt32(r["AssetType"]) });
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
+
+    // the exclusion of an asset type, null when the type is not excluded
+    public ITsysAssetTypeExcludeCachedRow GetData(int assetType) => data.GetValueOrDefault(assetType);
+}
+
+public partial class TsysAssetTypeExcludeCachedRow : ITsysAssetTypeExcludeCachedRow
+{
+    public object Id { get; set; }
 }
 
 public partial class TsysAsSitesCache
@@ -418,7 +439,26 @@ public partial class TsysAsSitesCachedRow
 
 public partial class TsysAsWorkgroupsCache
 {
-    public TsysAsWorkgroupsCache(PrineMex.Config.ScanConfiguration arg0) { }
+    private readonly PrineMex.Config.ScanConfiguration scanConfig;
+    private System.Collections.Generic.List<TsysAsWorkgroupsCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+    public TsysAsWorkgroupsCache(PrineMex.Config.ScanConfiguration arg0) { scanConfig = arg0; }
+
+    // tsysASWorkgroups: the workgroups this scanning server scans, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT Workgroup, LastScanned, ScanNow FROM tsysASWorkgroups WHERE ServerName = @name", PrineMex.DL.Infrastructure.DB.Instance.NewDBParameter("@name", scanConfig.ThisServer));
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new TsysAsWorkgroupsCachedRow
+        {
+            Id = (string)r["Workgroup"],
+            LastScanned = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastScanned"]),
+            ScanNow = System.Convert.ToBoolean(r["ScanNow"]),
+        }));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public partial class TsysAsWorkgroupsCachedRow
@@ -573,7 +613,30 @@ public partial class TsysLogScheduleCache
 
 public partial class TsysMailConfigCache
 {
+    private System.Collections.Generic.List<TsysMailConfigCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
     public TsysMailConfigCache(PrineMex.Config.ScanConfiguration arg0) { }
+
+    // tsysMailConfig: the mail settings, reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT ConfigID, SendEventAlerts FROM tsysMailConfig");
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new TsysMailConfigCachedRow
+        {
+            Id = System.Convert.ToInt32(r["ConfigID"]),
+            SendEventAlerts = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["SendEventAlerts"]),
+        }));
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
+}
+
+public partial class TsysMailConfigCachedRow
+{
+    public int Id { get; set; }
+    public bool? SendEventAlerts { get; set; }
 }
 
 public partial class TsysManufacturerTranslationCache : TsysTranslationCache

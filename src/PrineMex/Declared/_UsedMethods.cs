@@ -46,7 +46,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysAsWorkgroupsCache
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysAsWorkgroupsCachedRow> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysAsWorkgroupsCachedRow> GetData() => data;
     }
 }
 namespace PrineMex.Domain.Helper
@@ -67,7 +67,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysMailConfigCache
     {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysMailConfigCachedRow> GetData() => data;
     }
 }
 namespace PrineMex.Domain.Helper
@@ -248,7 +248,7 @@ namespace PrineMex.Utilities.Strings
 {
     partial class TsysIPScanRangesCache
     {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.IBL.Helper.TsysIPScanRangesCachedRow> GetData() => data;
     }
 }
 namespace PrineMex.Utilities
