@@ -475,6 +475,7 @@ CREATE TABLE IF NOT EXISTS tsysupdate (
   TsysUpdatePerformanceCounterTargets DATETIME NULL,
   TsysUpdateSccmTargets DATETIME NULL,
   TsysWaitTime DATETIME NULL,
+  AirWatchScanningTargets DATETIME NULL, -- scanning service (30-service.sql)
   Waittime DATETIME NULL, -- scanning service (30-service.sql)
   UserSchedule DATETIME NULL,
   WarrantyApiKeyLastModificationDate DATETIME NULL

@@ -104,6 +104,26 @@ CREATE TABLE IF NOT EXISTS tsysChromeOsScanningTargetCredentials (ScanningTarget
 CREATE TABLE IF NOT EXISTS tsysSccmScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
 CREATE TABLE IF NOT EXISTS tsysAirWatchScanningTargetCredentials (ScanningTargetId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningTargetId, CredID));
 CREATE TABLE IF NOT EXISTS tsysAwsScanningRegionCredentials (ScanningRegionId INT NOT NULL, CredID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, PRIMARY KEY (ScanningRegionId, CredID));
+-- config refresh (ScanConfiguration.Refresh): the cloud scanning targets of each scanning server (Servername); the
+-- Chrome OS and VMware Workspace ONE UEM (AirWatch) jobs scan those with ScanNow and save LastScanned/ErrorText
+CREATE TABLE IF NOT EXISTS tsysAwsScanningRegions (ScanningRegionId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysO365ScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysO365V2ScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysAzureScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysIntuneScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysIntuneV2ScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysSccmScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
+CREATE TABLE IF NOT EXISTS tsysChromeOsScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL,
+  ScanNow TINYINT(1) NOT NULL DEFAULT 0, LastScanned DATETIME NULL, ErrorText VARCHAR(4000) NULL);
+CREATE TABLE IF NOT EXISTS tsysAirWatchScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL,
+  ScanNow TINYINT(1) NOT NULL DEFAULT 0, LastScanned DATETIME NULL, ErrorText VARCHAR(4000) NULL);
+-- performance counter targets (all servers; TargetGroupType: PrineMex.IDL.PerformanceCounters.TargetGroupType, Metrics: the
+-- PerformanceMetrics flags) with one scan row per scanning server
+CREATE TABLE IF NOT EXISTS tsysPerformanceCounterTargets (PerformanceCounterTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NOT NULL,
+  TargetGroupType INT NOT NULL DEFAULT 0, ReportQuery VARCHAR(300) NULL, AssetGroupId INT NULL, Metrics BIGINT NULL);
+CREATE TABLE IF NOT EXISTS tsysPerformanceCounterTargetScans (PerformanceCounterTargetId INT NOT NULL, ScanServer VARCHAR(60) NOT NULL,
+  Lastscanned DATETIME NULL, ErrorText VARCHAR(4000) NULL, PRIMARY KEY (PerformanceCounterTargetId, ScanServer));
+CREATE TABLE IF NOT EXISTS tsysPerformanceCounterTargetAssets (PerformanceCounterTargetId INT NOT NULL, AssetID INT NOT NULL, PRIMARY KEY (PerformanceCounterTargetId, AssetID));
 CREATE TABLE IF NOT EXISTS htblemailaccounts (
   accountid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, address VARCHAR(300) NULL,
   passwordincoming VARCHAR(1000) NULL, passwordoutgoing VARCHAR(1000) NULL, PasswordKeyHash INT NULL

@@ -37,10 +37,15 @@ public partial class ChromeOsScanningTarget
     public bool IsScanNow() => throw new NotImplementedException();
 }
 
-public partial class ChromeOsScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.ChromeOsScanningTarget>
+public partial class ChromeOsScanningTargetCache : ScanningTargetCache<PrineMex.Domain.Helper.ChromeOsScanningTarget>
 {
-    public System.Collections.Generic.List<PrineMex.Domain.Helper.ChromeOsScanningTarget> CachedItems { get; set; }
-    public ChromeOsScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Domain.Scanning.IChromeOsScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
+    public ChromeOsScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Domain.Scanning.IChromeOsScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) : base("tsysChromeOsScanningTargets", r => new PrineMex.Domain.Helper.ChromeOsScanningTarget
+    {
+        Id = System.Convert.ToInt32(r["ScanningTargetId"]),
+        ScanNow = System.Convert.ToBoolean(r["ScanNow"]),
+        LastScanned = PrineMex.Utilities.Utils.FixDbNull<System.DateTime?>(r["LastScanned"]),
+        ErrorText = PrineMex.Utilities.Utils.FixDbNull<string>(r["ErrorText"]),
+    }, arg2) { }
 }
 
 public partial class CleanupConfiguration
@@ -65,7 +70,19 @@ public partial class CleanupConfigurationCache : PrineMex.Domain.Helper.IConfigu
 
 public partial class CloudConfigurationCache
 {
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
     public PrineMex.Utilities.Strings.CloudConfiguration Config { get; set; }
+
+    // the installation's link with a cloud site (tsysCloudConfiguration), null when it is not linked; reloaded when its change time differs
+    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return;
+        using var dbContext = PrineMex.DiContainer.GetInstance<Miletra.EF.Toolkit.IDbContextFactory>().Create(conn);
+        Config = PrineMex.DiContainer.GetInstance<PrineMex.IDL.Lec.ICloudConfigurationRepository>().GetCloudConfiguration(dbContext, string.Empty);
+        loadedUpdate = lastChanged;
+        loaded = true;
+    }
 }
 
 public enum ConfigUpdateItem { AdSchedule, AsDomains, AssetStates, AsSites, CleanupConfiguration, CloudConfiguration, CloudEncryption, Credentials, DeploymentPackageSchedules, DeploymentWizardRunCaches, DomainControllers, DomainExcludes, DoNotScans, EventAlertsFilter, EventIgnore, HtblAgentOptions, HtblEmailAccounts, HtblEmailFilters, HtblEmailTemplates, IomtDeduplicationRules, IPExcludes, IPScanRanges, LdapConfigurations, License, MacBlacklist, ManufacturerTranslation, MetricsCloudSettings, ModelTranslation, ReportFooters, ScanningData, SerialTranslation, Servers, ServiceSettings, SystemSkuTranslation, TblAssetGroups, TsysAsOu, TsysAssetGroupScan, TsysAssetTypeExclude, TsysAsWorkgroups, TsysFiles, TsysIPLocations, TsysLogSchedule, TsysMailConfig, TsysOidLookup, TsysRegistry, TsysUpdateAwsTargets, TsysUpdateAzureAdTargets, TsysUpdateAzureTargets, TsysUpdateChromeOsTargets, TsysUpdateIntuneTargets, TsysUpdateIntuneTargetsV2, TsysUpdateOffice365Targets, TsysUpdateOffice365TargetsV2, TsysUpdatePerformanceCounterTargets, TsysUpdateSccmTargets, TsysWaitTime, UserSchedule, WarrantyApiKeyLastModificationDate }
@@ -120,24 +137,23 @@ public partial class IntuneScanningTarget
 {
 }
 
-public partial class IntuneScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.IntuneScanningTarget>
+public partial class IntuneScanningTargetCache : ScanningTargetCache<PrineMex.Domain.Helper.IntuneScanningTarget>
 {
-    public System.Collections.Generic.List<PrineMex.Domain.Helper.IntuneScanningTarget> CachedItems { get; set; }
-    public IntuneScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IIntuneScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
+    public IntuneScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IIntuneScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) : base("tsysIntuneScanningTargets", r => new PrineMex.Domain.Helper.IntuneScanningTarget(), arg2) { }
 }
 
 public partial class IntuneV2ScanningTarget
 {
 }
 
-public partial class IntuneV2ScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.IntuneV2ScanningTarget>
+public partial class IntuneV2ScanningTargetCache : ScanningTargetCache<PrineMex.Domain.Helper.IntuneV2ScanningTarget>
 {
-    public System.Collections.Generic.List<PrineMex.Domain.Helper.IntuneV2ScanningTarget> CachedItems { get; set; }
-    public IntuneV2ScanningTargetCache(PrineMex.IDL.Scanning.IIntuneV2ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
+    public IntuneV2ScanningTargetCache(PrineMex.IDL.Scanning.IIntuneV2ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) : base("tsysIntuneV2ScanningTargets", r => new PrineMex.Domain.Helper.IntuneV2ScanningTarget(), arg2) { }
 }
 
 public partial interface IScanningTargetCache<T>
 {
+    void Update(System.DateTime? dtUpdate, System.Data.IDbConnection conn) => throw new NotImplementedException();
 }
 
 public partial interface ITsysASServersCache
@@ -173,14 +189,14 @@ public static partial class LecSettings
     public static double LecMultiregionConfigCooldownInMinutes { get; set; }
 }
 
-public partial class Office365ScanningTargetCache
+public partial class Office365ScanningTargetCache : ScanningTargetCache<System.Data.DataRow>
 {
-    public Office365ScanningTargetCache(PrineMex.IDL.Scanning.IOffice365ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
+    public Office365ScanningTargetCache(PrineMex.IDL.Scanning.IOffice365ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) : base("tsysO365ScanningTargets", r => r, arg2) { }
 }
 
-public partial class Office365V2ScanningTargetCache
+public partial class Office365V2ScanningTargetCache : ScanningTargetCache<System.Data.DataRow>
 {
-    public Office365V2ScanningTargetCache(PrineMex.IDL.Scanning.IOffice365V2ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
+    public Office365V2ScanningTargetCache(PrineMex.IDL.Scanning.IOffice365V2ScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) : base("tsysO365V2ScanningTargets", r => r, arg2) { }
 }
 
 public partial class PackageStepCondition
@@ -213,10 +229,39 @@ public partial class PerformanceCounterTargetAsset
     public PrineMex.Domain.Asset Asset { get; set; }
 }
 
-public partial class PerformanceCounterTargetsCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.PerformanceCounterTarget>
+// The performance counter targets of all servers, each with its asset group, its assets and the scan row of every server
+public partial class PerformanceCounterTargetsCache : ScanningTargetCache<PrineMex.Domain.Helper.PerformanceCounterTarget>
 {
-    public System.Collections.Generic.List<PrineMex.Domain.Helper.PerformanceCounterTarget> CachedItems { get; set; }
-    public PerformanceCounterTargetsCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.AzureAd.IPerformanceCounterTargetRepository arg1) { }
+    public PerformanceCounterTargetsCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.AzureAd.IPerformanceCounterTargetRepository arg1) : base(
+        "tsysPerformanceCounterTargets", r => new PrineMex.Domain.Helper.PerformanceCounterTarget
+    {
+        Id = System.Convert.ToInt32(r["PerformanceCounterTargetId"]),
+        Name = (string)r["Name"],
+        TargetGroupType = (PrineMex.IDL.PerformanceCounters.TargetGroupType)System.Convert.ToInt32(r["TargetGroupType"]),
+        ReportQuery = PrineMex.Utilities.Utils.FixDbNull<string>(r["ReportQuery"]),
+        Metrics = PrineMex.Utilities.Utils.FixDbNull<long?>(r["Metrics"]),
+        PerformanceCounterTargetScans = new System.Collections.Generic.List<PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan>(),
+        PerformanceCounterTargetAssets = new System.Collections.Generic.List<PrineMex.Domain.Helper.PerformanceCounterTargetAsset>(),
+    }, null) { }
+
+    public override void ForceUpdate(System.Data.IDbConnection conn)
+    {
+        if (conn == null) { ForceUpdate(); return; }
+        base.ForceUpdate(conn);
+        var targets = System.Linq.Enumerable.ToDictionary(CachedItems, t => t.Id);
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using (var groups = db.ExecuteDataset(conn, "SELECT tsysPerformanceCounterTargets.PerformanceCounterTargetId, tblAssetGroups.AssetGroupID, tblAssetGroups.Dynamic FROM tsysPerformanceCounterTargets INNER JOIN tblAssetGroups ON tblAssetGroups.AssetGroupID = tsysPerformanceCounterTargets.AssetGroupId"))
+            foreach (System.Data.DataRow r in groups.Rows)
+                targets[System.Convert.ToInt32(r["PerformanceCounterTargetId"])].AssetGroup = new PrineMex.Domain.vCenter.AssetGroup { AssetGroupId = System.Convert.ToInt32(r["AssetGroupID"]), Dynamic = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["Dynamic"]) };
+        using (var scans = db.ExecuteDataset(conn, "SELECT PerformanceCounterTargetId, ScanServer, Lastscanned, ErrorText FROM tsysPerformanceCounterTargetScans"))
+            foreach (System.Data.DataRow r in scans.Rows)
+                if (targets.TryGetValue(System.Convert.ToInt32(r["PerformanceCounterTargetId"]), out var target))
+                    target.PerformanceCounterTargetScans.Add(new PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan { PerformanceCounterTargetId = target.Id, ScanServer = (string)r["ScanServer"], Lastscanned = PrineMex.Utilities.Utils.FixDbNull<System.DateTime?>(r["Lastscanned"]), ErrorText = PrineMex.Utilities.Utils.FixDbNull<string>(r["ErrorText"]) });
+        using (var assets = db.ExecuteDataset(conn, "SELECT tsysPerformanceCounterTargetAssets.PerformanceCounterTargetId, tblAssets.AssetID, tblAssets.Scanserver, tblAssets.Assettype FROM tsysPerformanceCounterTargetAssets INNER JOIN tblAssets ON tblAssets.AssetID = tsysPerformanceCounterTargetAssets.AssetID"))
+            foreach (System.Data.DataRow r in assets.Rows)
+                if (targets.TryGetValue(System.Convert.ToInt32(r["PerformanceCounterTargetId"]), out var target))
+                    target.PerformanceCounterTargetAssets.Add(new PrineMex.Domain.Helper.PerformanceCounterTargetAsset { Asset = new PrineMex.Domain.Asset { Id = System.Convert.ToInt32(r["AssetID"]), Scanserver = PrineMex.Utilities.Utils.FixDbNull<string>(r["Scanserver"]), Assettype = (PrineMex.Utilities.BaseClasses.AssetTypes)System.Convert.ToInt32(r["Assettype"]) } });
+    }
 }
 
 public partial class RelationsCache<T1, T2>
@@ -249,10 +294,9 @@ public partial class SccmScanningTarget
 {
 }
 
-public partial class SccmScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.SccmScanningTarget>
+public partial class SccmScanningTargetCache : ScanningTargetCache<PrineMex.Domain.Helper.SccmScanningTarget>
 {
-    public System.Collections.Generic.List<PrineMex.Domain.Helper.SccmScanningTarget> CachedItems { get; set; }
-    public SccmScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.ISccmScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
+    public SccmScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.ISccmScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) : base("tsysSccmScanningTargets", r => new PrineMex.Domain.Helper.SccmScanningTarget(), arg2) { }
 }
 
 public partial class TsysAdsiScheduleCache
@@ -751,7 +795,47 @@ public partial class TsysWarrantyApiKeyCache
 {
 }
 
-public partial class VMwareWorkspaceOneUemScanningTargetCache
+public partial class VMwareWorkspaceOneUemScanningTargetCache : ScanningTargetCache<PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget>
 {
-    public VMwareWorkspaceOneUemScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.ScanningTargets.IVMwareWorkspaceOneUemScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
+    public VMwareWorkspaceOneUemScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.ScanningTargets.IVMwareWorkspaceOneUemScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) : base("tsysAirWatchScanningTargets", r => new PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget
+    {
+        Id = System.Convert.ToInt32(r["ScanningTargetId"]),
+        ScanNow = System.Convert.ToBoolean(r["ScanNow"]),
+        LastScanned = PrineMex.Utilities.Utils.FixDbNull<System.DateTime?>(r["LastScanned"]),
+        ErrorText = PrineMex.Utilities.Utils.FixDbNull<string>(r["ErrorText"]),
+    }, arg2) { }
+}
+
+// The scanning targets of one kind (table) that this scanning server (Servername) scans; all of them when no
+// configuration is given. Reloaded when their tsysupdate time differs, or on ForceUpdate after a job saved them.
+public abstract class ScanningTargetCache<T>(string table, System.Func<System.Data.DataRow, T> map, PrineMex.Config.ScanConfiguration config) : IScanningTargetCache<T>
+{
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    public System.Collections.Generic.List<T> CachedItems { get; set; } = new();
+
+    public void Update(System.DateTime? dtUpdate, System.Data.IDbConnection conn)
+    {
+        if (loaded && dtUpdate == loadedUpdate) return;
+        ForceUpdate(conn);
+        loadedUpdate = dtUpdate;
+    }
+
+    public void ForceUpdate()
+    {
+        using var conn = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(conn);
+        ForceUpdate(conn);
+    }
+
+    public virtual void ForceUpdate(System.Data.IDbConnection conn)
+    {
+        if (conn == null) { ForceUpdate(); return; }
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using var rows = config == null ? db.ExecuteDataset(conn, "SELECT * FROM " + table)
+            : db.ExecuteDataset(conn, "SELECT * FROM " + table + " WHERE Servername = @Servername", db.NewDBParameter("@Servername", config.ThisServer));
+        CachedItems = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(rows.Rows), map));
+        loaded = true;
+    }
 }

@@ -1,15 +1,14 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Utilities.Encryption;
 
-public partial class AwsScanningRegionCache
+public partial class AwsScanningRegionCache : PrineMex.Domain.Helper.ScanningTargetCache<System.Data.DataRow>
 {
-    public AwsScanningRegionCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IAwsScanningRegionRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
+    public AwsScanningRegionCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IAwsScanningRegionRepository arg1, PrineMex.Config.ScanConfiguration arg2) : base("tsysAwsScanningRegions", r => r, arg2) { }
 }
 
-public partial class AzureScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.AzureScanningTarget>
+public partial class AzureScanningTargetCache : PrineMex.Domain.Helper.ScanningTargetCache<PrineMex.Domain.Helper.AzureScanningTarget>
 {
-    public System.Collections.Generic.List<PrineMex.Domain.Helper.AzureScanningTarget> CachedItems { get; set; }
-    public AzureScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IAzureScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
+    public AzureScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.IAzureScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) : base("tsysAzureScanningTargets", r => new PrineMex.Domain.Helper.AzureScanningTarget(), arg2) { }
 }
 
 public partial class CloudEncryptionCache

@@ -137,13 +137,6 @@ namespace PrineMex.Domain.Helper
         public int TheOperator { get; set; }
     }
 }
-namespace PrineMex.Domain.Helper
-{
-    partial class VMwareWorkspaceOneUemScanningTargetCache
-    {
-        public global::System.Collections.Generic.IList<global::PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget> CachedItems { get; set; }
-    }
-}
 namespace PrineMex.Domain.Keyboard
 {
     partial class KeyboardLayout

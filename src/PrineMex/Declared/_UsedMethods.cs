@@ -98,13 +98,6 @@ namespace PrineMex.Domain.Helper
         public global::System.Collections.Generic.List<global::PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow> GetData() => throw new NotImplementedException();
     }
 }
-namespace PrineMex.Domain.Helper
-{
-    partial class VMwareWorkspaceOneUemScanningTargetCache
-    {
-        public void ForceUpdate() => throw new NotImplementedException();
-    }
-}
 namespace PrineMex.Domain.Scanning
 {
     partial class DeviceScanHelpers
