@@ -34,7 +34,8 @@ public partial class ChromeOsScanningTarget
     public int Id { get; set; }
     public System.DateTime? LastScanned { get; set; }
     public bool ScanNow { get; set; }
-    public bool IsScanNow() => throw new NotImplementedException();
+    // flagged for an immediate scan from the web console; the job clears the flag after scanning
+    public bool IsScanNow() => ScanNow;
 }
 
 public partial class ChromeOsScanningTargetCache : ScanningTargetCache<PrineMex.Domain.Helper.ChromeOsScanningTarget>

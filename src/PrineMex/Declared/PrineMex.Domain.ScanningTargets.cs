@@ -9,7 +9,8 @@ public partial class VMwareWorkspaceOneUemScanningTarget
 {
     public string ErrorText { get; set; }
     public dynamic Id { get; set; }
-    public bool IsScanNow() => throw new NotImplementedException();
+    // flagged for an immediate scan from the web console; the job clears the flag after scanning
+    public bool IsScanNow() => ScanNow;
     public object LastScanned { get; set; }
     public bool ScanNow { get; set; }
 }
