@@ -160,7 +160,8 @@ CREATE TABLE IF NOT EXISTS tsysPackageShare (
 );
 CREATE TABLE IF NOT EXISTS tblState (
   State INT NOT NULL PRIMARY KEY, Statename VARCHAR(100) NOT NULL,
-  CloudId VARCHAR(100) NULL -- scanning service cleanup (30-service.sql)
+  CloudId VARCHAR(100) NULL, -- scanning service cleanup (30-service.sql)
+  PreserveOnRescan BIT NOT NULL DEFAULT 0 -- the state page's Preserve box: a rescan keeps an asset in this state (scanning service)
 );
 INSERT IGNORE INTO tblState (State, Statename) VALUES (1, 'Active'), (2, 'Non-active'), (3, 'Stolen'), (4, 'Sold'), (5, 'Broken');
 CREATE TABLE IF NOT EXISTS tsysOS (

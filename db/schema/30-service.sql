@@ -146,6 +146,32 @@ CREATE TABLE IF NOT EXISTS tsysSerialTranslation (ID INT NOT NULL AUTO_INCREMENT
 CREATE TABLE IF NOT EXISTS tsysSystemSkuTranslation (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Regex VARCHAR(500) NOT NULL, Name VARCHAR(300) NOT NULL);
 -- the asset type (AssetTypes) of an SNMP device by its sysObjectID
 CREATE TABLE IF NOT EXISTS tsysOidLookup (OID VARCHAR(300) NOT NULL PRIMARY KEY, ItemType INT NOT NULL);
+-- AD scanning per scanning server (web console scanning targets, preferred domain controllers, exclusions): the rows of ServerName
+-- ActiveScanner: the domains it scans actively; the scan stamps LastScanned and ErrorText, clears ScanNow; tsysASSites: a domain's site filter
+CREATE TABLE IF NOT EXISTS tsysASDomains (
+  AsDomainId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerName VARCHAR(60) NOT NULL, DomainName VARCHAR(300) NOT NULL, NetbiosName VARCHAR(100) NOT NULL,
+  Enabled BIT NOT NULL DEFAULT 1, IntervalInSeconds INT NOT NULL DEFAULT 0, MinRescanTimeInSeconds INT NOT NULL DEFAULT 0, MaxRescanTimeInSeconds INT NOT NULL DEFAULT 0,
+  LastScanned DATETIME NULL, ScanNow BIT NOT NULL DEFAULT 0, ErrorText VARCHAR(250) NULL, KEY (ServerName)
+);
+CREATE TABLE IF NOT EXISTS tsysASSites (AsDomainId INT NOT NULL, Sitename VARCHAR(300) NOT NULL, PRIMARY KEY (AsDomainId, Sitename));
+-- AdsiScheduleScanner: computers (ScanType 0) and AD paths (1) scanned on weekdays Day1 (Monday) … Day7 at DayNtime
+CREATE TABLE IF NOT EXISTS tsysAdsiSchedule (
+  ScheduleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerName VARCHAR(60) NOT NULL, NetbiosDomain VARCHAR(100) NOT NULL, ScanTarget VARCHAR(500) NOT NULL,
+  ScanType INT NOT NULL DEFAULT 0, Day1 BIT NOT NULL DEFAULT 0, Day2 BIT NOT NULL DEFAULT 0, Day3 BIT NOT NULL DEFAULT 0, Day4 BIT NOT NULL DEFAULT 0,
+  Day5 BIT NOT NULL DEFAULT 0, Day6 BIT NOT NULL DEFAULT 0, Day7 BIT NOT NULL DEFAULT 0, Day1time DATETIME NULL, Day2time DATETIME NULL, Day3time DATETIME NULL,
+  Day4time DATETIME NULL, Day5time DATETIME NULL, Day6time DATETIME NULL, Day7time DATETIME NULL, LastScanned DATETIME NULL, ScanNow BIT NOT NULL DEFAULT 0,
+  ErrorText VARCHAR(250) NULL, KEY (ServerName)
+);
+CREATE TABLE IF NOT EXISTS tsysDomainControllers (
+  DomainControllerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerName VARCHAR(60) NOT NULL, DomainNetbios VARCHAR(100) NOT NULL, DomainControllerDns VARCHAR(300) NOT NULL
+);
+-- exclusions: an asset name ('*' at its start and/or end is a wildcard), a domain
+CREATE TABLE IF NOT EXISTS TsysDonotscan (
+  ServerName VARCHAR(60) NOT NULL, AssetName VARCHAR(300) NOT NULL, AssetExclusionReasonId INT NULL, Comment VARCHAR(500) NULL, PRIMARY KEY (ServerName, AssetName)
+);
+CREATE TABLE IF NOT EXISTS tsysDomainExclude (
+  ServerName VARCHAR(60) NOT NULL, DomainName VARCHAR(300) NOT NULL, AssetExclusionReasonId INT NULL, Comment VARCHAR(500) NULL, PRIMARY KEY (ServerName, DomainName)
+);
 -- custom scanning (web console CustomScanning): registry values and file versions scanned on Windows assets, event log sources not scanned
 CREATE TABLE IF NOT EXISTS tsysRegistry (
   RegistryID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Rootkey VARCHAR(50) NOT NULL, Regpath VARCHAR(500) NOT NULL, Regvalue VARCHAR(300) NOT NULL DEFAULT '', Enabled BIT NOT NULL DEFAULT 1

@@ -1,10 +1,11 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Domain.Helper;
 
-public partial class AssetStateCache
+// tblState: the asset states and whether a rescan keeps an asset's state
+public partial class AssetStateCache : TsysRowsCache<global::PrineMex.Domain.AssetState>
 {
-    public AssetStateCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.AzureAd.IAssetStateRepository arg1) { }
-    public global::System.Collections.Generic.List<global::PrineMex.Domain.AssetState> GetCachedItems() => throw new NotImplementedException();
+    public AssetStateCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.AzureAd.IAssetStateRepository arg1) : base("SELECT State, PreserveOnRescan FROM tblState", r => new global::PrineMex.Domain.AssetState { Id = System.Convert.ToInt32(r["State"]), PreserveOnRescan = System.Convert.ToBoolean(r["PreserveOnRescan"]) }) { }
+    public global::System.Collections.Generic.List<global::PrineMex.Domain.AssetState> GetCachedItems() => GetData();
 }
 
 public partial class AzureAdScanningTarget
@@ -153,10 +154,12 @@ public partial interface ITsysAssetTypeExcludeCachedRow
 
 public partial interface ITsysDomainExcludeCache
 {
+    bool Update(System.Data.IDbConnection conn, System.DateTime? lastChanged);
 }
 
 public partial interface ITsysDoNotScanCache
 {
+    bool Update(System.Data.IDbConnection conn, System.DateTime? lastChanged);
 }
 
 public partial interface ITsysIPExcludeCache
@@ -255,10 +258,16 @@ public partial class SccmScanningTargetCache : PrineMex.Domain.Helper.IScanningT
     public SccmScanningTargetCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Scanning.ISccmScanningTargetRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
 }
 
-public partial class TsysAdsiScheduleCache
+// tsysAdsiSchedule: the computers and AD paths this scanning server scans on a schedule
+public partial class TsysAdsiScheduleCache : TsysServerRowsCache<global::PrineMex.BL.Utilities.TsysAdsiScheduleCachedRow>
 {
-    public TsysAdsiScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
-    public bool Update(System.Data.IDbConnection sqlConn, System.Nullable<System.DateTime> dtUpdate) => throw new NotImplementedException();
+    public TsysAdsiScheduleCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT ScheduleID, NetbiosDomain, ScanTarget, ScanType FROM tsysAdsiSchedule WHERE ServerName = @server", r => new global::PrineMex.BL.Utilities.TsysAdsiScheduleCachedRow
+    {
+        Id = System.Convert.ToInt32(r["ScheduleID"]),
+        NetbiosDomain = (string)r["NetbiosDomain"],
+        ScanTarget = (string)r["ScanTarget"],
+        ScanType = (global::PrineMex.BL.Utilities.AdsiScheduleTypes)System.Convert.ToInt32(r["ScanType"]),
+    }) { }
 }
 
 public partial class TsysAirWatchScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
@@ -266,9 +275,34 @@ public partial class TsysAirWatchScanningTargetCredentialCache : global::PrineMe
     public TsysAirWatchScanningTargetCredentialCache() : base("tsysAirWatchScanningTargetCredentials", "ScanningTargetId") { }
 }
 
-public partial class TsysAsDomainsCache
+// tsysASDomains: the AD domains this scanning server scans actively (ActiveScanner)
+public partial class TsysAsDomainsCache : TsysServerRowsCache<TsysAsDomainsCachedRow>
 {
-    public TsysAsDomainsCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public TsysAsDomainsCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT * FROM tsysASDomains WHERE ServerName = @server", r => new TsysAsDomainsCachedRow
+    {
+        AsDomainId = System.Convert.ToInt32(r["AsDomainId"]),
+        Id = (string)r["DomainName"],
+        NetBiosName = (string)r["NetbiosName"],
+        Enabled = System.Convert.ToBoolean(r["Enabled"]),
+        LastScanned = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastScanned"]),
+        ScanNow = System.Convert.ToBoolean(r["ScanNow"]),
+        IntervalInSeconds = System.Convert.ToInt32(r["IntervalInSeconds"]),
+        MinRescanTimeInSeconds = System.Convert.ToInt32(r["MinRescanTimeInSeconds"]),
+        MaxRescanTimeInSeconds = System.Convert.ToInt32(r["MaxRescanTimeInSeconds"]),
+    }) { }
+}
+
+public partial class TsysAsDomainsCachedRow
+{
+    public int AsDomainId { get; set; }
+    public string Id { get; set; }
+    public string NetBiosName { get; set; }
+    public bool Enabled { get; set; }
+    public System.DateTime? LastScanned { get; set; }
+    public bool ScanNow { get; set; }
+    public int IntervalInSeconds { get; set; }
+    public int MinRescanTimeInSeconds { get; set; }
+    public int MaxRescanTimeInSeconds { get; set; }
 }
 
 public partial class TsysAsOUCache
@@ -406,9 +440,10 @@ public partial class TsysAssetTypeExcludeCache : PrineMex.IBL.DatabaseCache.ITsy
     public TsysAssetTypeExcludeCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
-public partial class TsysAsSitesCache
+// tsysASSites: the AD sites an actively scanned domain (tsysASDomains) of this scanning server is limited to, by its NetBIOS name
+public partial class TsysAsSitesCache : TsysServerRowsCache<(string Domain, string Site)>
 {
-    public TsysAsSitesCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public TsysAsSitesCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT d.NetbiosName, s.Sitename FROM tsysASSites s JOIN tsysASDomains d ON d.AsDomainId = s.AsDomainId WHERE d.ServerName = @server", r => ((string)r["NetbiosName"], (string)r["Sitename"])) { }
 }
 
 public partial class TsysAsSitesCachedRow
@@ -466,9 +501,10 @@ public partial class TsysCredentialsCache
     }
 }
 
-public partial class TsysDomainControllersCache
+// tsysDomainControllers: the preferred domain controller of a domain (by NetBIOS name) for this scanning server
+public partial class TsysDomainControllersCache : TsysServerRowsCache<global::PrineMex.Utilities.DateSources.TsysDomainControllersCachedRow>
 {
-    public TsysDomainControllersCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public TsysDomainControllersCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT DomainNetbios, DomainControllerDns FROM tsysDomainControllers WHERE ServerName = @server", r => new global::PrineMex.Utilities.DateSources.TsysDomainControllersCachedRow { DomainNetbios = (string)r["DomainNetbios"], DomainControllerDns = (string)r["DomainControllerDns"] }) { }
 }
 
 public partial class TsysDomainCredentialsCache : global::PrineMex.Domain.Helper.CaseInsensitiveRelationsCache<int>
@@ -476,14 +512,65 @@ public partial class TsysDomainCredentialsCache : global::PrineMex.Domain.Helper
     public TsysDomainCredentialsCache() : base("tsysDomainCredentials", "Domain") { }
 }
 
-public partial class TsysDomainExcludeCache : PrineMex.Domain.Helper.ITsysDomainExcludeCache
+// tsysDomainExclude: the domains this scanning server does not scan
+public partial class TsysDomainExcludeCache : TsysServerRowsCache<Miletra.PassiveScanning.Domain.ITsysDomainExcludeCachedRow>, PrineMex.Domain.Helper.ITsysDomainExcludeCache
 {
-    public TsysDomainExcludeCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public TsysDomainExcludeCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT DomainName FROM tsysDomainExclude WHERE ServerName = @server", r => new TsysDomainExcludeCachedRow { Id = (string)r["DomainName"] }) { }
+    public Miletra.PassiveScanning.Domain.ITsysDomainExcludeCachedRow GetData(string domain) => System.Linq.Enumerable.FirstOrDefault(GetData(), x => string.Equals(x.Id, domain, System.StringComparison.OrdinalIgnoreCase));
 }
 
-public partial class TsysDoNotScanCache : PrineMex.Domain.Helper.ITsysDoNotScanCache
+public partial class TsysDomainExcludeCachedRow : Miletra.PassiveScanning.Domain.ITsysDomainExcludeCachedRow
 {
-    public TsysDoNotScanCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public string Id { get; set; }
+}
+
+// TsysDonotscan: the asset names this scanning server does not scan; a '*' at the start and/or end of a name is a wildcard
+public partial class TsysDoNotScanCache : TsysServerRowsCache<PrineMex.Domain.WmiScanning.ITsysDoNotScanCachedRow>, PrineMex.Domain.Helper.ITsysDoNotScanCache
+{
+    public TsysDoNotScanCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT AssetName FROM TsysDonotscan WHERE ServerName = @server", r => new TsysDoNotScanCachedRow((string)r["AssetName"])) { }
+}
+
+public partial class TsysDoNotScanCachedRow : PrineMex.Domain.WmiScanning.ITsysDoNotScanCachedRow
+{
+    public TsysDoNotScanCachedRow(string assetName)
+    {
+        Id = WildCard = assetName;
+        WildCardTypeAsEnum = assetName.Length > 1 && assetName.StartsWith('*') && assetName.EndsWith('*') ? PrineMex.Domain.WmiScanning.WildCardTypes.WildCardEndAndStart
+            : assetName.EndsWith('*') ? PrineMex.Domain.WmiScanning.WildCardTypes.WildCardStart
+            : assetName.StartsWith('*') ? PrineMex.Domain.WmiScanning.WildCardTypes.WildCardEnd : PrineMex.Domain.WmiScanning.WildCardTypes.None;
+    }
+    public string Id { get; set; }
+    public string WildCard { get; set; }
+    public PrineMex.Domain.WmiScanning.WildCardTypes WildCardTypeAsEnum { get; set; }
+
+    public bool IsMatch(string assetName) => WildCardTypeAsEnum switch
+    {
+        PrineMex.Domain.WmiScanning.WildCardTypes.WildCardStart => assetName.StartsWith(WildCard.TrimEnd('*'), System.StringComparison.InvariantCultureIgnoreCase),
+        PrineMex.Domain.WmiScanning.WildCardTypes.WildCardEnd => assetName.EndsWith(WildCard.TrimStart('*'), System.StringComparison.InvariantCultureIgnoreCase),
+        PrineMex.Domain.WmiScanning.WildCardTypes.WildCardEndAndStart => assetName.Contains(WildCard.Trim('*'), System.StringComparison.InvariantCultureIgnoreCase),
+        _ => string.Equals(assetName, WildCard, System.StringComparison.InvariantCultureIgnoreCase),
+    };
+}
+
+// The rows of one config table that belong to this scanning server (@server in sql), reloaded when the table's change time in tsysupdate differs
+public abstract class TsysServerRowsCache<T>(PrineMex.Config.ScanConfiguration scanConfig, string sql, System.Func<System.Data.DataRow, T> map)
+{
+    private System.Collections.Generic.List<T> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    public System.Collections.Generic.List<T> GetData() => data;
+
+    // true when the rows were reloaded
+    public bool Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    {
+        if (loaded && lastChanged == loadedUpdate) return false;
+        using var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, sql, PrineMex.DL.Infrastructure.DB.Instance.NewDBParameter("@server", scanConfig.ThisServer));
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(rows.Rows), map));
+        loadedUpdate = lastChanged;
+        loaded = true;
+        return true;
+    }
 }
 
 // tsysEventAlerts: the event log alerts and who gets their mails

@@ -24,4 +24,4 @@ public partial interface ITsysIPExcludeCachedRow
     bool InRange(string ipAddress);
 }
 
-public enum WildCardTypes { WildCardStart, WildCardEnd, WildCardEndAndStart }
+public enum WildCardTypes { WildCardStart, WildCardEnd, WildCardEndAndStart, None }

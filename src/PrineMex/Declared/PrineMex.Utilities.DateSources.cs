@@ -18,6 +18,7 @@ public partial class GetLdapPathReturnObject
 
 public partial class TsysDomainControllersCachedRow
 {
+    public string DomainNetbios { get; set; }
     public string DomainControllerDns { get; set; }
 }
 

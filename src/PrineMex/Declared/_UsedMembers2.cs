@@ -64,14 +64,14 @@ namespace PrineMex.Domain.Helper
 {
     partial interface ITsysDomainExcludeCache
     {
-        public global::Miletra.PassiveScanning.Domain.ITsysDomainExcludeCachedRow GetData(string arg0) => throw new NotImplementedException();
+        public global::Miletra.PassiveScanning.Domain.ITsysDomainExcludeCachedRow GetData(string arg0);
     }
 }
 namespace PrineMex.Domain.Helper
 {
     partial interface ITsysDoNotScanCache
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.WmiScanning.ITsysDoNotScanCachedRow> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.WmiScanning.ITsysDoNotScanCachedRow> GetData();
     }
 }
 namespace PrineMex.Domain.Helper

@@ -9,20 +9,6 @@ namespace PrineMex.DL.Repositories.Azure
 }
 namespace PrineMex.Domain.Helper
 {
-    partial class TsysAdsiScheduleCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.BL.Utilities.TsysAdsiScheduleCachedRow> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysAsDomainsCache
-    {
-        public global::System.Collections.Generic.List<dynamic> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
     partial class TsysAsOUCache
     {
         public global::System.Collections.Generic.List<TsysAsOUCachedRow> GetData() => throw new NotImplementedException();
@@ -39,7 +25,11 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysAsSitesCache
     {
-        public global::PrineMex.Domain.Helper.TsysAsSitesCachedRow GetData(string arg0) => throw new NotImplementedException();
+        public global::PrineMex.Domain.Helper.TsysAsSitesCachedRow GetData(string netbiosDomain)
+        {
+            var sites = GetData().Where(x => string.Equals(x.Domain, netbiosDomain, StringComparison.OrdinalIgnoreCase)).Select(x => x.Site).ToList();
+            return sites.Count == 0 ? null : new TsysAsSitesCachedRow { Relations = sites };
+        }
     }
 }
 namespace PrineMex.Domain.Helper
@@ -53,7 +43,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysDomainControllersCache
     {
-        public global::PrineMex.Utilities.DateSources.TsysDomainControllersCachedRow GetData(string arg0) => throw new NotImplementedException();
+        public global::PrineMex.Utilities.DateSources.TsysDomainControllersCachedRow GetData(string netbiosDomain) => GetData().FirstOrDefault(x => string.Equals(x.DomainNetbios, netbiosDomain, StringComparison.OrdinalIgnoreCase));
     }
 }
 namespace PrineMex.Domain.Helper
@@ -238,7 +228,7 @@ namespace PrineMex.Utilities.Strings
     partial class StringHelpers
     {
         public static string RemoveJunk(dynamic arg0) => throw new NotImplementedException();
-        public static object ConvertDnsToAdsi(object arg0) => throw new NotImplementedException();
+        public static string ConvertDnsToAdsi(string arg0) => throw new NotImplementedException();
         public static string RemoveInvisibleChars(this string arg0) => throw new NotImplementedException();
         public static string FixAdsiPath(string arg0) => throw new NotImplementedException();
         public static string GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
