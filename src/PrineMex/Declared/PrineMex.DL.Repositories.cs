@@ -3,7 +3,14 @@ namespace PrineMex.DL.Repositories;
 
 public partial class ChromeOsScanningTargetRepository : PrineMex.Domain.Scanning.IChromeOsScanningTargetRepository, Miletra.EF.Toolkit.IRepository
 {
-    void PrineMex.Domain.Scanning.IChromeOsScanningTargetRepository.UpdateAndSave(object @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
+    /// <summary>Saves the target's scan result (LastScanned, ScanNow, ErrorText) to its tsysChromeOsScanningTargets row.</summary>
+    void PrineMex.Domain.Scanning.IChromeOsScanningTargetRepository.UpdateAndSave(PrineMex.Domain.Helper.ChromeOsScanningTarget @scanTarget, Miletra.EF.Toolkit.IDbContext @context)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        db.ExecuteNonQuery(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)context).Database),
+            "UPDATE tsysChromeOsScanningTargets SET LastScanned = @LastScanned, ScanNow = @ScanNow, ErrorText = @ErrorText WHERE ScanningTargetId = @Id",
+            db.NewDBParameter("@LastScanned", scanTarget.LastScanned), db.NewDBParameter("@ScanNow", scanTarget.ScanNow), db.NewDBParameter("@ErrorText", scanTarget.ErrorText), db.NewDBParameter("@Id", scanTarget.Id));
+    }
 }
 
 public partial class AssetChangeLogRepository : PrineMex.IDL.AssetChangeLog.IAssetChangeLogRepository, Miletra.EF.Toolkit.IRepository
@@ -115,7 +122,14 @@ public partial class SccmScanningTargetRepository : PrineMex.IDL.Scanning.ISccmS
 
 public partial class VMwareWorkspaceOneUemScanningTargetRepository : PrineMex.IDL.ScanningTargets.IVMwareWorkspaceOneUemScanningTargetRepository, Miletra.EF.Toolkit.IRepository
 {
-    void PrineMex.IDL.ScanningTargets.IVMwareWorkspaceOneUemScanningTargetRepository.UpdateAndSave(PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget @handleTarget, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
+    /// <summary>Saves the target's scan result (LastScanned, ScanNow, ErrorText) to its tsysAirWatchScanningTargets row.</summary>
+    void PrineMex.IDL.ScanningTargets.IVMwareWorkspaceOneUemScanningTargetRepository.UpdateAndSave(PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget @handleTarget, Miletra.EF.Toolkit.IDbContext @context)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        db.ExecuteNonQuery(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)context).Database),
+            "UPDATE tsysAirWatchScanningTargets SET LastScanned = @LastScanned, ScanNow = @ScanNow, ErrorText = @ErrorText WHERE ScanningTargetId = @Id",
+            db.NewDBParameter("@LastScanned", handleTarget.LastScanned), db.NewDBParameter("@ScanNow", handleTarget.ScanNow), db.NewDBParameter("@ErrorText", handleTarget.ErrorText), db.NewDBParameter("@Id", handleTarget.Id));
+    }
 }
 
 

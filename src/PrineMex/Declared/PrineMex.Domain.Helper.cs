@@ -306,13 +306,7 @@ public partial class SccmScanningTargetCache : ScanningTargetCache<PrineMex.Doma
 // tsysAdsiSchedule: the computers and AD paths this scanning server scans on a schedule
 public partial class TsysAdsiScheduleCache : TsysServerRowsCache<global::PrineMex.BL.Utilities.TsysAdsiScheduleCachedRow>
 {
-    public TsysAdsiScheduleCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT ScheduleID, NetbiosDomain, ScanTarget, ScanType FROM tsysAdsiSchedule WHERE ServerName = @server", r => new global::PrineMex.BL.Utilities.TsysAdsiScheduleCachedRow
-    {
-        Id = System.Convert.ToInt32(r["ScheduleID"]),
-        NetbiosDomain = (string)r["NetbiosDomain"],
-        ScanTarget = (string)r["ScanTarget"],
-        ScanType = (global::PrineMex.BL.Utilities.AdsiScheduleTypes)System.Convert.ToInt32(r["ScanType"]),
-    }) { }
+    public TsysAdsiScheduleCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT * FROM tsysAdsiSchedule WHERE ServerName = @server", global::PrineMex.BL.Utilities.TsysAdsiScheduleCachedRow.From) { }
 }
 
 public partial class TsysAirWatchScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>

@@ -15,7 +15,7 @@ public static partial class GeneratedExtensions
 
 public partial interface IChromeOsScanningTargetRepository
 {
-    void UpdateAndSave(object arg0, Miletra.EF.Toolkit.IDbContext context);
+    void UpdateAndSave(PrineMex.Domain.Helper.ChromeOsScanningTarget scanTarget, Miletra.EF.Toolkit.IDbContext context);
 }
 
 public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggingDescription

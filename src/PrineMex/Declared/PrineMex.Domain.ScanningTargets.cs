@@ -11,7 +11,7 @@ public partial class VMwareWorkspaceOneUemScanningTarget
     public dynamic Id { get; set; }
     // flagged for an immediate scan from the web console; the job clears the flag after scanning
     public bool IsScanNow() => ScanNow;
-    public object LastScanned { get; set; }
+    public System.DateTime? LastScanned { get; set; }
     public bool ScanNow { get; set; }
 }
 

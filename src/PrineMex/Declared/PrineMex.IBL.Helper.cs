@@ -63,12 +63,11 @@ public partial class TsysIPScanRangesCachedRow
     public bool DontPing { get; set; }
     public System.TimeSpan? GetSchedule(System.DayOfWeek day) => schedule[(int)day];
 
+    public bool IsScheduledNow(System.DateTime now) => IsScheduledNow(GetSchedule(now.DayOfWeek), LastScan, now);
+
     // due once a scheduled time of today has passed and the range was not scanned since then
-    public bool IsScheduledNow(System.DateTime now)
-    {
-        var time = GetSchedule(now.DayOfWeek);
-        return time != null && time < now.TimeOfDay && (LastScan == null || LastScan.Value.Date < now.Date || LastScan.Value.TimeOfDay < time);
-    }
+    internal static bool IsScheduledNow(System.TimeSpan? time, System.DateTime? lastScan, System.DateTime now)
+        => time != null && time < now.TimeOfDay && (lastScan == null || lastScan.Value.Date < now.Date || lastScan.Value.TimeOfDay < time);
 
     // every IPv4 address from the start to the end of the range
     public System.Collections.Generic.IEnumerable<string> getRange()
