@@ -210,3 +210,18 @@ CREATE TABLE IF NOT EXISTS tsysASWorkgroups (
   ServerName VARCHAR(60) NOT NULL, Workgroup VARCHAR(100) NOT NULL, LastScanned DATETIME NULL, ScanNow TINYINT(1) NOT NULL DEFAULT 0,
   ErrorText VARCHAR(250) NULL, PRIMARY KEY (ServerName, Workgroup)
 );
+
+-- AssetRescanService: rescan requests for this server (ServerName empty: any server); Type 1/2 asset id (2 full), 3/4 IP range or name (4 no ping), 5 wake-on-lan asset id, 7 deployment schedules; rows are deleted once handled
+CREATE TABLE IF NOT EXISTS tsysscanqueue (
+  ScanQueueID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerName VARCHAR(60) NULL, ScanTarget VARCHAR(300) NOT NULL, Type INT NOT NULL, KEY (ServerName)
+);
+-- warranty API per vendor (Type DELL, HP; web console ServerOptions edits Key/Secret, ScanInterval days, Triggered = "Scan now"); the warranty jobs write LastScan, Error, Status, Requests (today's count)
+CREATE TABLE IF NOT EXISTS tsysWarrantyApiKey (
+  WarrantyApiKeyId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Type VARCHAR(50) NOT NULL, `Key` VARCHAR(1000) NULL, KeyHash INT NULL,
+  Secret VARCHAR(1000) NULL, SecretHash INT NULL, ScanInterval INT NULL, LastChanged DATETIME NULL, LastScan DATETIME NULL,
+  Status VARCHAR(255) NULL, Error BIT NULL, Requests INT NULL, Triggered BIT NOT NULL DEFAULT 0, Fallback BIT NOT NULL DEFAULT 0
+);
+-- serials the warranty API had no (recent) warranty for; the warranty jobs skip their assets
+CREATE TABLE IF NOT EXISTS tsysInvalidWarrantySerial (
+  InvalidWarrantySerialId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Serialnumber VARCHAR(300) NOT NULL, Message VARCHAR(500) NULL, KEY (Serialnumber)
+);

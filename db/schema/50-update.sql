@@ -61,7 +61,9 @@ CREATE TABLE IF NOT EXISTS tsysASServers (
   RemoveNotFoundAzureAdGroups BIT NOT NULL DEFAULT 0, RemoveNotFoundAzureAdUsers BIT NOT NULL DEFAULT 0,
   SetDisabledAzureAdDevicesToNonActive BIT NOT NULL DEFAULT 0, SetNotFoundAzureAdDevicesToNonActive BIT NOT NULL DEFAULT 0,
   -- 056 GET /config: whether this server serves its LsPush scan configuration
-  AllowLsPushConfigDownload BIT NOT NULL DEFAULT 0
+  AllowLsPushConfigDownload BIT NOT NULL DEFAULT 0,
+  -- web console ServerOptions: the one server that tracks warranty (WarrantyApiJobBase, WarrantyScanningService)
+  EnableWarrantyScanning BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS tsysWebsiteInstall (

@@ -34,7 +34,15 @@ public partial class LdapConfigurationRepository : PrineMex.IDL.Configuration.IL
 
 public partial class SystemUpdateRepository : PrineMex.IDL.ISystemUpdateRepository, Miletra.EF.Toolkit.IRepository
 {
-    void PrineMex.IDL.ISystemUpdateRepository.UpdateCacheItems(Miletra.EF.Toolkit.IDbContext @arg0, object @cloudConfiguration) => throw new NotImplementedException();
+    // stamps the item's change time in tsysupdate, so every scanning server reloads that cache on its next refresh
+    void PrineMex.IDL.ISystemUpdateRepository.UpdateCacheItems(Miletra.EF.Toolkit.IDbContext @arg0, object @cloudConfiguration)
+    {
+        var item = (PrineMex.Domain.Enums.SystemUpdate)@cloudConfiguration;
+        string column = item == PrineMex.Domain.Enums.SystemUpdate.TsysWarrantyApiKey ? "WarrantyApiKeyLastModificationDate" : item.ToString();
+        var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)@arg0).Database);
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(conn);
+        PrineMex.DL.Infrastructure.DB.Instance.ExecuteNonQuery(conn, "UPDATE tsysupdate SET " + column + " = GETDATE()");
+    }
     void PrineMex.IDL.ISystemUpdateRepository.UpdateCacheItemsWithOffset(Miletra.EF.Toolkit.IDbContext @dbContext, int @arg1, object @licenseChange) => throw new NotImplementedException();
 }
 
@@ -313,7 +321,19 @@ public partial class SoftwareUniRepository : Miletra.EF.Toolkit.IRepository, glo
 
 public partial class WarrantyApiKeyRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Warranty.IWarrantyApiKeyRepository
 {
-    public void UpdateLastScan(string vendorType, System.DateTime databaseDateTime, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext2) => throw new NotImplementedException();
-    public void UpdateRequests(string vendorType, int arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public void UpdateStatus(string vendorType, string arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    // the vendor's row of tsysWarrantyApiKey: a run took place (a manual trigger is served), whether it ended in error
+    public void UpdateLastScan(string vendorType, System.DateTime databaseDateTime, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext2) =>
+        Execute(dbContext2, "UPDATE tsysWarrantyApiKey SET LastScan = @value, Error = @error, Triggered = 0 WHERE Type = @type", vendorType, databaseDateTime, arg2);
+    public void UpdateRequests(string vendorType, int arg1, Miletra.EF.Toolkit.IDbContext context) =>
+        Execute(context, "UPDATE tsysWarrantyApiKey SET Requests = @value WHERE Type = @type", vendorType, arg1);
+    public void UpdateStatus(string vendorType, string arg1, Miletra.EF.Toolkit.IDbContext context) =>
+        Execute(context, "UPDATE tsysWarrantyApiKey SET Status = @value WHERE Type = @type", vendorType, arg1);
+
+    private static void Execute(Miletra.EF.Toolkit.IDbContext context, string sql, string vendorType, object value, bool error = false)
+    {
+        var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)context).Database);
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        db.OpenConn(conn);
+        db.ExecuteNonQuery(conn, sql, db.NewDBParameter("@type", vendorType), db.NewDBParameter("@value", value), db.NewDBParameter("@error", error));
+    }
 }

@@ -944,6 +944,32 @@ public partial class TsysWaitTimeCache
 
 public partial class TsysWarrantyApiKeyCache
 {
+    private System.Collections.Generic.List<PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow> data = new();
+    private System.DateTime? loadedUpdate;
+    private bool loaded;
+
+    // tsysWarrantyApiKey: the warranty API key, schedule state and request count of each vendor, reloaded when its change time differs
+    public bool Update(System.Data.IDbConnection sqlConn, System.DateTime? dtUpdate)
+    {
+        if (loaded && dtUpdate == loadedUpdate) return false;
+        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(sqlConn, "SELECT Type, `Key`, KeyHash, Secret, SecretHash, ScanInterval, LastScan, Requests, Triggered, Fallback FROM tsysWarrantyApiKey");
+        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow
+        {
+            Type = (string)r["Type"],
+            Key = PrineMex.Utilities.Utils.FixDbNull<string>(r["Key"]),
+            KeyHash = PrineMex.Utilities.Utils.FixDbNull<int?>(r["KeyHash"]),
+            Secret = PrineMex.Utilities.Utils.FixDbNull<string>(r["Secret"]),
+            SecretHash = PrineMex.Utilities.Utils.FixDbNull<int?>(r["SecretHash"]),
+            ScanInterval = PrineMex.Utilities.Utils.FixDbNull<int?>(r["ScanInterval"]),
+            LastScan = PrineMex.Utilities.Utils.FixDbNull<System.DateTime?>(r["LastScan"]),
+            Requests = PrineMex.Utilities.Utils.FixDbNull<int?>(r["Requests"]),
+            Triggered = System.Convert.ToBoolean(r["Triggered"]),
+            Fallback = System.Convert.ToBoolean(r["Fallback"]),
+        }));
+        loadedUpdate = dtUpdate;
+        loaded = true;
+        return true;
+    }
 }
 
 public partial class VMwareWorkspaceOneUemScanningTargetCache : ScanningTargetCache<PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget>

@@ -23,13 +23,13 @@ public partial class TsysWarrantyApiKeyCachedRow
     public bool Fallback { get; set; }
     public string Key { get; set; }
     public dynamic KeyHash { get; set; }
-    public dynamic LastScan { get; set; }
+    public System.DateTime? LastScan { get; set; }
     public int? Requests { get; set; }
-    public dynamic ScanInterval { get; set; }
+    public int? ScanInterval { get; set; }
     public dynamic Schedule { get; set; }
     public string Secret { get; set; }
     public dynamic SecretHash { get; set; }
     public bool Triggered { get; set; }
-    public dynamic Type { get; set; }
+    public string Type { get; set; }
 }
 

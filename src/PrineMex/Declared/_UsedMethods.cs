@@ -85,7 +85,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysWarrantyApiKeyCache
     {
-        public global::System.Collections.Generic.List<global::PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow> GetData() => data;
     }
 }
 namespace PrineMex.Domain.Scanning
