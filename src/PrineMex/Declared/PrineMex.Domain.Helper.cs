@@ -511,28 +511,15 @@ public partial class TsysAsSitesCachedRow
     public global::System.Collections.Generic.List<string> Relations { get; set; }
 }
 
-public partial class TsysAsWorkgroupsCache
+// tsysASWorkgroups: the workgroups this scanning server scans
+public partial class TsysAsWorkgroupsCache : TsysServerRowsCache<TsysAsWorkgroupsCachedRow>
 {
-    private readonly PrineMex.Config.ScanConfiguration scanConfig;
-    private System.Collections.Generic.List<TsysAsWorkgroupsCachedRow> data = new();
-    private System.DateTime? loadedUpdate;
-    private bool loaded;
-    public TsysAsWorkgroupsCache(PrineMex.Config.ScanConfiguration arg0) { scanConfig = arg0; }
-
-    // tsysASWorkgroups: the workgroups this scanning server scans, reloaded when its change time differs
-    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    public TsysAsWorkgroupsCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT Workgroup, LastScanned, ScanNow FROM tsysASWorkgroups WHERE ServerName = @server", r => new TsysAsWorkgroupsCachedRow
     {
-        if (loaded && lastChanged == loadedUpdate) return;
-        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT Workgroup, LastScanned, ScanNow FROM tsysASWorkgroups WHERE ServerName = @name", PrineMex.DL.Infrastructure.DB.Instance.NewDBParameter("@name", scanConfig.ThisServer));
-        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new TsysAsWorkgroupsCachedRow
-        {
-            Id = (string)r["Workgroup"],
-            LastScanned = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastScanned"]),
-            ScanNow = System.Convert.ToBoolean(r["ScanNow"]),
-        }));
-        loadedUpdate = lastChanged;
-        loaded = true;
-    }
+        Id = (string)r["Workgroup"],
+        LastScanned = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastScanned"]),
+        ScanNow = System.Convert.ToBoolean(r["ScanNow"]),
+    }) { }
 }
 
 public partial class TsysAsWorkgroupsCachedRow
@@ -633,24 +620,7 @@ public partial class TsysDoNotScanCachedRow : PrineMex.Domain.WmiScanning.ITsysD
 
 // The rows of one config table that belong to this scanning server (@server in sql), reloaded when the table's change time in tsysupdate differs
 public abstract class TsysServerRowsCache<T>(PrineMex.Config.ScanConfiguration scanConfig, string sql, System.Func<System.Data.DataRow, T> map)
-{
-    private System.Collections.Generic.List<T> data = new();
-    private System.DateTime? loadedUpdate;
-    private bool loaded;
-
-    public System.Collections.Generic.List<T> GetData() => data;
-
-    // true when the rows were reloaded
-    public bool Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
-    {
-        if (loaded && lastChanged == loadedUpdate) return false;
-        using var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, sql, PrineMex.DL.Infrastructure.DB.Instance.NewDBParameter("@server", scanConfig.ThisServer));
-        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(rows.Rows), map));
-        loadedUpdate = lastChanged;
-        loaded = true;
-        return true;
-    }
-}
+    : TsysRowsCache<T>(sql, map, () => [PrineMex.DL.Infrastructure.DB.Instance.NewDBParameter("@server", scanConfig.ThisServer)]);
 
 // tsysEventAlerts: the event log alerts and who gets their mails
 public partial class TsysEventAlertsCache() : TsysRowsCache<TsysEventAlertsCachedRow>("SELECT AlertID, Alertname, Recipients FROM tsysEventAlerts", r => new TsysEventAlertsCachedRow
@@ -737,26 +707,14 @@ public partial class TsysLogScheduleCache
     public TsysLogScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
 }
 
-public partial class TsysMailConfigCache
+// tsysMailConfig: the mail settings
+public partial class TsysMailConfigCache : TsysRowsCache<TsysMailConfigCachedRow>
 {
-    private System.Collections.Generic.List<TsysMailConfigCachedRow> data = new();
-    private System.DateTime? loadedUpdate;
-    private bool loaded;
-    public TsysMailConfigCache(PrineMex.Config.ScanConfiguration arg0) { }
-
-    // tsysMailConfig: the mail settings, reloaded when its change time differs
-    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    public TsysMailConfigCache(PrineMex.Config.ScanConfiguration arg0) : base("SELECT ConfigID, SendEventAlerts FROM tsysMailConfig", r => new TsysMailConfigCachedRow
     {
-        if (loaded && lastChanged == loadedUpdate) return;
-        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT ConfigID, SendEventAlerts FROM tsysMailConfig");
-        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new TsysMailConfigCachedRow
-        {
-            Id = System.Convert.ToInt32(r["ConfigID"]),
-            SendEventAlerts = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["SendEventAlerts"]),
-        }));
-        loadedUpdate = lastChanged;
-        loaded = true;
-    }
+        Id = System.Convert.ToInt32(r["ConfigID"]),
+        SendEventAlerts = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["SendEventAlerts"]),
+    }) { }
 }
 
 public partial class TsysMailConfigCachedRow
@@ -785,7 +743,7 @@ public abstract class TsysTranslationCache(string table) : TsysRowsCache<TsysTra
 });
 
 // The rows of one config table (sql) as mapped objects, reloaded when the table's change time in tsysupdate differs
-public abstract class TsysRowsCache<T>(string sql, System.Func<System.Data.DataRow, T> map)
+public abstract class TsysRowsCache<T>(string sql, System.Func<System.Data.DataRow, T> map, System.Func<System.Data.IDbDataParameter[]> parameters = null)
 {
     private System.Collections.Generic.List<T> data = new();
     private System.DateTime? loadedUpdate;
@@ -793,13 +751,15 @@ public abstract class TsysRowsCache<T>(string sql, System.Func<System.Data.DataR
 
     public System.Collections.Generic.List<T> GetData() => data;
 
-    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
+    // true when the rows were reloaded
+    public bool Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
     {
-        if (loaded && lastChanged == loadedUpdate) return;
-        using var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, sql);
+        if (loaded && lastChanged == loadedUpdate) return false;
+        using var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, sql, parameters?.Invoke() ?? []);
         data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(rows.Rows), map));
         loadedUpdate = lastChanged;
         loaded = true;
+        return true;
     }
 }
 
@@ -852,28 +812,16 @@ public partial class TsysSccmScanningTargetCredentialCache : global::PrineMex.Do
     public TsysSccmScanningTargetCredentialCache() : base("tsysSccmScanningTargetCredentials", "ScanningTargetId") { }
 }
 
-public partial class TsysSerialsCache
+// tsysserials: the enabled registry locations of software serials
+public partial class TsysSerialsCache() : TsysRowsCache<PrineMex.Domain.MsStore.TsysSerialsCachedRow>("SELECT Product, Regkey, Value, SerialID, Variations FROM tsysserials WHERE Enabled = 1", r => new PrineMex.Domain.MsStore.TsysSerialsCachedRow
 {
-    private System.Collections.Generic.List<PrineMex.Domain.MsStore.TsysSerialsCachedRow> data = new();
-    private System.DateTime? loadedUpdate;
-    private bool loaded;
-
-    // tsysserials: the enabled registry locations of software serials, reloaded when its change time differs
-    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
-    {
-        if (loaded && lastChanged == loadedUpdate) return;
-        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT Product, Regkey, Value, SerialID, Variations FROM tsysserials WHERE Enabled = 1");
-        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new PrineMex.Domain.MsStore.TsysSerialsCachedRow
-        {
-            Id = (string)r["Product"],
-            RegKey = (string)r["Regkey"],
-            Value = (string)r["Value"],
-            SerialID = System.Convert.ToInt32(r["SerialID"]),
-            Variations = System.Convert.ToBoolean(r["Variations"]),
-        }));
-        loadedUpdate = lastChanged;
-        loaded = true;
-    }
+    Id = (string)r["Product"],
+    RegKey = (string)r["Regkey"],
+    Value = (string)r["Value"],
+    SerialID = System.Convert.ToInt32(r["SerialID"]),
+    Variations = System.Convert.ToBoolean(r["Variations"]),
+})
+{
 }
 
 public partial class TsysSerialTranslationCache : TsysTranslationCache
@@ -912,58 +860,33 @@ public partial class TsysUserScheduleCachedRow
     public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
 }
 
-public partial class TsysWaitTimeCache
+// tsysWaittime: the scan interval and mode of each scanned item
+public partial class TsysWaitTimeCache() : TsysRowsCache<PrineMex.Domain.ScannedItemInterval>("SELECT CFGCode, CFGname, Waitdays, Mode, Trackchanges FROM tsysWaittime", r => new PrineMex.Domain.ScannedItemInterval
 {
-    private System.Collections.Generic.List<PrineMex.Domain.ScannedItemInterval> data = new();
-    private System.DateTime? loadedUpdate;
-    private bool loaded;
-
-    // tsysWaittime: the scan interval and mode of each scanned item, reloaded when its change time differs
-    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
-    {
-        if (loaded && lastChanged == loadedUpdate) return;
-        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT CFGCode, CFGname, Waitdays, Mode, Trackchanges FROM tsysWaittime");
-        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new PrineMex.Domain.ScannedItemInterval
-        {
-            Id = System.Convert.ToInt32(r["CFGCode"]),
-            Name = (string)r["CFGname"],
-            WaitDays = PrineMex.Utilities.Utils.FixDbNull<int?>(r["Waitdays"]),
-            Mode = (PrineMex.Domain.Enums.ScanItemMode)System.Convert.ToInt32(r["Mode"]),
-            Trackchanges = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["Trackchanges"]),
-        }));
-        loadedUpdate = lastChanged;
-        loaded = true;
-    }
+    Id = System.Convert.ToInt32(r["CFGCode"]),
+    Name = (string)r["CFGname"],
+    WaitDays = PrineMex.Utilities.Utils.FixDbNull<int?>(r["Waitdays"]),
+    Mode = (PrineMex.Domain.Enums.ScanItemMode)System.Convert.ToInt32(r["Mode"]),
+    Trackchanges = PrineMex.Utilities.Utils.FixDbNull<bool?>(r["Trackchanges"]),
+})
+{
 }
 
-public partial class TsysWarrantyApiKeyCache
+// tsysWarrantyApiKey: the warranty API key, schedule state and request count of each vendor
+public partial class TsysWarrantyApiKeyCache() : TsysRowsCache<PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow>("SELECT Type, `Key`, KeyHash, Secret, SecretHash, ScanInterval, LastScan, Requests, Triggered, Fallback FROM tsysWarrantyApiKey", r => new PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow
 {
-    private System.Collections.Generic.List<PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow> data = new();
-    private System.DateTime? loadedUpdate;
-    private bool loaded;
-
-    // tsysWarrantyApiKey: the warranty API key, schedule state and request count of each vendor, reloaded when its change time differs
-    public bool Update(System.Data.IDbConnection sqlConn, System.DateTime? dtUpdate)
-    {
-        if (loaded && dtUpdate == loadedUpdate) return false;
-        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(sqlConn, "SELECT Type, `Key`, KeyHash, Secret, SecretHash, ScanInterval, LastScan, Requests, Triggered, Fallback FROM tsysWarrantyApiKey");
-        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => new PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow
-        {
-            Type = (string)r["Type"],
-            Key = PrineMex.Utilities.Utils.FixDbNull<string>(r["Key"]),
-            KeyHash = PrineMex.Utilities.Utils.FixDbNull<int?>(r["KeyHash"]),
-            Secret = PrineMex.Utilities.Utils.FixDbNull<string>(r["Secret"]),
-            SecretHash = PrineMex.Utilities.Utils.FixDbNull<int?>(r["SecretHash"]),
-            ScanInterval = PrineMex.Utilities.Utils.FixDbNull<int?>(r["ScanInterval"]),
-            LastScan = PrineMex.Utilities.Utils.FixDbNull<System.DateTime?>(r["LastScan"]),
-            Requests = PrineMex.Utilities.Utils.FixDbNull<int?>(r["Requests"]),
-            Triggered = System.Convert.ToBoolean(r["Triggered"]),
-            Fallback = System.Convert.ToBoolean(r["Fallback"]),
-        }));
-        loadedUpdate = dtUpdate;
-        loaded = true;
-        return true;
-    }
+    Type = (string)r["Type"],
+    Key = PrineMex.Utilities.Utils.FixDbNull<string>(r["Key"]),
+    KeyHash = PrineMex.Utilities.Utils.FixDbNull<int?>(r["KeyHash"]),
+    Secret = PrineMex.Utilities.Utils.FixDbNull<string>(r["Secret"]),
+    SecretHash = PrineMex.Utilities.Utils.FixDbNull<int?>(r["SecretHash"]),
+    ScanInterval = PrineMex.Utilities.Utils.FixDbNull<int?>(r["ScanInterval"]),
+    LastScan = PrineMex.Utilities.Utils.FixDbNull<System.DateTime?>(r["LastScan"]),
+    Requests = PrineMex.Utilities.Utils.FixDbNull<int?>(r["Requests"]),
+    Triggered = System.Convert.ToBoolean(r["Triggered"]),
+    Fallback = System.Convert.ToBoolean(r["Fallback"]),
+})
+{
 }
 
 public partial class VMwareWorkspaceOneUemScanningTargetCache : ScanningTargetCache<PrineMex.Domain.ScanningTargets.VMwareWorkspaceOneUemScanningTarget>

@@ -72,22 +72,9 @@ public partial class TblAssetGroupsCache
     }
 }
 
-public partial class TsysMacBlacklistCache
+// tsysMacBlacklist: the MAC address patterns added to the built-in blacklist
+public partial class TsysMacBlacklistCache() : PrineMex.Domain.Helper.TsysRowsCache<string>("SELECT Pattern FROM tsysMacBlacklist", r => (string)r["Pattern"])
 {
-    private System.DateTime? loadedUpdate;
-    private bool loaded;
-    public System.Collections.Generic.List<string> Patterns { get; private set; } = new();
-
-    // tsysMacBlacklist: the MAC address patterns added to the built-in blacklist, reloaded (true) when its change time differs
-    public bool Update(System.Data.IDbConnection sqlConn, System.Nullable<System.DateTime> dtUpdate)
-    {
-        if (loaded && dtUpdate == loadedUpdate) return false;
-        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(sqlConn, "SELECT Pattern FROM tsysMacBlacklist");
-        Patterns = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => (string)r["Pattern"]));
-        loadedUpdate = dtUpdate;
-        loaded = true;
-        return true;
-    }
 }
 
 public partial class UniTableManager : PrineMex.IBL.AzureAd.IUniTableManager

@@ -81,23 +81,10 @@ public partial class SshHelper
     public dynamic CreateNewSsh() => throw new NotImplementedException();
 }
 
-public partial class TsysIPScanRangesCache
+// tsysIPScanRanges: the IP ranges of this scanning server
+public partial class TsysIPScanRangesCache : PrineMex.Domain.Helper.TsysServerRowsCache<PrineMex.IBL.Helper.TsysIPScanRangesCachedRow>
 {
-    private readonly PrineMex.Config.ScanConfiguration scanConfig;
-    private System.Collections.Generic.List<PrineMex.IBL.Helper.TsysIPScanRangesCachedRow> data = new();
-    private System.DateTime? loadedUpdate;
-    private bool loaded;
-    public TsysIPScanRangesCache(PrineMex.Config.ScanConfiguration arg0) { scanConfig = arg0; }
-
-    // tsysIPScanRanges: the IP ranges of this scanning server, reloaded when its change time differs
-    public void Update(System.Data.IDbConnection conn, System.DateTime? lastChanged)
-    {
-        if (loaded && lastChanged == loadedUpdate) return;
-        using var table = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT * FROM tsysIPScanRanges WHERE Servername = @name", PrineMex.DL.Infrastructure.DB.Instance.NewDBParameter("@name", scanConfig.ThisServer));
-        data = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), PrineMex.IBL.Helper.TsysIPScanRangesCachedRow.From));
-        loadedUpdate = lastChanged;
-        loaded = true;
-    }
+    public TsysIPScanRangesCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT * FROM tsysIPScanRanges WHERE Servername = @server", PrineMex.IBL.Helper.TsysIPScanRangesCachedRow.From) { }
 }
 
 public enum CredentialType { Snmp, SnmpV3, Citrix, Linux, SnmpLanman, SnmpVM, Ssh, SshPkc }

@@ -81,10 +81,3 @@ namespace PrineMex.Domain
         public bool? Trackchanges { get; set; }
     }
 }
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysWaitTimeCache
-    {
-        public System.Collections.Generic.IEnumerable<global::PrineMex.Domain.ScannedItemInterval> GetData() => data;
-    }
-}

@@ -34,13 +34,6 @@ namespace PrineMex.Domain.Helper
 }
 namespace PrineMex.Domain.Helper
 {
-    partial class TsysAsWorkgroupsCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysAsWorkgroupsCachedRow> GetData() => data;
-    }
-}
-namespace PrineMex.Domain.Helper
-{
     partial class TsysDomainControllersCache
     {
         public global::PrineMex.Utilities.DateSources.TsysDomainControllersCachedRow GetData(string netbiosDomain) => GetData().FirstOrDefault(x => string.Equals(x.DomainNetbios, netbiosDomain, StringComparison.OrdinalIgnoreCase));
@@ -55,20 +48,6 @@ namespace PrineMex.Domain.Helper
 }
 namespace PrineMex.Domain.Helper
 {
-    partial class TsysMailConfigCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysMailConfigCachedRow> GetData() => data;
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysSerialsCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.MsStore.TsysSerialsCachedRow> GetData() => data;
-    }
-}
-namespace PrineMex.Domain.Helper
-{
     partial class TsysUserScheduleCache
     {
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysUserScheduleCachedRow> GetData() => throw new NotImplementedException();
@@ -78,14 +57,7 @@ namespace PrineMex.Domain.Helper
 {
     partial class TsysWaitTimeCache
     {
-        public global::PrineMex.Domain.ScannedItemInterval GetData(int arg0) => System.Linq.Enumerable.FirstOrDefault(data, x => x.Id == arg0);
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysWarrantyApiKeyCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow> GetData() => data;
+        public global::PrineMex.Domain.ScannedItemInterval GetData(int arg0) => System.Linq.Enumerable.FirstOrDefault(GetData(), x => x.Id == arg0);
     }
 }
 namespace PrineMex.Domain.Scanning
@@ -227,23 +199,10 @@ namespace PrineMex.Utilities.Strings
         public static string GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
     }
 }
-namespace PrineMex.Utilities.Strings
-{
-    partial class TsysIPScanRangesCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.IBL.Helper.TsysIPScanRangesCachedRow> GetData() => data;
-    }
-}
 namespace PrineMex.Utilities
 {
     partial class Utils
     {
         public static IEnumerable<List<T>> Chunk<T>(List<T> items, int size) => items.Chunk(size).Select(c => c.ToList());
-    }
-}
-namespace PrineMex.Utilities.Wmi
-{
-    partial class WmiResultDictionary
-    {
     }
 }
