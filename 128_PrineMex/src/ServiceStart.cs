@@ -596,7 +596,7 @@ internal sealed partial class ServiceStart : IServiceStart, IDisposable
 
         string serviceInfo =
             $"Started {ScanConfig.ThisServer}{(ScanConfig.ModeDebug ? " DEBUG MODE " : " ")}v{ScanConfig.ServiceVersion} "
-            + $"by {WindowsIdentity.GetCurrent().Name}, Port {ScanConfig.ListenPort}, {ScanConfig.ComputerThreads} Threads, "
+            + $"by {(OperatingSystem.IsWindows() ? WindowsIdentity.GetCurrent().Name : Environment.UserName)}, Port {ScanConfig.ListenPort}, {ScanConfig.ComputerThreads} Threads, "
             + $"{ScanConfig.IpScanThreads} IP Threads, {amountOfServers} Scanning Servers, "
             + $"Installation Mode: {EnumHelper.GetDescription(installationMode)}, "
             + migrationInfo

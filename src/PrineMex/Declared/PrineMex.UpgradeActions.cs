@@ -52,7 +52,21 @@ public partial class UpgradeActionManager
     }
 }
 
+// Keeps the agent versions on tblAssets as an agent scan leaves them (IpScanner.SetLsAgentScanDates): besides
+// LsAgentVersion, the version of the path the scan came through (direct or relay). Assets whose direct and relay versions
+// are both unset, scanned before the two were kept apart, get LsAgentVersion under the path they were last scanned through.
 public partial class VerifyAndUpdateAgentVersions
 {
-    public void Execute(System.Data.IDbConnection conn) => throw new NotImplementedException();
+    private readonly PrineMex.Utilities.Data.IDB db;
+
+    public VerifyAndUpdateAgentVersions(PrineMex.Utilities.Data.IDB db) => this.db = db;
+
+    public void Execute(System.Data.IDbConnection conn)
+    {
+        const string unsplit = "LsAgentVersion IS NOT NULL AND LsAgentVersionDirect IS NULL AND LsAgentVersionThroughRelay IS NULL";
+        int updated = db.ExecuteNonQuery(conn, "UPDATE tblAssets SET LsAgentVersionThroughRelay = LsAgentVersion WHERE " + unsplit
+            + " AND LastLsAgentThroughRelay IS NOT NULL AND (LastLsAgentDirect IS NULL OR LastLsAgentThroughRelay > LastLsAgentDirect)");
+        updated += db.ExecuteNonQuery(conn, "UPDATE tblAssets SET LsAgentVersionDirect = LsAgentVersion WHERE " + unsplit);
+        PrineMex.Logging.Logger.LogSection(PrineMex.Logging.LogSection.MAIN_PROGRAM_SERVICESTART, PrineMex.Logging.LogLevel.Info, $"Agent versions updated on {updated} assets");
+    }
 }
