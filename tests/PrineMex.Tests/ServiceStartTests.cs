@@ -35,7 +35,7 @@ public class ServiceStartTests
     }
 
     /// <summary>Starts a copy of the built program on a fresh database (after <paramref name="setupSql"/>) and waits for its 200 on /.</summary>
-    private static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, string, Task> whileRunning)
+    private static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, string, Task> whileRunning, string? opensslConf = null)
     {
         var root = RepoRoot();
         Run("bash", Path.Combine(root, "db", "create.sh"), db);
@@ -49,6 +49,7 @@ public class ServiceStartTests
         var psi = new ProcessStartInfo("dotnet", "PrineMex.dll") { WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true };
         psi.Environment["MiletraApis__ListenPort"] = port.ToString();
         psi.Environment["DOTNET_hostBuilder__reloadConfigOnChange"] = "false";
+        if (opensslConf != null) psi.Environment["OPENSSL_CONF"] = opensslConf;
         var log = new StringBuilder();
         using var service = Process.Start(psi)!;
         service.OutputDataReceived += (_, e) => { lock (log) log.AppendLine(e.Data); };
@@ -83,6 +84,11 @@ public class ServiceStartTests
     public Task Start_connects_to_its_database_and_serves_its_api() => RunService(Db, Port, null, async (http, log) =>
     {
         Assert.Contains("Connected to database", log);
+        Assert.Contains("Service started successfully", log);
+        Assert.Contains("Job added: ServiceStatusJob", log);
+        // this server's TLS configuration enables RC4 and removes DES: only RC4 is warned about
+        Assert.Contains("Weak cipher enabled on this server: RC4-SHA", log);
+        Assert.DoesNotContain("Weak cipher enabled on this server: !DES", log);
         // the start registers this server: the first one gets the mail server role and asset radar on (2)
         Assert.Equal($"{ThisServer}\t1\t2\t1", Sql(Db, "SELECT ServerName, Mailserver + 0, IsAssetRadarEnabled, IsFirstServer + 0 FROM tsysASServers").ToLowerInvariant());
         // a fresh install has no version to upgrade from: the upgrade actions are only marked as done for this version
@@ -92,7 +98,14 @@ public class ServiceStartTests
         newer.Headers.Add("api-version", "1.2");
         Assert.Equal((HttpStatusCode)426, (await http.SendAsync(newer)).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await http.GetAsync($"https://127.0.0.1:{Port}/cache")).StatusCode);
-    });
+    }, WriteOpensslConf("CipherString = DEFAULT:RC4-SHA:!DES"));
+
+    private static string WriteOpensslConf(string line)
+    {
+        var file = Path.GetTempFileName();
+        File.WriteAllText(file, "[system_default_sect]\n" + line + "\n");
+        return file;
+    }
 
     [Fact]
     public Task A_server_joining_others_takes_their_asset_radar_mode_and_not_the_mail_role() => RunService(Db + "_second", Port + 1,
@@ -106,10 +119,14 @@ public class ServiceStartTests
 
     [Fact]
     public Task A_newer_service_runs_the_upgrade_actions_once_for_the_version_it_upgrades_from() => RunService(Db + "_upgrade", Port + 2,
-        "UPDATE TsysConfig SET UpgradeActionsVersion = '0.9.0.0'", (_, log) =>
+        "UPDATE TsysConfig SET UpgradeActionsVersion = '0.9.0.0'; INSERT INTO tblAssets (AssetName, LsAgentVersion, LastLsAgentDirect, LastLsAgentThroughRelay) VALUES " +
+        "('relayed', '9.5', '2026-01-01', '2026-02-01'), ('direct', '9.4', '2026-02-01', '2026-01-01'), ('unscanned', '9.3', NULL, NULL)", (_, log) =>
         {
             Assert.Contains("Upgraded from version 0.9.0.0 to 1.0.0.0 - finished checking negotiated terms", log);
             Assert.Equal("1.0.0.0", Sql(Db + "_upgrade", "SELECT UpgradeActionsVersion FROM TsysConfig"));
+            // agent versions from before direct and relay were kept apart go under the path each asset was last scanned through
+            Assert.Equal("direct\t9.4\tNULL\nrelayed\tNULL\t9.5\nunscanned\t9.3\tNULL",
+                Sql(Db + "_upgrade", "SELECT AssetName, LsAgentVersionDirect, LsAgentVersionThroughRelay FROM tblAssets ORDER BY AssetName"));
             return Task.CompletedTask;
         });
 }
