@@ -41,7 +41,7 @@ public sealed class DB : IDB
         return conn == null || conn.State == ConnectionState.Closed;
     }
 
-    public DbCommand NewDbCommand() => SqlServerDb.Factory.CreateCommand();
+    public DbCommand NewDbCommand() => new SqlServerCommand();
 
     public DbCommand NewDbCommand(string sql) => NewDbCommand(sql, null);
 
@@ -54,14 +54,14 @@ public sealed class DB : IDB
 
     public DbCommand NewDbCommand(string sql, IDbConnection conn, IDbTransaction transaction = null)
     {
-        var cmd = SqlServerDb.Factory.CreateCommand();
+        var cmd = NewDbCommand();
         cmd.CommandText = TSql.ToMariaDb(sql);
         cmd.Connection = (DbConnection)conn;
         cmd.Transaction = (DbTransaction)transaction;
         return cmd;
     }
 
-    public DbDataAdapter NewDbDataAdapter() => SqlServerDb.Factory.CreateDataAdapter();
+    public DbDataAdapter NewDbDataAdapter() => new SqlServerDataAdapter();
 
     public DbParameter NewDBParameter() => SqlServerDb.Factory.CreateParameter();
 
@@ -153,7 +153,7 @@ public sealed class DB : IDB
         OpenConn(conn);
         var cmd = NewDbCommand(sql, conn);
         foreach (var p in parameters ?? Array.Empty<IDbDataParameter>())
-            if (p != null) cmd.Parameters.Add(p.GetType() == cmd.CreateParameter().GetType() ? p : NewDBParameter(p.ParameterName, p.Value));
+            if (p != null) cmd.Parameters.Add(p);
         return cmd;
     }
 

@@ -61,10 +61,12 @@ public partial class PushAssetDataToCloudJob : PrineMex.Utilities.Jobs.JobDefini
 
 public partial class SQLCommands
 {
-    public static PrineMex.Utilities.Data.SQLCommands Create(PrineMex.DL.Infrastructure.DB instance) => throw new NotImplementedException();
-    public dynamic DBDeleteCommand { get; set; }
-    public dynamic DBInsertCommand { get; set; }
-    public dynamic DBUpdateCommand { get; set; }
+    /// <summary>An insert, update and delete command without a connection (text and parameters kept for reuse).</summary>
+    public static PrineMex.Utilities.Data.SQLCommands Create(PrineMex.DL.Infrastructure.DB instance) =>
+        new() { DBInsertCommand = instance.NewDbCommand(), DBUpdateCommand = instance.NewDbCommand(), DBDeleteCommand = instance.NewDbCommand() };
+    public System.Data.Common.DbCommand DBDeleteCommand { get; set; }
+    public System.Data.Common.DbCommand DBInsertCommand { get; set; }
+    public System.Data.Common.DbCommand DBUpdateCommand { get; set; }
 }
 
 public partial class SqlServerDatabase
