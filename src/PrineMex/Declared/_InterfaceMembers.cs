@@ -484,8 +484,19 @@ namespace PrineMex.Jobs
 {
     partial class SynchronizeEchoAssetsJob
     {
-        // 128's job has its sync steps but no Execute: not yet written.
-        public override void Execute(global::PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+        // No licence, or one without relay access: logged, and no scans are pulled. Else the relay config is synced (Sync).
+        public override void Execute(global::PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e)
+        {
+            if (!scanConfig.LicenseCache.HasLicense) { LogMissingLicense(); return; }
+            if (!LicenseHasAccessToLsAgentRelay()) { LogInvalidLicense(); return; }
+            using var dbContext = dbContextFactory.Create();
+            using global::PrineMex.IBL.Echo.IEchoRelayConfigManager manager = echoRelayConfigManagerFactory.Create(scanConfig.TsysAsServersCache.ThisServer, scanConfig.CredentialEncryption);
+            using var connection = db.NewDbConnection();
+            db.OpenConn(connection);
+            var echoRelayConfig = manager.GetEchoRelayConfig(dbContext, scanConfig.ThisServer);
+            if (echoRelayConfig == null) LogRelaySync("Relay not enabled.");
+            else Sync(echoRelayConfig, manager, dbContext, connection);
+        }
     }
 }
 namespace PrineMex
