@@ -469,9 +469,10 @@ public partial class TsysASServersCachedRow : PrineMex.IBL.DatabaseCache.ITsysAS
     public global::PrineMex.Domain.Enums.ScannedBy? SetLastSeenForIndirectScans { get; set; }
 }
 
-public partial class TsysAssetGroupScanCache
+// tsysAssetGroupScan: the enabled asset group, asset type and report targets of this scanning server
+public partial class TsysAssetGroupScanCache : TsysServerRowsCache<PrineMex.IBL.Helper.TsysAssetGroupScanCachedRow>
 {
-    public TsysAssetGroupScanCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public TsysAssetGroupScanCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT * FROM tsysAssetGroupScan WHERE ServerName = @server AND Enabled = 1", PrineMex.IBL.Helper.TsysAssetGroupScanCachedRow.From) { }
 }
 
 public partial class TsysAssetTypeExcludeCache : PrineMex.IBL.DatabaseCache.ITsysAssetTypeExcludeCache
@@ -844,20 +845,34 @@ public partial class TsysUniqueWindowsCredentialsCache : global::PrineMex.Domain
     public TsysUniqueWindowsCredentialsCache() : base("tsysUniqueWindowsCredentials", "AssetUnique") { }
 }
 
-public partial class TsysUserScheduleCache
+// tsysUserSchedule: the enabled AD user/group paths this scanning server scans on weekdays
+public partial class TsysUserScheduleCache : TsysServerRowsCache<TsysUserScheduleCachedRow>
 {
-    public TsysUserScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
-    public bool Update(System.Data.IDbConnection sqlConn, System.Nullable<System.DateTime> dtUpdate) => throw new NotImplementedException();
+    public TsysUserScheduleCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT * FROM tsysUserSchedule WHERE ServerName = @server AND Enabled = 1", TsysUserScheduleCachedRow.From) { }
 }
 
 public partial class TsysUserScheduleCachedRow
 {
+    internal static TsysUserScheduleCachedRow From(System.Data.DataRow r)
+    {
+        var row = new TsysUserScheduleCachedRow
+        {
+            Id = System.Convert.ToInt32(r["ScheduleID"]), NetbiosDomain = (string)r["NetbiosDomain"], ScanTarget = (string)r["ScanTarget"],
+            ScanNow = System.Convert.ToBoolean(r["ScanNow"]), LastScan = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastScanned"]),
+        };
+        // Day1 (Monday) .. Day7 (Sunday), as in tsysAdsiSchedule; the time of day of each DayNtime
+        for (int day = 1; day <= 7; day++)
+            row.schedule[day % 7] = System.Convert.ToBoolean(r["Day" + day]) && r["Day" + day + "time"] is System.DateTime time ? time.TimeOfDay : null;
+        return row;
+    }
+
+    private readonly System.TimeSpan?[] schedule = new System.TimeSpan?[7];
     public int Id { get; set; }
     public System.DateTime? LastScan { get; set; }
     public string NetbiosDomain { get; set; }
     public bool ScanNow { get; set; }
     public string ScanTarget { get; set; }
-    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
+    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => schedule[(int)day];
 }
 
 // tsysWaittime: the scan interval and mode of each scanned item

@@ -20,8 +20,44 @@ public partial interface ISystemInfoHelper
 
 public partial class TsysAssetGroupScanCachedRow
 {
-    public System.Collections.Generic.IEnumerable<dynamic> getRange(System.Data.IDbConnection db2) => throw new NotImplementedException();
-    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => throw new NotImplementedException();
+    internal static TsysAssetGroupScanCachedRow From(System.Data.DataRow r)
+    {
+        var row = new TsysAssetGroupScanCachedRow
+        {
+            Id = System.Convert.ToInt32(r["AssetGroupScanID"]), AssetGroupId = PrineMex.Utilities.Utils.FixDbNull<int?>(r["AssetGroupID"]),
+            AssetTypeId = PrineMex.Utilities.Utils.FixDbNull<int?>(r["AssetType"]), Report = PrineMex.Utilities.Utils.FixDbNull<string>(r["Report"]),
+            ScanNow = System.Convert.ToBoolean(r["ScanNow"]), LastScan = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastAssetTypescan"]),
+            UseDns = System.Convert.ToBoolean(r["DNS"]), Recurring = System.Convert.ToBoolean(r["Recurring"]),
+            // "Runs every Waittime Minute(s)/Hours" (the web console's schedule)
+            RecurringSeconds = System.Convert.ToInt32(r["Waittime"]) * (System.Convert.ToBoolean(r["Minutes"]) ? 60 : 3600),
+        };
+        // Day1 (Monday) .. Day7 (Sunday), as in tsysAdsiSchedule; the time of day of each DayNtime
+        for (int day = 1; day <= 7; day++)
+            row.schedule[day % 7] = System.Convert.ToBoolean(r["Day" + day]) && r["Day" + day + "time"] is System.DateTime time ? time.TimeOfDay : null;
+        return row;
+    }
+
+    private readonly System.TimeSpan?[] schedule = new System.TimeSpan?[7];
+    public int? AssetGroupId { get; set; }
+    public int? AssetTypeId { get; set; }
+    public string Report { get; set; }
+
+    // the assets of the target, by asset ID: those the report (a view with AssetID) lists, those of the asset type, or the group's members
+    public System.Collections.Generic.IEnumerable<dynamic> getRange(System.Data.IDbConnection db2)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        const string assets = "SELECT AssetID, Assettype, DNSName, IPAddress FROM tblAssets WHERE ";
+        using var table = Report != null ? db.ExecuteDataset(db2, assets + "AssetID IN (SELECT AssetID FROM [" + Report.Replace("]", "]]") + "])")
+            : AssetTypeId != null ? db.ExecuteDataset(db2, assets + "Assettype = @AssetType", db.NewDBParameter("@AssetType", AssetTypeId))
+            : db.ExecuteDataset(db2, assets + "AssetID IN (SELECT AssetID FROM tblAssetGroupLink WHERE AssetGroupID = @AssetGroupID)", db.NewDBParameter("@AssetGroupID", AssetGroupId));
+        return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => (dynamic)new
+        {
+            AssetID = System.Convert.ToInt32(r["AssetID"]), Assettype = System.Convert.ToInt32(r["Assettype"]), ScanMethodDescription = "AssetId: " + r["AssetID"],
+            DNSName = PrineMex.Utilities.Utils.FixDbNull<string>(r["DNSName"]), IPAddress = PrineMex.Utilities.Utils.FixDbNull<string>(r["IPAddress"]),
+        }));
+    }
+
+    public System.TimeSpan? GetSchedule(System.DayOfWeek day) => schedule[(int)day];
     public int Id { get; set; }
     public System.DateTime? LastScan { get; set; }
     public bool Recurring { get; set; }

@@ -16,13 +16,6 @@ namespace PrineMex.Domain.Helper
 }
 namespace PrineMex.Domain.Helper
 {
-    partial class TsysAssetGroupScanCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.IBL.Helper.TsysAssetGroupScanCachedRow> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
     partial class TsysAsSitesCache
     {
         public global::PrineMex.Domain.Helper.TsysAsSitesCachedRow GetData(string netbiosDomain)
@@ -44,13 +37,6 @@ namespace PrineMex.Domain.Helper
     partial class TsysLogScheduleCache
     {
         public global::System.Collections.Generic.List<global::PrineMex.BL.ActiveDirectory.TsysLogScheduleCachedRow> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
-    partial class TsysUserScheduleCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Helper.TsysUserScheduleCachedRow> GetData() => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Domain.Helper
