@@ -201,6 +201,12 @@ CREATE TABLE IF NOT EXISTS tsysAssetGroupScan (
   Day4time DATETIME NULL, Day5time DATETIME NULL, Day6time DATETIME NULL, Day7time DATETIME NULL, LastAssetTypescan DATETIME NULL, ScanNow BIT NOT NULL DEFAULT 0,
   ErrorText VARCHAR(250) NULL, KEY (ServerName)
 );
+-- EventLogScanning: event logs of a computer (ScanType 1) or of the computers under an AD path (2), every IntervalMinutes
+CREATE TABLE IF NOT EXISTS tsysLogSchedule (
+  ScheduleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerName VARCHAR(60) NOT NULL, NetbiosDomain VARCHAR(100) NOT NULL, ScanTarget VARCHAR(500) NOT NULL,
+  ScanType INT NOT NULL DEFAULT 1, IntervalMinutes INT NOT NULL DEFAULT 1440, LastScanned DATETIME NULL, ScanNow BIT NOT NULL DEFAULT 0,
+  ErrorText VARCHAR(250) NULL, KEY (ServerName)
+);
 CREATE TABLE IF NOT EXISTS tsysDomainControllers (
   DomainControllerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerName VARCHAR(60) NOT NULL, DomainNetbios VARCHAR(100) NOT NULL, DomainControllerDns VARCHAR(300) NOT NULL
 );

@@ -703,9 +703,15 @@ public partial class TsysIPRangeCredentialsCache : global::PrineMex.Domain.Helpe
     public TsysIPRangeCredentialsCache() : base("tsysIPRangeCredentials", "IprangeID") { }
 }
 
-public partial class TsysLogScheduleCache
+// tsysLogSchedule: this server's event log scans of a computer (ScanType 1) or an AD path (2), every IntervalMinutes
+public partial class TsysLogScheduleCache : TsysServerRowsCache<global::PrineMex.BL.ActiveDirectory.TsysLogScheduleCachedRow>
 {
-    public TsysLogScheduleCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public TsysLogScheduleCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT * FROM tsysLogSchedule WHERE ServerName = @server", r => new global::PrineMex.BL.ActiveDirectory.TsysLogScheduleCachedRow
+    {
+        Id = System.Convert.ToInt32(r["ScheduleID"]), NetbiosDomain = (string)r["NetbiosDomain"], ScanTarget = (string)r["ScanTarget"],
+        ScanType = System.Convert.ToInt32(r["ScanType"]), Interval = System.TimeSpan.FromMinutes(System.Convert.ToInt32(r["IntervalMinutes"])),
+        LastScanned = PrineMex.Utilities.Utils.FixDbNullNullableDateTime(r["LastScanned"]), ScanNow = System.Convert.ToBoolean(r["ScanNow"]),
+    }) { }
 }
 
 // tsysMailConfig: the mail settings

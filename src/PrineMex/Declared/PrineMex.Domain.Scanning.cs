@@ -8,7 +8,7 @@ public static partial class GeneratedExtensions
     public static bool CheckOpenPortUdp(this bool value, int arg0, int arg1) => throw new NotImplementedException();
     public static T FixDbNull<T>(this object value) => throw new NotImplementedException();
     public static string LCase(this string value) => throw new NotImplementedException();
-    public static string Left(this string value, int maximumComputerNameLength) => throw new NotImplementedException();
+    public static string Left(this string value, int maximumComputerNameLength) => PrineMex.Utilities.Strings.MyStrings.Left(value, maximumComputerNameLength);
     public static string Mid(this string value, int arg0, int arg1) => throw new NotImplementedException();
     public static dynamic Mid(this string value, int arg0) => throw new NotImplementedException();
 }

@@ -34,13 +34,6 @@ namespace PrineMex.Domain.Helper
 }
 namespace PrineMex.Domain.Helper
 {
-    partial class TsysLogScheduleCache
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.BL.ActiveDirectory.TsysLogScheduleCachedRow> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
     partial class TsysWaitTimeCache
     {
         public global::PrineMex.Domain.ScannedItemInterval GetData(int arg0) => System.Linq.Enumerable.FirstOrDefault(GetData(), x => x.Id == arg0);
