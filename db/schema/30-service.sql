@@ -17,6 +17,11 @@ CREATE TABLE IF NOT EXISTS tsysCurrentScans (
 CREATE TABLE IF NOT EXISTS tsysGatedMigrations (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeatureToggle VARCHAR(255) NOT NULL, UNIQUE KEY (FeatureToggle)
 );
+-- deployment packages (built-in ones have negative PackageIDs; ChangedBy "Miletra" while unedited): the start's step-condition update, PackageDeployer's shutdown options
+CREATE TABLE IF NOT EXISTS tsysPackages (
+  PackageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PackageName VARCHAR(300) NOT NULL, ChangedBy VARCHAR(300) NULL,
+  ShutdownOption INT NOT NULL DEFAULT 0, ShutdownTime INT NOT NULL DEFAULT 0, Timeout INT NOT NULL DEFAULT 0
+);
 
 -- PushScanningService (agent XML): the computer system section, and the event log's look-up tables
 CREATE TABLE IF NOT EXISTS tblComputersystem (

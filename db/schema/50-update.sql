@@ -21,8 +21,9 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   -- the service version the upgrade actions last ran for (UpgradeActionManager); NULL on a fresh install
   UpgradeActionsVersion VARCHAR(50) NULL
 );
--- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed
-INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('config', 1500, '', '1');
+-- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed,
+-- the install's key (AssetState: a GUID, as setup writes it; the service's InitLsAgentData parses it)
+INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('config', 1500, '', UUID());
 
 CREATE TABLE IF NOT EXISTS tsysASServers (
   ServerName VARCHAR(60) NOT NULL PRIMARY KEY,

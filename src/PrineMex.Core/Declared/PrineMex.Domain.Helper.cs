@@ -43,7 +43,7 @@ public partial class TsysConfigCache
 public partial class TsysConfigRow
 {
     public System.DateTime? MigrateToNetworkDiscovery { get; set; }
-    public int AssetState { get; set; }
+    public string AssetState { get; set; }
     public dynamic BlockInOnPrem { get; set; }
     public bool DoNotShrinkLogFiles { get; set; }
     public int InstallStatus { get; set; }

@@ -39,7 +39,10 @@ public partial class AntivirusManager : PrineMex.IBL.Aix.IAntivirusManager
 public partial class AsServerManager : PrineMex.IBL.Echo.IAsServerManager
 {
     public PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string thisServer, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public dynamic GetAsServers(PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    /// <summary>The scanning servers registered in tsysASServers.</summary>
+    public System.Collections.Generic.List<PrineMex.DL.Infrastructure.AsServer> GetAsServers(PrineMex.DL.DatabaseContext context) =>
+        PrineMex.Utilities.Utils.DataTableToList<PrineMex.DL.Infrastructure.AsServer>(PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(
+            Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(context.Database), "SELECT * FROM tsysASServers"));
     /// <summary>Writes the server's settings read by GetAsServerByName back to its tsysASServers row.</summary>
     public void UpdateAsServer(PrineMex.DL.Infrastructure.AsServer thisServer, PrineMex.DL.DatabaseContext dbContext)
     {
@@ -415,7 +418,14 @@ public partial class SqlServerManager : PrineMex.IBL.WindowsCluster.ISqlServerMa
 
 public partial class SystemPackageManager : PrineMex.IBL.Deployment.ISystemPackageManager
 {
-    public dynamic GetSystemPackage(int arg0, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    /// <summary>A built-in deployment package (negative PackageID) from tsysPackages; null when the database has none with that id.</summary>
+    public PrineMex.Domain.Deployment.Package GetSystemPackage(int packageId, PrineMex.DL.DatabaseContext context)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        var rows = db.ExecuteDataset(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(context.Database),
+            "SELECT ChangedBy FROM tsysPackages WHERE PackageID = @PackageID", db.NewDBParameter("@PackageID", packageId)).Rows;
+        return rows.Count == 0 ? null : new PrineMex.Domain.Deployment.Package { Changedby = rows[0]["ChangedBy"] as string };
+    }
 }
 
 public partial class SystemPackageScheduleManager : PrineMex.IBL.Aix.ISystemPackageScheduleManager

@@ -30,6 +30,12 @@ public partial class DeploymentPackage
     public string Version { get; set; }
 }
 
+// a deployment package (tsysPackages row): who last changed it ("Miletra" while a built-in package is unedited)
+public partial class Package
+{
+    public string Changedby { get; set; }
+}
+
 // The deployment queues the scan config holds, typed as the deployment code uses them; one lock object per list.
 public partial class PackageDeploymentQueues
 {

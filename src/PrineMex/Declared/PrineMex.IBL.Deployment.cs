@@ -9,5 +9,5 @@ public partial interface IPackageStepConditionManager
 
 public partial interface ISystemPackageManager
 {
-    dynamic GetSystemPackage(int arg0, PrineMex.DL.DatabaseContext context);
+    PrineMex.Domain.Deployment.Package GetSystemPackage(int packageId, PrineMex.DL.DatabaseContext context);
 }

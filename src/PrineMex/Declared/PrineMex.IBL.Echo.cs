@@ -4,7 +4,7 @@ namespace PrineMex.IBL.Echo;
 public partial interface IAsServerManager
 {
     PrineMex.DL.Infrastructure.AsServer GetAsServerByName(string thisServer, Miletra.EF.Toolkit.IDbContext dbContext);
-    dynamic GetAsServers(PrineMex.DL.DatabaseContext context);
+    System.Collections.Generic.List<PrineMex.DL.Infrastructure.AsServer> GetAsServers(PrineMex.DL.DatabaseContext context);
     void UpdateAsServer(PrineMex.DL.Infrastructure.AsServer thisServer, PrineMex.DL.DatabaseContext dbContext);
 }
 
