@@ -3,7 +3,27 @@ namespace PrineMex.Domain.Deployment;
 
 public partial class DeploymentPackage
 {
-    public DeploymentPackage(PrineMex.Domain.Deployment.DeploymentPackage deploymentPackageOriginal) { }
+    public DeploymentPackage() { }
+    // a copy with every property of the original (the deployer and the processor each work on their own copy)
+    public DeploymentPackage(PrineMex.Domain.Deployment.DeploymentPackage deploymentPackageOriginal)
+    {
+        foreach (var property in typeof(DeploymentPackage).GetProperties()) if (property.CanWrite) property.SetValue(this, property.GetValue(deploymentPackageOriginal));
+    }
+    // the target asset and, when it is offline, until when (RetryTime hours) and from when (RetryDate) it is tried again
+    public int AssetID { get; set; }
+    public int RetryTime { get; set; }
+    public System.DateTime RetryDate { get; set; }
+    public System.DateTime RetryEndDate { get; set; }
+    // the schedule (tsysDeploymentSchedules) and the targets (LinkType 0 report, 1 asset group, 2 assets) of its TsysPackageSchedule row
+    public System.DateTime NextExecution { get; set; }
+    public System.DateTime StartTime { get; set; }
+    public string ScheduleExecutionMode { get; set; }
+    public long Interval { get; set; }
+    public int WeekDays { get; set; }
+    public int MonthDays { get; set; }
+    public int LinkType { get; set; }
+    public string ReportQuery { get; set; }
+    public int AssetGroupID { get; set; }
     public System.Collections.Generic.Dictionary<int, string> CommandDic { get; set; }
     public object CredShowName { get; set; }
     public object Destination { get; set; }
@@ -37,6 +57,8 @@ public partial class PackageDeploymentQueues
     public System.Collections.Generic.List<DeploymentPackage> DeploymentAfterScanList { get; } = new();
     public PrineMex.Domain.Helper.IHeap<long, DeploymentPackage> DeploymentProcessPriorityQueue { get; } = new PrineMex.Domain.Helper.FibonacciHeap<long, DeploymentPackage>(null, false);
     public System.Collections.Generic.List<DeploymentPackage> DeploymentScheduleList { get; } = new();
+    public System.Collections.Generic.List<DeploymentPackage> DeploymentRunNowList { get; } = new();
+    public object DeploymentRunNowListLock { get; } = new();
     public System.Collections.Generic.List<DeploymentPackage> PackageProcessList { get; } = new();
     public System.Collections.Generic.List<DeploymentPackage> PackageScheduleList { get; } = new();
     public System.Collections.Concurrent.ConcurrentQueue<string> AfterScanDeployQueue { get; } = new();

@@ -68,7 +68,133 @@ public static partial class Utils
 
 public enum ScanningErrorType { ThreadStatus, ActiveDirectoryError, General, IpScanning, lastLogonDomainCouldNotBeReached, LDAPFailureCredentials, LdapFetchFailed, NoAsset, None, PingOk, ScanningCompletionFailed, SecurityScanning, TimingException, WorkgroupScanError }
 
+// Deployment configurations (TsysPackageSchedule: a package, its targets and its schedule in tsysDeploymentSchedules, or after a
+// scan): ProcessDeploymentSchedules loads the enabled ones into the schedule and after-scan lists; CheckPackageSchedulesAsync puts
+// a due schedule's package (or a just scanned asset's) on the run-now list, one copy per target asset this server scans;
+// ProcessRunNowListAsync hands the run-now packages that are due with their asset to the deployer (PackageScheduleList).
 public static partial class DeploymentScheduler
 {
-    public static void ProcessDeploymentSchedules(System.Data.IDbConnection connection, global::PrineMex.Utilities.Data.IDB instance, PrineMex.BL.IScanConfig scanConfig, PrineMex.Utilities.IDateTimeService dateTimeService, Miletra.Scanning.IAssetFactory assetFactory) => throw new NotImplementedException();
+    public static void ProcessDeploymentSchedules(System.Data.IDbConnection connection, global::PrineMex.Utilities.Data.IDB instance, PrineMex.BL.IScanConfig scanConfig, PrineMex.Utilities.IDateTimeService dateTimeService, Miletra.Scanning.IAssetFactory assetFactory)
+    {
+        var queues = scanConfig.PackageDeploymentQueues;
+        var now = dateTimeService.GetDatabaseDateTime();
+        using var rows = instance.ExecuteDataset(connection, "SELECT ps.PackageScheduleID, ps.PackageID, p.PackageName, p.ShutdownOption, p.ShutdownTime, p.Timeout, ps.DeployAfterScan, ps.LinkType, ps.ReportQuery, ps.AssetGroupID, ps.RetryTime, ps.RunMode, ps.Visible, ps.Creator, s.ScheduleName, s.StartTime, s.ExecutionMode, s.[Interval], s.WeekDays, s.MonthDays FROM TsysPackageSchedule ps JOIN tsysPackages p ON p.PackageID = ps.PackageID LEFT JOIN tsysDeploymentSchedules s ON s.ScheduleID = ps.ScheduleID WHERE ps.Enabled = 1");
+        foreach (System.Data.DataRow row in rows.Rows)
+        {
+            var package = new PrineMex.Domain.Deployment.DeploymentPackage
+            {
+                PackageScheduleID = row["PackageScheduleID"], PackageID = row["PackageID"], PackageName = Utils.FixDbNull<string>(row["PackageName"]), CommandDic = new(),
+                ShutDown = Utils.FixDbNullInt(row["ShutdownOption"]), ShutDownTime = Utils.FixDbNullInt(row["ShutdownTime"]), Timeout = Utils.FixDbNullInt(row["Timeout"]),
+                LinkType = Utils.FixDbNullInt(row["LinkType"]), ReportQuery = Utils.FixDbNull<string>(row["ReportQuery"]), AssetGroupID = Utils.FixDbNullInt(row["AssetGroupID"]),
+                RetryTime = Utils.FixDbNullInt(row["RetryTime"]), ExecutionMode = (PrineMex.Deployment.ExecutionMode)Utils.FixDbNullInt(row["RunMode"]), IsVisible = row["Visible"], Executor = row["Creator"],
+                ScheduleName = row["ScheduleName"], StartTime = Utils.FixDbNullDateTime(row["StartTime"]), ScheduleExecutionMode = Utils.FixDbNull<string>(row["ExecutionMode"]),
+                Interval = Utils.FixDbNull<long>(row["Interval"]), WeekDays = Utils.FixDbNullInt(row["WeekDays"]), MonthDays = Utils.FixDbNullInt(row["MonthDays"])
+            };
+            if (System.Convert.ToBoolean(row["DeployAfterScan"]))
+                lock (queues.DeploymentAfterScanListLock) queues.DeploymentAfterScanList.Add(package);
+            else if ((package.NextExecution = NextExecution(package, now)) != System.DateTime.MaxValue)
+                lock (queues.DeploymentScheduleListLock) queues.DeploymentScheduleList.Add(package);
+        }
+    }
+
+    public static System.Threading.Tasks.Task CheckPackageSchedulesAsync(global::PrineMex.Utilities.Data.IDB db, global::PrineMex.BL.IScanConfig scanConfig, global::PrineMex.Utilities.IDateTimeService dateTimeService)
+    {
+        var queues = scanConfig.PackageDeploymentQueues;
+        var now = dateTimeService.GetDatabaseDateTime();
+        System.Collections.Generic.List<PrineMex.Domain.Deployment.DeploymentPackage> due, afterScan = new();
+        lock (queues.DeploymentScheduleListLock) due = queues.DeploymentScheduleList.Where(e => e.NextExecution <= now).ToList();
+        var scannedAssetIds = new System.Collections.Generic.List<int>();
+        while (queues.AfterScanDeployQueue.TryDequeue(out var assetId)) scannedAssetIds.Add(int.Parse(assetId));
+        if (scannedAssetIds.Count > 0) lock (queues.DeploymentAfterScanListLock) afterScan = queues.DeploymentAfterScanList.ToList();
+        if (due.Count == 0 && afterScan.Count == 0) return System.Threading.Tasks.Task.CompletedTask;
+        using var connection = db.NewDbConnection();
+        db.OpenConn(connection);
+        foreach (var schedule in due)
+        {
+            // a schedule with no later run leaves the list
+            if ((schedule.NextExecution = NextExecution(schedule, now)) == System.DateTime.MaxValue)
+                lock (queues.DeploymentScheduleListLock) queues.DeploymentScheduleList.Remove(schedule);
+            QueueRunNow(queues, schedule, GetTargetAssetIds(db, connection, scanConfig, schedule), now);
+        }
+        foreach (var schedule in afterScan)
+            QueueRunNow(queues, schedule, GetTargetAssetIds(db, connection, scanConfig, schedule).Intersect(scannedAssetIds), now);
+        return System.Threading.Tasks.Task.CompletedTask;
+    }
+
+    public static System.Threading.Tasks.Task ProcessRunNowListAsync(global::PrineMex.Utilities.Data.IDB db, global::PrineMex.BL.IScanConfig scanConfig, global::PrineMex.Utilities.IDateTimeService dateTimeService, global::Miletra.Scanning.IAssetFactory assetFactory)
+    {
+        var queues = scanConfig.PackageDeploymentQueues;
+        var now = dateTimeService.GetDatabaseDateTime();
+        System.Collections.Generic.List<PrineMex.Domain.Deployment.DeploymentPackage> due;
+        lock (queues.DeploymentRunNowListLock)
+        {
+            due = queues.DeploymentRunNowList.Where(e => e.RetryDate <= now).ToList();
+            queues.DeploymentRunNowList.RemoveAll(due.Contains);
+        }
+        if (due.Count == 0) return System.Threading.Tasks.Task.CompletedTask;
+        using var connection = db.NewDbConnection();
+        db.OpenConn(connection);
+        foreach (var package in due)
+        {
+            var asset = assetFactory.Create();
+            AssetRescanService.LoadAssetDetails(package.AssetID, asset, connection);
+            asset.AssetIdNumeric = package.AssetID;
+            package.ThisScanningAsset = asset;
+            lock (queues.PackageScheduleListLock)
+                if (!queues.PackageScheduleList.Contains(package)) queues.PackageScheduleList.Add(package);
+            PrineMex.Logging.Logger.LogSection(PrineMex.Logging.LogSection.Deployment, PrineMex.Logging.LogLevel.Info, $"Deployment: package {package.PackageID} for asset {package.AssetID} ({asset.AssetName}) handed to the deployer");
+        }
+        return System.Threading.Tasks.Task.CompletedTask;
+    }
+
+    // one copy of the package per target asset, due now, unless that asset already waits for this configuration
+    private static void QueueRunNow(PrineMex.Domain.Deployment.PackageDeploymentQueues queues, PrineMex.Domain.Deployment.DeploymentPackage schedule, System.Collections.Generic.IEnumerable<int> assetIds, System.DateTime now)
+    {
+        foreach (var assetId in assetIds)
+        {
+            lock (queues.DeploymentRunNowListLock)
+            {
+                if (queues.DeploymentRunNowList.Any(e => e.AssetID == assetId && Equals(e.PackageScheduleID, schedule.PackageScheduleID))) continue;
+                queues.DeploymentRunNowList.Add(new PrineMex.Domain.Deployment.DeploymentPackage(schedule) { AssetID = assetId, RetryDate = now, Guid = System.Guid.NewGuid().ToString() });
+            }
+            PrineMex.Logging.Logger.LogSection(PrineMex.Logging.LogSection.Deployment, PrineMex.Logging.LogLevel.Info, $"Deployment schedule '{schedule.ScheduleName}': package {schedule.PackageID} queued for asset {assetId}");
+        }
+    }
+
+    // the assets of the configuration's report (a view with AssetID), asset group or own asset list that this server scans
+    private static System.Collections.Generic.List<int> GetTargetAssetIds(global::PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, global::PrineMex.BL.IScanConfig scanConfig, PrineMex.Domain.Deployment.DeploymentPackage schedule)
+    {
+        var targets = schedule.LinkType switch
+        {
+            0 => "SELECT AssetID FROM " + Sql.SqlUtils.QuoteName(schedule.ReportQuery),
+            1 => "SELECT AssetID FROM tblAssetGroupLink WHERE AssetGroupID = @AssetGroupID",
+            _ => "SELECT AssetID FROM tsysPackageScheduleAssets WHERE PackageScheduleID = @PackageScheduleID"
+        };
+        using var assets = db.ExecuteDataset(connection, "SELECT AssetID FROM tblAssets WHERE Scanserver = @Scanserver AND AssetID IN (" + targets + ")",
+            db.NewDBParameter("@Scanserver", scanConfig.ThisServer), db.NewDBParameter("@AssetGroupID", schedule.AssetGroupID), db.NewDBParameter("@PackageScheduleID", schedule.PackageScheduleID));
+        return assets.Rows.Cast<System.Data.DataRow>().Select(e => System.Convert.ToInt32(e["AssetID"])).ToList();
+    }
+
+    // the first run after 'after' (DateTime.MaxValue: none), as the web console's schedules describe it: Once at StartTime;
+    // Interval from StartTime every Interval; Daily, Weekly (WeekDays bit n-1 = day n, Sunday 1) and Monthly (MonthDays bit
+    // n-1 = day n of the month) at StartTime's time of day and, with an Interval, again every Interval until the day ends
+    private static System.DateTime NextExecution(PrineMex.Domain.Deployment.DeploymentPackage schedule, System.DateTime after)
+    {
+        if (schedule.ScheduleExecutionMode == "Interval" && schedule.Interval > 0 && after >= schedule.StartTime)
+            return schedule.StartTime.AddTicks(((after - schedule.StartTime).Ticks / schedule.Interval + 1) * schedule.Interval);
+        if (schedule.ScheduleExecutionMode is "Once" or "Interval")
+            return schedule.StartTime > after ? schedule.StartTime : System.DateTime.MaxValue;
+        var first = (after > schedule.StartTime ? after : schedule.StartTime).Date;
+        for (var day = first; day <= first.AddDays(366); day = day.AddDays(1))
+        {
+            if (schedule.ScheduleExecutionMode == "Weekly" && (schedule.WeekDays >> (int)day.DayOfWeek & 1) == 0 || schedule.ScheduleExecutionMode == "Monthly" && (schedule.MonthDays >> (day.Day - 1) & 1) == 0)
+                continue;
+            for (var time = day + schedule.StartTime.TimeOfDay; time.Date == day; time = time.AddTicks(schedule.Interval))
+            {
+                if (time > after && time >= schedule.StartTime) return time;
+                if (schedule.Interval <= 0) break;
+            }
+        }
+        return System.DateTime.MaxValue;
+    }
 }

@@ -122,8 +122,6 @@ namespace PrineMex.Utilities
 {
     partial class DeploymentScheduler
     {
-        public static global::System.Threading.Tasks.Task ProcessRunNowListAsync(global::PrineMex.Utilities.Data.IDB arg0, global::PrineMex.BL.IScanConfig arg1, global::PrineMex.Utilities.IDateTimeService arg2, global::Miletra.Scanning.IAssetFactory arg3) => throw new NotImplementedException();
-        public static global::System.Threading.Tasks.Task CheckPackageSchedulesAsync(global::PrineMex.Utilities.Data.IDB arg0, global::PrineMex.BL.IScanConfig arg1, global::PrineMex.Utilities.IDateTimeService arg2) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.IpScanning
@@ -143,7 +141,7 @@ namespace PrineMex.Utilities.Sql
         public static string GenerateSpLevelForSqlServer2016(string arg0) => throw new NotImplementedException();
         public static bool IsValidSqlDate(dynamic arg0) => throw new NotImplementedException();
         public static string RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();
-        public static string QuoteName(string arg0) => throw new NotImplementedException();
+        public static string QuoteName(string arg0) => "[" + arg0.Replace("]", "]]") + "]";
     }
 }
 namespace PrineMex.Utilities.Strings
