@@ -20,7 +20,7 @@ CREATE TABLE IF NOT EXISTS tsysGatedMigrations (
 -- deployment packages (built-in ones have negative PackageIDs; ChangedBy "Miletra" while unedited): the start's step-condition update, PackageDeployer's shutdown options
 CREATE TABLE IF NOT EXISTS tsysPackages (
   PackageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PackageName VARCHAR(300) NOT NULL, ChangedBy VARCHAR(300) NULL,
-  ShutdownOption INT NOT NULL DEFAULT 0, ShutdownTime INT NOT NULL DEFAULT 0, Timeout INT NOT NULL DEFAULT 0
+  ShutdownOption INT NOT NULL DEFAULT 0, ShutdownTime INT NOT NULL DEFAULT 0, Timeout INT NOT NULL DEFAULT 600
 );
 
 -- PushScanningService (agent XML): the computer system section, and the event log's look-up tables
@@ -254,15 +254,11 @@ CREATE TABLE IF NOT EXISTS tsysWarrantyApiKey (
 CREATE TABLE IF NOT EXISTS tsysInvalidWarrantySerial (
   InvalidWarrantySerialId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Serialnumber VARCHAR(300) NOT NULL, Message VARCHAR(500) NULL, KEY (Serialnumber)
 );
--- deployment (DeploymentScheduler): packages with their options (tsysPackageSteps hold their steps); deployment configurations
+-- deployment (DeploymentScheduler; the packages are in tsysPackages above, their steps in tsysPackageSteps): deployment configurations
 -- (TsysPackageSchedule: a package and its targets, LinkType 0 a report view with AssetID, 1 an asset group, 2 its own assets in
 -- tsysPackageScheduleAssets; run by a schedule or DeployAfterScan; RetryTime hours when the asset is offline; RunMode as logged;
 -- Visible 0: hidden one-off rows) and the schedules (ExecutionMode Once/Interval/Daily/Weekly/Monthly, Interval in ticks,
 -- WeekDays bit n-1 = day n with Sunday 1, MonthDays bit n-1 = day n of the month)
-CREATE TABLE IF NOT EXISTS tsysPackages (
-  PackageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PackageName VARCHAR(300) NOT NULL, ShutdownOption INT NOT NULL DEFAULT 0,
-  ShutdownTime INT NOT NULL DEFAULT 0, Timeout INT NOT NULL DEFAULT 600
-);
 CREATE TABLE IF NOT EXISTS tsysDeploymentSchedules (
   ScheduleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ScheduleName VARCHAR(300) NOT NULL, StartTime DATETIME NOT NULL,
   ExecutionMode VARCHAR(20) NOT NULL, `Interval` BIGINT NOT NULL DEFAULT 0, WeekDays INT NOT NULL DEFAULT 0, MonthDays INT NOT NULL DEFAULT 0
