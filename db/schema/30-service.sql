@@ -65,6 +65,23 @@ CREATE TABLE IF NOT EXISTS tblIomtDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY
 CREATE TABLE IF NOT EXISTS tblScanHistory (
   ScanHistoryId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, ScanTime DATETIME NOT NULL, KEY (AssetId)
 );
+-- CleanupService: asset change logs older than AssetChangeLogCleanupDays are removed
+CREATE TABLE IF NOT EXISTS tblAssetChangeLog (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, Date DATETIME NOT NULL, KEY (AssetId), KEY (Date));
+-- CleanupService: the status (CleanupStatus name) each cleanup step of a server's last run ended with
+CREATE TABLE IF NOT EXISTS tsysCleanupConfiguration (
+  ServerName VARCHAR(60) NOT NULL PRIMARY KEY, AdGroup VARCHAR(20) NULL, AdUser VARCHAR(20) NULL, AssetRadar VARCHAR(20) NULL,
+  AzureActiveDirectory VARCHAR(20) NULL, DeleteAssetRadarLogs VARCHAR(20) NULL, DeleteExpiredLaps VARCHAR(20) NULL, DeleteOldHistory VARCHAR(20) NULL,
+  DeleteSccmAssets VARCHAR(20) NULL, DuplicateAdComputers VARCHAR(20) NULL, InactivateMachinesDisabledInAd VARCHAR(20) NULL,
+  InactivateMachinesNotInAd VARCHAR(20) NULL, InactivateUnusedMachines VARCHAR(20) NULL, IomtCleanup VARCHAR(20) NULL,
+  RefreshMachineAdInformation VARCHAR(20) NULL, RemoveCheckedEvents VARCHAR(20) NULL, RemoveCheckedNotifications VARCHAR(20) NULL,
+  RemoveConfigLogs VARCHAR(20) NULL, RemoveHyperVLogs VARCHAR(20) NULL, RemoveLoginLogs VARCHAR(20) NULL, RemoveMachinesDisabledInAd VARCHAR(20) NULL,
+  RemoveMachinesNotInAd VARCHAR(20) NULL, RemoveMachinesNotSeenForLong VARCHAR(20) NULL, RemoveOldAssetChangeLogs VARCHAR(20) NULL,
+  RemoveOldCloudReferenceData VARCHAR(20) NULL, RemoveOldErrors VARCHAR(20) NULL, RemoveOldEventLogs VARCHAR(20) NULL, RemoveOldEvents VARCHAR(20) NULL,
+  RemoveOldLocalInstallationNotifications VARCHAR(20) NULL, RemoveOldNotifications VARCHAR(20) NULL, RemoveOldRecognitionData VARCHAR(20) NULL,
+  RemoveOldScanHistory VARCHAR(20) NULL, RemovePerformanceCounters VARCHAR(20) NULL, RemoveRedundantNtLogMessages VARCHAR(20) NULL,
+  RemoveUpTimeHistory VARCHAR(20) NULL, RemoveUserLogonHistory VARCHAR(20) NULL, RemoveWindowsClusterLogs VARCHAR(20) NULL, SqlServer VARCHAR(20) NULL,
+  UniTableHistory VARCHAR(20) NULL
+);
 CREATE TABLE IF NOT EXISTS tblLoginLog (LogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Date DATETIME NOT NULL);
 CREATE TABLE IF NOT EXISTS tblConfigLog (LogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, UserID INT NULL, Date DATETIME NOT NULL);
 CREATE TABLE IF NOT EXISTS tblUptime (

@@ -15,8 +15,20 @@ public partial class ChromeOsScanningTargetRepository : PrineMex.Domain.Scanning
 
 public partial class AssetChangeLogRepository : PrineMex.IDL.AssetChangeLog.IAssetChangeLogRepository, Miletra.EF.Toolkit.IRepository
 {
-    bool PrineMex.IDL.AssetChangeLog.IAssetChangeLogRepository.HasOldChangeLogs(Miletra.EF.Toolkit.IDbContext @context, object @sinceDate) => throw new NotImplementedException();
-    void PrineMex.IDL.AssetChangeLog.IAssetChangeLogRepository.RemoveAllLogsOlderThan(Miletra.EF.Toolkit.IDbContext @context, object @sinceDate, PrineMex.Logging.LogSection @cLEANUP) => throw new NotImplementedException();
+    // tblAssetChangeLog: the asset change logs; the cleanup removes those older than its AssetChangeLogCleanupDays
+    bool PrineMex.IDL.AssetChangeLog.IAssetChangeLogRepository.HasOldChangeLogs(Miletra.EF.Toolkit.IDbContext @context, System.DateTime @sinceDate)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        return db.ExecuteScalar(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)context).Database),
+            "SELECT TOP 1 Id FROM tblAssetChangeLog WHERE Date < @SinceDate", db.NewDBParameter("@SinceDate", sinceDate)) != null;
+    }
+    void PrineMex.IDL.AssetChangeLog.IAssetChangeLogRepository.RemoveAllLogsOlderThan(Miletra.EF.Toolkit.IDbContext @context, System.DateTime @sinceDate, PrineMex.Logging.LogSection @cLEANUP)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        int removed = db.ExecuteNonQuery(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)context).Database),
+            "DELETE FROM tblAssetChangeLog WHERE Date < @SinceDate", db.NewDBParameter("@SinceDate", sinceDate));
+        PrineMex.Logging.Logger.LogSection(cLEANUP, PrineMex.Logging.LogLevel.DEBUG, $"Removed {removed} asset change logs older than {sinceDate}");
+    }
 }
 
 public partial class AssetStateRepository : PrineMex.IDL.AzureAd.IAssetStateRepository, Miletra.EF.Toolkit.IRepository

@@ -3,6 +3,6 @@ namespace PrineMex.IDL.AssetChangeLog;
 
 public partial interface IAssetChangeLogRepository
 {
-    bool HasOldChangeLogs(Miletra.EF.Toolkit.IDbContext context, object sinceDate);
-    void RemoveAllLogsOlderThan(Miletra.EF.Toolkit.IDbContext context, object sinceDate, PrineMex.Logging.LogSection cLEANUP);
+    bool HasOldChangeLogs(Miletra.EF.Toolkit.IDbContext context, System.DateTime sinceDate);
+    void RemoveAllLogsOlderThan(Miletra.EF.Toolkit.IDbContext context, System.DateTime sinceDate, PrineMex.Logging.LogSection cLEANUP);
 }
