@@ -7,7 +7,7 @@ public static partial class GeneratedExtensions
     public static bool CheckOpenPortTcp(this bool value, int arg0) => throw new NotImplementedException();
     public static bool CheckOpenPortUdp(this bool value, int arg0, int arg1) => throw new NotImplementedException();
     public static T FixDbNull<T>(this object value) => throw new NotImplementedException();
-    public static string LCase(this string value) => throw new NotImplementedException();
+    public static string LCase(this string value) => PrineMex.Utilities.Strings.MyStrings.LCase(value);
     public static string Left(this string value, int maximumComputerNameLength) => throw new NotImplementedException();
     public static string Mid(this string value, int arg0, int arg1) => throw new NotImplementedException();
     public static dynamic Mid(this string value, int arg0) => throw new NotImplementedException();

@@ -85,7 +85,8 @@ public enum ScanMethod { Adsi, ByIPRange, ByAssetID, SNMPActive, Workgroup, Dire
 
 public partial class ScanThread
 {
-    public ScanThread(System.Threading.Thread thread, object iPToPing) { }
+    // the scan's thread, the scan it runs (the IP or the asset's scan reference) and when it started (UTC, as the stuck-thread checks compare)
+    public ScanThread(System.Threading.Thread thread, object iPToPing) { TheThread = thread; UniqueScanId = iPToPing?.ToString(); StartTime = System.DateTime.UtcNow; }
     public System.Nullable<System.DateTime> StartTime { get; set; }
     public dynamic TheThread { get; set; }
     public string UniqueScanId { get; set; }

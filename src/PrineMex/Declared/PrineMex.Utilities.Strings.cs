@@ -14,7 +14,8 @@ public static partial class MyStrings
     public static int CompareVersions(string version, string otherVersion) => System.Math.Sign(System.Version.Parse(version).CompareTo(System.Version.Parse(otherVersion)));
     public static string GetHighestVersion(string valueToReport, string highestVersion) => throw new NotImplementedException();
     public static int InStr(string arg0, string arg1) => throw new NotImplementedException();
-    public static string LCase(string arg0) => throw new NotImplementedException();
+    // lower case in the current culture (null stays null), as VB's LCase
+    public static string LCase(string arg0) => arg0?.ToLower();
     // the first arg1 characters (all of a shorter string; "" for null), as VB's Left
     public static string Left(string s, int arg1) => s == null ? string.Empty : s.Length <= arg1 ? s : s.Substring(0, arg1);
     public static int Len(string value) => throw new NotImplementedException();
