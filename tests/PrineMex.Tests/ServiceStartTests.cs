@@ -25,7 +25,7 @@ public class ServiceStartTests
         Assert.Equal(0, p.ExitCode);
     }
 
-    private static string Sql(string db, string sql)
+    internal static string Sql(string db, string sql)
     {
         using var mysql = Process.Start(new ProcessStartInfo("mysql", ["-uroot", "-N", "-e", sql, db]) { RedirectStandardOutput = true })!;
         var output = mysql.StandardOutput.ReadToEnd().Trim();
@@ -35,7 +35,7 @@ public class ServiceStartTests
     }
 
     /// <summary>Starts a copy of the built program on a fresh database (after <paramref name="setupSql"/>) and waits for its 200 on /.</summary>
-    private static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, string, Task> whileRunning, string? opensslConf = null)
+    internal static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, Func<string>, Task> whileRunning, string? opensslConf = null)
     {
         var root = RepoRoot();
         Run("bash", Path.Combine(root, "db", "create.sh"), db);
@@ -69,7 +69,7 @@ public class ServiceStartTests
                 await Task.Delay(200);
             }
             Assert.True(codes.Contains(HttpStatusCode.OK), "no 200 from / within 120 s:\n" + log);
-            await whileRunning(http, log.ToString());
+            await whileRunning(http, () => { lock (log) return log.ToString(); });
         }
         finally
         {
@@ -78,17 +78,17 @@ public class ServiceStartTests
         }
     }
 
-    private static readonly string ThisServer = Environment.MachineName.ToLowerInvariant();
+    internal static readonly string ThisServer = Environment.MachineName.ToLowerInvariant();
 
     [Fact]
     public Task Start_connects_to_its_database_and_serves_its_api() => RunService(Db, Port, null, async (http, log) =>
     {
-        Assert.Contains("Connected to database", log);
-        Assert.Contains("Service started successfully", log);
-        Assert.Contains("Job added: ServiceStatusJob", log);
+        Assert.Contains("Connected to database", log());
+        Assert.Contains("Service started successfully", log());
+        Assert.Contains("Job added: ServiceStatusJob", await ServiceJobsTests.Eventually(log, "Job added: ServiceStatusJob"));
         // this server's TLS configuration enables RC4 and removes DES: only RC4 is warned about
-        Assert.Contains("Weak cipher enabled on this server: RC4-SHA", log);
-        Assert.DoesNotContain("Weak cipher enabled on this server: !DES", log);
+        Assert.Contains("Weak cipher enabled on this server: RC4-SHA", log());
+        Assert.DoesNotContain("Weak cipher enabled on this server: !DES", log());
         // the start registers this server: the first one gets the mail server role and asset radar on (2)
         Assert.Equal($"{ThisServer}\t1\t2\t1", Sql(Db, "SELECT ServerName, Mailserver + 0, IsAssetRadarEnabled, IsFirstServer + 0 FROM tsysASServers").ToLowerInvariant());
         // a fresh install has no version to upgrade from: the upgrade actions are only marked as done for this version
@@ -122,7 +122,7 @@ public class ServiceStartTests
         "UPDATE TsysConfig SET UpgradeActionsVersion = '0.9.0.0'; INSERT INTO tblAssets (AssetName, LsAgentVersion, LastLsAgentDirect, LastLsAgentThroughRelay) VALUES " +
         "('relayed', '9.5', '2026-01-01', '2026-02-01'), ('direct', '9.4', '2026-02-01', '2026-01-01'), ('unscanned', '9.3', NULL, NULL)", (_, log) =>
         {
-            Assert.Contains("Upgraded from version 0.9.0.0 to 1.0.0.0 - finished checking negotiated terms", log);
+            Assert.Contains("Upgraded from version 0.9.0.0 to 1.0.0.0 - finished checking negotiated terms", log());
             Assert.Equal("1.0.0.0", Sql(Db + "_upgrade", "SELECT UpgradeActionsVersion FROM TsysConfig"));
             // agent versions from before direct and relay were kept apart go under the path each asset was last scanned through
             Assert.Equal("direct\t9.4\tNULL\nrelayed\tNULL\t9.5\nunscanned\t9.3\tNULL",

@@ -1,0 +1,57 @@
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>The scanning service's jobs, as its start adds them, on rows of the test's own.</summary>
+public class ServiceJobsTests
+{
+    private const string Db = "miletra_test_jobs";
+    private const int Port = 9564;
+
+    internal static async Task<string> Eventually(Func<string> read, string expected, int seconds = 30)
+    {
+        var result = "";
+        for (var until = DateTime.UtcNow.AddSeconds(seconds); DateTime.UtcNow < until && !result.Contains(expected); await Task.Delay(500)) result = read();
+        return result;
+    }
+
+    private static Task<string> Eventually(string db, string sql, string expected, int seconds = 30) => Eventually(() => Sql(db, sql), expected, seconds);
+
+    [Fact]
+    public Task Housekeeping_runs_at_start() => RunService(Db, Port,
+        "INSERT INTO tblAssetChangeLog (AssetId, Date) VALUES (1, NOW() - INTERVAL 30 DAY), (1, NOW() - INTERVAL 2 DAY)", async (_, log) =>
+        {
+            // the cleanup removes change logs past their days, the status job stamps this server, the relay sync stops without a licence
+            Assert.Equal("1", await Eventually(Db, "SELECT COUNT(*) FROM tblAssetChangeLog", "1"));
+            Assert.Equal("Success", await Eventually(Db, "SELECT RemoveOldAssetChangeLogs FROM tsysCleanupConfiguration", "Success"));
+            // the status job's first run is one minute after the start
+            Assert.Equal("1", await Eventually(Db, $"SELECT COUNT(*) FROM tsysASServers WHERE ServerName = '{ThisServer}' AND ServiceLastPolled IS NOT NULL", "1", 90));
+            Assert.Contains("Missing license (SynchronizeEchoAssetsJob)", await Eventually(log, "Missing license (SynchronizeEchoAssetsJob)"));
+        });
+
+    [Fact]
+    public Task An_asset_group_scan_queues_the_group_assets_of_an_enabled_row() => RunService(Db + "_groups", Port + 1,
+        "INSERT INTO tblAssets (AssetID, AssetName, IPAddress) VALUES (1, 'a', '127.0.0.21'), (2, 'b', '127.0.0.22'), (3, 'c', '127.0.0.23');" +
+        "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) VALUES (1, 7), (2, 7);" +
+        $"INSERT INTO tsysAssetGroupScan (ServerName, AssetGroupID, ScanNow, Enabled) VALUES ('{ThisServer}', 7, 1, 1), ('{ThisServer}', 3, 1, 0)", async (_, _) =>
+        {
+            Assert.Equal("0", await Eventually(Db + "_groups", "SELECT ScanNow + 0 FROM tsysAssetGroupScan WHERE Enabled = 1 AND LastAssetTypescan IS NOT NULL", "0"));
+            Assert.Equal("1", Sql(Db + "_groups", "SELECT ScanNow + 0 FROM tsysAssetGroupScan WHERE Enabled = 0"));
+        });
+
+    [Fact]
+    public Task A_due_deployment_schedule_hands_its_package_to_the_deployer_for_this_servers_assets() => RunService(Db + "_deploy", Port + 2,
+        $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'a', '{ThisServer}'), (2, 'b', 'other'), (3, 'c', '{ThisServer}');" +
+        "INSERT INTO tsysPackages (PackageID, PackageName) VALUES (5, 'pkg');" +
+        "INSERT INTO tsysDeploymentSchedules (ScheduleID, ScheduleName, StartTime, ExecutionMode, `Interval`) VALUES (1, 'every10s', NOW() - INTERVAL 1 MINUTE, 'Interval', 100000000);" +
+        "INSERT INTO TsysPackageSchedule (PackageScheduleID, PackageID, ScheduleID, LinkType) VALUES (1, 5, 1, 2);" +
+        "INSERT INTO tsysPackageScheduleAssets VALUES (1, 1), (1, 2), (1, 3); UPDATE tsysupdate SET DeploymentPackageSchedules = NOW()", async (_, log) =>
+        {
+            var handed = await Eventually(log, "package 5 for asset 3 (c) handed to the deployer");
+            Assert.Contains("package 5 for asset 1 (a) handed to the deployer", handed);
+            Assert.Contains("package 5 for asset 3 (c) handed to the deployer", handed);
+            // asset 2 is scanned by another server
+            Assert.DoesNotContain("queued for asset 2", handed);
+        });
+}
