@@ -128,6 +128,8 @@ CREATE TABLE IF NOT EXISTS htblemailaccounts (
   accountid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, address VARCHAR(300) NULL,
   passwordincoming VARCHAR(1000) NULL, passwordoutgoing VARCHAR(1000) NULL, PasswordKeyHash INT NULL
 );
+-- helpdesk: the files (htblfiles) shown inline in an agent's mail footer, by the footer's cid: content id
+CREATE TABLE IF NOT EXISTS htblfooterattachements (userid INT NOT NULL, fileid INT NOT NULL, contentid VARCHAR(300) NOT NULL, PRIMARY KEY (userid, contentid));
 CREATE TABLE IF NOT EXISTS tsysMailConfig (
   ConfigID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SMTPFrom VARCHAR(300) NULL, SMTPPassword VARCHAR(1000) NULL, SMTPPasswordKeyHash INT NULL,
   SendEventAlerts TINYINT(1) NULL -- PushScanningService: event log entries are checked against the alerts only when set
@@ -175,6 +177,8 @@ CREATE TABLE IF NOT EXISTS tsysASDomains (
   LastScanned DATETIME NULL, ScanNow BIT NOT NULL DEFAULT 0, ErrorText VARCHAR(250) NULL, KEY (ServerName)
 );
 CREATE TABLE IF NOT EXISTS tsysASSites (AsDomainId INT NOT NULL, Sitename VARCHAR(300) NOT NULL, PRIMARY KEY (AsDomainId, Sitename));
+-- a domain's OU filters (web console: OU Filter, e.g. OU=vista,OU=windows,DC=miletra,DC=local): only these OUs and their sub-OUs are scanned
+CREATE TABLE IF NOT EXISTS tsysASOU (AsDomainId INT NOT NULL, OU VARCHAR(500) NOT NULL, PRIMARY KEY (AsDomainId, OU));
 -- AdsiScheduleScanner: computers (ScanType 0) and AD paths (1) scanned on weekdays Day1 (Monday) … Day7 at DayNtime
 CREATE TABLE IF NOT EXISTS tsysAdsiSchedule (
   ScheduleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerName VARCHAR(60) NOT NULL, NetbiosDomain VARCHAR(100) NOT NULL, ScanTarget VARCHAR(500) NOT NULL,
@@ -216,6 +220,10 @@ CREATE TABLE IF NOT EXISTS TsysDonotscan (
 );
 CREATE TABLE IF NOT EXISTS tsysDomainExclude (
   ServerName VARCHAR(60) NOT NULL, DomainName VARCHAR(300) NOT NULL, AssetExclusionReasonId INT NULL, Comment VARCHAR(500) NULL, PRIMARY KEY (ServerName, DomainName)
+);
+-- an IP address or an IP range "from-until" (web console: "Ip Address / Range", e.g. 192.168.1.1-192.168.1.25)
+CREATE TABLE IF NOT EXISTS tsysIPExclude (
+  ServerName VARCHAR(60) NOT NULL, IPAddress VARCHAR(100) NOT NULL, AssetExclusionReasonId INT NULL, Comment VARCHAR(500) NULL, PRIMARY KEY (ServerName, IPAddress)
 );
 -- custom scanning (web console CustomScanning): registry values and file versions scanned on Windows assets, event log sources not scanned
 CREATE TABLE IF NOT EXISTS tsysRegistry (

@@ -181,6 +181,7 @@ public partial interface ITsysDoNotScanCache
 
 public partial interface ITsysIPExcludeCache
 {
+    bool Update(System.Data.IDbConnection conn, System.DateTime? lastChanged);
 }
 
 public partial class LdapConfigurationCache
@@ -344,9 +345,11 @@ public partial class TsysAsDomainsCachedRow
     public int MaxRescanTimeInSeconds { get; set; }
 }
 
-public partial class TsysAsOUCache
+// tsysASOU: the OU filters of an actively scanned domain (tsysASDomains) of this scanning server, one OU per row
+public partial class TsysAsOUCache : TsysServerRowsCache<TsysAsOUCachedRow>
 {
-    public TsysAsOUCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public TsysAsOUCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT o.AsDomainId, o.OU FROM tsysASOU o JOIN tsysASDomains d ON d.AsDomainId = o.AsDomainId WHERE d.ServerName = @server",
+        r => new TsysAsOUCachedRow { Id = System.Convert.ToInt32(r["AsDomainId"]), Relations = [(string)r["OU"]] }) { }
 }
 
 public partial class TsysAsOUCachedRow
@@ -693,9 +696,29 @@ public partial class TsysIomtDeduplicationCache
 {
 }
 
-public partial class TsysIPExcludeCache : PrineMex.Domain.Helper.ITsysIPExcludeCache
+// tsysIPExclude: the IP addresses and ranges ("192.168.1.1-192.168.1.25", web console scanning exclusions) this scanning server does not scan
+public partial class TsysIPExcludeCache : TsysServerRowsCache<PrineMex.Domain.WmiScanning.ITsysIPExcludeCachedRow>, PrineMex.Domain.Helper.ITsysIPExcludeCache
 {
-    public TsysIPExcludeCache(PrineMex.Config.ScanConfiguration arg0) { }
+    public TsysIPExcludeCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT IPAddress FROM tsysIPExclude WHERE ServerName = @server", r => new TsysIPExcludeCachedRow((string)r["IPAddress"])) { }
+}
+
+public partial class TsysIPExcludeCachedRow : PrineMex.Domain.WmiScanning.ITsysIPExcludeCachedRow
+{
+    public TsysIPExcludeCachedRow(string ipAddress)
+    {
+        Id = IPAddress = ipAddress;
+        var range = ipAddress.Split('-', 2, System.StringSplitOptions.TrimEntries);
+        IPFROM = new PrineMex.Domain.WmiScanning.ComparableIpAddress(System.Net.IPAddress.Parse(range[0]));
+        IPUNTIL = new PrineMex.Domain.WmiScanning.ComparableIpAddress(System.Net.IPAddress.Parse(range[^1]));
+    }
+    public string Id { get; set; }
+    public string IPAddress { get; set; }
+    public PrineMex.Domain.WmiScanning.IIpAddress IPFROM { get; set; }
+    public PrineMex.Domain.WmiScanning.IIpAddress IPUNTIL { get; set; }
+
+    // both ends inclusive
+    public bool InRange(string ipAddress) => System.Net.IPAddress.TryParse(ipAddress, out var ip)
+        && IPFROM.CompareTo(new PrineMex.Domain.WmiScanning.ComparableIpAddress(ip)) <= 0 && IPUNTIL.CompareTo(new PrineMex.Domain.WmiScanning.ComparableIpAddress(ip)) >= 0;
 }
 
 public partial class TsysIPRangeCredentialsCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>

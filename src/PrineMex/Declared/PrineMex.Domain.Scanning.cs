@@ -207,7 +207,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public dynamic HttpTitle { get; set; }
     public string IpAddress { get; set; }
     public string IpAddressV6 { get; set; }
-    public PrineMex.Domain.WmiScanning.IIpAddress IpAddressValue { get; set; }
+    public PrineMex.Domain.WmiScanning.IIpAddress IpAddressValue => System.Net.IPAddress.TryParse(IpAddress, out var ip) ? new PrineMex.Domain.WmiScanning.ComparableIpAddress(ip) : null;
     public bool IpForwarding { get; set; }
     public bool IPIgnoreKnownWindows { get; set; }
     public bool IPIgnoreWindows { get; set; }

@@ -7,6 +7,15 @@ public partial interface IIpAddress : System.IComparable<PrineMex.Domain.WmiScan
     public static bool operator >=(IIpAddress left, IIpAddress right) => left.CompareTo(right) >= 0;
 }
 
+// an IP address ordered by its bytes (IPv4 before IPv6); any address comes after none
+public partial class ComparableIpAddress(System.Net.IPAddress address) : IIpAddress
+{
+    private readonly byte[] bytes = address.GetAddressBytes();
+
+    public int CompareTo(IIpAddress other) => other is not ComparableIpAddress o ? 1
+        : bytes.Length != o.bytes.Length ? bytes.Length.CompareTo(o.bytes.Length) : System.MemoryExtensions.SequenceCompareTo<byte>(bytes, o.bytes);
+}
+
 public partial interface ITsysDoNotScanCachedRow
 {
     string Id { get; set; }

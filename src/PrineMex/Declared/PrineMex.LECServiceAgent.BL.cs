@@ -1,7 +1,9 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.LECServiceAgent.BL;
 
-public partial class HtblAgentOptionsCache
+// htblagents: each helpdesk agent's mail options (web console user settings, "Agent options"), as stored (nothing in the service reads them yet)
+public partial class HtblAgentOptionsCache() : PrineMex.Domain.Helper.TsysRowsCache<System.Data.DataRow>(
+    "SELECT agentid, emailoncreation, emailonassigned, emailonstatechange, emailonteamchange, emailonmyupdate, emailonagentupdate, emailonclientupdate FROM htblagents", r => r)
 {
 }
 
@@ -20,7 +22,8 @@ public partial class HtblEmailTemplateCache() : PrineMex.Domain.Helper.TsysRowsC
 {
 }
 
-public partial class HtblFooterAttachmentsCache
+// htblfooterattachements: the files shown inline (contentid) in an agent's (userid) mail footer, as stored (nothing in the service reads them yet)
+public partial class HtblFooterAttachmentsCache() : PrineMex.Domain.Helper.TsysRowsCache<System.Data.DataRow>("SELECT userid, fileid, contentid FROM htblfooterattachements", r => r)
 {
 }
 

@@ -78,7 +78,7 @@ namespace PrineMex.Domain.Helper
 {
     partial interface ITsysIPExcludeCache
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.WmiScanning.ITsysIPExcludeCachedRow> GetData() => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Domain.WmiScanning.ITsysIPExcludeCachedRow> GetData();
     }
 }
 namespace PrineMex.IBL.ActiveDirectory

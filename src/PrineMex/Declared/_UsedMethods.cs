@@ -9,13 +9,6 @@ namespace PrineMex.DL.Repositories.Azure
 }
 namespace PrineMex.Domain.Helper
 {
-    partial class TsysAsOUCache
-    {
-        public global::System.Collections.Generic.List<TsysAsOUCachedRow> GetData() => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.Domain.Helper
-{
     partial class TsysAsSitesCache
     {
         public global::PrineMex.Domain.Helper.TsysAsSitesCachedRow GetData(string netbiosDomain)
