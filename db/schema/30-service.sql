@@ -128,6 +128,8 @@ CREATE TABLE IF NOT EXISTS htblemailaccounts (
   accountid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, address VARCHAR(300) NULL,
   passwordincoming VARCHAR(1000) NULL, passwordoutgoing VARCHAR(1000) NULL, PasswordKeyHash INT NULL
 );
+-- helpdesk (web console HelpdeskEmail): incoming mails matching a filter's regular expression are ignored (type 1 subject, 2 attachment, 3 content, 4 sender)
+CREATE TABLE IF NOT EXISTS htblemailfilters (filterid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, type INT NOT NULL, filter VARCHAR(1000) NOT NULL DEFAULT '');
 -- helpdesk: the files (htblfiles) shown inline in an agent's mail footer, by the footer's cid: content id
 CREATE TABLE IF NOT EXISTS htblfooterattachements (userid INT NOT NULL, fileid INT NOT NULL, contentid VARCHAR(300) NOT NULL, PRIMARY KEY (userid, contentid));
 CREATE TABLE IF NOT EXISTS tsysMailConfig (

@@ -13,7 +13,8 @@ public partial class HtblEmailAccountsCache : PrineMex.Domain.Helper.TsysRowsCac
     public HtblEmailAccountsCache(PrineMex.Config.ScanConfiguration arg0, PrineMex.DL.Infrastructure.DB instance) : base("SELECT * FROM htblemailaccounts", r => r) { }
 }
 
-public partial class HtblEmailFiltersCache
+// htblemailfilters: the regular expressions of incoming helpdesk mails to ignore (type 1 subject, 2 attachment, 3 content, 4 sender), as stored (nothing in the service reads them yet)
+public partial class HtblEmailFiltersCache() : PrineMex.Domain.Helper.TsysRowsCache<System.Data.DataRow>("SELECT filterid, type, filter FROM htblemailfilters", r => r)
 {
 }
 
