@@ -1,7 +1,9 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.LECServiceAgent.BL;
 
-public partial class HtblAgentOptionsCache
+// htblagents: each helpdesk agent's mail options (web console user settings, "Agent options"), as stored (nothing in the service reads them yet)
+public partial class HtblAgentOptionsCache() : PrineMex.Domain.Helper.TsysRowsCache<System.Data.DataRow>(
+    "SELECT agentid, emailoncreation, emailonassigned, emailonstatechange, emailonteamchange, emailonmyupdate, emailonagentupdate, emailonclientupdate FROM htblagents", r => r)
 {
 }
 
@@ -11,7 +13,8 @@ public partial class HtblEmailAccountsCache : PrineMex.Domain.Helper.TsysRowsCac
     public HtblEmailAccountsCache(PrineMex.Config.ScanConfiguration arg0, PrineMex.DL.Infrastructure.DB instance) : base("SELECT * FROM htblemailaccounts", r => r) { }
 }
 
-public partial class HtblEmailFiltersCache
+// htblemailfilters: the regular expressions of incoming helpdesk mails to ignore (type 1 subject, 2 attachment, 3 content, 4 sender), as stored (nothing in the service reads them yet)
+public partial class HtblEmailFiltersCache() : PrineMex.Domain.Helper.TsysRowsCache<System.Data.DataRow>("SELECT filterid, type, filter FROM htblemailfilters", r => r)
 {
 }
 
@@ -20,7 +23,8 @@ public partial class HtblEmailTemplateCache() : PrineMex.Domain.Helper.TsysRowsC
 {
 }
 
-public partial class HtblFooterAttachmentsCache
+// htblfooterattachements: the files shown inline (contentid) in an agent's (userid) mail footer, as stored (nothing in the service reads them yet)
+public partial class HtblFooterAttachmentsCache() : PrineMex.Domain.Helper.TsysRowsCache<System.Data.DataRow>("SELECT userid, fileid, contentid FROM htblfooterattachements", r => r)
 {
 }
 
