@@ -417,7 +417,9 @@ CREATE PROCEDURE IF NOT EXISTS web50softwaremac(IN mac_asset_id INT)
 -- W1: when each kind of configuration last changed; the web console stamps a column (LS UpdateController.Update), the
 -- scanning service (128) reads the row and reloads what changed
 CREATE TABLE IF NOT EXISTS tsysupdate (
-  AdSchedule DATETIME NULL,
+  -- the service stamps a schedule table under one name after it scanned (e.g. AssetGroupScan) and reloads its cache under another
+  -- (the ConfigUpdateItem, e.g. TsysAssetGroupScan): the second is the first
+  AdSchedule DATETIME AS (ScheduledComputerScanning) VIRTUAL,
   AssetGroupScan DATETIME NULL, AsServers DATETIME NULL, AsWorkgroups DATETIME NULL, DomainUserScanning DATETIME NULL, LogSchedule DATETIME NULL, ScheduledComputerScanning DATETIME NULL,
   AsDomains DATETIME NULL,
   AsSites DATETIME NULL,
@@ -457,12 +459,12 @@ CREATE TABLE IF NOT EXISTS tsysupdate (
   SystemSkuTranslation DATETIME NULL,
   TblAssetGroups DATETIME NULL,
   TsysAsOu DATETIME NULL,
-  TsysAsWorkgroups DATETIME NULL,
-  TsysAssetGroupScan DATETIME NULL,
+  TsysAsWorkgroups DATETIME AS (AsWorkgroups) VIRTUAL,
+  TsysAssetGroupScan DATETIME AS (AssetGroupScan) VIRTUAL,
   TsysAssetTypeExclude DATETIME NULL,
   TsysFiles DATETIME NULL,
   TsysIPLocations DATETIME NULL,
-  TsysLogSchedule DATETIME NULL,
+  TsysLogSchedule DATETIME AS (LogSchedule) VIRTUAL,
   TsysMailConfig DATETIME NULL,
   TsysOidLookup DATETIME NULL,
   TsysRegistry DATETIME NULL,
@@ -479,7 +481,7 @@ CREATE TABLE IF NOT EXISTS tsysupdate (
   TsysWaitTime DATETIME NULL,
   AirWatchScanningTargets DATETIME NULL, -- scanning service (30-service.sql)
   Waittime DATETIME NULL, -- scanning service (30-service.sql)
-  UserSchedule DATETIME NULL,
+  UserSchedule DATETIME AS (DomainUserScanning) VIRTUAL,
   WarrantyApiKeyLastModificationDate DATETIME NULL
 );
 INSERT INTO tsysupdate (License) SELECT NULL FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tsysupdate);

@@ -34,10 +34,14 @@ public class ServiceJobsTests
     public Task An_asset_group_scan_queues_the_group_assets_of_an_enabled_row() => RunService(Db + "_groups", Port + 1,
         "INSERT INTO tblAssets (AssetID, AssetName, IPAddress) VALUES (1, 'a', '127.0.0.21'), (2, 'b', '127.0.0.22'), (3, 'c', '127.0.0.23');" +
         "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) VALUES (1, 7), (2, 7);" +
-        $"INSERT INTO tsysAssetGroupScan (ServerName, AssetGroupID, ScanNow, Enabled) VALUES ('{ThisServer}', 7, 1, 1), ('{ThisServer}', 3, 1, 0)", async (_, _) =>
+        $"INSERT INTO tsysAssetGroupScan (ServerName, AssetGroupID, ScanNow, Enabled) VALUES ('{ThisServer}', 7, 1, 1), ('{ThisServer}', 3, 1, 0)", async (_, log) =>
         {
             Assert.Equal("0", await Eventually(Db + "_groups", "SELECT ScanNow + 0 FROM tsysAssetGroupScan WHERE Enabled = 1 AND LastAssetTypescan IS NOT NULL", "0"));
             Assert.Equal("1", Sql(Db + "_groups", "SELECT ScanNow + 0 FROM tsysAssetGroupScan WHERE Enabled = 0"));
+            // the scanned row is reloaded by the config refresh, so the next passes of the IP master do not queue it again
+            await Task.Delay(15000);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(log(), @"Add IP scanning thread for 127\.0\.0\.21 \(ID"));
+            Assert.DoesNotContain("127.0.0.23", log());
         });
 
     [Fact]

@@ -57,11 +57,11 @@ public partial class CloudPrerequisitesJob : PrineMex.Utilities.Jobs.JobDefiniti
     public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
 }
 
-public partial class ConfigRefreshJob : PrineMex.Utilities.Jobs.JobDefinition
+// Refreshes the scanning configuration every 10 seconds: each cache whose change time in tsysupdate moved since it loaded (an
+// edit in the web console, or a schedule this service has scanned) is read again.
+public partial class ConfigRefreshJob(PrineMex.Utilities.Data.IDB db, PrineMex.Utilities.IDateTimeService dateTimeService) : PrineMex.Utilities.Jobs.JobDefinition(System.TimeSpan.FromSeconds(10))
 {
-    // Not yet written: registered, not scheduled.
-    public ConfigRefreshJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => ServiceStart.ScanConfig.Refresh(db, dateTimeService);
 }
 
 public partial class CreateDefaultPerformanceScanningTargetJob : PrineMex.Utilities.Jobs.JobDefinition
