@@ -92,7 +92,8 @@ CREATE TABLE IF NOT EXISTS tblAssets (
   XenPoolAssetId INT NULL, EsxiHostAssetId INT NULL, OtModuleId INT NULL, LocationAssetId INT NULL, Build VARCHAR(100) NULL,
   VCenterAssetId INT NULL, ManagementServerIp VARCHAR(50) NULL,
   LocationID INT NULL, -- IP location the scanning service found the asset in (tsysIPLocations; dashboard widgets, W6)
-  LastActiveScan DATETIME NULL, LastIPScan DATETIME NULL, LastScheduled DATETIME NULL, Lasttriggered DATETIME NULL -- scanning service (30-service.sql)
+  LastActiveScan DATETIME NULL, LastIPScan DATETIME NULL, LastScheduled DATETIME NULL, Lasttriggered DATETIME NULL, -- scanning service (30-service.sql)
+  CreatedBy INT NOT NULL DEFAULT 0 -- scanning service: how the asset was made (AssetCreatedBy; IpScanner.ProcessAsset)
 );
 -- users of the Active Directory domains (last logged-on user of an asset, user pages)
 CREATE TABLE IF NOT EXISTS tblADusers (

@@ -9,7 +9,7 @@ public partial class ApplicationRule
 
 public partial class ComputerScanResult
 {
-    public dynamic LsAgentVersion { get; set; }
+    public string LsAgentVersion { get; set; }
     public System.Collections.Generic.LinkedList<string> MacAddresses { get; set; }
     public PrineMex.BL.Echo.Enums.ScanResultType ScanResultType { get; set; }
 }
@@ -156,7 +156,20 @@ public partial interface IRecognitionData
 public static partial class LinuxScanMapper
 {
     public static global::PrineMex.Domain.Scanning.ScanningAsset MapLinuxScanResultToAsset(PrineMex.Domain.Mac.LinuxScanResult scanner, global::PrineMex.Domain.Scanning.ScanningAsset asset) => throw new NotImplementedException();
-    public static global::PrineMex.Domain.Scanning.ScanningAsset MapLinuxScanResultToAsset(PrineMex.Domain.Mac.DeprecatedLinuxScanResult scanner, PrineMex.Domain.Scanning.IScanningAsset asset) => throw new NotImplementedException();
+    // the older agents' layout: kept on the asset for LinuxScanningRepository.SaveLinuxInfo; name, maker and serial from
+    // the system section, IP and MAC from the first detected interface with an IPv4 address other than loopback
+    public static global::PrineMex.Domain.Scanning.ScanningAsset MapLinuxScanResultToAsset(PrineMex.Domain.Mac.DeprecatedLinuxScanResult scanner, PrineMex.Domain.Scanning.IScanningAsset asset)
+    {
+        var scanningAsset = (global::PrineMex.Domain.Scanning.ScanningAsset)asset;
+        scanningAsset.DeprecatedLinuxScanResult = scanner;
+        scanningAsset.Hostname = scanner.System?.NetworkNodeHostname;
+        scanningAsset.Manufacturer = scanner.System?.Manufacturer;
+        scanningAsset.SerialNumber = scanner.System?.Serial;
+        var nic = scanner.NetworkDetection?.FirstOrDefault(n => !string.IsNullOrWhiteSpace(n.Ip4) && !n.Ip4.StartsWith("127."));
+        scanningAsset.IpAddress = nic?.Ip4;
+        scanningAsset.Mac = nic?.Mac;
+        return scanningAsset;
+    }
 }
 
 public partial class LinuxScanResult
@@ -167,7 +180,8 @@ public partial class LinuxScanResult
 public partial class LinuxSMBiosInfoConverter : Newtonsoft.Json.JsonConverter
 {
     public LinuxSMBiosInfoConverter() { }
-    public override bool CanConvert(System.Type objectType) => throw new NotImplementedException();
+    // how the agent writes this section the repo does not tell: ReadJson/WriteJson stay unwritten
+    public override bool CanConvert(System.Type objectType) => objectType == typeof(LinuxSMBiosInfo);
     public override object ReadJson(Newtonsoft.Json.JsonReader reader, System.Type objectType, object existingValue, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
     public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
 }
@@ -387,7 +401,8 @@ public partial class ServiceRule
 public partial class SMBiosItemConverter : Newtonsoft.Json.JsonConverter
 {
     public SMBiosItemConverter() { }
-    public override bool CanConvert(System.Type objectType) => throw new NotImplementedException();
+    // how the agent writes an SMBIOS item the repo does not tell: ReadJson/WriteJson stay unwritten
+    public override bool CanConvert(System.Type objectType) => objectType == typeof(PrineMex.Linux.SMBiosItem);
     public override object ReadJson(Newtonsoft.Json.JsonReader reader, System.Type objectType, object existingValue, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
     public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
 }

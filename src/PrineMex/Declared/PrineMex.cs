@@ -121,7 +121,7 @@ public partial interface IWarrantyScanning
     void SaveWarrantyTry(int assetId);
 }
 
-public enum LsAgentScanSource { ThroughRelayServerService, FileImport, Relay, Unknown, LsAgentRelay, LsAgentScanProfileAsset }
+public enum LsAgentScanSource { Unknown, ThroughRelayServerService, FileImport, Relay, LsAgentRelay, LsAgentScanProfileAsset }
 
 public static partial class SimpleUtils
 {
