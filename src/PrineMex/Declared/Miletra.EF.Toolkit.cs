@@ -19,7 +19,7 @@ internal static partial class GeneratedExtensions
     public static int ExecuteInsertBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, bool arg2) => throw new NotImplementedException();
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => value.ExecuteScalar(conn, arg1);
-    public static int FixDbNullInt(this object value) => throw new NotImplementedException();
+    public static int FixDbNullInt(this object value) => PrineMex.Utilities.Utils.FixDbNullInt(value);
     public static global::PrineMex.LECServiceAgent.Domain.MultiregionConfig GetConfig(this global::PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager value) => throw new NotImplementedException();
     public static System.DateTime GetDBDate(this PrineMex.DL.Infrastructure.DB value) => throw new NotImplementedException();
     public static string GetDescription(this object value) => throw new NotImplementedException();

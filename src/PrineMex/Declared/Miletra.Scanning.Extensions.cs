@@ -9,15 +9,15 @@ public static partial class AssetExtensions
 public static partial class GeneratedExtensions
 {
     public static dynamic ConvertArray(this System.Array value, string arg0) => throw new NotImplementedException();
-    public static int FixDbNullInt(this object value) => throw new NotImplementedException();
+    public static int FixDbNullInt(this object value) => PrineMex.Utilities.Utils.FixDbNullInt(value);
     public static System.Collections.Generic.IEnumerable<object> Get(this object value, object token) => throw new NotImplementedException();
     public static System.ArraySegment<byte> GetSlice(this byte[] value, int offset, int count) => new System.ArraySegment<byte>(value, offset, count);
-    public static bool IsNumeric(this string value) => throw new NotImplementedException();
-    public static bool IsValidSqlDate(this System.DateTime value) => throw new NotImplementedException();
+    public static bool IsNumeric(this string value) => double.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out _);
+    public static bool IsValidSqlDate(this System.DateTime value) => PrineMex.Utilities.Sql.SqlUtils.IsValidSqlDate(value);
     public static bool IsWmiResponsive(this System.Management.ManagementScope value) => throw new NotImplementedException();
     public static bool Locked(this object value) => throw new NotImplementedException();
     public static string NormalizeNvmeAdapterSerial(this string value) => throw new NotImplementedException();
     public static string RemoveJunk(this string value) => throw new NotImplementedException();
-    public static string Right(this string value, int arg0) => throw new NotImplementedException();
+    public static string Right(this string value, int arg0) => PrineMex.Utilities.Strings.MyStrings.Right(value, arg0);
 }
 

@@ -12,7 +12,8 @@ public enum AssetRadarMode { Off, Auto, On }
 
 public static partial class GeneratedExtensions
 {
-    public static string XMLDecode(this string value) => throw new NotImplementedException();
+    // the text with its XML/character entities (&lt; &gt; &amp; &quot; &apos; &#NN;) turned back into characters
+    public static string XMLDecode(this string value) => System.Net.WebUtility.HtmlDecode(value);
 }
 
 public enum ScanItemMode { Enabled, Disabled, Default, Interval, Automatic, Immediate, MODE_WAITDAYS, MODE_CHANGEBASED, None, Some, All, Forced, Normal, OnlyWmiScanning, OnlyLsAgentScanning }

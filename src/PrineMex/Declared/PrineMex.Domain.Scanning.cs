@@ -3,14 +3,11 @@ namespace PrineMex.Domain.Scanning;
 
 public static partial class GeneratedExtensions
 {
-    public static void AddLast(this System.Collections.Generic.IEnumerable<dynamic> value, string arg0) => throw new NotImplementedException();
-    public static bool CheckOpenPortTcp(this bool value, int arg0) => throw new NotImplementedException();
-    public static bool CheckOpenPortUdp(this bool value, int arg0, int arg1) => throw new NotImplementedException();
-    public static T FixDbNull<T>(this object value) => throw new NotImplementedException();
-    public static string LCase(this string value) => throw new NotImplementedException();
+    public static T FixDbNull<T>(this object value) => PrineMex.Utilities.Utils.FixDbNull<T>(value);
+    public static string LCase(this string value) => PrineMex.Utilities.Strings.MyStrings.LCase(value);
     public static string Left(this string value, int maximumComputerNameLength) => PrineMex.Utilities.Strings.MyStrings.Left(value, maximumComputerNameLength);
-    public static string Mid(this string value, int arg0, int arg1) => throw new NotImplementedException();
-    public static dynamic Mid(this string value, int arg0) => throw new NotImplementedException();
+    public static string Mid(this string value, int arg0, int arg1) => PrineMex.Utilities.Strings.MyStrings.Mid(value, arg0, arg1);
+    public static string Mid(this string value, int arg0) => PrineMex.Utilities.Strings.MyStrings.Mid(value, arg0);
 }
 
 public partial interface IChromeOsScanningTargetRepository

@@ -34,7 +34,8 @@ public partial class MacAddressCollection : System.Collections.Generic.LinkedLis
 
 public static partial class MacAddressHelper
 {
-    public static bool IsZeroMac(string address) => throw new NotImplementedException();
+    // 00:00:00:00:00:00 in any notation
+    public static bool IsZeroMac(string address) => !string.IsNullOrEmpty(address) && address.Where(System.Uri.IsHexDigit).All(c => c == '0');
 }
 
 public partial class OrderedSetChain<T>

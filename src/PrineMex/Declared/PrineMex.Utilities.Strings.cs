@@ -3,8 +3,8 @@ namespace PrineMex.Utilities.Strings;
 
 public static partial class GeneratedExtensions
 {
-    public static bool CaseInsensitiveContains(this string value, string arg0) => throw new NotImplementedException();
-    public static bool CaseInsensitiveContains(this System.Collections.Generic.IEnumerable<string> values, string value) => throw new NotImplementedException();
+    public static bool CaseInsensitiveContains(this string value, string arg0) => value?.Contains(arg0, System.StringComparison.OrdinalIgnoreCase) == true;
+    public static bool CaseInsensitiveContains(this System.Collections.Generic.IEnumerable<string> values, string value) => values.Contains(value, System.StringComparer.OrdinalIgnoreCase);
 }
 
 public static partial class MyStrings
@@ -12,17 +12,31 @@ public static partial class MyStrings
     public static string CleanSoftwareName(string arg0, string softwareVersion, System.Action<dynamic> arg2) => throw new NotImplementedException();
     // -1, 0 or 1 as the first dotted version is lower, equal or higher
     public static int CompareVersions(string version, string otherVersion) => System.Math.Sign(System.Version.Parse(version).CompareTo(System.Version.Parse(otherVersion)));
-    public static string GetHighestVersion(string valueToReport, string highestVersion) => throw new NotImplementedException();
-    public static int InStr(string arg0, string arg1) => throw new NotImplementedException();
-    public static string LCase(string arg0) => throw new NotImplementedException();
+    // the higher of two dotted versions; the one that parses when the other does not; null when neither does
+    public static string GetHighestVersion(string valueToReport, string highestVersion) =>
+        !System.Version.TryParse(valueToReport, out var first) ? (System.Version.TryParse(highestVersion, out _) ? highestVersion : null)
+        : !System.Version.TryParse(highestVersion, out var second) || first >= second ? valueToReport : highestVersion;
+    // 0-based position of arg1 in arg0, -1 when absent (callers test != -1)
+    public static int InStr(string arg0, string arg1) => arg0?.IndexOf(arg1, System.StringComparison.Ordinal) ?? -1;
+    public static string LCase(string arg0) => arg0?.ToLowerInvariant() ?? string.Empty;
     // the first arg1 characters (all of a shorter string; "" for null), as VB's Left
     public static string Left(string s, int arg1) => s == null ? string.Empty : s.Length <= arg1 ? s : s.Substring(0, arg1);
-    public static int Len(string value) => throw new NotImplementedException();
-    public static bool Like(object manufacturer, string arg1) => throw new NotImplementedException();
-    public static string ReplaceFirst(string input, string arg1, string arg2, System.StringComparison invariantCultureIgnoreCase) => throw new NotImplementedException();
+    public static int Len(string value) => value?.Length ?? 0;
+    // SQL LIKE: % any run, _ one character, case-insensitive
+    public static bool Like(object manufacturer, string arg1) => manufacturer != null && System.Text.RegularExpressions.Regex.IsMatch(manufacturer.ToString(), "^" + System.Text.RegularExpressions.Regex.Escape(arg1).Replace("%", ".*").Replace("_", ".") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+    public static string ReplaceFirst(string input, string arg1, string arg2, System.StringComparison invariantCultureIgnoreCase)
+    {
+        var index = input?.IndexOf(arg1, invariantCultureIgnoreCase) ?? -1;
+        return index < 0 ? input : input.Remove(index, arg1.Length).Insert(index, arg2);
+    }
     public static string SecureStringToString(this System.Security.SecureString password) => new System.Net.NetworkCredential(string.Empty, password).Password;
-    public static bool Truncate(string itemValue, int charCount, out dynamic value) => throw new NotImplementedException();
-    public static dynamic UCase(string assetName) => throw new NotImplementedException();
+    // true with the first charCount characters when itemValue is longer; else false with itemValue
+    public static bool Truncate(string itemValue, int charCount, out string value)
+    {
+        value = Left(itemValue, charCount);
+        return itemValue != null && itemValue.Length > charCount;
+    }
+    public static string UCase(string assetName) => assetName?.ToUpperInvariant() ?? string.Empty;
 }
 
 public static partial class StringExtensions

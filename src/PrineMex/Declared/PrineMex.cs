@@ -27,7 +27,7 @@ public partial class ExtraDebugInfo
 
 public static partial class GeneratedExtensions
 {
-    public static dynamic FixDbNullNullableDateTime(this object value) => throw new NotImplementedException();
+    public static System.DateTime? FixDbNullNullableDateTime(this object value) => PrineMex.Utilities.Utils.FixDbNullNullableDateTime(value);
 }
 
 public partial interface ICloudApiManager

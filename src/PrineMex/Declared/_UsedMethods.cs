@@ -120,9 +120,11 @@ namespace PrineMex.Utilities.Sql
     partial class SqlUtils
     {
         public static string GenerateSpLevelForSqlServer2016(string arg0) => throw new NotImplementedException();
-        public static bool IsValidSqlDate(dynamic arg0) => throw new NotImplementedException();
+        // within SQL Server's datetime range (1753-01-01 .. 9999-12-31)
+        public static bool IsValidSqlDate(dynamic arg0) => arg0 is System.DateTime date && date >= System.Data.SqlTypes.SqlDateTime.MinValue.Value && date <= System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
         public static string RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();
-        public static string QuoteName(string arg0) => throw new NotImplementedException();
+        // T-SQL QUOTENAME: [name] with ] doubled
+        public static string QuoteName(string arg0) => "[" + arg0.Replace("]", "]]") + "]";
     }
 }
 namespace PrineMex.Utilities.Strings
@@ -152,11 +154,12 @@ namespace PrineMex.Utilities.Strings
 {
     partial class MyStrings
     {
-        public static string Replace(string arg0, string arg1, string arg2) => throw new NotImplementedException();
-        public static string Mid(string arg0, int arg1, int arg2) => throw new NotImplementedException();
-        public static string Right(string arg0, int arg1) => throw new NotImplementedException();
-        public static string Trim(object arg0) => throw new NotImplementedException();
-        public static string Mid(string arg0, int arg1) => throw new NotImplementedException();
+        public static string Replace(string arg0, string arg1, string arg2) => arg0 == null ? string.Empty : arg0.Replace(arg1, arg2);
+        // 0-based start; past the end gives "", the length is cut to what is left (as 134's MyStrings.Mid)
+        public static string Mid(string arg0, int arg1, int arg2) => arg0 == null || arg1 >= arg0.Length ? string.Empty : arg0.Substring(arg1, System.Math.Min(arg2, arg0.Length - arg1));
+        public static string Right(string arg0, int arg1) => arg0 == null ? string.Empty : arg0.Length <= arg1 ? arg0 : arg0.Substring(arg0.Length - arg1);
+        public static string Trim(object arg0) => arg0?.ToString().Trim() ?? string.Empty;
+        public static string Mid(string arg0, int arg1) => arg0 == null || arg1 >= arg0.Length ? string.Empty : arg0.Substring(arg1);
         public static System.Security.SecureString StringToSecureString(this string value) => new System.Net.NetworkCredential(string.Empty, value).SecurePassword;
     }
 }
@@ -173,7 +176,8 @@ namespace PrineMex.Utilities.Strings
     {
         public static string RemoveJunk(dynamic arg0) => throw new NotImplementedException();
         public static string ConvertDnsToAdsi(string arg0) => throw new NotImplementedException();
-        public static string RemoveInvisibleChars(this string arg0) => throw new NotImplementedException();
+        // without control and format (zero-width, direction mark ...) characters
+        public static string RemoveInvisibleChars(this string arg0) => string.Concat(arg0.Where(c => !char.IsControl(c) && char.GetUnicodeCategory(c) != System.Globalization.UnicodeCategory.Format));
         public static string FixAdsiPath(string arg0) => throw new NotImplementedException();
         public static string GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
     }
