@@ -3,8 +3,8 @@ namespace PrineMex.BL;
 
 public static partial class GeneratedExtensions
 {
-    public static dynamic ConvertDnsToAdsi(this string value) => throw new NotImplementedException();
-    public static string GetDnsDomainFromAdsiPath(this string value) => throw new NotImplementedException();
+    public static string ConvertDnsToAdsi(this string value) => global::PrineMex.ActiveDirectory.ConvertDnsToAdsi(value);
+    public static string GetDnsDomainFromAdsiPath(this string value) => global::PrineMex.ActiveDirectory.GetDnsDomainFromAdsiPath(value);
     public static object GetPortFromUrl(this string value) => throw new NotImplementedException();
     public static System.Nullable<System.TimeSpan> GetSchedule(this object value, System.DayOfWeek nowDay) => throw new NotImplementedException();
     public static void Update(this bool value, System.Data.IDbConnection con) => throw new NotImplementedException();

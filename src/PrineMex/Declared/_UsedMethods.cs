@@ -175,11 +175,12 @@ namespace PrineMex.Utilities.Strings
     partial class StringHelpers
     {
         public static string RemoveJunk(dynamic arg0) => throw new NotImplementedException();
-        public static string ConvertDnsToAdsi(string arg0) => throw new NotImplementedException();
+        public static string ConvertDnsToAdsi(string arg0) => global::PrineMex.ActiveDirectory.ConvertDnsToAdsi(arg0);
         // without control and format (zero-width, direction mark ...) characters
         public static string RemoveInvisibleChars(this string arg0) => string.Concat(arg0.Where(c => !char.IsControl(c) && char.GetUnicodeCategory(c) != System.Globalization.UnicodeCategory.Format));
-        public static string FixAdsiPath(string arg0) => throw new NotImplementedException();
-        public static string GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
+        // the dc= parts in the one spelling GetDnsDomainFromAdsiPath splits on: "OU=x, DC=corp, DC=local" -> "OU=x,dc=corp,dc=local"
+        public static string FixAdsiPath(string arg0) => System.Text.RegularExpressions.Regex.Replace(arg0, @"\s*\bdc\s*=\s*", "dc=", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        public static string GetDnsDomainFromAdsiPath(string arg0) => global::PrineMex.ActiveDirectory.GetDnsDomainFromAdsiPath(arg0);
     }
 }
 namespace PrineMex.Utilities
