@@ -8,7 +8,7 @@ internal static partial class GeneratedExtensions
     public static void BulkInsert(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection dbCon, System.Data.DataTable changesDataTable, string sqlTablename) => throw new NotImplementedException();
     public static void CheckQualifyAndExposeData(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
     public static IDbContext Create(this IDbContextFactory value, System.Data.IDbConnection connection, string memberName) => value.Create(connection, 0, memberName);
-    public static bool ContainsSubstring(this string[] value, string arg0) => throw new NotImplementedException();
+    public static bool ContainsSubstring(this string[] value, string arg0) => value.Any(item => item?.Contains(arg0) == true);
     public static string CreateString(this object value) => throw new NotImplementedException();
     // deletes the rows of a table (by its key) that the condition selects, the condition may name the joined tables' columns
     public static void ExecuteDelete(this PrineMex.Utilities.Data.IDB value, string table, string keyColumn, object condition, System.Data.IDbConnection db, params PrineMex.Domain.AzureAd.JoinTable[] joins)
@@ -24,7 +24,7 @@ internal static partial class GeneratedExtensions
     public static System.DateTime GetDBDate(this PrineMex.DL.Infrastructure.DB value) => throw new NotImplementedException();
     public static string GetDescription(this object value) => throw new NotImplementedException();
     public static PrineMex.Utilities.License.LecDigitalLicense GetDigitalLicense(this global::PrineMex.LECServiceAgent.Interfaces.ISA.IEnterpriseServiceAgent value, global::PrineMex.LECServiceAgent.Interfaces.ISA.IGraphQLClient graphQLClient, object cloudConfiguration) => throw new NotImplementedException();
-    public static string GetFirst(this System.Collections.Generic.IEnumerable<dynamic> value) => throw new NotImplementedException();
+    public static string GetFirst(this System.Collections.Generic.IEnumerable<dynamic> value) => (string)value.FirstOrDefault();
     public static string GetSnmpString(this object value) => throw new NotImplementedException();
     public static int GetUniqueKeyBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, string arg2, System.Data.IDbDataParameter arg3) => throw new NotImplementedException();
     public static bool HasAccessToFeatures(this bool value) => throw new NotImplementedException();

@@ -15,7 +15,7 @@ public static partial class GeneratedExtensions
     public static bool IsNumeric(this string value) => double.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out _);
     public static bool IsValidSqlDate(this System.DateTime value) => PrineMex.Utilities.Sql.SqlUtils.IsValidSqlDate(value);
     public static bool IsWmiResponsive(this System.Management.ManagementScope value) => throw new NotImplementedException();
-    public static bool Locked(this object value) => throw new NotImplementedException();
+    public static bool Locked(this object value) => PrineMex.Utilities.Utils.Locked(value);
     public static string NormalizeNvmeAdapterSerial(this string value) => throw new NotImplementedException();
     public static string RemoveJunk(this string value) => throw new NotImplementedException();
     public static string Right(this string value, int arg0) => PrineMex.Utilities.Strings.MyStrings.Right(value, arg0);

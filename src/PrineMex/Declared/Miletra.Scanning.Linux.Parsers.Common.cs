@@ -3,5 +3,6 @@ namespace Miletra.Scanning.Linux.Parsers.Common;
 
 public static partial class ParsersHelper
 {
-    public static bool IsAixKernelName(string kernel) => throw new NotImplementedException();
+    // uname -s on AIX
+    public static bool IsAixKernelName(string kernel) => string.Equals(kernel?.Trim(), "AIX", System.StringComparison.OrdinalIgnoreCase);
 }

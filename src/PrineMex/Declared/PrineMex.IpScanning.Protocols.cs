@@ -23,7 +23,7 @@ public static partial class DeviceDataUpdater
 
 public static partial class GeneratedExtensions
 {
-    public static string GetInnermostException(this System.Exception value) => throw new NotImplementedException();
+    public static string GetInnermostException(this System.Exception value) => PrineMex.Logging.Extensions.GetInnermostExceptionMessage(value);
 }
 
 public static partial class IpPoolTracker

@@ -12,7 +12,8 @@ public partial interface IJsonToFileSaver
 
 public static partial class JsonHelper
 {
-    public static bool IsJson(object scanData) => throw new NotImplementedException();
+    // the outer characters only, as EchoManager.IsJson: {...} or [...]
+    public static bool IsJson(object scanData) => scanData.ToString().Trim() is var input && (input.StartsWith('{') && input.EndsWith('}') || input.StartsWith('[') && input.EndsWith(']'));
 }
 
 public partial class JsonToFileSaver : PrineMex.Utilities.JSON.IJsonToFileSaver

@@ -18,7 +18,8 @@ public static partial class MyStrings
         : !System.Version.TryParse(highestVersion, out var second) || first >= second ? valueToReport : highestVersion;
     // 0-based position of arg1 in arg0, -1 when absent (callers test != -1)
     public static int InStr(string arg0, string arg1) => arg0?.IndexOf(arg1, System.StringComparison.Ordinal) ?? -1;
-    public static string LCase(string arg0) => arg0?.ToLowerInvariant() ?? string.Empty;
+    // lower case in the current culture (null stays null), as VB's LCase
+    public static string LCase(string arg0) => arg0?.ToLower();
     // the first arg1 characters (all of a shorter string; "" for null), as VB's Left
     public static string Left(string s, int arg1) => s == null ? string.Empty : s.Length <= arg1 ? s : s.Substring(0, arg1);
     public static int Len(string value) => value?.Length ?? 0;

@@ -62,8 +62,10 @@ public static partial class Utils
     public static int FixDbNullInt(object value, int defaultValue) => value == null || value == System.DBNull.Value ? defaultValue : System.Convert.ToInt32(value);
     public static global::System.DateTime? FixDbNullNullableDateTime(object arg0) => FixDbNull<global::System.DateTime?>(arg0);
     public static int GetWindowsVersion(object oScode) => throw new NotImplementedException();
-    public static bool Locked(object arg0) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<T> ObjectToEnumerable<T>(object value) => throw new NotImplementedException();
+    // a *Lock column: set and true (the web console locks a field against scans)
+    public static bool Locked(object arg0) => arg0 != null && arg0 != System.DBNull.Value && System.Convert.ToBoolean(arg0);
+    // a directory property's value: none, one T, or an array of them
+    public static System.Collections.Generic.IEnumerable<T> ObjectToEnumerable<T>(object value) => value switch { null => [], T one => [one], System.Collections.IEnumerable many => many.Cast<T>(), _ => [(T)value] };
 }
 
 public enum ScanningErrorType { ThreadStatus, ActiveDirectoryError, General, IpScanning, lastLogonDomainCouldNotBeReached, LDAPFailureCredentials, LdapFetchFailed, NoAsset, None, PingOk, ScanningCompletionFailed, SecurityScanning, TimingException, WorkgroupScanError }
