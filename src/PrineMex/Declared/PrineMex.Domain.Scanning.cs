@@ -171,8 +171,9 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; }
     public dynamic CredentialsTried { get; set; }
     public dynamic CredentialsUsed { get; set; }
-    public void DBG(string arg0) => throw new NotImplementedException();
-    public void DBG(string arg0, System.Exception ex) => throw new NotImplementedException();
+    // debug lines about this asset, as Logger.DBG/Logger.LogSection write them with the asset
+    public void DBG(string arg0) => PrineMex.Logging.Logger.DBG(this, arg0);
+    public void DBG(string arg0, System.Exception ex) => PrineMex.Logging.Logger.DBG(this, arg0, ex);
     public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
     public global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     public string Description { get; set; }
@@ -233,7 +234,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string LoggedOnUserSID { get; set; }
     public string Login { get; set; }
     public bool LoginSucceeded { get; set; }
-    public void LogSection(PrineMex.Logging.LogSection sECTION_WMI, PrineMex.Logging.LogLevel lOGGING_DEBUG_LEVEL, string arg2) => throw new NotImplementedException();
+    public void LogSection(PrineMex.Logging.LogSection sECTION_WMI, PrineMex.Logging.LogLevel lOGGING_DEBUG_LEVEL, string arg2) => PrineMex.Logging.Logger.LogSection(sECTION_WMI, lOGGING_DEBUG_LEVEL, this, arg2);
     public PrineMex.LsAgentScanSource LsAgentScanSource { get; set; }
     public string LsAgentVersion { get; set; }
     public object LsAgentVersionDirect { get; set; }
