@@ -27,7 +27,8 @@ public partial interface IFileVersionRepository
 
 public static partial class Sha1Hasher
 {
-    public static string GetSHA1(string arg0) => throw new NotImplementedException();
+    // the SHA-1 of the text's UTF-8 bytes in hex (the key the scans look their rows up by)
+    public static string GetSHA1(string arg0) => System.Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(arg0)));
 }
 
 public partial class TsysFilesCachedRow
@@ -53,5 +54,8 @@ public static partial class WmiUtils
     public static string GetRegistryValueWithWmi(string finalKey, string arg1, object omsWMI, object options, object hkLocalMachine, bool arg5) => throw new NotImplementedException();
     public static System.Management.ManagementScope GetScope(string customScope, object omsWMI, object options, bool packetPrivacy, bool arg4) => throw new NotImplementedException();
     public static object GetUsername(string arg0) => throw new NotImplementedException();
-    public static dynamic WmiDateToDate(string arg0) => throw new NotImplementedException();
+    // a CIM_DATETIME (yyyyMMddHHmmss.ffffff and the offset from UTC in minutes, "20231201123456.000000+060") in local time,
+    // as ManagementDateTimeConverter.ToDateTime (Windows-only) gives it; null for none
+    public static System.DateTime? WmiDateToDate(string arg0) => arg0 == null ? null
+        : new System.DateTimeOffset(System.DateTime.ParseExact(arg0.Substring(0, 21), "yyyyMMddHHmmss.ffffff", System.Globalization.CultureInfo.InvariantCulture), System.TimeSpan.FromMinutes(int.Parse(arg0.Substring(21), System.Globalization.CultureInfo.InvariantCulture))).LocalDateTime;
 }

@@ -125,7 +125,8 @@ public enum LsAgentScanSource { ThroughRelayServerService, FileImport, Relay, Un
 
 public static partial class SimpleUtils
 {
-    public static System.DateTime? ConvertStringToDateTime(string arg0) => throw new NotImplementedException();
+    // the date a Linux scan reports as text ("12/01/2023", "2023-12-01 10:00:00"); null when it does not parse
+    public static System.DateTime? ConvertStringToDateTime(string arg0) => System.DateTime.TryParse(arg0, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date) ? date : null;
 }
 
 public partial class TResult
