@@ -3,8 +3,6 @@ namespace Miletra.EF.Toolkit;
 
 internal static partial class GeneratedExtensions
 {
-    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, PrineMex.Utilities.BaseClasses.AssetError arg0) => throw new NotImplementedException();
-    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, string arg0, PrineMex.Utilities.IpScanning.SsdpSubDevice arg1) => throw new NotImplementedException();
     public static void BulkInsert(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection dbCon, System.Data.DataTable changesDataTable, string sqlTablename) => throw new NotImplementedException();
     public static void CheckQualifyAndExposeData(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
     public static IDbContext Create(this IDbContextFactory value, System.Data.IDbConnection connection, string memberName) => value.Create(connection, 0, memberName);
@@ -22,7 +20,6 @@ internal static partial class GeneratedExtensions
     public static int FixDbNullInt(this object value) => PrineMex.Utilities.Utils.FixDbNullInt(value);
     public static global::PrineMex.LECServiceAgent.Domain.MultiregionConfig GetConfig(this global::PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager value) => throw new NotImplementedException();
     public static System.DateTime GetDBDate(this PrineMex.DL.Infrastructure.DB value) => throw new NotImplementedException();
-    public static string GetDescription(this object value) => throw new NotImplementedException();
     public static PrineMex.Utilities.License.LecDigitalLicense GetDigitalLicense(this global::PrineMex.LECServiceAgent.Interfaces.ISA.IEnterpriseServiceAgent value, global::PrineMex.LECServiceAgent.Interfaces.ISA.IGraphQLClient graphQLClient, object cloudConfiguration) => throw new NotImplementedException();
     public static string GetFirst(this System.Collections.Generic.IEnumerable<dynamic> value) => (string)value.FirstOrDefault();
     public static string GetSnmpString(this object value) => throw new NotImplementedException();

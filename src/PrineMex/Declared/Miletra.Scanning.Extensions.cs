@@ -8,9 +8,8 @@ public static partial class AssetExtensions
 
 public static partial class GeneratedExtensions
 {
-    public static dynamic ConvertArray(this System.Array value, string arg0) => throw new NotImplementedException();
+    public static string ConvertArray(this System.Array value, string arg0) => PrineMex.SimpleUtils.ConvertArray(value, arg0);
     public static int FixDbNullInt(this object value) => PrineMex.Utilities.Utils.FixDbNullInt(value);
-    public static System.Collections.Generic.IEnumerable<object> Get(this object value, object token) => throw new NotImplementedException();
     public static System.ArraySegment<byte> GetSlice(this byte[] value, int offset, int count) => new System.ArraySegment<byte>(value, offset, count);
     public static bool IsNumeric(this string value) => double.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out _);
     public static bool IsValidSqlDate(this System.DateTime value) => PrineMex.Utilities.Sql.SqlUtils.IsValidSqlDate(value);

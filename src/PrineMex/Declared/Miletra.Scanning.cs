@@ -3,8 +3,6 @@ namespace Miletra.Scanning;
 
 public static partial class GeneratedExtensions
 {
-    public static bool ContainsKey(this System.Collections.Generic.IEnumerable<object> value, string arg0) => throw new NotImplementedException();
-    public static bool ContainsKey(this System.Collections.Generic.IEnumerable<dynamic> value, dynamic scanReference) => throw new NotImplementedException();
     public static void Rescan(this object value, object assetIdNumeric) => throw new NotImplementedException();
     public static void RescanAsset(this object value, object assetIdNumeric) => throw new NotImplementedException();
 }

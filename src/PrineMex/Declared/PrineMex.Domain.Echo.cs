@@ -15,7 +15,7 @@ public partial class EchoRelayConfig
 
 public static partial class LsAgentScanSourceMethods
 {
-    public static object GetDescription(object lsAgentScanSource) => throw new NotImplementedException();
+    public static object GetDescription(object lsAgentScanSource) => lsAgentScanSource is System.Enum source ? global::PrineMex.Utilities.EnumExtensions.GetDescription(source) : lsAgentScanSource;
 }
 
 public partial class LsScanInfo

@@ -76,12 +76,6 @@ public static partial class Constants
 
 public static partial class GeneratedExtensions
 {
-    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, object scanReference, object arg1) => throw new NotImplementedException();
-    public static void Add(this System.Collections.Generic.IEnumerable<object> value, SnmpSharpNet.Oid oidObject) => throw new NotImplementedException();
-    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, PrineMex.Domain.AssetMacAddress arg0) => throw new NotImplementedException();
-    public static void Add(this System.Collections.Generic.IEnumerable<dynamic> value, string oidObject) => throw new NotImplementedException();
-    public static void AddFirst(this System.Collections.Generic.IEnumerable<object> value, string mac) => throw new NotImplementedException();
-    public static void Clear(this System.Collections.Generic.IEnumerable<object> value) => throw new NotImplementedException();
 }
 
 public partial interface IScanProgress

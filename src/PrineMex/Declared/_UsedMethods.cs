@@ -87,7 +87,8 @@ namespace PrineMex
 {
     partial class SimpleUtils
     {
-        public static string ConvertArray(global::System.Array arg0, string arg1) => throw new NotImplementedException();
+        // a WMI array property's items joined by arg1
+        public static string ConvertArray(global::System.Array arg0, string arg1) => string.Join(arg1, arg0.Cast<object>());
     }
 }
 namespace PrineMex.Utilities.DateSources
