@@ -3,14 +3,11 @@ namespace PrineMex.Domain.Scanning;
 
 public static partial class GeneratedExtensions
 {
-    public static void AddLast(this System.Collections.Generic.IEnumerable<dynamic> value, string arg0) => throw new NotImplementedException();
-    public static bool CheckOpenPortTcp(this bool value, int arg0) => throw new NotImplementedException();
-    public static bool CheckOpenPortUdp(this bool value, int arg0, int arg1) => throw new NotImplementedException();
-    public static T FixDbNull<T>(this object value) => throw new NotImplementedException();
+    public static T FixDbNull<T>(this object value) => PrineMex.Utilities.Utils.FixDbNull<T>(value);
     public static string LCase(this string value) => PrineMex.Utilities.Strings.MyStrings.LCase(value);
     public static string Left(this string value, int maximumComputerNameLength) => PrineMex.Utilities.Strings.MyStrings.Left(value, maximumComputerNameLength);
-    public static string Mid(this string value, int arg0, int arg1) => throw new NotImplementedException();
-    public static dynamic Mid(this string value, int arg0) => throw new NotImplementedException();
+    public static string Mid(this string value, int arg0, int arg1) => PrineMex.Utilities.Strings.MyStrings.Mid(value, arg0, arg1);
+    public static string Mid(this string value, int arg0) => PrineMex.Utilities.Strings.MyStrings.Mid(value, arg0);
 }
 
 public partial interface IChromeOsScanningTargetRepository
@@ -174,8 +171,9 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; }
     public dynamic CredentialsTried { get; set; }
     public dynamic CredentialsUsed { get; set; }
-    public void DBG(string arg0) => throw new NotImplementedException();
-    public void DBG(string arg0, System.Exception ex) => throw new NotImplementedException();
+    // debug lines about this asset, as Logger.DBG/Logger.LogSection write them with the asset
+    public void DBG(string arg0) => PrineMex.Logging.Logger.DBG(this, arg0);
+    public void DBG(string arg0, System.Exception ex) => PrineMex.Logging.Logger.DBG(this, arg0, ex);
     public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
     public global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     public string Description { get; set; }
@@ -236,7 +234,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string LoggedOnUserSID { get; set; }
     public string Login { get; set; }
     public bool LoginSucceeded { get; set; }
-    public void LogSection(PrineMex.Logging.LogSection sECTION_WMI, PrineMex.Logging.LogLevel lOGGING_DEBUG_LEVEL, string arg2) => throw new NotImplementedException();
+    public void LogSection(PrineMex.Logging.LogSection sECTION_WMI, PrineMex.Logging.LogLevel lOGGING_DEBUG_LEVEL, string arg2) => PrineMex.Logging.Logger.LogSection(sECTION_WMI, lOGGING_DEBUG_LEVEL, this, arg2);
     public PrineMex.LsAgentScanSource LsAgentScanSource { get; set; }
     public string LsAgentVersion { get; set; }
     public object LsAgentVersionDirect { get; set; }

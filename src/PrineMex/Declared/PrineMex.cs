@@ -27,7 +27,7 @@ public partial class ExtraDebugInfo
 
 public static partial class GeneratedExtensions
 {
-    public static dynamic FixDbNullNullableDateTime(this object value) => throw new NotImplementedException();
+    public static System.DateTime? FixDbNullNullableDateTime(this object value) => PrineMex.Utilities.Utils.FixDbNullNullableDateTime(value);
 }
 
 public partial interface ICloudApiManager
@@ -125,7 +125,8 @@ public enum LsAgentScanSource { ThroughRelayServerService, FileImport, Relay, Un
 
 public static partial class SimpleUtils
 {
-    public static System.DateTime? ConvertStringToDateTime(string arg0) => throw new NotImplementedException();
+    // the date a Linux scan reports as text ("12/01/2023", "2023-12-01 10:00:00"); null when it does not parse
+    public static System.DateTime? ConvertStringToDateTime(string arg0) => System.DateTime.TryParse(arg0, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date) ? date : null;
 }
 
 public partial class TResult
