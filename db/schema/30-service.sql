@@ -13,6 +13,18 @@ CREATE TABLE IF NOT EXISTS tsysCurrentScans (
   ScanID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Scanserver VARCHAR(60) NOT NULL, target VARCHAR(300) NULL,
   priority BIT NOT NULL DEFAULT 0, scantype INT NOT NULL DEFAULT 0, IPAddress VARCHAR(50) NULL, KEY (Scanserver)
 );
+-- LDAP(S) configurations per domain (web console Scanning methods: Dns max 150, Netbios max 15, Description max 4000; a null
+-- port: that protocol off, else 389/636 by default); no Dns and no Netbios: the "All domains" entry a new server gets
+-- (AddDefaultLdapConfiguration). The scanning servers each configuration targets, with that server's last test of it
+-- (status 0: test pending, 2: error with its text)
+CREATE TABLE IF NOT EXISTS tsysLdapConfigurations (
+  LdapId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Description VARCHAR(4000) NULL, Dns VARCHAR(150) NULL, Netbios VARCHAR(15) NULL,
+  LdapPort INT NULL, LdapsPort INT NULL
+);
+CREATE TABLE IF NOT EXISTS tsysLdapConfigurationServers (
+  LdapId INT NOT NULL, ServerName VARCHAR(60) NOT NULL, LdapStatus INT NOT NULL DEFAULT 0, LdapsStatus INT NOT NULL DEFAULT 0,
+  LdapError VARCHAR(4000) NULL, LdapsError VARCHAR(4000) NULL, LastStatusCheck DATETIME NULL, PRIMARY KEY (LdapId, ServerName)
+);
 -- UpgradeManager.RunGatedMigrations: the development scripts already run
 CREATE TABLE IF NOT EXISTS tsysGatedMigrations (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeatureToggle VARCHAR(255) NOT NULL, UNIQUE KEY (FeatureToggle)

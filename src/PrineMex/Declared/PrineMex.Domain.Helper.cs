@@ -184,9 +184,11 @@ public partial interface ITsysIPExcludeCache
     bool Update(System.Data.IDbConnection conn, System.DateTime? lastChanged);
 }
 
-public partial class LdapConfigurationCache
+// tsysLdapConfigurations: the LDAP(S) configurations that target this scanning server
+public partial class LdapConfigurationCache : TsysServerRowsCache<System.Data.DataRow>
 {
-    public LdapConfigurationCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Configuration.ILdapConfigurationRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
+    public LdapConfigurationCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.Configuration.ILdapConfigurationRepository arg1, PrineMex.Config.ScanConfiguration arg2)
+        : base(arg2, "SELECT c.* FROM tsysLdapConfigurations c JOIN tsysLdapConfigurationServers s ON s.LdapId = c.LdapId WHERE s.ServerName = @server", r => r) { }
 }
 
 public static partial class LecSettings

@@ -90,6 +90,14 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void SetAsMailServer(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName) =>
         db.ExecuteNonQuery(connection, "UPDATE tsysASServers SET Mailserver = CASE WHEN ServerName = @ServerName THEN 1 ELSE 0 END", db.NewDBParameter("@ServerName", serverName));
     public void UpdateAsServersUpdateDate(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "UPDATE tsysupdate SET AsServers = GETDATE()");
+    // a newly registered server gets its own "All domains" LDAP(S) configuration (no Dns, no Netbios) on the default ports
+    public void AddDefaultLdapConfiguration(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName)
+    {
+        db.ExecuteNonQuery(connection, "INSERT INTO tsysLdapConfigurations (LdapPort, LdapsPort) VALUES (@LdapPort, @LdapsPort)", db.NewDBParameter("@LdapPort", 389), db.NewDBParameter("@LdapsPort", 636));
+        db.ExecuteNonQuery(connection, "INSERT INTO tsysLdapConfigurationServers (LdapId, ServerName) SELECT MAX(LdapId), @ServerName FROM tsysLdapConfigurations c WHERE Dns IS NULL AND Netbios IS NULL AND NOT EXISTS (SELECT 1 FROM tsysLdapConfigurationServers s WHERE s.LdapId = c.LdapId)",
+            db.NewDBParameter("@ServerName", serverName));
+    }
+    public void UpdateLdapConfigurationUpdateDate(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "UPDATE tsysupdate SET LdapConfigurations = GETDATE()");
     public dynamic GetTsysConfigData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysconfig");
     public dynamic GetTsysUpdateData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysupdate");
     public int InsertAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
