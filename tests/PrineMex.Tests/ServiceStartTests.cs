@@ -91,6 +91,8 @@ public class ServiceStartTests
         Assert.DoesNotContain("Weak cipher enabled on this server: !DES", log());
         // the start registers this server: the first one gets the mail server role and asset radar on (2)
         Assert.Equal($"{ThisServer}\t1\t2\t1", Sql(Db, "SELECT ServerName, Mailserver + 0, IsAssetRadarEnabled, IsFirstServer + 0 FROM tsysASServers").ToLowerInvariant());
+        // and gives it the "All domains" LDAP configuration (no DNS or NetBIOS name, LDAP and LDAPS ports)
+        Assert.Equal($"{ThisServer}\tNULL\tNULL\t389\t636", Sql(Db, "SELECT s.ServerName, c.Dns, c.Netbios, c.LdapPort, c.LdapsPort FROM tsysLdapConfigurations c JOIN tsysLdapConfigurationServers s ON s.LdapId = c.LdapId").ToLowerInvariant().Replace("null", "NULL"));
         // a fresh install has no version to upgrade from: the upgrade actions are only marked as done for this version
         Assert.Equal("1.0.0.0", Sql(Db, "SELECT UpgradeActionsVersion FROM TsysConfig"));
         // the API's version rule on the running service: 1.2 is refused
