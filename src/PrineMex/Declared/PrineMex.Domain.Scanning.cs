@@ -176,7 +176,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public dynamic CredentialsUsed { get; set; }
     public void DBG(string arg0) => throw new NotImplementedException();
     public void DBG(string arg0, System.Exception ex) => throw new NotImplementedException();
-    public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
+    public PrineMex.ExtraDebugInfo DebugInfo { get; set; } = new();
     public global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     public string Description { get; set; }
     public string DeviceReportedModel { get; set; }

@@ -43,7 +43,8 @@ public static partial class RecognitionSender
 
 public static partial class ScanDeleter
 {
-    public static void DeleteScan(object scanReference, object ipAddress) => throw new NotImplementedException();
+    // an IP scan that may not create its asset leaves the scan progress, as ComputerScanner does on the same check
+    public static void DeleteScan(string scanReference, string ipAddress) => ServiceStart.ScanProgress.DeleteScan(scanReference, ipAddress);
 }
 
 public static partial class ScanPostProcessor

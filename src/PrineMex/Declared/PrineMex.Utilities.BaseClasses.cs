@@ -149,3 +149,9 @@ public partial class UpsSnmpInfo
     public string Model { get; set; }
     public string Name { get; set; }
 }
+
+public static partial class ExtraDebugInfoExtensions
+{
+    // DispatchJob calls the debug field setter on the field itself
+    public static string SetDebugField(this string field, string value, PrineMex.BL.IScanConfig scanConfig) => PrineMex.BaseClasses.ExtraDebugInfoEx.SetDebugField(field, value, scanConfig);
+}

@@ -3,26 +3,27 @@ namespace PrineMex;
 
 public enum DbAction { Insert, Delete, Update, START, END }
 
+// the optional web and discovery debug columns of tblAssetCustom (ExtraDebugInfoEx): each starts empty, as they are trimmed when saved
 public partial class ExtraDebugInfo
 {
-    public dynamic CustDNSSDOutput { get; set; }
-    public dynamic CustHTTPBODY { get; set; }
-    public dynamic CustHTTPHEADERS { get; set; }
-    public dynamic CustHTTPRESPONSEURI { get; set; }
-    public dynamic CustHTTPSBODY { get; set; }
-    public dynamic CustHTTPSCertificateIssuers { get; set; }
-    public dynamic CustHTTPSCertificateSubject { get; set; }
-    public dynamic CustHTTPSHEADERS { get; set; }
-    public dynamic CustHTTPSRESPONSEURI { get; set; }
-    public dynamic CustHTTPSWWWAuthenticate { get; set; }
-    public dynamic CustHTTPWWWAuthenticate { get; set; }
-    public dynamic CustSIPResponse { get; set; }
-    public dynamic CustSSDPDevices { get; set; }
-    public dynamic CustSSDPOutput { get; set; }
-    public dynamic CustSSDPXML { get; set; }
-    public dynamic CustTTL { get; set; }
-    public dynamic CustUPNPOutput { get; set; }
-    public dynamic CustUPNPXml { get; set; }
+    public string CustDNSSDOutput { get; set; } = string.Empty;
+    public string CustHTTPBODY { get; set; } = string.Empty;
+    public string CustHTTPHEADERS { get; set; } = string.Empty;
+    public string CustHTTPRESPONSEURI { get; set; } = string.Empty;
+    public string CustHTTPSBODY { get; set; } = string.Empty;
+    public string CustHTTPSCertificateIssuers { get; set; } = string.Empty;
+    public string CustHTTPSCertificateSubject { get; set; } = string.Empty;
+    public string CustHTTPSHEADERS { get; set; } = string.Empty;
+    public string CustHTTPSRESPONSEURI { get; set; } = string.Empty;
+    public string CustHTTPSWWWAuthenticate { get; set; } = string.Empty;
+    public string CustHTTPWWWAuthenticate { get; set; } = string.Empty;
+    public string CustSIPResponse { get; set; } = string.Empty;
+    public string CustSSDPDevices { get; set; } = string.Empty;
+    public string CustSSDPOutput { get; set; } = string.Empty;
+    public string CustSSDPXML { get; set; } = string.Empty;
+    public string CustTTL { get; set; } = string.Empty;
+    public string CustUPNPOutput { get; set; } = string.Empty;
+    public string CustUPNPXml { get; set; } = string.Empty;
 }
 
 public static partial class GeneratedExtensions

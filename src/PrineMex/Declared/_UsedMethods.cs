@@ -65,7 +65,14 @@ namespace PrineMex.Domain.Scanning
         public static string GetManufacturerNoAkzMan(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
-        public static bool PingHost(string arg0, int arg1, out int arg2) => throw new NotImplementedException();
+        // one ICMP echo to the address, waiting the range's ping timeout (seconds); the reply's TTL when it answers, else 0
+        public static bool PingHost(string arg0, int arg1, out int arg2)
+        {
+            using var ping = new global::System.Net.NetworkInformation.Ping();
+            var reply = ping.Send(arg0, arg1 * 1000);
+            arg2 = reply.Status == global::System.Net.NetworkInformation.IPStatus.Success ? reply.Options?.Ttl ?? 0 : 0;
+            return reply.Status == global::System.Net.NetworkInformation.IPStatus.Success;
+        }
         public static string GetMACtoIPDirect(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
     }
 }
