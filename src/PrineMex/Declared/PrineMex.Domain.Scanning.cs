@@ -46,7 +46,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool FirstScan { get; set; }
     string FQDN { get; set; }
     bool FTP { get; set; }
-    dynamic FtpHeader { get; set; }
+    string FtpHeader { get; set; }
     dynamic HardwareVersion { get; set; }
     string Hostname { get; set; }
     global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
@@ -124,7 +124,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool SIP { get; set; }
     int SipPort { get; set; }
     bool SMTP { get; set; }
-    dynamic SMTPHeader { get; set; }
+    string SMTPHeader { get; set; }
     bool SNMP { get; set; }
     global::System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.InterfaceInfo> SnmpInterfaceInfo { get; set; }
     dynamic SoftwareVersion { get; set; }
@@ -153,7 +153,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
 
 public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
 {
-    public ScanningAsset(string empty, PrineMex.BL.IScanConfig scanConfig) { }
+    public ScanningAsset(string empty, PrineMex.BL.IScanConfig scanConfig) { DebugInfo = new(); }
     public string AllUsersProfile { get; set; }
     public bool AlreadyCheckedDnsName { get; set; }
     public bool AlreadyCheckedMacAddresses { get; set; }
@@ -176,7 +176,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public dynamic CredentialsUsed { get; set; }
     public void DBG(string arg0) => throw new NotImplementedException();
     public void DBG(string arg0, System.Exception ex) => throw new NotImplementedException();
-    public PrineMex.ExtraDebugInfo DebugInfo { get; set; } = new();
+    public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
     public global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     public string Description { get; set; }
     public string DeviceReportedModel { get; set; }
@@ -194,7 +194,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool ForceFullRescan { get; set; }
     public string FQDN { get; set; }
     public bool FTP { get; set; }
-    public dynamic FtpHeader { get; set; }
+    public string FtpHeader { get; set; }
     public object HardDisks { get; set; }
     public dynamic HardwareVersion { get; set; }
     public string Hostname { get; set; }
@@ -291,7 +291,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool SIP { get; set; }
     public int SipPort { get; set; }
     public bool SMTP { get; set; }
-    public dynamic SMTPHeader { get; set; }
+    public string SMTPHeader { get; set; }
     public bool SNMP { get; set; }
     public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> SnmpArpTable { get; set; }
     public PrineMex.BaseClasses.Snmp SnmpInfo { get; set; }

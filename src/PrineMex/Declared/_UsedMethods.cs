@@ -58,7 +58,9 @@ namespace PrineMex.Domain.Scanning
         public static void DiscoverEsxi(global::PrineMex.Domain.Scanning.IScanningAsset arg0, global::PrineMex.Utilities.Credentials.ICredential arg1, out global::System.Exception arg2) => throw new NotImplementedException();
         public static void DiscoverVCenter(global::PrineMex.Domain.Scanning.IScanningAsset arg0, global::PrineMex.Utilities.Credentials.ICredential arg1, out global::System.Exception arg2) => throw new NotImplementedException();
         public static bool RpcProbe(string arg0) => throw new NotImplementedException();
-        public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) => throw new NotImplementedException();
+        // the server's identification line ("SSH-2.0-OpenSSH_9.2p1 Debian-2"), which it sends first on connect
+        public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) =>
+            arg0.SSHServer = arg0.PortScanner.GetPortHeader(arg0.IpAddress, arg1, null)?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("SSH-")) ?? arg0.SSHServer;
         public static bool gej(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
         public static bool Ping(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
         public static string DnsLookUp(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
@@ -116,9 +118,9 @@ namespace PrineMex.Utilities.IpScanning
 {
     partial class PortScanner
     {
-        public bool CheckOpenPortTcp(int arg0) => throw new NotImplementedException();
-        public void ScanOpenPortTCP(params int[] arg0) => throw new NotImplementedException();
-        public dynamic GetPortHeader(string arg0, int arg1, dynamic arg2) => throw new NotImplementedException();
+        public bool CheckOpenPortTcp(int arg0) => checkedTcp.GetOrAdd(arg0, ConnectTcp);
+        public void ScanOpenPortTCP(params int[] arg0) => System.Threading.Tasks.Parallel.ForEach(arg0, port => CheckOpenPortTcp(port));
+        public string GetPortHeader(string arg0, int arg1, string arg2) => ReadHeader(arg0, arg1, arg2);
         public bool CheckOpenPortUdp(int arg0, int arg1) => throw new NotImplementedException();
     }
 }
