@@ -3,7 +3,8 @@ namespace Miletra.Protocols.Smb;
 
 internal static partial class GeneratedExtensions
 {
-    public static bool DoPort139Checks(this INetBiosScanner value, object scanningAsset, PrineMex.Config.ScanConfiguration scanConfig, bool result, out Miletra.Protocols.Smb.NetBiosAndSmbScanData netBiosAndSmbScanData) => throw new NotImplementedException();
+    // the Windows port checks on 139/445: the NetBIOS/SMB scan, which records both ports and may change the Windows verdict
+    public static bool DoPort139Checks(this INetBiosScanner value, PrineMex.Domain.Scanning.IScanningAsset scanningAsset, PrineMex.Config.ScanConfiguration scanConfig, bool result, out Miletra.Protocols.Smb.NetBiosAndSmbScanData netBiosAndSmbScanData) => value.TryScanNetBios(scanningAsset, scanConfig, result, out netBiosAndSmbScanData);
     public static string GetPortHeader(this bool value, string ipAddress, int arg1, string ftpHeader) => throw new NotImplementedException();
     public static void ScanOpenPortTCP(this bool value, int[] arg0) => throw new NotImplementedException();
 }

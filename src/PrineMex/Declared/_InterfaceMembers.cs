@@ -18,7 +18,8 @@
     }
     partial class NetBiosSmbScanner
     {
-        public bool TryScanNetBios(global::PrineMex.Domain.Scanning.IScanningAsset @scanningAsset, global::PrineMex.BL.IScanConfig @scanConfig, bool @flag, out global::Miletra.Protocols.Smb.NetBiosAndSmbScanData @data) => throw new NotImplementedException();
+        // the NetBIOS/SMB scan of the asset's IP (Execute): the flag as the scan leaves it, with the data found
+        public bool TryScanNetBios(global::PrineMex.Domain.Scanning.IScanningAsset @scanningAsset, global::PrineMex.BL.IScanConfig @scanConfig, bool @flag, out global::Miletra.Protocols.Smb.NetBiosAndSmbScanData @data) => Execute(@scanningAsset, @scanConfig, @flag, out @data);
     }
 namespace Miletra.PassiveScanning.Domain.Parsers
 {

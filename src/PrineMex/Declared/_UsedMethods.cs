@@ -68,14 +68,32 @@ namespace PrineMex.Domain.Scanning
         public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         // one ICMP echo to the address, waiting the range's ping timeout (seconds); the reply's TTL when it answers, else 0
+        // (an ICMP error back, e.g. unreachable, is no answer either)
         public static bool PingHost(string arg0, int arg1, out int arg2)
         {
             using var ping = new global::System.Net.NetworkInformation.Ping();
-            var reply = ping.Send(arg0, arg1 * 1000);
+            global::System.Net.NetworkInformation.PingReply reply;
+            try { reply = ping.Send(arg0, arg1 * 1000); }
+            catch (global::System.Net.NetworkInformation.PingException) { arg2 = 0; return false; }
             arg2 = reply.Status == global::System.Net.NetworkInformation.IPStatus.Success ? reply.Options?.Ttl ?? 0 : 0;
             return reply.Status == global::System.Net.NetworkInformation.IPStatus.Success;
         }
-        public static string GetMACtoIPDirect(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
+        // the MAC that answers an ARP request for the address ("" when none does): Linux asks when a datagram goes to an address
+        // on a local link and lists the answer in /proc/net/arp (flags 0x2, complete); arg2 tries, a second apart (the caller
+        // discards arg1)
+        public static string GetMACtoIPDirect(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3)
+        {
+            arg1 = null;
+            for (int i = 0; i < global::System.Math.Max(1, arg2); i++)
+            {
+                using (var udp = new global::System.Net.Sockets.UdpClient()) udp.Send(new byte[1], 1, new global::System.Net.IPEndPoint(arg0, 9));
+                global::System.Threading.Thread.Sleep(1000);
+                var entry = global::System.IO.File.ReadLines("/proc/net/arp").Skip(1).Select(l => l.Split(' ', global::System.StringSplitOptions.RemoveEmptyEntries))
+                    .FirstOrDefault(f => f[0] == arg0.ToString() && f[2] == "0x2");
+                if (entry != null) return entry[3].ToUpperInvariant();
+            }
+            return string.Empty;
+        }
     }
 }
 namespace PrineMex.Domain.vCenter
