@@ -43,7 +43,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool FirstScan { get; set; }
     string FQDN { get; set; }
     bool FTP { get; set; }
-    dynamic FtpHeader { get; set; }
+    string FtpHeader { get; set; }
     dynamic HardwareVersion { get; set; }
     string Hostname { get; set; }
     global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
@@ -121,7 +121,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool SIP { get; set; }
     int SipPort { get; set; }
     bool SMTP { get; set; }
-    dynamic SMTPHeader { get; set; }
+    string SMTPHeader { get; set; }
     bool SNMP { get; set; }
     global::System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.InterfaceInfo> SnmpInterfaceInfo { get; set; }
     dynamic SoftwareVersion { get; set; }
@@ -150,7 +150,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
 
 public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
 {
-    public ScanningAsset(string empty, PrineMex.BL.IScanConfig scanConfig) { }
+    public ScanningAsset(string empty, PrineMex.BL.IScanConfig scanConfig) { DebugInfo = new(); }
     public string AllUsersProfile { get; set; }
     public bool AlreadyCheckedDnsName { get; set; }
     public bool AlreadyCheckedMacAddresses { get; set; }
@@ -192,7 +192,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool ForceFullRescan { get; set; }
     public string FQDN { get; set; }
     public bool FTP { get; set; }
-    public dynamic FtpHeader { get; set; }
+    public string FtpHeader { get; set; }
     public object HardDisks { get; set; }
     public dynamic HardwareVersion { get; set; }
     public string Hostname { get; set; }
@@ -289,7 +289,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool SIP { get; set; }
     public int SipPort { get; set; }
     public bool SMTP { get; set; }
-    public dynamic SMTPHeader { get; set; }
+    public string SMTPHeader { get; set; }
     public bool SNMP { get; set; }
     public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> SnmpArpTable { get; set; }
     public PrineMex.BaseClasses.Snmp SnmpInfo { get; set; }
