@@ -45,6 +45,18 @@ public class ServiceJobsTests
         });
 
     [Fact]
+    public Task An_ip_range_scan_probes_its_addresses_but_the_excluded_one_and_creates_no_asset_without_a_licence() => RunService(Db + "_range", Port + 3,
+        $"INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend, ScanNow) VALUES ('{ThisServer}', '127.0.0.1', '127.0.0.2', 1);" +
+        $"INSERT INTO tsysIPExclude (ServerName, IPAddress) VALUES ('{ThisServer}', '127.0.0.2'); UPDATE tsysupdate SET IPExcludes = NOW()", async (_, log) =>
+        {
+            Assert.Equal("0", await Eventually(Db + "_range", "SELECT ScanNow + 0 FROM tsysIPScanRanges WHERE LastIPScan IS NOT NULL", "0"));
+            Assert.Contains("Ended IP scan for IP 127.0.0.1", await Eventually(log, "Ended IP scan for IP 127.0.0.1"));
+            Assert.Contains("Skipped IP scan for IP 127.0.0.2 (ByIPRange): the IP is in an excluded IP range", log());
+            // with no licence the server is over its asset limit: the scan ends before an asset is created
+            Assert.Equal("0", Sql(Db + "_range", "SELECT COUNT(*) FROM tblAssets"));
+        });
+
+    [Fact]
     public Task A_due_deployment_schedule_hands_its_package_to_the_deployer_for_this_servers_assets() => RunService(Db + "_deploy", Port + 2,
         $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'a', '{ThisServer}'), (2, 'b', 'other'), (3, 'c', '{ThisServer}');" +
         "INSERT INTO tsysPackages (PackageID, PackageName) VALUES (5, 'pkg');" +
