@@ -22,7 +22,18 @@ public static partial class IpTools
 {
     public static System.Net.IPAddress GetBroadcastAddress(string ipValue, string maskValue) => throw new NotImplementedException();
     public static string GetDnsNameForIpAddressExcludeScanServerName(object ipAddress, string thisServer) => throw new NotImplementedException();
-    public static string GetIpAddress(string name) => throw new NotImplementedException();
+    // the first IPv4 address the name resolves to; empty when it does not resolve
+    public static string GetIpAddress(string name)
+    {
+        try
+        {
+            return System.Linq.Enumerable.FirstOrDefault(System.Net.Dns.GetHostAddresses(name), a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)?.ToString() ?? string.Empty;
+        }
+        catch (System.Net.Sockets.SocketException)
+        {
+            return string.Empty;
+        }
+    }
     public static string GetIpAddressForFqdnOrHostName(object fQDN, object assetName) => throw new NotImplementedException();
     public static System.Net.IPAddress GetIpAddressFromHostName(string fQDN) => throw new NotImplementedException();
     public static object IPtoIPnumeric(string detectedIpAddress) => throw new NotImplementedException();

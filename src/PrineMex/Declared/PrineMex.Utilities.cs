@@ -55,7 +55,12 @@ public static partial class Utils
                 property.SetValue(item, Convert.ChangeType(row[property.Name], Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType));
             return item;
         }).ToList();
-    public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1) => throw new NotImplementedException();
+    // the function's result if it returns within the milliseconds given; its exception, or a TimeoutException, otherwise
+    public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1)
+    {
+        var task = System.Threading.Tasks.Task.Run(arg0);
+        return task.Wait(arg1) ? task.Result : throw new System.TimeoutException();
+    }
     public static T FixDbNull<T>(object arg0) => arg0 == null || arg0 == System.DBNull.Value ? default : arg0 is T t ? t : (T)System.Convert.ChangeType(arg0, System.Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), System.Globalization.CultureInfo.InvariantCulture);
     public static System.DateTime FixDbNullDateTime(object arg0) => FixDbNull<System.DateTime>(arg0);
     public static int FixDbNullInt(object arg0) => FixDbNullInt(arg0, 0);

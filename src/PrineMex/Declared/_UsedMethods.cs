@@ -37,7 +37,13 @@ namespace PrineMex.Domain.Scanning
     partial class DeviceScanHelpers
     {
         public static string GetMacAddress(global::System.Net.IPAddress arg0, out bool arg1, int arg2, bool arg3) => throw new NotImplementedException();
-        public static void NetbiosInfoToNt(string arg0, out string arg1, out string arg2) => throw new NotImplementedException();
+        // the NT version (major, minor) the computer of this NetBIOS name reports (NetWkstaGetInfo level 100); empty when it does not answer
+        public static void NetbiosInfoToNt(string arg0, out string arg1, out string arg2)
+        {
+            var info = global::PrineMex.Win32.Winapi.GetWorkstationInfo(arg0);
+            arg1 = info?.VersionMaj.ToString() ?? string.Empty;
+            arg2 = info?.VersionMin.ToString() ?? string.Empty;
+        }
         public static void ApplySnmpObjectId(string arg0, global::PrineMex.Domain.Scanning.IScanningAsset arg1) => throw new NotImplementedException();
         public static void MitigateOrInitializeSshAssetByProbeIfApplicable(global::PrineMex.Domain.Scanning.ScanningAsset arg0, int arg1) => throw new NotImplementedException();
         public static void ProbeSshByFingerprintAndLookupCredentials(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, object arg2) => throw new NotImplementedException();
