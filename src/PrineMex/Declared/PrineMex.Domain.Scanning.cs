@@ -3,14 +3,11 @@ namespace PrineMex.Domain.Scanning;
 
 public static partial class GeneratedExtensions
 {
-    public static void AddLast(this System.Collections.Generic.IEnumerable<dynamic> value, string arg0) => throw new NotImplementedException();
-    public static bool CheckOpenPortTcp(this bool value, int arg0) => throw new NotImplementedException();
-    public static bool CheckOpenPortUdp(this bool value, int arg0, int arg1) => throw new NotImplementedException();
-    public static T FixDbNull<T>(this object value) => throw new NotImplementedException();
+    public static T FixDbNull<T>(this object value) => PrineMex.Utilities.Utils.FixDbNull<T>(value);
     public static string LCase(this string value) => PrineMex.Utilities.Strings.MyStrings.LCase(value);
     public static string Left(this string value, int maximumComputerNameLength) => PrineMex.Utilities.Strings.MyStrings.Left(value, maximumComputerNameLength);
-    public static string Mid(this string value, int arg0, int arg1) => throw new NotImplementedException();
-    public static dynamic Mid(this string value, int arg0) => throw new NotImplementedException();
+    public static string Mid(this string value, int arg0, int arg1) => PrineMex.Utilities.Strings.MyStrings.Mid(value, arg0, arg1);
+    public static string Mid(this string value, int arg0) => PrineMex.Utilities.Strings.MyStrings.Mid(value, arg0);
 }
 
 public partial interface IChromeOsScanningTargetRepository
@@ -46,7 +43,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool FirstScan { get; set; }
     string FQDN { get; set; }
     bool FTP { get; set; }
-    dynamic FtpHeader { get; set; }
+    string FtpHeader { get; set; }
     dynamic HardwareVersion { get; set; }
     string Hostname { get; set; }
     global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
@@ -124,7 +121,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool SIP { get; set; }
     int SipPort { get; set; }
     bool SMTP { get; set; }
-    dynamic SMTPHeader { get; set; }
+    string SMTPHeader { get; set; }
     bool SNMP { get; set; }
     global::System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.InterfaceInfo> SnmpInterfaceInfo { get; set; }
     dynamic SoftwareVersion { get; set; }
@@ -153,7 +150,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
 
 public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
 {
-    public ScanningAsset(string empty, PrineMex.BL.IScanConfig scanConfig) { }
+    public ScanningAsset(string empty, PrineMex.BL.IScanConfig scanConfig) { DebugInfo = new(); }
     public string AllUsersProfile { get; set; }
     public bool AlreadyCheckedDnsName { get; set; }
     public bool AlreadyCheckedMacAddresses { get; set; }
@@ -174,8 +171,9 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; }
     public dynamic CredentialsTried { get; set; }
     public dynamic CredentialsUsed { get; set; }
-    public void DBG(string arg0) => throw new NotImplementedException();
-    public void DBG(string arg0, System.Exception ex) => throw new NotImplementedException();
+    // debug lines about this asset, as Logger.DBG/Logger.LogSection write them with the asset
+    public void DBG(string arg0) => PrineMex.Logging.Logger.DBG(this, arg0);
+    public void DBG(string arg0, System.Exception ex) => PrineMex.Logging.Logger.DBG(this, arg0, ex);
     public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
     public global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     public string Description { get; set; }
@@ -194,7 +192,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool ForceFullRescan { get; set; }
     public string FQDN { get; set; }
     public bool FTP { get; set; }
-    public dynamic FtpHeader { get; set; }
+    public string FtpHeader { get; set; }
     public object HardDisks { get; set; }
     public dynamic HardwareVersion { get; set; }
     public string Hostname { get; set; }
@@ -236,7 +234,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string LoggedOnUserSID { get; set; }
     public string Login { get; set; }
     public bool LoginSucceeded { get; set; }
-    public void LogSection(PrineMex.Logging.LogSection sECTION_WMI, PrineMex.Logging.LogLevel lOGGING_DEBUG_LEVEL, string arg2) => throw new NotImplementedException();
+    public void LogSection(PrineMex.Logging.LogSection sECTION_WMI, PrineMex.Logging.LogLevel lOGGING_DEBUG_LEVEL, string arg2) => PrineMex.Logging.Logger.LogSection(sECTION_WMI, lOGGING_DEBUG_LEVEL, this, arg2);
     public PrineMex.LsAgentScanSource LsAgentScanSource { get; set; }
     public string LsAgentVersion { get; set; }
     public object LsAgentVersionDirect { get; set; }
@@ -291,7 +289,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool SIP { get; set; }
     public int SipPort { get; set; }
     public bool SMTP { get; set; }
-    public dynamic SMTPHeader { get; set; }
+    public string SMTPHeader { get; set; }
     public bool SNMP { get; set; }
     public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> SnmpArpTable { get; set; }
     public PrineMex.BaseClasses.Snmp SnmpInfo { get; set; }

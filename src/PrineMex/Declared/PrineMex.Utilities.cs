@@ -55,15 +55,18 @@ public static partial class Utils
                 property.SetValue(item, Convert.ChangeType(row[property.Name], Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType));
             return item;
         }).ToList();
-    public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1) => throw new NotImplementedException();
+    // the query's result when it ends within arg1 ms, else null (its failure is thrown to the caller)
+    public static PrineMex.Win32.Winapi.WorkstationInfo DoWithTimeout(System.Func<PrineMex.Win32.Winapi.WorkstationInfo> arg0, int arg1) => System.Threading.Tasks.Task.Run(arg0) is var query && query.Wait(arg1) ? query.Result : null;
     public static T FixDbNull<T>(object arg0) => arg0 == null || arg0 == System.DBNull.Value ? default : arg0 is T t ? t : (T)System.Convert.ChangeType(arg0, System.Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), System.Globalization.CultureInfo.InvariantCulture);
     public static System.DateTime FixDbNullDateTime(object arg0) => FixDbNull<System.DateTime>(arg0);
     public static int FixDbNullInt(object arg0) => FixDbNullInt(arg0, 0);
     public static int FixDbNullInt(object value, int defaultValue) => value == null || value == System.DBNull.Value ? defaultValue : System.Convert.ToInt32(value);
     public static global::System.DateTime? FixDbNullNullableDateTime(object arg0) => FixDbNull<global::System.DateTime?>(arg0);
     public static int GetWindowsVersion(object oScode) => throw new NotImplementedException();
-    public static bool Locked(object arg0) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<T> ObjectToEnumerable<T>(object value) => throw new NotImplementedException();
+    // a *Lock column: set and true (the web console locks a field against scans)
+    public static bool Locked(object arg0) => arg0 != null && arg0 != System.DBNull.Value && System.Convert.ToBoolean(arg0);
+    // a directory property's value: none, one T, or an array of them
+    public static System.Collections.Generic.IEnumerable<T> ObjectToEnumerable<T>(object value) => value switch { null => [], T one => [one], System.Collections.IEnumerable many => many.Cast<T>(), _ => [(T)value] };
 }
 
 public enum ScanningErrorType { ThreadStatus, ActiveDirectoryError, General, IpScanning, lastLogonDomainCouldNotBeReached, LDAPFailureCredentials, LdapFetchFailed, NoAsset, None, PingOk, ScanningCompletionFailed, SecurityScanning, TimingException, WorkgroupScanError }

@@ -37,7 +37,13 @@ namespace PrineMex.Domain.Scanning
     partial class DeviceScanHelpers
     {
         public static string GetMacAddress(global::System.Net.IPAddress arg0, out bool arg1, int arg2, bool arg3) => throw new NotImplementedException();
-        public static void NetbiosInfoToNt(string arg0, out string arg1, out string arg2) => throw new NotImplementedException();
+        // the NT version (major, minor) the computer of this NetBIOS name reports (NetWkstaGetInfo level 100); empty when it does not answer
+        public static void NetbiosInfoToNt(string arg0, out string arg1, out string arg2)
+        {
+            var info = global::PrineMex.Win32.Winapi.GetWorkstationInfo(arg0);
+            arg1 = info?.VersionMaj.ToString() ?? string.Empty;
+            arg2 = info?.VersionMin.ToString() ?? string.Empty;
+        }
         public static void ApplySnmpObjectId(string arg0, global::PrineMex.Domain.Scanning.IScanningAsset arg1) => throw new NotImplementedException();
         public static void MitigateOrInitializeSshAssetByProbeIfApplicable(global::PrineMex.Domain.Scanning.ScanningAsset arg0, int arg1) => throw new NotImplementedException();
         public static void ProbeSshByFingerprintAndLookupCredentials(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, object arg2) => throw new NotImplementedException();
@@ -51,15 +57,42 @@ namespace PrineMex.Domain.Scanning
         public static void DiscoverEsxi(global::PrineMex.Domain.Scanning.IScanningAsset arg0, global::PrineMex.Utilities.Credentials.ICredential arg1, out global::System.Exception arg2) => throw new NotImplementedException();
         public static void DiscoverVCenter(global::PrineMex.Domain.Scanning.IScanningAsset arg0, global::PrineMex.Utilities.Credentials.ICredential arg1, out global::System.Exception arg2) => throw new NotImplementedException();
         public static bool RpcProbe(string arg0) => throw new NotImplementedException();
-        public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) => throw new NotImplementedException();
+        // the server's identification line ("SSH-2.0-OpenSSH_9.2p1 Debian-2"), which it sends first on connect
+        public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) =>
+            arg0.SSHServer = arg0.PortScanner.GetPortHeader(arg0.IpAddress, arg1, null)?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("SSH-")) ?? arg0.SSHServer;
         public static bool gej(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
         public static bool Ping(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
         public static string DnsLookUp(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
         public static string GetManufacturerNoAkzMan(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
-        public static bool PingHost(string arg0, int arg1, out int arg2) => throw new NotImplementedException();
-        public static string GetMACtoIPDirect(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
+        // one ICMP echo to the address, waiting the range's ping timeout (seconds); the reply's TTL when it answers, else 0
+        // (an ICMP error back, e.g. unreachable, is no answer either)
+        public static bool PingHost(string arg0, int arg1, out int arg2)
+        {
+            using var ping = new global::System.Net.NetworkInformation.Ping();
+            global::System.Net.NetworkInformation.PingReply reply;
+            try { reply = ping.Send(arg0, arg1 * 1000); }
+            catch (global::System.Net.NetworkInformation.PingException) { arg2 = 0; return false; }
+            arg2 = reply.Status == global::System.Net.NetworkInformation.IPStatus.Success ? reply.Options?.Ttl ?? 0 : 0;
+            return reply.Status == global::System.Net.NetworkInformation.IPStatus.Success;
+        }
+        // the MAC that answers an ARP request for the address ("" when none does): Linux asks when a datagram goes to an address
+        // on a local link and lists the answer in /proc/net/arp (flags 0x2, complete); arg2 tries, a second apart (the caller
+        // discards arg1)
+        public static string GetMACtoIPDirect(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3)
+        {
+            arg1 = null;
+            for (int i = 0; i < global::System.Math.Max(1, arg2); i++)
+            {
+                using (var udp = new global::System.Net.Sockets.UdpClient()) udp.Send(new byte[1], 1, new global::System.Net.IPEndPoint(arg0, 9));
+                global::System.Threading.Thread.Sleep(1000);
+                var entry = global::System.IO.File.ReadLines("/proc/net/arp").Skip(1).Select(l => l.Split(' ', global::System.StringSplitOptions.RemoveEmptyEntries))
+                    .FirstOrDefault(f => f[0] == arg0.ToString() && f[2] == "0x2");
+                if (entry != null) return entry[3].ToUpperInvariant();
+            }
+            return string.Empty;
+        }
     }
 }
 namespace PrineMex.Domain.vCenter
@@ -80,7 +113,8 @@ namespace PrineMex
 {
     partial class SimpleUtils
     {
-        public static string ConvertArray(global::System.Array arg0, string arg1) => throw new NotImplementedException();
+        // a WMI array property's items joined by arg1
+        public static string ConvertArray(global::System.Array arg0, string arg1) => string.Join(arg1, arg0.Cast<object>());
     }
 }
 namespace PrineMex.Utilities.DateSources
@@ -94,9 +128,9 @@ namespace PrineMex.Utilities.IpScanning
 {
     partial class PortScanner
     {
-        public bool CheckOpenPortTcp(int arg0) => throw new NotImplementedException();
-        public void ScanOpenPortTCP(params int[] arg0) => throw new NotImplementedException();
-        public dynamic GetPortHeader(string arg0, int arg1, dynamic arg2) => throw new NotImplementedException();
+        public bool CheckOpenPortTcp(int arg0) => checkedTcp.GetOrAdd(arg0, ConnectTcp);
+        public void ScanOpenPortTCP(params int[] arg0) => System.Threading.Tasks.Parallel.ForEach(arg0, port => CheckOpenPortTcp(port));
+        public string GetPortHeader(string arg0, int arg1, string arg2) => ReadHeader(arg0, arg1, arg2);
         public bool CheckOpenPortUdp(int arg0, int arg1) => throw new NotImplementedException();
     }
 }
@@ -105,7 +139,8 @@ namespace PrineMex.Utilities.Sql
     partial class SqlUtils
     {
         public static string GenerateSpLevelForSqlServer2016(string arg0) => throw new NotImplementedException();
-        public static bool IsValidSqlDate(dynamic arg0) => throw new NotImplementedException();
+        // within SQL Server's datetime range (1753-01-01 .. 9999-12-31)
+        public static bool IsValidSqlDate(dynamic arg0) => arg0 is System.DateTime date && date >= System.Data.SqlTypes.SqlDateTime.MinValue.Value && date <= System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
         public static string RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();
         public static string QuoteName(string arg0) => "[" + arg0.Replace("]", "]]") + "]";
     }
@@ -139,11 +174,12 @@ namespace PrineMex.Utilities.Strings
 {
     partial class MyStrings
     {
-        public static string Replace(string arg0, string arg1, string arg2) => throw new NotImplementedException();
-        public static string Mid(string arg0, int arg1, int arg2) => throw new NotImplementedException();
-        public static string Right(string arg0, int arg1) => throw new NotImplementedException();
-        public static string Trim(object arg0) => throw new NotImplementedException();
-        public static string Mid(string arg0, int arg1) => throw new NotImplementedException();
+        public static string Replace(string arg0, string arg1, string arg2) => arg0 == null ? string.Empty : arg0.Replace(arg1, arg2);
+        // 0-based start; past the end gives "", the length is cut to what is left (as 134's MyStrings.Mid)
+        public static string Mid(string arg0, int arg1, int arg2) => arg0 == null || arg1 >= arg0.Length ? string.Empty : arg0.Substring(arg1, System.Math.Min(arg2, arg0.Length - arg1));
+        public static string Right(string arg0, int arg1) => arg0 == null ? string.Empty : arg0.Length <= arg1 ? arg0 : arg0.Substring(arg0.Length - arg1);
+        public static string Trim(object arg0) => arg0?.ToString().Trim() ?? string.Empty;
+        public static string Mid(string arg0, int arg1) => arg0 == null || arg1 >= arg0.Length ? string.Empty : arg0.Substring(arg1);
         public static System.Security.SecureString StringToSecureString(this string value) => new System.Net.NetworkCredential(string.Empty, value).SecurePassword;
     }
 }
@@ -159,10 +195,12 @@ namespace PrineMex.Utilities.Strings
     partial class StringHelpers
     {
         public static string RemoveJunk(dynamic arg0) => throw new NotImplementedException();
-        public static string ConvertDnsToAdsi(string arg0) => throw new NotImplementedException();
-        public static string RemoveInvisibleChars(this string arg0) => throw new NotImplementedException();
-        public static string FixAdsiPath(string arg0) => throw new NotImplementedException();
-        public static string GetDnsDomainFromAdsiPath(string arg0) => throw new NotImplementedException();
+        public static string ConvertDnsToAdsi(string arg0) => global::PrineMex.ActiveDirectory.ConvertDnsToAdsi(arg0);
+        // without control and format (zero-width, direction mark ...) characters
+        public static string RemoveInvisibleChars(this string arg0) => string.Concat(arg0.Where(c => !char.IsControl(c) && char.GetUnicodeCategory(c) != System.Globalization.UnicodeCategory.Format));
+        // the dc= parts in the one spelling GetDnsDomainFromAdsiPath splits on: "OU=x, DC=corp, DC=local" -> "OU=x,dc=corp,dc=local"
+        public static string FixAdsiPath(string arg0) => System.Text.RegularExpressions.Regex.Replace(arg0, @"\s*\bdc\s*=\s*", "dc=", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        public static string GetDnsDomainFromAdsiPath(string arg0) => global::PrineMex.ActiveDirectory.GetDnsDomainFromAdsiPath(arg0);
     }
 }
 namespace PrineMex.Utilities
