@@ -93,7 +93,9 @@ CREATE TABLE IF NOT EXISTS tblAssets (
   VCenterAssetId INT NULL, ManagementServerIp VARCHAR(50) NULL,
   LocationID INT NULL, -- IP location the scanning service found the asset in (tsysIPLocations; dashboard widgets, W6)
   LastActiveScan DATETIME NULL, LastIPScan DATETIME NULL, LastScheduled DATETIME NULL, Lasttriggered DATETIME NULL, -- scanning service (30-service.sql)
-  CreatedBy INT NOT NULL DEFAULT 0 -- scanning service: how the asset was made (AssetCreatedBy; IpScanner.ProcessAsset)
+  CreatedBy INT NOT NULL DEFAULT 0, IPnumeric BIGINT NULL, -- scanning service: how the asset was made (AssetCreatedBy), its IPv4 as a number (IpScanner.ProcessAsset)
+  Assetnamelock TINYINT(1) NULL DEFAULT 0, AssetTypeLock TINYINT(1) NULL DEFAULT 0, Descriptionlock TINYINT(1) NULL DEFAULT 0, -- scanning service (IpScanner.UpdateAssetRow)
+  siteID VARCHAR(50) NULL, ServiceVersion VARCHAR(50) NULL, CloudStatusId INT NULL -- scanning service (IpScanner.UpdateAssetRow, InitNewAssetRow)
 );
 -- users of the Active Directory domains (last logged-on user of an asset, user pages)
 CREATE TABLE IF NOT EXISTS tblADusers (
@@ -112,23 +114,28 @@ CREATE TABLE IF NOT EXISTS tblADusers (
   PRIMARY KEY (Userdomain, Username)
 );
 CREATE TABLE IF NOT EXISTS tblAssetCustom (
+  -- the flags may be NULL: the scanning service inserts the whole row with only what it scanned (DataTableUpdater, IpScanner.SaveAssetCustomFields)
   AssetID INT NOT NULL PRIMARY KEY,
   Manufacturer VARCHAR(300) NULL, Model VARCHAR(300) NULL, Serialnumber VARCHAR(300) NULL, SystemSKU VARCHAR(300) NULL, SystemType VARCHAR(300) NULL,
   Location VARCHAR(300) NULL, Building VARCHAR(300) NULL, Department VARCHAR(300) NULL, Branchoffice VARCHAR(300) NULL, BarCode VARCHAR(300) NULL,
   Contact VARCHAR(300) NULL, OrderNumber VARCHAR(300) NULL, Comments VARCHAR(4000) NULL, State INT NOT NULL DEFAULT 1,
   PurchaseDate DATETIME NULL, Warrantydate DATETIME NULL, WarrantyCountryCode VARCHAR(10) NULL,
-  LastPatched DATETIME NULL, LastFullbackup DATETIME NULL, LastFullimage DATETIME NULL, PreventCleanup TINYINT(1) NOT NULL DEFAULT 0,
+  LastPatched DATETIME NULL, LastFullbackup DATETIME NULL, LastFullimage DATETIME NULL, PreventCleanup TINYINT(1) NULL DEFAULT 0,
   Printedpages DECIMAL(18,0) NULL, PrintedColorPages INT NULL, PrintedMonoPages INT NULL, Printerstatus VARCHAR(300) NULL, -- printer page counts and state (W3)
   DeviceVersion VARCHAR(100) NULL, FirmwareVersion VARCHAR(100) NULL, HardwareVersion VARCHAR(100) NULL, SoftwareVersion VARCHAR(100) NULL, SystemVersion VARCHAR(100) NULL,
-  AssetNameLock TINYINT(1) NOT NULL DEFAULT 0, AssetTypeLock TINYINT(1) NOT NULL DEFAULT 0, ManufacturerLock TINYINT(1) NOT NULL DEFAULT 0,
-  ModelLock TINYINT(1) NOT NULL DEFAULT 0, SerialnumberLock TINYINT(1) NOT NULL DEFAULT 0, LockSystemSku TINYINT(1) NOT NULL DEFAULT 0,
-  ContactLock TINYINT(1) NOT NULL DEFAULT 0, DescriptionLock TINYINT(1) NOT NULL DEFAULT 0, LocationLock TINYINT(1) NOT NULL DEFAULT 0,
-  PurchaseDateLock TINYINT(1) NOT NULL DEFAULT 0, WarrantyDateLock TINYINT(1) NOT NULL DEFAULT 0,
+  AssetNameLock TINYINT(1) NULL DEFAULT 0, AssetTypeLock TINYINT(1) NULL DEFAULT 0, ManufacturerLock TINYINT(1) NULL DEFAULT 0,
+  ModelLock TINYINT(1) NULL DEFAULT 0, SerialnumberLock TINYINT(1) NULL DEFAULT 0, LockSystemSku TINYINT(1) NULL DEFAULT 0,
+  ContactLock TINYINT(1) NULL DEFAULT 0, DescriptionLock TINYINT(1) NULL DEFAULT 0, LocationLock TINYINT(1) NULL DEFAULT 0,
+  PurchaseDateLock TINYINT(1) NULL DEFAULT 0, WarrantyDateLock TINYINT(1) NULL DEFAULT 0,
   Custom1 VARCHAR(300) NULL, Custom2 VARCHAR(300) NULL, Custom3 VARCHAR(300) NULL, Custom4 VARCHAR(300) NULL, Custom5 VARCHAR(300) NULL,
   Custom6 VARCHAR(300) NULL, Custom7 VARCHAR(300) NULL, Custom8 VARCHAR(300) NULL, Custom9 VARCHAR(300) NULL, Custom10 VARCHAR(300) NULL,
   Custom11 VARCHAR(300) NULL, Custom12 VARCHAR(300) NULL, Custom13 VARCHAR(300) NULL, Custom14 VARCHAR(300) NULL, Custom15 VARCHAR(300) NULL,
   Custom16 VARCHAR(300) NULL, Custom17 VARCHAR(300) NULL, Custom18 VARCHAR(300) NULL, Custom19 VARCHAR(300) NULL, Custom20 VARCHAR(300) NULL,
-  Lastchanged DATETIME NULL -- scanning service (30-service.sql)
+  Lastchanged DATETIME NULL, -- scanning service (30-service.sql)
+  -- scanning service: what a scan found, kept beside the asset's custom fields (IpScanner.SaveAssetCustomFields)
+  HTTPTitle TEXT NULL, HttpServer TEXT NULL, HttpsServer TEXT NULL, FTPheader TEXT NULL, SMTPheader TEXT NULL,
+  SSHServer TEXT NULL, SnmpOID TEXT NULL, DNSName TEXT NULL, DmidecodeError TINYINT(1) NULL, VesaManufacturerCode VARCHAR(10) NULL,
+  SerialNumberScanned VARCHAR(100) NULL
 );
 CREATE TABLE IF NOT EXISTS tsysAssetTypes (
   AssetType INT NOT NULL PRIMARY KEY, AssetTypename VARCHAR(100) NOT NULL, AssetTypeIcon10 VARCHAR(100) NOT NULL DEFAULT '', AssetTypeIcon16 VARCHAR(100) NOT NULL DEFAULT '',

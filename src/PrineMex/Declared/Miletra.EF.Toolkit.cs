@@ -26,7 +26,8 @@ internal static partial class GeneratedExtensions
     public static int GetUniqueKeyBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, string arg2, System.Data.IDbDataParameter arg3) => throw new NotImplementedException();
     public static bool HasAccessToFeatures(this bool value) => throw new NotImplementedException();
     public static void InitAsset(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
-    public static dynamic NormalizeBanner(this string value) => throw new NotImplementedException();
+    // a protocol banner as one line: control characters (CR/LF/tab...) and runs of blanks become one space, ends trimmed
+    public static string NormalizeBanner(this string value) => System.Text.RegularExpressions.Regex.Replace(value ?? string.Empty, @"[\s\p{Cc}]+", " ").Trim();
     public static void OpenConnBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn) => value.OpenConn(conn);
     public static void RunFallbackScanning(this ComputerScanner value, object e, string target) => throw new NotImplementedException();
     public static void ScanDotNet(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();

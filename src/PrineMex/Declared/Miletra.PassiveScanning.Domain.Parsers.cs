@@ -3,13 +3,30 @@ namespace Miletra.PassiveScanning.Domain.Parsers;
 
 public partial class AssetChangeTracker : PrineMex.IBL.AssetChangeLog.IAssetChangeTracker
 {
-    public void AddChangeLogForChangedAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Action saveAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes) => throw new NotImplementedException();
+    // asset change logs feed recognition: kept only when the licence allows it and this server recognises assets (as
+    // CreateAssetChangeLog decides); what a log holds then the repo does not tell. Otherwise the row is just saved.
+    private static bool KeepsChangeLogs => global::ServiceStart.ScanConfig.LicenseCache.License.HasAccessToFeatures() && global::ServiceStart.ScanConfig.TsysAsServersCache.ThisServer.EnableAssetRecognition;
+    public void AddChangeLogForChangedAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Action saveAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
+    {
+        if (KeepsChangeLogs) throw new NotImplementedException();
+        saveAction();
+    }
     public void AddChangeLogForChangedAsset(object id, object recognition, System.Action arg2, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges) => throw new NotImplementedException();
     public void AddChangeLogForChangedAsset(PrineMex.Domain.Asset asset, PrineMex.Domain.AssetCustom assetCustom) => throw new NotImplementedException();
-    public void AddChangeLogForChangedAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Action updateChangesAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes) => throw new NotImplementedException();
+    public void AddChangeLogForChangedAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Action updateChangesAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
+    {
+        if (KeepsChangeLogs) throw new NotImplementedException();
+        updateChangesAction();
+    }
     public void AddChangeLogForChangedAssetCustom(object id, object recognition, System.Func<PrineMex.Domain.AssetCustom> dbAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges) => throw new NotImplementedException();
-    public void AddChangeLogForNewAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes) => throw new NotImplementedException();
-    public void AddChangeLogForNewAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes) => throw new NotImplementedException();
+    public void AddChangeLogForNewAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
+    {
+        if (KeepsChangeLogs) throw new NotImplementedException();
+    }
+    public void AddChangeLogForNewAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
+    {
+        if (KeepsChangeLogs) throw new NotImplementedException();
+    }
     public void CreateChangeLogsForExistingAsset(PrineMex.Domain.Asset item2, object arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public bool IsAssetFieldUpdatedBySource(int assetId, PrineMex.Domain.Enums.AssetField field, PrineMex.Domain.Enums.AssetChangeSource x) => throw new NotImplementedException();
 }
@@ -942,7 +959,14 @@ public partial class S3ServiceAgentFactory : PrineMex.IBL.Aix.IS3ServiceAgentFac
 
 public partial class ScanHistory : PrineMex.IScanHistory
 {
-    public void LogScan(object e, System.Data.IDbConnection i) => throw new NotImplementedException();
+    // one tblScanHistory row per scan of an asset: its time is the asset's LoggedOn when the caller set it (ChromeOS), else now
+    public void LogScan(object e, System.Data.IDbConnection i)
+    {
+        var asset = (global::PrineMex.Domain.Scanning.IScanningAsset)e;
+        var db = global::PrineMex.DL.Infrastructure.DB.Instance;
+        db.ExecuteNonQuery(i, "INSERT INTO tblScanHistory (AssetId, ScanTime) VALUES (@AssetId, COALESCE(@ScanTime, GETDATE()))",
+            db.NewDBParameter("@AssetId", asset.AssetIdNumeric), db.NewDBParameter("@ScanTime", asset.LoggedOn == default ? System.DBNull.Value : asset.LoggedOn));
+    }
 }
 
 public partial class ScanLogger : Miletra.PassiveScanning.Domain.Parsers.IScanLogging

@@ -34,7 +34,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     global::PrineMex.ExtraDebugInfo DebugInfo { get; set; }
     global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
     string Description { get; set; }
-    dynamic DeviceVersion { get; set; }
+    string DeviceVersion { get; set; }
     string DNSName { get; set; }
     object DnsSdServices { get; set; }
     string Domain { get; set; }
@@ -44,15 +44,15 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string FQDN { get; set; }
     bool FTP { get; set; }
     string FtpHeader { get; set; }
-    dynamic HardwareVersion { get; set; }
+    string HardwareVersion { get; set; }
     string Hostname { get; set; }
     global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
     object HTTP { get; set; }
     System.Collections.Generic.List<PrineMex.IpScanning.Protocols.Portprobe.HttpInfo> HttpData { get; set; }
     object HTTPS { get; set; }
     string HttpServer { get; set; }
-    dynamic HttpsServer { get; set; }
-    dynamic HttpTitle { get; set; }
+    string HttpsServer { get; set; }
+    string HttpTitle { get; set; }
     string IpAddress { get; set; }
     string IpAddressV6 { get; set; }
     bool Is64Bit { get; set; }
@@ -124,7 +124,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     string SMTPHeader { get; set; }
     bool SNMP { get; set; }
     global::System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.InterfaceInfo> SnmpInterfaceInfo { get; set; }
-    dynamic SoftwareVersion { get; set; }
+    string SoftwareVersion { get; set; }
     bool SSH { get; set; }
     int SshPort { get; set; }
     string SSHServer { get; set; }
@@ -156,8 +156,9 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool AlreadyCheckedMacAddresses { get; set; }
     public System.Collections.Generic.List<global::PrineMex.Utilities.BaseClasses.AssetError> AssetErrors { get; set; } = new();
     public string AssetID { get; set; }
-    public int AssetIdNumeric { get; set; }
-    public string AssetName { get; set; }
+    // the stored asset's id as a number (the service sets AssetID from tblAssets.AssetID); 0 while there is none
+    public int AssetIdNumeric { get => int.TryParse(AssetID, out var id) ? id : 0; set => AssetID = value.ToString(); }
+    public string AssetName { get; set; } = string.Empty;
     public global::PrineMex.Utilities.BaseClasses.AssetTypes AssetType { get; set; }
     public bool AssetTypeDetermined { get; set; }
     public string AssetUnique { get; set; }
@@ -166,7 +167,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string CiscoName { get; set; }
     public System.Collections.Generic.List<PrineMex.Domain.Scanning.CiscoWirelessClient> CiscoWirelessClients { get; set; }
     public string ComputerSystemProductVersion { get; set; }
-    public string Contact { get; set; }
+    public string Contact { get; set; } = string.Empty;
     public PrineMex.Utilities.IpAddresses.AssetCreatedBy CreatedBy { get; set; }
     public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; }
     public dynamic CredentialsTried { get; set; }
@@ -176,33 +177,33 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public void DBG(string arg0, System.Exception ex) => PrineMex.Logging.Logger.DBG(this, arg0, ex);
     public PrineMex.ExtraDebugInfo DebugInfo { get; set; }
     public global::PrineMex.Domain.Mac.DeprecatedLinuxScanResult DeprecatedLinuxScanResult { get; set; }
-    public string Description { get; set; }
+    public string Description { get; set; } = string.Empty;
     public string DeviceReportedModel { get; set; }
-    public dynamic DeviceVersion { get; set; }
-    public object DmidecodeNotInstalled { get; set; }
-    public string DNSName { get; set; }
+    public string DeviceVersion { get; set; } = string.Empty;
+    public bool DmidecodeNotInstalled { get; set; }
+    public string DNSName { get; set; } = string.Empty;
     public dynamic DnsSdServices { get; set; }
     public string Domain { get; set; }
     public bool DontPing { get; set; }
     public dynamic Esxi { get; set; }
     public bool FallBack { get; set; }
     public System.Collections.Generic.IEnumerable<string> FallBackTargets { get; set; }
-    public dynamic FirmwareVersion { get; set; }
+    public string FirmwareVersion { get; set; } = string.Empty;
     public bool FirstScan { get; set; }
     public bool ForceFullRescan { get; set; }
     public string FQDN { get; set; }
     public bool FTP { get; set; }
-    public string FtpHeader { get; set; }
+    public string FtpHeader { get; set; } = string.Empty;
     public object HardDisks { get; set; }
-    public dynamic HardwareVersion { get; set; }
+    public string HardwareVersion { get; set; } = string.Empty;
     public string Hostname { get; set; }
     public global::PrineMex.Utilities.Credentials.HostType HostType { get; set; }
     public object HTTP { get; set; }
     public System.Collections.Generic.List<PrineMex.IpScanning.Protocols.Portprobe.HttpInfo> HttpData { get; set; }
     public object HTTPS { get; set; }
-    public string HttpServer { get; set; }
-    public dynamic HttpsServer { get; set; }
-    public dynamic HttpTitle { get; set; }
+    public string HttpServer { get; set; } = string.Empty;
+    public string HttpsServer { get; set; } = string.Empty;
+    public string HttpTitle { get; set; } = string.Empty;
     public string IpAddress { get; set; }
     public string IpAddressV6 { get; set; }
     public PrineMex.Domain.WmiScanning.IIpAddress IpAddressValue => System.Net.IPAddress.TryParse(IpAddress, out var ip) ? new PrineMex.Domain.WmiScanning.ComparableIpAddress(ip) : null;
@@ -229,7 +230,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public System.DateTime LastLsAgentDirect { get; set; }
     public System.DateTime LastLsAgentThroughRelay { get; set; }
     public global::PrineMex.Domain.Mac.LinuxScanResult LinuxScanResult { get; set; }
-    public string Location { get; set; }
+    public string Location { get; set; } = string.Empty;
     public System.DateTime LoggedOn { get; set; }
     public string LoggedOnUserSID { get; set; }
     public string Login { get; set; }
@@ -243,13 +244,13 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string Mac { get; set; }
     public PrineMex.Utilities.Filters.MacAddressCollection MacAddresses { get; set; }
     public global::PrineMex.Domain.Mac.MacScanResult MacScanResult { get; set; }
-    public string Manufacturer { get; set; }
-    public string Model { get; set; }
-    public PrineMex.Utilities.BaseClasses.Printer MyPrinterInfo { get; set; }
+    public string Manufacturer { get; set; } = string.Empty;
+    public string Model { get; set; } = string.Empty;
+    public PrineMex.Utilities.BaseClasses.Printer MyPrinterInfo { get; set; } = new();
     public string NetbiosDomain { get; set; }
     public string NetbiosName { get; set; }
     public bool NoSsh { get; set; }
-    public string ObjectID { get; set; }
+    public string ObjectID { get; set; } = string.Empty;
     public bool OkToScan(string scanTypeTable) => throw new NotImplementedException();
     public string OldIpAddress { get; set; }
     public string OSBuildNumber { get; set; }
@@ -283,27 +284,27 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool ScanSuccessful { get; set; }
     public System.Collections.Generic.Dictionary<int, dynamic> SectionLastScannedTimes { get; set; }
     public dynamic SectionsRefreshedThisScan { get; set; }
-    public string SerialNumber { get; set; }
+    public string SerialNumber { get; set; } = string.Empty;
     public void SetProvisionalAssetType(object networkDevice) => throw new NotImplementedException();
     public int ShutdownTime { get; set; }
     public bool SIP { get; set; }
     public int SipPort { get; set; }
     public bool SMTP { get; set; }
-    public string SMTPHeader { get; set; }
+    public string SMTPHeader { get; set; } = string.Empty;
     public bool SNMP { get; set; }
     public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> SnmpArpTable { get; set; }
     public PrineMex.BaseClasses.Snmp SnmpInfo { get; set; }
     public System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.InterfaceInfo> SnmpInterfaceInfo { get; set; }
-    public dynamic SoftwareVersion { get; set; }
+    public string SoftwareVersion { get; set; } = string.Empty;
     public bool SSH { get; set; }
     public int SshPort { get; set; }
-    public string SSHServer { get; set; }
+    public string SSHServer { get; set; } = string.Empty;
     public bool StopScanning { get; set; }
     public string Sudo { get; set; }
     public System.Collections.Generic.HashSet<string> SviMacAddresses { get; set; }
     public string SystemDrive { get; set; }
     public dynamic SystemRoot { get; set; }
-    public string SystemSKU { get; set; }
+    public string SystemSKU { get; set; } = string.Empty;
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.ScannedItemInterval> TblWaitTime { get; set; }
     public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.DL.Infrastructure.DB instance) => throw new NotImplementedException();
     public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB instance) => throw new NotImplementedException();
