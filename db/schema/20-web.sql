@@ -95,7 +95,8 @@ CREATE TABLE IF NOT EXISTS tblAssets (
   LastActiveScan DATETIME NULL, LastIPScan DATETIME NULL, LastScheduled DATETIME NULL, Lasttriggered DATETIME NULL, -- scanning service (30-service.sql)
   CreatedBy INT NOT NULL DEFAULT 0, IPnumeric BIGINT NULL, -- scanning service: how the asset was made (AssetCreatedBy), its IPv4 as a number (IpScanner.ProcessAsset)
   Assetnamelock TINYINT(1) NULL DEFAULT 0, AssetTypeLock TINYINT(1) NULL DEFAULT 0, Descriptionlock TINYINT(1) NULL DEFAULT 0, -- scanning service (IpScanner.UpdateAssetRow)
-  siteID VARCHAR(50) NULL, ServiceVersion VARCHAR(50) NULL, CloudStatusId INT NULL -- scanning service (IpScanner.UpdateAssetRow, InitNewAssetRow)
+  siteID VARCHAR(50) NULL, ServiceVersion VARCHAR(50) NULL, CloudStatusId INT NULL, -- scanning service (IpScanner.UpdateAssetRow, InitNewAssetRow)
+  NrProcessors INT NULL -- scanning service: processor count a Linux scan reports (LinuxScanningRepository.SaveLinuxInfo)
 );
 -- users of the Active Directory domains (last logged-on user of an asset, user pages)
 CREATE TABLE IF NOT EXISTS tblADusers (

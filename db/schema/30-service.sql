@@ -109,6 +109,12 @@ CREATE TABLE IF NOT EXISTS tblPerformanceCountersScan (
 );
 CREATE TABLE IF NOT EXISTS tblLinuxUser (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL);
 CREATE TABLE IF NOT EXISTS tblLinuxUserLogon (Id INT NOT NULL, logontime DATETIME NOT NULL, KEY (Id));
+-- Linux agent scans (older layout): the system section per asset, each text cut to 150 (LinuxScanningRepository.SaveLinuxInfo)
+CREATE TABLE IF NOT EXISTS tblLinuxSystem (
+  AssetID INT NOT NULL PRIMARY KEY, NetworkNodeHostname VARCHAR(150) NULL, KernelName VARCHAR(150) NULL, KernelRelease VARCHAR(150) NULL,
+  KernelVersion VARCHAR(150) NULL, MachineHardwareName VARCHAR(150) NULL, ProcessorType VARCHAR(150) NULL, HardwarePlatform VARCHAR(150) NULL,
+  OperatingSystem VARCHAR(150) NULL, OSRelease VARCHAR(150) NULL, Serial VARCHAR(150) NULL, Manufacturer VARCHAR(150) NULL, Lastchanged DATETIME NULL
+);
 CREATE TABLE IF NOT EXISTS htblscheduleinfo (InfoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE IF NOT EXISTS htbleventinfochecks (
   EventCheckID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, InfoID INT NULL, datechanged DATETIME NULL

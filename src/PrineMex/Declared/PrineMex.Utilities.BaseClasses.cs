@@ -128,7 +128,7 @@ public partial class Printer
     public string PrinterName { get; set; }
     public string PrinterStatus { get; set; }
     public string Serialnumber { get; set; }
-    public System.Collections.Generic.List<Toner> Toners { get; set; }
+    public System.Collections.Generic.List<Toner> Toners { get; set; } = new();
 
     public partial class Toner
     {
