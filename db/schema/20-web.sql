@@ -650,7 +650,8 @@ INSERT IGNORE INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (1, 'other'), (6, 
 CREATE TABLE IF NOT EXISTS tblAssetMacAddress (AssetID INT NOT NULL, Mac VARCHAR(50) NOT NULL, PRIMARY KEY (AssetID, Mac), KEY (Mac));
 CREATE TABLE IF NOT EXISTS tblLinuxNetworkDetection (
   AssetID INT NOT NULL, Name VARCHAR(100) NULL, LinkEncap VARCHAR(100) NULL, Mac VARCHAR(50) NULL, Ipv4 VARCHAR(1000) NULL, Ipv6 VARCHAR(1000) NULL,
-  Broadcast VARCHAR(100) NULL, Subnetmask VARCHAR(1000) NULL, Scope VARCHAR(100) NULL, Gateway VARCHAR(100) NULL, KEY (AssetID)
+  Broadcast VARCHAR(100) NULL, Subnetmask VARCHAR(1000) NULL, Scope VARCHAR(100) NULL, Gateway VARCHAR(100) NULL, KEY (AssetID),
+  Lastchanged DATETIME NULL -- scanning service (LinuxScanningRepository.SaveLinuxNetworkDetection)
 );
 CREATE TABLE IF NOT EXISTS tblMacNetwork (
   AssetID INT NOT NULL, Name VARCHAR(300) NULL, ServiceOrder INT NULL, Hardware VARCHAR(100) NULL, BSDDeviceName VARCHAR(100) NULL, Type VARCHAR(100) NULL,

@@ -115,6 +115,11 @@ CREATE TABLE IF NOT EXISTS tblLinuxSystem (
   KernelVersion VARCHAR(150) NULL, MachineHardwareName VARCHAR(150) NULL, ProcessorType VARCHAR(150) NULL, HardwarePlatform VARCHAR(150) NULL,
   OperatingSystem VARCHAR(150) NULL, OSRelease VARCHAR(150) NULL, Serial VARCHAR(150) NULL, Manufacturer VARCHAR(150) NULL, Lastchanged DATETIME NULL
 );
+-- ... and its packages, by software name id (LinuxScanningRepository.SaveLinuxSoftware)
+CREATE TABLE IF NOT EXISTS tblLinuxSoftware (
+  AssetID INT NOT NULL, SoftwareUniID INT NOT NULL, Version VARCHAR(300) NULL, `Release` VARCHAR(300) NULL, Architecture VARCHAR(100) NULL,
+  InstallDate VARCHAR(100) NULL, InstallDateUtc DATETIME NULL, Type INT NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
 CREATE TABLE IF NOT EXISTS htblscheduleinfo (InfoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE IF NOT EXISTS htbleventinfochecks (
   EventCheckID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, InfoID INT NULL, datechanged DATETIME NULL
