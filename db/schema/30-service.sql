@@ -129,7 +129,7 @@ CREATE TABLE IF NOT EXISTS htblnotificationschecked (checkid INT NOT NULL AUTO_I
 
 -- start, ScanConfig.InitCredentialEncryption: the stored secrets it re-encrypts and checks against the key's hash
 CREATE TABLE IF NOT EXISTS tsysCredentials (
-  CredID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Credname VARCHAR(300) NOT NULL, Credtype INT NOT NULL,
+  CredID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Credname VARCHAR(300) NOT NULL, Credtype INT NOT NULL, Username VARCHAR(300) NULL,
   Password VARCHAR(1000) NULL, Password2 VARCHAR(1000) NULL, SSHKey LONGTEXT NULL, ApiKey LONGTEXT NULL, JsonKey LONGTEXT NULL,
   CertificateThumbprint VARCHAR(1000) NULL, KeyHash INT NULL, KeyHashValid BIT NOT NULL DEFAULT 1
 );

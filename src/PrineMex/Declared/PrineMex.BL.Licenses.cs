@@ -3,7 +3,43 @@ namespace PrineMex.BL.Licenses;
 
 public partial class CredentialManager : Miletra.Scanning.ICredentialManager
 {
-    public CredentialManager(PrineMex.Config.ScanConfiguration arg0, PrineMex.BL.Credentials.ILapsCredentialManager arg1) { }
-    public PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForDomain(string dnsDomain) => throw new NotImplementedException();
+    private readonly PrineMex.Config.ScanConfiguration scanConfig;
+    public CredentialManager(PrineMex.Config.ScanConfiguration arg0, PrineMex.BL.Credentials.ILapsCredentialManager arg1) { scanConfig = arg0; }
+    public PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForDomain(string dnsDomain) => GetAllCredentialsForDomain(dnsDomain, PrineMex.Logging.LogSection.Credentials);
+
+    // the credentials the web console mapped to this asset (by AssetUnique), its domain, its IP or MAC, the IP ranges holding its IP; in that order
+    public PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(string assetName, string assetUnique, string domain, string ipAddress, string mac, bool includeForRemote, PrineMex.Logging.LogSection logSection)
+    {
+        var keyRing = Ring(scanConfig.TsysUniqueWindowsCredentials.GetData(assetUnique));
+        keyRing.AddAll(GetAllCredentialsForDomain(domain, logSection));
+        keyRing.AddAll(GetAllCredentialsForIp(ipAddress, logSection, mac));
+        PrineMex.Logging.Logger.LogSection(logSection, PrineMex.Logging.LogLevel.Debug, $"Credentials for {assetUnique} ({assetName}, {ipAddress}): {string.Join(", ", keyRing.Get(PrineMex.Utilities.Credentials.CredentialFamily.Windows))}");
+        return keyRing;
+    }
+    public PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(PrineMex.Domain.Scanning.IScanningAsset asset, string ipAddress, bool includeForRemote, PrineMex.Logging.LogSection logSection)
+        => GetAllCredentialsForAsset(asset.AssetName, asset.AssetUnique, asset.Domain, ipAddress, asset.Mac, includeForRemote, logSection);
+    public PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(PrineMex.Domain.Scanning.ScanningAsset asset, string ipAddress, bool includeForRemote)
+        => GetAllCredentialsForAsset(asset, ipAddress, includeForRemote, PrineMex.Logging.LogSection.Credentials);
+
+    // by IP, by MAC (an asset in the scanning server's subnet), then the IP ranges holding the IP
+    public PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForIp(string ipAddress, PrineMex.Logging.LogSection logSection, string mac)
+    {
+        var keyRing = Ring(scanConfig.TsysUniqueIpCredentials.GetData(ipAddress));
+        keyRing.AddAll(Ring(scanConfig.TsysUniqueIpCredentials.GetData(mac)));
+        if (System.Net.IPAddress.TryParse(ipAddress, out var ip))
+            foreach (var range in scanConfig.TsysIpScanRanges.GetData())
+                if (System.Net.IPAddress.TryParse(range.IpStart, out var start) && System.Net.IPAddress.TryParse(range.IpEnd, out var end)
+                    && new PrineMex.Domain.WmiScanning.ComparableIpAddress(start).CompareTo(new PrineMex.Domain.WmiScanning.ComparableIpAddress(ip)) <= 0
+                    && new PrineMex.Domain.WmiScanning.ComparableIpAddress(end).CompareTo(new PrineMex.Domain.WmiScanning.ComparableIpAddress(ip)) >= 0)
+                    keyRing.AddAll(Ring(scanConfig.TsysIPRangeCredentials.GetData(range.Id)));
+        return keyRing;
+    }
+
+    private PrineMex.Utilities.Credentials.KeyRing Ring(System.Collections.Generic.List<int> credIds)
+    {
+        var keyRing = new PrineMex.Utilities.Credentials.KeyRing();
+        keyRing.Add(System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(credIds, scanConfig.TsysCredentials.GetData), c => c != null)));
+        return keyRing;
+    }
     public void SetCorrectCredentialForIpMacAddress(object arg0, object sNMP, dynamic id) => throw new NotImplementedException();
 }

@@ -291,6 +291,9 @@ public partial class RelationsCache<T1, T2>
         loadedUpdate = lastChanged;
         loaded = true;
     }
+
+    // the CredIDs mapped to a key, in priority order
+    public System.Collections.Generic.List<T2> GetData(T1 key) => key != null && data.TryGetValue(key, out var ids) ? ids : new();
 }
 
 public partial class RemoteConfigurationCache
@@ -571,6 +574,8 @@ public partial class TsysCredentialsCache
         loadedUpdate = lastChanged;
         loaded = true;
     }
+
+    public global::PrineMex.Utilities.Credentials.ICredential GetData(int credId) => data.TryGetValue(credId, out var r) ? new global::PrineMex.Utilities.Credentials.Credential(r) : null;
 }
 
 // tsysDomainControllers: the preferred domain controller of a domain (by NetBIOS name) for this scanning server

@@ -25,13 +25,71 @@ public partial interface ICredential
     string Username { get; set; }
 }
 
+// the credentials an asset or domain may be scanned with, in the order they are tried; a credential is held once
 public partial class KeyRing
 {
-    public void Add(System.Collections.Generic.List<ICredential> credentials) => throw new NotImplementedException();
-    public void AddAll(KeyRing keyRing) => throw new NotImplementedException();
-    public void ClearAll() => throw new NotImplementedException();
+    private readonly System.Collections.Generic.List<ICredential> credentials = new();
+    public void Add(System.Collections.Generic.List<ICredential> credentials)
+    {
+        foreach (var credential in credentials)
+            if (!this.credentials.Exists(c => Equals((object)c.Id, (object)credential.Id))) this.credentials.Add(credential);
+    }
+    public void AddAll(KeyRing keyRing) => Add(keyRing.credentials);
+    public void ClearAll() => credentials.Clear();
     public void DisposeLapsCredentials() => throw new NotImplementedException();
-    public System.Collections.Generic.List<ICredential> Get(CredentialFamily family) => throw new NotImplementedException();
+    public System.Collections.Generic.List<ICredential> Get(CredentialFamily family) => credentials.FindAll(c => c is Credential credential && credential.In(family));
+}
+
+// a stored scanning credential (a tsysCredentials row; secrets as stored); it is also the SystemCredential the Windows families are cast to
+public partial class Credential : global::PrineMex.Domain.SystemCredential, ICredential
+{
+    // tsysCredentials.Credtype as the service names them (ScanConfiguration: 1 Windows, 2 SNMP, 3 SSH, 4 VMware, 5 SNMPv3; 6 holds an SSH key)
+    private static readonly System.Collections.Generic.Dictionary<int, CredentialFamily[]> families = new()
+    {
+        [1] = new[] { CredentialFamily.Windows, CredentialFamily.ActiveDirectory, CredentialFamily.ADSI, CredentialFamily.Wmi, CredentialFamily.OperatingSystem, CredentialFamily.CredFamily_System, CredentialFamily.Token, CredentialFamily.Local },
+        [2] = new[] { CredentialFamily.SNMP, CredentialFamily.CredentialSnmp }, [5] = new[] { CredentialFamily.SNMP, CredentialFamily.CredentialSnmp },
+        [3] = new[] { CredentialFamily.Linux }, [6] = new[] { CredentialFamily.Linux }, [4] = new[] { CredentialFamily.VMware, CredentialFamily.CredentialVmware },
+    };
+    private static readonly System.Collections.Generic.Dictionary<int, global::PrineMex.Utilities.Strings.CredentialType> types = new()
+    {
+        [1] = global::PrineMex.Utilities.Strings.CredentialType.Windows, [2] = global::PrineMex.Utilities.Strings.CredentialType.Snmp, [3] = global::PrineMex.Utilities.Strings.CredentialType.Ssh,
+        [4] = global::PrineMex.Utilities.Strings.CredentialType.VMware, [5] = global::PrineMex.Utilities.Strings.CredentialType.SnmpV3, [6] = global::PrineMex.Utilities.Strings.CredentialType.SshPkc,
+    };
+    private readonly int credtype;
+
+    public Credential(System.Data.DataRow r)
+    {
+        Id = System.Convert.ToInt32(r["CredID"]);
+        DisplayName = (string)r["Credname"];
+        credtype = System.Convert.ToInt32(r["Credtype"]);
+        Type = CredentialType = types.GetValueOrDefault(credtype);
+        Username = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["Username"]);
+        Password = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["Password"]);
+        ((ICredential)this).Password = Password == null ? null : global::PrineMex.Utilities.Strings.MyStrings.StringToSecureString(Password);
+        Password2 = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["Password2"]);
+        SSHKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["SSHKey"]);
+        SshSubType = string.IsNullOrEmpty(SSHKey) ? global::PrineMex.Utilities.Strings.SshCredentialSubType.UserPass : global::PrineMex.Utilities.Strings.SshCredentialSubType.Key;
+        ApiKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["ApiKey"]);
+        ((ICredential)this).JsonKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["JsonKey"]) is string jsonKey ? global::PrineMex.Utilities.Strings.MyStrings.StringToSecureString(jsonKey) : null;
+    }
+
+    public bool In(CredentialFamily family) => families.TryGetValue(credtype, out var f) && System.Array.IndexOf(f, family) >= 0;
+    public SnmpSharpNet.AuthenticationDigests AuthenticationDigest { get; set; }
+    public string Context { get; set; }
+    public global::PrineMex.Utilities.Strings.CredentialType CredentialType { get; set; }
+    public string DisplayName { get; set; }
+    public int Flags { get; set; }
+    public string GetSudo(System.Collections.Generic.List<ICredential> credentials) => throw new NotImplementedException();
+    public dynamic Id { get; set; }
+    public bool IsGlobal { get; set; }
+    System.Security.SecureString ICredential.JsonKey { get; set; }
+    System.Security.SecureString ICredential.Password { get; set; }
+    public dynamic Password2 { get; set; }
+    public SnmpSharpNet.PrivacyProtocols PrivacyProtocol { get; set; }
+    public dynamic SSHKey { get; set; }
+    public global::PrineMex.Utilities.Strings.SshCredentialSubType SshSubType { get; set; }
+    public global::PrineMex.Utilities.Strings.CredentialType Type { get; set; }
+    public override string ToString() => DisplayName;
 }
 
 

@@ -102,6 +102,6 @@ public partial class TsysIPScanRangesCache : PrineMex.Domain.Helper.TsysServerRo
     public TsysIPScanRangesCache(PrineMex.Config.ScanConfiguration arg0) : base(arg0, "SELECT * FROM tsysIPScanRanges WHERE Servername = @server", PrineMex.IBL.Helper.TsysIPScanRangesCachedRow.From) { }
 }
 
-public enum CredentialType { Snmp, SnmpV3, Citrix, Linux, SnmpLanman, SnmpVM, Ssh, SshPkc }
+public enum CredentialType { Snmp, SnmpV3, Citrix, Linux, SnmpLanman, SnmpVM, Ssh, SshPkc, Windows, VMware }
 
 public enum CustomSnmpByOidResponse { Retry, Success, Error }

@@ -17,7 +17,8 @@ namespace PrineMex.BL.Licenses
 {
     partial class CredentialManager
     {
-        public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForDomain(string dnsDomain, global::PrineMex.Logging.LogSection logSection) => throw new NotImplementedException();
+        // the credentials the web console mapped to the domain (tsysDomainCredentials), in priority order
+        public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForDomain(string dnsDomain, global::PrineMex.Logging.LogSection logSection) => Ring(scanConfig.TsysDomainCredentials.GetData(dnsDomain));
     }
 }
 namespace PrineMex.IBL.DatabaseCache
@@ -50,7 +51,7 @@ namespace PrineMex.Utilities.Credentials
 {
     partial class KeyRing
     {
-        public System.Collections.Generic.List<ICredential> Get(global::PrineMex.Utilities.Strings.CredentialType type) => throw new NotImplementedException();
+        public System.Collections.Generic.List<ICredential> Get(global::PrineMex.Utilities.Strings.CredentialType type) => credentials.FindAll(c => c.Type == type);
     }
 }
 namespace PrineMex.IBL
