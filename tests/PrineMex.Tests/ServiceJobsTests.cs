@@ -19,8 +19,9 @@ public class ServiceJobsTests
     private static Task<string> Eventually(string db, string sql, string expected, int seconds = 30) => Eventually(() => Sql(db, sql), expected, seconds);
 
     [Fact]
-    public Task Housekeeping_runs_at_start() => RunService(Db, Port,
-        "INSERT INTO tblAssetChangeLog (AssetId, Date) VALUES (1, NOW() - INTERVAL 30 DAY), (1, NOW() - INTERVAL 2 DAY)", async (_, log) =>
+    public Task Housekeeping_runs_at_start_and_the_minute_jobs_after_it() => RunService(Db, Port,
+        "INSERT INTO tblAssetChangeLog (AssetId, Date) VALUES (1, NOW() - INTERVAL 30 DAY), (1, NOW() - INTERVAL 2 DAY);" +
+        $"INSERT INTO tsysLogSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'NODOMAIN', 'pc1', 1, 1), ('other', 'NODOMAIN', 'pc2', 1, 1)", async (_, log) =>
         {
             // the cleanup removes change logs past their days, the status job stamps this server, the relay sync stops without a licence
             Assert.Equal("1", await Eventually(Db, "SELECT COUNT(*) FROM tblAssetChangeLog", "1"));
@@ -28,6 +29,9 @@ public class ServiceJobsTests
             // the status job's first run is one minute after the start
             Assert.Equal("1", await Eventually(Db, $"SELECT COUNT(*) FROM tsysASServers WHERE ServerName = '{ThisServer}' AND ServiceLastPolled IS NOT NULL", "1", 90));
             Assert.Contains("Missing license (SynchronizeEchoAssetsJob)", await Eventually(log, "Missing license (SynchronizeEchoAssetsJob)"));
+            // the event log schedule (first run a minute after the start) tries this server's row and records why it could not scan it
+            Assert.Equal("0", await Eventually(Db, $"SELECT ScanNow + 0 FROM tsysLogSchedule WHERE ServerName = '{ThisServer}' AND LastScanned IS NOT NULL AND ErrorText <> ''", "0", 30));
+            Assert.Equal("1", Sql(Db, "SELECT ScanNow + 0 FROM tsysLogSchedule WHERE ServerName = 'other'"));
         });
 
     [Fact]
