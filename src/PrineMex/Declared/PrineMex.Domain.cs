@@ -84,6 +84,7 @@ public partial interface IScanProgress
     System.Collections.Generic.List<string> IpProcessList { get; }
     bool IsScanTypeBusy(global::PrineMex.Domain.Enums.ScannedBy @scanningType, global::PrineMex.Logging.LogSection @logSection);
     string NewScan(string @target, bool @priority, global::PrineMex.Domain.ScanProgressType @scanType, string @ipAddress);
+    void ProcessScanQueue(out bool @interrupted);
     void ProcessScanQueueDbOnly(global::PrineMex.Domain.ScanProgressType @scanType, global::PrineMex.Domain.Enums.ScannedBy @scanningType, string @ipAddress, string @scanReference, global::PrineMex.DbAction @dbAction);
     void UpdateScan(string @target, string @scanReference, global::PrineMex.Domain.ScanProgressType @scanType);
 }

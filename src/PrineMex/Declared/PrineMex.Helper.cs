@@ -3,6 +3,7 @@ namespace PrineMex.Helper;
 
 public partial interface IAdsiScheduleScanning
 {
+    void ADSISchedule();
     void Continue();
     void Interrupt();
 }

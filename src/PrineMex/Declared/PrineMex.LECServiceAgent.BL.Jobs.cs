@@ -1,18 +1,29 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.LECServiceAgent.BL.Jobs;
 
+// Active scanning of the domains of this server (ActiveScanner); every 30 seconds from the start, like WorkgroupScanningJob.
 public partial class ActiveScanJob : PrineMex.Utilities.Jobs.JobDefinition
 {
-    // Not yet written: registered, not scheduled.
-    public ActiveScanJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    private readonly PrineMex.Utilities.Data.IActiveScanning activeScanning;
+    public ActiveScanJob(PrineMex.Utilities.Data.IActiveScanning activeScanning) : base(System.TimeSpan.FromSeconds(30))
+    {
+        this.activeScanning = activeScanning;
+        TriggerOnStartup = true;
+    }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => activeScanning.ActiveScan().GetAwaiter().GetResult();
 }
 
+// The scheduled AD computer scans (tsysAdsiSchedule, AdsiScheduleScanner); every 10 seconds from the start, like IpMasterJob,
+// whose range schedules are due by the same rule (TsysIPScanRangesCachedRow.IsScheduledNow).
 public partial class AdsiScheduleJob : PrineMex.Utilities.Jobs.JobDefinition
 {
-    // Not yet written: registered, not scheduled.
-    public AdsiScheduleJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    private readonly PrineMex.Helper.IAdsiScheduleScanning adsiScheduleScanning;
+    public AdsiScheduleJob(PrineMex.Helper.IAdsiScheduleScanning adsiScheduleScanning) : base(System.TimeSpan.FromSeconds(10), awaitStart: true)
+    {
+        this.adsiScheduleScanning = adsiScheduleScanning;
+        TriggerOnStartup = true;
+    }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => adsiScheduleScanning.ADSISchedule();
 }
 
 public partial class AssetRadarJob : PrineMex.Utilities.Jobs.JobDefinition
@@ -260,11 +271,12 @@ public partial class ScanningQueueStatusJob : PrineMex.Utilities.Jobs.JobDefinit
     public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
 }
 
+// Writes the buffered scan progress to tsysCurrentScans (ScanProgress.ProcessScanQueue); every 0.5 seconds, like DispatchJob whose scans it records.
 public partial class ScanProgressJob : PrineMex.Utilities.Jobs.JobDefinition
 {
-    // Not yet written: registered, not scheduled.
-    public ScanProgressJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    private readonly PrineMex.Domain.IScanProgress scanProgress;
+    public ScanProgressJob(PrineMex.Domain.IScanProgress scanProgress) : base(System.TimeSpan.FromMilliseconds(500d)) => this.scanProgress = scanProgress;
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => scanProgress.ProcessScanQueue(out _);
 }
 
 public partial class SccmScanningJob : PrineMex.Utilities.Jobs.JobDefinition
@@ -319,9 +331,14 @@ public partial class WarrantyPrerequisitesJob : PrineMex.Utilities.Jobs.JobDefin
     public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
 }
 
+// Warranty scanning of the queued assets (WarrantyScanningService); every minute from the start, like the vendor warranty jobs (WarrantyApiJobBase).
 public partial class WarrantyScanJob : PrineMex.Utilities.Jobs.JobDefinition
 {
-    // Not yet written: registered, not scheduled.
-    public WarrantyScanJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    private readonly PrineMex.IWarrantyScanning warrantyScanning;
+    public WarrantyScanJob(PrineMex.IWarrantyScanning warrantyScanning) : base(System.TimeSpan.FromMinutes(1))
+    {
+        this.warrantyScanning = warrantyScanning;
+        TriggerOnStartup = true;
+    }
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => warrantyScanning.StartScanning();
 }

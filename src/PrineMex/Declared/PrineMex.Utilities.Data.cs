@@ -19,6 +19,7 @@ public partial class DatabaseSqlServerManager : global::PrineMex.LECServiceAgent
 
 public partial interface IActiveScanning
 {
+    System.Threading.Tasks.Task ActiveScan();
     void Continue();
     void Interrupt();
 }

@@ -116,6 +116,7 @@ public partial interface IUpnp
 
 public partial interface IWarrantyScanning
 {
+    void StartScanning();
     void AddAssetIfNeeded(global::PrineMex.Domain.Scanning.IScanningAsset @asset, global::System.Data.IDbConnection @cn);
     void FillScanningAsset(global::PrineMex.Domain.Scanning.IScanningAsset @asset);
     void SaveWarranties(global::PrineMex.Domain.Scanning.IScanningAsset @asset, global::System.Collections.Generic.IEnumerable<global::Miletra.WarrantyScanning.Warranty> @ws, global::System.Data.IDbConnection @cn, bool @fillScanningAsset = false);
