@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
-// (TOP n, WITH (NOLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, EXEC proc, + between strings, COL_LENGTH,
+// (TOP n, table hints WITH (NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, EXEC proc, + between strings, COL_LENGTH,
 // SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX)) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
@@ -10,7 +10,7 @@ namespace Miletra.SqlServer
     public static class TSql
     {
         private static readonly Regex Top = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(\(\s*(?<n>[^)]+?)\s*\)|(?<n>\d+|@\w+))\s", RegexOptions.IgnoreCase);
-        private static readonly Regex NoLock = new Regex(@"\s*\bWITH\s*\(\s*NOLOCK\s*\)|\s*\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex NoLock = new Regex(@"\s*\bWITH\s*\(\s*(NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK)(\s*,\s*(NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK))*\s*\)|\s*\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex GetDate = new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex GetUtcDate = new Regex(@"\bGETUTCDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
