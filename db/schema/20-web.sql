@@ -490,6 +490,7 @@ CREATE TABLE IF NOT EXISTS tsysupdate (
   TsysWaitTime DATETIME NULL,
   AirWatchScanningTargets DATETIME NULL, -- scanning service (30-service.sql)
   Waittime DATETIME NULL, -- scanning service (30-service.sql)
+  proxy DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, -- scanning service: the warranty scan re-applies the proxy settings of tsysASServers when it moves
   UserSchedule DATETIME AS (DomainUserScanning) VIRTUAL,
   WarrantyApiKeyLastModificationDate DATETIME NULL
 );
