@@ -13,6 +13,8 @@ CREATE TABLE IF NOT EXISTS tsysCurrentScans (
   ScanID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Scanserver VARCHAR(60) NOT NULL, target VARCHAR(300) NULL,
   priority BIT NOT NULL DEFAULT 0, scantype INT NOT NULL DEFAULT 0, IPAddress VARCHAR(50) NULL, KEY (Scanserver)
 );
+-- assets waiting for a warranty scan (WarrantyScanningService: queued at most once each, taken off before the scrape)
+CREATE TABLE IF NOT EXISTS TsysWarrantyQueue (AssetId INT NOT NULL PRIMARY KEY);
 -- LDAP(S) configurations per domain (web console Scanning methods: Dns max 150, Netbios max 15, Description max 4000; a null
 -- port: that protocol off, else 389/636 by default); no Dns and no Netbios: the "All domains" entry a new server gets
 -- (AddDefaultLdapConfiguration). The scanning servers each configuration targets, with that server's last test of it

@@ -212,7 +212,7 @@ namespace PrineMex
     partial interface ISqlRepository
     {
         public string GetCurrentDateSql { get; }
-        public object GetFirstTsysWarranty(global::PrineMex.Utilities.Data.IDB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
+        public object GetFirstTsysWarranty(global::PrineMex.Utilities.Data.IDB arg0, global::System.Data.IDbConnection arg1) => arg0.ExecuteScalar(arg1, "SELECT TOP 1 AssetId FROM TsysWarrantyQueue");
         public void UpdateAsServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2, bool arg3, string arg4, string arg5, string arg6, string arg7, string arg8, string arg9) => throw new NotImplementedException();
         public global::System.Data.DataTable GetMailServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
         public void SetAsMailServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2) => throw new NotImplementedException();
