@@ -39,7 +39,7 @@ CREATE TABLE IF NOT EXISTS tsysPackages (
 
 -- PushScanningService (agent XML): the computer system section, and the event log's look-up tables
 CREATE TABLE IF NOT EXISTS tblComputersystem (
-  AssetID INT NOT NULL PRIMARY KEY, Domainrole INT NULL, Lastchanged DATETIME NULL
+  AssetID INT NOT NULL PRIMARY KEY, Domainrole INT NULL, Lastchanged DATETIME NULL, Model VARCHAR(300) NULL
 );
 CREATE TABLE IF NOT EXISTS tblNtlogMessage (
   MessageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Hash VARCHAR(100) NOT NULL, Message LONGTEXT NULL, KEY (Hash)
