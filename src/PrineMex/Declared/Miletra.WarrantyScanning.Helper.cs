@@ -3,8 +3,9 @@ namespace Miletra.WarrantyScanning.Helper;
 
 public partial class NormalWarranty
 {
-    public NormalWarranty(object asset) { }
-    public NormalWarranty(object n, bool arg1, bool arg2) { }
+    // an asset waiting for its warranty scrape; a rate-limited one comes back with ForceHpe set (WarrantyScanningService)
+    public NormalWarranty(object asset) => ScanningAsset = (PrineMex.Domain.Scanning.IScanningAsset)asset;
+    public NormalWarranty(object n, bool arg1, bool arg2) : this(n) { ForceHpe = arg1; ForceStartDate = arg2; }
     public bool ForceHpe { get; set; }
     public bool ForceStartDate { get; set; }
     public PrineMex.Domain.Scanning.IScanningAsset ScanningAsset { get; set; }
