@@ -688,7 +688,9 @@ CREATE PROCEDURE IF NOT EXISTS web50hwlinuxDiskpartition(IN comp INT)
   WHERE AssetID = comp ORDER BY MountedOn;
 -- W3: warranty the manufacturer's warranty service returned for an asset (LastWarrantySuccess: when it last answered), and its services
 CREATE TABLE IF NOT EXISTS tblWarranty (
-  WarrantyId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, PurchaseCountry VARCHAR(100) NULL, ShipDate DATETIME NULL, LastWarrantySuccess DATETIME NULL, KEY (AssetId)
+  WarrantyId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, PurchaseCountry VARCHAR(100) NULL, ShipDate DATETIME NULL, LastWarrantySuccess DATETIME NULL,
+  LastWarrantyTry DATETIME NULL, Error VARCHAR(4000) NULL, -- the last try and its error (scanning service; the asset's scan time page shows the try)
+  KEY (AssetId)
 );
 CREATE TABLE IF NOT EXISTS tblWarrantyDetails (
   WarrantyDetailsId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, WarrantyId INT NOT NULL, WarrantyStartDate DATETIME NULL, WarrantyEndDate DATETIME NULL, ServiceType VARCHAR(300) NULL, KEY (WarrantyId)

@@ -8,7 +8,16 @@ public static partial class WarrantyApiFailure
 
 public static partial class WarrantyCommon
 {
-    public static void SaveError(object scanningAsset, string message, PrineMex.Utilities.Data.IDB db, PrineMex.Utilities.IDateTimeService dateTimeService) => throw new NotImplementedException();
+    // a failed warranty scrape: its try time and error text on the asset's tblWarranty row (made when missing), as
+    // WarrantyScanningService.SaveWarrantyTry records a try and BuildClearErrorQuery clears the error
+    public static void SaveError(object scanningAsset, string message, PrineMex.Utilities.Data.IDB db, PrineMex.Utilities.IDateTimeService dateTimeService)
+    {
+        var assetId = ((PrineMex.Domain.Scanning.IScanningAsset)scanningAsset).AssetIdNumeric;
+        var now = dateTimeService.GetDatabaseDateTime();
+        System.Data.IDbDataParameter[] Parameters() => [db.NewDBParameter("@LastWarrantyTry", now), db.NewDBParameter("@Error", message), db.NewDBParameter("@AssetID", assetId)];
+        if (db.ExecuteNonQuery("UPDATE tblWarranty SET LastWarrantyTry = @LastWarrantyTry, Error = @Error WHERE AssetID = @AssetID", Parameters()) == 0)
+            db.ExecuteNonQuery("INSERT INTO tblWarranty (AssetID, LastWarrantyTry, Error) SELECT AssetID, @LastWarrantyTry, @Error FROM tblAssets WHERE AssetID = @AssetID", Parameters());
+    }
 }
 
 public static partial class WarrantyUtils
