@@ -28,7 +28,9 @@ namespace Miletra.SqlServer
         public override void Prepare() => _inner.Prepare();
         protected override DbParameter CreateDbParameter() => new MySqlParameter();
         public override int ExecuteNonQuery() => Bound().ExecuteNonQuery();
-        public override object ExecuteScalar() => Bound().ExecuteScalar();
+        // T-SQL's COUNT gives an int (COUNT_BIG a bigint), MariaDB's a BIGINT: a scalar SELECT COUNT(...) comes back as an int
+        public override object ExecuteScalar() { var r = Bound().ExecuteScalar(); return r is long n && CountSelect.IsMatch(CommandText) ? (int)n : r; }
+        private static readonly System.Text.RegularExpressions.Regex CountSelect = new System.Text.RegularExpressions.Regex(@"^\s*SELECT\s+COUNT\s*\(", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => Bound().ExecuteReader(behavior);
 
         protected override void Dispose(bool disposing)
