@@ -3,7 +3,8 @@ namespace Miletra.WarrantyScanning;
 
 public partial class ScrapingException : System.Exception
 {
-    public ScrapingException(string arg0, System.Exception e, bool arg2, bool arg3, bool arg4, bool arg5) { }
+    // the flags in the order WarrantyScraper.WithRetryFlag copies them (message, logging, rate limit; its last marks the request as sent)
+    public ScrapingException(string arg0, System.Exception e, bool arg2, bool arg3, bool arg4, bool arg5) : base(arg0, e) { Incomplete = arg2; LogException = arg3; RateLimited = arg4; RequestSent = arg5; }
     public bool Incomplete { get; set; }
     public bool LogException { get; set; }
     public bool RateLimited { get; set; }

@@ -3,7 +3,8 @@ namespace PrineMex.Utilities.Unopinionated;
 
 public static partial class WarrantyApiFailure
 {
-    public static bool ReachedTheManufacturer(Miletra.WarrantyScanning.ScrapingException ex) => throw new NotImplementedException();
+    // a failure marked as sent reached the vendor (WarrantyScraper.WithRetryFlag)
+    public static bool ReachedTheManufacturer(Miletra.WarrantyScanning.ScrapingException ex) => ex.RequestSent;
 }
 
 public static partial class WarrantyCommon
