@@ -13,5 +13,7 @@ public partial class NormalWarranty
 
 public static partial class UriHelper
 {
-    public static string SetValidProtocolToUrl(string queryString, bool arg1) => throw new NotImplementedException();
+    // the url with the protocol set in front (https when secure, else http), in place of any it had (WarrantyScraper: "pcsupport.lenovo.com/products/")
+    public static string SetValidProtocolToUrl(string queryString, bool arg1) =>
+        (arg1 ? "https://" : "http://") + System.Text.RegularExpressions.Regex.Replace(queryString, "^https?://", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 }
