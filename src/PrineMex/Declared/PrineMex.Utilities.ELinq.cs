@@ -13,15 +13,8 @@ public static partial class GeneratedExtensions
             else target.TryAdd(pair.Key, pair.Value);
         }
     }
-    public static bool IsNullOrEmpty(this System.Collections.Generic.List<System.DirectoryServices.Protocols.SearchResultEntry> value) => value == null || !value.Any();
-    public static bool IsNullOrEmpty(this System.Collections.Generic.List<string> value) => value == null || !value.Any();
+    public static bool IsNullOrEmpty<T>(this System.Collections.Generic.IEnumerable<T> value) => value == null || !value.Any();
     public static bool IsNullOrEmpty(this object value) => value == null || value is System.Collections.IEnumerable items && !items.GetEnumerator().MoveNext();
-    public static bool IsNullOrEmpty(this System.Collections.Generic.IList<string> value) => value == null || !value.Any();
-    public static bool IsNullOrEmpty(this System.Collections.Generic.IEnumerable<char> value) => value == null || !value.Any();
-    public static bool IsNullOrEmpty(this System.Collections.Generic.IEnumerable<string> value) => value == null || !value.Any();
-    public static bool IsNullOrEmpty(this System.Collections.Generic.List<int> value) => value == null || !value.Any();
-    public static bool IsNullOrEmpty(this System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, int>> value) => value == null || !value.Any();
-    public static bool IsNullOrEmpty(this string[] value) => value == null || !value.Any();
 }
 
 public partial interface IChromeOsManager
