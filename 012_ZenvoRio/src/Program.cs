@@ -25,8 +25,8 @@ namespace ZenvoRio
                     return;
                 }
 
-                // ExtractPort removes "*:" and then every colon, so "*:8080:" gives 8080. A value
-                // with an address or host name fails to parse and gives null.
+                // ExtractPort takes the port between the address and the host name, so "*:8080:" and
+                // "127.0.0.1:8080:localhost" give 8080.
                 int? port = ExtractPort(node.GetAttribute("bindingInformation"));
                 // Mono (6.8) looks up xdg-open for a shell-executed URL but never runs it, so on Unix the URL goes to xdg-open itself.
                 if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", $"http://localhost:{port}");
@@ -42,7 +42,8 @@ namespace ZenvoRio
         {
             if (portValue is null) return default;
 
-            if (Int32.TryParse(portValue.Replace("*:", "").Replace(":", ""), out int Num))
+            var parts = portValue.Split(':');
+            if (Int32.TryParse(parts.Length > 1 ? parts[parts.Length - 2] : portValue, out int Num))
             {
                 return Num;
             }

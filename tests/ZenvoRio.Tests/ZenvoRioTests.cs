@@ -46,10 +46,17 @@ $@"<?xml version=""1.0"" encoding=""UTF-8""?>
 </configuration>");
         }
 
-        private int Run()
+        private int Run(string exe = null, bool systemOpener = false)
         {
-            var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(_root, "bin", "ZenvoRio.exe")}\"") { UseShellExecute = false, WorkingDirectory = Path.GetTempPath() };
-            psi.EnvironmentVariables["PATH"] = Path.Combine(_root, "recorder") + ":" + Environment.GetEnvironmentVariable("PATH");
+            var psi = new ProcessStartInfo("mono", $"\"{exe ?? Path.Combine(_root, "bin", "ZenvoRio.exe")}\"") { UseShellExecute = false, WorkingDirectory = Path.GetTempPath() };
+            if (systemOpener)
+            {
+                // xdg-open of xdg-utils, on no desktop, hands the URL to $BROWSER: the recorder.
+                psi.EnvironmentVariables.Remove("DISPLAY");
+                psi.EnvironmentVariables.Remove("XDG_CURRENT_DESKTOP");
+                psi.EnvironmentVariables["BROWSER"] = Path.Combine(_root, "recorder", "xdg-open");
+            }
+            else psi.EnvironmentVariables["PATH"] = Path.Combine(_root, "recorder") + ":" + Environment.GetEnvironmentVariable("PATH");
             using (var p = Process.Start(psi))
             {
                 Assert.True(p.WaitForExit(60000), "ZenvoRio did not exit");
@@ -63,11 +70,30 @@ $@"<?xml version=""1.0"" encoding=""UTF-8""?>
             return File.Exists(Opened) ? File.ReadAllText(Opened).Trim() : null;
         }
 
+        [Theory]
+        [InlineData("*:8123:", "http://localhost:8123")]
+        [InlineData("127.0.0.1:8383:", "http://localhost:8383")]
+        public void Opens_the_http_port_of_the_site(string bindingInformation, string url)
+        {
+            WriteConfig("Miletra", "http", bindingInformation);
+            Assert.Equal(0, Run());
+            Assert.Equal(url, WaitForOpened());
+        }
+
         [Fact]
-        public void Opens_the_http_port_of_the_site()
+        public void Runs_from_its_build_folder_with_the_site_config_the_build_placed()
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "site", "IISexpress"))) dir = Path.GetDirectoryName(dir);
+            Assert.Equal(0, Run(Path.Combine(dir, "src", "ZenvoRio", "bin", "Debug", "net48", "ZenvoRio.exe")));
+            Assert.Equal("http://localhost:8181", WaitForOpened());
+        }
+
+        [Fact]
+        public void Hands_the_url_to_the_system_opener()
         {
             WriteConfig("Miletra", "http", "*:8123:");
-            Assert.Equal(0, Run());
+            Assert.Equal(0, Run(systemOpener: true));
             Assert.Equal("http://localhost:8123", WaitForOpened());
         }
 
