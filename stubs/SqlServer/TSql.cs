@@ -1,7 +1,8 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
 // (TOP n, table hints WITH (NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, EXEC proc, + between strings, COL_LENGTH,
-// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX)) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
+// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX), DB_NAME(), and IS_SRVROLEMEMBER('dbcreator') and HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE')
+// as the connected user's MariaDB privileges; BACKUP DATABASE has no equivalent and stays as it is, failing) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -31,6 +32,13 @@ namespace Miletra.SqlServer
             ["day"] = "DAY", ["dd"] = "DAY", ["d"] = "DAY", ["hour"] = "HOUR", ["hh"] = "HOUR",
             ["minute"] = "MINUTE", ["mi"] = "MINUTE", ["n"] = "MINUTE", ["second"] = "SECOND", ["ss"] = "SECOND", ["s"] = "SECOND",
         };
+        private static readonly Regex DbName = new Regex(@"\bDB_NAME\s*\(\s*\)", RegexOptions.IgnoreCase);
+        // The grantee as information_schema writes it, 'user'@'host', for the connected user.
+        private const string Grantee = "CONCAT('''', SUBSTRING_INDEX(CURRENT_USER(), '@', 1), '''@''', SUBSTRING_INDEX(CURRENT_USER(), '@', -1), '''')";
+        // IS_SRVROLEMEMBER('dbcreator'): 1 when the user may create, alter and drop any database (global CREATE, ALTER, DROP); NULL for another role.
+        private static readonly Regex SrvRole = new Regex(@"\bIS_SRVROLEMEMBER\s*\(\s*(?<r>\u0001\d+\u0002)\s*\)", RegexOptions.IgnoreCase);
+        // HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE'): 1 when the user may read and lock the database's tables (SELECT and LOCK TABLES, global or on db), what a dump needs.
+        private static readonly Regex HasPerms = new Regex(@"\bHAS_PERMS_BY_NAME\s*\(\s*(?<s>[^,]+?)\s*,\s*(?<c>\u0001\d+\u0002)\s*,\s*(?<p>\u0001\d+\u0002)\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex InSubquery = new Regex(@"\bIN\s*\(\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
@@ -45,6 +53,9 @@ namespace Miletra.SqlServer
             masked = NoLock.Replace(masked, "");
             masked = IdentityInsert.Replace(masked, "DO 0");
             masked = ColLength.Replace(masked, "(SELECT MAX(IFNULL(CHARACTER_OCTET_LENGTH, 1)) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = SUBSTRING_INDEX(${t}, '.', -1) AND COLUMN_NAME = ${c})");
+            masked = DbName.Replace(masked, "DATABASE()");
+            masked = SrvRole.Replace(masked, "(CASE WHEN UPPER(${r}) = 'DBCREATOR' THEN (SELECT COUNT(DISTINCT PRIVILEGE_TYPE) = 3 FROM information_schema.USER_PRIVILEGES WHERE GRANTEE = " + Grantee + " AND PRIVILEGE_TYPE IN ('CREATE', 'ALTER', 'DROP')) END)");
+            masked = HasPerms.Replace(masked, "(CASE WHEN UPPER(${c}) = 'DATABASE' AND UPPER(${p}) = 'BACKUP DATABASE' THEN (SELECT COUNT(DISTINCT PRIVILEGE_TYPE) = 2 FROM (SELECT GRANTEE, PRIVILEGE_TYPE FROM information_schema.USER_PRIVILEGES UNION ALL SELECT GRANTEE, PRIVILEGE_TYPE FROM information_schema.SCHEMA_PRIVILEGES WHERE TABLE_SCHEMA = ${s}) p WHERE GRANTEE = " + Grantee + " AND PRIVILEGE_TYPE IN ('SELECT', 'LOCK TABLES')) END)");
             masked = IsNull.Replace(masked, "IFNULL(");
             masked = GetDate.Replace(masked, "NOW()");
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");

@@ -5,8 +5,11 @@ using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.Extensions.Logging.Testing;
 using Miletra.OnPremise.AutoUpdate.BL;
+using Miletra.OnPremise.AutoUpdate.FileHandling;
 using Miletra.OnPremise.AutoUpdate.IBL;
 using Miletra.OnPremise.AutoUpdate.Service;
 using Miletra.OnPremise.AutoUpdate.Shared.FileVerification;
@@ -84,7 +87,7 @@ public sealed class UpdateRoundTests : IAsyncLifetime
             ["appSettings:PhoneHomeUrl"] = _url + "/installation.aspx",
             ["BackupOptions:TargetDirectory"] = Path.Combine(_dir, "backup"),
             ["DownloadOptions:DownloadFolder"] = Path.Combine(_dir, "downloads"),
-        }));
+        })).ConfigureLogging(l => l.AddFakeLogging());
         Configuration.Configuration.ConfigureApplication(builder);
         _host = builder.Build();
         foreach (var name in new[] { "prinemex", "IISExpressSVC" })
@@ -101,6 +104,8 @@ public sealed class UpdateRoundTests : IAsyncLifetime
     }
 
     private IServiceControllerProvider Services => _host.Services.GetRequiredService<IServiceControllerProvider>();
+
+    private IReadOnlyList<FakeLogRecord> Logs() => _host.Services.GetFakeLogCollector().GetSnapshot();
 
     private int ServicePid(string name) => int.Parse(File.ReadAllText(Path.Combine(_dir, "services", name + ".pid")));
 
@@ -130,7 +135,7 @@ public sealed class UpdateRoundTests : IAsyncLifetime
     [Fact]
     public async Task NewVersion_IsDownloadedCheckedBackedUpAndInstalled()
     {
-        UpdateServer.Publish(Server, _url, "10.2.0.2", "1510");
+        UpdateServer.Publish(Server, _url, "10.2.0.2", "1500");
         var pidBefore = ServicePid("prinemex");
 
         await RunRound();
@@ -166,14 +171,56 @@ public sealed class UpdateRoundTests : IAsyncLifetime
         await RunRound();
 
         Assert.Equal("WebSite Version=10.1.0.1", WebVer);
-        Assert.DoesNotContain(await History(), h => h.Status == "Updating");
+        // With one server the installed version is not fetched for other servers to follow.
+        Assert.DoesNotContain(await History(), h => h.Status is "Updating" or "Downloading" or "Downloaded");
         Assert.False(Directory.Exists(Path.Combine(_dir, "backup")));
+        Assert.False(Directory.Exists(Path.Combine(_dir, "downloads")));
+        Assert.DoesNotContain(Logs(), r => r.Message == "Manual update required, auto-update is not possible");
+    }
+
+    [Fact]
+    public async Task SchemaChange_IsNotInstalledWhenTheDatabaseBackupFails()
+    {
+        // The login may back up the database (IS_SRVROLEMEMBER/HAS_PERMS_BY_NAME over MariaDB's privileges),
+        // so the backup is taken; BACKUP DATABASE has no MariaDB form and fails, and the update stops there.
+        UpdateServer.Publish(Server, _url, "10.2.0.2", "1510");
+
+        await RunRound();
+
+        Assert.Equal("WebSite Version=10.1.0.1", WebVer);
+        var history = await History();
+        Assert.Contains(("10.2.0.2", "ManualUpdateRequired", "Update was unsuccessful"), history);
+        Assert.DoesNotContain(history, h => h.Status == "Installed" && h.Version == "10.2.0.2");
+        Assert.Contains(Logs(), r => r.Message.StartsWith("Failed to take backup."));
+        Assert.Equal(ServiceStatus.Running, Services.GetService("prinemex").Status);
+    }
+
+    [Fact]
+    public async Task Proxy_IsReadFromTheServerOptionsOnceTheDatabaseIsKnown()
+    {
+        await Sql("UPDATE tsysASServers SET EnableProxy = 1, ProxyName = 'proxy.fix1.test', ProxyPort = 3128");
+        var proxy = _host.Services.GetRequiredService<UpdateWebProxy>();
+        var target = new Uri("https://download.miletra.com");
+
+        Assert.Equal(HttpClient.DefaultProxy.GetProxy(target), proxy.GetProxy(target));
+        _host.Services.GetRequiredService<IMemoryCache>().Set("conn", ConnectionString);
+
+        Assert.Equal("proxy.fix1.test:3128", proxy.GetProxy(target)?.Authority);
+        Assert.DoesNotContain(Logs(), r => r.Level >= LogLevel.Error);
+    }
+
+    [Fact]
+    public void DownloadClient_LogsTheTimeoutItUses()
+    {
+        _host.Services.GetRequiredService<IFileDownloadManager>();
+
+        Assert.Contains(Logs(), r => r.Message.StartsWith("FileDownloadManager initialized. HttpClient Timeout: 00:20:00,"));
     }
 
     [Fact]
     public async Task FailingInstaller_IsRolledBack()
     {
-        UpdateServer.Publish(Server, _url, "10.2.0.2", "1510", exitCode: 3);
+        UpdateServer.Publish(Server, _url, "10.2.0.2", "1500", exitCode: 3);
 
         await RunRound();
 

@@ -1,6 +1,7 @@
 using System.Net;
 using Miletra.Web.Proxy;
 using Miletra.Web.Proxy.Interfaces;
+using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Logging;
 
 namespace Miletra.OnPremise.AutoUpdate.BL;
@@ -31,10 +32,12 @@ internal sealed class UpdateWebProxy : IWebProxy, ICredentials
     /// whole, never edited.
     /// </summary>
     private volatile ProxyCacheEntry? _snapshot;
+    private readonly IMemoryCache? _cache;
 
-    public UpdateWebProxy(IProxySettingsProvider proxySettingsProvider, ILogger<UpdateWebProxy> logger)
+    public UpdateWebProxy(IProxySettingsProvider proxySettingsProvider, IMemoryCache cache, ILogger<UpdateWebProxy> logger)
         : this(proxySettingsProvider, HttpClient.DefaultProxy, TimeProvider.System, logger)
     {
+        _cache = cache;
     }
 
     internal UpdateWebProxy(
@@ -120,6 +123,13 @@ internal sealed class UpdateWebProxy : IWebProxy, ICredentials
 
     private ConfiguredProxy? GetSnapshot()
     {
+        // The settings are in the database, known once its connection string is cached under "conn":
+        // until then the system proxy is used and nothing is read or kept.
+        if (_cache is not null && string.IsNullOrEmpty(_cache.Get<string>("conn")))
+        {
+            return null;
+        }
+
         var snapshot = _snapshot;
         if (snapshot is not null && !snapshot.IsExpired(_timeProvider))
         {

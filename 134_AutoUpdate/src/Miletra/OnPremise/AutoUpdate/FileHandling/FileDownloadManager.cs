@@ -40,7 +40,7 @@ namespace Miletra.OnPremise.AutoUpdate.FileHandling
 
             // Diagnostic: Log HttpClient configuration
             _logger.LogInformation("FileDownloadManager initialized. HttpClient Timeout: {Timeout}, MaxResponseContentBufferSize: {MaxSize}",
-                httpClient.Timeout, httpClient.MaxResponseContentBufferSize);
+                _client.Settings.Timeout, httpClient.MaxResponseContentBufferSize);
 
             // Diagnostic: Log proxy configuration - inspect handler chain
             var httpClientHandler = GetInnermostHttpClientHandler(httpClient);

@@ -74,9 +74,10 @@ namespace Miletra.OnPremise.AutoUpdate.Service
                 await RecordManualInstallAsync(install, cancellationToken);
                 await ClearManualUpdateFlagAsync(install, cancellationToken);
 
-                // Installs at or below the running build have nothing to distribute, but the
-                // history and flag steps above still run for them.
-                if (install.Version.GetVersion() <= GetVersions.GetCurrentBuildNumber())
+                // A single-server install has no other servers to distribute to, and installs at or
+                // below the running build have nothing to distribute, but the history and flag steps
+                // above still run for them.
+                if (!installations.IsDistributed || install.Version.GetVersion() <= GetVersions.GetCurrentBuildNumber())
                     continue;
 
                 // A version that was handled recently is only picked up again after the version check interval.
