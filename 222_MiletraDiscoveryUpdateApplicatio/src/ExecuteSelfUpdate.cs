@@ -34,7 +34,7 @@ public class ExecuteSelfUpdate : Consumer<ExecuteSelfUpdate.Command>
         _selfUpdateExecutor = selfUpdateExecutor;
     }
 
-    protected override async Task<FluentResults.Result> Consume(
+    protected override async Task<global::FluentResults.Result> Consume(
         Command message,
         CancellationToken cancellationToken
     )
@@ -44,7 +44,7 @@ public class ExecuteSelfUpdate : Consumer<ExecuteSelfUpdate.Command>
         if (updateInfo.SubComponents == null)
         {
             _logger.LogDebug("Sub component is not found");
-            return FluentResults.Result.Fail("Sub component is not found");
+            return global::FluentResults.Result.Fail("Sub component is not found");
         }
 
         // First throws if no sub-part has the Discovery component type; only a null list is turned

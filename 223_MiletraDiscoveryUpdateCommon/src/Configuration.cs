@@ -35,6 +35,7 @@ public static class Configuration
         services.AddTransient<ICleanupService, CleanupService>();
 
         services.AddTransient<IPhoneHomeService, PhoneHomeService>();
+        services.AddTransient<IBackupService, BackupService>();
 
         if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
         {
@@ -45,6 +46,11 @@ public static class Configuration
         {
             services.AddTransient<IUpdateRegistryService, DummyRegistryService>();
             services.AddTransient<ISignedFileInformationProvider, MacSignedFileInformationProvider>();
+        }
+        else
+        {
+            services.AddTransient<IUpdateRegistryService, DummyRegistryService>();
+            services.AddTransient<ISignedFileInformationProvider, UnsignedFileInformationProvider>();
         }
 
         return services;

@@ -24,7 +24,8 @@ builder.Services.AddSingleton<IScanConfigurationWatcher, ScanConfigurationWatche
 builder.Services.AddSingleton<IHubConfigWatcher, HubConfigWatcher>();
 builder.Services.AddTransient<IScanConfigurationRepository, ScanConfigurationRepository>();
 builder.Services.AddHubApplication(builder.Configuration);
-builder.Services.AddMediator(cfg => cfg.AddConsumers(typeof(ConfigureApplication).Assembly));
+builder.Services.AddMediator(cfg => cfg.AddConsumers(typeof(ConfigureApplication).Assembly, typeof(Miletra.Discovery.Update.Application.Consumers.ExecuteSelfUpdate).Assembly));
+builder.Services.AddDiscoveryUpdate(builder.Configuration);
 builder.Services.ConfigureHttpJsonOptions(o => HubEndpoints.Configure(o.SerializerOptions));
 
 var app = builder.Build();

@@ -2,9 +2,19 @@
 // on this machine. It serves the calls the hub's sync consumers make and keeps what it received:
 //   POST /api/installation/info  configuration service: a hub's installation info (JSON, bearer token required)
 //   POST /data-sync              syncer API: a Syncer SendDataRequest (protobuf, "HubId" header required)
+//   POST /api/update/publish     publishes a package {product, version, fileName, content (base64), sha256?}: its
+//                                SHA-256 and size (sha256 overrides the hash it is offered with) and those of the
+//                                first .msi inside it are what the update check is told to expect
+//   POST /api/update/latest      {product, currentVersion}: the newest published package of that product when it is
+//                                newer ({version, fileName, url, sha256, fileSize, installerSha256, installerFileSize}),
+//                                else {} ; GET /api/update/files/{fileName} serves the package
+//   POST /api/update/progress    an update's progress {componentId, status}; POST /api/event/phonehome a phone-home event
 //   GET  /received               what came in, oldest first (JSON)
 // Address: --urls (default http://127.0.0.1:5290).
 using System.Collections.Concurrent;
+using System.IO.Compression;
+using System.Security.Cryptography;
+using System.Text.Json.Nodes;
 using Miletra.Config.Api.Client.Model;
 using Miletra.Discovery.Api.Contracts.Syncer;
 using SyncReplyResult = Miletra.Discovery.Api.Contracts.Syncer.Types.ReplyResult;
@@ -50,6 +60,37 @@ app.MapPost("/data-sync", async (HttpContext http) =>
         version = request.Payload.Version, data = Convert.ToBase64String(request.Payload.Data) });
     return await Protobuf(200, Reply(null));
 });
+
+var packages = new ConcurrentDictionary<string, (string Product, NuGet.Versioning.SemanticVersion Version, byte[] Content, string Sha256, string InstallerSha256, long InstallerSize)>();
+string Sha256(byte[] data) => Convert.ToHexStringLower(SHA256.HashData(data));
+app.MapPost("/api/update/publish", (JsonObject p) =>
+{
+    var content = Convert.FromBase64String((string)p["content"]!);
+    using var zip = new ZipArchive(new MemoryStream(content));
+    var msi = zip.Entries.FirstOrDefault(e => e.Name.EndsWith(".msi", StringComparison.OrdinalIgnoreCase));
+    var installer = new MemoryStream();
+    msi?.Open().CopyTo(installer);
+    packages[(string)p["fileName"]!] = ((string)p["product"], NuGet.Versioning.SemanticVersion.Parse((string)p["version"]!), content,
+        (string)p["sha256"] ?? Sha256(content), Sha256(installer.ToArray()), installer.Length);
+    return Results.Ok();
+});
+app.MapPost("/api/update/latest", (JsonObject q) =>
+{
+    var current = NuGet.Versioning.SemanticVersion.Parse((string)q["currentVersion"]!);
+    var newest = packages.Where(p => p.Value.Product == (string)q["product"] && p.Value.Version > current).OrderByDescending(p => p.Value.Version).FirstOrDefault();
+    received.Enqueue(new { kind = "update-check", request = q });
+    return newest.Key is null ? Results.Ok(new { })
+        : Results.Ok(new { version = newest.Value.Version.ToString(), fileName = newest.Key, url = "api/update/files/" + Uri.EscapeDataString(newest.Key),
+            sha256 = newest.Value.Sha256, fileSize = newest.Value.Content.LongLength, installerSha256 = newest.Value.InstallerSha256, installerFileSize = newest.Value.InstallerSize });
+});
+app.MapGet("/api/update/files/{fileName}", (string fileName) =>
+{
+    if (!packages.TryGetValue(fileName, out var package)) return Results.NotFound();
+    received.Enqueue(new { kind = "update-download", fileName });
+    return Results.File(package.Content, "application/zip", fileName);
+});
+app.MapPost("/api/update/progress", (JsonObject progress) => { received.Enqueue(new { kind = "update-progress", progress }); return Results.Ok(new { }); });
+app.MapPost("/api/event/phonehome", (PhoneHomeRequest request) => { received.Enqueue(new { kind = "phonehome", request }); return Results.Ok(new PhoneHomeReply()); });
 
 app.MapGet("/received", () => received.ToArray());
 app.Run();

@@ -58,9 +58,9 @@ namespace Miletra.Discovery.Update.Common.Prerequisites
                     return Result.Fail("Improper auto-update.zip, no msi installer file found.");
                 }
 
-                // Each installer is checked against InstallerHash but with the package's expected
-                // file size; .Result blocks on each verification in turn.
-                var fileExistenceResults = files.Select(file => fileVerifier.VerifyChecksum(file, newVersion.InstallerHash.Value, newVersion.Verification.FileSize).Result);
+                // Each installer is checked against InstallerHash and its size; .Result blocks on
+                // each verification in turn.
+                var fileExistenceResults = files.Select(file => fileVerifier.VerifyChecksum(file, newVersion.InstallerHash.Value, newVersion.InstallerHash.FileSize).Result);
                 return fileExistenceResults.Any(result => !result.Value) ? Result.Fail("There is an invalid checksum inside the MSI.") : Result.Ok();
             }
             finally

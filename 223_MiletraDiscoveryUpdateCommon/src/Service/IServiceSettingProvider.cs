@@ -17,6 +17,12 @@ namespace Miletra.Discovery.Update.Common.Service
         /// <returns>A Result with the ID for the service</returns>
         Result<Guid> GetServiceId(ServiceType service);
 
+        /// <summary>Service name of the product's main program.</summary>
+        string MainServiceName { get; }
+
+        /// <summary>Service names of the product's other programs.</summary>
+        IEnumerable<string> SubServices { get; }
+
         /// <summary>
         /// Gets the file path for a service.
         /// </summary>

@@ -25,7 +25,7 @@ namespace Miletra.Discovery.Update.Common.Service;
 public class ServiceSettingProvider : IServiceSettingProvider
 {
     private readonly string _agentConfigFileName = "Agent.json";
-    private readonly string _configUpdateFilePath = @"conf\ConfigUpdate.json";
+    private readonly string _configUpdateFilePath = Path.Combine("conf", "ConfigUpdate.json");
     private readonly string _hubPath;
     private readonly string _itSensorPath;
     private readonly string _otSensorPath;
@@ -71,6 +71,31 @@ public class ServiceSettingProvider : IServiceSettingProvider
         _otSensorPath = _fileSystem.Path.GetFullPath(value.OTSensorPath ?? $"{ProductConstants.NetworkDiscovery.OtSensor.ExecutableName}") ?? throw new InvalidOperationException();
         _updatePath = _fileSystem.Path.GetFullPath(value.UpdatePath ?? $"{ProductConstants.NetworkDiscovery.Update.ExecutableName}") ?? throw new InvalidOperationException();
         _itAgentPath = _fileSystem.Path.GetFullPath(value.ITAgentPath ?? $"{ProductConstants.ITAgentDiscovery.ItAgent.ExecutableName}") ?? throw new InvalidOperationException();
+    }
+
+    public string MainServiceName => Build.DetermineInstalledProductType() == InstalledProductType.ItAgent
+        ? ProductConstants.ITAgentDiscovery.Hub.ServiceName
+        : ProductConstants.NetworkDiscovery.Hub.ServiceName;
+
+    public IEnumerable<string> SubServices => Build.DetermineInstalledProductType() == InstalledProductType.ItAgent
+        ? [ProductConstants.ITAgentDiscovery.ItSensor.ServiceName, ProductConstants.ITAgentDiscovery.Update.ServiceName, ProductConstants.ITAgentDiscovery.ItAgent.ServiceName]
+        : [ProductConstants.NetworkDiscovery.ItSensor.ServiceName, ProductConstants.NetworkDiscovery.OtSensor.ServiceName, ProductConstants.NetworkDiscovery.Update.ServiceName];
+
+    /// <summary>
+    /// The installation id the service's update config (conf/ConfigUpdate.json beside it) holds under "InstallationId".
+    /// </summary>
+    public Result<Guid> GetServiceId(ServiceType service)
+    {
+        try
+        {
+            return Guid.TryParse(GetConfigValue<string>(service, "InstallationId"), out var id)
+                ? Result.Ok(id)
+                : Result.Fail($"No installation id in the update config of {service}.");
+        }
+        catch (Exception e) when (e is IOException or ArgumentException or InvalidOperationException or JsonException)
+        {
+            return Result.Fail(new ExceptionalError(e));
+        }
     }
 
     /// <summary>

@@ -14,7 +14,6 @@ namespace Miletra.Discovery.Communication.CommunicationMessages
     public class StartInfo;
     public class StopInfo;
     public class NewVersionInfo;
-    public class UpdateProgress;
     public class MaintenanceScheduleConfig;
     public class ClientTasks;
     public class ITScanRequest;
