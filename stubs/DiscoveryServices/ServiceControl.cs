@@ -28,7 +28,7 @@ public class ProcessServiceController(string serviceName, string command, string
 
     private string PidFile => Path.Combine(pidFolder, serviceName + ".pid");
 
-    public Process Running()
+    private Process Running()
     {
         if (!File.Exists(PidFile) || !int.TryParse(File.ReadAllText(PidFile), out var pid)) return null;
         try
