@@ -5,6 +5,7 @@
 //   mono WebHost.exe [path/to/iisexpress.config] [--port N]      (--port overrides the binding's port)
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Web.Hosting;
@@ -75,9 +76,17 @@ namespace Miletra.WebHost
             try
             {
                 var request = context.Request;
-                var path = request.Url.AbsolutePath;
+                var path = SitePaths.Resolve(root, request.Url.AbsolutePath, out bool folder);
+                if (folder && !path.EndsWith("/"))
+                {
+                    // IIS's courtesy redirect: a folder named without its trailing '/' moves to its '/' form
+                    context.Response.Redirect(request.Url.GetLeftPart(UriPartial.Authority) + path + "/" + request.Url.Query);
+                    context.Response.StatusCode = 301;
+                    context.Response.Close();
+                    return;
+                }
                 // IIS's default document: a folder's Default.aspx answers for the folder
-                if (path.EndsWith("/") && File.Exists(Path.Combine(root + path, "Default.aspx"))) path += "Default.aspx";
+                if (folder) path = SitePaths.Resolve(root, path + "Default.aspx", out _);
                 byte[] body;
                 using (var ms = new MemoryStream()) { request.InputStream.CopyTo(ms); body = ms.ToArray(); }
                 var headers = new string[request.Headers.Count][];
@@ -100,6 +109,50 @@ namespace Miletra.WebHost
                 Console.Error.WriteLine(ex);
                 try { context.Response.StatusCode = 500; context.Response.Close(); } catch { }
             }
+        }
+    }
+
+    /// <summary>
+    /// IIS matches a request's path without regard to case: the path takes the case of the file or folder of the
+    /// site it names, else of the web.config handler path (httpHandlers) it names; a folder is a folder of the site
+    /// or one a handler path lies in.
+    /// </summary>
+    public static class SitePaths
+    {
+        public static string Resolve(string root, string path, out bool folder)
+        {
+            var segments = path.Split('/');
+            string dir = root;
+            for (int i = 1; i < segments.Length && dir != null; i++)
+            {
+                if (segments[i].Length == 0) continue;
+                var entry = Directory.Exists(dir) ? Directory.GetFileSystemEntries(dir).FirstOrDefault(e => Path.GetFileName(e) == segments[i])
+                    ?? Directory.GetFileSystemEntries(dir).FirstOrDefault(e => string.Equals(Path.GetFileName(e), segments[i], StringComparison.OrdinalIgnoreCase)) : null;
+                if (entry != null) segments[i] = Path.GetFileName(entry);
+                dir = entry;
+            }
+            if (dir != null)
+            {
+                folder = Directory.Exists(dir);
+                return string.Join("/", segments);
+            }
+            var handlers = HandlerPaths(root);
+            var handler = handlers.FirstOrDefault(h => string.Equals(h, path, StringComparison.OrdinalIgnoreCase));
+            var inFolder = handlers.FirstOrDefault(h => h.StartsWith(path.TrimEnd('/') + "/", StringComparison.OrdinalIgnoreCase));
+            folder = handler == null && inFolder != null;
+            return handler ?? (folder ? inFolder.Substring(0, path.TrimEnd('/').Length) + path.Substring(path.TrimEnd('/').Length) : path);
+        }
+
+        // the paths of web.config's handlers that name one page ("x.aspx" is the root's /x.aspx)
+        private static string[] HandlerPaths(string root)
+        {
+            var config = Path.Combine(root, "web.config");
+            if (!File.Exists(config)) return new string[0];
+            var doc = new XmlDocument();
+            doc.Load(config);
+            return doc.SelectNodes("/configuration/system.web/httpHandlers/add/@path").Cast<XmlAttribute>()
+                .Select(a => a.Value).Where(p => p.IndexOf('*') < 0 && p.IndexOf(',') < 0)
+                .Select(p => p.StartsWith("/") ? p : "/" + p).ToArray();
         }
     }
 
