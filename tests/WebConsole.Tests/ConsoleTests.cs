@@ -136,6 +136,26 @@ public class ConsoleTests(ConsoleFixture fixture) : IClassFixture<ConsoleFixture
     }
 
     [Fact]
+    public async Task Paths_match_without_regard_to_case_and_a_folder_moves_to_its_slash_form_and_default_document()
+    {
+        using var browser = _site.Browser();
+        await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser");
+        async Task<string> Moved(string path)
+        {
+            var answer = await browser.GetAsync(_site.Url(path));
+            Assert.Equal(HttpStatusCode.MovedPermanently, answer.StatusCode);
+            return answer.Headers.Location!.PathAndQuery;
+        }
+        Assert.Equal("/Software/Antivirus/?x=1", await Moved("SOFTWARE/antivirus?x=1"));              // a folder of the site
+        Assert.Equal("/User/Tabs/OnPremisesAd/", await Moved("user/tabs/onpremisesad"));              // a folder only handler paths lie in
+        Assert.Contains("<title>Anti-Virus Software", await browser.GetStringAsync(_site.Url("software/ANTIVIRUS/")));   // its Default.aspx
+        Assert.Contains("<title>Relational Mapping", await browser.GetStringAsync(_site.Url("Configuration/RelationalMapping/")));
+        var licences = await browser.GetAsync(_site.Url("Software/licenses/softwarelicenses.aspx"));   // registered as SoftwareLicenses.aspx
+        Assert.Equal(HttpStatusCode.OK, licences.StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await browser.GetAsync(_site.Url("default.ASPX"))).StatusCode);
+    }
+
+    [Fact]
     public void ZenvoRio_opens_the_url_the_console_answers_on()
     {
         var dir = Path.Combine(_site.Root, "zenvorio");
