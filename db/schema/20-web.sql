@@ -195,7 +195,8 @@ CREATE TABLE IF NOT EXISTS htblsettings (
   showpriority TINYINT(1) NOT NULL DEFAULT 1, clientclose TINYINT(1) NOT NULL DEFAULT 0, allowmerging TINYINT(1) NOT NULL DEFAULT 0, defaulttickettype INT NOT NULL DEFAULT 1,
   allowattachments TINYINT(1) NOT NULL DEFAULT 1, allowselectotheruser TINYINT(1) NOT NULL DEFAULT 0, defaultpriority INT NOT NULL DEFAULT 0, defaultsourceid INT NOT NULL DEFAULT 0,
   showagentnotes TINYINT(1) NOT NULL DEFAULT 1,
-  kbsort INT NOT NULL DEFAULT 1, kbattachmentstop TINYINT(1) NOT NULL DEFAULT 0, maxkbarticles INT NOT NULL DEFAULT 5, showkbembeddedimages TINYINT(1) NOT NULL DEFAULT 1
+  kbsort INT NOT NULL DEFAULT 1, kbattachmentstop TINYINT(1) NOT NULL DEFAULT 0, maxkbarticles INT NOT NULL DEFAULT 5, showkbembeddedimages TINYINT(1) NOT NULL DEFAULT 1,
+  personalfooter TINYINT(1) NOT NULL DEFAULT 1 -- agents may set their own mail signature (usersettings.aspx "Change signature")
 );
 INSERT INTO htblsettings (shortcuts) SELECT 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM htblsettings);
 

@@ -13,7 +13,7 @@ namespace LS
 {
     public static class Global
     {
-        /// <summary>Fills the application values the pages read (version, banner, HTTPS settings) and the licence.</summary>
+        /// <summary>Fills the application values the pages read (version, banner, HTTPS settings, helpdesk settings) and the licence.</summary>
         public static void Application_Start(object sender, EventArgs e)
         {
             var application = HttpContext.Current.Application;
@@ -24,6 +24,7 @@ namespace LS
             application["forceHttps"] = Convert.ToBoolean(config["ForceHttps"]);
             application["httpsPort"] = HttpsPort();
             application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser, kbsort, kbattachmentstop, maxkbarticles, showkbembeddedimages FROM htblsettings");
+            application["personalfooter"] = Convert.ToBoolean(DB.ExecuteScalar("SELECT personalfooter FROM htblsettings"));
             LoadHelpdeskLook(application);
             CacheController.SetCacheItem(CacheItem.License, License.Load());
             Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories(); // pages lock this cache item before they read it

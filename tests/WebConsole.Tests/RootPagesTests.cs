@@ -122,6 +122,22 @@ public class RootPagesTests(RootPagesFixture fixture) : IClassFixture<RootPagesF
     }
 
     [Fact]
+    public async Task User_settings_show_an_agent_its_options()
+    {
+        _site.Sql("INSERT INTO htblagents (userid) SELECT userid FROM htblusers WHERE username = 'Unauthenticated'");
+        try
+        {
+            using var browser = await Admin();   // signed in as an agent
+            var answer = await browser.GetAsync(_site.Url("usersettings.aspx"));
+            var panel = await answer.Content.ReadAsStringAsync();
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, panel);
+            Assert.Contains("id=\"agentoptionstbl\"", panel);
+            Assert.Contains("id=\"changefooter\"", panel);                  // htblsettings.personalfooter of a fresh install
+        }
+        finally { _site.Sql("DELETE FROM htblagents"); }
+    }
+
+    [Fact]
     public async Task An_info_block_shows_until_the_user_closes_it()
     {
         _site.Sql("INSERT INTO tsysInfoBlocks (InfoBlockId, Title, Description, Color) VALUES (7, 'Scan your network', 'Add a target under {0}Scanning.', '#3c8dbc')");
@@ -154,7 +170,9 @@ public class RootPagesTests(RootPagesFixture fixture) : IClassFixture<RootPagesF
     [InlineData("goto.aspx?page=usersettings.aspx", "/usersettings.aspx")]
     [InlineData("report.aspx?det=web50os&title=OS", "/Report/report.aspx?det=web50os&title=OS")]
     [InlineData("goto.aspx?page=http://elsewhere.invalid/x", "/Default.aspx")]
-    public async Task Goto_stays_within_the_console_and_old_report_links_go_on(string page, string location)
+    [InlineData("goto.aspx?s=7&t=1&l=WS-ALPHA", "/asset.aspx?AssetID=7")]                             // a quick search hit
+    [InlineData("goto.aspx?q=WS+AL&item=quicksearch&t=&i=&s=&l=&e=", "/quicksearch.aspx?q=WS+AL")]     // the top bar's search, nothing picked
+    public async Task Goto_stays_within_the_console_and_old_report_links_and_searches_go_on(string page, string location)
     {
         using var browser = await Admin();
         var answer = await browser.GetAsync(_site.Url(page));
