@@ -202,6 +202,14 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
     }
 
     [Fact]
+    public async Task Asset_summary_links_carry_their_report_parameters_escaped_once()
+    {
+        using var browser = await fixture.Admin();
+        var page = await browser.GetStringAsync(_site.Url("asset.aspx?AssetID=1"));
+        Assert.Contains("<a href=\"/Report/report.aspx?det=Web50getdomain&amp;@domain=CORP&amp;title=Computers in CORP\">CORP</a>", page);
+    }
+
+    [Fact]
     public async Task A_new_asset_from_the_edit_page_is_created_and_shown()
     {
         using var browser = await fixture.Admin();
@@ -243,6 +251,34 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
         Assert.Contains("data-icon=\"link.png\">Connected to</option>", page);        // the asset relation types to add
         var child = await browser.GetStringAsync(_site.Url("editasset.aspx?AssetID=3"));
         Assert.Contains("href=\"/asset.aspx?assetid=1\">", child);                      // seen from the child: its parent
+    }
+
+    [Fact]
+    public async Task Relations_added_and_removed_in_the_edit_form_are_saved_with_the_asset()
+    {
+        using var browser = await fixture.Admin();
+        var name = "REL-" + Guid.NewGuid().ToString("N")[..8];
+        async Task Post(string url, Dictionary<string, string> fields)
+        {
+            fields["assetname"] = name; fields["assettype"] = "-1"; fields["state"] = "1";
+            Assert.Equal(HttpStatusCode.Found, (await browser.PostAsync(_site.Url(url), new FormUrlEncodedContent(fields))).StatusCode);
+        }
+        // as the relations editor fills its hidden fields: 0 is this asset; n2 was added and deleted again before saving
+        await Post("editasset.aspx?new=1", new()
+        {
+            ["newAssetRelations"] = "n0;0;3;1;2024-02-01;,n1;1;0;1;;,n2;0;1;1;;", ["commentsn0"] = "dock", ["removeAssetRelations"] = ",n2",
+            ["newUserRelations"] = "n3;jdoe;CORP;2;;;1#n4;OU=Sales,DC=corp;;2;;;2", ["usercommentsn3"] = "desk",
+        });
+        var id = Convert.ToInt32(fixture.Scalar($"SELECT AssetID FROM tblAssets WHERE AssetName = '{name}'"));
+        string Relations() => (string)fixture.Scalar(
+            $"SELECT CONCAT((SELECT GROUP_CONCAT(CONCAT_WS(':', ParentAssetID, ChildAssetID, Type, Comments, DATE(StartDate)) ORDER BY RelationID) FROM tblAssetRelations WHERE {id} IN (ParentAssetID, ChildAssetID)), ' / ', " +
+            $"(SELECT GROUP_CONCAT(CONCAT_WS(':', Username, Userdomain, OU, Comments) ORDER BY RelationID) FROM tblAssetUserRelations WHERE AssetID = {id}))")!;
+        Assert.Equal($"{id}:3:1:dock:2024-02-01,1:{id}:1 / jdoe:CORP:desk,OU=Sales,DC=corp", Relations());
+
+        var child = fixture.Scalar($"SELECT RelationID FROM tblAssetRelations WHERE ParentAssetID = {id}");
+        var ou = fixture.Scalar($"SELECT RelationID FROM tblAssetUserRelations WHERE AssetID = {id} AND OU IS NOT NULL");
+        await Post($"editasset.aspx?AssetID={id}", new() { ["removeAssetRelations"] = $",{child}", ["removeUserRelations"] = $",{ou}" });
+        Assert.Equal($"1:{id}:1 / jdoe:CORP:desk", Relations());
     }
 
     [Theory]

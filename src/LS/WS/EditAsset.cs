@@ -1,5 +1,5 @@
 // The edit asset page (editasset.aspx): the lists its form offers and, on the form's post, saving the asset
-// (tblAssets, tblAssetCustom, groups). "new=1" creates an asset; a saved asset is shown on asset.aspx.
+// (tblAssets, tblAssetCustom, groups, relations). "new=1" creates an asset; a saved asset is shown on asset.aspx.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -99,7 +99,50 @@ namespace LS.WS
             foreach (var group in form.GetValues("assetgroupsavailable") ?? new string[0])
                 if (int.TryParse(group, out var g))
                     DB.ExecuteNonQuery("DELETE FROM tblAssetGroupLink WHERE AssetID = @assetId AND AssetGroupID = @groupId", DB.NewDBParameter("@assetId", assetId), DB.NewDBParameter("@groupId", g));
+            SaveRelations(form, assetId);
             return assetId;
+        }
+
+        /// <summary>
+        /// The relations editor's fields (Asset/Relations/EditRelations.aspx inside the form): new relations to assets
+        /// ("newAssetRelations": "nK;parent;child;type;start;end", comma separated, 0 standing for this asset, comment in
+        /// "commentsnK") and to users ("newUserRelations": "nK;value;domain;type;start;end;kind", '#' separated, comment in
+        /// "usercommentsnK"; the kind, LS.Domain.AssetUserRelationType, says what the value is), the relations removed
+        /// ("removeAssetRelations", "removeUserRelations": ",id,…", nK for a new one), and the dates and comments of the
+        /// listed ones ("startdateasset|enddateasset|comments" + id; "startdate|enddate|usercomments" + id).
+        /// </summary>
+        private static void SaveRelations(System.Collections.Specialized.NameValueCollection form, int assetId)
+        {
+            var removedAssets = (form["removeAssetRelations"] ?? "").Split(',');
+            var removedUsers = (form["removeUserRelations"] ?? "").Split(',');
+            IDbDataParameter P(string name, object value) => DB.NewDBParameter(name, value);
+            foreach (var rel in (form["newAssetRelations"] ?? "").Split(',').Select(x => x.Split(';')).Where(x => x.Length >= 6 && !removedAssets.Contains(x[0])))
+                if (int.TryParse(rel[1], out var parent) && int.TryParse(rel[2], out var child) && int.TryParse(rel[3], out var type))
+                    DB.ExecuteNonQuery("INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type, Comments, StartDate, EndDate) VALUES (@parent, @child, @type, @comments, @start, @end)",
+                        P("@parent", parent == 0 ? assetId : parent), P("@child", child == 0 ? assetId : child), P("@type", type), P("@comments", Empty(form["comments" + rel[0]])),
+                        P("@start", ParseDate(rel[4])), P("@end", ParseDate(rel[5])));
+            foreach (var rel in (form["newUserRelations"] ?? "").Split('#').Select(x => x.Split(';')).Where(x => x.Length >= 7 && !removedUsers.Contains(x[0])))
+            {
+                var kind = (Domain.AssetUserRelationType)(int.TryParse(rel[6], out var k) ? k : 0);
+                bool user = kind == Domain.AssetUserRelationType.LocalAdUser || kind == Domain.AssetUserRelationType.InLs;
+                if (!int.TryParse(rel[3], out var type) || !user && kind != Domain.AssetUserRelationType.OrganizationUnit && kind != Domain.AssetUserRelationType.AdGroup && kind != Domain.AssetUserRelationType.AzureAdUser) continue;
+                DB.ExecuteNonQuery("INSERT INTO tblAssetUserRelations (AssetID, Type, Username, Userdomain, OU, ADObjectID, UPN, Comments, StartDate, EndDate) VALUES (@assetId, @type, @username, @userdomain, @ou, @group, @upn, @comments, @start, @end)",
+                    P("@assetId", assetId), P("@type", type), P("@username", user ? rel[1] : null), P("@userdomain", user ? rel[2] : null),
+                    P("@ou", kind == Domain.AssetUserRelationType.OrganizationUnit ? rel[1] : null), P("@group", kind == Domain.AssetUserRelationType.AdGroup && int.TryParse(rel[1], out var g) ? (object)g : null),
+                    P("@upn", kind == Domain.AssetUserRelationType.AzureAdUser ? rel[1] : null), P("@comments", Empty(form["usercomments" + rel[0]])), P("@start", ParseDate(rel[4])), P("@end", ParseDate(rel[5])));
+            }
+            foreach (var id in removedAssets.Where(x => int.TryParse(x, out _)))
+                DB.ExecuteNonQuery("DELETE FROM tblAssetRelations WHERE RelationID = @id AND (ParentAssetID = @assetId OR ChildAssetID = @assetId)", P("@id", int.Parse(id)), P("@assetId", assetId));
+            foreach (var id in removedUsers.Where(x => int.TryParse(x, out _)))
+                DB.ExecuteNonQuery("DELETE FROM tblAssetUserRelations WHERE RelationID = @id AND AssetID = @assetId", P("@id", int.Parse(id)), P("@assetId", assetId));
+            foreach (var key in form.AllKeys.Where(x => x != null && x.StartsWith("startdateasset") && int.TryParse(x.Substring(14), out _)))
+                DB.ExecuteNonQuery("UPDATE tblAssetRelations SET StartDate = @start, EndDate = @end, Comments = @comments WHERE RelationID = @id AND (ParentAssetID = @assetId OR ChildAssetID = @assetId)",
+                    P("@start", ParseDate(form[key])), P("@end", ParseDate(form["enddateasset" + key.Substring(14)])), P("@comments", Empty(form["comments" + key.Substring(14)])),
+                    P("@id", int.Parse(key.Substring(14))), P("@assetId", assetId));
+            foreach (var key in form.AllKeys.Where(x => x != null && x.StartsWith("startdate") && int.TryParse(x.Substring(9), out _)))
+                DB.ExecuteNonQuery("UPDATE tblAssetUserRelations SET StartDate = @start, EndDate = @end, Comments = @comments WHERE RelationID = @id AND AssetID = @assetId",
+                    P("@start", ParseDate(form[key])), P("@end", ParseDate(form["enddate" + key.Substring(9)])), P("@comments", Empty(form["usercomments" + key.Substring(9)])),
+                    P("@id", int.Parse(key.Substring(9))), P("@assetId", assetId));
         }
 
         private static object Empty(string value) => string.IsNullOrWhiteSpace(value) ? (object)DBNull.Value : value.Trim();
