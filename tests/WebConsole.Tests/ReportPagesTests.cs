@@ -82,6 +82,21 @@ public class ReportPagesTests(ReportPagesFixture fx) : IClassFixture<ReportPages
     }
 
     [Fact]
+    public async Task RefreshTotalsCountsEveryReportInTheBackgroundAndAnswersItsProgress()
+    {
+        fx.Site.Sql("UPDATE tsysreports SET Total = NULL");
+        using var admin = await fx.Admin();
+        var progress = fx.Site.Url("totalreport.aspx?progress=progress");
+        Assert.Equal("-1", await admin.GetStringAsync(progress));                    // none running
+        Assert.True((await admin.PostAsync(fx.Site.Url("totalreport.aspx?refresh=refresh"), new StringContent(""))).IsSuccessStatusCode);
+        for (var i = 0; i < 300 && await admin.GetStringAsync(progress) != "-1"; i++) await Task.Delay(100);   // reports done so far, -1 at the end
+        using var conn = new MySqlConnection($"Server=127.0.0.1;Port=3306;Database={fx.Site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        using var cmd = new MySqlCommand("SELECT Total FROM tsysreports WHERE Reportquery = 'web50repwindowsassets'", conn);
+        Assert.Equal(2, Convert.ToInt32(cmd.ExecuteScalar()));
+    }
+
+    [Fact]
     public async Task ExportWritesTheFilteredSortedReportAsCsv()
     {
         using var admin = await fx.Admin();
