@@ -71,7 +71,7 @@ namespace LS.WS
             sb.Append(HttpUtility.HtmlEncode(row.Title)).Append(":</td><td class=\"assetsummarydata\">");
             var html = string.Join("<br />", values.Select(v => row.DoNotEncodeData ? v : HttpUtility.HtmlEncode(v)));
             if (!string.IsNullOrEmpty(row.Url))
-                sb.Append("<a href=\"").Append(HttpUtility.HtmlAttributeEncode(row.Url)).Append('"')
+                sb.Append("<a href=\"").Append(row.Url).Append('"')   // as the page built it (its query values URL-encoded, some with &amp;)
                   .Append(row.BlankLink ? " target=\"_blank\"" : "")
                   .Append(string.IsNullOrEmpty(row.Rel) ? "" : " rel=\"" + HttpUtility.HtmlAttributeEncode(row.Rel) + "\"")
                   .Append('>').Append(html).Append("</a>");
