@@ -23,7 +23,9 @@ public static class HubEndpoints
     {
         options.Converters.Add(new IPAddressJsonConverter());
         options.Converters.Add(new PhysicalAddressJsonConverter());
+        options.Converters.Add(new IPAddressRangeJsonConverter());
         options.Converters.Add(new JsonStringEnumConverter());
+        options.ReferenceHandler = ReferenceHandler.IgnoreCycles;
     }
 
     public static void MapHubEndpoints(this IEndpointRouteBuilder app, Assembly consumerAssembly)

@@ -25,3 +25,14 @@ public class PhysicalAddressJsonConverter : JsonConverter<System.Net.NetworkInfo
     public override void Write(Utf8JsonWriter writer, System.Net.NetworkInformation.PhysicalAddress value, JsonSerializerOptions options) =>
         writer.WriteStringValue(value is null ? null : string.Join(":", value.GetAddressBytes().Select(b => b.ToString("X2"))));
 }
+
+/// <summary>IPAddressRange as text in JSON ("begin-end" written; any form TryParse takes read).</summary>
+public class IPAddressRangeJsonConverter : JsonConverter<NetTools.IPAddressRange>
+{
+    public override NetTools.IPAddressRange Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options) =>
+        reader.GetString() is not { Length: > 0 } text ? null
+        : NetTools.IPAddressRange.TryParse(text, out var range) ? range : throw new JsonException($"Not an IP address range: {text}");
+
+    public override void Write(Utf8JsonWriter writer, NetTools.IPAddressRange value, JsonSerializerOptions options) =>
+        writer.WriteStringValue(value is null ? null : $"{value.Begin}-{value.End}");
+}

@@ -39,6 +39,8 @@ public static partial class ConfigureApplication
 
         services.AddHttpClient<IConfigApiClient, ConfigApiClient>();
         services.AddHttpClient(SyncEventToCloudConsumer.HttpClientName);
+        services.AddHttpClient(SensorScanServiceClientFactory.HttpClientName);
+        services.AddTransient<ISensorScanServiceClientFactory, SensorScanServiceClientFactory>();
         services.AddTransient(typeof(IConfigApiClientService<,,>), typeof(ConfigApiClientService<,,>));
         services.AddTransient<IConfigApiClientFactory, ConfigApiClientFactory>();
         services.AddTransient<ConfigApiClientApi>();

@@ -22,5 +22,12 @@ namespace Miletra.Discovery.Communication.CommunicationMessages
 
 namespace Miletra.Discovery.Communication.OT
 {
-    public interface ISensorScanServiceClient;
+    /// <summary>The hub's line to one sensor's scan service.</summary>
+    public interface ISensorScanServiceClient
+    {
+        Guid SensorId { get; }
+
+        /// <summary>Hands a scan to the sensor; answers the units of work (addresses) the sensor queued.</summary>
+        Task<int> StartScan(Miletra.Discovery.Model.Scan.ScanOptions.ScanOptions scanOptions, bool asChild, CancellationToken cancellationToken);
+    }
 }

@@ -61,6 +61,8 @@ namespace Miletra.Discovery.Model.OT
     {
         public Guid Id { get; set; }
         public string Name { get; set; }
+        public bool Enabled { get; set; }
+        public int Port { get; set; }
         public List<Miletra.Discovery.Model.Scan.ScanTargetConfiguration> ScanTargetConfigurations { get; set; } = [];
     }
 

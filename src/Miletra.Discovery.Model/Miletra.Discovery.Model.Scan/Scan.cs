@@ -102,6 +102,10 @@ namespace Miletra.Discovery.Model.Scan.ScanOptions
     public partial class IpScanOptions
     {
         public List<ScanTargetInfo> Targets { get; set; } = [];
+
+        /// <summary>The addresses of the targets, the scan's exclusions left out when asked.</summary>
+        public IEnumerable<IPAddress> GetIpAddresses(bool applyExclusions, ScanOptions scanOptions, Miletra.Discovery.Common.IDnsResolver dnsResolver)
+            => GetIpsFromScanTargetInfos(applyExclusions, scanOptions, dnsResolver);
     }
 
     /// <summary>One target of an IP scan: an address, a range or a host name.</summary>

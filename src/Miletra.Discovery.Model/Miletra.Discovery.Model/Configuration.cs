@@ -111,7 +111,12 @@ public class ExportData;
 
 public class MultiRegionUrls;
 
-public class PagingInfo;
+/// <summary>Page (from 1) and page size of a list; no size means all.</summary>
+public class PagingInfo
+{
+    public int Page { get; set; } = 1;
+    public int PageSize { get; set; }
+}
 
 public class SensorConfiguration;
 

@@ -10,8 +10,26 @@ namespace Miletra.Discovery.Model.Authentication
 
 namespace Miletra.Discovery.Model.DiscoveryResults
 {
-    public class DiscoveryResult;
-    public class DisoveryResultUserAndGroup;
+    /// <summary>A device a discovery source (an API scan) reported.</summary>
+    public class DiscoveryResult
+    {
+        public Guid Id { get; set; }
+        public string Source { get; set; }
+        public string Name { get; set; }
+        public string IpAddress { get; set; }
+        public string MacAddress { get; set; }
+        public DateTimeOffset ScannedAt { get; set; }
+    }
+
+    /// <summary>A user or group an Active Directory discovery reported.</summary>
+    public class DisoveryResultUserAndGroup
+    {
+        public Guid Id { get; set; }
+        public string Source { get; set; }
+        public string Name { get; set; }
+        public string Domain { get; set; }
+        public bool IsGroup { get; set; }
+    }
 }
 
 namespace Miletra.Discovery.Model.Linking
@@ -57,16 +75,28 @@ namespace Miletra.Discovery.Model.IT
     public class ActiveDirectoryUser : Miletra.Discovery.Model.Common.IEntity
     {
         public Guid Id { get; set; }
+        public string Source { get; set; }
+        public string Name { get; set; }
+        public string Domain { get; set; }
     }
 
     public class ActiveDirectoryGroup : Miletra.Discovery.Model.Common.IEntity
     {
         public Guid Id { get; set; }
+        public string Source { get; set; }
+        public string Name { get; set; }
+        public string Domain { get; set; }
     }
 
+    /// <summary>A device an API scan (a source such as a management API) reported.</summary>
     public class ApiScanResult : Miletra.Discovery.Model.Common.IEntity
     {
         public Guid Id { get; set; }
+        public string Source { get; set; }
+        public string Name { get; set; }
+        public string IpAddress { get; set; }
+        public string MacAddress { get; set; }
+        public DateTimeOffset ScannedAt { get; set; }
     }
 }
 
@@ -90,6 +120,9 @@ namespace Miletra.Discovery.Model.IT.Device
     {
         public Guid Id { get; set; }
         public Device Device { get; set; }
+        /// <summary>The sensor that scanned the device, and the address it reached it at.</summary>
+        public Guid? SensorId { get; set; }
+        public string IpAddress { get; set; }
     }
 
     public class DeviceScanSection
@@ -97,6 +130,8 @@ namespace Miletra.Discovery.Model.IT.Device
         [System.ComponentModel.DataAnnotations.Schema.DatabaseGenerated(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None)]
         public int Id { get; set; }
         public string ScanSectionKey { get; set; }
+        /// <summary>The section's scan data (JSON).</summary>
+        public string Data { get; set; }
         public string ScanSectionKeyInfo => ScanSectionKey;
         public string ScanSectionName => ScanSectionKey;
     }
