@@ -26,6 +26,7 @@ public static class HubEndpoints
         options.Converters.Add(new IPAddressRangeJsonConverter());
         options.Converters.Add(new JsonStringEnumConverter());
         options.ReferenceHandler = ReferenceHandler.IgnoreCycles;
+        options.IncludeFields = true;   // a (int, int) answer
     }
 
     public static void MapHubEndpoints(this IEndpointRouteBuilder app, Assembly consumerAssembly)
