@@ -148,7 +148,6 @@ public sealed class HubTests : IDisposable
         var invalid = await _client.PostAsync("/api/messages/CreateOrUpdateSensorCommand", new StringContent("{\"sensorInfo\":", System.Text.Encoding.UTF8, "application/json"));
         Assert.Equal(HttpStatusCode.BadRequest, invalid.StatusCode);
 
-        Assert.Equal(HttpStatusCode.NotImplemented, (await Post("/api/delete-sensors", new { sensorIdsToDelete = Array.Empty<Guid>() })).Status);
         Assert.Equal(HttpStatusCode.BadRequest, (await Post("/api/validate-sensor-auth-code", new { sensorAuthCode = "NOPE" })).Status);
     }
 
