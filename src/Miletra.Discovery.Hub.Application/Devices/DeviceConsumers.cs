@@ -67,7 +67,7 @@ public class ScanDevicesConsumer(HubContext dbContext, ISensorScanServiceClientF
                 results.Add(Result.Fail($"Sensor {group.Key} not found"));
                 continue;
             }
-            var scanOptions = new ScanOptions { ScanType = message.ScanTrigger == ScanTrigger.MANUAL ? ScanType.ManualScan : ScanType.ScheduledScan };
+            var scanOptions = new ScanOptions { ScanType = ScanType.ManualScan };   // the only trigger (MANUAL)
             scanOptions.IpScanOptions.Targets.AddRange(group.Select(d => ScanTargetInfo.CreateInstance(IPAddress.Parse(d.DeviceScanMetadata.IpAddress))));
             results.Add((await SensorScans.Start(clients, sensor, scanOptions, false, cancellationToken)).ToResult());
         }
