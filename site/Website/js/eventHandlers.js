@@ -1,0 +1,46 @@
+/* The dialogs the pages on the main master call (their own file, js/Miletra.js.aspx, is lost from the first commit;
+   the master loads this plain file): jQuery UI dialogs.
+   CustomAlert(message, title, type)           a message with an OK button (type: info, warning, error)
+   CustomConfirmdialog(message, callback)      Yes / No; callback(true | false)
+   StandardDialog(url, title, callback)        loads url into #DialogLoader; Save posts the dialog's form (to its
+                                               action, else to url) and hands the answer to callback; the dialog
+                                               stays open when callback returns false */
+function CustomAlert(message, title, type) {
+    $('<div class="customalert"></div>').addClass(type ? 'customalert-' + String(type).toLowerCase() : '').html(message).dialog({
+        title: title || '', modal: true, width: 400,
+        buttons: [{ text: 'OK', click: function () { $(this).dialog('close'); } }],
+        close: function () { $(this).dialog('destroy').remove(); }
+    });
+}
+
+function CustomConfirmdialog(message, callback) {
+    var answered = false;
+    $('<div class="customconfirm"></div>').html(message).dialog({
+        title: 'Confirm', modal: true, width: 400,
+        buttons: [
+            { text: 'Yes', click: function () { answered = true; $(this).dialog('close'); callback(true); } },
+            { text: 'No', click: function () { $(this).dialog('close'); } }
+        ],
+        close: function () { $(this).dialog('destroy').remove(); if (!answered) callback(false); }
+    });
+}
+
+function StandardDialog(url, title, callback) {
+    $('#DialogLoader').dialog('destroy').remove();
+    var dialog = $('<div id="DialogLoader"></div>').appendTo('body');
+    dialog.dialog({
+        title: title || '', modal: true, width: 500,
+        buttons: [
+            { text: 'Save', click: function () {
+                var form = dialog.find('form').first();
+                if (form.length && $.fn.validate && !form.valid()) return;
+                $.post(form.attr('action') || url, (form.length ? form : dialog.find(':input')).serialize(), function (data) {
+                    if (callback(data) !== false) dialog.dialog('close');
+                });
+            } },
+            { text: 'Cancel', click: function () { dialog.dialog('close'); } }
+        ],
+        close: function () { dialog.dialog('destroy').remove(); }
+    });
+    dialog.load(url);
+}

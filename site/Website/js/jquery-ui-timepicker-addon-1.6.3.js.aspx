@@ -1,0 +1,2 @@
+<%@ Page Language="C#" AutoEventWireup="false" ContentType="text/javascript" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" EnableSessionState="false" %>
+<%-- jquery-ui-timepicker-addon-1.6.3.js from the npm registry, placed beside this page by site/npm/place.sh --%><% Response.WriteFile(Server.MapPath("jquery-ui-timepicker-addon-1.6.3.js")); %>
