@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Lists the static files (scripts, styles, images) the built web console references: markup under site/Website and
-the page classes src/WebConsole compiles (and src/LS), each path resolved against the page's own folder (or the
+the page classes src/WebConsole compiles (and src/LS, and the rows db/schema seeds), each path resolved against the page's own folder (or the
 site's root where the page puts General.PathPrefix() in front, or the page is a fragment the dashboard or main master
 loads). Paths put together at run time (an icon name from the database) are not found. Writes StaticPaths.txt:
     python3 tests/WebConsole.Tests/static-paths.py . > tests/WebConsole.Tests/StaticPaths.txt
@@ -14,6 +14,7 @@ site = os.path.join(REPO, 'site/Website')
 csproj = open(os.path.join(REPO, 'src/WebConsole/WebConsole.csproj')).read()
 cs = [os.path.normpath(os.path.join(REPO, 'src/WebConsole', i.replace('\\', '/'))) for i in re.findall(r'Compile Include="([^"]+)"', csproj)]
 cs += glob.glob(os.path.join(REPO, 'src/WebConsole/**/*.cs'), recursive=True) + glob.glob(os.path.join(REPO, 'src/LS/**/*.cs'), recursive=True)
+cs += glob.glob(os.path.join(REPO, 'db/schema/*.sql'))   # widget icons and the like stored as paths from the site's root
 # the third-party files site/npm/place.sh puts there (site/Website/.gitignore) are not the console's markup
 placed = {site + l.strip() for l in open(os.path.join(site, '.gitignore')) if l.startswith('/')}
 markup = [f for f in glob.glob(site + '/**/*', recursive=True) if re.search(r'\.(aspx|master|ascx|asax|ashx|html?|css|js)$', f, re.I)
@@ -47,7 +48,10 @@ for f in cs + markup:
         p = m.group(1)
         before = t[max(0, m.start() - 40):m.start()]
         if re.search(r'https?:$|//$', before) or re.search(r'\w$', before): continue
-        if '/' not in p and not re.search(r'(src|href)\s*=\s*\\?["\']?$|url\(\s*["\']?$', before, re.I): continue
+        bare = '/' not in p and not re.search(r'(src|href)\s*=\s*\\?["\']?$|url\(\s*["\']?$', before, re.I)
+        # a bare icon name handed to a control (NavBarLinkControl, Image =, Icon =) is a file in images/
+        if bare and not (f.endswith('.cs') and before.endswith('"') and re.search(r'\.(png|gif|jpg)$', p, re.I)): continue
+        if bare: p = '~/images/' + p
         if re.match(r'(System|Microsoft|Newtonsoft|LS)\.', p): continue
         if p.startswith('~/'): v = p[1:]
         elif p.startswith('/'): v = p
@@ -61,6 +65,10 @@ for f in cs + markup:
 for v in ['/js/jquery.validate.js.aspx', '/js/jquery.blockUI.js.aspx', '/js/jquery.MultiFile.js.aspx',
           '/js/jquery-ui-timepicker-addon-1.6.3.js.aspx', '/fullcalendar/fullcalendar.js.aspx', '/css/design-tokens.css.aspx']:
     refs[v] = {'site/npm/place.sh'}
+# images whose names the pages put together at run time, seen in the rendered start page and assets list
+for v in ['/images/logo.png', '/images/logo-dark.png', '/images/action.png', '/images/qrcode.png', '/images/scanning-sm-w.png',
+          '/images/table_multiple_block.png']:
+    refs.setdefault(v, set()).add('(rendered pages)')
 for v in sorted(refs, key=str.lower):
     if v.startswith('/cleditor/'): continue
     print(v + ('\t' + ' '.join(sorted(refs[v])[:3]) if '--sources' in sys.argv else ''))
