@@ -1,13 +1,17 @@
 #!/bin/bash
 # Places the third-party scripts and styles the web console's pages load (site/Website/js, css, …) from the npm
-# registry, at the versions package.json names: `npm ci` into site/npm/node_modules, then each file is copied to the
+# registry, at the versions package.json names: `npm ci` in the work folder given (src/WebConsole's obj/npm, out of the
+# site folder the tests copy), then each file is copied to the
 # path the pages load. Scripts the pages load as `.js.aspx` are placed beside that page (site/Website/…/X.js.aspx,
 # which writes X.js out). Run by src/WebConsole's build when package.json is newer than the last placement.
 set -euo pipefail
-cd "$(dirname "$0")"
-npm ci --ignore-scripts --no-audit --no-fund --loglevel=error
-m=node_modules
-w=../Website
+here=$(cd "$(dirname "$0")" && pwd)
+work=${1:?work folder}
+mkdir -p "$work"
+cp "$here/package.json" "$here/package-lock.json" "$work/"
+(cd "$work" && npm ci --ignore-scripts --no-audit --no-fund --loglevel=error)
+m=$work/node_modules
+w=$here/../Website
 put() { mkdir -p "$(dirname "$w/$2")"; cp "$m/$1" "$w/$2"; }
 page() { put "$1" "${2%.aspx}"; }
 put jquery/dist/jquery.min.js                                js/jquery.min.js
@@ -57,4 +61,4 @@ put fullcalendar/dist/fullcalendar.css                       fullcalendar/fullca
 put fullcalendar/dist/fullcalendar.print.css                 fullcalendar/fullcalendar.print.css
 put jquery-highlight/jquery.highlight.js                     js/jquery.highlight-5.js
 put jquery-numeric/jquery.numeric.js                         js/jquery.numeric.js
-touch node_modules/.placed
+touch "$work/.placed"

@@ -1,5 +1,8 @@
-/* The dialogs the pages on the main master call (their own file, js/Miletra.js.aspx, is lost from the first commit;
-   the master loads this plain file): jQuery UI dialogs.
+/* What the pages on the main master call from js/Miletra.js.aspx, whose render method is lost from the first commit
+   (the master loads this plain file too): dialogs (jQuery UI), htmlEncode and the LSSlimSelect plugin.
+   htmlEncode(text)                            text with &, <, >, " and ' as HTML entities
+   $(select).LSSlimSelect(search, style)       turns each select into a SlimSelect (1.27.1) box, with a search field
+                                               when search is true, the style (e.g. 'width: 250px;') on its box
    CustomAlert(message, title, type)           a message with an OK button (type: info, warning, error)
    CustomConfirmdialog(message, callback)      Yes / No; callback(true | false)
    StandardDialog(url, title, callback)        loads url into #DialogLoader; Save posts the dialog's form (to its
@@ -44,3 +47,17 @@ function StandardDialog(url, title, callback) {
     });
     dialog.load(url);
 }
+
+function htmlEncode(text) {
+    return String(text == null ? '' : text).replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;').replace(/"/g, '&quot;').replace(/'/g, '&#39;');
+}
+
+(function ($) {
+    $.fn.LSSlimSelect = function (search, style) {
+        return this.filter('select').each(function () {
+            if (this.slim) this.slim.destroy();
+            var box = new SlimSelect({ select: this, showSearch: !!search });
+            if (style) box.slim.container.setAttribute('style', (box.slim.container.getAttribute('style') || '') + style);
+        });
+    };
+})(jQuery);
