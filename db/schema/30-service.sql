@@ -321,3 +321,20 @@ CREATE TABLE IF NOT EXISTS TsysPackageSchedule (
   AssetGroupID INT NULL, RetryTime INT NULL, RunMode INT NOT NULL DEFAULT 1, Creator VARCHAR(300) NULL
 );
 CREATE TABLE IF NOT EXISTS tsysPackageScheduleAssets (PackageScheduleID INT NOT NULL, AssetID INT NOT NULL, PRIMARY KEY (PackageScheduleID, AssetID));
+-- ... and its other sections (LinuxScanningRepository.SaveLinuxInfo: graphics and PCI cards keyed by device, sound cards, optical drives, volumes)
+CREATE TABLE IF NOT EXISTS tblLinuxGraphicsCards (
+  AssetID INT NOT NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL, SubsystemName VARCHAR(300) NULL,
+  SubsystemManufacturer VARCHAR(300) NULL, Type VARCHAR(300) NULL, DeviceID VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxPciCards LIKE tblLinuxGraphicsCards;
+CREATE TABLE IF NOT EXISTS tblLinuxSoundCards (
+  AssetID INT NOT NULL, Card VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Parent VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxOpticalDrives (
+  AssetID INT NOT NULL, Vendor VARCHAR(300) NULL, Path VARCHAR(300) NULL, Product VARCHAR(300) NULL, Bus VARCHAR(300) NULL,
+  BusType VARCHAR(300) NULL, Mount VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxVolumes (
+  AssetID INT NOT NULL, Type VARCHAR(300) NULL, Size VARCHAR(300) NULL, Mounted VARCHAR(300) NULL, Path VARCHAR(300) NULL,
+  MountPoint VARCHAR(300) NULL, Label VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);

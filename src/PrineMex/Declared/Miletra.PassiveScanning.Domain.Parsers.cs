@@ -167,11 +167,6 @@ public partial class DriverScanner : Miletra.PassiveScanning.Domain.Parsers.IDri
 {
 }
 
-public partial class DuplicateChecker : PrineMex.IBL.Aix.IDuplicateChecker
-{
-    public PrineMex.Utilities.ELinq.DuplicateCheckResult CheckForDuplicates(object e, System.Data.IDbConnection i) => throw new NotImplementedException();
-}
-
 public partial class EmailQueue : Miletra.PassiveScanning.Domain.Parsers.IEmailQueue
 {
 }

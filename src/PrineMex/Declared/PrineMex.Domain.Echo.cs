@@ -26,7 +26,6 @@ public partial class LsScanInfo
     public object AssetUnique { get; set; }
     public string DecompressedData { get; set; }
     public bool FromLsAgent { get; set; }
-    public string GetLsAgentVersionFromXml() => throw new NotImplementedException();
     public string LsAgentVersion { get; set; }
     public object ScanDate { get; set; }
 }
