@@ -35,7 +35,7 @@ public class ServiceStartTests
     }
 
     /// <summary>Starts a copy of the built program on a fresh database (after <paramref name="setupSql"/>) and waits for its 200 on /.</summary>
-    internal static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, Func<string>, Task> whileRunning, string? opensslConf = null)
+    internal static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, Func<string>, Task> whileRunning, string? opensslConf = null, Action<string>? prepare = null)
     {
         var root = RepoRoot();
         Run("bash", Path.Combine(root, "db", "create.sh"), db);
@@ -45,6 +45,7 @@ public class ServiceStartTests
         Run("cp", "-r", Path.Combine(root, "src", "PrineMex", "bin", "Debug", "net10.0"), dir);
         var configFile = Path.Combine(dir, "PrineMex.dll.config");
         File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("Catalog=miletra;", $"Catalog={db};"));
+        prepare?.Invoke(dir);
 
         var psi = new ProcessStartInfo("dotnet", "PrineMex.dll") { WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true };
         psi.Environment["MiletraApis__ListenPort"] = port.ToString();

@@ -20,8 +20,6 @@ public static partial class IPInfo
 
 public static partial class IpTools
 {
-    public static System.Net.IPAddress GetBroadcastAddress(string ipValue, string maskValue) => throw new NotImplementedException();
-    public static string GetDnsNameForIpAddressExcludeScanServerName(object ipAddress, string thisServer) => throw new NotImplementedException();
     // the first IPv4 address the name resolves to; empty when it does not resolve
     public static string GetIpAddress(string name)
     {
@@ -35,12 +33,8 @@ public static partial class IpTools
         }
     }
     public static string GetIpAddressForFqdnOrHostName(object fQDN, object assetName) => throw new NotImplementedException();
-    public static System.Net.IPAddress GetIpAddressFromHostName(string fQDN) => throw new NotImplementedException();
     // an IPv4 address as its 32-bit number (tblAssets.IPnumeric, BIGINT); null for anything else
     public static long? IPtoIPnumeric(string detectedIpAddress) => System.Net.IPAddress.TryParse(detectedIpAddress ?? string.Empty, out var address) && address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork ? (long)Miletra.IpTools.IpAddressExtensions.ToNumber(address) : null;
-    public static bool IsCgnat(object scanDestination) => throw new NotImplementedException();
-    public static bool IsIPv4Address(object scanDestination) => throw new NotImplementedException();
-    public static bool IsLinkLocal(object scanDestination) => throw new NotImplementedException();
     public static bool IsPrivateIp(string existingIp) => System.Net.IPAddress.TryParse(existingIp ?? string.Empty, out var address) && Miletra.IpTools.IpAddressExtensions.IsPrivate(address);
     public static bool IsPublicIp(string ipAddress) => System.Net.IPAddress.TryParse(ipAddress ?? string.Empty, out var address) && Miletra.IpTools.IpAddressExtensions.IsPublic(address);
 }
