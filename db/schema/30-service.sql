@@ -338,3 +338,8 @@ CREATE TABLE IF NOT EXISTS tblLinuxVolumes (
   AssetID INT NOT NULL, Type VARCHAR(300) NULL, Size VARCHAR(300) NULL, Mounted VARCHAR(300) NULL, Path VARCHAR(300) NULL,
   MountPoint VARCHAR(300) NULL, Label VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
+-- an asset's scan errors: per section (ScanErrorHandler, CFGname) and per type (DbLogging.LogAssetError), cleared before each scan's own
+CREATE TABLE IF NOT EXISTS tblerrors (
+  ErrorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, CFGname VARCHAR(150) NULL, Errortext VARCHAR(4000) NULL,
+  ErrorType INT NULL, KEY (AssetID)
+);

@@ -63,7 +63,6 @@ public partial class AssetCustomManager : PrineMex.IBL.IAssetCustomManager
 public partial class AssetErrorManager : PrineMex.IBL.DriverScanning.IAssetErrorManager
 {
     public void Add(object error) => throw new NotImplementedException();
-    public void DeleteOldScanErrors(object assetIdNumeric, PrineMex.Utilities.Data.IDB database, System.Data.IDbConnection dbc) => throw new NotImplementedException();
     public void RemoveErrorByAssetIdAndErrorType(object assetIdNumeric, object errorType, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
 }
 

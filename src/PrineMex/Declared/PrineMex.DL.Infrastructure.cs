@@ -3,7 +3,6 @@ namespace PrineMex.DL.Infrastructure;
 
 public static partial class DbLogging
 {
-    public static void LogAssetError(PrineMex.Utilities.BaseClasses.AssetErrorType errorType, int assetIdNumeric, string errorText, System.Data.IDbConnection dbc, string type = null, bool logNoticeEmail = false) => throw new NotImplementedException();
     /// <summary>Adds a row for <paramref name="scanServer"/> to tsyserrors (cleared after a day by the start and the cleanup).</summary>
     public static void LogToDB(PrineMex.Utilities.ScanningErrorType errorType, string errorText, string scanServer) =>
         DB.Instance.ExecuteNonQuery(
