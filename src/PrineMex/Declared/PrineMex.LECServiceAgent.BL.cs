@@ -38,13 +38,6 @@ public partial interface ITableInfoReader
 {
 }
 
-public partial class MacAddressBlackListFilter : PrineMex.LECServiceAgent.BL.IMacAddressBlackListFilter
-{
-    public MacAddressBlackListFilter(PrineMex.Domain.Helper.FileLogger arg0, PrineMex.LECServiceAgent.BL.TsysMacBlacklistCache arg1) { }
-    public string Filter(string mac) => throw new NotImplementedException();
-    public bool IsMatch(object macAddress) => throw new NotImplementedException();
-}
-
 public partial class MultiregionConfigUnavailableException : System.Exception
 {
     public MultiregionConfigUnavailableException(string arg0) { }
