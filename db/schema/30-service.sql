@@ -343,3 +343,6 @@ CREATE TABLE IF NOT EXISTS tblerrors (
   ErrorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, CFGname VARCHAR(150) NULL, Errortext VARCHAR(4000) NULL,
   ErrorType INT NULL, KEY (AssetID)
 );
+-- an asset's MAC rows as the scan save writes them (IpScanner.SaveAssetMacAddresses): the scan types that last found the MAC, whether it is a switch's SVI
+ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS IsSvi TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
