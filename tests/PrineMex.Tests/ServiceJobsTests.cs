@@ -96,27 +96,33 @@ public class ServiceJobsTests
     [Fact]
     public Task Agent_scans_from_the_agentqueue_folder_update_the_asset_with_their_mac() => RunService(Db + "_agent", Port + 17,
         "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES " +
-        "(7, 'dev7', 'dev7', '192.0.2.99', '02:11:22:33:44:55', 59), (9, 'WIN9', 'win9', '192.0.2.9', '02:11:22:33:44:66', 1);" +
+        "(7, 'dev7', 'dev7', '192.0.2.99', '02:11:22:33:44:55', 59), (9, 'WIN9', 'win9', '192.0.2.9', '02:11:22:33:44:66', 1), (11, 'old11', 'old11', '192.0.2.41', NULL, 87);" +
         "INSERT INTO tblerrors (AssetID, CFGname, Errortext) VALUES (7, 'old', 'from an earlier scan'), (9, 'old', 'kept')", async (_, log) =>
         {
             Assert.Equal("lnx1\t192.0.2.31\t87", await Eventually(Db + "_agent", "SELECT AssetName, IPAddress, AssetType FROM tblAssets WHERE AssetID = 7", "lnx1"));
             Assert.Equal("SN-lnx1\tDebian 12", Sql(Db + "_agent", "SELECT Serial, OSRelease FROM tblLinuxSystem WHERE AssetID = 7"));
             Assert.Equal("eth0\nlo", Sql(Db + "_agent", "SELECT Name FROM tblLinuxNetworkDetection WHERE AssetID = 7 ORDER BY Name"));
             Assert.Equal("1", Sql(Db + "_agent", "SELECT COUNT(*) FROM tblScanHistory WHERE AssetId = 7"));
+            // a scan without a MAC takes over the MAC-less asset of its type at its IP
+            Assert.Equal("lnx5", await Eventually(Db + "_agent", "SELECT AssetName FROM tblAssets WHERE AssetID = 11", "lnx5"));
             // a scan leaves only its own errors (none here)
             Assert.Equal("9", Sql(Db + "_agent", "SELECT GROUP_CONCAT(AssetID) FROM tblerrors"));
             // the scan with the Windows asset's MAC is skipped, the Windows one and an unknown source create nothing
             Assert.Contains("Skipping unknown device, found similar Windows asset", await Eventually(log, "found similar Windows asset"));
             Assert.Equal("win9\t192.0.2.9\t1", Sql(Db + "_agent", "SELECT AssetName, IPAddress, AssetType FROM tblAssets WHERE AssetID = 9"));
-            Assert.Equal("2", Sql(Db + "_agent", "SELECT COUNT(*) FROM tblAssets"));
+            Assert.Equal("3", Sql(Db + "_agent", "SELECT COUNT(*) FROM tblAssets"));
             Assert.Contains("Could not parse file", log());
             Assert.False(File.Exists(log().Split("Could not parse file ")[1].Split(' ')[0]));
         }, prepare: dir =>
         {
+            // each of these scans ends in an unwritten step after its save, which ends the batch: all five run at once
+            var config = Path.Combine(dir, "PrineMex.dll.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<appSettings>", "<appSettings><add key=\"AgentQueueMaxConcurrency\" value=\"5\" />"));
             QueueAgentScan(dir, "11111111-1111-1111-1111-111111111111.Relay.lsagent.gzip", LinuxScan("lnx1", "192.0.2.31", "02:11:22:33:44:55"));
             QueueAgentScan(dir, "33333333-3333-3333-3333-333333333333.Relay.lsagent.gzip", LinuxScan("lnx2", "192.0.2.32", "02:11:22:33:44:66"));
             QueueAgentScan(dir, "22222222-2222-2222-2222-222222222222.Relay.lsagent.gzip",
                 """<?xml version="1.0"?><MILETRA><SystemInfo value="WIN-PC1"/><Name value="WIN-PC1"/><IpAddress value="192.0.2.33"/><ScanVersion value="11.0"/></MILETRA>""");
+            QueueAgentScan(dir, "55555555-5555-5555-5555-555555555555.Relay.lsagent.gzip", LinuxScan("lnx5", "192.0.2.41", ""));
             QueueAgentScan(dir, "44444444-4444-4444-4444-444444444444.Unknown.lsagent.gzip", LinuxScan("lnx4", "192.0.2.34", "02:11:22:33:44:77"));
         });
 }
