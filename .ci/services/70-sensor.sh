@@ -113,6 +113,12 @@ attributetype ( 1.2.840.113556.1.4.653 NAME 'managedBy' EQUALITY distinguishedNa
 attributetype ( 1.2.840.113556.1.2.146 NAME 'company' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
 attributetype ( 1.2.840.113556.1.2.141 NAME 'department' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
 attributetype ( 1.2.840.113556.1.2.281 NAME 'nTSecurityDescriptor' EQUALITY octetStringMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.40 SINGLE-VALUE )
+# The scanning service (128) reads the domain's NetBIOS name as AD serves it: configurationNamingContext in the root DSE
+# (rootDSE file below; an OpenLDAP experimental OID, AD has none), then the crossRef under cn=Partitions with that dnsRoot.
+attributetype ( 1.3.6.1.4.1.4203.666.11.1 NAME 'configurationNamingContext' EQUALITY distinguishedNameMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.12 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.28 NAME 'dnsRoot' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 )
+attributetype ( 1.2.840.113556.1.4.87 NAME 'nETBIOSName' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+objectclass ( 1.2.840.113556.1.3.11 NAME 'crossRef' SUP top STRUCTURAL MUST cn MAY ( dnsRoot $ nETBIOSName ) )
 objectclass ( 1.2.840.113556.1.5.9 NAME 'user' SUP inetOrgPerson STRUCTURAL
     MAY ( sAMAccountName $ objectSid $ objectGUID $ objectCategory $ userAccountControl $ sAMAccountType $ primaryGroupID $
           whenCreated $ whenChanged $ lastLogon $ lastLogonTimestamp $ pwdLastSet $ accountExpires $ lockoutTime $
@@ -132,6 +138,7 @@ modulepath /usr/lib/ldap
 moduleload back_mdb
 moduleload memberof
 pidfile $LDAPDIR/slapd.pid
+rootDSE $LDAPDIR/rootdse.ldif
 sasl-realm $REALM
 sasl-host localhost
 authz-regexp uid=([^,]+),cn=$REALM,cn=gssapi,cn=auth cn=\$1,cn=Users,dc=miletra,dc=test
@@ -143,7 +150,10 @@ directory $LDAPDIR/db
 overlay memberof
 access to * by users read by * none
 CONF
+printf 'dn:\nconfigurationNamingContext: cn=Configuration,dc=miletra,dc=test\n' > $LDAPDIR/rootdse.ldif
 chown -R openldap:openldap $LDAPDIR
+
+slapd_stop() { [ -f $LDAPDIR/slapd.pid ] && kill "$(cat $LDAPDIR/slapd.pid)" 2>/dev/null && sleep 1 || true; }
 
 if [ ! -f $LDAPDIR/db/data.mdb ]; then
     sid() { python3 -c "import struct,base64,sys;r=int(sys.argv[1]);print(base64.b64encode(bytes([1,5,0,0,0,0,0,5])+struct.pack('<IIIII',21,1111,2222,3333,r)).decode())" "$1"; }
@@ -223,6 +233,26 @@ dNSHostName: ws01.miletra.test
 operatingSystem: Debian GNU/Linux 12
 LDIF
     sudo -u openldap slapadd -q -f $LDAPDIR/slapd.conf -l $LDAPDIR/data.ldif
+fi
+# The domain's partitions (NetBIOS name MILETRA), added to a directory made before they were in this script: slapd restarts
+# for the schema and root DSE above.
+if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(cn=Partitions)' 2>/dev/null | grep -q '^dn:'; then
+    slapd_stop
+    sudo -u openldap slapadd -q -f $LDAPDIR/slapd.conf <<LDIF
+dn: cn=Configuration,dc=miletra,dc=test
+objectClass: organizationalRole
+cn: Configuration
+
+dn: cn=Partitions,cn=Configuration,dc=miletra,dc=test
+objectClass: organizationalRole
+cn: Partitions
+
+dn: cn=MILETRA,cn=Partitions,cn=Configuration,dc=miletra,dc=test
+objectClass: crossRef
+cn: MILETRA
+dnsRoot: miletra.test
+nETBIOSName: MILETRA
+LDIF
 fi
 
 if ! { [ -f $LDAPDIR/slapd.pid ] && kill -0 "$(cat $LDAPDIR/slapd.pid)" 2>/dev/null; }; then

@@ -469,13 +469,6 @@ namespace PrineMex.Utilities.IpAddresses
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
 namespace PrineMex
 {
-    partial class ActiveDirectory
-    {
-        public void EnqueueScheduleUserAdsiPath(string @adsiPath, string @domainNetbiosName, global::System.Data.IDbConnection @sqlConnection, out string @error) => throw new NotImplementedException();
-    }
-}
-namespace PrineMex
-{
     partial class EventLogScanning
     {
         public void GetEventLog(string @queryString, global::PrineMex.Domain.Scanning.ScanningAsset @scanningAsset, string @section, global::System.Data.IDbConnection @sqlcon) => throw new NotImplementedException();
