@@ -234,11 +234,12 @@ operatingSystem: Debian GNU/Linux 12
 LDIF
     sudo -u openldap slapadd -q -f $LDAPDIR/slapd.conf -l $LDAPDIR/data.ldif
 fi
-# The domain's partitions (NetBIOS name MILETRA), added to a directory made before they were in this script: slapd restarts
+# The domain's partitions (NetBIOS name MILETRA) and a Windows computer (the scanning service's ADSI schedule queues Windows
+# computers), added to a directory made before they were in this script (-c: the entries it has are skipped): slapd restarts
 # for the schema and root DSE above.
-if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(cn=Partitions)' 2>/dev/null | grep -q '^dn:'; then
+if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(cn=WS02)' 2>/dev/null | grep -q '^dn:'; then
     slapd_stop
-    sudo -u openldap slapadd -q -f $LDAPDIR/slapd.conf <<LDIF
+    sudo -u openldap slapadd -c -q -f $LDAPDIR/slapd.conf <<LDIF >/dev/null 2>&1 || true
 dn: cn=Configuration,dc=miletra,dc=test
 objectClass: organizationalRole
 cn: Configuration
@@ -252,6 +253,17 @@ objectClass: crossRef
 cn: MILETRA
 dnsRoot: miletra.test
 nETBIOSName: MILETRA
+
+dn: cn=WS02,cn=Computers,dc=miletra,dc=test
+objectClass: computer
+cn: WS02
+sn: WS02
+sAMAccountName: WS02\$
+objectCategory: Computer
+userAccountControl: 4096
+sAMAccountType: 805306369
+dNSHostName: ws02.miletra.test
+operatingSystem: Windows 11 Pro
 LDIF
 fi
 

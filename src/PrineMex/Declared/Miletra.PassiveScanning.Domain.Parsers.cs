@@ -746,15 +746,6 @@ public partial class JobExecutorFactory : PrineMex.IBL.Aix.IRoundTripJobExecutor
 {
 }
 
-public partial class LdapConnectionCreator : PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator
-{
-    public System.DirectoryServices.DirectoryEntry GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object wvDomainDnsName, string dnsDomain, object username, object password, string escapedRelative, System.DirectoryServices.AuthenticationTypes secure) => throw new NotImplementedException();
-    public System.DirectoryServices.DirectoryEntry GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object path, string assetDomain, object username, object password, object arg5) => throw new NotImplementedException();
-    public dynamic GetDirectoryEntry(PrineMex.Logging.LogSection logSection, object path, object netbiosName, object username, object arg4) => throw new NotImplementedException();
-    public System.DirectoryServices.AccountManagement.PrincipalContext GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain) => throw new NotImplementedException();
-    public System.DirectoryServices.AccountManagement.PrincipalContext GetPrincipalContext(PrineMex.Logging.LogSection logSection, string netbiosDomain, string username, string password) => throw new NotImplementedException();
-}
-
 public partial class LdapConnectionLogger : Miletra.PassiveScanning.Domain.Parsers.ILdapConnectionLogger
 {
 }

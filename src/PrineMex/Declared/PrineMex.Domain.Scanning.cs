@@ -169,7 +169,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string ComputerSystemProductVersion { get; set; }
     public string Contact { get; set; } = string.Empty;
     public PrineMex.Utilities.IpAddresses.AssetCreatedBy CreatedBy { get; set; }
-    public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; }
+    public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; } = new();
     public dynamic CredentialsTried { get; set; }
     public dynamic CredentialsUsed { get; set; }
     // debug lines about this asset, as Logger.DBG/Logger.LogSection write them with the asset
