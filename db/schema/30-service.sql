@@ -321,3 +321,5 @@ CREATE TABLE IF NOT EXISTS TsysPackageSchedule (
   AssetGroupID INT NULL, RetryTime INT NULL, RunMode INT NOT NULL DEFAULT 1, Creator VARCHAR(300) NULL
 );
 CREATE TABLE IF NOT EXISTS tsysPackageScheduleAssets (PackageScheduleID INT NOT NULL, AssetID INT NOT NULL, PRIMARY KEY (PackageScheduleID, AssetID));
+-- AD objects (SqlRepository.UpdateAdObjectLastScanned): when the AD scan last wrote the object
+ALTER TABLE tblADObjects ADD COLUMN IF NOT EXISTS LastScanned DATETIME NULL;

@@ -51,13 +51,10 @@ public partial class SqlRepository : PrineMex.ISqlRepository
         db.ExecuteNonQuery(connection, "ALTER TABLE tsysASServers ADD SADDUSER bit NOT NULL DEFAULT 0");
         db.ExecuteNonQuery(connection, "ALTER TABLE tsysASServers ADD SADDCOMP bit NOT NULL DEFAULT 0");
     }
-    public void DeleteAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
     public void DeleteEmptyOUUsers(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "DELETE FROM tblADusers WHERE OU = ''");
     public void DeleteOldPackageExecutions(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public dynamic GetAdObject(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId) => throw new NotImplementedException();
-    public int GetAdObjectId(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, string arg2, string domain) => throw new NotImplementedException();
     public dynamic GetAdObjectRelations(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId) => throw new NotImplementedException();
-    public int GetAssetIdForAssetUnique(PrineMex.DL.Infrastructure.DB instance, string assetUnique) => throw new NotImplementedException();
     public int GetCloudConfigurationCount(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn) => throw new NotImplementedException();
     // the database's date moved by a number of days, for the WHERE clauses of the cleanup
     public string GetCurrentDateCondition(int days) => "DATEADD(day, " + days + ", " + GetCurrentDateSql + ")";
@@ -100,7 +97,6 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void UpdateLdapConfigurationUpdateDate(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "UPDATE tsysupdate SET LdapConfigurations = GETDATE()");
     public dynamic GetTsysConfigData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysconfig");
     public dynamic GetTsysUpdateData(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteDataset(connection, "SELECT * FROM tsysupdate");
-    public int InsertAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child) => throw new NotImplementedException();
     // every asset is in the default group (AssetGroupID 0), as the scanners link each asset they add
     public void InsertMissingDefaultGroups(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) =>
         db.ExecuteNonQuery(connection, "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) SELECT AssetID, 0 FROM tblAssets WHERE AssetID NOT IN (SELECT AssetID FROM tblAssetGroupLink WHERE AssetGroupID = 0)");
@@ -110,13 +106,10 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void InsertTsysUpdate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "INSERT INTO tsysupdate (License) VALUES (NULL)");
     public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => db.ExecuteNonQuery(connection, "DELETE FROM tsysCurrentScans WHERE Scanserver = @Scanserver", db.NewDBParameter("@Scanserver", thisServer));
-    public System.Collections.Generic.IEnumerable<int> RemoveStaleAdComputerRowsForAsset(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
-    public void SetAdObjectForAdComputer(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId, int assetId) => throw new NotImplementedException();
     public int SetAdObjectManager(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, string subtypeTableName, int objectId, int objectId4) => throw new NotImplementedException();
     public void TruncateDeviceRecognition(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public void TruncateRecognitionQueue(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
     public void UpdateActionPath(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
-    public void UpdateAdObjectLastScanned(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, int objectId) => throw new NotImplementedException();
     public void UpdateDefaultPackageShare(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     public void UpdateInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, global::PrineMex.Utilities.Strings.InstallationMode newInstallationMode) =>
         db.ExecuteNonQuery(connection, "UPDATE tsysconfig SET InstallationMode = @InstallationMode", db.NewDBParameter("@InstallationMode", (int)newInstallationMode));
