@@ -1,11 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Utilities.DateSources;
 
-public static partial class CredentialUtils
-{
-    public static PrineMex.Logging.LogSection CreateNetworkCredential(object username, object arg1) => throw new NotImplementedException();
-}
-
 public partial class GetLdapPathReturnObject
 {
     public string ConnectionDns { get; set; }
