@@ -323,3 +323,5 @@ CREATE TABLE IF NOT EXISTS TsysPackageSchedule (
 CREATE TABLE IF NOT EXISTS tsysPackageScheduleAssets (PackageScheduleID INT NOT NULL, AssetID INT NOT NULL, PRIMARY KEY (PackageScheduleID, AssetID));
 -- AD objects (SqlRepository.UpdateAdObjectLastScanned): when the AD scan last wrote the object
 ALTER TABLE tblADObjects ADD COLUMN IF NOT EXISTS LastScanned DATETIME NULL;
+-- directory users (AdUser.WriteSubtype): a user whose e-mail address is not locked takes the directory's
+ALTER TABLE htblusers ADD COLUMN IF NOT EXISTS emailLock BIT NOT NULL DEFAULT 0;

@@ -35,9 +35,9 @@ namespace PrineMex
 {
     partial interface ISqlRepository
     {
-        public void UpdateAdObjectId(global::PrineMex.DL.Infrastructure.DB db, global::System.Data.IDbConnection conn, int adObjectId, string samAccountName, string domain) => throw new NotImplementedException();
-        public int GetEmailAddressCount(global::PrineMex.DL.Infrastructure.DB db, global::System.Data.IDbConnection conn, string email) => throw new NotImplementedException();
-        public void SetEmailForUser(global::PrineMex.DL.Infrastructure.DB db, global::System.Data.IDbConnection conn, string email, int userId) => throw new NotImplementedException();
+        public void UpdateAdObjectId(global::PrineMex.DL.Infrastructure.DB db, global::System.Data.IDbConnection conn, int adObjectId, string samAccountName, string domain);
+        public int GetEmailAddressCount(global::PrineMex.DL.Infrastructure.DB db, global::System.Data.IDbConnection conn, string email);
+        public void SetEmailForUser(global::PrineMex.DL.Infrastructure.DB db, global::System.Data.IDbConnection conn, string email, int userId);
     }
 }
 namespace PrineMex.Utilities.Strings

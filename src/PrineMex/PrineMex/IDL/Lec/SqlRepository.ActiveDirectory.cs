@@ -51,4 +51,16 @@ public partial class SqlRepository
             instance.ExecuteNonQuery(conn, "INSERT INTO tblADComputers (AssetID, ADObjectID) VALUES (@AssetID, @ADObjectID)",
                 instance.NewDBParameter("@AssetID", assetId), instance.NewDBParameter("@ADObjectID", objectId));
     }
+
+    /// <summary>Links the directory user's tblADusers row to its object.</summary>
+    public void UpdateAdObjectId(DB db, IDbConnection conn, int adObjectId, string samAccountName, string domain) =>
+        db.ExecuteNonQuery(conn, "UPDATE tblADusers SET ADObjectId=@ADObjectId WHERE Username=@Username AND Userdomain=@Userdomain",
+            db.NewDBParameter("@ADObjectId", adObjectId), db.NewDBParameter("@Username", samAccountName), db.NewDBParameter("@Userdomain", domain));
+
+    /// <summary>How many users already have this e-mail address.</summary>
+    public int GetEmailAddressCount(DB db, IDbConnection conn, string email) =>
+        Convert.ToInt32(db.ExecuteScalar(conn, "SELECT COUNT(*) FROM htblusers WHERE email=@email", db.NewDBParameter("@email", email)));
+
+    public void SetEmailForUser(DB db, IDbConnection conn, string email, int userId) =>
+        db.ExecuteNonQuery(conn, "UPDATE htblusers SET email=@email WHERE userid=@userid", db.NewDBParameter("@email", email), db.NewDBParameter("@userid", userId));
 }
