@@ -346,3 +346,7 @@ CREATE TABLE IF NOT EXISTS tblerrors (
 -- an asset's MAC rows as the scan save writes them (IpScanner.SaveAssetMacAddresses): the scan types that last found the MAC, whether it is a switch's SVI
 ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS IsSvi TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
+-- AD objects (SqlRepository.UpdateAdObjectLastScanned): when the AD scan last wrote the object
+ALTER TABLE tblADObjects ADD COLUMN IF NOT EXISTS LastScanned DATETIME NULL;
+-- directory users (AdUser.WriteSubtype): a user whose e-mail address is not locked takes the directory's
+ALTER TABLE htblusers ADD COLUMN IF NOT EXISTS emailLock BIT NOT NULL DEFAULT 0;
