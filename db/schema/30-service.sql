@@ -321,3 +321,23 @@ CREATE TABLE IF NOT EXISTS TsysPackageSchedule (
   AssetGroupID INT NULL, RetryTime INT NULL, RunMode INT NOT NULL DEFAULT 1, Creator VARCHAR(300) NULL
 );
 CREATE TABLE IF NOT EXISTS tsysPackageScheduleAssets (PackageScheduleID INT NOT NULL, AssetID INT NOT NULL, PRIMARY KEY (PackageScheduleID, AssetID));
+-- deployment steps (PackageDeployer writes each row under the target's registry key; StepType 5 condition steps carry their
+-- tsysPackageStepConditions; the start raises the built-in conditions' Value to the service version), the package share's
+-- account (SharePassword encoded under EncryptionHash) and the log row of each deployment step result (DeploymentConfig)
+CREATE TABLE IF NOT EXISTS tsysPackageSteps (
+  PackageStepID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PackageID INT NOT NULL, StepNr INT NOT NULL, StepType INT NOT NULL,
+  OnSuccess VARCHAR(50) NULL, OnFailure VARCHAR(50) NULL, Path VARCHAR(1000) NULL, Exitcodes VARCHAR(300) NULL, Commandline VARCHAR(2000) NULL,
+  Parameters VARCHAR(2000) NULL, MSIParameters VARCHAR(2000) NULL, MSIName VARCHAR(300) NULL, MSIVersion VARCHAR(100) NULL, KEY (PackageID)
+);
+CREATE TABLE IF NOT EXISTS tsysPackageStepConditions (
+  ConditionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PackageStepID INT NOT NULL, ConditionTypeID INT NOT NULL,
+  SpecificationOne VARCHAR(1000) NULL, SpecificationTwo VARCHAR(1000) NULL, Value VARCHAR(300) NULL, KEY (PackageStepID)
+);
+ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS SharePassword VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS EncryptionHash INT NULL;
+CREATE TABLE IF NOT EXISTS tsysPackageLogs (
+  PackageLogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, PackageID INT NULL, PackageScheduleID INT NULL, TypeID INT NOT NULL,
+  Success BIT NOT NULL, Errorcode INT NOT NULL, Errormessage LONGTEXT NULL, LastStepID INT NULL, Servername VARCHAR(300) NULL,
+  Ipaddress VARCHAR(100) NULL, Guid VARCHAR(100) NULL, Version VARCHAR(100) NULL, IsVisible BIT NULL, Executor VARCHAR(300) NULL,
+  ScheduleName VARCHAR(300) NULL, Destination VARCHAR(300) NULL, RunMode INT NOT NULL DEFAULT 0, DeployerPresent BIT NOT NULL DEFAULT 0,
+  Added DATETIME NOT NULL, KEY (AssetID)
+);

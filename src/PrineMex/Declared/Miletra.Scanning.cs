@@ -20,6 +20,9 @@ public partial interface ICredentialManager
 
 public partial interface IFolderConnecter
 {
+    // FolderConnecter: connects a share with an account (0 or the Win32 error), and cancels it
+    int Connect(string remotePath, string userName, System.Security.SecureString password, string assetName);
+    void Dispose(string path);
 }
 
 public partial interface IMemoryHelper

@@ -289,12 +289,6 @@ public partial class OperatingSystemManager : PrineMex.IBL.DriverScanning.IOpera
     public System.Collections.Generic.List<PrineMex.Domain.AssetOperatingSystem> GetOperatingSystemsForAsset(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
-public partial class PackageStepConditionManager : PrineMex.IBL.Deployment.IPackageStepConditionManager
-{
-    public PrineMex.Domain.Helper.PackageStepCondition GetPackageStepCondition(int conditionId, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public void UpdatePackageStepConditions(System.Collections.Generic.List<PrineMex.Domain.Helper.PackageStepCondition> packageStepConditions, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
-}
-
 public partial class PerformanceCountersManager : PrineMex.IBL.PerformanceCounters.IPerformanceCountersManager
 {
     public void Save(PrineMex.Utilities.Strings.PerformanceCountersScan countersScan) => throw new NotImplementedException();

@@ -208,6 +208,7 @@ public partial class Office365V2ScanningTargetCache : ScanningTargetCache<System
 
 public partial class PackageStepCondition
 {
+    public int ConditionID { get; set; }
     public string Value { get; set; }
 }
 

@@ -67,11 +67,6 @@ public static partial class StringHelpers
     public static string AddSignToInputValue(double serviceUtcDifference) => (serviceUtcDifference >= 0 ? "+" : "") + serviceUtcDifference.ToString(System.Globalization.CultureInfo.InvariantCulture);
 }
 
-public static partial class DeploymentConfig
-{
-    public static void ClearDeploymentQueue(PrineMex.Config.ScanConfiguration scanConfig) => throw new NotImplementedException();
-}
-
 public partial class PerformanceCountersScan
 {
     public object AssetId { get; set; }

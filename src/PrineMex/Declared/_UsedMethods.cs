@@ -149,18 +149,9 @@ namespace PrineMex.Utilities.Strings
 {
     partial class DeploymentConfig
     {
-        public static void WriteDeploymentLog(global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg0, global::PrineMex.Utilities.Data.IDB arg1, global::PrineMex.Utilities.IDateTimeService arg2) => throw new NotImplementedException();
-        public static object ProcessScanDestination(dynamic arg0, string arg1) => throw new NotImplementedException();
-        public static void EndDeployment(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.Data.IDB arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.Utilities.IDateTimeService arg3) => throw new NotImplementedException();
-        public static void ServiceReset(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2) => throw new NotImplementedException();
-        public static string FailErrorMsg(int arg0) => throw new NotImplementedException();
         // false while the same package is already being processed for the same asset (then the deployer puts it back)
         public static bool CheckPackageList(global::System.Collections.Generic.List<global::PrineMex.Domain.Deployment.DeploymentPackage> arg0, global::PrineMex.Domain.Deployment.DeploymentPackage arg1) =>
             !arg0.Any(e => Equals(e.PackageID, arg1.PackageID) && e.ThisScanningAsset?.AssetID == arg1.ThisScanningAsset.AssetID);
-        public static bool IsDeployerPresent(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.Utilities.IDateTimeService arg3) => throw new NotImplementedException();
-        public static bool ServiceCheck(global::PrineMex.Domain.Deployment.DeploymentPackage arg0, global::PrineMex.Utilities.BaseClasses.DeploymentLogging arg1, global::PrineMex.BL.IScanConfig arg2) => throw new NotImplementedException();
-        public static string FileTransfer(global::Service.Deployment.FileTransferModel arg0) => throw new NotImplementedException();
-        public static global::PrineMex.Deployment.PackageShare GetShareName(dynamic arg0, dynamic arg1, global::PrineMex.Utilities.Data.IDB arg2) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.Strings
