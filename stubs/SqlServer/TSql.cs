@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
 // (TOP n, table hints WITH (NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, EXEC proc, + between strings, COL_LENGTH,
-// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX), DB_NAME(), and IS_SRVROLEMEMBER('dbcreator') and HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE')
+// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX), DB_NAME(), IF @@ROWCOUNT = 0 after a statement, and IS_SRVROLEMEMBER('dbcreator') and HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE')
 // as the connected user's MariaDB privileges; BACKUP DATABASE has no equivalent and stays as it is, failing) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
@@ -39,6 +39,8 @@ namespace Miletra.SqlServer
         private static readonly Regex SrvRole = new Regex(@"\bIS_SRVROLEMEMBER\s*\(\s*(?<r>\u0001\d+\u0002)\s*\)", RegexOptions.IgnoreCase);
         // HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE'): 1 when the user may read and lock the database's tables (SELECT and LOCK TABLES, global or on db), what a dump needs.
         private static readonly Regex HasPerms = new Regex(@"\bHAS_PERMS_BY_NAME\s*\(\s*(?<s>[^,]+?)\s*,\s*(?<c>\u0001\d+\u0002)\s*,\s*(?<p>\u0001\d+\u0002)\s*\)", RegexOptions.IgnoreCase);
+        // "stmt; IF @@ROWCOUNT = 0 other" (an upsert): MariaDB runs IF only in a compound statement, and has ROW_COUNT() for @@ROWCOUNT.
+        private static readonly Regex IfRowCount = new Regex(@"^(?<first>[^;]+);\s*IF\s+@@ROWCOUNT\s*=\s*0\s+(?<then>[^;]+?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex InSubquery = new Regex(@"\bIN\s*\(\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
@@ -62,6 +64,7 @@ namespace Miletra.SqlServer
             masked = DateAdd.Replace(masked, m => "TIMESTAMPADD(" + DateAddUnits[m.Groups["u"].Value] + ",");
             masked = CastMax.Replace(masked, "AS CHAR");
             masked = MoveTop(masked);
+            masked = IfRowCount.Replace(masked, "BEGIN NOT ATOMIC ${first}; IF ROW_COUNT() = 0 THEN ${then}; END IF; END");
             masked = Concat.Replace(masked, m => m.Value.IndexOf('\u0001') < 0 ? m.Value : "CONCAT(" + Regex.Replace(m.Value, @"\s*\+\s*", ", ") + ")");
             return Unmask(masked, literals);
         }

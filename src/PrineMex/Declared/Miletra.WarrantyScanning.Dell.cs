@@ -8,9 +8,7 @@ public partial class DellWarrantyApiClient : Miletra.WarrantyScanning.Dell.IDell
 public partial class DellWarrantyManager : Miletra.WarrantyScanning.Dell.IDellWarrantyManager
 {
     public Miletra.WarrantyScanning.WarrantyApiResult GetWarrantyDell(System.Collections.Generic.List<PrineMex.IDL.Warranty.DellWarrantyDeviceData> chunk, string key, string secret, System.Delegate log) => throw new NotImplementedException();
-    public Miletra.WarrantyScanning.WarrantyApiResult GetWarrantyDellWithMiletraCredentials(System.Collections.Generic.List<PrineMex.IDL.Warranty.DellWarrantyDeviceData> chunk, System.Delegate log) => throw new NotImplementedException();
     public Miletra.WarrantyScanning.WarrantyApiResult ValidateCredentials(string key, string secret, System.Delegate log) => throw new NotImplementedException();
-    public Miletra.WarrantyScanning.WarrantyApiResult ValidateMiletraCredentials(System.Delegate log) => throw new NotImplementedException();
 }
 
 public partial interface IDellWarrantyApiClient

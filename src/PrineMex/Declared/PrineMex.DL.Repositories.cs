@@ -173,12 +173,6 @@ public partial class SystemConfigRepository : Miletra.EF.Toolkit.IRepository, gl
     public void UpdateAndSave(object config, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
-public partial class InvalidWarrantySerialRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Warranty.IInvalidWarrantySerialRepository
-{
-    public void AddAndSave(PrineMex.Domain.Warranty.InvalidWarrantySerial arg0, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public void UpdateAndSave(PrineMex.Domain.Warranty.InvalidWarrantySerial invalidWarrantySerial, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-}
-
 public partial class AsServerRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IBL.Recognition.IAsServerRepository
 {
     public System.Collections.Generic.List<global::PrineMex.DL.Infrastructure.AsServer> FindBy(System.Linq.Expressions.Expression<System.Func<global::PrineMex.DL.Infrastructure.AsServer, bool>> arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();

@@ -197,7 +197,6 @@ namespace PrineMex.IDL.Warranty
 {
     partial interface IInvalidWarrantySerialRepository
     {
-        public global::PrineMex.Domain.Warranty.InvalidWarrantySerial FirstOrDefault(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
     }
 }
 namespace PrineMex
@@ -249,6 +248,5 @@ namespace PrineMex.Utilities.Encryption
 {
     partial interface ICredentialEncryptionManager
     {
-        public object TryDecodePassword(string arg0, dynamic arg1) => throw new NotImplementedException();
     }
 }
