@@ -94,4 +94,17 @@ public class ServiceJobsTests
             // no step threw (the deployer's catch logs "Deployment: <exception>")
             Assert.DoesNotMatch(@"Deployment: \S*Exception", log());
         });
+    [Fact]
+    public Task The_warranty_api_jobs_stop_at_undecodable_keys_and_record_the_dell_fallbacks_tries() => RunService(Db + "_warranty", Port + 21,
+        $"INSERT INTO tsysASServers (ServerName, EnableWarrantyScanning) VALUES ('{ThisServer}', 1);" +
+        $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'd1', '{ThisServer}'), (2, 'd2', '{ThisServer}'), (3, 'h3', '{ThisServer}'), (4, 'x4', '{ThisServer}');" +
+        "INSERT INTO tblAssetCustom (AssetID, Manufacturer, Serialnumber) VALUES (1, 'Dell Inc.', 'SN1'), (2, 'Dell Inc.', 'SN2'), (3, 'HP', 'SN3'), (4, 'Dell Inc.', '');" +
+        // the stored keys cannot be decoded here (the decoding is the maker's and stays hidden): Dell falls back to the shared account
+        "INSERT INTO tsysWarrantyApiKey (Type, `Key`, KeyHash, Secret, SecretHash, Fallback) VALUES ('DELL', 'k', 1, 's', 1, 1), ('HP', 'k', 1, 's', 1, 0)", async (_, log) =>
+        {
+            Assert.Equal("DELL\tThe Miletra warranty API credentials are not available.\nHP\tNo usable warranty API credentials.",
+                await Eventually(Db + "_warranty", "SELECT Type, Status FROM tsysWarrantyApiKey ORDER BY Type", "HP\tNo usable"));
+            // each Dell asset with a serial sent counts a try; the HP asset and the one without a serial none
+            Assert.Equal("1\n2", Sql(Db + "_warranty", "SELECT AssetId FROM tblWarranty WHERE LastWarrantyTry IS NOT NULL ORDER BY AssetId"));
+        });
 }
