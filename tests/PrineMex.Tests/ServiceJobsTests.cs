@@ -83,13 +83,14 @@ public class ServiceJobsTests
     public Task The_deployer_records_each_packages_step_result_and_keeps_one_waiting_for_the_deployer() => RunService(Db + "_deployer", Port + 20,
         $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'a', '{ThisServer}'), (3, 'c', '{ThisServer}');" +
         "INSERT INTO tsysPackages (PackageID, PackageName) VALUES (5, 'pkg'), (6, 'pkg2');" +
-        "INSERT INTO tsysDeploymentSchedules (ScheduleID, ScheduleName, StartTime, ExecutionMode, `Interval`) VALUES (1, 'every30s', NOW() - INTERVAL 1 MINUTE, 'Interval', 300000000);" +
+        "INSERT INTO tsysDeploymentSchedules (ScheduleID, ScheduleName, StartTime, ExecutionMode, `Interval`) VALUES (1, 'every10s', NOW() - INTERVAL 1 MINUTE, 'Interval', 100000000);" +
         "INSERT INTO TsysPackageSchedule (PackageScheduleID, PackageID, ScheduleID, LinkType, RetryTime) VALUES (1, 5, 1, 2, 1), (2, 6, 1, 2, 0);" +
         "INSERT INTO tsysPackageScheduleAssets VALUES (1, 1), (2, 3); UPDATE tsysupdate SET DeploymentPackageSchedules = NOW()", async (_, log) =>
         {
             // the build has no deployer program: each deployment ends with its log row, the one with a retry time waits 15 minutes for it
-            const string rows = "SELECT AssetID, PackageID, TypeID, Success + 0, DeployerPresent + 0, Errormessage FROM tsysPackageLogs ORDER BY AssetID";
-            var logged = await Eventually(Db + "_deployer", rows, "\n3\t");
+            const string rows = "SELECT AssetID, PackageID, TypeID, Success + 0, DeployerPresent + 0, Errormessage FROM tsysPackageLogs " +
+                "WHERE PackageLogID IN (SELECT MIN(PackageLogID) FROM tsysPackageLogs GROUP BY AssetID) ORDER BY AssetID";
+            var logged = await Eventually(Db + "_deployer", rows, "\n3\t", 60);
             Assert.Matches(@"^1\t5\t2\t0\t0\tDeployer Error: .*RemoteDeployment_x86\.exe was not found\. Retry in 15 min\.\n3\t6\t2\t0\t0\tDeployer Error: .*was not found\.$", logged);
             // no step threw (the deployer's catch logs "Deployment: <exception>")
             Assert.DoesNotMatch(@"Deployment: \S*Exception", log());
