@@ -125,4 +125,34 @@ public class ServiceJobsTests
             QueueAgentScan(dir, "55555555-5555-5555-5555-555555555555.Relay.lsagent.gzip", LinuxScan("lnx5", "192.0.2.41", ""));
             QueueAgentScan(dir, "44444444-4444-4444-4444-444444444444.Unknown.lsagent.gzip", LinuxScan("lnx4", "192.0.2.34", "02:11:22:33:44:77"));
         });
+
+    [Fact]
+    public Task The_deployer_records_each_packages_step_result_and_keeps_one_waiting_for_the_deployer() => RunService(Db + "_deployer", Port + 20,
+        $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'a', '{ThisServer}'), (3, 'c', '{ThisServer}');" +
+        "INSERT INTO tsysPackages (PackageID, PackageName) VALUES (5, 'pkg'), (6, 'pkg2');" +
+        "INSERT INTO tsysDeploymentSchedules (ScheduleID, ScheduleName, StartTime, ExecutionMode, `Interval`) VALUES (1, 'every10s', NOW() - INTERVAL 1 MINUTE, 'Interval', 100000000);" +
+        "INSERT INTO TsysPackageSchedule (PackageScheduleID, PackageID, ScheduleID, LinkType, RetryTime) VALUES (1, 5, 1, 2, 1), (2, 6, 1, 2, 0);" +
+        "INSERT INTO tsysPackageScheduleAssets VALUES (1, 1), (2, 3); UPDATE tsysupdate SET DeploymentPackageSchedules = NOW()", async (_, log) =>
+        {
+            // the build has no deployer program: each deployment ends with its log row, the one with a retry time waits 15 minutes for it
+            const string rows = "SELECT AssetID, PackageID, TypeID, Success + 0, DeployerPresent + 0, Errormessage FROM tsysPackageLogs " +
+                "WHERE PackageLogID IN (SELECT MIN(PackageLogID) FROM tsysPackageLogs GROUP BY AssetID) ORDER BY AssetID";
+            var logged = await Eventually(Db + "_deployer", rows, "\n3\t", 60);
+            Assert.Matches(@"^1\t5\t2\t0\t0\tDeployer Error: .*RemoteDeployment_x86\.exe was not found\. Retry in 15 min\.\n3\t6\t2\t0\t0\tDeployer Error: .*was not found\.$", logged);
+            // no step threw (the deployer's catch logs "Deployment: <exception>")
+            Assert.DoesNotMatch(@"Deployment: \S*Exception", log());
+        });
+    [Fact]
+    public Task The_warranty_api_jobs_stop_at_undecodable_keys_and_record_the_dell_fallbacks_tries() => RunService(Db + "_warranty", Port + 21,
+        $"INSERT INTO tsysASServers (ServerName, EnableWarrantyScanning) VALUES ('{ThisServer}', 1);" +
+        $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'd1', '{ThisServer}'), (2, 'd2', '{ThisServer}'), (3, 'h3', '{ThisServer}'), (4, 'x4', '{ThisServer}');" +
+        "INSERT INTO tblAssetCustom (AssetID, Manufacturer, Serialnumber) VALUES (1, 'Dell Inc.', 'SN1'), (2, 'Dell Inc.', 'SN2'), (3, 'HP', 'SN3'), (4, 'Dell Inc.', '');" +
+        // the stored keys cannot be decoded here (the decoding is the maker's and stays hidden): Dell falls back to the shared account
+        "INSERT INTO tsysWarrantyApiKey (Type, `Key`, KeyHash, Secret, SecretHash, Fallback) VALUES ('DELL', 'k', 1, 's', 1, 1), ('HP', 'k', 1, 's', 1, 0)", async (_, log) =>
+        {
+            Assert.Equal("DELL\tThe Miletra warranty API credentials are not available.\nHP\tNo usable warranty API credentials.",
+                await Eventually(Db + "_warranty", "SELECT Type, Status FROM tsysWarrantyApiKey ORDER BY Type", "HP\tNo usable"));
+            // each Dell asset with a serial sent counts a try; the HP asset and the one without a serial none
+            Assert.Equal("1\n2", Sql(Db + "_warranty", "SELECT AssetId FROM tblWarranty WHERE LastWarrantyTry IS NOT NULL ORDER BY AssetId"));
+        });
 }
