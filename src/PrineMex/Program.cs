@@ -1,6 +1,7 @@
 // The scanning service's start (128 ships none): the shortest host that runs ServiceStart through DiContainer and
 // serves 056's HTTPS API. Settings: PrineMex.dll.config (appSettings, connection string "miletra"), appsettings.json
-// (MiletraApis:ListenPort, MiletraApis:ListenAddress).
+// (MiletraApis:ListenAddress); the port is 128's SqlConfigurationSource's (appSetting ApiListenPort, else this server's
+// tsysASServers.Listenport, else 9524), the one the start logs. log4net.config: the log files.
 extern alias core;
 using System.IO;
 using System.Threading;
@@ -27,6 +28,7 @@ public static class Program
         else BasicConfigurator.Configure(LogManager.GetRepository(typeof(Program).Assembly));
 
         var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = baseDir });
+        builder.Configuration.Sources.Add(new PrineMex.Config.SqlConfigurationSource());
         builder.Host.UseWindowsService(o => o.ServiceName = "prinemex");
         DiContainer.Initialize(builder.Services);
         // 128's IScanConfig extends the core's: the core's callers (056, the job runner) get the same instance

@@ -35,7 +35,8 @@ public class ServiceStartTests
     }
 
     /// <summary>Starts a copy of the built program on a fresh database (after <paramref name="setupSql"/>) and waits for its 200 on /.</summary>
-    internal static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, Func<string>, Task> whileRunning, string? opensslConf = null)
+    internal static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, Func<string>, Task> whileRunning, string? opensslConf = null,
+        bool portSetting = true, Action<string>? inProgramDir = null)
     {
         var root = RepoRoot();
         Run("bash", Path.Combine(root, "db", "create.sh"), db);
@@ -44,10 +45,10 @@ public class ServiceStartTests
         var dir = Path.Combine(Path.GetTempPath(), "prinemex-test-" + Guid.NewGuid().ToString("N"));
         Run("cp", "-r", Path.Combine(root, "src", "PrineMex", "bin", "Debug", "net10.0"), dir);
         var configFile = Path.Combine(dir, "PrineMex.dll.config");
-        File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("Catalog=miletra;", $"Catalog={db};"));
+        File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("Catalog=miletra;", $"Catalog={db};")
+            .Replace("<appSettings>", portSetting ? $"<appSettings><add key=\"ApiListenPort\" value=\"{port}\" />" : "<appSettings>"));
 
         var psi = new ProcessStartInfo("dotnet", "PrineMex.dll") { WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true };
-        psi.Environment["MiletraApis__ListenPort"] = port.ToString();
         psi.Environment["DOTNET_hostBuilder__reloadConfigOnChange"] = "false";
         if (opensslConf != null) psi.Environment["OPENSSL_CONF"] = opensslConf;
         var log = new StringBuilder();
@@ -70,6 +71,7 @@ public class ServiceStartTests
             }
             Assert.True(codes.Contains(HttpStatusCode.OK), "no 200 from / within 120 s:\n" + log);
             await whileRunning(http, () => { lock (log) return log.ToString(); });
+            inProgramDir?.Invoke(dir);
         }
         finally
         {
@@ -130,5 +132,17 @@ public class ServiceStartTests
             Assert.Equal("direct\t9.4\tNULL\nrelayed\tNULL\t9.5\nunscanned\t9.3\tNULL",
                 Sql(Db + "_upgrade", "SELECT AssetName, LsAgentVersionDirect, LsAgentVersionThroughRelay FROM tblAssets ORDER BY AssetName"));
             return Task.CompletedTask;
+        });
+
+    [Fact]
+    public Task The_api_listens_on_the_port_the_start_logs_and_the_log_goes_to_the_file_gatherlogs_collects() => RunService(Db + "_port", 9591,
+        $"INSERT INTO tsysASServers (ServerName, Version, Listenport) VALUES ('{ThisServer}', '1.0.0.0', 9591)", async (_, log) =>
+        {
+            // no ApiListenPort appSetting: the API answered on this server's tsysASServers.Listenport, the port the start reports
+            Assert.Contains("Port 9591, ", await ServiceJobsTests.Eventually(log, "Service started successfully"));
+        }, portSetting: false, inProgramDir: dir =>
+        {
+            using var file = new FileStream(Path.Combine(dir, "LsAgent.exe_Error.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            Assert.Contains("Service started successfully", new StreamReader(file).ReadToEnd());
         });
 }
