@@ -85,7 +85,19 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
     public PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetRadarAssetsNotLastSeen(System.DateTime lastseenDateFilter, System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.AssetTypes> assetTypes, string thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    /// <summary>The assets asset radar found (LastAssetRadarScan set) that this scanning server holds and that were last seen
+    /// (by any scan, else by the radar) before the date; only the given types, all types when none are given.</summary>
+    public System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetRadarAssetsNotLastSeen(System.DateTime lastseenDateFilter, System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.AssetTypes> assetTypes, string thisServer, Miletra.EF.Toolkit.IDbContext context)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        var parameters = assetTypes.Select((type, i) => db.NewDBParameter("@Type" + i, (int)type)).ToList();
+        parameters.Add(db.NewDBParameter("@Date", lastseenDateFilter));
+        parameters.Add(db.NewDBParameter("@Server", thisServer));
+        var rows = db.ExecuteDataset(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)context).Database),
+            "SELECT AssetID FROM tblAssets WHERE LastAssetRadarScan IS NOT NULL AND COALESCE(Lastseen, LastAssetRadarScan) < @Date AND Scanserver = @Server"
+            + (assetTypes.Count == 0 ? "" : " AND Assettype IN (" + string.Join(",", assetTypes.Select((_, i) => "@Type" + i)) + ")"), parameters.ToArray()).Rows;
+        return rows.Cast<System.Data.DataRow>().Select(row => new PrineMex.Domain.Asset { Id = System.Convert.ToInt32(row["AssetID"]) }).ToList();
+    }
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();

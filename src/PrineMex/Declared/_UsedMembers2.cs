@@ -158,7 +158,16 @@ namespace PrineMex.IBL
 {
     partial interface IAssetManager
     {
-        public void Remove(object arg0, global::Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+        /// <summary>Deletes the assets (tblAssets rows) with these ids.</summary>
+        public void Remove(object assetIds, global::Miletra.EF.Toolkit.IDbContext dbContext)
+        {
+            var db = global::PrineMex.DL.Infrastructure.DB.Instance;
+            var ids = ((global::System.Collections.Generic.IEnumerable<int>)assetIds).ToList();
+            if (ids.Count == 0) return;
+            db.ExecuteNonQuery(global::Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((global::Microsoft.EntityFrameworkCore.DbContext)dbContext).Database),
+                "DELETE FROM tblAssets WHERE AssetID IN (" + string.Join(",", ids.Select((_, i) => "@Id" + i)) + ")",
+                ids.Select((id, i) => db.NewDBParameter("@Id" + i, id)).ToArray());
+        }
     }
 }
 namespace PrineMex.IBL
