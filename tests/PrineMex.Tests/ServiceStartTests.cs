@@ -35,7 +35,8 @@ public class ServiceStartTests
     }
 
     /// <summary>Starts a copy of the built program on a fresh database (after <paramref name="setupSql"/>) and waits for its 200 on /.</summary>
-    internal static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, Func<string>, Task> whileRunning, string? opensslConf = null, Action<string>? prepare = null)
+    internal static async Task RunService(string db, int port, string? setupSql, Func<HttpClient, Func<string>, Task> whileRunning, string? opensslConf = null,
+        Action<string>? prepare = null, bool portSetting = true, Action<string>? inProgramDir = null)
     {
         var root = RepoRoot();
         Run("bash", Path.Combine(root, "db", "create.sh"), db);
@@ -44,11 +45,11 @@ public class ServiceStartTests
         var dir = Path.Combine(Path.GetTempPath(), "prinemex-test-" + Guid.NewGuid().ToString("N"));
         Run("cp", "-r", Path.Combine(root, "src", "PrineMex", "bin", "Debug", "net10.0"), dir);
         var configFile = Path.Combine(dir, "PrineMex.dll.config");
-        File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("Catalog=miletra;", $"Catalog={db};"));
+        File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("Catalog=miletra;", $"Catalog={db};")
+            .Replace("<appSettings>", portSetting ? $"<appSettings><add key=\"ApiListenPort\" value=\"{port}\" />" : "<appSettings>"));
         prepare?.Invoke(dir);
 
         var psi = new ProcessStartInfo("dotnet", "PrineMex.dll") { WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true };
-        psi.Environment["MiletraApis__ListenPort"] = port.ToString();
         psi.Environment["DOTNET_hostBuilder__reloadConfigOnChange"] = "false";
         if (opensslConf != null) psi.Environment["OPENSSL_CONF"] = opensslConf;
         var log = new StringBuilder();
@@ -71,6 +72,7 @@ public class ServiceStartTests
             }
             Assert.True(codes.Contains(HttpStatusCode.OK), "no 200 from / within 120 s:\n" + log);
             await whileRunning(http, () => { lock (log) return log.ToString(); });
+            inProgramDir?.Invoke(dir);
         }
         finally
         {
@@ -134,7 +136,7 @@ public class ServiceStartTests
         });
 
     [Fact]
-    public Task The_start_raises_the_built_in_deployment_conditions_to_its_version_while_the_package_is_unedited() => RunService(Db + "_conditions", Port + 20,
+    public Task The_start_raises_the_built_in_deployment_conditions_to_its_version_while_the_package_is_unedited() => RunService(Db + "_conditions", Port + 25,
         "INSERT INTO tsysPackages (PackageID, PackageName, ChangedBy) VALUES (-18, 'built-in', 'Miletra');" +
         "INSERT INTO tsysPackageSteps (PackageStepID, PackageID, StepNr, StepType) VALUES (-30, -18, 1, 5);" +
         "INSERT INTO tsysPackageStepConditions (ConditionID, PackageStepID, ConditionTypeID, Value) VALUES (-25, -30, 4, '9.0.0.0'), (-23, -30, 4, '0.9.0.0'), (-22, -30, 4, '0.9.0.0')", (_, log) =>
@@ -142,5 +144,17 @@ public class ServiceStartTests
             // -23 and -25 are the built-in conditions: an older value is raised to the service's 1.0.0.0, a newer one stays
             Assert.Equal("-25\t9.0.0.0\n-23\t1.0.0.0\n-22\t0.9.0.0", Sql(Db + "_conditions", "SELECT ConditionID, Value FROM tsysPackageStepConditions ORDER BY ConditionID"));
             return Task.CompletedTask;
+        });
+
+    [Fact]
+    public Task The_api_listens_on_the_port_the_start_logs_and_the_log_goes_to_the_file_gatherlogs_collects() => RunService(Db + "_port", 9591,
+        $"INSERT INTO tsysASServers (ServerName, Version, Listenport) VALUES ('{ThisServer}', '1.0.0.0', 9591)", async (_, log) =>
+        {
+            // no ApiListenPort appSetting: the API answered on this server's tsysASServers.Listenport, the port the start reports
+            Assert.Contains("Port 9591, ", await ServiceJobsTests.Eventually(log, "Service started successfully"));
+        }, portSetting: false, inProgramDir: dir =>
+        {
+            using var file = new FileStream(Path.Combine(dir, "LsAgent.exe_Error.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            Assert.Contains("Service started successfully", new StreamReader(file).ReadToEnd());
         });
 }
