@@ -7,8 +7,10 @@ using PrineMex.Utilities.BaseClasses;
 
 internal sealed partial class IpScanner
 {
+	// The SNMP scan with the asset's SNMP credentials (128's SnmpScanner): it fills the SNMP, printer, UPS and interface data and
+	// sets the type the agent's answers give. The pass after the asset is saved (forceRefresh) also reads its custom OIDs.
 	private static void DoSnmpScanAndSetAssetType(ScanningAsset asset, IDbConnection connection, IDbContext dbContext, bool forceRefresh = false) =>
-		throw new NotImplementedException("DoSnmpScanAndSetAssetType is not in the first commit.");
+		ScanSnmp(asset, connection, dbContext, false, false, forceRefresh);
 
 	private static void PerformDnsSdScans(ScanningAsset asset) =>
 		throw new NotImplementedException("PerformDnsSdScans is not in the first commit.");
@@ -28,6 +30,21 @@ internal sealed partial class IpScanner
 	private static void FillArpRow(ArpTableEntry entry, DataRow row) =>
 		throw new NotImplementedException("FillArpRow is not in the first commit.");
 
-	private static void FillCiscoWirelessRow(CiscoWirelessClient client, DataRow row) =>
-		throw new NotImplementedException("FillCiscoWirelessRow is not in the first commit.");
+	// One tblSNMPCiscoWirelessClient row per client, as SaveCiscoAccessPoints fills the access point rows: unread fields as DBNull.
+	private static void FillCiscoWirelessRow(CiscoWirelessClient client, DataRow row)
+	{
+		row["ClientMacAddress"] = client.ClientMacAddress;
+		row["Status"] = (object)client.Status ?? DBNull.Value;
+		row["IpAddress"] = (object)client.IpAddress ?? DBNull.Value;
+		row["Ipv6Address"] = (object)client.Ipv6Address ?? DBNull.Value;
+		row["Username"] = (object)client.Username ?? DBNull.Value;
+		row["Ssid"] = (object)client.Ssid ?? DBNull.Value;
+		row["ApMacAddress"] = (object)client.ApMacAddress ?? DBNull.Value;
+		row["ApName"] = client.ApName ?? DBNull.Value;
+		row["ApLocation"] = client.ApLocation ?? DBNull.Value;
+		row["RadioType"] = (object)client.RadioType ?? DBNull.Value;
+		row["Channel"] = client.Channel;
+		row["AuthMode"] = (object)client.AuthMode ?? DBNull.Value;
+		row["Uptime"] = (object)client.Uptime ?? DBNull.Value;
+	}
 }

@@ -287,7 +287,7 @@ public static class DiContainer
             e.AddSingleton<IScanFileManager, ScanFileManager>();
             // Only SnmpScanner is registered as ICredentialScanner here, so resolving a single one
             // returns it unless a later registration adds another.
-            e.AddSingleton<ICredentialScanner, SnmpScanner>();
+            e.AddSingleton<ICredentialScanner, PrineMex.SnmpScanning.SnmpScanner>();
             e.AddSingleton<IOidManager, OidManager>();
             e.AddSingleton<IEchoManager, PrineMex.Echo.EchoManager>();
             e.AddSingleton<PrineMex.Utilities.IRegistryManager, PrineMex.BL.Registry.RegistryManager>();

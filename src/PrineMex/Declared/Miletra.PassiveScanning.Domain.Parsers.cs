@@ -997,10 +997,6 @@ public partial class SmbiosCommandsParsersCommon : Miletra.PassiveScanning.Domai
 {
 }
 
-public partial class SnmpScanner : ICredentialScanner
-{
-}
-
 public partial class SoftwareCommands : Miletra.IScanning.Linux.Commands.ISoftwareCommands
 {
 }

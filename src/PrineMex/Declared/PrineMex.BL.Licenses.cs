@@ -41,5 +41,17 @@ public partial class CredentialManager : Miletra.Scanning.ICredentialManager
         keyRing.Add(System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(credIds, scanConfig.TsysCredentials.GetData), c => c != null)));
         return keyRing;
     }
-    public void SetCorrectCredentialForIpMacAddress(object arg0, object sNMP, dynamic id) => throw new NotImplementedException();
+    // the credential that worked for this IP (or MAC, in the scanning server's subnet) is kept as its own credential, before those
+    // it already had, so GetAllCredentialsForIp offers it first on the next scan; the config refresh reloads it (tsysupdate.Credentials)
+    public void SetCorrectCredentialForIpMacAddress(object arg0, object sNMP, dynamic id)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        var target = arg0?.ToString();
+        if (string.IsNullOrWhiteSpace(target)) return;
+        var added = db.ExecuteNonQuery("INSERT INTO tsysUniqueIpCredentials (IpAddress, CredID, Priority) SELECT @Target, @CredID, COALESCE(MIN(Priority), 1) - 1 " +
+            "FROM tsysUniqueIpCredentials WHERE IpAddress = @Target HAVING COALESCE(SUM(CASE WHEN CredID = @CredID THEN 1 ELSE 0 END), 0) = 0",
+            db.NewDBParameter("@Target", target), db.NewDBParameter("@CredID", (int)id));
+        if (added > 0) db.ExecuteNonQuery("UPDATE tsysupdate SET Credentials=GETDATE()");
+        PrineMex.Logging.Logger.LogSection(PrineMex.Logging.LogSection.Credentials, PrineMex.Logging.LogLevel.Debug, $"{sNMP} credential {id} works for {target}");
+    }
 }

@@ -355,12 +355,5 @@ public partial class CiscoWirelessClient
 public static partial class DeviceScanHelpers
 {
     public static void DellDracSnmp(PrineMex.Logging.SnmpProvider snmp, PrineMex.Domain.Scanning.ScanningAsset asset, System.Data.IDbConnection connection) => throw new NotImplementedException();
-    public static string NormalizeMac(string value) => throw new NotImplementedException();
-    public static string ScanMAC(object mac, PrineMex.Config.ScanConfiguration scanConfig) => throw new NotImplementedException();
 }
 
-public static partial class SnmpMethods
-{
-    public static string GetSnmpString(this global::SnmpSharpNet.AsnType value) => throw new NotImplementedException();
-    public static string GetSnmpMacAddress(this global::SnmpSharpNet.AsnType value) => throw new NotImplementedException();
-}

@@ -141,16 +141,6 @@ public partial class Printer
     }
 }
 
-public partial class UpsSnmpInfo
-{
-    public UpsSnmpInfo(System.Collections.Generic.Dictionary<global::SnmpSharpNet.Oid, global::SnmpSharpNet.AsnType> dictData, System.Collections.Generic.Dictionary<string, string> chosenOid) { }
-    public void FillDataRow(System.Data.DataRow dr) => throw new NotImplementedException();
-    public static System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>> GetAllOids() => throw new NotImplementedException();
-    public string Manufacturer { get; set; }
-    public string Model { get; set; }
-    public string Name { get; set; }
-}
-
 public static partial class ExtraDebugInfoExtensions
 {
     // DispatchJob calls the debug field setter on the field itself

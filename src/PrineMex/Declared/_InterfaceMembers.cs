@@ -229,13 +229,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
 {
-    public partial class SnmpScanner
-    {
-        public void ScanCredentials(global::PrineMex.Domain.Scanning.ScanningAsset @scanningAsset, global::System.Collections.Generic.IEnumerable<global::PrineMex.Utilities.Credentials.ICredential> @credentials, global::System.Data.IDbConnection @connection, global::Miletra.EF.Toolkit.IDbContext @context, bool @firstFlag, bool @secondFlag) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
     public partial class SoftwareCommands
     {
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithDpkgQuery(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();

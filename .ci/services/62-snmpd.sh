@@ -1,0 +1,50 @@
+#!/usr/bin/env bash
+# SNMP agents for the scanning service's SNMP scans (Debian snmpd, v1/v2c community "public", read-only), one per loopback
+# address on UDP 161 (the port the scans use): 127.0.0.31 answers as a network printer (HP sysObjectID, Printer MIB
+# name/serial/status/page count/toner supplies), 127.0.0.32 as a UPS (UPS MIB of RFC 1628: identity and battery readings).
+# Values are this repository's own test values. Idempotent: a running agent is left as it is.
+set -euo pipefail
+run=/run/miletra-snmpd
+mkdir -p "$run"
+
+agent() { # name address sysObjectID sysDescr sysName, then "override" lines on stdin
+  local name=$1 addr=$2
+  { cat <<CONF
+agentAddress udp:$addr:161
+rocommunity public default
+sysObjectID $3
+sysDescr $4
+sysName $5
+sysContact lab@example.test
+sysLocation Lab $name
+CONF
+    cat; } > "$run/$name.conf"
+  if [ -f "$run/$name.pid" ] && kill -0 "$(cat "$run/$name.pid")" 2>/dev/null; then return; fi
+  # -I -hr_device: the printer's hrDeviceDescr.1 comes from the override, not from this host's devices
+  snmpd -C -c "$run/$name.conf" -p "$run/$name.pid" -Lf "$run/$name.log" -I -hr_device,hr_disk,hr_print
+}
+
+agent printer 127.0.0.31 .1.3.6.1.4.1.11.2.3.9.1 "HP ETHERNET MULTI-ENVIRONMENT" labprinter <<'CONF'
+override .1.3.6.1.2.1.25.3.2.1.3.1 octet_str "HP LaserJet M404dn"
+override .1.3.6.1.2.1.43.5.1.1.17.1 octet_str "PHBQB12345"
+override .1.3.6.1.2.1.43.16.5.1.2.1.1 octet_str "Ready"
+override .1.3.6.1.2.1.43.10.2.1.4.1.1 counter 12345
+override .1.3.6.1.2.1.43.11.1.1.3.1.1 integer 1
+override .1.3.6.1.2.1.43.11.1.1.6.1.1 octet_str "Black Cartridge HP 59A"
+override .1.3.6.1.2.1.43.11.1.1.8.1.1 integer 3000
+override .1.3.6.1.2.1.43.11.1.1.9.1.1 integer 1500
+override .1.3.6.1.2.1.43.12.1.1.4.1.1 octet_str "black"
+CONF
+
+agent ups 127.0.0.32 .1.3.6.1.2.1.33 "Lab UPS network card" labups <<'CONF'
+override .1.3.6.1.2.1.33.1.1.1.0 octet_str "Lab Power"
+override .1.3.6.1.2.1.33.1.1.2.0 octet_str "LP-1500"
+override .1.3.6.1.2.1.33.1.1.5.0 octet_str "rack-ups-1"
+override .1.3.6.1.2.1.33.1.2.1.0 integer 2
+override .1.3.6.1.2.1.33.1.2.2.0 integer 0
+override .1.3.6.1.2.1.33.1.2.3.0 integer 42
+override .1.3.6.1.2.1.33.1.2.4.0 integer 97
+override .1.3.6.1.2.1.33.1.2.5.0 integer 276
+override .1.3.6.1.2.1.33.1.2.6.0 integer 0
+override .1.3.6.1.2.1.33.1.2.7.0 integer 28
+CONF
