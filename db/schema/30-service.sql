@@ -321,3 +321,9 @@ CREATE TABLE IF NOT EXISTS TsysPackageSchedule (
   AssetGroupID INT NULL, RetryTime INT NULL, RunMode INT NOT NULL DEFAULT 1, Creator VARCHAR(300) NULL
 );
 CREATE TABLE IF NOT EXISTS tsysPackageScheduleAssets (PackageScheduleID INT NOT NULL, AssetID INT NOT NULL, PRIMARY KEY (PackageScheduleID, AssetID));
+-- IP scan of a Cisco wireless controller (IpScanner.SaveCiscoAccessPoints, FillCiscoWirelessRow): its access points and wireless clients
+CREATE TABLE IF NOT EXISTS tblSNMPCiscoAP (AssetID INT NOT NULL, ApMacAddress VARCHAR(20) NOT NULL, ApName VARCHAR(300) NULL, ApLocation VARCHAR(300) NULL,
+  EthernetMac VARCHAR(20) NULL, ClientCount INT NULL, LastChanged DATETIME NULL, PRIMARY KEY (AssetID, ApMacAddress));
+CREATE TABLE IF NOT EXISTS tblSNMPCiscoWirelessClient (AssetID INT NOT NULL, ClientMacAddress VARCHAR(20) NOT NULL, Status VARCHAR(50) NULL, IpAddress VARCHAR(50) NULL,
+  Ipv6Address VARCHAR(50) NULL, Username VARCHAR(300) NULL, Ssid VARCHAR(300) NULL, ApMacAddress VARCHAR(20) NULL, ApName VARCHAR(300) NULL, ApLocation VARCHAR(300) NULL,
+  RadioType VARCHAR(50) NULL, Channel INT NULL, AuthMode VARCHAR(50) NULL, Uptime VARCHAR(100) NULL, LastChanged DATETIME NULL, PRIMARY KEY (AssetID, ClientMacAddress));

@@ -169,9 +169,9 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string ComputerSystemProductVersion { get; set; }
     public string Contact { get; set; } = string.Empty;
     public PrineMex.Utilities.IpAddresses.AssetCreatedBy CreatedBy { get; set; }
-    public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; }
-    public dynamic CredentialsTried { get; set; }
-    public dynamic CredentialsUsed { get; set; }
+    public PrineMex.Utilities.Credentials.KeyRing Credentials { get; set; } = new();
+    public dynamic CredentialsTried { get; set; } = new System.Collections.Generic.List<PrineMex.Utilities.Credentials.ICredential>();
+    public dynamic CredentialsUsed { get; set; } = new System.Collections.Generic.List<PrineMex.Utilities.Credentials.ICredential>();
     // debug lines about this asset, as Logger.DBG/Logger.LogSection write them with the asset
     public void DBG(string arg0) => PrineMex.Logging.Logger.DBG(this, arg0);
     public void DBG(string arg0, System.Exception ex) => PrineMex.Logging.Logger.DBG(this, arg0, ex);
@@ -272,7 +272,8 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string ProgramfilesX86 { get; set; }
     public int RebootShutdownAfterScan { get; set; }
     public System.Collections.Generic.IEnumerable<dynamic> Relations { get; set; }
-    public void ResetAssetType() => throw new NotImplementedException();
+    // a new scan starts from no type: every type check after it reads only this scan's findings
+    public void ResetAssetType() => AssetType = PrineMex.Utilities.BaseClasses.AssetTypes.Unknown;
     public bool SameSubnet { get; set; }
     public bool SavePingedIP { get; set; }
     public string ScanDestination { get; set; }

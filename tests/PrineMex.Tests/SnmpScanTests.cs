@@ -1,0 +1,122 @@
+using System.Data;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex;
+using PrineMex.Config;
+using PrineMex.Domain.Scanning;
+using PrineMex.Utilities.BaseClasses;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// The dispatch job's SNMP scan (IpScanner.DoSnmpScanAndSetAssetType → IpScanner.ScanSnmp → the DI-registered SnmpScanner) on the
+/// agents of .ci/services/62-snmpd.sh. Without a licence the dispatch job's ScanIpAddress ends at its asset-creation check before any
+/// probe, so these tests begin behind it: they call the scan in-process, as ScanIpAddress does, on the service's own DI wiring.
+/// </summary>
+public class SnmpScanTests
+{
+    private const string Db = "miletra_test_snmp";
+    private const string Printer = "127.0.0.31", Ups = "127.0.0.32";
+    private static readonly object Wiring = Wire();
+
+    private static object Wire()
+    {
+        // the service's connection string "miletra" (ConfigurationManager, read by the DI registration): this test's database
+        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
+        var config = Path.Combine(Path.GetTempPath(), $"prinemex-snmp-{Guid.NewGuid():N}.config");
+        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
+        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
+        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(RepoRoot(), "db", "create.sh"), Db])) p.WaitForExit();
+        var services = new ServiceCollection();
+        DiContainer.Initialize(services);
+        DiContainer.SetServiceProvider(services.BuildServiceProvider());
+        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
+        // the database connection the start sets up from that connection string
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ServiceStart.ScanConfig.ConnectionString);
+        return ServiceStart.ScanConfig;
+    }
+
+    private static string RepoRoot()
+    {
+        var dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "db", "create.sh"))) dir = Path.GetDirectoryName(dir)!;
+        return dir;
+    }
+
+    /// <summary>An SNMP v2c credential as the config refresh builds it from its tsysCredentials row.</summary>
+    private static PrineMex.Utilities.Credentials.Credential Community(int id, string community)
+    {
+        var table = new DataTable();
+        foreach (var column in new[] { "CredID", "Credname", "Credtype", "Username", "Password", "Password2", "SSHKey", "ApiKey", "JsonKey" }) table.Columns.Add(column, typeof(object));
+        var row = table.Rows.Add(id, "snmp " + community, 2, DBNull.Value, community, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+        return new PrineMex.Utilities.Credentials.Credential(row) { Flags = 2 };
+    }
+
+    private static ScanningAsset Scan(string ip, string dnsName, params PrineMex.Utilities.Credentials.Credential[] credentials)
+    {
+        Assert.NotNull(Wiring);
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.IpAddress = ip;
+        // a name found before the SNMP pass: the printer details would otherwise first resolve it (IpTools, group G14, not written yet)
+        asset.DNSName = dnsName;
+        asset.Credentials.Add(credentials.Cast<PrineMex.Utilities.Credentials.ICredential>().ToList());
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        IpScanner.ScanSnmp(asset, connection, null, false, false, false);
+        return asset;
+    }
+
+    [Fact]
+    public void A_printer_agent_gives_the_asset_its_printer_type_name_serial_pages_and_toner_and_keeps_the_working_community()
+    {
+        var asset = Scan(Printer, "labprinter.test", Community(71, "wrong"), Community(72, "public"));
+
+        Assert.Equal("1.3.6.1.4.1.11.2.3.9.1", asset.ObjectID);
+        Assert.Equal(AssetTypes.Printer, asset.AssetType);
+        Assert.Equal("labprinter", asset.Hostname);
+        Assert.Equal("HP LaserJet M404dn", asset.MyPrinterInfo.PrinterName);
+        Assert.Equal("PHBQB12345", asset.SerialNumber);
+        Assert.Equal("12345", asset.MyPrinterInfo.PrintedPages);
+        var toner = Assert.Single(asset.MyPrinterInfo.Toners);
+        Assert.Equal("Black Cartridge HP 59A", toner.Name);
+        Assert.Equal(1500, toner.RemainingTonerLevel);
+        // the wrong community was tried first; the one that answered is kept for this IP
+        Assert.Equal(2, ((IEnumerable<PrineMex.Utilities.Credentials.ICredential>)asset.CredentialsTried).Count());
+        Assert.Equal("72", Sql(Db, $"SELECT CredID FROM tsysUniqueIpCredentials WHERE IpAddress = '{Printer}'"));
+    }
+
+    [Fact]
+    public void A_ups_agent_gives_its_identity_and_the_tblUps_row_its_battery_readings()
+    {
+        var asset = Scan(Ups, "labups.test", Community(73, "public"));
+
+        Assert.NotNull(asset.UpsSnmpInfo);
+        Assert.Equal("LP-1500", asset.Model);
+        Assert.Equal("Lab Power", asset.Manufacturer);
+        // the row IpScanner.SaveUpsSnmpInfo writes: battery voltage in volts (the UPS MIB gives 0.1 V), current 0, no seconds on battery
+        var table = new DataTable();
+        using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection())
+        using (var adapter = PrineMex.DL.Infrastructure.DB.Instance.NewDbDataAdapter())
+        {
+            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+            adapter.SelectCommand = PrineMex.DL.Infrastructure.DB.Instance.NewDbCommand("SELECT * FROM tblUps WHERE AssetID = 0", connection);
+            adapter.Fill(table);
+        }
+        var row = table.NewRow();
+        asset.UpsSnmpInfo.FillDataRow(row);
+        Assert.Equal((2, 97, 42, 27.6m, 28m, 0), ((int)row["BatteryStatus"], (int)row["EstimatedChargeRemaining"], (int)row["EstimatedMinutesRemaining"],
+            (decimal)row["BatteryVoltage"], (decimal)row["BatteryTemperature"], (int)row["SecondsOnBattery"]));
+    }
+
+    [Fact]
+    public void An_agent_that_answers_no_community_leaves_no_object_id_and_the_asset_an_snmp_error()
+    {
+        var asset = Scan(Printer, "", Community(74, "wrong"));
+
+        Assert.Equal("", asset.ObjectID);
+        Assert.False(asset.SNMP);
+        Assert.Equal(AssetErrorType.ClassFailedToRead, Assert.Single(asset.AssetErrors).Errortype);
+        Assert.Equal("0", Sql(Db, $"SELECT COUNT(*) FROM tsysUniqueIpCredentials WHERE CredID = 74"));
+    }
+}
