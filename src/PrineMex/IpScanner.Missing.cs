@@ -21,11 +21,10 @@ internal sealed partial class IpScanner
 	private static void PerformSimpleServiceDiscoveryProtocolScans(ScanningAsset asset) =>
 		throw new NotImplementedException("PerformSimpleServiceDiscoveryProtocolScans is not in the first commit.");
 
-	private static IEnumerable<string> GetCertificateIssuers(HttpInfo httpInfo) =>
-		throw new NotImplementedException("GetCertificateIssuers is not in the first commit.");
+	// what one HTTP(S) answer of the device held: its certificate issuers, its WWW-Authenticate headers (none when not read)
+	private static IEnumerable<string> GetCertificateIssuers(HttpInfo httpInfo) => httpInfo.HttpsCertificateIssuers ?? [];
 
-	private static IEnumerable<string> GetWwwAuthenticate(HttpInfo httpInfo) =>
-		throw new NotImplementedException("GetWwwAuthenticate is not in the first commit.");
+	private static IEnumerable<string> GetWwwAuthenticate(HttpInfo httpInfo) => httpInfo.HttpHeaderWwwAuthenticate ?? [];
 
 	private static void FillArpRow(ArpTableEntry entry, DataRow row) =>
 		throw new NotImplementedException("FillArpRow is not in the first commit.");

@@ -36,7 +36,6 @@ namespace PrineMex.Domain.Scanning
 {
     partial class DeviceScanHelpers
     {
-        public static string GetMacAddress(global::System.Net.IPAddress arg0, out bool arg1, int arg2, bool arg3) => throw new NotImplementedException();
         // the NT version (major, minor) the computer of this NetBIOS name reports (NetWkstaGetInfo level 100); empty when it does not answer
         public static void NetbiosInfoToNt(string arg0, out string arg1, out string arg2)
         {
@@ -46,8 +45,6 @@ namespace PrineMex.Domain.Scanning
         }
         public static void MitigateOrInitializeSshAssetByProbeIfApplicable(global::PrineMex.Domain.Scanning.ScanningAsset arg0, int arg1) => throw new NotImplementedException();
         public static void ProbeSshByFingerprintAndLookupCredentials(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, object arg2) => throw new NotImplementedException();
-        public static string GetMacFromArpTable(global::System.Net.IPAddress arg0, out bool arg1) => throw new NotImplementedException();
-        public static void GetMacFromArpTable(global::System.Net.IPAddress arg0, out bool arg1, int arg2, bool arg3) => throw new NotImplementedException();
         public static bool IsAssetAWindowsMachineViaWmi(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.DL.Infrastructure.DB arg3) => throw new NotImplementedException();
         public static string GetManufacturerByMac(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static object FormatMacAddress(string arg0) => throw new NotImplementedException();
@@ -62,7 +59,6 @@ namespace PrineMex.Domain.Scanning
         public static string DnsLookUp(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
         public static string GetManufacturerNoAkzMan(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
-        public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         // one ICMP echo to the address, waiting the range's ping timeout (seconds); the reply's TTL when it answers, else 0
         // (an ICMP error back, e.g. unreachable, is no answer either)
         public static bool PingHost(string arg0, int arg1, out int arg2)

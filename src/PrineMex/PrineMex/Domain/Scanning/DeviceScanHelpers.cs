@@ -1,6 +1,8 @@
 // DeviceScanHelpers members of the IP and SNMP scans (groups G3/G4): MAC forms, the MAC vendor (032's IEEE table),
-// the device type an SNMP object ID is mapped to (tsysOidLookup).
+// the device type an SNMP object ID is mapped to (tsysOidLookup), the MAC of an address over ARP (111's client, on its own registration).
 using System.Linq;
+using Microsoft.Extensions.DependencyInjection;
+using Miletra.Protocols.Arp;
 
 namespace PrineMex.Domain.Scanning;
 
@@ -36,4 +38,23 @@ public static partial class DeviceScanHelpers
     }
 
     public static void RetrieveV2(string arg0, global::PrineMex.Domain.Scanning.ScanningAsset arg1) => ApplySnmpObjectId(arg0, arg1);
+
+    private static readonly Lazy<IArpClient> arpClient = new(() => new ServiceCollection().AddArpScanning().BuildServiceProvider().GetRequiredService<IArpClient>());
+
+    /// <summary>The MAC the address answers ARP with (one try), as "AA:BB:CC:DD:EE:FF"; <paramref name="arg1"/> is true when the
+    /// request went out unanswered (no MAC: the device is off, or not in a subnet of this server).</summary>
+    public static string GetMacFromArpTable(global::System.Net.IPAddress arg0, out bool arg1) => GetMacAddress(arg0, out arg1, 1, false);
+
+    /// <summary>Asks again, <paramref name="arg2"/> tries (after the caller's port probes have made the device talk); the answer is not kept.</summary>
+    public static void GetMacFromArpTable(global::System.Net.IPAddress arg0, out bool arg1, int arg2, bool arg3) => GetMacAddress(arg0, out arg1, arg2, arg3);
+
+    public static string GetMacAddress(global::System.Net.IPAddress arg0, out bool arg1, int arg2, bool arg3)
+    {
+        var found = arpClient.Value.Lookup(new ArpLookupTarget(arg0), new ArpClientSettings((byte)Math.Clamp(arg2, 1, 255))).GetAwaiter().GetResult();
+        var mac = found.Select(r => NormalizeMac(r.MacAddress?.ToString())).FirstOrDefault(m => m.Length > 0) ?? string.Empty;
+        arg1 = mac.Length == 0;
+        return mac;
+    }
+
+    public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => GetManufacturerFromMAC(arg0, arg1);
 }
