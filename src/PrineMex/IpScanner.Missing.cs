@@ -12,14 +12,19 @@ internal sealed partial class IpScanner
 	private static void DoSnmpScanAndSetAssetType(ScanningAsset asset, IDbConnection connection, IDbContext dbContext, bool forceRefresh = false) =>
 		ScanSnmp(asset, connection, dbContext, false, false, forceRefresh);
 
-	private static void PerformDnsSdScans(ScanningAsset asset) =>
-		throw new NotImplementedException("PerformDnsSdScans is not in the first commit.");
+	// DNS-SD: the DI-registered applier (DnsSdAssetEnricher) queries the address (109's client) and fills the asset
+	private static void PerformDnsSdScans(ScanningAsset asset) => networkScanHelper.ApplyScanConfig(asset, ServiceStart.ScanConfig);
 
-	private static bool PerformUpnpScans(ScanningAsset asset) =>
-		throw new NotImplementedException("PerformUpnpScans is not in the first commit.");
+	// UPnP: true when the device answered the discovery (its description is then on the asset)
+	private static bool PerformUpnpScans(ScanningAsset asset)
+	{
+		var found = false;
+		UpnpScanHelper.ScanUpnp(asset, ServiceStart.ScanConfig, ssdpDiscovery, ref found);
+		return found;
+	}
 
-	private static void PerformSimpleServiceDiscoveryProtocolScans(ScanningAsset asset) =>
-		throw new NotImplementedException("PerformSimpleServiceDiscoveryProtocolScans is not in the first commit.");
+	// SSDP: what the SSDP discovery job heard from this address
+	private static void PerformSimpleServiceDiscoveryProtocolScans(ScanningAsset asset) => ssdpDiscovery.CheckSsdp(asset);
 
 	// what one HTTP(S) answer of the device held: its certificate issuers, its WWW-Authenticate headers (none when not read)
 	private static IEnumerable<string> GetCertificateIssuers(HttpInfo httpInfo) => httpInfo.HttpsCertificateIssuers ?? [];

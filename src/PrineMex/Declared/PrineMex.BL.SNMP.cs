@@ -8,6 +8,9 @@ public partial interface IOidManager
 
 public partial class SnmpInterfaceManager : PrineMex.IBL.SNMP.ISnmpInterfaceManager
 {
-    public bool IsUplink(object interfaceInfo, object asServer) => throw new NotImplementedException();
+    // an interface on which this server's threshold of devices or more was learned leads to further switches
+    // (tsysASServers.NumberOfDevicesToSetInterfaceAsUplink, seeded at start, 4 by default)
+    public bool IsUplink(object interfaceInfo, object asServer) =>
+        ((PrineMex.Utilities.BaseClasses.InterfaceInfo)interfaceInfo).connectedDevices?.Count >= (((PrineMex.DL.Infrastructure.AsServer)asServer)?.NumberOfDevicesToSetInterfaceAsUplink ?? 4);
     public void SuppressIndirectlyConnectedDevices(object snmpInterfaceInfo, object asServer, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }

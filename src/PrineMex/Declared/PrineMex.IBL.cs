@@ -63,6 +63,7 @@ public partial interface ILocalInstallationNotificationManager
 public partial interface ISsdpDiscovery
 {
     void DiscoverOnce(int timeout);
+    void CheckSsdp(PrineMex.Domain.Scanning.IScanningAsset scanningAsset);
     bool FirstSsdpRun { get; set; }
     void GetAssetInfo(PrineMex.Domain.Scanning.IScanningAsset scanningAsset, PrineMex.Utilities.IpScanning.SsdpDevice device);
     void WaitForFirstDiscovery();
