@@ -221,7 +221,7 @@ namespace PrineMex
         public void InsertAsServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2, string arg3, int arg4, int arg5, int arg6, bool arg7, bool arg8, string arg9, string arg10, string arg11, string arg12, string arg13, global::PrineMex.Domain.Enums.AssetRadarMode arg14, bool arg15) => throw new NotImplementedException();
         public void AddDefaultLdapConfiguration(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2) => throw new NotImplementedException();
         public void UpdateLdapConfigurationUpdateDate(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1) => throw new NotImplementedException();
-        public void ClearQueueForServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2) => throw new NotImplementedException();
+        void ClearQueueForServer(global::PrineMex.DL.Infrastructure.DB arg0, global::System.Data.IDbConnection arg1, string arg2);
     }
 }
 namespace PrineMex.LECServiceAgent.Interfaces.IBL
