@@ -7,27 +7,48 @@ using PrineMex.Utilities.BaseClasses;
 
 internal sealed partial class IpScanner
 {
+	// The SNMP scan with the asset's SNMP credentials (128's SnmpScanner): it fills the SNMP, printer, UPS and interface data and
+	// sets the type the agent's answers give. The pass after the asset is saved (forceRefresh) also reads its custom OIDs.
 	private static void DoSnmpScanAndSetAssetType(ScanningAsset asset, IDbConnection connection, IDbContext dbContext, bool forceRefresh = false) =>
-		throw new NotImplementedException("DoSnmpScanAndSetAssetType is not in the first commit.");
+		ScanSnmp(asset, connection, dbContext, false, false, forceRefresh);
 
-	private static void PerformDnsSdScans(ScanningAsset asset) =>
-		throw new NotImplementedException("PerformDnsSdScans is not in the first commit.");
+	// DNS-SD: the DI-registered applier (DnsSdAssetEnricher) queries the address (109's client) and fills the asset
+	private static void PerformDnsSdScans(ScanningAsset asset) => networkScanHelper.ApplyScanConfig(asset, ServiceStart.ScanConfig);
 
-	private static bool PerformUpnpScans(ScanningAsset asset) =>
-		throw new NotImplementedException("PerformUpnpScans is not in the first commit.");
+	// UPnP: true when the device answered the discovery (its description is then on the asset)
+	private static bool PerformUpnpScans(ScanningAsset asset)
+	{
+		var found = false;
+		UpnpScanHelper.ScanUpnp(asset, ServiceStart.ScanConfig, ssdpDiscovery, ref found);
+		return found;
+	}
 
-	private static void PerformSimpleServiceDiscoveryProtocolScans(ScanningAsset asset) =>
-		throw new NotImplementedException("PerformSimpleServiceDiscoveryProtocolScans is not in the first commit.");
+	// SSDP: what the SSDP discovery job heard from this address
+	private static void PerformSimpleServiceDiscoveryProtocolScans(ScanningAsset asset) => ssdpDiscovery.CheckSsdp(asset);
 
-	private static IEnumerable<string> GetCertificateIssuers(HttpInfo httpInfo) =>
-		throw new NotImplementedException("GetCertificateIssuers is not in the first commit.");
+	// what one HTTP(S) answer of the device held: its certificate issuers, its WWW-Authenticate headers (none when not read)
+	private static IEnumerable<string> GetCertificateIssuers(HttpInfo httpInfo) => httpInfo.HttpsCertificateIssuers ?? [];
 
-	private static IEnumerable<string> GetWwwAuthenticate(HttpInfo httpInfo) =>
-		throw new NotImplementedException("GetWwwAuthenticate is not in the first commit.");
+	private static IEnumerable<string> GetWwwAuthenticate(HttpInfo httpInfo) => httpInfo.HttpHeaderWwwAuthenticate ?? [];
 
 	private static void FillArpRow(ArpTableEntry entry, DataRow row) =>
 		throw new NotImplementedException("FillArpRow is not in the first commit.");
 
-	private static void FillCiscoWirelessRow(CiscoWirelessClient client, DataRow row) =>
-		throw new NotImplementedException("FillCiscoWirelessRow is not in the first commit.");
+	// One tblSNMPCiscoWirelessClient row per client, as SaveCiscoAccessPoints fills the access point rows: unread fields as DBNull.
+	private static void FillCiscoWirelessRow(CiscoWirelessClient client, DataRow row)
+	{
+		row["ClientMacAddress"] = client.ClientMacAddress;
+		row["Status"] = (object)client.Status ?? DBNull.Value;
+		row["IpAddress"] = (object)client.IpAddress ?? DBNull.Value;
+		row["Ipv6Address"] = (object)client.Ipv6Address ?? DBNull.Value;
+		row["Username"] = (object)client.Username ?? DBNull.Value;
+		row["Ssid"] = (object)client.Ssid ?? DBNull.Value;
+		row["ApMacAddress"] = (object)client.ApMacAddress ?? DBNull.Value;
+		row["ApName"] = client.ApName ?? DBNull.Value;
+		row["ApLocation"] = client.ApLocation ?? DBNull.Value;
+		row["RadioType"] = (object)client.RadioType ?? DBNull.Value;
+		row["Channel"] = client.Channel;
+		row["AuthMode"] = (object)client.AuthMode ?? DBNull.Value;
+		row["Uptime"] = (object)client.Uptime ?? DBNull.Value;
+	}
 }
