@@ -502,6 +502,8 @@ INSERT INTO tsysupdate (License) SELECT NULL FROM DUAL WHERE NOT EXISTS (SELECT 
 CREATE TABLE IF NOT EXISTS htbltickettypes (
   tickettypeid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, typename VARCHAR(300) NOT NULL, icon VARCHAR(300) NOT NULL DEFAULT ''
 );
+-- the ticket type htblsettings.defaulttickettype names on a fresh install (the new-ticket page looks it up)
+INSERT IGNORE INTO htbltickettypes (tickettypeid, typename) VALUES (1, 'Incident');
 CREATE TABLE IF NOT EXISTS htblticketstates (
   ticketstateid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, statename VARCHAR(300) NOT NULL, color VARCHAR(50) NOT NULL DEFAULT '', isdefault TINYINT(1) NOT NULL DEFAULT 0
 );

@@ -25,7 +25,7 @@ public class AssetPagesFixture : IDisposable
         Site.Sql("INSERT INTO tblAssetComments (AssetID, Comment, AddedBy) VALUES (1, 'Replaced disk', 'admin')");
         Site.Sql("INSERT INTO tblAssetDocs (AssetID, Docname, Docguid, AddedBy) VALUES (1, 'invoice.pdf', '0f8fad5b-d9cb-469f-a165-70867728950e', 'admin')");
         Site.Sql("INSERT INTO htblusers (userid, username, userdomain, name, email, telephone, company, description) VALUES (50, 'jdoe', 'CORP', 'John Doe', 'jdoe@corp.example', '+32 9 000', 'Contoso', 'Night shift')");
-        Site.Sql("INSERT INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png'); INSERT INTO htblticketstates (ticketstateid, statename, color) VALUES (1, 'Open', '#ff0000')");
+        Site.Sql("REPLACE INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png'); INSERT INTO htblticketstates (ticketstateid, statename, color) VALUES (1, 'Open', '#ff0000')");
         Site.Sql("INSERT INTO htblticket (subject, fromuserid, tickettypeid, ticketstateid, spam) VALUES ('Printer jams', 50, 1, 1, 0), ('Cheap watches', 50, 1, 1, 1)");
         Site.Sql("INSERT INTO htblticketasset (ticketid, assetid) SELECT ticketid, 1 FROM htblticket WHERE subject = 'Printer jams'");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, IPAddress, Firstseen) VALUES (3, 'MAC-1', 116, '127.0.0.3', NOW())");

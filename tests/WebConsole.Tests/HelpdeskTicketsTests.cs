@@ -12,7 +12,7 @@ public class HelpdeskFixture : IDisposable
         // the built-in admin is an agent; a user raised an open and a closed ticket (state 1 is closed)
         Site.Sql("INSERT INTO htblagents (userid) SELECT userid FROM htblusers WHERE username = 'Unauthenticated'");
         Site.Sql("INSERT INTO htblticketstates (ticketstateid, statename, color, isdefault) VALUES (1, 'Closed', '#9e9e9e', 0), (2, 'Open', '#4caf50', 1)");
-        Site.Sql("INSERT INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png')");
+        Site.Sql("REPLACE INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png')");
         Site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (50, 'jdoe', 'CORP', 'John Doe')");
         Site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid) VALUES (1, 'Printer jams', 50, 1, 2), (2, 'Old closed one', 50, 1, 1)");
         Site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid, spam) VALUES (3, 'Cheap watches', 50, 1, 2, 1)");
