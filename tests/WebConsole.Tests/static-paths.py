@@ -50,7 +50,8 @@ for f in cs + markup:
         if re.search(r'https?:$|//$', before) or re.search(r'\w$', before): continue
         bare = '/' not in p and not re.search(r'(src|href)\s*=\s*\\?["\']?$|url\(\s*["\']?$', before, re.I)
         # a bare icon name handed to a control (NavBarLinkControl, Image =, Icon =) is a file in images/
-        if bare and not (f.endswith('.cs') and before.endswith('"') and re.search(r'\.(png|gif|jpg)$', p, re.I)): continue
+        # (in the rows db/schema seeds, a quoted bare image name such as an OS or asset-type icon likewise)
+        if bare and not ((f.endswith('.cs') and before.endswith('"') or f.endswith('.sql') and before.endswith("'")) and re.search(r'\.(png|gif|jpg)$', p, re.I)): continue
         if bare: p = '~/images/' + p
         if re.match(r'(System|Microsoft|Newtonsoft|LS)\.', p): continue
         if p.startswith('~/'): v = p[1:]
