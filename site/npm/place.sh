@@ -61,4 +61,8 @@ put fullcalendar/dist/fullcalendar.css                       fullcalendar/fullca
 put fullcalendar/dist/fullcalendar.print.css                 fullcalendar/fullcalendar.print.css
 put jquery-highlight/jquery.highlight.js                     js/jquery.highlight-5.js
 put jquery-numeric/jquery.numeric.js                         js/jquery.numeric.js
+# CLEditor is not on the npm registry: its stand-in (stubs/CLEditor) goes where the pages load it
+mkdir -p "$w/cleditor"
+cp "$here/../../stubs/CLEditor/jquery.cleditor.js" "$w/cleditor/jquery.cleditor.min.js"
+cp "$here/../../stubs/CLEditor/jquery.cleditor.css" "$w/cleditor/jquery.cleditor.css"
 touch "$work/.placed"

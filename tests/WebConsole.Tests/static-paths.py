@@ -61,15 +61,13 @@ for f in cs + markup:
         while v.startswith('/..'): v = v[3:]
         v = '/' + v.lstrip('/')
         refs.setdefault(v, set()).add(rel(f))
-# the library scripts the pages load as .js.aspx pages (site/npm/place.sh) and the design tokens page; cleditor is
-# not served by npm (README)
+# the library scripts the pages load as .js.aspx pages (site/npm/place.sh; cleditor's is a stand-in) and the design tokens page
 for v in ['/js/jquery.validate.js.aspx', '/js/jquery.blockUI.js.aspx', '/js/jquery.MultiFile.js.aspx',
-          '/js/jquery-ui-timepicker-addon-1.6.3.js.aspx', '/fullcalendar/fullcalendar.js.aspx', '/css/design-tokens.css.aspx']:
+          '/js/jquery-ui-timepicker-addon-1.6.3.js.aspx', '/fullcalendar/fullcalendar.js.aspx', '/cleditor/jquery.cleditor.min.js.aspx', '/css/design-tokens.css.aspx']:
     refs[v] = {'site/npm/place.sh'}
 # images whose names the pages put together at run time, seen in the rendered start page and assets list
 for v in ['/images/logo.png', '/images/logo-dark.png', '/images/action.png', '/images/qrcode.png', '/images/scanning-sm-w.png',
           '/images/table_multiple_block.png']:
     refs.setdefault(v, set()).add('(rendered pages)')
 for v in sorted(refs, key=str.lower):
-    if v.startswith('/cleditor/'): continue
     print(v + ('\t' + ' '.join(sorted(refs[v])[:3]) if '--sources' in sys.argv else ''))

@@ -5,6 +5,10 @@
                                                when search is true, the style (e.g. 'width: 250px;') on its box
    CustomAlert(message, title, type)           a message with an OK button (type: info, warning, error)
    CustomConfirmdialog(message, callback)      Yes / No; callback(true | false)
+   cleditorOptions(width, height)              the rich text editor's options at that size
+   createCLeditor(id, list, inline, w, h)      makes textarea #id an editor of w x h in a #dropeditor<id> box with a
+                                               #dropzone<id> shown while a file is dragged over it: a dropped picture
+                                               is uploaded (cleditor/CleditorActions.aspx) and put into the text
    StandardDialog(url, title, callback)        loads url into #DialogLoader; Save posts the dialog's form (to its
                                                action, else to url) and hands the answer to callback; the dialog
                                                stays open when callback returns false */
@@ -61,3 +65,30 @@ function htmlEncode(text) {
         });
     };
 })(jQuery);
+
+function cleditorOptions(width, height) {
+    return $.extend({}, $.cleditor.defaultOptions, { width: width, height: height });
+}
+
+function createCLeditor(id, list, inline, width, height) {
+    var area = $('#' + id);
+    if (!area.length) return;
+    area.wrap('<div id="dropeditor' + id + '" style="position: relative"></div>');
+    var editor = area.cleditor(cleditorOptions(width, height))[0];
+    var zone = $('<div id="dropzone' + id + '" class="dropzone"></div>').css({ position: 'absolute', left: 0, right: 0, top: '27px', bottom: 0, display: 'none' })
+        .appendTo('#dropeditor' + id);
+    $(editor.doc).on('dragenter', function () { zone.show(); });
+    zone.on('dragleave', function () { zone.hide(); }).on('dragover', function (e) { e.preventDefault(); }).on('drop', function (e) {
+        e.preventDefault();
+        zone.hide();
+        $.each(e.originalEvent.dataTransfer.files, function (i, file) {
+            var data = new FormData();
+            data.append('imgfile', file);
+            $.ajax({ url: (window.pathPrefix || '/') + 'cleditor/CleditorActions.aspx?action=imgupload&in=imgfile', type: 'POST', data: data,
+                processData: false, contentType: false, dataType: 'text' })
+                .done(function (address) { editor.execCommand('inserthtml', '<img src="' + address + '" alt="' + htmlEncode(file.name) + '"/>'); })
+                .fail(function (xhr) { CustomAlert(xhr.responseText, 'Error', 'error'); });
+        });
+    });
+    return editor;
+}
