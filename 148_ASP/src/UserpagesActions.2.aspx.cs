@@ -11,7 +11,7 @@ using System.Web.UI.HtmlControls;
 using LS;
     
     
-public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Page
+public partial class Configuration_UserPages_UserpagesActions : LS.NoViewStatePage
 {
 
     protected override void FrameworkInitialize()
@@ -135,7 +135,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
         TextBox ctrl;
         // When a WebObjectActivator is registered, controls are created through it. Otherwise they
         // are constructed directly.
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -160,7 +160,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
     protected TextBox __BuildControlaAction()
     {
         TextBox ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -178,7 +178,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
     protected TextBox __BuildControlSortorder()
     {
         TextBox ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -199,7 +199,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
     protected CheckBox __BuildControlEnabled()
     {
         CheckBox ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             ctrl = ((global::System.Web.UI.WebControls.CheckBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -219,7 +219,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
     protected CheckBox __BuildControlConfirmation()
     {
         CheckBox ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null)
+        if (false) // Mono has no HttpRuntime.WebObjectActivator
         {
             ctrl = ((global::System.Web.UI.WebControls.CheckBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.CheckBox))));
         }
@@ -239,7 +239,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
     protected CheckBox __BuildControlAdvanced()
     {
         CheckBox ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null)
+        if (false) // Mono has no HttpRuntime.WebObjectActivator
         {
             ctrl = ((global::System.Web.UI.WebControls.CheckBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.CheckBox))));
         }
@@ -258,7 +258,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
     protected CheckBox __BuildControlishyperlink()
     {
         CheckBox ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null)
+        if (false) // Mono has no HttpRuntime.WebObjectActivator
         {
             ctrl = ((global::System.Web.UI.WebControls.CheckBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.CheckBox))));
         }
@@ -277,7 +277,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
     protected HtmlForm __BuildControlForm1()
     {
         HtmlForm ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
         }
         else {
@@ -382,7 +382,7 @@ public partial class Configuration_UserPages_UserpagesActions : System.Web.UI.Pa
     protected HtmlForm __BuildControlForm2()
     {
         HtmlForm ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
         }
         else {

@@ -7,17 +7,9 @@ using System.Web.UI.WebControls;
 /// Handles the AJAX calls for user actions and allowed administrators; the action parameter picks
 /// the work.
 /// </summary>
-public class Configuration_UserPages_UserpagesActions : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState, System.Web.SessionState.IReadOnlySessionState
+public partial class Configuration_UserPages_UserpagesActions : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState, System.Web.SessionState.IReadOnlySessionState
 {
-    protected TextBox Description;
-    protected TextBox aAction;
-    protected TextBox Sortorder;
-    protected CheckBox Enabled;
-    protected CheckBox Confirmation;
-    protected CheckBox Advanced;
-    protected CheckBox ishyperlink;
-    protected HtmlForm Form1;
-    protected HtmlForm Form2;
+    // the form controls are declared beside their builders (UserpagesActions.2.aspx.cs)
 
     /// <summary>
     /// Total admin count, filled by the shared handler.

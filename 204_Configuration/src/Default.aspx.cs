@@ -3,6 +3,8 @@ using LS;
 using LS.DAL;
 using LS.Controllers;
 using LS.Enums;
+using CF = LS.CF;
+using Enums = LS.Enums;
 using System.Data;
 
 public partial class Configuration_Default : LS.NoViewStatePage

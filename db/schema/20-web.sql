@@ -743,3 +743,15 @@ CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID INT NOT NULL AUTO_INCREMENT PRIM
 CREATE TABLE IF NOT EXISTS htbltickettypeteams (tickettypeid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (tickettypeid, teamid));
 -- software authorization (Software/Authorization): tblSoftwareUni.Approved above rates the software; the Active-X controls allowed (W17)
 CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY, Remark VARCHAR(500) NULL);
+-- WR-9 (configuration A): allowed administrators (configuration/UserPages; the "Unauthorized Administrators" report reads them),
+-- the user actions' enabled and hyperlink flags, and the two
+-- SQL Server names the database server page asks for, answered from MariaDB's own catalogue
+CREATE TABLE IF NOT EXISTS tsysadmins (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Domain VARCHAR(150) NOT NULL, AdminName VARCHAR(150) NOT NULL);
+ALTER TABLE tsysUserActions ADD COLUMN IF NOT EXISTS enabled TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS ishyperlink TINYINT(1) NOT NULL DEFAULT 0;
+CREATE FUNCTION IF NOT EXISTS SERVERPROPERTY(property VARCHAR(128)) RETURNS VARCHAR(255) DETERMINISTIC
+  RETURN CASE WHEN property IN ('ServerName', 'MachineName') THEN @@hostname WHEN property = 'ProductVersion' THEN VERSION() END;
+CREATE PROCEDURE IF NOT EXISTS sp_spaceused()
+  SELECT DATABASE() AS database_name,
+         CONCAT(ROUND(SUM(data_length + index_length) / 1048576, 2), ' MB') AS database_size,
+         CONCAT(ROUND(SUM(data_free) / 1048576, 2), ' MB') AS `unallocated space`
+  FROM information_schema.TABLES WHERE table_schema = DATABASE();

@@ -19,7 +19,8 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   -- scanning service (SystemConfigRepository): install status flags (NoLicense), web access groups (comma-separated), negotiated terms
   InstallStatus INT NOT NULL DEFAULT 0, WebsiteAccess VARCHAR(4000) NULL, NegotiatedTerms INT NULL,
   -- the service version the upgrade actions last ran for (UpgradeActionManager); NULL on a fresh install
-  UpgradeActionsVersion VARCHAR(50) NULL
+  UpgradeActionsVersion VARCHAR(50) NULL,
+  DoNotShrinkLogFiles TINYINT(1) NOT NULL DEFAULT 0 -- the database server page's log shrink option, stored inverted (WR-9)
 );
 -- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed,
 -- the install's key (AssetState: a GUID, as setup writes it; the service's InitLsAgentData parses it)

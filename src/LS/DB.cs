@@ -85,6 +85,15 @@ namespace LS
 
         public static int ResolvedCompatibilityLevel() => GetCompatibilityLevel();
 
+        /// <summary>The database server the console's connection string names (the licence overview shows it).</summary>
+        public static string GetDataSource()
+        {
+            var builder = new DbConnectionStringBuilder { ConnectionString = ConnectionString };
+            foreach (var key in new[] { "Data Source", "Server", "Host" })
+                if (builder.TryGetValue(key, out var value)) return value.ToString();
+            return "";
+        }
+
         private static DbConnection Open()
         {
             var conn = SqlServerDb.CreateConnection(ConnectionString);

@@ -2,6 +2,7 @@
 // which is not here: no key is made or accepted. Without a key the console follows its unlicensed path (edition
 // NotSet, no assets licensed); a key that is present cannot be checked here and counts as invalid.
 using System;
+using LS.Enums;
 
 namespace LS
 {
@@ -14,6 +15,31 @@ namespace LS
         public string Orderedby { get; private set; } = "";
         public string OrderReference { get; private set; } = "";
         public DateTime Validto { get; private set; } = DateTime.MinValue;
+        /// <summary>Helpdesk agents the licence covers, and its agent trial (none without a valid key).</summary>
+        public int LicensedAgents { get; private set; }
+        public bool AgentTrial { get; private set; }
+        public DateTime AgentTrialValidTo { get; private set; } = DateTime.MinValue;
+
+        /// <summary>Days left of the 10 days' grace after the licence's end.</summary>
+        public string GraceDaysLeft => ((int)(Validto - DateTime.Now).TotalDays + 10).ToString();
+
+        /// <summary>The edition's name as the licence overview shows it (Trial with its asset count, 0 = infinite).</summary>
+        public string DisplayName
+        {
+            get
+            {
+                switch (Edition)
+                {
+                    case LicenseType.Trial: return "Trial (" + (Assets == 0 ? "infinite" : Assets.ToString()) + ")";
+                    case LicenseType.Standard: case LicenseType.Professional: case LicenseType.Premium: case LicenseType.Enterprise:
+                    case LicenseType.Consultant: case LicenseType.NetworkSupport: case LicenseType.Ultimate: case LicenseType.Corporate:
+                    case LicenseType.Cloud:
+                        return Edition.ToString();
+                    case LicenseType.AssetsLimited: return "Custom";
+                    default: return "Unknown";
+                }
+            }
+        }
 
         public static License Load()
         {
@@ -50,6 +76,9 @@ namespace LS
 
         /// <summary>More assets are in use than the licence covers.</summary>
         public bool AboveAssetLimit(int assetCount) => assetCount > Assets;
+
+        /// <summary>At least 95 % of the licensed assets are in use (a licence with assets).</summary>
+        public bool Above95PercentOfAssetLimit(int assetCount) => Assets > 0 && AssetPercentageInUse(assetCount) >= 95;
 
         /// <summary>More assets are in use than the licence covers plus a 10 % margin.</summary>
         public bool Above10PercentOfAssetLimitMargin(int assetCount) => assetCount > Assets + Assets / 10;

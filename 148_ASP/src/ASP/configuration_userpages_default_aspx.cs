@@ -345,7 +345,7 @@ namespace ASP
         private void __BuildControlTree(configuration_userpages_default_aspx __ctrl) {
             // Page settings: master page, UTF-8 output, no view state and no event validation.
             __ctrl.Title = "";
-            __ctrl.MasterPageFile = "~/Configuration/Config.master";
+            __ctrl.MasterPageFile = "~/configuration/Config.master"; // the site's folder (Mono looks up masters by exact case)
             __ctrl.ResponseEncoding = "utf-8";
             __ctrl.EnableViewState = false;
             __ctrl.EnableEventValidation = false;

@@ -50,5 +50,7 @@ namespace LS.Enums
         Knowledgebase = 1200, ITEM_SEARCH = 1201, CONFIG_KNOWLEDGEBASE = EditKB, HelpdeskAdmin = AdminAccess, ManageKnowledgebase = ManageCategories, ViewHelpdeskKB = Knowledgebase, SETTINGS = CreateKnowledgebaseArticles,
         // configuration A (W12)
         ConfigureSite = Configuration,
+        // WR-9: licence overview, database pages, privacy options, web users
+        Management = 1400, SQLQuery = 1401, UseMiletraSqlDatabase = 1402, Data_Administrator = 1403, Configuration_WebUsers = 1404,
     }
 }

@@ -16,6 +16,19 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock SingleSignOn = new StaticInfoBlock(93);
         public static readonly StaticInfoBlock UserImport = new StaticInfoBlock(94);
         public static readonly StaticInfoBlock SoftwareNormalization = new StaticInfoBlock(95);
+        // WR-9: the database server page and the web users configuration
+        public static readonly StaticInfoBlock DatabaseScripts = new StaticInfoBlock(96);
+        public static readonly StaticInfoBlock IntegratedAuthenticationIisExpress = new StaticInfoBlock(97);
+        public static readonly StaticInfoBlock IntegratedAuthenticationIis = new StaticInfoBlock(98);
+        public static readonly StaticInfoBlock MultiFactorAuthentication = new StaticInfoBlock(99);
+        public static readonly StaticInfoBlock AllowBuiltInAdmin = new StaticInfoBlock(100);
+        public static readonly StaticInfoBlock ConfigureIisExpress = new StaticInfoBlock(101);
+        public static readonly StaticInfoBlock ConfigureIis = new StaticInfoBlock(102);
+        public static readonly StaticInfoBlock MoreSecureIisExpress = new StaticInfoBlock(103);
+        public static readonly StaticInfoBlock ResetWebUserRoles = new StaticInfoBlock(104);
+        public static readonly StaticInfoBlock RestrictWebsiteAccess = new StaticInfoBlock(105);
+        public static readonly StaticInfoBlock CustomImages = new StaticInfoBlock(106);
+        public static readonly StaticInfoBlock LoginPopupMessage = new StaticInfoBlock(107);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }
