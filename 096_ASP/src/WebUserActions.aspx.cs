@@ -47,7 +47,7 @@ public class configuration_WebUsers_WebUserActions : System.Web.UI.Page
         changewebsiteaccessfrm.SetRenderMethodDelegate(RenderWebsiteAccessForm);
         Controls.Add(changewebsiteaccessfrm);
 
-        ValidateRequestMode = ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
 
     /// <summary>

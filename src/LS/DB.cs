@@ -35,6 +35,7 @@ namespace LS
                 {
                     var type = reader.GetFieldType(i);
                     if (type == typeof(long) && IsComputed(schema.Rows[i])) type = typeof(int);
+                    if (type == typeof(ulong) && IsBit(schema.Rows[i])) type = typeof(bool);   // SQL Server's bit is a boolean
                     var name = reader.GetName(i);
                     table.Columns.Add(table.Columns.Contains(name) ? name + i : name, type);
                 }
@@ -44,6 +45,7 @@ namespace LS
                     reader.GetValues(values);
                     for (int i = 0; i < values.Length; i++)
                         if (table.Columns[i].DataType == typeof(int) && values[i] is long l) values[i] = Narrow(l);
+                        else if (table.Columns[i].DataType == typeof(bool) && values[i] is ulong u) values[i] = u != 0;
                     table.Rows.Add(values);
                 }
                 return table;
@@ -113,6 +115,11 @@ namespace LS
         // A value with no base table column behind it (COUNT, SUM, an expression) is computed.
         private static bool IsComputed(DataRow schemaRow) =>
             schemaRow.Table.Columns.Contains("BaseTableName") && string.IsNullOrEmpty(schemaRow["BaseTableName"] as string);
+
+        // a BIT(1) column (MariaDB hands its value over as a number)
+        private static bool IsBit(DataRow schemaRow) =>
+            schemaRow.Table.Columns.Contains("ColumnSize") && Convert.ToInt32(schemaRow["ColumnSize"]) == 1 &&
+            (!schemaRow.Table.Columns.Contains("DataTypeName") || string.Equals(schemaRow["DataTypeName"] as string, "BIT", StringComparison.OrdinalIgnoreCase));
 
         private static object Narrow(long l) => l >= int.MinValue && l <= int.MaxValue ? (object)(int)l : throw new OverflowException("Value " + l + " does not fit the Int32 column.");
     

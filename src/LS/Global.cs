@@ -24,6 +24,9 @@ namespace LS
             application["forceHttps"] = Convert.ToBoolean(config["ForceHttps"]);
             application["httpsPort"] = HttpsPort();
             application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser, kbsort, kbattachmentstop, maxkbarticles, showkbembeddedimages FROM htblsettings");
+            application["runningSessions"] = new Dictionary<string, Models.WebUser>();
+            application["lock_runningSessions"] = new object();
+            application["AdGroupsLookupIssue"] = "";
             application["personalfooter"] = Convert.ToBoolean(DB.ExecuteScalar("SELECT personalfooter FROM htblsettings"));
             LoadHelpdeskLook(application);
             CacheController.SetCacheItem(CacheItem.License, License.Load());
@@ -56,9 +59,19 @@ namespace LS
 
         public static void Session_Start(object sender, EventArgs e) => HttpContext.Current.Session["loginerror"] = "";
 
+        /// <summary>Puts a signed-in session on the list the web users page shows (Application["runningSessions"]).</summary>
+        public static void AddRunningSession(HttpContext context, User user)
+        {
+            if (!(context.Application["lock_runningSessions"] is object lockObject)) return;
+            lock (lockObject)
+                ((Dictionary<string, Models.WebUser>)context.Application["runningSessions"])[context.Session.SessionID] = Models.WebUser.From(user);
+        }
+
         /// <summary>Takes the ended session off the application's session list.</summary>
         public static void Session_End(object sender, EventArgs e, HttpSessionState session, HttpApplicationState application)
         {
+            if (session != null && application?["lock_runningSessions"] is object runningLock)
+                lock (runningLock) ((Dictionary<string, Models.WebUser>)application["runningSessions"]).Remove(session.SessionID);
             var lockObject = CacheController.GetFromCache(CacheItem.AppLockObject);
             if (lockObject == null || session == null) return;
             lock (lockObject)

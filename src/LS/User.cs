@@ -137,6 +137,9 @@ namespace LS
             return user;
         }
 
+        /// <summary>The permissions of the user's role (the built-in admin holds every one without a list).</summary>
+        internal IEnumerable<int> PermissionIds => _permissions;
+
         public bool IsInRole(Permission permission) => IsBuiltInAdmin || _permissions.Contains((int)permission);
 
         public bool IsAgent() => _isAgent;

@@ -74,6 +74,7 @@ namespace LS.WS
             }
 
             context.Session["Webuser"] = user;
+            Global.AddRunningSession(context, user);
             context.Session["loginerror"] = "";
             var returnUrl = context.Request.QueryString["ReturnUrl"];
             context.Response.Redirect(!string.IsNullOrEmpty(returnUrl) && returnUrl.StartsWith("/") && !returnUrl.StartsWith("//") ? returnUrl : General.PathPrefix() + "Default.aspx");
