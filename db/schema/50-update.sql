@@ -20,7 +20,9 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   InstallStatus INT NOT NULL DEFAULT 0, WebsiteAccess VARCHAR(4000) NULL, NegotiatedTerms INT NULL,
   -- the service version the upgrade actions last ran for (UpgradeActionManager); NULL on a fresh install
   UpgradeActionsVersion VARCHAR(50) NULL,
-  DoNotShrinkLogFiles TINYINT(1) NOT NULL DEFAULT 0 -- the database server page's log shrink option, stored inverted (WR-9)
+  DoNotShrinkLogFiles TINYINT(1) NOT NULL DEFAULT 0, -- the database server page's log shrink option, stored inverted (WR-9)
+  -- privacy options (WR-9): the scanning server that gathers metrics, when metrics were last sent and what was sent (JSON list)
+  MetricsScanServer VARCHAR(60) NULL, MetricsLastSent DATETIME NULL, MetricsLastSentData LONGTEXT NULL
 );
 -- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed,
 -- the install's key (AssetState: a GUID, as setup writes it; the service's InitLsAgentData parses it)

@@ -78,7 +78,7 @@ namespace ASP {
         
         private void BuildControlTree(configuration_privacyoptions_default_aspx page) {
             page.Title = "";
-            page.MasterPageFile = "~/Configuration/Config.master";
+            page.MasterPageFile = "~/configuration/Config.master"; // the site's folder (Mono looks up masters by exact case)
             page.EnableViewState = false;
             this.InitializeCulture();
             this.AddContentTemplate("HeadContent", new System.Web.UI.CompiledTemplateBuilder(new System.Web.UI.BuildTemplateMethod(BuildHeadContent)));
