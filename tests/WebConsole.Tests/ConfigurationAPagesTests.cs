@@ -1,0 +1,141 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace WebConsole.Tests;
+
+public class ConfigurationAPagesFixture : IDisposable
+{
+    // a second scanning server (the privacy options offer a choice of the gathering server only when there are several) and a
+    // licence key the site loads at start: no key can be validated here, so it must not pass
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr9", true,
+        "INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '2.0'); INSERT INTO siteconfiguration (licensekey) VALUES ('ABCD-EFGH-IJKL-MNOP')");
+    public void Dispose() => Site.Dispose();
+}
+
+/// <summary>Configuration A pages (WR-9) as the built-in admin uses them: licence overview, database server, user pages, web users,
+/// privacy options.</summary>
+public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : IClassFixture<ConfigurationAPagesFixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    private async Task<HttpClient> Admin()
+    {
+        var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Found, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        return browser;
+    }
+
+    private static async Task<string> Ok(HttpResponseMessage answer)
+    {
+        var page = await answer.Content.ReadAsStringAsync();
+        Assert.True(answer.StatusCode == HttpStatusCode.OK, page);
+        return page;
+    }
+
+    private static string Text(string html) => Regex.Replace(Regex.Replace(html, "<script.*?</script>|<[^>]+>", " ", RegexOptions.Singleline), @"\s+", " ");
+
+    private Task<HttpResponseMessage> Post(HttpClient browser, string page, Dictionary<string, string> form) =>
+        browser.PostAsync(_site.Url(page), new FormUrlEncodedContent(form));
+
+    [Fact]
+    public async Task Licence_overview_shows_a_stored_key_as_not_accepted_and_the_servers()
+    {
+        using var browser = await Admin();
+        var page = Text(await Ok(await browser.GetAsync(_site.Url("configuration/Default.aspx"))));
+        Assert.Contains("Currently using: Unknown", page);
+        Assert.Contains("Limited to 100 assets because your key is unauthorized", page);
+        Assert.DoesNotContain("Unlimited assets", page);
+        Assert.Contains("testserver 1.0", page);
+        Assert.Contains("second 2.0", page);
+    }
+
+    [Fact]
+    public async Task Database_server_page_reads_the_database()
+    {
+        using var browser = await Admin();
+        var page = Text(await Ok(await browser.GetAsync(_site.Url("configuration/DatabaseServer/Default.aspx"))));
+        Assert.Contains("Database: " + _site.Database, page);
+        Assert.Contains("Schema Version: 1500", page);
+    }
+
+    [Fact]
+    public async Task Allowed_administrators_are_added_edited_listed_and_removed()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/UserPages/UserpagesActions.aspx";
+        Assert.Contains("{\"Error\":false}", await Ok(await Post(browser, actions + "?action=actallowedadminadd&id=0", new() { ["Domain"] = "CORP", ["AdminName"] = "alice" })));
+        Assert.Contains("{\"Error\":false}", await Ok(await Post(browser, actions + "?action=actallowedadminadd&id=0", new() { ["Domain"] = "LAB", ["AdminName"] = "bob" })));
+        // the same administrator twice, and a form without a domain, are refused
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=actallowedadminadd&id=0", new() { ["Domain"] = "CORP", ["AdminName"] = "alice" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=actallowedadminadd&id=0", new() { ["Domain"] = "", ["AdminName"] = "x" })));
+
+        var list = await Ok(await browser.GetAsync(_site.Url(actions + "?action=getallowedadmins&sort=3&order=desc&dom=&name=")));
+        var names = Regex.Matches(list, "axis=\"AdminName\" class=\"lock\">([^<]*)").Select(m => m.Groups[1].Value).ToList();
+        Assert.Equal(new[] { "bob", "alice" }, names);
+        Assert.Contains("id=\"adminscount\" value=\"2\"", list);
+        var bob = Regex.Match(list, "axis=\"ID\" class=\"dummy lock\">(\\d+)</td>\\s*<td axis=\"Domain\" class=\"lock\">LAB").Groups[1].Value;
+
+        Assert.Contains("value=\"LAB\"", await Ok(await browser.GetAsync(_site.Url(actions + "?action=actallowedadminadd&id=" + bob))));
+        await Ok(await Post(browser, actions + "?action=actallowedadminadd&id=" + bob, new() { ["Domain"] = "LAB", ["AdminName"] = "carol" }));
+        var filtered = await Ok(await browser.GetAsync(_site.Url(actions + "?action=getallowedadmins&dom=LA")));
+        Assert.Contains(">carol<", filtered);
+        Assert.DoesNotContain(">alice<", filtered);
+
+        await Ok(await Post(browser, actions + "?action=deladmin", new() { ["IDdom"] = bob }));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/UserPages/Default.aspx")));
+        Assert.Contains(">alice<", page);
+        Assert.DoesNotContain(">carol<", page);
+    }
+
+    [Fact]
+    public async Task User_actions_are_added_edited_and_removed_through_the_config_table()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/UserPages/UserpagesActions.aspx";
+        Assert.Contains("AddedRows", await Ok(await Post(browser, actions + "?action=adduseraction", new() { ["Description"] = "Ping", ["aAction"] = "ping {computer}", ["Sortorder"] = "1", ["Enabled"] = "on" })));
+        Assert.Contains("AddedRows", await Ok(await Post(browser, actions + "?action=adduseraction", new() { ["Description"] = "Remote desktop", ["aAction"] = "mstsc {computer}", ["Sortorder"] = "2" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=adduseraction", new() { ["Description"] = "Ping", ["aAction"] = "x", ["Sortorder"] = "3" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=adduseraction", new() { ["Description"] = "Bad", ["Sortorder"] = "first" })));
+
+        // an edited cell (the sort order) and a check box of the row named Ping
+        Assert.Equal("5", await Ok(await Post(browser, actions, new() { ["action"] = "editTsysuseractions", ["Description"] = "Ping", ["aAction"] = "ping {computer}", ["originalvalue"] = "1", ["value"] = "5" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions, new() { ["action"] = "editTsysuseractions", ["Description"] = "Ping", ["aAction"] = "ping {computer}", ["originalvalue"] = "5", ["value"] = "later" })));
+        await Ok(await Post(browser, actions, new() { ["action"] = "CHKeditTsysuseractions", ["Description"] = "Ping", ["aAction"] = "ping {computer}", ["Sortorder"] = "5", ["confirmation"] = "1" }));
+        await Ok(await Post(browser, actions, new() { ["action"] = "delTsysuseractions", ["Description"] = "Remote desktop", ["aAction"] = "mstsc {computer}", ["Sortorder"] = "2" }));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/UserPages/Default.aspx")));
+        var row = Regex.Match(page, "axis=\"Description\">Ping</td>.*?</tr>", RegexOptions.Singleline).Value;
+        Assert.Contains("axis=\"Sortorder\">5</td>", row);
+        Assert.Contains("title=\"confirmation\" type=\"checkbox\" checked='checked'", row);
+        Assert.DoesNotContain("Remote desktop", page);
+    }
+
+    [Fact]
+    public async Task Web_users_dialogs_and_the_signed_in_session_list()
+    {
+        using var browser = await Admin();
+        Assert.Contains("id=\"groupname\"", await Ok(await browser.GetAsync(_site.Url("configuration/WebUsers/WebUserActions.aspx?action=addGroup"))));
+        Assert.Contains("id=\"customgroup\"", await Ok(await browser.GetAsync(_site.Url("configuration/WebUsers/WebUserActions.aspx?action=addcustomgroup"))));
+        // the page itself embeds configuration/WebsiteAccessGroups.aspx (WR-7): it renders once that page is served
+        var answer = await browser.GetAsync(_site.Url("configuration/WebUsers/Default.aspx"));
+        if (File.Exists(Path.Combine(ConsoleSite.Repo, "site/Website/configuration/WebsiteAccessGroups.aspx")))
+            Assert.Contains("Built-in Admin", Text(await Ok(answer)));
+    }
+
+    [Fact]
+    public async Task Privacy_options_store_the_metrics_switch_and_a_registered_gathering_server_only()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/PrivacyOptions/PrivacyConfigurationActions.aspx";
+        Assert.Contains("{\"Error\":false}", await Ok(await Post(browser, actions + "?action=changeallowAMFlag", new() { ["allowsAdvancedMetrics"] = "true" })));
+        Assert.Contains("{\"Error\":false}", await Ok(await Post(browser, actions + "?action=changescanserver", new() { ["serverName"] = "second" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=changescanserver", new() { ["serverName"] = "nosuchserver" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=changeallowAMFlag", new() { })));
+        Assert.Equal("{\"Error\":false,\"AddedRows\":[\"[]\"]}", await Ok(await browser.GetAsync(_site.Url(actions + "?action=getlastsentmetrics"))));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/PrivacyOptions/Default.aspx")));
+        Assert.Contains("id=\"enableAdvancedMetrics\" checked=\"checked\"", page);
+        Assert.Contains("<option value=\"second\" selected=\"selected\"", page);
+        Assert.Contains("<option value=\"testserver\" >", page);
+    }
+}
