@@ -746,6 +746,10 @@ CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY,
 -- WR-9 (configuration A): allowed administrators (configuration/UserPages; the "Unauthorized Administrators" report reads them),
 -- the user actions' enabled and hyperlink flags, and the two
 -- SQL Server names the database server page asks for, answered from MariaDB's own catalogue
+-- the SNMP OID lookup (30-service.sql names its first two columns; made here with the model, manufacturer and overwrite switch
+-- the asset mapping page keeps: a scanned model takes precedence over them where AllowOverwrite is set)
+CREATE TABLE IF NOT EXISTS tsysOidLookup (OID VARCHAR(300) NOT NULL PRIMARY KEY, ItemType INT NOT NULL, Model VARCHAR(300) NOT NULL DEFAULT '',
+  Manufacturer VARCHAR(300) NOT NULL DEFAULT '', AllowOverwrite TINYINT(1) NOT NULL DEFAULT 0);
 CREATE TABLE IF NOT EXISTS tsysadmins (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Domain VARCHAR(150) NOT NULL, AdminName VARCHAR(150) NOT NULL);
 ALTER TABLE tsysUserActions ADD COLUMN IF NOT EXISTS enabled TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS ishyperlink TINYINT(1) NOT NULL DEFAULT 0;
 CREATE FUNCTION IF NOT EXISTS SERVERPROPERTY(property VARCHAR(128)) RETURNS VARCHAR(255) DETERMINISTIC

@@ -138,4 +138,32 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
         Assert.Contains("<option value=\"second\" selected=\"selected\"", page);
         Assert.Contains("<option value=\"testserver\" >", page);
     }
+    [Fact]
+    public async Task Asset_types_and_snmp_oids_are_mapped_through_the_asset_mapping_page()
+    {
+        using var browser = await Admin();
+        const string actions = "Configuration/AssetMapping/AssetMappingActions.aspx";
+        var added = await Ok(await Post(browser, actions + "?action=addassettype", new() { ["name"] = "Camera", ["icon10"] = "c10.png", ["icon16"] = "c16.png", ["icon48"] = "c48.png" }));
+        var camera = System.Text.Json.JsonDocument.Parse(added).RootElement.GetProperty("AddedRows")[0][1].GetString()!;
+        Assert.True(int.Parse(camera) >= 900, added);
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=addassettype", new() { ["name"] = "Camera" })));
+        Assert.Equal("IP camera", await Ok(await Post(browser, actions, new() { ["action"] = "edittsysassettypes", ["row_id"] = camera, ["AssetTypeIcon10"] = "c10.png", ["AssetTypeIcon16"] = "c16.png", ["AssetTypeIcon48"] = "c48.png", ["value"] = "IP camera" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions, new() { ["action"] = "removeassettype", ["AssetType"] = "1" })));
+        Assert.Contains("[\"IP camera\"," + camera + "]", await Ok(await browser.GetAsync(_site.Url("Configuration/AssetMapping/getJson.aspx?action=getassettypes"))));
+
+        Assert.Contains("{\"Error\":false}", await Ok(await Post(browser, actions + "?action=adddevice", new() { ["OID"] = "1.3.6.1.4.1.9.1.1", ["assetType"] = "2", ["model"] = "Catalyst", ["manufacturer"] = "Cisco" })));
+        Assert.Contains("{\"Error\":false}", await Ok(await Post(browser, actions + "?action=adddevice", new() { ["OID"] = "1.3.6.1.4.1.11.2", ["assetType"] = camera, ["allowOverwrite"] = "on" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=adddevice", new() { ["OID"] = "1.3.6.1.4.1.11.2", ["assetType"] = "1" })));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=adddevice", new() { ["OID"] = "1.2.3", ["assetType"] = "555" })));
+        await Ok(await Post(browser, actions + "?action=SaveAsset", new() { ["row_id"] = "1.3.6.1.4.1.9.1.1", ["changedField"] = "model", ["value"] = "Catalyst 9300" }));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "?action=SelectDevice&id=1.3.6.1.4.1.9.1.1&val=555", new())));
+        await Ok(await Post(browser, actions + "?action=removesnmp&id=1.3.6.1.4.1.11.2", new()));
+
+        var page = await Ok(await browser.GetAsync(_site.Url(actions + "?action=getassetmapping&sEcho=1&iDisplayStart=0&iDisplayLength=40&sSearch_3=cis")));
+        var rows = System.Text.Json.JsonDocument.Parse(page).RootElement;
+        Assert.Equal(1, rows.GetProperty("iTotalRecords").GetInt32());
+        Assert.Equal("1.3.6.1.4.1.9.1.1", rows.GetProperty("aaData")[0].GetProperty("DT_RowId").GetString());
+        Assert.Equal("Catalyst 9300", rows.GetProperty("aaData")[0].GetProperty("2").GetString());
+        Assert.Contains(">IP camera</td>", await Ok(await browser.GetAsync(_site.Url("Configuration/AssetMapping/Default.aspx"))));
+    }
 }
