@@ -50,12 +50,19 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
     }
 
     [Fact]
-    public async Task Database_server_page_reads_the_database()
+    public async Task Database_page_reads_the_database_lists_table_sizes_and_stores_the_log_shrink_switch()
     {
         using var browser = await Admin();
-        var page = Text(await Ok(await browser.GetAsync(_site.Url("configuration/DatabaseServer/Default.aspx"))));
+        var page = Text(await Ok(await browser.GetAsync(_site.Url("Configuration/DatabaseOptions/"))));
         Assert.Contains("Database: " + _site.Database, page);
         Assert.Contains("Schema Version: 1500", page);
+        Assert.Contains("<td>tblassets</td>", (await Ok(await browser.GetAsync(_site.Url("configuration/DatabaseOptions/options.aspx?action=getsizes")))).ToLowerInvariant());
+
+        const string options = "configuration/DatabaseOptions/Options.aspx?action=shrinkLog";
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, options, new() { ["shrink"] = "sometimes" })));
+        Assert.Contains("id=\"ShrinkLog\" checked", await Ok(await browser.GetAsync(_site.Url("configuration/DatabaseOptions/Default.aspx"))));
+        Assert.Contains("{\"Error\":false}", await Ok(await Post(browser, options, new() { ["shrink"] = "false" })));
+        Assert.DoesNotContain("id=\"ShrinkLog\" checked", await Ok(await browser.GetAsync(_site.Url("configuration/DatabaseOptions/Default.aspx"))));
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
         // When a WebObjectActivator is registered, controls come from it so dependency injection
         // can supply them; otherwise they are constructed directly. Every builder below follows
         // this pattern.
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.Literal)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.Literal))));
         }
         else {
@@ -42,7 +42,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlMAKEACTIVE() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -60,7 +60,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlNACOMP() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -79,7 +79,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlNACOMPDAYS() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -97,7 +97,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlDELCOMP() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -114,7 +114,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlDELCOMPDAYS() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -130,7 +130,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlRMADCOMP() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -147,7 +147,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlNAADCOMP() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -164,7 +164,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlRMDICOMP() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -181,7 +181,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlNADICOMP() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -198,7 +198,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlREFRADCOMP() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -214,7 +214,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlDELSCCMCOMP() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -230,7 +230,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlDELSCCMCOMPDAYS() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -246,7 +246,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlRemoveDisabledAzureAdDevices() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -266,7 +266,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlSetDisabledAzureAdDevicesToNonActive() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -284,7 +284,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlSetNotFoundAzureAdDevicesToNonActive() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -302,7 +302,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlRefreshAzureAdUserDetails() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -319,7 +319,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlRemoveNotFoundAzureAdUsers() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -336,7 +336,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlRemoveDisabledAzureAdUsers() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -353,7 +353,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlRMADUSER() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -369,7 +369,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlRMDIUSER() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -385,7 +385,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlREFRADUSERS() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -401,7 +401,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.CheckBox @__BuildControlDELHIST() {
         System.Web.UI.WebControls.CheckBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.CheckBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.CheckBox))));
         }
         else {
@@ -417,7 +417,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlDELHISTDAYS() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -433,7 +433,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlDELEVENTDAYS() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -449,7 +449,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlDELSYSLOGDAYS() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -465,7 +465,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlDELLOGONINFO() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -481,7 +481,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlListenport() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -497,7 +497,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlConcurrentThreads() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -513,7 +513,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.TextBox @__BuildControlIPscanThreads() {
         System.Web.UI.WebControls.TextBox @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.TextBox)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
         }
         else {
@@ -529,7 +529,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.HtmlControls.HtmlForm @__BuildControlfrmServerOptions() {
         System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
         }
         else {
@@ -720,7 +720,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.WebControls.GridView @__BuildControlgrdresult() {
         System.Web.UI.WebControls.GridView @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.WebControls.GridView)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.GridView))));
         }
         else {
@@ -735,7 +735,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
     [System.Diagnostics.DebuggerNonUserCode()]
     private System.Web.UI.HtmlControls.HtmlForm @__BuildControl__control2() {
         System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-        if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
         }
         else {
@@ -922,7 +922,7 @@ public class configuration_databaseoptions_options_aspx : global::Configuration_
         this.AddWrappedFileDependencies(ASP.configuration_databaseoptions_options_aspx.@__fileDependencies);
         // Request validation is disabled for this page so that posted values such as "sqltext"
         // reach the code without ASP.NET rejecting them for markup-like content.
-        this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
     
     [System.Diagnostics.DebuggerNonUserCode()]
