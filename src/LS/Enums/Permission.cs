@@ -50,5 +50,8 @@ namespace LS.Enums
         Knowledgebase = 1200, ITEM_SEARCH = 1201, CONFIG_KNOWLEDGEBASE = EditKB, HelpdeskAdmin = AdminAccess, ManageKnowledgebase = ManageCategories, ViewHelpdeskKB = Knowledgebase, SETTINGS = CreateKnowledgebaseArticles,
         // configuration A (W12)
         ConfigureSite = Configuration,
+        // WR-11
+        ViewServerLog = 1300, ConfigServerLog = 1301, ManageSystem = 1302, EditScanningSetup = 1303, ChangeSettings = 1304, ApiKeyAdministrator = 1305,
+        AutoUpdateActions = 1306, ConfigurationAssetpages = 1307, Administration = Configuration,
     }
 }
