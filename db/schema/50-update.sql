@@ -12,6 +12,7 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   showbanner BIT NOT NULL DEFAULT 0, ForceHttps BIT NOT NULL DEFAULT 0, MigrateToNetworkDiscovery DATETIME NULL,
   updatecheck BIT NOT NULL DEFAULT 0, senddata BIT NOT NULL DEFAULT 0, showrolechanges BIT NOT NULL DEFAULT 0,
   LastUpdateCheck DATETIME NULL,
+  ExtendedDisplayScanning BIT NOT NULL DEFAULT 0, -- configuration/ScanningSetupGeneral (WR-11)
   AlertReportRefresh INT NOT NULL DEFAULT 5, -- minutes between reloads of the report dashboard widget, -1 never (W6)
   -- scanning service start (30-service.sql): credential encryption, deployment paths
   UseFileEncryption BIT NOT NULL DEFAULT 0, EncryptionVersion INT NOT NULL DEFAULT 0, DefaultSharePassword VARCHAR(1000) NULL,

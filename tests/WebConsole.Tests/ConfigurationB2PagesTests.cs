@@ -39,4 +39,17 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         Assert.Contains("<li class=\"active\"><a href=\"/configuration/ServerLog/Default.aspx?server=testserver\">", page);
         Assert.Contains("row of the second server", await Ok(await browser.GetAsync(_site.Url("configuration/ServerLog/Default.aspx?server=second"))));
     }
+
+    [Fact]
+    public async Task Scanning_setup_switch_is_stored_and_shown_checked()
+    {
+        using var browser = await Admin();
+        string Box(string page) => System.Text.RegularExpressions.Regex.Match(page, "<input[^>]*isExtendedDisplayScanningEnabled[^>]*>").Value;
+        Assert.DoesNotContain("checked", Box(await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")))));
+        var url = "configuration/ScanningSetupGeneral/default.aspx?action=enableextendeddisplayscanning&isextendeddisplayscanningenabled=";
+        await Ok(await browser.PostAsync(_site.Url(url + "1"), null));
+        Assert.Contains("checked=\"checked\"", Box(await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")))));
+        await Ok(await browser.PostAsync(_site.Url(url + "0"), null));
+        Assert.DoesNotContain("checked", Box(await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")))));
+    }
 }

@@ -16,6 +16,10 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock SingleSignOn = new StaticInfoBlock(93);
         public static readonly StaticInfoBlock UserImport = new StaticInfoBlock(94);
         public static readonly StaticInfoBlock SoftwareNormalization = new StaticInfoBlock(95);
+        // WR-11
+        public static readonly StaticInfoBlock ExtendedDisplayScanning = new StaticInfoBlock(96);
+        public static readonly StaticInfoBlock AssetGroups = new StaticInfoBlock(97);
+        public static readonly StaticInfoBlock IpLocations = new StaticInfoBlock(98);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }

@@ -1,0 +1,5 @@
+namespace LS.Enums
+{
+    /// <summary>The type= value InfoBlock.aspx takes (pages pass its name or its number; the page reads only static=).</summary>
+    public enum InfoBlockType { StaticInfoBlock = 0 }
+}
