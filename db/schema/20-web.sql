@@ -743,3 +743,9 @@ CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID INT NOT NULL AUTO_INCREMENT PRIM
 CREATE TABLE IF NOT EXISTS htbltickettypeteams (tickettypeid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (tickettypeid, teamid));
 -- software authorization (Software/Authorization): tblSoftwareUni.Approved above rates the software; the Active-X controls allowed (W17)
 CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY, Remark VARCHAR(500) NULL);
+-- WR-11: the package share of an IP range location (asset groups page, configuration/Assetgroups)
+ALTER TABLE tsysIPLocations ADD COLUMN IF NOT EXISTS PackageShare VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS ShareUsername VARCHAR(300) NULL;
+-- WR-11: the role of a Windows computer in its domain (Win32_ComputerSystem.DomainRole), named in dynamic group filters
+CREATE TABLE IF NOT EXISTS tsysDomainRoles (Domainrole INT NOT NULL PRIMARY KEY, Domainrolename VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysDomainRoles VALUES (0, 'Standalone Workstation'), (1, 'Member Workstation'), (2, 'Standalone Server'), (3, 'Member Server'),
+  (4, 'Backup Domain Controller'), (5, 'Primary Domain Controller');

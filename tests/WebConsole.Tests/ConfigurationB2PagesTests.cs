@@ -52,4 +52,57 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         await Ok(await browser.PostAsync(_site.Url(url + "0"), null));
         Assert.DoesNotContain("checked", Box(await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")))));
     }
+
+    private Task<HttpResponseMessage> Post(HttpClient browser, string path, params (string, string)[] form) =>
+        browser.PostAsync(_site.Url(path), new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))));
+
+    [Fact]
+    public async Task Asset_groups_are_added_filled_listed_emptied_and_deleted_a_second_group_of_the_same_name_is_refused()
+    {
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Domain, IPAddress) VALUES (801, 'PC-ANN', 'CORP', '10.0.0.5'), (802, 'PC-BOB', 'CORP', '10.0.0.6'), (803, 'SRV-01', 'LAB', '10.0.1.1');" +
+                  "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) VALUES (801, 0), (802, 0), (803, 0);");
+        using var browser = await Admin();
+        const string actions = "configuration/Assetgroups/AssetgroupsActions.aspx?action=frmAddGroup", json = "configuration/Assetgroups/AssetgroupsJson.aspx";
+        Assert.Contains("name=\"groupname\"", await Ok(await browser.GetAsync(_site.Url(actions))));
+        var laptops = await Ok(await Post(browser, actions, ("groupname", "Laptops")));
+        var servers = await Ok(await Post(browser, actions, ("groupname", "Servers")));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions, ("groupname", "Laptops"))));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions, ("groupname", " "))));
+        string Id(string answer) => System.Text.RegularExpressions.Regex.Match(answer, @"\[\[""\w+"",0,(\d+)\]\]").Groups[1].Value;
+        string laptopsId = Id(laptops), serversId = Id(servers);
+
+        await Ok(await Post(browser, json + "?action=addassets&to=" + laptopsId, ("addingassets", "801,803")));
+        await Ok(await Post(browser, json + "?action=addassets&to=" + serversId, ("addingassets", "803")));
+        var members = await Ok(await browser.GetAsync(_site.Url(json + "?action=getassetsingroup&top=100&page=1&orderby=2&id=" + laptopsId)));
+        Assert.Contains("\"Emsg\":\"2\"", members);
+        Assert.Contains("[\"801-" + laptopsId + "\",", members);
+        Assert.DoesNotContain("PC-BOB", members);
+        Assert.Contains("PC-BOB", await Ok(await browser.GetAsync(_site.Url(json + "?action=getassets&top=100&page=1&s0=PC&to=" + laptopsId))));
+
+        await Ok(await Post(browser, json + "?action=deletefromgroup", ("id", "801-" + laptopsId)));
+        var current = await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/GetGroupCurrent.aspx?GID=" + laptopsId)));
+        Assert.Contains("Group name: Laptops", current);
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx")));
+        Assert.Contains("class=\"assetgr\">Laptops</td>", page);
+        Assert.Contains("assetgr\">Default group</td>", page);
+
+        await Ok(await Post(browser, "configuration/Assetgroups/AssetgroupsActions.aspx", ("action", "delassetgroup"), ("groupID", serversId)));
+        Assert.DoesNotContain("class=\"assetgr\">Servers</td>", await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx"))));
+        Assert.Contains("\"Emsg\":\"0\"", await Ok(await browser.GetAsync(_site.Url(json + "?action=getassetsingroup&top=100&page=1&id=" + serversId))));
+    }
+
+    [Fact]
+    public async Task Ip_range_locations_are_added_and_listed_a_range_ending_below_its_start_is_refused()
+    {
+        using var browser = await Admin();
+        const string url = "configuration/Assetgroups/AssetgroupsActions.aspx?action=frmaddiprangelocation";
+        Assert.Contains("\"Error\":false", await Ok(await Post(browser, url, ("IPLocation", "Office"), ("Realstart", "10.0.0.1"), ("Realend", "10.0.0.254"))));
+        Assert.Contains("\"Error\":false", await Ok(await Post(browser, url, ("IPLocation", "Lab"), ("Realstart", "10.0.1.1"), ("Realend", "10.0.1.50"))));
+        Assert.Contains("The start IP address is higher", await Ok(await Post(browser, url, ("IPLocation", "Bad"), ("Realstart", "10.0.2.9"), ("Realend", "10.0.2.1"))));
+        var list = await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/AssetgroupsActions.aspx?action=loadiplocations&name=Lab")));
+        Assert.Contains("axis=\"IPLocation\">Lab</td>", list);
+        Assert.DoesNotContain(">Office</td>", list);
+        Assert.Contains(">Office</td>", await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx"))));
+    }
 }

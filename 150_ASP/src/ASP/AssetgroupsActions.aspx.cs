@@ -29,7 +29,7 @@ namespace ASP
             // Set after the control tree is built, so request validation is off for this page's
             // request values. The pop-up forms post free text such as share paths and filter
             // values.
-            ValidateRequestMode = ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
 
         private void BuildControlTree()

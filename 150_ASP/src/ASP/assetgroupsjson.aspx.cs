@@ -26,7 +26,7 @@ namespace ASP
         private global::System.Web.UI.HtmlControls.HtmlInputHidden @__BuildControladdingassets() {
             
             global::System.Web.UI.HtmlControls.HtmlInputHidden @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (global::System.Web.UI.HtmlControls.HtmlInputHidden)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlInputHidden)));
             }
             else {
@@ -54,7 +54,7 @@ namespace ASP
         private global::System.Web.UI.HtmlControls.HtmlForm @__BuildControl__control2() {
             
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm)));
             }
             else {

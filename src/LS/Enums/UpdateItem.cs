@@ -2,5 +2,7 @@ namespace LS.Enums
 {
     /// <summary>Kinds of configuration the scanning service reloads when their tsysupdate column changes
     /// (UpdateController.Update stamps the column named after the item).</summary>
-    public enum UpdateItem { LicenseFile, LicenseGroup, NewVersionCheck }
+    public enum UpdateItem { LicenseFile, LicenseGroup, NewVersionCheck,
+        // WR-11
+        TblAssetGroups, TsysIPLocations }
 }

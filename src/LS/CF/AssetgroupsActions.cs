@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Web;
+using LS.Controllers;
+using LS.Enums;
+using LS.WS.Exclude;
+
+namespace LS.CF
+{
+    /// <summary>The asset groups page's dialogs and lists (configuration/Assetgroups/AssetgroupsActions.aspx). Posts: action=frmAddGroup /
+    /// addDynamicGroup (groupname) add a static / dynamic group and answer its row; delassetgroup (groupID) deletes a group with its
+    /// links; frmaddiprangelocation (IPLocation, Realstart, Realend, PackageShare, ShareUsername) adds an IP range location;
+    /// deliplocation (LocationID) deletes one. Reads: loadiplocations (the locations, filtered by name/start/end/share/sharename),
+    /// editIPLocation (LocationID: the location the form shows). Each change stamps tsysupdate for the scanning service.
+    /// The dynamic groups' filters (loadFilters, addFilter, editFilter) and the imports are not written yet.</summary>
+    public static class AssetgroupsActions
+    {
+        public static void Load(ref DataTable filters, ref Dictionary<int, string> filterTypes, ref DataRow currentFilter, ref DataTable assetTypes,
+            ref DataTable domainRoles, ref DataTable oss, ref DataTable states, ref DataTable scanServers, ref DataTable customFields,
+            ref Dictionary<int, string> customNames, ref DataTable ipLocations, ref DataTable chassiss, ref DataRow currentIPLocation,
+            ref bool hasherror, ref int count, ref DataTable sccmServers)
+        {
+            var context = HttpContext.Current;
+            var request = context.Request;
+            var action = request["action"];
+            if (request.HttpMethod == "POST")
+            {
+                var ret = new JsReturnObject();
+                switch (action)
+                {
+                    case "frmAddGroup":
+                    case "addDynamicGroup":
+                        AddGroup(request.Form["groupname"], action == "addDynamicGroup", ret);
+                        break;
+                    case "delassetgroup":
+                        var group = int.Parse(request.Form["groupID"]);
+                        DB.ExecuteNonQuery("DELETE FROM tblAssetGroupLink WHERE AssetGroupID = @id AND @id <> 0", DB.NewDBParameter("@id", group));
+                        DB.ExecuteNonQuery("DELETE FROM tblAssetGroups WHERE AssetGroupID = @id AND @id <> 0", DB.NewDBParameter("@id", group));
+                        UpdateController.Update(UpdateItem.TblAssetGroups);
+                        break;
+                    case "frmaddiprangelocation":
+                        AddLocation(request, ret);
+                        break;
+                    case "deliplocation":
+                        DB.ExecuteNonQuery("DELETE FROM tsysIPLocations WHERE LocationID = @id", DB.NewDBParameter("@id", int.Parse(request.Form["LocationID"])));
+                        UpdateController.Update(UpdateItem.TsysIPLocations);
+                        break;
+                    default:
+                        return;
+                }
+                context.Response.Clear();
+                context.Response.Write(ret.GetJson());
+                context.Response.End();
+                return;
+            }
+            if (action == "loadiplocations")
+            {
+                var where = "LocationID <> -1";
+                var parameters = new List<IDbDataParameter>();
+                foreach (var filter in new[] { "name|IPLocation", "start|Realstart", "end|Realend", "share|PackageShare", "sharename|ShareUsername" })
+                {
+                    var parts = filter.Split('|');
+                    if (string.IsNullOrEmpty(request[parts[0]])) continue;
+                    where += " AND " + parts[1] + " LIKE @" + parts[0];
+                    parameters.Add(DB.NewDBParameter("@" + parts[0], "%" + request[parts[0]] + "%"));
+                }
+                ipLocations = DB.ExecuteDataset("SELECT LocationID, IPLocation, Realstart, Realend, IFNULL(PackageShare, '') AS PackageShare, IFNULL(ShareUsername, '') AS ShareUsername, " +
+                                                "IFNULL(SharePassword, '') AS SharePassword FROM tsysIPLocations WHERE " + where + " ORDER BY IPLocation", parameters.ToArray());
+                count = ipLocations.Rows.Count;
+            }
+            else if (action == "editIPLocation")
+            {
+                var rows = DB.ExecuteDataset("SELECT LocationID, IPLocation, Realstart AS RealStart, Realend AS RealEnd, IFNULL(PackageShare, '') AS PackageShare, " +
+                                             "IFNULL(ShareUsername, '') AS ShareUsername FROM tsysIPLocations WHERE LocationID = @id", DB.NewDBParameter("@id", int.Parse(request["LocationID"])));
+                currentIPLocation = rows.Rows.Count > 0 ? rows.Rows[0] : null;
+            }
+        }
+
+        private static void AddGroup(string name, bool dynamic, JsReturnObject ret)
+        {
+            name = (name ?? "").Trim();
+            if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a group name"); return; }
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroup = @name", DB.NewDBParameter("@name", name))) > 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("A group with this name already exists"); return; }
+            DB.ExecuteNonQuery("INSERT INTO tblAssetGroups (AssetGroup, Dynamic) VALUES (@name, @dynamic)", DB.NewDBParameter("@name", name), DB.NewDBParameter("@dynamic", dynamic));
+            var id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetGroupID) FROM tblAssetGroups WHERE AssetGroup = @name", DB.NewDBParameter("@name", name)));
+            UpdateController.Update(UpdateItem.TblAssetGroups);
+            ret.AddedRows.Add(dynamic ? new object[] { HttpUtility.HtmlEncode(name), id } : new object[] { HttpUtility.HtmlEncode(name), 0, id });
+        }
+
+        private static void AddLocation(HttpRequest request, JsReturnObject ret)
+        {
+            string name = (request.Form["IPLocation"] ?? "").Trim(), start = (request.Form["Realstart"] ?? "").Trim(), end = (request.Form["Realend"] ?? "").Trim();
+            if (name.Length == 0 || !System.Net.IPAddress.TryParse(start, out var first) || !System.Net.IPAddress.TryParse(end, out var last))
+            { ret.Error = true; ret.Emsg = Tr.Do("Please enter a name and a valid start and end IP address"); return; }
+            if (Numeric(first) > Numeric(last)) { ret.Error = true; ret.Emsg = Tr.Do("The start IP address is higher than the end IP address"); return; }
+            DB.ExecuteNonQuery("INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP, Realstart, Realend, PackageShare, ShareUsername) VALUES (@name, @start, @end, @start, @end, @share, @user)",
+                DB.NewDBParameter("@name", name), DB.NewDBParameter("@start", start), DB.NewDBParameter("@end", end),
+                DB.NewDBParameter("@share", request.Form["PackageShare"] ?? ""), DB.NewDBParameter("@user", request.Form["ShareUsername"] ?? ""));
+            UpdateController.Update(UpdateItem.TsysIPLocations);
+            ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), start, end, HttpUtility.HtmlEncode(request.Form["PackageShare"] ?? ""), HttpUtility.HtmlEncode(request.Form["ShareUsername"] ?? "") });
+        }
+
+        // the names a filter's compare value stands for (the filter list shows them)
+        public static string GetAssetTypeByID(int id) => Name("SELECT AssetTypename FROM tsysAssetTypes WHERE AssetType = @id", id);
+        public static string GetStateByID(int id) => Name("SELECT Statename FROM tblState WHERE State = @id", id);
+        public static string GetDomainRoleByID(int id) => Name("SELECT Domainrolename FROM tsysDomainRoles WHERE Domainrole = @id", id);
+        public static string GetChassisByID(int id) => Name("SELECT ChassisName FROM tsysChassisTypes WHERE Chassistype = @id", id);
+        /// <summary>The kind (CustomColumnTypes) of the custom field a compare value above 18 names (19 = Custom1).</summary>
+        public static int GetCustomType(int compare) => Convert.ToInt32(DB.ExecuteScalar("SELECT Type FROM tsysAssetCustomNames WHERE ID = @id", DB.NewDBParameter("@id", compare - 18)) ?? 0);
+
+        private static string Name(string sql, int id) => Convert.ToString(DB.ExecuteScalar(sql, DB.NewDBParameter("@id", id)));
+
+        private static long Numeric(System.Net.IPAddress address)
+        {
+            long value = 0;
+            foreach (var b in address.GetAddressBytes()) value = value * 256 + b;
+            return value;
+        }
+    }
+}
