@@ -749,3 +749,9 @@ ALTER TABLE tsysIPLocations ADD COLUMN IF NOT EXISTS PackageShare VARCHAR(1000) 
 CREATE TABLE IF NOT EXISTS tsysDomainRoles (Domainrole INT NOT NULL PRIMARY KEY, Domainrolename VARCHAR(100) NOT NULL);
 INSERT IGNORE INTO tsysDomainRoles VALUES (0, 'Standalone Workstation'), (1, 'Member Workstation'), (2, 'Standalone Server'), (3, 'Member Server'),
   (4, 'Backup Domain Controller'), (5, 'Primary Domain Controller');
+-- WR-11: discovery hubs' links to a scanning server (Configuration/HubLinkOverview, the connected hubs widget); ApprovalStatus as
+-- LS.Enums.HubLinkStatus (the scanning service's LinkStatus numbers), LastSynced: the hub's last data
+CREATE TABLE IF NOT EXISTS tsysHubLinks (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HubId CHAR(36) NOT NULL UNIQUE, HubName VARCHAR(300) NOT NULL, ServerName VARCHAR(60) NOT NULL,
+  ApprovalStatus INT NOT NULL DEFAULT 2, LinkRequestDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, LastSynced DATETIME NULL
+);

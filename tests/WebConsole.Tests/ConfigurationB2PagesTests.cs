@@ -105,4 +105,27 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         Assert.DoesNotContain(">Office</td>", list);
         Assert.Contains(">Office</td>", await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx"))));
     }
+
+    [Fact]
+    public async Task Hub_link_overview_lists_pending_and_linked_hubs_approve_revoke_and_unlink_move_them_an_unknown_link_is_an_error()
+    {
+        _site.Sql("INSERT INTO tsysHubLinks (Id, HubId, HubName, ServerName, ApprovalStatus, LastSynced) VALUES " +
+                  "(71, UUID(), 'Plant hub', 'testserver', 2, NULL), (72, UUID(), 'Office hub', 'testserver', 2, NULL), (73, UUID(), 'Old hub', 'testserver', 0, NOW());");
+        using var browser = await Admin();
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/HubLinkOverview/")));
+        Assert.Contains("<tr data-link-id=\"71\" class=\"linkRow\">", page);                   // pending list
+        Assert.Contains("<tr  data-link-id=\"73\" class=\"linkRow\">", page);                  // linked list
+        Assert.Contains("Pending approval", page);
+
+        const string actions = "Configuration/HubLinkOverview/HubLinkOverviewActions.aspx?action=";
+        Assert.Contains("\"Error\":false", await Ok(await browser.PostAsync(_site.Url(actions + "approveHub&id=71"), null)));
+        Assert.Contains("\"Error\":false", await Ok(await browser.PostAsync(_site.Url(actions + "declineHub&id=72"), null)));
+        Assert.Contains("\"Error\":false", await Ok(await browser.PostAsync(_site.Url(actions + "unlinkHub&id=73"), null)));
+        Assert.Contains("does not exist", await Ok(await browser.PostAsync(_site.Url(actions + "approveHub&id=999"), null)));
+
+        var approved = await Ok(await browser.GetAsync(_site.Url("Configuration/HubLinkOverview/ApprovedHubLinks.aspx")));
+        Assert.Contains("<td>Plant hub</td>", approved);
+        Assert.DoesNotContain("Old hub", approved);
+        Assert.Contains("You don&apos;t have any pending requests.", await Ok(await browser.GetAsync(_site.Url("Configuration/HubLinkOverview/PendingHubLinks.aspx"))));
+    }
 }

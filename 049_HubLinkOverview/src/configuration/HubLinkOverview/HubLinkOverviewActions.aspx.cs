@@ -13,7 +13,7 @@ namespace configuration.HubLinkOverview
 {
     public partial class Configuration_HubLinkOverview_HubLinkOverviewActions : NoViewStatePage
     {
-    public License License = (License)(Controllers.CacheController.GetFromCache(CacheItem.License));
+    public License License = (License)(LS.Controllers.CacheController.GetFromCache(CacheItem.License));
 
         //run before the aspx procedures
         protected void Page_Load(object sender, EventArgs e)
