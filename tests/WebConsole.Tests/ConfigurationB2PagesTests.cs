@@ -128,4 +128,32 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         Assert.DoesNotContain("Old hub", approved);
         Assert.Contains("You don&apos;t have any pending requests.", await Ok(await browser.GetAsync(_site.Url("Configuration/HubLinkOverview/PendingHubLinks.aspx"))));
     }
+
+    [Fact]
+    public async Task Auto_update_settings_are_stored_for_the_AutoUpdate_program_and_its_lists_shown_wrong_input_is_refused()
+    {
+        _site.Sql("INSERT INTO tsysAutoUpdateService (ServerName, Version, ServiceLastPolledUtc) VALUES ('testserver', '1.0', UTC_TIMESTAMP()), ('second', '1.0', UTC_TIMESTAMP() - INTERVAL 1 HOUR);" +
+                  "INSERT INTO tsysAutoUpdateVersion (Version, VersionSortable, Description, Severity, IsValid, SpaceRequiredInMb, IsManualInstallationRequired, FileSizeInBytes, SchemaVersion) " +
+                  "VALUES ('11.2.0', '0011000200000000', 'fixes', 1, 1, 100, 0, 1000, '1600');" +
+                  "INSERT INTO tsysAutoUpdateHistory (Version, Description, ScanServer, InstallationDate, Status) VALUES ('11.1.0', 'Installed on testserver', 'testserver', NOW(), 'Installed');");
+        using var browser = await Admin();
+        const string actions = "configuration/AutoUpdate/AutoUpdateActions.aspx";
+        Task<string> Act(params (string, string)[] form) => Post(browser, actions, form).ContinueWith(t => Ok(t.Result)).Unwrap();
+
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/Default.aspx")));
+        Assert.Contains("<option value=\"second\" >second</option>", page);
+        Assert.Contains("\"Error\":false", await Act(("action", "edittype"), ("type", "1")));
+        Assert.Contains("\"Error\":false", await Act(("action", "editserver"), ("server", "testserver")));
+        Assert.Contains("does not run the auto-update service", await Act(("action", "editserver"), ("server", "nosuch")));
+        Assert.Contains("\"ReturnValue\":\"Mon, Fri at 03:30\"", await Act(("action", "changemaintenanceperiod"), ("day1", "on"), ("day5", "on"), ("autoUpdateTime", "03:30")));
+        Assert.Contains("Please enter a time", await Act(("action", "changemaintenanceperiod"), ("day1", "on"), ("autoUpdateTime", "25:99")));
+        Assert.Contains("\"Error\":false", await Act(("action", "triggerupdate")));
+        Assert.Contains("already running", await Act(("action", "checkforupdate")));
+        Assert.Contains("\"IsAutoUpdateTriggeredByUser\":1", await Act(("action", "getconfig")));
+
+        Assert.Contains("Mon, Fri at 03:30", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/Default.aspx"))));
+        Assert.Contains("Triggered by user", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/AutoUpdatesFound.aspx"))));
+        Assert.Contains("Installed on testserver", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/AutoUpdateHistory.aspx"))));
+        Assert.Contains("testserver", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/autoUpdateServices.aspx"))));
+    }
 }

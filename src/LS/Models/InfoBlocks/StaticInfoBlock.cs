@@ -17,9 +17,12 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock UserImport = new StaticInfoBlock(94);
         public static readonly StaticInfoBlock SoftwareNormalization = new StaticInfoBlock(95);
         // WR-11
-        public static readonly StaticInfoBlock ExtendedDisplayScanning = new StaticInfoBlock(96);
-        public static readonly StaticInfoBlock AssetGroups = new StaticInfoBlock(97);
-        public static readonly StaticInfoBlock IpLocations = new StaticInfoBlock(98);
+        public static readonly StaticInfoBlock ExtendedDisplayScanning = new StaticInfoBlock(1101);
+        public static readonly StaticInfoBlock AssetGroups = new StaticInfoBlock(1102);
+        public static readonly StaticInfoBlock IpLocations = new StaticInfoBlock(1103);
+        public static readonly StaticInfoBlock NotDbCreator = new StaticInfoBlock(1104);
+        public static readonly StaticInfoBlock AutoUpdateVersionRequirement = new StaticInfoBlock(1105);
+        public static readonly StaticInfoBlock AutoUpdateViewServerStateRequirement = new StaticInfoBlock(1106);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }
