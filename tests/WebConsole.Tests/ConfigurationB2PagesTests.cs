@@ -156,4 +156,26 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         Assert.Contains("Installed on testserver", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/AutoUpdateHistory.aspx"))));
         Assert.Contains("testserver", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/autoUpdateServices.aspx"))));
     }
+
+    [Fact]
+    public async Task Api_keys_are_added_edited_listed_and_deleted_a_key_without_name_or_in_use_is_refused()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/Api/ApiActions.aspx";
+        Assert.Contains("id=\"apikey\"", await Ok(await browser.GetAsync(_site.Url(actions + "?action=addapikey"))));
+        var first = await Ok(await Post(browser, actions + "?action=addapikey", ("description", "Service desk"), ("apikey", "key-111")));
+        await Ok(await Post(browser, actions + "?action=addapikey", ("description", "Monitoring"), ("apikey", "key-222")));
+        Assert.Contains("already in use", await Ok(await Post(browser, actions + "?action=addapikey", ("description", "Again"), ("apikey", "key-111"))));
+        Assert.Contains("Please enter a key name", await Ok(await Post(browser, actions + "?action=addapikey", ("description", ""), ("apikey", "key-333"))));
+        var id = System.Text.RegularExpressions.Regex.Match(first, @"""key-111"",(\d+)\]").Groups[1].Value;
+
+        Assert.Contains("value=\"Service desk\"", await Ok(await browser.GetAsync(_site.Url(actions + "?action=editapikey&id=" + id))));
+        Assert.Contains("[[\"Help desk\",\"key-111b\"]]", await Ok(await Post(browser, actions + "?action=editapikey&id=" + id, ("description", "Help desk"), ("apikey", "key-111b"))));
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/Api/HelpdeskApi.aspx")));
+        Assert.Contains("axis=\"key\">key-111b</td>", page);
+        Assert.Contains("axis=\"key\">key-222</td>", page);
+
+        await Ok(await Post(browser, actions, ("action", "deleteapikey"), ("keyid", id)));
+        Assert.DoesNotContain("key-111b", await Ok(await browser.GetAsync(_site.Url("Configuration/Api/HelpdeskApi.aspx"))));
+    }
 }
