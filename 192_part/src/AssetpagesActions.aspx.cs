@@ -8,6 +8,6 @@ public partial class Configuration_AssetPages_AssetpagesActions : LS.NoViewState
         // Check the role before handing the request to the shared loader.
         User.Current().CheckRoleRedirect(LS.Enums.Permission.ConfigurationAssetpages);
 
-        CF.AssetpagesActions.Load(sender, e);
+        LS.CF.AssetpagesActions.Load(sender, e);
     }
 }

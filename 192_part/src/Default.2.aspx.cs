@@ -6,7 +6,7 @@ using System.IO;
 using System.Data;
 using System.Security.Principal;
 
-public class Configuration_AssetPages_Default : System.Web.UI.Page
+public class Configuration_AssetPages_Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState // the main master reads the session
 {
     public DataTable Tsysconfig;
     public DataTable Tsysactions;
@@ -20,7 +20,7 @@ public class Configuration_AssetPages_Default : System.Web.UI.Page
     {
         base.FrameworkInitialize();
         Title = "";
-        MasterPageFile = "~/Configuration/Config.master";
+        MasterPageFile = "~/configuration/Config.master"; // the site folder is named configuration (a case-sensitive file system)
         ResponseEncoding = "utf-8";
         // View state and event validation are off because the page has no postback controls; all
         // edits are sent by script to AssetpagesActions.aspx.

@@ -757,3 +757,17 @@ CREATE TABLE IF NOT EXISTS tsysHubLinks (
 );
 -- WR-11: keys of the helpdesk API (configuration/Api/HelpdeskApi.aspx; api.aspx?key=)
 CREATE TABLE IF NOT EXISTS tsysApiKeys (keyid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, description VARCHAR(300) NOT NULL, `key` VARCHAR(300) NOT NULL UNIQUE);
+-- WR-11: the asset pages configuration (configuration/AssetPages): asset states and custom fields under their older names (views
+-- of tblState and tsysAssetCustomNames), the kinds of custom field (LS.Enums.CustomColumnTypes), the asset page's actions
+-- (pageindex 1) and the vendors' support links
+CREATE OR REPLACE VIEW tsysassetstates AS SELECT State, Statename, PreserveOnRescan, CloudId FROM tblState;
+CREATE OR REPLACE VIEW tsysCustomNames AS SELECT ID, Name AS Customname, Displayname, Info, Type, CValues AS Tvalues FROM tsysAssetCustomNames;
+CREATE TABLE IF NOT EXISTS tsysCustomFieldTypes (typeid INT NOT NULL PRIMARY KEY, typename VARCHAR(50) NOT NULL);
+INSERT IGNORE INTO tsysCustomFieldTypes VALUES (0, 'Text'), (1, 'Number'), (2, 'Date'), (3, 'Checkbox'), (4, 'Combobox'), (5, 'DateUs'), (6, 'Currency'),
+  (7, 'Hyperlink'), (8, 'Textarea'), (9, 'DateTime'), (10, 'Email'), (11, 'Phone'), (12, 'MultiSelect');
+CREATE TABLE IF NOT EXISTS tsysactions (
+  ActionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Description VARCHAR(300) NOT NULL, Action VARCHAR(2000) NOT NULL, Icon VARCHAR(100) NOT NULL DEFAULT '',
+  Sortorder INT NOT NULL DEFAULT 1000, enabled INT NOT NULL DEFAULT -1, confirmation INT NOT NULL DEFAULT 0, advanced INT NOT NULL DEFAULT 0,
+  ishyperlink INT NOT NULL DEFAULT 0, pageindex INT NOT NULL DEFAULT 1 -- flags: -1 on, 0 off (the page's ConvertChecked)
+);
+CREATE TABLE IF NOT EXISTS tsysassetlinks (sysassetlinksid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Vendor VARCHAR(300) NOT NULL, Assetlink VARCHAR(1000) NULL);

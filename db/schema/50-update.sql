@@ -13,6 +13,7 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   updatecheck BIT NOT NULL DEFAULT 0, senddata BIT NOT NULL DEFAULT 0, showrolechanges BIT NOT NULL DEFAULT 0,
   LastUpdateCheck DATETIME NULL,
   ExtendedDisplayScanning BIT NOT NULL DEFAULT 0, -- configuration/ScanningSetupGeneral (WR-11)
+  WolPort INT NOT NULL DEFAULT 9, Qrcodehostname VARCHAR(300) NOT NULL DEFAULT '', -- wake-on-LAN port (scanning service), the host QR codes name; configuration/AssetPages (WR-11)
   AlertReportRefresh INT NOT NULL DEFAULT 5, -- minutes between reloads of the report dashboard widget, -1 never (W6)
   -- scanning service start (30-service.sql): credential encryption, deployment paths
   UseFileEncryption BIT NOT NULL DEFAULT 0, EncryptionVersion INT NOT NULL DEFAULT 0, DefaultSharePassword VARCHAR(1000) NULL,
@@ -25,6 +26,8 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
 -- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed,
 -- the install's key (AssetState: a GUID, as setup writes it; the service's InitLsAgentData parses it)
 INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('config', 1500, '', UUID());
+-- WR-11: the asset pages configuration (configuration/AssetPages) reads and writes these settings under their older table name
+CREATE OR REPLACE VIEW tblReporting AS SELECT Config, ActionPath AS Actionpath, WolPort AS WOLPort, Qrcodehostname FROM TsysConfig;
 
 CREATE TABLE IF NOT EXISTS tsysASServers (
   ServerName VARCHAR(60) NOT NULL PRIMARY KEY,

@@ -178,4 +178,38 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         await Ok(await Post(browser, actions, ("action", "deleteapikey"), ("keyid", id)));
         Assert.DoesNotContain("key-111b", await Ok(await browser.GetAsync(_site.Url("Configuration/Api/HelpdeskApi.aspx"))));
     }
+
+    [Fact]
+    public async Task Asset_pages_settings_states_actions_custom_fields_and_vendor_links_are_stored_built_in_states_stay()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/AssetPages/AssetpagesActions.aspx";
+        await Ok(await browser.PostAsync(_site.Url(actions + "?action=save&id=txtwolport&val=7"), null));
+        await Ok(await browser.PostAsync(_site.Url(actions + "?action=save&id=txtactionpath&val=/srv/actions"), null));
+        Assert.Equal(HttpStatusCode.InternalServerError, (await browser.PostAsync(_site.Url(actions + "?action=save&id=txtwolport&val=abc"), null)).StatusCode);
+
+        Assert.Contains("name=\"statename\"", await Ok(await browser.GetAsync(_site.Url(actions + "?action=addassetstate"))));
+        var loaned = await Ok(await Post(browser, actions + "?action=addassetstate", ("statename", "Loaned"), ("preserve", "on")));
+        Assert.Contains("[\"Loaned\",10,", loaned);
+        Assert.Contains("[\"In repair\",11,", await Ok(await Post(browser, actions + "?action=addassetstate", ("statename", "In repair"))));
+        Assert.Equal("On loan", await Ok(await Post(browser, actions, ("action", "tblstates"), ("State", "10"), ("originalvalue", "Loaned"), ("value", "On loan"))));
+        Assert.Contains("cannot be changed", await Ok(await Post(browser, actions, ("action", "tblstates"), ("State", "3"), ("originalvalue", "Stolen"), ("value", "Gone"))));
+        await Ok(await Post(browser, actions, ("action", "delstates"), ("State", "11")));
+
+        await Ok(await Post(browser, actions + "?action=addassetaction", ("description", "Remote desktop"), ("action", "mstsc.exe /v:{smartname}"), ("Icon", "action.png"), ("sortorder", "10"), ("enabled", "on")));
+        await Ok(await Post(browser, actions + "?action=addassetaction", ("description", "Ping"), ("action", "ping {ipaddress}"), ("Icon", "action.png"), ("sortorder", "20")));
+        Assert.Contains("Please enter a description", await Ok(await Post(browser, actions + "?action=addassetaction", ("description", ""), ("action", "x"))));
+        await Ok(await Post(browser, actions, ("action", "tsysCustomNames"), ("Customname", "Custom1"), ("Info", ""), ("Values", ""), ("originalvalue", ""), ("value", "Cost centre")));
+        await Ok(await Post(browser, actions + "?action=addtsysassetlinks", ("vendor", "Dell"), ("assetlink", "https://support.example/dell")));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/AssetPages/")));
+        Assert.Contains("id=\"txtwolport\" value=\"7\"", page);
+        Assert.Contains("/srv/actions", page);
+        Assert.Contains("axis=\"Statename\">On loan</td>", page);
+        Assert.DoesNotContain("In repair", page);
+        Assert.Contains("axis=\"Statename\">Stolen</td>", page);
+        Assert.Contains("axis=\"aAction\" class=\"action\">ping {ipaddress}</td>", page);
+        Assert.Contains("axis=\"Displayname\">Cost centre</td>", page);
+        Assert.Contains("axis=\"Vendor\">Dell</td>", page);
+    }
 }

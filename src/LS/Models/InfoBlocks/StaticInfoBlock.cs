@@ -23,6 +23,7 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock NotDbCreator = new StaticInfoBlock(1104);
         public static readonly StaticInfoBlock AutoUpdateVersionRequirement = new StaticInfoBlock(1105);
         public static readonly StaticInfoBlock AutoUpdateViewServerStateRequirement = new StaticInfoBlock(1106);
+        public static readonly StaticInfoBlock EscapeCharacters = new StaticInfoBlock(1107);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }
