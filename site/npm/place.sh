@@ -61,4 +61,9 @@ put fullcalendar/dist/fullcalendar.css                       fullcalendar/fullca
 put fullcalendar/dist/fullcalendar.print.css                 fullcalendar/fullcalendar.print.css
 put jquery-highlight/jquery.highlight.js                     js/jquery.highlight-5.js
 put jquery-numeric/jquery.numeric.js                         js/jquery.numeric.js
+put codemirror/lib/codemirror.js                             js/codemirror.js
+put codemirror/lib/codemirror.css                            css/codemirror.css
+put codemirror/mode/javascript/javascript.js                 js/javascript.js
+put codemirror/mode/http/http.js                             js/http.js
+put codemirror/mode/clike/clike.js                           js/clike.js
 touch "$work/.placed"

@@ -196,8 +196,8 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         Assert.Contains("cannot be changed", await Ok(await Post(browser, actions, ("action", "tblstates"), ("State", "3"), ("originalvalue", "Stolen"), ("value", "Gone"))));
         await Ok(await Post(browser, actions, ("action", "delstates"), ("State", "11")));
 
-        await Ok(await Post(browser, actions + "?action=addassetaction", ("description", "Remote desktop"), ("action", "mstsc.exe /v:{smartname}"), ("Icon", "action.png"), ("sortorder", "10"), ("enabled", "on")));
-        await Ok(await Post(browser, actions + "?action=addassetaction", ("description", "Ping"), ("action", "ping {ipaddress}"), ("Icon", "action.png"), ("sortorder", "20")));
+        await Ok(await Post(browser, actions + "?action=addassetaction", ("description", "Remote desktop"), ("action", "mstsc.exe /v:{smartname}"), ("Icon", "action.gif"), ("sortorder", "10"), ("enabled", "on")));
+        await Ok(await Post(browser, actions + "?action=addassetaction", ("description", "Ping"), ("action", "ping {ipaddress}"), ("Icon", "action.gif"), ("sortorder", "20")));
         Assert.Contains("Please enter a description", await Ok(await Post(browser, actions + "?action=addassetaction", ("description", ""), ("action", "x"))));
         await Ok(await Post(browser, actions, ("action", "tsysCustomNames"), ("Customname", "Custom1"), ("Info", ""), ("Values", ""), ("originalvalue", ""), ("value", "Cost centre")));
         await Ok(await Post(browser, actions + "?action=addtsysassetlinks", ("vendor", "Dell"), ("assetlink", "https://support.example/dell")));

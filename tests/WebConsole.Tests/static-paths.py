@@ -43,6 +43,7 @@ refs = {}
 for f in cs + markup:
     t = texts.get(f) or open(f, errors='replace').read()
     if f.endswith('.cs'): t = re.sub(r'(?m)^\s*//.*$', '', t)
+    if f.endswith('.cs'): t = re.sub(r'"\s*\+\s*\n\s*"', '', t)   # a literal the decompiler split over lines ("../../image" +\n "s/x.png")
     d = folder(f, t).rstrip('/') or ''
     for m in TOKEN.finditer(t):
         p = m.group(1)
