@@ -45,7 +45,10 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
     {
         using var browser = await Admin();
         string Box(string page) => System.Text.RegularExpressions.Regex.Match(page, "<input[^>]*isExtendedDisplayScanningEnabled[^>]*>").Value;
-        Assert.DoesNotContain("checked", Box(await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")))));
+        var first = await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")));
+        Assert.DoesNotContain("checked", Box(first));
+        var id = System.Text.RegularExpressions.Regex.Match(Box(first), "id=\"([^\"]+)\"").Groups[1].Value;
+        Assert.Contains("$('#" + id + "').change(", first);                                   // the switch's script finds the box
         var url = "configuration/ScanningSetupGeneral/default.aspx?action=enableextendeddisplayscanning&isextendeddisplayscanningenabled=";
         await Ok(await browser.PostAsync(_site.Url(url + "1"), null));
         Assert.Contains("checked=\"checked\"", Box(await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")))));

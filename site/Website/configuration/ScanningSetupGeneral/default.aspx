@@ -8,7 +8,7 @@
         $(document).ready(function () {
             $("#navigationLeft a#ScanningSetupGeneral").addClass("active");
 
-           $('#MainContent_MainContent_isExtendedDisplayScanningEnabled').change(function () {
+           $('#<%= isExtendedDisplayScanningEnabled.ClientID %>').change(function () {
                var value = 0;
                 if (this.checked) {
                     value = 1;
