@@ -761,3 +761,31 @@ CREATE PROCEDURE IF NOT EXISTS sp_spaceused()
          CONCAT(ROUND(SUM(data_length + index_length) / 1048576, 2), ' MB') AS database_size,
          CONCAT(ROUND(SUM(data_free) / 1048576, 2), ' MB') AS `unallocated space`
   FROM information_schema.TABLES WHERE table_schema = DATABASE();
+-- WR-11: the package share of an IP range location (asset groups page, configuration/Assetgroups)
+ALTER TABLE tsysIPLocations ADD COLUMN IF NOT EXISTS PackageShare VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS ShareUsername VARCHAR(300) NULL;
+-- WR-11: the role of a Windows computer in its domain (Win32_ComputerSystem.DomainRole), named in dynamic group filters
+CREATE TABLE IF NOT EXISTS tsysDomainRoles (Domainrole INT NOT NULL PRIMARY KEY, Domainrolename VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysDomainRoles VALUES (0, 'Standalone Workstation'), (1, 'Member Workstation'), (2, 'Standalone Server'), (3, 'Member Server'),
+  (4, 'Backup Domain Controller'), (5, 'Primary Domain Controller');
+-- WR-11: discovery hubs' links to a scanning server (Configuration/HubLinkOverview, the connected hubs widget); ApprovalStatus as
+-- LS.Enums.HubLinkStatus (the scanning service's LinkStatus numbers), LastSynced: the hub's last data
+CREATE TABLE IF NOT EXISTS tsysHubLinks (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HubId CHAR(36) NOT NULL UNIQUE, HubName VARCHAR(300) NOT NULL, ServerName VARCHAR(60) NOT NULL,
+  ApprovalStatus INT NOT NULL DEFAULT 2, LinkRequestDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, LastSynced DATETIME NULL
+);
+-- WR-11: keys of the helpdesk API (configuration/Api/HelpdeskApi.aspx; api.aspx?key=)
+CREATE TABLE IF NOT EXISTS tsysApiKeys (keyid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, description VARCHAR(300) NOT NULL, `key` VARCHAR(300) NOT NULL UNIQUE);
+-- WR-11: the asset pages configuration (configuration/AssetPages): asset states and custom fields under their older names (views
+-- of tblState and tsysAssetCustomNames), the kinds of custom field (LS.Enums.CustomColumnTypes), the asset page's actions
+-- (pageindex 1) and the vendors' support links
+CREATE OR REPLACE VIEW tsysassetstates AS SELECT State, Statename, PreserveOnRescan, CloudId FROM tblState;
+CREATE OR REPLACE VIEW tsysCustomNames AS SELECT ID, Name AS Customname, Displayname, Info, Type, CValues AS Tvalues FROM tsysAssetCustomNames;
+CREATE TABLE IF NOT EXISTS tsysCustomFieldTypes (typeid INT NOT NULL PRIMARY KEY, typename VARCHAR(50) NOT NULL);
+INSERT IGNORE INTO tsysCustomFieldTypes VALUES (0, 'Text'), (1, 'Number'), (2, 'Date'), (3, 'Checkbox'), (4, 'Combobox'), (5, 'DateUs'), (6, 'Currency'),
+  (7, 'Hyperlink'), (8, 'Textarea'), (9, 'DateTime'), (10, 'Email'), (11, 'Phone'), (12, 'MultiSelect');
+CREATE TABLE IF NOT EXISTS tsysactions (
+  ActionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Description VARCHAR(300) NOT NULL, Action VARCHAR(2000) NOT NULL, Icon VARCHAR(100) NOT NULL DEFAULT '',
+  Sortorder INT NOT NULL DEFAULT 1000, enabled INT NOT NULL DEFAULT -1, confirmation INT NOT NULL DEFAULT 0, advanced INT NOT NULL DEFAULT 0,
+  ishyperlink INT NOT NULL DEFAULT 0, pageindex INT NOT NULL DEFAULT 1 -- flags: -1 on, 0 off (the page's ConvertChecked)
+);
+CREATE TABLE IF NOT EXISTS tsysassetlinks (sysassetlinksid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Vendor VARCHAR(300) NOT NULL, Assetlink VARCHAR(1000) NULL);

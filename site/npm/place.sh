@@ -65,4 +65,9 @@ put jquery-numeric/jquery.numeric.js                         js/jquery.numeric.j
 mkdir -p "$w/cleditor"
 cp "$here/../../stubs/CLEditor/jquery.cleditor.js" "$w/cleditor/jquery.cleditor.min.js"
 cp "$here/../../stubs/CLEditor/jquery.cleditor.css" "$w/cleditor/jquery.cleditor.css"
+put codemirror/lib/codemirror.js                             js/codemirror.js
+put codemirror/lib/codemirror.css                            css/codemirror.css
+put codemirror/mode/javascript/javascript.js                 js/javascript.js
+put codemirror/mode/http/http.js                             js/http.js
+put codemirror/mode/clike/clike.js                           js/clike.js
 touch "$work/.placed"

@@ -29,6 +29,14 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock RestrictWebsiteAccess = new StaticInfoBlock(105);
         public static readonly StaticInfoBlock CustomImages = new StaticInfoBlock(106);
         public static readonly StaticInfoBlock LoginPopupMessage = new StaticInfoBlock(107);
+        // WR-11
+        public static readonly StaticInfoBlock ExtendedDisplayScanning = new StaticInfoBlock(1101);
+        public static readonly StaticInfoBlock AssetGroups = new StaticInfoBlock(1102);
+        public static readonly StaticInfoBlock IpLocations = new StaticInfoBlock(1103);
+        public static readonly StaticInfoBlock NotDbCreator = new StaticInfoBlock(1104);
+        public static readonly StaticInfoBlock AutoUpdateVersionRequirement = new StaticInfoBlock(1105);
+        public static readonly StaticInfoBlock AutoUpdateViewServerStateRequirement = new StaticInfoBlock(1106);
+        public static readonly StaticInfoBlock EscapeCharacters = new StaticInfoBlock(1107);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }

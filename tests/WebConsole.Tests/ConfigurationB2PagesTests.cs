@@ -1,0 +1,218 @@
+using System.Net;
+
+namespace WebConsole.Tests;
+
+public class ConfigurationB2Fixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr11", true);
+    public void Dispose() => Site.Dispose();
+}
+
+/// <summary>WR-11 configuration pages (server log, asset groups, scanning setup, hub links), as the built-in admin uses them.</summary>
+public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassFixture<ConfigurationB2Fixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    private async Task<HttpClient> Admin()
+    {
+        var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Found, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        return browser;
+    }
+
+    private static async Task<string> Ok(HttpResponseMessage answer)
+    {
+        var page = await answer.Content.ReadAsStringAsync();
+        Assert.True(answer.StatusCode == HttpStatusCode.OK, page);
+        return page;
+    }
+
+    [Fact]
+    public async Task Server_log_shows_the_chosen_servers_rows_with_a_tab_per_server()
+    {
+        _site.Sql("INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '1.0');" +
+                  "INSERT INTO tsyserrors (Scanserver, Added, ErrorType, ErrorText) VALUES ('testserver', NOW(), 2, 'IP scan of 10.0.0.1 failed'), ('second', NOW(), 2, 'row of the second server');");
+        using var browser = await Admin();
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/ServerLog/Default.aspx?server=testserver")));
+        Assert.Contains("IP scan of 10.0.0.1 failed", page);
+        Assert.DoesNotContain("row of the second server", page);
+        Assert.Contains("<li class=\"active\"><a href=\"/configuration/ServerLog/Default.aspx?server=testserver\">", page);
+        Assert.Contains("row of the second server", await Ok(await browser.GetAsync(_site.Url("configuration/ServerLog/Default.aspx?server=second"))));
+    }
+
+    [Fact]
+    public async Task Scanning_setup_switch_is_stored_and_shown_checked()
+    {
+        using var browser = await Admin();
+        string Box(string page) => System.Text.RegularExpressions.Regex.Match(page, "<input[^>]*isExtendedDisplayScanningEnabled[^>]*>").Value;
+        var first = await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")));
+        Assert.DoesNotContain("checked", Box(first));
+        var id = System.Text.RegularExpressions.Regex.Match(Box(first), "id=\"([^\"]+)\"").Groups[1].Value;
+        Assert.Contains("$('#" + id + "').change(", first);                                   // the switch's script finds the box
+        var url = "configuration/ScanningSetupGeneral/default.aspx?action=enableextendeddisplayscanning&isextendeddisplayscanningenabled=";
+        await Ok(await browser.PostAsync(_site.Url(url + "1"), null));
+        Assert.Contains("checked=\"checked\"", Box(await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")))));
+        await Ok(await browser.PostAsync(_site.Url(url + "0"), null));
+        Assert.DoesNotContain("checked", Box(await Ok(await browser.GetAsync(_site.Url("Configuration/ScanningSetupGeneral/")))));
+    }
+
+    private Task<HttpResponseMessage> Post(HttpClient browser, string path, params (string, string)[] form) =>
+        browser.PostAsync(_site.Url(path), new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))));
+
+    [Fact]
+    public async Task Asset_groups_are_added_filled_listed_emptied_and_deleted_a_second_group_of_the_same_name_is_refused()
+    {
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Domain, IPAddress) VALUES (801, 'PC-ANN', 'CORP', '10.0.0.5'), (802, 'PC-BOB', 'CORP', '10.0.0.6'), (803, 'SRV-01', 'LAB', '10.0.1.1');" +
+                  "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) VALUES (801, 0), (802, 0), (803, 0);");
+        using var browser = await Admin();
+        const string actions = "configuration/Assetgroups/AssetgroupsActions.aspx?action=frmAddGroup", json = "configuration/Assetgroups/AssetgroupsJson.aspx";
+        Assert.Contains("name=\"groupname\"", await Ok(await browser.GetAsync(_site.Url(actions))));
+        var laptops = await Ok(await Post(browser, actions, ("groupname", "Laptops")));
+        var servers = await Ok(await Post(browser, actions, ("groupname", "Servers")));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions, ("groupname", "Laptops"))));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions, ("groupname", " "))));
+        string Id(string answer) => System.Text.RegularExpressions.Regex.Match(answer, @"\[\[""\w+"",0,(\d+)\]\]").Groups[1].Value;
+        string laptopsId = Id(laptops), serversId = Id(servers);
+
+        await Ok(await Post(browser, json + "?action=addassets&to=" + laptopsId, ("addingassets", "801,803")));
+        await Ok(await Post(browser, json + "?action=addassets&to=" + serversId, ("addingassets", "803")));
+        var members = await Ok(await browser.GetAsync(_site.Url(json + "?action=getassetsingroup&top=100&page=1&orderby=2&id=" + laptopsId)));
+        Assert.Contains("\"Emsg\":\"2\"", members);
+        Assert.Contains("[\"801-" + laptopsId + "\",", members);
+        Assert.DoesNotContain("PC-BOB", members);
+        Assert.Contains("PC-BOB", await Ok(await browser.GetAsync(_site.Url(json + "?action=getassets&top=100&page=1&s0=PC&to=" + laptopsId))));
+
+        await Ok(await Post(browser, json + "?action=deletefromgroup", ("id", "801-" + laptopsId)));
+        var current = await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/GetGroupCurrent.aspx?GID=" + laptopsId)));
+        Assert.Contains("Group name: Laptops", current);
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx")));
+        Assert.Contains("class=\"assetgr\">Laptops</td>", page);
+        Assert.Contains("assetgr\">Default group</td>", page);
+
+        await Ok(await Post(browser, "configuration/Assetgroups/AssetgroupsActions.aspx", ("action", "delassetgroup"), ("groupID", serversId)));
+        Assert.DoesNotContain("class=\"assetgr\">Servers</td>", await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx"))));
+        Assert.Contains("\"Emsg\":\"0\"", await Ok(await browser.GetAsync(_site.Url(json + "?action=getassetsingroup&top=100&page=1&id=" + serversId))));
+    }
+
+    [Fact]
+    public async Task Ip_range_locations_are_added_and_listed_a_range_ending_below_its_start_is_refused()
+    {
+        using var browser = await Admin();
+        const string url = "configuration/Assetgroups/AssetgroupsActions.aspx?action=frmaddiprangelocation";
+        Assert.Contains("\"Error\":false", await Ok(await Post(browser, url, ("IPLocation", "Office"), ("Realstart", "10.0.0.1"), ("Realend", "10.0.0.254"))));
+        Assert.Contains("\"Error\":false", await Ok(await Post(browser, url, ("IPLocation", "Lab"), ("Realstart", "10.0.1.1"), ("Realend", "10.0.1.50"))));
+        Assert.Contains("The start IP address is higher", await Ok(await Post(browser, url, ("IPLocation", "Bad"), ("Realstart", "10.0.2.9"), ("Realend", "10.0.2.1"))));
+        var list = await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/AssetgroupsActions.aspx?action=loadiplocations&name=Lab")));
+        Assert.Contains("axis=\"IPLocation\">Lab</td>", list);
+        Assert.DoesNotContain(">Office</td>", list);
+        Assert.Contains(">Office</td>", await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx"))));
+    }
+
+    [Fact]
+    public async Task Hub_link_overview_lists_pending_and_linked_hubs_approve_revoke_and_unlink_move_them_an_unknown_link_is_an_error()
+    {
+        _site.Sql("INSERT INTO tsysHubLinks (Id, HubId, HubName, ServerName, ApprovalStatus, LastSynced) VALUES " +
+                  "(71, UUID(), 'Plant hub', 'testserver', 2, NULL), (72, UUID(), 'Office hub', 'testserver', 2, NULL), (73, UUID(), 'Old hub', 'testserver', 0, NOW());");
+        using var browser = await Admin();
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/HubLinkOverview/")));
+        Assert.Contains("<tr data-link-id=\"71\" class=\"linkRow\">", page);                   // pending list
+        Assert.Contains("<tr  data-link-id=\"73\" class=\"linkRow\">", page);                  // linked list
+        Assert.Contains("Pending approval", page);
+
+        const string actions = "Configuration/HubLinkOverview/HubLinkOverviewActions.aspx?action=";
+        Assert.Contains("\"Error\":false", await Ok(await browser.PostAsync(_site.Url(actions + "approveHub&id=71"), null)));
+        Assert.Contains("\"Error\":false", await Ok(await browser.PostAsync(_site.Url(actions + "declineHub&id=72"), null)));
+        Assert.Contains("\"Error\":false", await Ok(await browser.PostAsync(_site.Url(actions + "unlinkHub&id=73"), null)));
+        Assert.Contains("does not exist", await Ok(await browser.PostAsync(_site.Url(actions + "approveHub&id=999"), null)));
+
+        var approved = await Ok(await browser.GetAsync(_site.Url("Configuration/HubLinkOverview/ApprovedHubLinks.aspx")));
+        Assert.Contains("<td>Plant hub</td>", approved);
+        Assert.DoesNotContain("Old hub", approved);
+        Assert.Contains("You don&apos;t have any pending requests.", await Ok(await browser.GetAsync(_site.Url("Configuration/HubLinkOverview/PendingHubLinks.aspx"))));
+    }
+
+    [Fact]
+    public async Task Auto_update_settings_are_stored_for_the_AutoUpdate_program_and_its_lists_shown_wrong_input_is_refused()
+    {
+        _site.Sql("INSERT INTO tsysAutoUpdateService (ServerName, Version, ServiceLastPolledUtc) VALUES ('testserver', '1.0', UTC_TIMESTAMP()), ('second', '1.0', UTC_TIMESTAMP() - INTERVAL 1 HOUR);" +
+                  "INSERT INTO tsysAutoUpdateVersion (Version, VersionSortable, Description, Severity, IsValid, SpaceRequiredInMb, IsManualInstallationRequired, FileSizeInBytes, SchemaVersion) " +
+                  "VALUES ('11.2.0', '0011000200000000', 'fixes', 1, 1, 100, 0, 1000, '1600');" +
+                  "INSERT INTO tsysAutoUpdateHistory (Version, Description, ScanServer, InstallationDate, Status) VALUES ('11.1.0', 'Installed on testserver', 'testserver', NOW(), 'Installed');");
+        using var browser = await Admin();
+        const string actions = "configuration/AutoUpdate/AutoUpdateActions.aspx";
+        Task<string> Act(params (string, string)[] form) => Post(browser, actions, form).ContinueWith(t => Ok(t.Result)).Unwrap();
+
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/Default.aspx")));
+        Assert.Contains("<option value=\"second\" >second</option>", page);
+        Assert.Contains("\"Error\":false", await Act(("action", "edittype"), ("type", "1")));
+        Assert.Contains("\"Error\":false", await Act(("action", "editserver"), ("server", "testserver")));
+        Assert.Contains("does not run the auto-update service", await Act(("action", "editserver"), ("server", "nosuch")));
+        Assert.Contains("\"ReturnValue\":\"Mon, Fri at 03:30\"", await Act(("action", "changemaintenanceperiod"), ("day1", "on"), ("day5", "on"), ("autoUpdateTime", "03:30")));
+        Assert.Contains("Please enter a time", await Act(("action", "changemaintenanceperiod"), ("day1", "on"), ("autoUpdateTime", "25:99")));
+        Assert.Contains("\"Error\":false", await Act(("action", "triggerupdate")));
+        Assert.Contains("already running", await Act(("action", "checkforupdate")));
+        Assert.Contains("\"IsAutoUpdateTriggeredByUser\":1", await Act(("action", "getconfig")));
+
+        Assert.Contains("Mon, Fri at 03:30", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/Default.aspx"))));
+        Assert.Contains("Triggered by user", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/AutoUpdatesFound.aspx"))));
+        Assert.Contains("Installed on testserver", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/AutoUpdateHistory.aspx"))));
+        Assert.Contains("testserver", await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/autoUpdateServices.aspx"))));
+    }
+
+    [Fact]
+    public async Task Api_keys_are_added_edited_listed_and_deleted_a_key_without_name_or_in_use_is_refused()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/Api/ApiActions.aspx";
+        Assert.Contains("id=\"apikey\"", await Ok(await browser.GetAsync(_site.Url(actions + "?action=addapikey"))));
+        var first = await Ok(await Post(browser, actions + "?action=addapikey", ("description", "Service desk"), ("apikey", "key-111")));
+        await Ok(await Post(browser, actions + "?action=addapikey", ("description", "Monitoring"), ("apikey", "key-222")));
+        Assert.Contains("already in use", await Ok(await Post(browser, actions + "?action=addapikey", ("description", "Again"), ("apikey", "key-111"))));
+        Assert.Contains("Please enter a key name", await Ok(await Post(browser, actions + "?action=addapikey", ("description", ""), ("apikey", "key-333"))));
+        var id = System.Text.RegularExpressions.Regex.Match(first, @"""key-111"",(\d+)\]").Groups[1].Value;
+
+        Assert.Contains("value=\"Service desk\"", await Ok(await browser.GetAsync(_site.Url(actions + "?action=editapikey&id=" + id))));
+        Assert.Contains("[[\"Help desk\",\"key-111b\"]]", await Ok(await Post(browser, actions + "?action=editapikey&id=" + id, ("description", "Help desk"), ("apikey", "key-111b"))));
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/Api/HelpdeskApi.aspx")));
+        Assert.Contains("axis=\"key\">key-111b</td>", page);
+        Assert.Contains("axis=\"key\">key-222</td>", page);
+
+        await Ok(await Post(browser, actions, ("action", "deleteapikey"), ("keyid", id)));
+        Assert.DoesNotContain("key-111b", await Ok(await browser.GetAsync(_site.Url("Configuration/Api/HelpdeskApi.aspx"))));
+    }
+
+    [Fact]
+    public async Task Asset_pages_settings_states_actions_custom_fields_and_vendor_links_are_stored_built_in_states_stay()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/AssetPages/AssetpagesActions.aspx";
+        await Ok(await browser.PostAsync(_site.Url(actions + "?action=save&id=txtwolport&val=7"), null));
+        await Ok(await browser.PostAsync(_site.Url(actions + "?action=save&id=txtactionpath&val=/srv/actions"), null));
+        Assert.Equal(HttpStatusCode.InternalServerError, (await browser.PostAsync(_site.Url(actions + "?action=save&id=txtwolport&val=abc"), null)).StatusCode);
+
+        Assert.Contains("name=\"statename\"", await Ok(await browser.GetAsync(_site.Url(actions + "?action=addassetstate"))));
+        var loaned = await Ok(await Post(browser, actions + "?action=addassetstate", ("statename", "Loaned"), ("preserve", "on")));
+        Assert.Contains("[\"Loaned\",10,", loaned);
+        Assert.Contains("[\"In repair\",11,", await Ok(await Post(browser, actions + "?action=addassetstate", ("statename", "In repair"))));
+        Assert.Equal("On loan", await Ok(await Post(browser, actions, ("action", "tblstates"), ("State", "10"), ("originalvalue", "Loaned"), ("value", "On loan"))));
+        Assert.Contains("cannot be changed", await Ok(await Post(browser, actions, ("action", "tblstates"), ("State", "3"), ("originalvalue", "Stolen"), ("value", "Gone"))));
+        await Ok(await Post(browser, actions, ("action", "delstates"), ("State", "11")));
+
+        await Ok(await Post(browser, actions + "?action=addassetaction", ("description", "Remote desktop"), ("action", "mstsc.exe /v:{smartname}"), ("Icon", "action.gif"), ("sortorder", "10"), ("enabled", "on")));
+        await Ok(await Post(browser, actions + "?action=addassetaction", ("description", "Ping"), ("action", "ping {ipaddress}"), ("Icon", "action.gif"), ("sortorder", "20")));
+        Assert.Contains("Please enter a description", await Ok(await Post(browser, actions + "?action=addassetaction", ("description", ""), ("action", "x"))));
+        await Ok(await Post(browser, actions, ("action", "tsysCustomNames"), ("Customname", "Custom1"), ("Info", ""), ("Values", ""), ("originalvalue", ""), ("value", "Cost centre")));
+        await Ok(await Post(browser, actions + "?action=addtsysassetlinks", ("vendor", "Dell"), ("assetlink", "https://support.example/dell")));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/AssetPages/")));
+        Assert.Contains("id=\"txtwolport\" value=\"7\"", page);
+        Assert.Contains("/srv/actions", page);
+        Assert.Contains("axis=\"Statename\">On loan</td>", page);
+        Assert.DoesNotContain("In repair", page);
+        Assert.Contains("axis=\"Statename\">Stolen</td>", page);
+        Assert.Contains("axis=\"aAction\" class=\"action\">ping {ipaddress}</td>", page);
+        Assert.Contains("axis=\"Displayname\">Cost centre</td>", page);
+        Assert.Contains("axis=\"Vendor\">Dell</td>", page);
+    }
+}
