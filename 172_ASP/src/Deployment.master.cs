@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using LS;
+using CF = LS.CF;
 using LS.Enums;
 using LS.Models;
 using LS.Models.Account;

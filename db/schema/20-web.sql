@@ -743,3 +743,16 @@ CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID INT NOT NULL AUTO_INCREMENT PRIM
 CREATE TABLE IF NOT EXISTS htbltickettypeteams (tickettypeid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (tickettypeid, teamid));
 -- software authorization (Software/Authorization): tblSoftwareUni.Approved above rates the software; the Active-X controls allowed (W17)
 CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY, Remark VARCHAR(500) NULL);
+
+-- WR-15 (W17): deployment pages (deployment/DeploymentActions.aspx): the step types of the step form (the names are the ids of
+-- its sections, which the form's script shows by the chosen name), the condition types of a condition step (4: the host's
+-- operating system, a pattern on tsysOS.OSname the scanning service expands) and the conditions each type offers
+CREATE TABLE IF NOT EXISTS tsysPackageStepTypes (StepType INT NOT NULL PRIMARY KEY, StepTypeName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysPackageStepTypes (StepType, StepTypeName) VALUES (1, 'installer'), (2, 'command'), (3, 'killprocess'), (4, 'script'), (5, 'condition'), (6, 'MSIUninstaller');
+CREATE TABLE IF NOT EXISTS tsysPackageConditionTypes (ConditionTypeID INT NOT NULL PRIMARY KEY, TypeName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysPackageConditionTypes (ConditionTypeID, TypeName) VALUES (1, 'File'), (2, 'Registry'), (3, 'Architecture'), (4, 'Operating system');
+CREATE TABLE IF NOT EXISTS tsysPackageConditionNames (ConditionNameID INT NOT NULL PRIMARY KEY, ConditionTypeID INT NOT NULL, ConditionName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysPackageConditionNames (ConditionNameID, ConditionTypeID, ConditionName) VALUES
+  (1, 1, 'Exists'), (2, 1, 'Does not exist'), (3, 1, 'Version equals'), (4, 1, 'Version is lower than'), (5, 1, 'Version is higher than'),
+  (6, 2, 'Exists'), (7, 2, 'Does not exist'), (8, 2, 'Value equals'), (9, 2, 'Value differs from'),
+  (10, 3, 'Is 64-bit'), (11, 3, 'Is 32-bit'), (12, 4, 'Is'), (13, 4, 'Is not');

@@ -72,7 +72,7 @@ namespace ASP
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
             // When an object activator is configured, the placeholder is obtained from it so
             // dependency injection can supply the instance. Otherwise a plain instance is created.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {
@@ -302,7 +302,7 @@ namespace ASP
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.WebControls.ContentPlaceHolder __BuildControlMainContent() {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {

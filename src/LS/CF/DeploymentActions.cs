@@ -1,5 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Web;
+using Newtonsoft.Json;
+
 namespace LS.CF
 {
+    /// <summary>The deployment packages (deployment/DeploymentActions.aspx and the deployment master): the packages and their steps
+    /// (tsysPackages, tsysPackageSteps, tsysPackageStepConditions, which the scanning service deploys from), the look-up lists of the
+    /// step form, and the package list's posts (add, enable, rename, describe, duplicate, delete).</summary>
     public static class DeploymentActions
     {
         /// <summary>The deployment package share and its account are filled in (tsysPackageShare), which deploying needs.</summary>
@@ -7,6 +17,168 @@ namespace LS.CF
         {
             var share = DB.ExecuteDataset("SELECT SharePath, ShareUsername FROM tsysPackageShare");
             return share.Rows.Count > 0 && !string.IsNullOrEmpty(share.Rows[0]["SharePath"] as string) && !string.IsNullOrEmpty(share.Rows[0]["ShareUsername"] as string);
+        }
+
+        public static int PackagesCount() => Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(PackageID) FROM tsysPackages"));
+
+        public static int? GetFirstPackageId()
+        {
+            var first = DB.ExecuteScalar("SELECT TOP 1 PackageID FROM tsysPackages ORDER BY PackageName");
+            return first == null || first == DBNull.Value ? (int?)null : Convert.ToInt32(first);
+        }
+
+        /// <summary>Answers the package list's posts (the page ends there), else fills what the page and the master show: the scanning
+        /// servers (the master's log links), the package of ?id, its steps (keyed by PackageStepID), the step of ?stepId with its
+        /// conditions, and the step form's look-up lists.</summary>
+        public static void Load(ref DataTable stepTypes, ref DataTable steps, ref DataTable StepConditions, ref DataRow CurrentStep, ref DataRow CurrentPackage,
+            ref DataTable ConditionTypes, ref Dictionary<int, DataTable> ConditionNames, ref DataTable Software, ref DataTable ScanServers, ref int licensedAssets, ref List<string> oss)
+        {
+            var context = HttpContext.Current;
+            var request = context.Request;
+            if (request.HttpMethod == "POST" && Post(request, out var answer))
+            {
+                context.Response.Clear();
+                context.Response.Write(answer);
+                context.Response.End();
+                return;
+            }
+            ScanServers = DB.ExecuteDataset("SELECT ServerName FROM tsysASServers ORDER BY ServerName");
+            licensedAssets = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
+            stepTypes = DB.ExecuteDataset("SELECT StepType, StepTypeName FROM tsysPackageStepTypes ORDER BY StepType");
+            ConditionTypes = DB.ExecuteDataset("SELECT ConditionTypeID, TypeName FROM tsysPackageConditionTypes ORDER BY ConditionTypeID");
+            ConditionNames = new Dictionary<int, DataTable>();
+            foreach (DataRow type in ConditionTypes.Rows)
+            {
+                var id = Convert.ToInt32(type["ConditionTypeID"]);
+                ConditionNames[id] = DB.ExecuteDataset("SELECT ConditionNameID, ConditionName FROM tsysPackageConditionNames WHERE ConditionTypeID = @type ORDER BY ConditionNameID",
+                    DB.NewDBParameter("@type", id));
+            }
+            oss = DB.ExecuteDataset("SELECT OSname FROM tsysOS ORDER BY OSname").Rows.Cast<DataRow>().Select(r => (string)r["OSname"]).Distinct().ToList();
+            Software = DB.ExecuteDataset("SELECT DISTINCT u.softwareName, s.softwareVersion FROM tblSoftwareUni u JOIN tblSoftware s ON s.softID = u.SoftID ORDER BY u.softwareName, s.softwareVersion");
+
+            // editmode: the step runs its own command line rather than one built from its path ("True"/"False", as the markup parses it)
+            const string stepsSql = "SELECT s.*, t.StepTypeName, CASE WHEN (s.Path IS NULL OR s.Path = '') AND s.Commandline <> '' THEN 'True' ELSE 'False' END AS editmode " +
+                "FROM tsysPackageSteps s LEFT JOIN tsysPackageStepTypes t ON t.StepType = s.StepType WHERE s.PackageID = @id ORDER BY s.StepNr";
+            int.TryParse(request["id"] ?? request["packageID"], out var package);
+            var packages = DB.ExecuteDataset("SELECT * FROM tsysPackages WHERE PackageID = @id", DB.NewDBParameter("@id", package));
+            CurrentPackage = packages.Rows.Count > 0 ? packages.Rows[0] : null;
+            steps = DB.ExecuteDataset(stepsSql, DB.NewDBParameter("@id", package));
+            steps.PrimaryKey = new[] { steps.Columns["PackageStepID"] };
+
+            if (int.TryParse(request["stepId"], out var stepId))
+            {
+                CurrentStep = steps.Rows.Find(stepId);
+                StepConditions = DB.ExecuteDataset("SELECT c.ConditionID, c.ConditionTypeID, t.TypeName AS ConditionType, c.SpecificationOne, c.SpecificationTwo, c.Value, " +
+                    "c.ConditionNameID, n.ConditionName FROM tsysPackageStepConditions c JOIN tsysPackageConditionTypes t ON t.ConditionTypeID = c.ConditionTypeID " +
+                    "LEFT JOIN tsysPackageConditionNames n ON n.ConditionNameID = c.ConditionNameID WHERE c.PackageStepID = @step ORDER BY c.ConditionID", DB.NewDBParameter("@step", stepId));
+            }
+        }
+
+        private static bool Post(HttpRequest request, out string answer)
+        {
+            answer = "";
+            var user = User.Current();
+            int.TryParse(request.QueryString["packageID"] ?? request.QueryString["PackageID"] ?? request.QueryString["id"] ?? request.QueryString["packageid"] ?? request.Form["packageID"], out var id);
+            var idParameter = DB.NewDBParameter("@id", id);
+            switch (request.QueryString["action"])
+            {
+                case "addPackage":
+                    answer = AddPackage(request, user);
+                    return true;
+                case "editEnabled":
+                    DB.ExecuteNonQuery("UPDATE tsysPackages SET Enabled = @value, ChangedBy = @by, Lastchanged = NOW() WHERE PackageID = @id",
+                        DB.NewDBParameter("@value", request.Form["enabled"] == "1" || request.Form["enabled"] == "true"), DB.NewDBParameter("@by", user.UserName), idParameter);
+                    return true;
+                case "editRescan":
+                    DB.ExecuteNonQuery("UPDATE tsysPackages SET Rescan = @value, ChangedBy = @by, Lastchanged = NOW() WHERE PackageID = @id",
+                        DB.NewDBParameter("@value", request.Form["value"] == "true"), DB.NewDBParameter("@by", user.UserName), idParameter);
+                    return true;
+                case "editPackageName":
+                case "editPackageDescription":
+                    var value = (request.Form["value"] ?? "").Trim();
+                    var column = request.QueryString["action"] == "editPackageName" ? "PackageName" : "Description";
+                    if (column == "PackageName" && (value.Length == 0 || value.IndexOfAny(new[] { '<', '>' }) >= 0)) { answer = Json(true, "'<' and '>' are not allowed and the name cannot be empty."); return true; }
+                    DB.ExecuteNonQuery("UPDATE tsysPackages SET " + column + " = @value, ChangedBy = @by, Lastchanged = NOW() WHERE PackageID = @id",
+                        DB.NewDBParameter("@value", value), DB.NewDBParameter("@by", user.UserName), idParameter);
+                    answer = Json(false, "");
+                    return true;
+                case "duplicatepackage":
+                    answer = Duplicate(id, user);
+                    return true;
+                case "actDelPackage":
+                case "actDelPackageForce":
+                    int.TryParse(request.Form["packageID"], out id);
+                    var schedules = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM TsysPackageSchedule WHERE PackageID = @id", DB.NewDBParameter("@id", id)));
+                    if (schedules > 0 && request.QueryString["action"] == "actDelPackage")
+                    {
+                        answer = JsonConvert.SerializeObject(new { Error = true, Emsg = "This package is used by " + schedules + " scheduled deployment(s). Delete the package and its schedules?", Action = "actDelPackageForce" });
+                        return true;
+                    }
+                    var p = DB.NewDBParameter("@id", id);
+                    DB.ExecuteNonQuery("DELETE FROM tsysPackageScheduleAssets WHERE PackageScheduleID IN (SELECT PackageScheduleID FROM TsysPackageSchedule WHERE PackageID = @id)", p);
+                    DB.ExecuteNonQuery("DELETE FROM TsysPackageSchedule WHERE PackageID = @id", DB.NewDBParameter("@id", id));
+                    DB.ExecuteNonQuery("DELETE FROM tsysPackageStepConditions WHERE PackageStepID IN (SELECT PackageStepID FROM tsysPackageSteps WHERE PackageID = @id)", DB.NewDBParameter("@id", id));
+                    DB.ExecuteNonQuery("DELETE FROM tsysPackageSteps WHERE PackageID = @id", DB.NewDBParameter("@id", id));
+                    DB.ExecuteNonQuery("DELETE FROM tsysPackages WHERE PackageID = @id", DB.NewDBParameter("@id", id));
+                    answer = Json(false, "");
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        private static string Json(bool error, string message) => JsonConvert.SerializeObject(new { Error = error, Emsg = message });
+
+        /// <summary>The "New package" form: a name (no '&lt;' or '&gt;', not taken), its description, timeout, shutdown option and time,
+        /// rescan and run mode. The answer names the fields in error, or the new row (its id fourth, as the list reloads on it).</summary>
+        private static string AddPackage(HttpRequest request, User user)
+        {
+            var name = (request.Form["packageName"] ?? "").Trim();
+            var errors = new Dictionary<string, string>();
+            string message = "";
+            if (name.Length == 0) { errors["packageName"] = "required"; message = "Enter a package name."; }
+            else if (name.IndexOfAny(new[] { '<', '>' }) >= 0) { errors["packageName"] = "invalid"; message = "'<' and '>' are not allowed."; }
+            else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysPackages WHERE PackageName = @name", DB.NewDBParameter("@name", name))) > 0)
+            { errors["packageName"] = "exists"; message = "A package with this name already exists."; }
+            if (errors.Count > 0) return JsonConvert.SerializeObject(new { Error = true, Emsg = message, ReturnValues = errors });
+
+            int Number(string field) => int.TryParse(request.Form[field], out var n) ? n : 0;
+            var timeout = Number("timeOutHours") * 3600 + Number("timeOutMins") * 60;
+            var shutdownOption = Number("shutdownOption");
+            var shutdownTime = Number("shutdownHour") * 3600 + Number("shutdownMin") * 60 + Number("shutdownSec");
+            var runMode = int.TryParse(request.Form["RunMode"], out var mode) ? mode : -1;
+            DB.ExecuteNonQuery("INSERT INTO tsysPackages (PackageName, Description, Timeout, ShutdownOption, ShutdownTime, Rescan, RunMode, Enabled, Createdby, Created) " +
+                "VALUES (@name, @description, @timeout, @shutdownOption, @shutdownTime, @rescan, @runMode, 1, @by, NOW())",
+                DB.NewDBParameter("@name", name), DB.NewDBParameter("@description", request.Form["description"] ?? ""), DB.NewDBParameter("@timeout", timeout),
+                DB.NewDBParameter("@shutdownOption", shutdownOption), DB.NewDBParameter("@shutdownTime", shutdownTime), DB.NewDBParameter("@rescan", request.Form["rescan"] == "true"),
+                DB.NewDBParameter("@runMode", runMode), DB.NewDBParameter("@by", user.UserName));
+            var id = Convert.ToInt32(DB.ExecuteScalar("SELECT PackageID FROM tsysPackages WHERE PackageName = @name", DB.NewDBParameter("@name", name)));
+            return JsonConvert.SerializeObject(new { Error = false, Emsg = "", AddedRows = new[] { new object[] { "", "True", HttpUtility.HtmlEncode(name), id } } });
+        }
+
+        /// <summary>A copy of the package under "Copy of …" (a free name), with its steps and their conditions.</summary>
+        private static string Duplicate(int id, User user)
+        {
+            var source = DB.ExecuteDataset("SELECT * FROM tsysPackages WHERE PackageID = @id", DB.NewDBParameter("@id", id));
+            if (source.Rows.Count == 0) return Json(true, "The package does not exist.");
+            var row = source.Rows[0];
+            var name = "Copy of " + row["PackageName"];
+            for (var n = 2; Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysPackages WHERE PackageName = @name", DB.NewDBParameter("@name", name))) > 0; n++)
+                name = "Copy (" + n + ") of " + row["PackageName"];
+            DB.ExecuteNonQuery("INSERT INTO tsysPackages (PackageName, Description, Timeout, ShutdownOption, ShutdownTime, Rescan, RunMode, Enabled, Createdby, Created) " +
+                "SELECT @name, Description, Timeout, ShutdownOption, ShutdownTime, Rescan, RunMode, Enabled, @by, NOW() FROM tsysPackages WHERE PackageID = @id",
+                DB.NewDBParameter("@name", name), DB.NewDBParameter("@by", user.UserName), DB.NewDBParameter("@id", id));
+            var copy = Convert.ToInt32(DB.ExecuteScalar("SELECT PackageID FROM tsysPackages WHERE PackageName = @name", DB.NewDBParameter("@name", name)));
+            foreach (DataRow step in DB.ExecuteDataset("SELECT PackageStepID FROM tsysPackageSteps WHERE PackageID = @id ORDER BY StepNr", DB.NewDBParameter("@id", id)).Rows)
+            {
+                DB.ExecuteNonQuery("INSERT INTO tsysPackageSteps (PackageID, StepNr, StepType, StepName, OnSuccess, OnFailure, Path, Exitcodes, Commandline, Parameters, MSIParameters, MSIName, MSIVersion) " +
+                    "SELECT @copy, StepNr, StepType, StepName, OnSuccess, OnFailure, Path, Exitcodes, Commandline, Parameters, MSIParameters, MSIName, MSIVersion FROM tsysPackageSteps WHERE PackageStepID = @step",
+                    DB.NewDBParameter("@copy", copy), DB.NewDBParameter("@step", step["PackageStepID"]));
+                DB.ExecuteNonQuery("INSERT INTO tsysPackageStepConditions (PackageStepID, ConditionTypeID, ConditionNameID, SpecificationOne, SpecificationTwo, Value) " +
+                    "SELECT (SELECT MAX(PackageStepID) FROM tsysPackageSteps WHERE PackageID = @copy), ConditionTypeID, ConditionNameID, SpecificationOne, SpecificationTwo, Value " +
+                    "FROM tsysPackageStepConditions WHERE PackageStepID = @step", DB.NewDBParameter("@copy", copy), DB.NewDBParameter("@step", step["PackageStepID"]));
+            }
+            return JsonConvert.SerializeObject(new { Error = false, Emsg = "", AddedRows = new[] { new object[] { "", row["Enabled"].ToString(), HttpUtility.HtmlEncode(name), copy } } });
         }
     }
 }
