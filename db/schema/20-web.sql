@@ -756,3 +756,11 @@ INSERT IGNORE INTO tsysPackageConditionNames (ConditionNameID, ConditionTypeID, 
   (1, 1, 'Exists'), (2, 1, 'Does not exist'), (3, 1, 'Version equals'), (4, 1, 'Version is lower than'), (5, 1, 'Version is higher than'),
   (6, 2, 'Exists'), (7, 2, 'Does not exist'), (8, 2, 'Value equals'), (9, 2, 'Value differs from'),
   (10, 3, 'Is 64-bit'), (11, 3, 'Is 32-bit'), (12, 4, 'Is'), (13, 4, 'Is not');
+-- WR-15: the software report of the navigation bar's Software entry (Software/report.aspx?det=web50windowssoftware): each
+-- software with its publisher and the number of assets it is installed on
+CREATE OR REPLACE VIEW web50windowssoftware AS
+  SELECT tblSoftwareUni.SoftID, tblSoftwareUni.softwareName AS Software, tblSoftwareUni.SoftwarePublisher AS Publisher,
+         COUNT(DISTINCT tblSoftware.AssetID) AS Total
+  FROM tblSoftwareUni JOIN tblSoftware ON tblSoftware.softID = tblSoftwareUni.SoftID
+  GROUP BY tblSoftwareUni.SoftID, tblSoftwareUni.softwareName, tblSoftwareUni.SoftwarePublisher;
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50windowssoftware', 'Windows software');

@@ -139,6 +139,11 @@ namespace LS
 
         public bool IsInRole(Permission permission) => IsBuiltInAdmin || _permissions.Contains((int)permission);
 
+        // WR-15
+        /// <summary>Whether the user may see the assets of asset group <paramref name="group"/> (a report page showing a group):
+        /// groups carry no access list of their own, so a user who may view assets may view every group.</summary>
+        public bool HasGroup(string group) => IsInRole(Permission.ViewAssets);
+
         public bool IsAgent() => _isAgent;
 
         /// <summary>The user's id as a helpdesk agent (agents are kept by user id); 0 for a user who is no agent.</summary>

@@ -51,6 +51,6 @@ namespace LS.Enums
         // configuration A (W12)
         ConfigureSite = Configuration,
         // WR-15: deployment, licence calculators, Office 365
-        WorkstationsOrSoftware = DeploymentRead, LicensingCalculatorAccess = LicenseCompliance, DeleteAssets = 1500,
+        WorkstationsOrSoftware = DeploymentRead, LicensingCalculatorAccess = LicenseCompliance, DeleteAssets = 1500, Reporting_AddEdit = 1501, DeploymentPackages_Deploy = Deployment,
     }
 }

@@ -13,20 +13,19 @@ namespace LS.WS
 {
     public static class Reportaspx
     {
-        public static ReportLoadViewModel Report_Load(object sender, EventArgs e)
+        public static ReportLoadViewModel Report_Load(object sender, EventArgs e) => Fill(new ReportLoadViewModel(), HttpContext.Current.Request);
+
+        /// <summary>The report page's data for the report <paramref name="request"/> names (det, title, @parameters).</summary>
+        public static ReportLoadViewModel Fill(ReportLoadViewModel vm, HttpRequest request)
         {
-            var request = HttpContext.Current.Request;
             var det = request["det"] ?? ReportRunner.All;
-            var vm = new ReportLoadViewModel
-            {
-                ReportName = det,
-                Title = string.IsNullOrEmpty(request["title"]) ? ReportRunner.Title(det) ?? det : request["title"],
-                DbParams = string.Concat(ReportRunner.Parameters(request).Select(p => "&" + HttpUtility.UrlEncode(p.Key) + "=" + HttpUtility.UrlEncode(p.Value))),
-                License = CacheController.GetFromCache(CacheItem.License) as License ?? License.Load(),
-                LicensedAssets = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets")),
-                ShowLifecycleDataInfoBlock = det.IndexOf("lifecycle", StringComparison.OrdinalIgnoreCase) >= 0,
-                ShowSoftwareNormalizationInfoBlock = det.IndexOf("normaliz", StringComparison.OrdinalIgnoreCase) >= 0,
-            };
+            vm.ReportName = det;
+            vm.Title = string.IsNullOrEmpty(request["title"]) ? ReportRunner.Title(det) ?? det : request["title"];
+            vm.DbParams = string.Concat(ReportRunner.Parameters(request).Select(p => "&" + HttpUtility.UrlEncode(p.Key) + "=" + HttpUtility.UrlEncode(p.Value)));
+            vm.License = CacheController.GetFromCache(CacheItem.License) as License ?? License.Load();
+            vm.LicensedAssets = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
+            vm.ShowLifecycleDataInfoBlock = det.IndexOf("lifecycle", StringComparison.OrdinalIgnoreCase) >= 0;
+            vm.ShowSoftwareNormalizationInfoBlock = det.IndexOf("normaliz", StringComparison.OrdinalIgnoreCase) >= 0;
             return vm;
         }
 

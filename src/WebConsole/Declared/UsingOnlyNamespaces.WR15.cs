@@ -3,3 +3,12 @@
 namespace LS.Cache { internal static class UsingOnly { } }
 namespace LS.Models.Account { internal static class UsingOnly { } }
 namespace LS.Reporter { internal static class UsingOnly { } }
+// Named only in `using` by the software report page (054 report.aspx.cs) and the Office 365 organization page (054
+// Software_OrganizationOffice365.aspx.cs): the report's script host and export helpers, the product's feature-state library.
+namespace LS.OutA { internal static class UsingOnly { } }
+namespace LS.ScriptHost.Helpers { internal static class UsingOnly { } }
+namespace LS.ScriptHost.Helpers.EventArguments { internal static class UsingOnly { } }
+namespace LS.ScriptHost.Model.ItemModels { internal static class UsingOnly { } }
+namespace ClassDigital.Digistate { internal static class UsingOnly { } }
+namespace ClassDigital.Digistate.Models { internal static class UsingOnly { } }
+namespace ClassDigital.Digistate.Providers { internal static class UsingOnly { } }
