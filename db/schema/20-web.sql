@@ -764,3 +764,18 @@ CREATE OR REPLACE VIEW web50windowssoftware AS
   FROM tblSoftwareUni JOIN tblSoftware ON tblSoftware.softID = tblSoftwareUni.SoftID
   GROUP BY tblSoftwareUni.SoftID, tblSoftwareUni.softwareName, tblSoftwareUni.SoftwarePublisher;
 INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50windowssoftware', 'Windows software');
+-- WR-15: the Microsoft 365 organization page (Software/OrganizationOffice365.aspx?tenantid=): the organization's address and
+-- directory synchronisation, its domains and its users (global administrators among them)
+ALTER TABLE tblO365Organization ADD COLUMN IF NOT EXISTS Street VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS City VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS PostalCode VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS State VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Country VARCHAR(10) NULL,
+  ADD COLUMN IF NOT EXISTS CountryName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS TelephoneNumber VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS DirSyncEnabled BOOLEAN NULL, ADD COLUMN IF NOT EXISTS CompanyLastDirSyncTime DATETIME NULL, ADD COLUMN IF NOT EXISTS LastScan DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblO365Domain (
+  TenantId CHAR(36) NOT NULL, DomainName VARCHAR(300) NOT NULL, AuthenticationType VARCHAR(50) NULL, IsAdminManaged BOOLEAN NULL, IsDefault BOOLEAN NULL,
+  IsInitial BOOLEAN NULL, IsRoot BOOLEAN NULL, IsVerified BOOLEAN NULL, SupportedServices VARCHAR(500) NULL, PRIMARY KEY (TenantId, DomainName)
+);
+CREATE TABLE IF NOT EXISTS tblO365User (
+  TenantId CHAR(36) NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, DisplayName VARCHAR(300) NULL, Mail VARCHAR(300) NULL,
+  PasswordPolicies VARCHAR(300) NULL, IsLicensed BOOLEAN NULL, IsGlobalAdmin BOOLEAN NOT NULL DEFAULT 0, Userdomain VARCHAR(150) NULL, Username VARCHAR(150) NULL,
+  PRIMARY KEY (TenantId, UserPrincipalName)
+);

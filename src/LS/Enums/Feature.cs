@@ -1,0 +1,9 @@
+namespace LS.Enums
+{
+    /// <summary>Licensed features a page shows FeatureError.aspx?feature=(int)value for when the licence gives no access to features:
+    /// each is the notice of FeatureErrorType it stands for.</summary>
+    public enum Feature
+    {
+        Office365 = FeatureErrorType.Office365Scanning,
+    }
+}
