@@ -1,0 +1,115 @@
+using System.Net;
+using System.Text.Json.Nodes;
+
+namespace WebConsole.Tests;
+
+public class DeploymentLicensePagesFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr15", true);
+    public void Dispose() => Site.Dispose();
+}
+
+/// <summary>WR-15 (W17): the deployment master and its package pages, the software report, the Office 365 organization page,
+/// the software licence pages.</summary>
+public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) : IClassFixture<DeploymentLicensePagesFixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    private async Task<HttpClient> Admin()
+    {
+        var browser = _site.Browser();
+        var login = await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser");
+        Assert.Equal(HttpStatusCode.Found, login.StatusCode);
+        return browser;
+    }
+
+    private static async Task<string> Read(HttpResponseMessage answer)
+    {
+        var text = await answer.Content.ReadAsStringAsync();
+        Assert.True(answer.StatusCode == HttpStatusCode.OK, text);
+        return text;
+    }
+
+    private static FormUrlEncodedContent Form(params (string, string)[] fields) =>
+        new(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)));
+
+    [Fact]
+    public async Task Deployment_packages_are_added_refused_listed_duplicated_disabled_shown_with_their_steps_and_deleted()
+    {
+        _site.Sql("DELETE FROM tsysPackageStepConditions; DELETE FROM tsysPackageSteps; DELETE FROM TsysPackageSchedule; DELETE FROM tsysPackages");
+        using var browser = await Admin();
+        async Task<JsonNode> Post(string action, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url("deployment/DeploymentActions.aspx?action=" + action), Form(fields))))!;
+
+        Assert.Contains("id=\"addpackagefrm\"", await Read(await browser.GetAsync(_site.Url("deployment/DeploymentActions.aspx?action=addPackage"))));
+        var zip = await Post("addPackage", ("packageName", " 7-Zip "), ("description", "archiver"), ("timeOutHours", "1"), ("timeOutMins", "30"), ("RunMode", "1"), ("rescan", "true"));
+        Assert.False(zip["Error"]!.GetValue<bool>());
+        var zipId = zip["AddedRows"]![0]![3]!.GetValue<int>();
+        Assert.False((await Post("addPackage", ("packageName", "Chrome"), ("shutdownOption", "2"), ("shutdownSec", "30")))["Error"]!.GetValue<bool>());
+        var refused = await Post("addPackage", ("packageName", "CHROME"));                      // names compare without case
+        Assert.True(refused["Error"]!.GetValue<bool>());
+        Assert.Equal("exists", refused["ReturnValues"]!["packageName"]!.GetValue<string>());
+        Assert.Equal("invalid", (await Post("addPackage", ("packageName", "<b>")))["ReturnValues"]!["packageName"]!.GetValue<string>());
+        Assert.Equal("required", (await Post("addPackage", ("packageName", " ")))["ReturnValues"]!["packageName"]!.GetValue<string>());
+        _site.Sql($"INSERT INTO tsysPackageSteps (PackageID, StepNr, StepType, StepName, OnSuccess, OnFailure, Path, Commandline) VALUES ({zipId}, 1, 1, 'Install <7z>', '-1', '-3', '{{PackageShare}}\\\\7z.msi', '')");
+
+        var copy = await Post("duplicatepackage&packageid=" + zipId);
+        Assert.Equal("Copy of 7-Zip", copy["AddedRows"]![0]![2]!.GetValue<string>());
+        await browser.PostAsync(_site.Url($"deployment/DeploymentActions.aspx?action=editEnabled&packageID={zipId}"), Form(("enabled", "2")));
+
+        var list = await Read(await browser.GetAsync(_site.Url("deployment/CurrentPackages.aspx?packagessort=1&packagesorder=asc")));   // disabled first
+        Assert.Matches($"<tr data-packageId=\"{zipId}\" class ='disabledRow'>", list);
+        Assert.True(list.IndexOf($"data-packageId=\"{zipId}\"") < list.IndexOf(">Chrome<"), list);
+        Assert.Contains(">Copy of 7-Zip<", list);
+
+        var page = await Read(await browser.GetAsync(_site.Url("deployment/")));             // the packages page on the deployment master
+        Assert.Contains("id=\"navigationLeft\"", page);
+        Assert.Contains("@Servername=testserver", page);                                     // a log link per scanning server
+        Assert.Contains("id=\"packageTbl\"", page);
+        Assert.Contains("value=\"7-Zip\"", page);                                            // the first package by name, with its steps
+        Assert.Contains("<td axis=\"name\">Install &lt;7z&gt;</td>", page);
+        Assert.Contains("<span class=\"italic\">Unauthenticated</span>", page);               // made by the built-in admin
+
+        var stepForm = await Read(await browser.GetAsync(_site.Url($"deployment/DeploymentActions.aspx?action=addStep&id={zipId}&packageID={zipId}")));
+        Assert.Contains("data-testid=\"option-6\"", stepForm);                               // the step types of tsysPackageStepTypes
+        Assert.Contains("<option value=\"10\">Is 64-bit</option>", stepForm);                 // and the conditions of each condition type
+
+        _site.Sql($"INSERT INTO TsysPackageSchedule (PackageID) VALUES ({zipId})");
+        var asked = await Post("actDelPackage", ("packageID", zipId.ToString()), ("packageName", "7-Zip"));
+        Assert.True(asked["Error"]!.GetValue<bool>());                                       // used by a schedule: the page asks first
+        Assert.False((await Post(asked["Action"]!.GetValue<string>(), ("packageID", zipId.ToString())))["Error"]!.GetValue<bool>());
+        list = await Read(await browser.GetAsync(_site.Url("deployment/CurrentPackages.aspx")));
+        Assert.DoesNotContain($"data-packageId=\"{zipId}\"", list);
+        Assert.Contains("<p style=\"display: none;\" id=\"countpackages\">2</p>", list);
+    }
+
+    [Fact]
+    public async Task Software_report_shows_the_named_report_in_the_software_master_and_its_rows_come_from_the_report_view()
+    {
+        _site.Sql("DELETE FROM tblSoftware; DELETE FROM tblSoftwareUni;" +
+                  "INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher) VALUES (1, '7-Zip', 'Igor'), (2, 'Chrome', 'Google');" +
+                  "INSERT INTO tblSoftware (AssetID, softID) VALUES (10, 1), (11, 1), (11, 1), (10, 2)");
+        using var browser = await Admin();
+        var page = await Read(await browser.GetAsync(_site.Url("Software/report.aspx?det=web50windowssoftware&title=Windows%20Software")));
+        Assert.Contains("<title>Windows Software</title>", page);
+        Assert.Contains("id=\"navigationLeft\"", page);
+        Assert.Contains("ReportJson.aspx?det=web50windowssoftware&top=", page);
+        var rows = JsonNode.Parse(await Read(await browser.GetAsync(_site.Url("ReportJson.aspx?det=web50windowssoftware&top=100&page=1"))))!;
+        Assert.Equal(new[] { "7-Zip 2", "Chrome 1" }, rows["AddedRows"]!.AsArray().Select(r => $"{r![1]} {r![3]}"));   // assets counted once
+    }
+
+    [Fact]
+    public async Task Office365_organization_page_needs_a_tenant_and_stays_behind_the_licence_check()
+    {
+        const string tenant = "6f1c1f7e-0000-4000-8000-000000000001";
+        _site.Sql($"DELETE FROM tblO365Organization; INSERT INTO tblO365Organization (TenantId, DisplayName, City) VALUES ('{tenant}', 'Contoso <EU>', 'Ghent')");
+        using var browser = await Admin();
+        Assert.Contains("Missing Tenant ID.", await Read(await browser.GetAsync(_site.Url("Software/OrganizationOffice365.aspx"))));
+        // no licence key can be had here: the page shows the organization's name, then the licence notice instead of its data
+        var page = await Read(await browser.GetAsync(_site.Url("Software/OrganizationOffice365.aspx?tenantid=" + tenant)));
+        Assert.Contains("<title>Microsoft 365 - Contoso &lt;EU&gt;</title>", page);
+        Assert.Contains("Without a valid license key", page);
+        Assert.DoesNotContain("organizationTabSummaryData", page);
+        Assert.Contains("<title>Microsoft 365 - </title>", await Read(await browser.GetAsync(_site.Url("Software/OrganizationOffice365.aspx?tenantid=" + tenant.Replace('1', '2')))));
+    }
+}
