@@ -779,3 +779,44 @@ CREATE TABLE IF NOT EXISTS tblO365User (
   PasswordPolicies VARCHAR(300) NULL, IsLicensed BOOLEAN NULL, IsGlobalAdmin BOOLEAN NOT NULL DEFAULT 0, Userdomain VARCHAR(150) NULL, Username VARCHAR(150) NULL,
   PRIMARY KEY (TenantId, UserPrincipalName)
 );
+-- WR-15: software licence tracking (Software/licenses/LicenseActions.aspx, the compliance report licensecalc.aspx): a licence's
+-- details, its types, the software it covers (names and versions as LIKE patterns, an empty version any), its orders and its documents
+ALTER TABLE tblLicenses ADD COLUMN IF NOT EXISTS LicenseType INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS LicenseTypeComments VARCHAR(4000) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS LicenseContract BOOLEAN NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LicenseExpiration DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS LicenseContact VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS LicenseOwner VARCHAR(300) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS Comments VARCHAR(4000) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS tsysLicenseTypes (LicenseType INT NOT NULL PRIMARY KEY, LicenseTypeName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysLicenseTypes (LicenseType, LicenseTypeName) VALUES (1, 'Per installation'), (2, 'Per user'), (3, 'Per device'), (4, 'Site license'), (5, 'Subscription');
+CREATE TABLE IF NOT EXISTS tblLicensesSub (
+  LicenseSubID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseidID INT NOT NULL, softwareName VARCHAR(300) NOT NULL, softwareVersion VARCHAR(100) NOT NULL DEFAULT '', KEY (LicenseidID)
+);
+CREATE TABLE IF NOT EXISTS tblLicensesSubOrders (
+  LicensesuborderID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseidID INT NOT NULL, Orderdate DATETIME NOT NULL, Nrlicenses INT NOT NULL,
+  Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0, Ordernumber VARCHAR(300) NOT NULL DEFAULT '', Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  Licensekey VARCHAR(500) NOT NULL DEFAULT '', KEY (LicenseidID)
+);
+CREATE TABLE IF NOT EXISTS tblLicensesSubDocs (
+  Doclink INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseidID INT NOT NULL, Docname VARCHAR(300) NOT NULL, Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  Content LONGBLOB NULL, KEY (LicenseidID)
+);
+-- the compliance report: per licence its installed software (an empty row when none is found), the assets using it, the
+-- licences ordered, how many are missing and what they would cost
+CREATE PROCEDURE IF NOT EXISTS web50softwarelicenses()
+  SELECT l.LicenseidID AS licenseidid, l.softwareName AS license, t.LicenseTypeName AS licensetypename, IFNULL(u.inuse, 0) AS `number in use`,
+         IFNULL(o.nrlicenses, 0) AS nrlicenses, l.Priceperlicense, IFNULL(u.inuse, 0) - IFNULL(o.nrlicenses, 0) AS missing,
+         CASE WHEN IFNULL(u.inuse, 0) > IFNULL(o.nrlicenses, 0) THEN (IFNULL(u.inuse, 0) - IFNULL(o.nrlicenses, 0)) * l.Priceperlicense END AS price,
+         l.LicenseOwner, l.LicenseContact, IFNULL(m.softwareName, '') AS softwarename, m.softwareVersion AS softwareversion,
+         m.SoftwarePublisher AS softwarepublisher, m.subtotal
+  FROM tblLicenses l
+  LEFT JOIN tsysLicenseTypes t ON t.LicenseType = l.LicenseType
+  LEFT JOIN (SELECT LicenseidID, SUM(Nrlicenses) AS nrlicenses FROM tblLicensesSubOrders GROUP BY LicenseidID) o ON o.LicenseidID = l.LicenseidID
+  LEFT JOIN (SELECT sub.LicenseidID, COUNT(DISTINCT s.AssetID) AS inuse FROM tblLicensesSub sub
+             JOIN tblSoftwareUni su ON su.softwareName LIKE sub.softwareName
+             JOIN tblSoftware s ON s.softID = su.SoftID AND IFNULL(s.softwareVersion, '') LIKE IF(sub.softwareVersion = '', '%', sub.softwareVersion)
+             GROUP BY sub.LicenseidID) u ON u.LicenseidID = l.LicenseidID
+  LEFT JOIN (SELECT sub.LicenseidID, su.softwareName, IFNULL(s.softwareVersion, '') AS softwareVersion, IFNULL(su.SoftwarePublisher, '') AS SoftwarePublisher,
+                    COUNT(DISTINCT s.AssetID) AS subtotal FROM tblLicensesSub sub
+             JOIN tblSoftwareUni su ON su.softwareName LIKE sub.softwareName
+             JOIN tblSoftware s ON s.softID = su.SoftID AND IFNULL(s.softwareVersion, '') LIKE IF(sub.softwareVersion = '', '%', sub.softwareVersion)
+             GROUP BY sub.LicenseidID, su.softwareName, s.softwareVersion, su.SoftwarePublisher) m ON m.LicenseidID = l.LicenseidID
+  ORDER BY l.softwareName, l.LicenseidID, m.softwareName, m.softwareVersion;

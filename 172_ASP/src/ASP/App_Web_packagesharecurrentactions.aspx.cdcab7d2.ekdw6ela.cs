@@ -201,7 +201,7 @@ parameterContainer.Controls[1].RenderControl(__w);
             this.AddWrappedFileDependencies(@__fileDependencies);
             // Request validation is turned off for this page, so share paths and passwords
             // containing markup characters reach the handler without being rejected.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
         [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]

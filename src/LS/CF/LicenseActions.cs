@@ -1,12 +1,193 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
+using System.Linq;
+using System.Web;
+using LS.WS.Exclude;
+using Newtonsoft.Json;
 
 namespace LS.CF
 {
+    /// <summary>The software licence tracking actions (Software/licenses/LicenseActions.aspx?action=…&amp;id=licence): a licence's details
+    /// (tblLicenses, its type from tsysLicenseTypes), the software it covers (tblLicensesSub: names and versions, '%' a wildcard),
+    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs). A post answers with the JSON the page's script reads
+    /// and ends the page; a get fills what the page shows.</summary>
     public static class LicenseActions
     {
         /// <summary>A stored date (any form DateTime reads) in the signed-in user's date format.</summary>
         public static string FormatDateTime(string value) =>
             DateTime.Parse(value, CultureInfo.CurrentCulture).ToString(User.Current().DateFormat);
+
+        public static void Load(ref string currentsymbol, ref DataTable Licensetypes, ref DataTable Dtresults)
+        {
+            var context = HttpContext.Current;
+            var request = context.Request;
+            currentsymbol = CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol;
+            int.TryParse(request["id"], out var id);
+            if (request.HttpMethod == "POST")
+            {
+                var ret = Post(request, id);
+                if (ret == null) return;
+                context.Response.Clear();
+                context.Response.Write(ret);
+                context.Response.End();
+                return;
+            }
+            var licence = DB.NewDBParameter("@id", id);
+            switch (request["action"])
+            {
+                case "getinfo":
+                    Licensetypes = DB.ExecuteDataset("SELECT LicenseType, LicenseTypeName FROM tsysLicenseTypes ORDER BY LicenseType");
+                    Dtresults = DB.ExecuteDataset("SELECT * FROM tblLicenses WHERE LicenseidID = @id", licence);
+                    break;
+                case "getsoftware":
+                    Dtresults = DB.ExecuteDataset("SELECT LicenseSubID, softwareName, softwareVersion FROM tblLicensesSub WHERE LicenseidID = @id ORDER BY softwareName, softwareVersion", licence);
+                    break;
+                case "getorders":
+                    Dtresults = DB.ExecuteDataset("SELECT LicensesuborderID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey FROM tblLicensesSubOrders WHERE LicenseidID = @id ORDER BY Orderdate", licence);
+                    break;
+                case "getdocs":
+                    Dtresults = DB.ExecuteDataset("SELECT Doclink, Docname, Comments FROM tblLicensesSubDocs WHERE LicenseidID = @id ORDER BY Docname", licence);
+                    break;
+                case "getsoftwarelist":
+                    SoftwareList(context, request);
+                    break;
+            }
+        }
+
+        private static string Post(HttpRequest request, int id)
+        {
+            var ret = new JsReturnObject();
+            switch (request["action"])
+            {
+                case "getinfo":
+                    SaveInfo(request, id, ret);
+                    break;
+                case "addsoftware":
+                    AddSoftware(request, id, ret);
+                    break;
+                case "addorder":
+                    AddOrder(request, id, ret);
+                    break;
+                case "delsoftware":
+                    DB.ExecuteNonQuery("DELETE FROM tblLicensesSub WHERE LicenseSubID = @sub", DB.NewDBParameter("@sub", Number(request.Form["LicenseSubID"] ?? request.Form["row_id"])));
+                    break;
+                case "delorder":
+                    DB.ExecuteNonQuery("DELETE FROM tblLicensesSubOrders WHERE LicensesuborderID = @order", DB.NewDBParameter("@order", Number(request.Form["LicensesuborderID"] ?? request.Form["row_id"])));
+                    break;
+                case "deldoc":
+                    DB.ExecuteNonQuery("DELETE FROM tblLicensesSubDocs WHERE Doclink = @doc", DB.NewDBParameter("@doc", Number(request.Form["LicensesubdocID"] ?? request.Form["row_id"])));
+                    break;
+                case "delLicense":
+                    var licence = Number(request.Form["LicenseidID"] ?? request.Form["row_id"]);
+                    foreach (var table in new[] { "tblLicensesSub", "tblLicensesSubOrders", "tblLicensesSubDocs", "tblLicenses" })
+                        DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE LicenseidID = @id", DB.NewDBParameter("@id", licence));
+                    break;
+                default:
+                    return null;
+            }
+            return ret.GetJson();
+        }
+
+        private static int Number(string value) => int.TryParse(value, out var n) ? n : 0;
+
+        private static bool TryPrice(string value, out decimal price) =>
+            decimal.TryParse(string.IsNullOrWhiteSpace(value) ? "0" : value.Replace(CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol, "").Trim(),
+                NumberStyles.Number, CultureInfo.CurrentCulture, out price) && price >= 0;
+
+        private static bool TryDate(string value, out DateTime date) =>
+            DateTime.TryParseExact((value ?? "").Trim(), User.Current().DateFormat, CultureInfo.CurrentCulture, DateTimeStyles.None, out date)
+            || DateTime.TryParse((value ?? "").Trim(), CultureInfo.CurrentCulture, DateTimeStyles.None, out date);
+
+        /// <summary>The details form's save: a price of 0 or more, and with a contract its expiration date.</summary>
+        private static void SaveInfo(HttpRequest request, int id, JsReturnObject ret)
+        {
+            if (!TryPrice(request.Form["Priceperlicense"], out var price)) { ret.Error = true; ret.Emsg = Tr.Do("The license price is not a valid amount"); return; }
+            var contract = request.Form["LicenseContract"] != null && request.Form["LicenseContract"] != "false";
+            DateTime expiration = default;
+            if (contract && !TryDate(request.Form["LicenseExpiration"], out expiration)) { ret.Error = true; ret.Emsg = Tr.Do("The expiration date is not a valid date"); return; }
+            DB.ExecuteNonQuery("UPDATE tblLicenses SET LicenseType = @type, LicenseTypeComments = @typeComments, LicenseContract = @contract, LicenseExpiration = @expiration, " +
+                "LicenseContact = @contact, LicenseOwner = @owner, Comments = @comments, Priceperlicense = @price WHERE LicenseidID = @id",
+                DB.NewDBParameter("@type", Number(request.Form["LicenseType"])), DB.NewDBParameter("@typeComments", request.Form["LicenseTypeComments"] ?? ""),
+                DB.NewDBParameter("@contract", contract), DB.NewDBParameter("@expiration", contract ? (object)expiration : DBNull.Value),
+                DB.NewDBParameter("@contact", request.Form["LicenseContact"] ?? ""), DB.NewDBParameter("@owner", request.Form["LicenseOwner"] ?? ""),
+                DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""), DB.NewDBParameter("@price", price), DB.NewDBParameter("@id", id));
+        }
+
+        /// <summary>The add-software dialog's post: the chosen [name, version] pairs (field "selected", JSON). With to=licenses each
+        /// name becomes a licence of its own (the licence list's "Add license"), else the pairs join licence <paramref name="id"/>.</summary>
+        private static void AddSoftware(HttpRequest request, int id, JsReturnObject ret)
+        {
+            List<string[]> selected;
+            try { selected = JsonConvert.DeserializeObject<List<string[]>>(request.Form["selected"] ?? "") ?? new List<string[]>(); }
+            catch (JsonException) { selected = new List<string[]>(); }
+            selected = selected.Where(s => s != null && s.Length > 0 && !string.IsNullOrWhiteSpace(s[0])).ToList();
+            if (selected.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("Select the software to add"); return; }
+            foreach (var group in selected.GroupBy(s => s[0].Trim(), StringComparer.OrdinalIgnoreCase))
+            {
+                var licence = id;
+                if (request["to"] == "licenses")
+                {
+                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblLicenses WHERE softwareName = @name", DB.NewDBParameter("@name", group.Key))) > 0)
+                    { ret.Emsg += Tr.Do("A license for this software already exists") + ": " + HttpUtility.HtmlEncode(group.Key) + "<br />"; continue; }
+                    DB.ExecuteNonQuery("INSERT INTO tblLicenses (softwareName) VALUES (@name)", DB.NewDBParameter("@name", group.Key));
+                    licence = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(LicenseidID) FROM tblLicenses WHERE softwareName = @name", DB.NewDBParameter("@name", group.Key)));
+                    ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(group.Key), licence });
+                }
+                else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblLicenses WHERE LicenseidID = @id", DB.NewDBParameter("@id", id))) == 0)
+                { ret.Error = true; ret.Emsg = Tr.Do("The license does not exist"); return; }
+                foreach (var item in group)
+                {
+                    var version = item.Length > 1 ? (item[1] ?? "").Trim() : "";
+                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblLicensesSub WHERE LicenseidID = @id AND softwareName = @name AND softwareVersion = @version",
+                            DB.NewDBParameter("@id", licence), DB.NewDBParameter("@name", group.Key), DB.NewDBParameter("@version", version))) > 0) continue;
+                    DB.ExecuteNonQuery("INSERT INTO tblLicensesSub (LicenseidID, softwareName, softwareVersion) VALUES (@id, @name, @version)",
+                        DB.NewDBParameter("@id", licence), DB.NewDBParameter("@name", group.Key), DB.NewDBParameter("@version", version));
+                    if (request["to"] != "licenses")
+                        ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(group.Key),
+                            DB.ExecuteScalar("SELECT MAX(LicenseSubID) FROM tblLicensesSub WHERE LicenseidID = @id", DB.NewDBParameter("@id", licence)), HttpUtility.HtmlEncode(version) });
+                }
+            }
+        }
+
+        /// <summary>The add-order dialog's post: a whole number of licences above 0, a price of 0 or more and an order date.</summary>
+        private static void AddOrder(HttpRequest request, int id, JsReturnObject ret)
+        {
+            if (!int.TryParse(request.Form["Nrlicenses"], out var count) || count <= 0) { ret.Error = true; ret.Emsg = Tr.Do("The number of licenses must be a whole number above 0"); return; }
+            if (!TryPrice(request.Form["Priceperlicense"], out var price)) { ret.Error = true; ret.Emsg = Tr.Do("The license price is not a valid amount"); return; }
+            if (!TryDate(request.Form["Orderdate"], out var date)) { ret.Error = true; ret.Emsg = Tr.Do("The order date is not a valid date"); return; }
+            DB.ExecuteNonQuery("INSERT INTO tblLicensesSubOrders (LicenseidID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey) " +
+                "VALUES (@id, @date, @count, @price, @number, @comments, @key)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@date", date),
+                DB.NewDBParameter("@count", count), DB.NewDBParameter("@price", price), DB.NewDBParameter("@number", request.Form["Ordernumber"] ?? ""),
+                DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""), DB.NewDBParameter("@key", request.Form["Licensekey"] ?? ""));
+            var order = DB.ExecuteScalar("SELECT MAX(LicensesuborderID) FROM tblLicensesSubOrders WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
+            ret.AddedRows.Add(new object[] { date.ToString(User.Current().DateFormat), count, price.ToString("0.00", CultureInfo.CurrentCulture),
+                HttpUtility.HtmlEncode(request.Form["Ordernumber"] ?? ""), HttpUtility.HtmlEncode(request.Form["Comments"] ?? ""), HttpUtility.HtmlEncode(request.Form["Licensekey"] ?? ""), order });
+        }
+
+        /// <summary>The add-software dialog's list (DataTables server side): the installed software by name, publisher and version with
+        /// the number of assets, filtered on the columns' search boxes (sSearch_1 name, _2 publisher, _3 version).</summary>
+        private static void SoftwareList(HttpContext context, HttpRequest request)
+        {
+            var all = DB.ExecuteDataset("SELECT u.softwareName, IFNULL(u.SoftwarePublisher, '') AS SoftwarePublisher, IFNULL(s.softwareVersion, '') AS softwareVersion, " +
+                "COUNT(DISTINCT s.AssetID) AS Total FROM tblSoftwareUni u JOIN tblSoftware s ON s.softID = u.SoftID " +
+                "GROUP BY u.softwareName, u.SoftwarePublisher, s.softwareVersion ORDER BY u.softwareName, s.softwareVersion").Rows.Cast<DataRow>().ToList();
+            var rows = all.Where(r => new[] { "softwareName", "SoftwarePublisher", "softwareVersion" }.Select((column, i) => (column, search: request["sSearch_" + (i + 1)]))
+                .All(f => string.IsNullOrEmpty(f.search) || ((string)r[f.column]).IndexOf(f.search, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            int.TryParse(request["iDisplayStart"], out var start);
+            if (!int.TryParse(request["iDisplayLength"], out var length) || length <= 0) length = rows.Count;
+            context.Response.Clear();
+            context.Response.ContentType = "application/json";
+            context.Response.Write(JsonConvert.SerializeObject(new
+            {
+                sEcho = Number(request["sEcho"]),
+                iTotalRecords = all.Count,
+                iTotalDisplayRecords = rows.Count,
+                aaData = rows.Skip(start).Take(length).Select(r => new object[] { "<input type=\"checkbox\" class=\"chksoft\">", HttpUtility.HtmlEncode(r["softwareName"]),
+                    HttpUtility.HtmlEncode(r["SoftwarePublisher"]), HttpUtility.HtmlEncode(r["softwareVersion"]), Convert.ToInt32(r["Total"]), "" }).ToArray(),
+            }));
+            context.Response.End();
+        }
     }
 }

@@ -12,3 +12,5 @@ namespace LS.ScriptHost.Model.ItemModels { internal static class UsingOnly { } }
 namespace ClassDigital.Digistate { internal static class UsingOnly { } }
 namespace ClassDigital.Digistate.Models { internal static class UsingOnly { } }
 namespace ClassDigital.Digistate.Providers { internal static class UsingOnly { } }
+// Named only in `using` by the licence tracking actions page (087 LicenseActions.aspx.cs).
+namespace LS.Functions { internal static class UsingOnly { } }
