@@ -116,6 +116,10 @@ namespace LS
             return ExecuteDataset("CALL " + sqlOrProcedure + "(" + string.Join(", ", names) + ")", parameters);
         }
 
+        // WR-15
+        /// <summary>The rows of stored procedure <paramref name="procedure"/>, which takes no parameters (the licence compliance reports).</summary>
+        public static DataTable ExecuteObject(string procedure) => ExecuteObject(procedure, true);
+
         /// <summary>ExecuteDataset as the pages call it with a second argument (always true: the rows are only read).</summary>
         public static DataTable ExecuteDataset(string sql, bool readOnly, params IDbDataParameter[] parameters) => ExecuteDataset(sql, parameters);
 
