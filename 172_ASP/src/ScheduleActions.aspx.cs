@@ -7,6 +7,7 @@ using System.Web.SessionState;
 using System.Web.UI.HtmlControls;
 
 using LS;
+using CF = LS.CF;
 using LS.Enums;
 using LS.Controllers;
 using LS.Models;

@@ -820,3 +820,5 @@ CREATE PROCEDURE IF NOT EXISTS web50softwarelicenses()
              JOIN tblSoftware s ON s.softID = su.SoftID AND IFNULL(s.softwareVersion, '') LIKE IF(sub.softwareVersion = '', '%', sub.softwareVersion)
              GROUP BY sub.LicenseidID, su.softwareName, s.softwareVersion, su.SoftwarePublisher) m ON m.LicenseidID = l.LicenseidID
   ORDER BY l.softwareName, l.LicenseidID, m.softwareName, m.softwareVersion;
+-- WR-15: the run mode a new deployment configuration starts with (1 system, 2 credentials, 3 logged-on user; the security options)
+ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS DeploymentRunMode INT NOT NULL DEFAULT 1;

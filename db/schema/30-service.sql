@@ -377,10 +377,14 @@ CREATE TABLE IF NOT EXISTS tblSNMPCiscoWirelessClient (AssetID INT NOT NULL, Cli
   Ipv6Address VARCHAR(50) NULL, Username VARCHAR(300) NULL, Ssid VARCHAR(300) NULL, ApMacAddress VARCHAR(20) NULL, ApName VARCHAR(300) NULL, ApLocation VARCHAR(300) NULL,
   RadioType VARCHAR(50) NULL, Channel INT NULL, AuthMode VARCHAR(50) NULL, Uptime VARCHAR(100) NULL, LastChanged DATETIME NULL, PRIMARY KEY (AssetID, ClientMacAddress));
 -- WR-15 (W17): what the deployment pages keep of a package (description, enabled, rescan after deploying, run mode -1 ask/1 system/
--- 2 credentials/3 logged-on user, who made it and when, when it changed), a step's name and the condition a condition row tests
+-- 2 credentials/3 logged-on user, who made it and when, when it changed), a step's name and the condition a condition row tests;
+-- of a deployment configuration: wake-on-LAN and its boot time (minutes), who made and changed it and when
 ALTER TABLE tsysPackages ADD COLUMN IF NOT EXISTS Description VARCHAR(4000) NULL, ADD COLUMN IF NOT EXISTS Enabled BOOLEAN NOT NULL DEFAULT 1,
   ADD COLUMN IF NOT EXISTS Rescan BOOLEAN NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS RunMode INT NOT NULL DEFAULT -1,
   ADD COLUMN IF NOT EXISTS Createdby VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
   ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
 ALTER TABLE tsysPackageSteps ADD COLUMN IF NOT EXISTS StepName VARCHAR(300) NULL;
 ALTER TABLE tsysPackageStepConditions ADD COLUMN IF NOT EXISTS ConditionNameID INT NULL;
+ALTER TABLE TsysPackageSchedule ADD COLUMN IF NOT EXISTS WOL BOOLEAN NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS WOLTime INT NULL,
+  ADD COLUMN IF NOT EXISTS CreationDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, ADD COLUMN IF NOT EXISTS Modifier VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS ModificationDate DATETIME NULL;

@@ -3,6 +3,13 @@
 namespace LS.Cache { internal static class UsingOnly { } }
 namespace LS.Models.Account { internal static class UsingOnly { } }
 namespace LS.Reporter { internal static class UsingOnly { } }
+namespace LS.Cache.Products { internal static class UsingOnly { } }
+namespace LS.Cache.Products.Assets { internal static class UsingOnly { } }
+namespace LS.Cache.Products.Filters { internal static class UsingOnly { } }
+namespace LS.Cache.Products.Inventory { internal static class UsingOnly { } }
+namespace LS.Cache.Products.Shared { internal static class UsingOnly { } }
+namespace LS.Cache.Products.Reports { internal static class UsingOnly { } }
+namespace LS.Cache.Products.Alerts { internal static class UsingOnly { } }
 // Named only in `using` by the software report page (054 report.aspx.cs) and the Office 365 organization page (054
 // Software_OrganizationOffice365.aspx.cs): the report's script host and export helpers, the product's feature-state library.
 namespace LS.OutA { internal static class UsingOnly { } }
