@@ -112,4 +112,96 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.DoesNotContain("organizationTabSummaryData", page);
         Assert.Contains("<title>Microsoft 365 - </title>", await Read(await browser.GetAsync(_site.Url("Software/OrganizationOffice365.aspx?tenantid=" + tenant.Replace('1', '2')))));
     }
+
+    [Fact]
+    public async Task Software_licences_come_from_installed_software_keep_details_and_orders_and_the_compliance_report_counts_them()
+    {
+        _site.Sql("DELETE FROM tblSoftware; DELETE FROM tblSoftwareUni; DELETE FROM tblLicenses; DELETE FROM tblLicensesSub; DELETE FROM tblLicensesSubOrders;" +
+                  "INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher) VALUES (1, '7-Zip', 'Igor'), (2, 'Chrome', 'Google');" +
+                  "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (10, 1, '23.01'), (11, 1, '22.00'), (12, 1, '23.01'), (10, 2, '120')");
+        using var browser = await Admin();
+        const string actions = "Software/licenses/LicenseActions.aspx";
+        async Task<JsonNode> Post(string query, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(actions + query), Form(fields))))!;
+
+        var list = JsonNode.Parse(await Read(await browser.GetAsync(_site.Url(actions + "?action=getsoftwarelist&id=-1&sEcho=3&sSearch_1=zip"))))!;
+        Assert.Equal(3, list["sEcho"]!.GetValue<int>());
+        Assert.Equal(new[] { "7-Zip 22.00 1", "7-Zip 23.01 2" }, list["aaData"]!.AsArray().Select(r => $"{r![1]} {r![3]} {r![4]}"));
+        var added = await Post("?action=addsoftware&to=licenses&id=-1", ("selected", "[[\"7-Zip\",\"\"],[\"Chrome\",\"120\"]]"));
+        Assert.Equal(new[] { "7-Zip", "Chrome" }, added["AddedRows"]!.AsArray().Select(r => r![0]!.GetValue<string>()));
+        var zip = added["AddedRows"]![0]![1]!.GetValue<int>();
+        Assert.Contains("already exists", (await Post("?action=addsoftware&to=licenses&id=-1", ("selected", "[[\"7-zip\",\"\"]]")))["Emsg"]!.GetValue<string>());
+        Assert.True((await Post("?action=addsoftware&to=licenses&id=-1", ("selected", "[]")))["Error"]!.GetValue<bool>());
+
+        Assert.False((await Post($"?action=getinfo&id={zip}", ("LicenseType", "2"), ("Priceperlicense", "12.50"), ("LicenseContract", "on"),
+            ("LicenseExpiration", "2027-01-31"), ("LicenseOwner", "IT"), ("LicenseContact", "Ann <ann@example.com>")))["Error"]!.GetValue<bool>());
+        Assert.True((await Post($"?action=getinfo&id={zip}", ("Priceperlicense", "a lot")))["Error"]!.GetValue<bool>());
+        var info = await Read(await browser.GetAsync(_site.Url(actions + $"?action=getinfo&id={zip}")));
+        Assert.Matches("<option value=\"2\"\\s*selected", info);
+        Assert.Contains("value=\"2027-01-31\" name=\"LicenseExpiration\"", info);
+        Assert.Contains("Ann &lt;ann@example.com&gt;", info);
+
+        Assert.Contains("\"Error\":false", (await Post($"?action=addorder&id={zip}", ("Nrlicenses", "1"), ("Priceperlicense", "10"), ("Orderdate", "2026-12-01"), ("Ordernumber", "PO-1"))).ToJsonString());
+        Assert.True((await Post($"?action=addorder&id={zip}", ("Nrlicenses", "0"), ("Orderdate", "2026-12-01")))["Error"]!.GetValue<bool>());
+        Assert.True((await Post($"?action=addorder&id={zip}", ("Nrlicenses", "2"), ("Orderdate", "someday")))["Error"]!.GetValue<bool>());
+        Assert.Contains("axis=\"Ordernumber\">PO-1</td>", await Read(await browser.GetAsync(_site.Url(actions + $"?action=getorders&id={zip}"))));
+        Assert.Contains("axis=\"softwareName\">7-Zip</td>", await Read(await browser.GetAsync(_site.Url(actions + $"?action=getsoftware&id={zip}"))));
+
+        // 7-Zip on three assets (any version), one licence ordered: two missing at 12.50; Chrome 120 on one asset, none ordered
+        var report = await Read(await browser.GetAsync(_site.Url("Software/licenses/licensecalc.aspx")));
+        Assert.Contains("3 items found", report);                                          // a row per licence and installed version
+        Assert.Matches("<span class=\"rred\">7-Zip</span>(.|\\s)*?<font class=\"rred\">2</font>(.|\\s)*?25[.,]00", report);
+        Assert.Contains("<b><font class=\"rred\">3</font></b>", report);                 // missing in total
+    }
+
+    [Fact]
+    public async Task Deployment_schedules_and_configurations_are_checked_saved_listed_and_edited()
+    {
+        _site.Sql("DELETE FROM tsysPackageScheduleAssets; DELETE FROM TsysPackageSchedule; DELETE FROM tsysDeploymentSchedules; DELETE FROM tsysPackages; DELETE FROM tblAssets;" +
+                  "INSERT INTO tsysPackages (PackageID, PackageName) VALUES (1, 'Zip');" +
+                  "INSERT INTO tblAssets (AssetID, AssetName) VALUES (10, 'PC-10'), (11, 'PC-11')");
+        using var browser = await Admin();
+        const string actions = "deployment/ScheduleActions.aspx";
+        async Task<JsonNode> Post(string query, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(actions + query), Form(fields))))!;
+        string Emsg(JsonNode answer) => answer["Error"]!.GetValue<bool>() ? answer["Emsg"]!.GetValue<string>() : "";
+
+        Assert.Equal("", Emsg(await Post("?action=addSchedule", ("name", "Nightly"), ("startTime", "2030-01-01 22:00:00"), ("executionMode", "Daily"), ("DayExecuteTimes", "once"))));
+        Assert.Equal("", Emsg(await Post("?action=addSchedule", ("name", "Weekend"), ("startTime", "2030-01-01 08:00:00"), ("executionMode", "Weekly"),
+            ("WeekExecuteTimes", "multiple"), ("WeekInterval", "6"), ("repeatWeekDays", "1,7"))));
+        Assert.Contains("already exists", Emsg(await Post("?action=addSchedule", ("name", "NIGHTLY"), ("startTime", "2030-01-01 22:00:00"), ("executionMode", "Once"))));
+        Assert.Contains("valid date", Emsg(await Post("?action=addSchedule", ("name", "Bad"), ("startTime", "1/1/30"), ("executionMode", "Once"))));
+        Assert.Contains("days of the week", Emsg(await Post("?action=addSchedule", ("name", "Wk"), ("startTime", "2030-01-01 08:00:00"), ("executionMode", "Weekly"))));
+        Assert.Contains("longer than 0", Emsg(await Post("?action=addSchedule", ("name", "Iv"), ("startTime", "2030-01-01 08:00:00"), ("executionMode", "Interval"))));
+
+        var schedules = await Read(await browser.GetAsync(_site.Url(actions + "?action=loadSchedules")));
+        Assert.Matches("<td axis=\"Name\">Weekend</td>(.|\\s)*?Every Sun, Sat(.|\\s)*?Every 6 hours", schedules);
+        var nightly = System.Text.RegularExpressions.Regex.Match(schedules, "<td axis=\"Name\">Nightly</td>\\s*<td class=\"dummy\" axis=\"ScheduleID\">(\\d+)").Groups[1].Value;
+
+        Assert.Equal("", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "0"), ("schedule", nightly), ("assetType", "2"), ("assets", "10,11"),
+            ("runMode", "1"), ("WakeOnLan", "on"), ("WakeOnLanTime", "5"))));
+        Assert.Contains("asset group", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "1"), ("assetType", "1"), ("assetGroup", "0"))));
+        Assert.Contains("schedule", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "0"), ("schedule", "0"), ("assetType", "2"), ("assets", "10"))));
+        Assert.Equal("", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "1"), ("assetType", "2"), ("assets", "11"), ("runMode", "2"))));
+
+        var configs = await Read(await browser.GetAsync(_site.Url(actions + "?action=loadConfigs")));
+        Assert.Contains("<span title=\"PC-10, PC-11\">PC-10, PC-11</span>", configs);
+        Assert.Contains("<td axis=\"NextExecution\" class=\"lock\">2030-01-01 22:00:00</td>", configs);
+        Assert.Contains("<td axis=\"Schedule\" class=\"lock\">After Scanning</td>", configs);
+        Assert.Contains("<td axis=\"WakeOnLanTime\" class=\"lock\">5 min</td>", configs);
+        var config = System.Text.RegularExpressions.Regex.Match(configs, "<td axis=\"ID\" class=\"dummy\" >(\\d+)</td>").Groups[1].Value;
+
+        Assert.Contains($"id=\"selectedAssetIds\" value=\"10,11\"", await Read(await browser.GetAsync(_site.Url(actions + $"?action=editConfig&configID={config}"))));
+        Assert.Equal("", Emsg(await Post($"?action=editConfig&configID={config}", ("config", config), ("package", "1"), ("executionPlan", "0"), ("schedule", nightly),
+            ("assetType", "2"), ("assets", "11"), ("runMode", "3"))));
+        configs = await Read(await browser.GetAsync(_site.Url(actions + "?action=loadConfigs")));
+        Assert.Contains("<span title=\"PC-11\">PC-11</span>", configs);
+        Assert.Contains("<td axis=\"Modifier\" class=\"lock\" >Unauthenticated</td>", configs);
+        Assert.Contains("used by a deployment configuration", Emsg(await Post("?action=delSchedule", ("ScheduleID", nightly))));
+
+        var page = await Read(await browser.GetAsync(_site.Url("deployment/deploymentSchedules.aspx")));   // both lists in the deployment master
+        Assert.Contains("id=\"scheduleTbl\"", page);
+        Assert.Contains("id=\"configTbl\"", page);
+        Assert.Contains("id=\"navigationLeft\"", page);
+    }
 }
