@@ -763,7 +763,7 @@ CREATE OR REPLACE VIEW web50windowssoftware AS
          COUNT(DISTINCT tblSoftware.AssetID) AS Total
   FROM tblSoftwareUni JOIN tblSoftware ON tblSoftware.softID = tblSoftwareUni.SoftID
   GROUP BY tblSoftwareUni.SoftID, tblSoftwareUni.softwareName, tblSoftwareUni.SoftwarePublisher;
-INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50windowssoftware', 'Windows software');
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50windowssoftware', 'Installed software');
 -- WR-15: the Microsoft 365 organization page (Software/OrganizationOffice365.aspx?tenantid=): the organization's address and
 -- directory synchronisation, its domains and its users (global administrators among them)
 ALTER TABLE tblO365Organization ADD COLUMN IF NOT EXISTS Street VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS City VARCHAR(300) NULL,
