@@ -178,6 +178,8 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Matches("<td axis=\"Name\">Weekend</td>(.|\\s)*?Every Sun, Sat(.|\\s)*?Every 6 hours", schedules);
         var nightly = System.Text.RegularExpressions.Regex.Match(schedules, "<td axis=\"Name\">Nightly</td>\\s*<td class=\"dummy\" axis=\"ScheduleID\">(\\d+)").Groups[1].Value;
 
+        var assets = JsonNode.Parse(await Read(await browser.GetAsync(_site.Url(actions + "?action=getassetslist&assettype=2&sEcho=2&sSearch_1=-11"))))!;
+        Assert.Equal("asset_11 PC-11", string.Join(";", assets["aaData"]!.AsArray().Select(r => $"{r!["DT_RowId"]} {r!["1"]}")));   // the add-assets dialog's list
         Assert.Equal("", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "0"), ("schedule", nightly), ("assetType", "2"), ("assets", "10,11"),
             ("runMode", "1"), ("WakeOnLan", "on"), ("WakeOnLanTime", "5"))));
         Assert.Contains("asset group", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "1"), ("assetType", "1"), ("assetGroup", "0"))));

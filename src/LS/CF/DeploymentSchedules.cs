@@ -32,6 +32,7 @@ namespace LS.CF
                     return;
                 }
             }
+            if (request["action"] == "getassetslist") { AssetsList(context, request); return; }
             licensedAssets = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
             ScanningServers = DB.ExecuteDataset("SELECT ServerName FROM tsysASServers ORDER BY ServerName");
             Settings = DB.ExecuteDataset("SELECT IFNULL((SELECT DeploymentRunMode FROM tsysPackageShare LIMIT 1), 1) AS DeploymentRunMode").Rows[0];
@@ -71,6 +72,32 @@ namespace LS.CF
                 foreach (DataRow asset in SelectedAsset.Rows)
                     Executions[(string)asset["AssetName"]] = LastExecution("PackageScheduleID = @config AND AssetID = @asset", configId, asset["AssetID"]);
             }
+        }
+
+        /// <summary>The add-assets dialog's list (DataTables server side): the assets by name, filtered on its search box (sSearch_1),
+        /// each row's id "asset_&lt;AssetID&gt;" as the dialog keeps its choice.</summary>
+        private static void AssetsList(HttpContext context, HttpRequest request)
+        {
+            var all = DB.ExecuteDataset("SELECT AssetID, AssetName FROM tblAssets ORDER BY AssetName").Rows.Cast<DataRow>().ToList();
+            var search = request["sSearch_1"] ?? "";
+            var rows = all.Where(r => ((string)r["AssetName"]).IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+            var start = Number(request["iDisplayStart"]);
+            var length = Number(request["iDisplayLength"], rows.Count);
+            context.Response.Clear();
+            context.Response.ContentType = "application/json";
+            context.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(new
+            {
+                sEcho = Number(request["sEcho"]),
+                iTotalRecords = all.Count,
+                iTotalDisplayRecords = rows.Count,
+                aaData = rows.Skip(start).Take(length <= 0 ? rows.Count : length).Select(r => new Dictionary<string, object>
+                {
+                    ["0"] = "<input type=\"checkbox\" class=\"chksoft\">",
+                    ["1"] = HttpUtility.HtmlEncode(r["AssetName"]),
+                    ["DT_RowId"] = "asset_" + r["AssetID"],
+                }).ToArray(),
+            }));
+            context.Response.End();
         }
 
         private static DateTime LastExecution(string where, object config, object asset = null)
