@@ -797,7 +797,7 @@ CREATE TABLE IF NOT EXISTS tblLicensesSubOrders (
 );
 CREATE TABLE IF NOT EXISTS tblLicensesSubDocs (
   Doclink INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseidID INT NOT NULL, Docname VARCHAR(300) NOT NULL, Comments VARCHAR(4000) NOT NULL DEFAULT '',
-  Content LONGBLOB NULL, KEY (LicenseidID)
+  FileName VARCHAR(300) NOT NULL DEFAULT '', Content LONGBLOB NULL, KEY (LicenseidID)
 );
 -- the compliance report: per licence its installed software (an empty row when none is found), the assets using it, the
 -- licences ordered, how many are missing and what they would cost

@@ -147,6 +147,12 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Contains("axis=\"Ordernumber\">PO-1</td>", await Read(await browser.GetAsync(_site.Url(actions + $"?action=getorders&id={zip}"))));
         Assert.Contains("axis=\"softwareName\">7-Zip</td>", await Read(await browser.GetAsync(_site.Url(actions + $"?action=getsoftware&id={zip}"))));
 
+        var upload = new MultipartFormDataContent { { new ByteArrayContent("terms"u8.ToArray()), "fileupload", "terms.txt" }, { new StringContent("Contract"), "docname" } };
+        Assert.Contains("\"Error\":false", await Read(await browser.PostAsync(_site.Url(actions + $"?action=adddoc&id={zip}"), upload)));
+        Assert.Contains("Choose a file", await Read(await browser.PostAsync(_site.Url(actions + $"?action=adddoc&id={zip}"), new MultipartFormDataContent { { new StringContent("x"), "docname" } })));
+        var doc = System.Text.RegularExpressions.Regex.Match(await Read(await browser.GetAsync(_site.Url(actions + $"?action=getdocs&id={zip}"))), "getdocfile&id=(\\d+)\">Contract<").Groups[1].Value;
+        Assert.Equal("terms", await Read(await browser.GetAsync(_site.Url(actions + "?action=getdocfile&id=" + doc))));
+
         // 7-Zip on three assets (any version), one licence ordered: two missing at 12.50; Chrome 120 on one asset, none ordered
         var report = await Read(await browser.GetAsync(_site.Url("Software/licenses/licensecalc.aspx")));
         Assert.Contains("3 items found", report);                                          // a row per licence and installed version

@@ -11,7 +11,7 @@ namespace LS.CF
 {
     /// <summary>The software licence tracking actions (Software/licenses/LicenseActions.aspx?action=…&amp;id=licence): a licence's details
     /// (tblLicenses, its type from tsysLicenseTypes), the software it covers (tblLicensesSub: names and versions, '%' a wildcard),
-    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs). A post answers with the JSON the page's script reads
+    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs, uploaded files). A post answers with the JSON the page's script reads
     /// and ends the page; a get fills what the page shows.</summary>
     public static class LicenseActions
     {
@@ -53,6 +53,15 @@ namespace LS.CF
                 case "getsoftwarelist":
                     SoftwareList(context, request);
                     break;
+                case "getdocfile":
+                    var doc = DB.ExecuteDataset("SELECT FileName, Content FROM tblLicensesSubDocs WHERE Doclink = @id", licence);
+                    if (doc.Rows.Count == 0) return;
+                    context.Response.Clear();
+                    context.Response.ContentType = MimeMapping.GetMimeMapping((string)doc.Rows[0]["FileName"]);
+                    context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + ((string)doc.Rows[0]["FileName"]).Replace("\"", "") + "\"");
+                    context.Response.BinaryWrite(doc.Rows[0]["Content"] as byte[] ?? new byte[0]);
+                    context.Response.End();
+                    break;
             }
         }
 
@@ -69,6 +78,9 @@ namespace LS.CF
                     break;
                 case "addorder":
                     AddOrder(request, id, ret);
+                    break;
+                case "adddoc":
+                    AddDocument(request, id, ret);
                     break;
                 case "delsoftware":
                     DB.ExecuteNonQuery("DELETE FROM tblLicensesSub WHERE LicenseSubID = @sub", DB.NewDBParameter("@sub", Number(request.Form["LicenseSubID"] ?? request.Form["row_id"])));
@@ -164,6 +176,23 @@ namespace LS.CF
             var order = DB.ExecuteScalar("SELECT MAX(LicensesuborderID) FROM tblLicensesSubOrders WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
             ret.AddedRows.Add(new object[] { date.ToString(User.Current().DateFormat), count, price.ToString("0.00", CultureInfo.CurrentCulture),
                 HttpUtility.HtmlEncode(request.Form["Ordernumber"] ?? ""), HttpUtility.HtmlEncode(request.Form["Comments"] ?? ""), HttpUtility.HtmlEncode(request.Form["Licensekey"] ?? ""), order });
+        }
+
+        /// <summary>The upload dialog's post: a file (field "fileupload") kept with the licence under its document name ("docname",
+        /// else the file's name) and comment ("doccomment").</summary>
+        private static void AddDocument(HttpRequest request, int id, JsReturnObject ret)
+        {
+            var file = request.Files["fileupload"];
+            if (file == null || file.ContentLength == 0) { ret.Error = true; ret.Emsg = Tr.Do("Choose a file to upload"); return; }
+            var fileName = System.IO.Path.GetFileName(file.FileName);
+            var name = string.IsNullOrWhiteSpace(request.Form["docname"]) ? fileName : request.Form["docname"].Trim();
+            var content = new byte[file.ContentLength];
+            file.InputStream.Read(content, 0, content.Length);
+            DB.ExecuteNonQuery("INSERT INTO tblLicensesSubDocs (LicenseidID, Docname, Comments, FileName, Content) VALUES (@id, @name, @comments, @file, @content)",
+                DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", name), DB.NewDBParameter("@comments", request.Form["doccomment"] ?? ""),
+                DB.NewDBParameter("@file", fileName), DB.NewDBParameter("@content", content));
+            var doc = DB.ExecuteScalar("SELECT MAX(Doclink) FROM tblLicensesSubDocs WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
+            ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), doc, HttpUtility.HtmlEncode(request.Form["doccomment"] ?? "") });
         }
 
         /// <summary>The add-software dialog's list (DataTables server side): the installed software by name, publisher and version with
