@@ -184,7 +184,7 @@ namespace LS.CF
         {
             var ret = new JsReturnObject();
             var user = User.Current();
-            switch (request.QueryString["action"])
+            switch (request["action"])
             {
                 case "addSchedule":
                 case "editSchedule":
