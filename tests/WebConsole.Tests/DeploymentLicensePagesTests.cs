@@ -45,6 +45,7 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         var zip = await Post("addPackage", ("packageName", " 7-Zip "), ("description", "archiver"), ("timeOutHours", "1"), ("timeOutMins", "30"), ("RunMode", "1"), ("rescan", "true"));
         Assert.False(zip["Error"]!.GetValue<bool>());
         var zipId = zip["AddedRows"]![0]![3]!.GetValue<int>();
+        Assert.Equal("1", await Read(await browser.PostAsync(_site.Url($"deployment/DeploymentActions.aspx?action=GetPackageRunMode&PackageID={zipId}"), Form())));
         Assert.False((await Post("addPackage", ("packageName", "Chrome"), ("shutdownOption", "2"), ("shutdownSec", "30")))["Error"]!.GetValue<bool>());
         var refused = await Post("addPackage", ("packageName", "CHROME"));                      // names compare without case
         Assert.True(refused["Error"]!.GetValue<bool>());

@@ -102,6 +102,10 @@ namespace LS.CF
                         DB.NewDBParameter("@value", value), DB.NewDBParameter("@by", user.UserName), idParameter);
                     answer = Json(false, "");
                     return true;
+                case "GetPackageRunMode":
+                    // the configuration dialog asks for the run mode only when the package leaves it open (-1)
+                    answer = Convert.ToString(DB.ExecuteScalar("SELECT RunMode FROM tsysPackages WHERE PackageID = @id", idParameter) ?? -1);
+                    return true;
                 case "duplicatepackage":
                     answer = Duplicate(id, user);
                     return true;
