@@ -63,6 +63,7 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.True(list.IndexOf($"data-packageId=\"{zipId}\"") < list.IndexOf(">Chrome<"), list);
         Assert.Contains(">Copy of 7-Zip<", list);
 
+        await browser.PostAsync(_site.Url($"deployment/DeploymentActions.aspx?action=editTimeout&id={zipId}"), Form(("hours", "2"), ("mins", "5")));
         var page = await Read(await browser.GetAsync(_site.Url("deployment/")));             // the packages page on the deployment master
         Assert.Contains("id=\"navigationLeft\"", page);
         Assert.Contains("@Servername=testserver", page);                                     // a log link per scanning server
@@ -70,6 +71,7 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Contains("value=\"7-Zip\"", page);                                            // the first package by name, with its steps
         Assert.Contains("<td axis=\"name\">Install &lt;7z&gt;</td>", page);
         Assert.Contains("<span class=\"italic\">Unauthenticated</span>", page);               // made by the built-in admin
+        Assert.Contains("name=\"timeOutHours\" min=\"0\" max=\"47\" value=\"2\"", page);
 
         var stepForm = await Read(await browser.GetAsync(_site.Url($"deployment/DeploymentActions.aspx?action=addStep&id={zipId}&packageID={zipId}")));
         Assert.Contains("data-testid=\"option-6\"", stepForm);                               // the step types of tsysPackageStepTypes

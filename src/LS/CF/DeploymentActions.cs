@@ -9,7 +9,8 @@ namespace LS.CF
 {
     /// <summary>The deployment packages (deployment/DeploymentActions.aspx and the deployment master): the packages and their steps
     /// (tsysPackages, tsysPackageSteps, tsysPackageStepConditions, which the scanning service deploys from), the look-up lists of the
-    /// step form, and the package list's posts (add, enable, rename, describe, duplicate, delete).</summary>
+    /// step form, and the package list's and package details' posts (add, enable, rename, describe, timeout, shutdown, run mode,
+    /// duplicate, delete).</summary>
     public static class DeploymentActions
     {
         /// <summary>The deployment package share and its account are filled in (tsysPackageShare), which deploying needs.</summary>
@@ -92,6 +93,19 @@ namespace LS.CF
                 case "editRescan":
                     DB.ExecuteNonQuery("UPDATE tsysPackages SET Rescan = @value, ChangedBy = @by, Lastchanged = NOW() WHERE PackageID = @id",
                         DB.NewDBParameter("@value", request.Form["value"] == "true"), DB.NewDBParameter("@by", user.UserName), idParameter);
+                    return true;
+                case "editTimeout":
+                case "editShutdownTime":
+                case "editShutdownOption":
+                case "editRunMode":
+                    int Field(string name) => int.TryParse(request.Form[name], out var n) && n >= 0 ? n : 0;
+                    var action = request.QueryString["action"];
+                    var (setting, number) = action == "editTimeout" ? ("Timeout", Field("hours") * 3600 + Field("mins") * 60)
+                        : action == "editShutdownTime" ? ("ShutdownTime", Field("hours") * 3600 + Field("mins") * 60 + Field("secs"))
+                        : action == "editShutdownOption" ? ("ShutdownOption", Math.Min(Field("value"), 2))
+                        : ("RunMode", int.TryParse(request.Form["value"], out var mode) && mode >= -1 && mode <= 3 && mode != 0 ? mode : -1);
+                    DB.ExecuteNonQuery("UPDATE tsysPackages SET " + setting + " = @value, ChangedBy = @by, Lastchanged = NOW() WHERE PackageID = @id",
+                        DB.NewDBParameter("@value", number), DB.NewDBParameter("@by", user.UserName), idParameter);
                     return true;
                 case "editPackageName":
                 case "editPackageDescription":
