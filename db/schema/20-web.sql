@@ -789,3 +789,82 @@ CREATE TABLE IF NOT EXISTS tsysactions (
   ishyperlink INT NOT NULL DEFAULT 0, pageindex INT NOT NULL DEFAULT 1 -- flags: -1 on, 0 off (the page's ConvertChecked)
 );
 CREATE TABLE IF NOT EXISTS tsysassetlinks (sysassetlinksid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Vendor VARCHAR(300) NOT NULL, Assetlink VARCHAR(1000) NULL);
+
+-- WR-15 (W17): deployment pages (deployment/DeploymentActions.aspx): the step types of the step form (the names are the ids of
+-- its sections, which the form's script shows by the chosen name), the condition types of a condition step (4: the host's
+-- operating system, a pattern on tsysOS.OSname the scanning service expands) and the conditions each type offers
+CREATE TABLE IF NOT EXISTS tsysPackageStepTypes (StepType INT NOT NULL PRIMARY KEY, StepTypeName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysPackageStepTypes (StepType, StepTypeName) VALUES (1, 'installer'), (2, 'command'), (3, 'killprocess'), (4, 'script'), (5, 'condition'), (6, 'MSIUninstaller');
+CREATE TABLE IF NOT EXISTS tsysPackageConditionTypes (ConditionTypeID INT NOT NULL PRIMARY KEY, TypeName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysPackageConditionTypes (ConditionTypeID, TypeName) VALUES (1, 'File'), (2, 'Registry'), (3, 'Architecture'), (4, 'Operating system');
+CREATE TABLE IF NOT EXISTS tsysPackageConditionNames (ConditionNameID INT NOT NULL PRIMARY KEY, ConditionTypeID INT NOT NULL, ConditionName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysPackageConditionNames (ConditionNameID, ConditionTypeID, ConditionName) VALUES
+  (1, 1, 'Exists'), (2, 1, 'Does not exist'), (3, 1, 'Version equals'), (4, 1, 'Version is lower than'), (5, 1, 'Version is higher than'),
+  (6, 2, 'Exists'), (7, 2, 'Does not exist'), (8, 2, 'Value equals'), (9, 2, 'Value differs from'),
+  (10, 3, 'Is 64-bit'), (11, 3, 'Is 32-bit'), (12, 4, 'Is'), (13, 4, 'Is not');
+-- WR-15: the software report of the navigation bar's Software entry (Software/report.aspx?det=web50windowssoftware): each
+-- software with its publisher and the number of assets it is installed on
+CREATE OR REPLACE VIEW web50windowssoftware AS
+  SELECT tblSoftwareUni.SoftID, tblSoftwareUni.softwareName AS Software, tblSoftwareUni.SoftwarePublisher AS Publisher,
+         COUNT(DISTINCT tblSoftware.AssetID) AS Total
+  FROM tblSoftwareUni JOIN tblSoftware ON tblSoftware.softID = tblSoftwareUni.SoftID
+  GROUP BY tblSoftwareUni.SoftID, tblSoftwareUni.softwareName, tblSoftwareUni.SoftwarePublisher;
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50windowssoftware', 'Installed software');
+-- WR-15: the Microsoft 365 organization page (Software/OrganizationOffice365.aspx?tenantid=): the organization's address and
+-- directory synchronisation, its domains and its users (global administrators among them)
+ALTER TABLE tblO365Organization ADD COLUMN IF NOT EXISTS Street VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS City VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS PostalCode VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS State VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Country VARCHAR(10) NULL,
+  ADD COLUMN IF NOT EXISTS CountryName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS TelephoneNumber VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS DirSyncEnabled BOOLEAN NULL, ADD COLUMN IF NOT EXISTS CompanyLastDirSyncTime DATETIME NULL, ADD COLUMN IF NOT EXISTS LastScan DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblO365Domain (
+  TenantId CHAR(36) NOT NULL, DomainName VARCHAR(300) NOT NULL, AuthenticationType VARCHAR(50) NULL, IsAdminManaged BOOLEAN NULL, IsDefault BOOLEAN NULL,
+  IsInitial BOOLEAN NULL, IsRoot BOOLEAN NULL, IsVerified BOOLEAN NULL, SupportedServices VARCHAR(500) NULL, PRIMARY KEY (TenantId, DomainName)
+);
+CREATE TABLE IF NOT EXISTS tblO365User (
+  TenantId CHAR(36) NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, DisplayName VARCHAR(300) NULL, Mail VARCHAR(300) NULL,
+  PasswordPolicies VARCHAR(300) NULL, IsLicensed BOOLEAN NULL, IsGlobalAdmin BOOLEAN NOT NULL DEFAULT 0, Userdomain VARCHAR(150) NULL, Username VARCHAR(150) NULL,
+  PRIMARY KEY (TenantId, UserPrincipalName)
+);
+-- WR-15: software licence tracking (Software/licenses/LicenseActions.aspx, the compliance report licensecalc.aspx): a licence's
+-- details, its types, the software it covers (names and versions as LIKE patterns, an empty version any), its orders and its documents
+ALTER TABLE tblLicenses ADD COLUMN IF NOT EXISTS LicenseType INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS LicenseTypeComments VARCHAR(4000) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS LicenseContract BOOLEAN NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LicenseExpiration DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS LicenseContact VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS LicenseOwner VARCHAR(300) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS Comments VARCHAR(4000) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS tsysLicenseTypes (LicenseType INT NOT NULL PRIMARY KEY, LicenseTypeName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysLicenseTypes (LicenseType, LicenseTypeName) VALUES (1, 'Per installation'), (2, 'Per user'), (3, 'Per device'), (4, 'Site license'), (5, 'Subscription');
+CREATE TABLE IF NOT EXISTS tblLicensesSub (
+  LicenseSubID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseidID INT NOT NULL, softwareName VARCHAR(300) NOT NULL, softwareVersion VARCHAR(100) NOT NULL DEFAULT '', KEY (LicenseidID)
+);
+CREATE TABLE IF NOT EXISTS tblLicensesSubOrders (
+  LicensesuborderID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseidID INT NOT NULL, Orderdate DATETIME NOT NULL, Nrlicenses INT NOT NULL,
+  Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0, Ordernumber VARCHAR(300) NOT NULL DEFAULT '', Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  Licensekey VARCHAR(500) NOT NULL DEFAULT '', KEY (LicenseidID)
+);
+CREATE TABLE IF NOT EXISTS tblLicensesSubDocs (
+  Doclink INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseidID INT NOT NULL, Docname VARCHAR(300) NOT NULL, Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  FileName VARCHAR(300) NOT NULL DEFAULT '', Content LONGBLOB NULL, KEY (LicenseidID)
+);
+-- the compliance report: per licence its installed software (an empty row when none is found), the assets using it, the
+-- licences ordered, how many are missing and what they would cost
+CREATE PROCEDURE IF NOT EXISTS web50softwarelicenses()
+  SELECT l.LicenseidID AS licenseidid, l.softwareName AS license, t.LicenseTypeName AS licensetypename, IFNULL(u.inuse, 0) AS `number in use`,
+         IFNULL(o.nrlicenses, 0) AS nrlicenses, l.Priceperlicense, IFNULL(u.inuse, 0) - IFNULL(o.nrlicenses, 0) AS missing,
+         CASE WHEN IFNULL(u.inuse, 0) > IFNULL(o.nrlicenses, 0) THEN (IFNULL(u.inuse, 0) - IFNULL(o.nrlicenses, 0)) * l.Priceperlicense END AS price,
+         l.LicenseOwner, l.LicenseContact, IFNULL(m.softwareName, '') AS softwarename, m.softwareVersion AS softwareversion,
+         m.SoftwarePublisher AS softwarepublisher, m.subtotal
+  FROM tblLicenses l
+  LEFT JOIN tsysLicenseTypes t ON t.LicenseType = l.LicenseType
+  LEFT JOIN (SELECT LicenseidID, SUM(Nrlicenses) AS nrlicenses FROM tblLicensesSubOrders GROUP BY LicenseidID) o ON o.LicenseidID = l.LicenseidID
+  LEFT JOIN (SELECT sub.LicenseidID, COUNT(DISTINCT s.AssetID) AS inuse FROM tblLicensesSub sub
+             JOIN tblSoftwareUni su ON su.softwareName LIKE sub.softwareName
+             JOIN tblSoftware s ON s.softID = su.SoftID AND IFNULL(s.softwareVersion, '') LIKE IF(sub.softwareVersion = '', '%', sub.softwareVersion)
+             GROUP BY sub.LicenseidID) u ON u.LicenseidID = l.LicenseidID
+  LEFT JOIN (SELECT sub.LicenseidID, su.softwareName, IFNULL(s.softwareVersion, '') AS softwareVersion, IFNULL(su.SoftwarePublisher, '') AS SoftwarePublisher,
+                    COUNT(DISTINCT s.AssetID) AS subtotal FROM tblLicensesSub sub
+             JOIN tblSoftwareUni su ON su.softwareName LIKE sub.softwareName
+             JOIN tblSoftware s ON s.softID = su.SoftID AND IFNULL(s.softwareVersion, '') LIKE IF(sub.softwareVersion = '', '%', sub.softwareVersion)
+             GROUP BY sub.LicenseidID, su.softwareName, s.softwareVersion, su.SoftwarePublisher) m ON m.LicenseidID = l.LicenseidID
+  ORDER BY l.softwareName, l.LicenseidID, m.softwareName, m.softwareVersion;
+-- WR-15: the run mode a new deployment configuration starts with (1 system, 2 credentials, 3 logged-on user; the security options)
+ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS DeploymentRunMode INT NOT NULL DEFAULT 1;

@@ -70,4 +70,6 @@ put codemirror/lib/codemirror.css                            css/codemirror.css
 put codemirror/mode/javascript/javascript.js                 js/javascript.js
 put codemirror/mode/http/http.js                             js/http.js
 put codemirror/mode/clike/clike.js                           js/clike.js
+put jquery-ui-multidatespicker/jquery-ui.multidatespicker.js  js/jquery-ui.multidatespicker.js
+put jquery-ui-multidatespicker/jquery-ui.multidatespicker.css css/jquery-ui.multidatespicker.css
 touch "$work/.placed"

@@ -55,5 +55,7 @@ namespace LS.Enums
         // WR-11
         ViewServerLog = 1300, ConfigServerLog = 1301, ManageSystem = 1302, EditScanningSetup = 1303, ChangeSettings = 1304, ApiKeyAdministrator = 1305,
         AutoUpdateActions = 1306, ConfigurationAssetpages = 1307, Administration = Configuration,
+        // WR-15: deployment, licence calculators, Office 365
+        WorkstationsOrSoftware = DeploymentRead, LicensingCalculatorAccess = LicenseCompliance, DeleteAssets = 1500, Reporting_AddEdit = 1501, DeploymentPackages_Deploy = Deployment,
     }
 }

@@ -1,0 +1,218 @@
+using System.Net;
+using System.Text.Json.Nodes;
+
+namespace WebConsole.Tests;
+
+public class DeploymentLicensePagesFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr15", true);
+    public void Dispose() => Site.Dispose();
+}
+
+/// <summary>WR-15 (W17): the deployment master and its package pages, the software report, the Office 365 organization page,
+/// the software licence pages.</summary>
+public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) : IClassFixture<DeploymentLicensePagesFixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    private async Task<HttpClient> Admin()
+    {
+        var browser = _site.Browser();
+        var login = await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser");
+        Assert.Equal(HttpStatusCode.Found, login.StatusCode);
+        return browser;
+    }
+
+    private static async Task<string> Read(HttpResponseMessage answer)
+    {
+        var text = await answer.Content.ReadAsStringAsync();
+        Assert.True(answer.StatusCode == HttpStatusCode.OK, text);
+        return text;
+    }
+
+    private static FormUrlEncodedContent Form(params (string, string)[] fields) =>
+        new(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)));
+
+    [Fact]
+    public async Task Deployment_packages_are_added_refused_listed_duplicated_disabled_shown_with_their_steps_and_deleted()
+    {
+        _site.Sql("DELETE FROM tsysPackageStepConditions; DELETE FROM tsysPackageSteps; DELETE FROM TsysPackageSchedule; DELETE FROM tsysPackages");
+        using var browser = await Admin();
+        async Task<JsonNode> Post(string action, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url("deployment/DeploymentActions.aspx?action=" + action), Form(fields))))!;
+
+        Assert.Contains("id=\"addpackagefrm\"", await Read(await browser.GetAsync(_site.Url("deployment/DeploymentActions.aspx?action=addPackage"))));
+        var zip = await Post("addPackage", ("packageName", " 7-Zip "), ("description", "archiver"), ("timeOutHours", "1"), ("timeOutMins", "30"), ("RunMode", "1"), ("rescan", "true"));
+        Assert.False(zip["Error"]!.GetValue<bool>());
+        var zipId = zip["AddedRows"]![0]![3]!.GetValue<int>();
+        Assert.Equal("1", await Read(await browser.PostAsync(_site.Url($"deployment/DeploymentActions.aspx?action=GetPackageRunMode&PackageID={zipId}"), Form())));
+        Assert.False((await Post("addPackage", ("packageName", "Chrome"), ("shutdownOption", "2"), ("shutdownSec", "30")))["Error"]!.GetValue<bool>());
+        var refused = await Post("addPackage", ("packageName", "CHROME"));                      // names compare without case
+        Assert.True(refused["Error"]!.GetValue<bool>());
+        Assert.Equal("exists", refused["ReturnValues"]!["packageName"]!.GetValue<string>());
+        Assert.Equal("invalid", (await Post("addPackage", ("packageName", "<b>")))["ReturnValues"]!["packageName"]!.GetValue<string>());
+        Assert.Equal("required", (await Post("addPackage", ("packageName", " ")))["ReturnValues"]!["packageName"]!.GetValue<string>());
+        _site.Sql($"INSERT INTO tsysPackageSteps (PackageID, StepNr, StepType, StepName, OnSuccess, OnFailure, Path, Commandline) VALUES ({zipId}, 1, 1, 'Install <7z>', '-1', '-3', '{{PackageShare}}\\\\7z.msi', '')");
+
+        var copy = await Post("duplicatepackage&packageid=" + zipId);
+        Assert.Equal("Copy of 7-Zip", copy["AddedRows"]![0]![2]!.GetValue<string>());
+        await browser.PostAsync(_site.Url($"deployment/DeploymentActions.aspx?action=editEnabled&packageID={zipId}"), Form(("enabled", "2")));
+
+        var list = await Read(await browser.GetAsync(_site.Url("deployment/CurrentPackages.aspx?packagessort=1&packagesorder=asc")));   // disabled first
+        Assert.Matches($"<tr data-packageId=\"{zipId}\" class ='disabledRow'>", list);
+        Assert.True(list.IndexOf($"data-packageId=\"{zipId}\"") < list.IndexOf(">Chrome<"), list);
+        Assert.Contains(">Copy of 7-Zip<", list);
+
+        await browser.PostAsync(_site.Url($"deployment/DeploymentActions.aspx?action=editTimeout&id={zipId}"), Form(("hours", "2"), ("mins", "5")));
+        var page = await Read(await browser.GetAsync(_site.Url("deployment/")));             // the packages page on the deployment master
+        Assert.Contains("id=\"navigationLeft\"", page);
+        Assert.Contains("@Servername=testserver", page);                                     // a log link per scanning server
+        Assert.Contains("id=\"packageTbl\"", page);
+        Assert.Contains("value=\"7-Zip\"", page);                                            // the first package by name, with its steps
+        Assert.Contains("<td axis=\"name\">Install &lt;7z&gt;</td>", page);
+        Assert.Contains("<span class=\"italic\">Unauthenticated</span>", page);               // made by the built-in admin
+        Assert.Contains("name=\"timeOutHours\" min=\"0\" max=\"47\" value=\"2\"", page);
+
+        var stepForm = await Read(await browser.GetAsync(_site.Url($"deployment/DeploymentActions.aspx?action=addStep&id={zipId}&packageID={zipId}")));
+        Assert.Contains("data-testid=\"option-6\"", stepForm);                               // the step types of tsysPackageStepTypes
+        Assert.Contains("<option value=\"10\">Is 64-bit</option>", stepForm);                 // and the conditions of each condition type
+
+        _site.Sql($"INSERT INTO TsysPackageSchedule (PackageID) VALUES ({zipId})");
+        var asked = await Post("actDelPackage", ("packageID", zipId.ToString()), ("packageName", "7-Zip"));
+        Assert.True(asked["Error"]!.GetValue<bool>());                                       // used by a schedule: the page asks first
+        Assert.False((await Post(asked["Action"]!.GetValue<string>(), ("packageID", zipId.ToString())))["Error"]!.GetValue<bool>());
+        list = await Read(await browser.GetAsync(_site.Url("deployment/CurrentPackages.aspx")));
+        Assert.DoesNotContain($"data-packageId=\"{zipId}\"", list);
+        Assert.Contains("<p style=\"display: none;\" id=\"countpackages\">2</p>", list);
+    }
+
+    [Fact]
+    public async Task Software_report_shows_the_named_report_in_the_software_master_and_its_rows_come_from_the_report_view()
+    {
+        _site.Sql("DELETE FROM tblSoftware; DELETE FROM tblSoftwareUni;" +
+                  "INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher) VALUES (1, '7-Zip', 'Igor'), (2, 'Chrome', 'Google');" +
+                  "INSERT INTO tblSoftware (AssetID, softID) VALUES (10, 1), (11, 1), (11, 1), (10, 2)");
+        using var browser = await Admin();
+        var page = await Read(await browser.GetAsync(_site.Url("Software/report.aspx?det=web50windowssoftware&title=Windows%20Software")));
+        Assert.Contains("<title>Windows Software</title>", page);
+        Assert.Contains("id=\"navigationLeft\"", page);
+        Assert.Contains("ReportJson.aspx?det=web50windowssoftware&top=", page);
+        var rows = JsonNode.Parse(await Read(await browser.GetAsync(_site.Url("ReportJson.aspx?det=web50windowssoftware&top=100&page=1"))))!;
+        Assert.Equal(new[] { "7-Zip 2", "Chrome 1" }, rows["AddedRows"]!.AsArray().Select(r => $"{r![1]} {r![3]}"));   // assets counted once
+    }
+
+    [Fact]
+    public async Task Office365_organization_page_needs_a_tenant_and_stays_behind_the_licence_check()
+    {
+        const string tenant = "6f1c1f7e-0000-4000-8000-000000000001";
+        _site.Sql($"DELETE FROM tblO365Organization; INSERT INTO tblO365Organization (TenantId, DisplayName, City) VALUES ('{tenant}', 'Contoso <EU>', 'Ghent')");
+        using var browser = await Admin();
+        Assert.Contains("Missing Tenant ID.", await Read(await browser.GetAsync(_site.Url("Software/OrganizationOffice365.aspx"))));
+        // no licence key can be had here: the page shows the organization's name, then the licence notice instead of its data
+        var page = await Read(await browser.GetAsync(_site.Url("Software/OrganizationOffice365.aspx?tenantid=" + tenant)));
+        Assert.Contains("<title>Microsoft 365 - Contoso &lt;EU&gt;</title>", page);
+        Assert.Contains("Without a valid license key", page);
+        Assert.DoesNotContain("organizationTabSummaryData", page);
+        Assert.Contains("<title>Microsoft 365 - </title>", await Read(await browser.GetAsync(_site.Url("Software/OrganizationOffice365.aspx?tenantid=" + tenant.Replace('1', '2')))));
+    }
+
+    [Fact]
+    public async Task Software_licences_come_from_installed_software_keep_details_and_orders_and_the_compliance_report_counts_them()
+    {
+        _site.Sql("DELETE FROM tblSoftware; DELETE FROM tblSoftwareUni; DELETE FROM tblLicenses; DELETE FROM tblLicensesSub; DELETE FROM tblLicensesSubOrders;" +
+                  "INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher) VALUES (1, '7-Zip', 'Igor'), (2, 'Chrome', 'Google');" +
+                  "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (10, 1, '23.01'), (11, 1, '22.00'), (12, 1, '23.01'), (10, 2, '120')");
+        using var browser = await Admin();
+        const string actions = "Software/licenses/LicenseActions.aspx";
+        async Task<JsonNode> Post(string query, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(actions + query), Form(fields))))!;
+
+        var list = JsonNode.Parse(await Read(await browser.GetAsync(_site.Url(actions + "?action=getsoftwarelist&id=-1&sEcho=3&sSearch_1=zip"))))!;
+        Assert.Equal(3, list["sEcho"]!.GetValue<int>());
+        Assert.Equal(new[] { "7-Zip 22.00 1", "7-Zip 23.01 2" }, list["aaData"]!.AsArray().Select(r => $"{r![1]} {r![3]} {r![4]}"));
+        var added = await Post("?action=addsoftware&to=licenses&id=-1", ("selected", "[[\"7-Zip\",\"\"],[\"Chrome\",\"120\"]]"));
+        Assert.Equal(new[] { "7-Zip", "Chrome" }, added["AddedRows"]!.AsArray().Select(r => r![0]!.GetValue<string>()));
+        var zip = added["AddedRows"]![0]![1]!.GetValue<int>();
+        Assert.Contains("already exists", (await Post("?action=addsoftware&to=licenses&id=-1", ("selected", "[[\"7-zip\",\"\"]]")))["Emsg"]!.GetValue<string>());
+        Assert.True((await Post("?action=addsoftware&to=licenses&id=-1", ("selected", "[]")))["Error"]!.GetValue<bool>());
+
+        Assert.False((await Post($"?action=getinfo&id={zip}", ("LicenseType", "2"), ("Priceperlicense", "12.50"), ("LicenseContract", "on"),
+            ("LicenseExpiration", "2027-01-31"), ("LicenseOwner", "IT"), ("LicenseContact", "Ann <ann@example.com>")))["Error"]!.GetValue<bool>());
+        Assert.True((await Post($"?action=getinfo&id={zip}", ("Priceperlicense", "a lot")))["Error"]!.GetValue<bool>());
+        var info = await Read(await browser.GetAsync(_site.Url(actions + $"?action=getinfo&id={zip}")));
+        Assert.Matches("<option value=\"2\"\\s*selected", info);
+        Assert.Contains("value=\"2027-01-31\" name=\"LicenseExpiration\"", info);
+        Assert.Contains("Ann &lt;ann@example.com&gt;", info);
+
+        Assert.Contains("\"Error\":false", (await Post($"?action=addorder&id={zip}", ("Nrlicenses", "1"), ("Priceperlicense", "10"), ("Orderdate", "2026-12-01"), ("Ordernumber", "PO-1"))).ToJsonString());
+        Assert.True((await Post($"?action=addorder&id={zip}", ("Nrlicenses", "0"), ("Orderdate", "2026-12-01")))["Error"]!.GetValue<bool>());
+        Assert.True((await Post($"?action=addorder&id={zip}", ("Nrlicenses", "2"), ("Orderdate", "someday")))["Error"]!.GetValue<bool>());
+        Assert.Contains("axis=\"Ordernumber\">PO-1</td>", await Read(await browser.GetAsync(_site.Url(actions + $"?action=getorders&id={zip}"))));
+        Assert.Contains("axis=\"softwareName\">7-Zip</td>", await Read(await browser.GetAsync(_site.Url(actions + $"?action=getsoftware&id={zip}"))));
+
+        var upload = new MultipartFormDataContent { { new ByteArrayContent("terms"u8.ToArray()), "fileupload", "terms.txt" }, { new StringContent("Contract"), "docname" } };
+        Assert.Contains("\"Error\":false", await Read(await browser.PostAsync(_site.Url(actions + $"?action=adddoc&id={zip}"), upload)));
+        Assert.Contains("Choose a file", await Read(await browser.PostAsync(_site.Url(actions + $"?action=adddoc&id={zip}"), new MultipartFormDataContent { { new StringContent("x"), "docname" } })));
+        var doc = System.Text.RegularExpressions.Regex.Match(await Read(await browser.GetAsync(_site.Url(actions + $"?action=getdocs&id={zip}"))), "getdocfile&id=(\\d+)\">Contract<").Groups[1].Value;
+        Assert.Equal("terms", await Read(await browser.GetAsync(_site.Url(actions + "?action=getdocfile&id=" + doc))));
+
+        // 7-Zip on three assets (any version), one licence ordered: two missing at 12.50; Chrome 120 on one asset, none ordered
+        var report = await Read(await browser.GetAsync(_site.Url("Software/licenses/licensecalc.aspx")));
+        Assert.Contains("3 items found", report);                                          // a row per licence and installed version
+        Assert.Matches("<span class=\"rred\">7-Zip</span>(.|\\s)*?<font class=\"rred\">2</font>(.|\\s)*?25[.,]00", report);
+        Assert.Contains("<b><font class=\"rred\">3</font></b>", report);                 // missing in total
+    }
+
+    [Fact]
+    public async Task Deployment_schedules_and_configurations_are_checked_saved_listed_and_edited()
+    {
+        _site.Sql("DELETE FROM tsysPackageScheduleAssets; DELETE FROM TsysPackageSchedule; DELETE FROM tsysDeploymentSchedules; DELETE FROM tsysPackages; DELETE FROM tblAssets;" +
+                  "INSERT INTO tsysPackages (PackageID, PackageName) VALUES (1, 'Zip');" +
+                  "INSERT INTO tblAssets (AssetID, AssetName) VALUES (10, 'PC-10'), (11, 'PC-11')");
+        using var browser = await Admin();
+        const string actions = "deployment/ScheduleActions.aspx";
+        async Task<JsonNode> Post(string query, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(actions + query), Form(fields))))!;
+        string Emsg(JsonNode answer) => answer["Error"]!.GetValue<bool>() ? answer["Emsg"]!.GetValue<string>() : "";
+
+        Assert.Equal("", Emsg(await Post("?action=addSchedule", ("name", "Nightly"), ("startTime", "2030-01-01 22:00:00"), ("executionMode", "Daily"), ("DayExecuteTimes", "once"))));
+        Assert.Equal("", Emsg(await Post("?action=addSchedule", ("name", "Weekend"), ("startTime", "2030-01-01 08:00:00"), ("executionMode", "Weekly"),
+            ("WeekExecuteTimes", "multiple"), ("WeekInterval", "6"), ("repeatWeekDays", "1,7"))));
+        Assert.Contains("already exists", Emsg(await Post("?action=addSchedule", ("name", "NIGHTLY"), ("startTime", "2030-01-01 22:00:00"), ("executionMode", "Once"))));
+        Assert.Contains("valid date", Emsg(await Post("?action=addSchedule", ("name", "Bad"), ("startTime", "1/1/30"), ("executionMode", "Once"))));
+        Assert.Contains("days of the week", Emsg(await Post("?action=addSchedule", ("name", "Wk"), ("startTime", "2030-01-01 08:00:00"), ("executionMode", "Weekly"))));
+        Assert.Contains("longer than 0", Emsg(await Post("?action=addSchedule", ("name", "Iv"), ("startTime", "2030-01-01 08:00:00"), ("executionMode", "Interval"))));
+
+        var schedules = await Read(await browser.GetAsync(_site.Url(actions + "?action=loadSchedules")));
+        Assert.Matches("<td axis=\"Name\">Weekend</td>(.|\\s)*?Every Sun, Sat(.|\\s)*?Every 6 hours", schedules);
+        var nightly = System.Text.RegularExpressions.Regex.Match(schedules, "<td axis=\"Name\">Nightly</td>\\s*<td class=\"dummy\" axis=\"ScheduleID\">(\\d+)").Groups[1].Value;
+
+        var assets = JsonNode.Parse(await Read(await browser.GetAsync(_site.Url(actions + "?action=getassetslist&assettype=2&sEcho=2&sSearch_1=-11"))))!;
+        Assert.Equal("asset_11 PC-11", string.Join(";", assets["aaData"]!.AsArray().Select(r => $"{r!["DT_RowId"]} {r!["1"]}")));   // the add-assets dialog's list
+        Assert.Equal("", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "0"), ("schedule", nightly), ("assetType", "2"), ("assets", "10,11"),
+            ("runMode", "1"), ("WakeOnLan", "on"), ("WakeOnLanTime", "5"))));
+        Assert.Contains("asset group", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "1"), ("assetType", "1"), ("assetGroup", "0"))));
+        Assert.Contains("schedule", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "0"), ("schedule", "0"), ("assetType", "2"), ("assets", "10"))));
+        Assert.Equal("", Emsg(await Post("?action=addConfig", ("package", "1"), ("executionPlan", "1"), ("assetType", "2"), ("assets", "11"), ("runMode", "2"))));
+
+        var configs = await Read(await browser.GetAsync(_site.Url(actions + "?action=loadConfigs")));
+        Assert.Contains("<span title=\"PC-10, PC-11\">PC-10, PC-11</span>", configs);
+        Assert.Contains("<td axis=\"NextExecution\" class=\"lock\">2030-01-01 22:00:00</td>", configs);
+        Assert.Contains("<td axis=\"Schedule\" class=\"lock\">After Scanning</td>", configs);
+        Assert.Contains("<td axis=\"WakeOnLanTime\" class=\"lock\">5 min</td>", configs);
+        var config = System.Text.RegularExpressions.Regex.Match(configs, "<td axis=\"ID\" class=\"dummy\" >(\\d+)</td>").Groups[1].Value;
+
+        Assert.Contains($"id=\"selectedAssetIds\" value=\"10,11\"", await Read(await browser.GetAsync(_site.Url(actions + $"?action=editConfig&configID={config}"))));
+        Assert.Equal("", Emsg(await Post($"?action=editConfig&configID={config}", ("config", config), ("package", "1"), ("executionPlan", "0"), ("schedule", nightly),
+            ("assetType", "2"), ("assets", "11"), ("runMode", "3"))));
+        configs = await Read(await browser.GetAsync(_site.Url(actions + "?action=loadConfigs")));
+        Assert.Contains("<span title=\"PC-11\">PC-11</span>", configs);
+        Assert.Contains("<td axis=\"Modifier\" class=\"lock\" >Unauthenticated</td>", configs);
+        Assert.Contains("used by a deployment configuration", Emsg(await Post("?action=delSchedule", ("ScheduleID", nightly))));
+
+        var page = await Read(await browser.GetAsync(_site.Url("deployment/deploymentSchedules.aspx")));   // both lists in the deployment master
+        Assert.Contains("id=\"scheduleTbl\"", page);
+        Assert.Contains("id=\"configTbl\"", page);
+        Assert.Contains("id=\"navigationLeft\"", page);
+    }
+}
