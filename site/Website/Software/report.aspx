@@ -913,7 +913,7 @@
     <%
         if (ViewModel.ShowSoftwareNormalizationInfoBlock)
         {
-            Server.Execute(LS.General.PathPrefix() + "InfoBlock.aspx?display=1&type=" + ((int)InfoBlockType.SoftwareNormalization) + "&id=softwareNormalizationInfoBlock&func=removeReportInfoBlock");
+            Server.Execute(LS.General.PathPrefix() + "InfoBlock.aspx?display=1&type=" + ((int)LS.InfoBlockType.SoftwareNormalization) + "&id=softwareNormalizationInfoBlock&func=removeReportInfoBlock");
         }%>
     <div id="reptablewrapper">
         <table id="reptable" class="reporttable" cellpadding="0" cellspacing="0" data-cy="reports-table">
