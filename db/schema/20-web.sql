@@ -743,3 +743,14 @@ CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID INT NOT NULL AUTO_INCREMENT PRIM
 CREATE TABLE IF NOT EXISTS htbltickettypeteams (tickettypeid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (tickettypeid, teamid));
 -- software authorization (Software/Authorization): tblSoftwareUni.Approved above rates the software; the Active-X controls allowed (W17)
 CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY, Remark VARCHAR(500) NULL);
+
+-- WR-1: root pages and the asset actions' dialogs
+-- the add-to-group dialog (AssetActions.aspx?action=addtogroup) offers the groups that are neither built in nor dynamic
+ALTER TABLE tblAssetGroups ADD COLUMN IF NOT EXISTS Builtin TINYINT(1) NOT NULL DEFAULT 0;
+-- label sheets the QR code dialog offers (AssetActions.aspx?action=labeldocs): labels across × down, as its script lays them out
+CREATE TABLE IF NOT EXISTS tsysLabelDocs (type VARCHAR(20) NOT NULL PRIMARY KEY);
+INSERT IGNORE INTO tsysLabelDocs (type) VALUES ('2x2'), ('4x3'), ('5x3'), ('5x4'), ('7x3'), ('8x2'), ('8x3');
+-- an asset's scan items with their wait time and last scan (scannedpc.aspx)
+CREATE PROCEDURE IF NOT EXISTS web50lastscancomp(IN comp INT)
+  SELECT TsysWaittime.CFGname, TsysWaittime.Waitdays, TsysLastscan.Lasttime, TsysLastscan.Scantime FROM TsysWaittime
+  LEFT JOIN TsysLastscan ON TsysLastscan.CFGcode = TsysWaittime.CFGCode AND TsysLastscan.AssetID = comp ORDER BY TsysWaittime.CFGname;

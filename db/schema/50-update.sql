@@ -143,3 +143,8 @@ CREATE TABLE IF NOT EXISTS tsysAutoUpdateService (
   ServicestartedUtc DATETIME NULL,
   ServiceLastPolledUtc DATETIME NULL
 );
+
+-- WR-1: the web console's own configuration row ('LSW'): the host name the QR code dialogs put in the codes' links
+-- (empty: the console's own address)
+ALTER TABLE TsysConfig ADD COLUMN IF NOT EXISTS Qrcodehostname VARCHAR(300) NOT NULL DEFAULT '';
+INSERT IGNORE INTO TsysConfig (Config) VALUES ('LSW');

@@ -9,7 +9,7 @@ namespace LS
     {
         public string Key { get; private set; }
         public LicenseStatus Status { get; private set; }
-        public LicenseType Edition { get; private set; }
+        public Enums.LicenseType Edition { get; private set; }
         public int Assets { get; private set; }
         public string Orderedby { get; private set; } = "";
         public string OrderReference { get; private set; } = "";
@@ -20,7 +20,7 @@ namespace LS
             string key = null;
             try { key = DB.ExecuteScalar("SELECT licensekey FROM SiteConfiguration") as string; }
             catch (Exception ex) { ErrorLogging.LogToFile(ex, "License: licence key could not be read"); }
-            return new License { Key = key, Status = string.IsNullOrWhiteSpace(key) ? LicenseStatus.NoKey : LicenseStatus.InvalidKey, Edition = LicenseType.NotSet };
+            return new License { Key = key, Status = string.IsNullOrWhiteSpace(key) ? LicenseStatus.NoKey : LicenseStatus.InvalidKey, Edition = Enums.LicenseType.NotSet };
         }
 
         /// <summary>The reference the update check sends: the order reference, else MANUAL when no edition is set,
@@ -31,7 +31,7 @@ namespace LS
             {
                 if (!string.IsNullOrEmpty(OrderReference))
                     return OrderReference == "ENTERPRISE" && !string.IsNullOrEmpty(Orderedby) ? Orderedby.Trim() : OrderReference.Trim();
-                if (Edition == LicenseType.NotSet) return "MANUAL";
+                if (Edition == Enums.LicenseType.NotSet) return "MANUAL";
                 return Status == LicenseStatus.ExpiredKey ? "TRIAL" : "MISSING";
             }
         }

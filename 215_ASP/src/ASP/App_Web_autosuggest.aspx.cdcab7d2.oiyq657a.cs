@@ -51,14 +51,14 @@ namespace ASP {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void @__Render__control1(global::System.Web.UI.HtmlTextWriter @__w, global::System.Web.UI.Control parameterContainer) {
-            Miletra.LS.User.Current().CheckRoleRedirect(Miletra.LS.Enums.Permission.SiteAdmin);
+            LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.SiteAdmin);
             // Clearing the response drops any buffered output so the body holds only the XML.
             this.Response.Clear();
             // A missing or empty q parameter returns an empty body with the default content type
             // instead of XML.
             if (!string.IsNullOrEmpty(Request["q"])) {
                 this.Response.ContentType = "text/xml";
-                this.Response.Write(Miletra.LS.General.GetXML(Request["q"]));
+                this.Response.Write(LS.General.GetXML(Request["q"]));
             }
         }
         

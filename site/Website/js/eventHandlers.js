@@ -5,8 +5,10 @@
                                                when search is true, the style (e.g. 'width: 250px;') on its box
    CustomAlert(message, title, type)           a message with an OK button (type: info, warning, error)
    CustomConfirmdialog(message, callback)      Yes / No; callback(true | false)
-   StandardDialog(url, title, callback)        loads url into #DialogLoader; Save posts the dialog's form (to its
-                                               action, else to url) and hands the answer to callback; the dialog
+   StandardDialog(url, title, callback, button, items)
+                                               loads url into #DialogLoader; Save (or button's text) posts the dialog's
+                                               form (to its action, else to url), with the list's chosen items as
+                                               AssetIDS (JSON) when given, and hands the answer to callback; the dialog
                                                stays open when callback returns false */
 function CustomAlert(message, title, type) {
     $('<div class="customalert"></div>').addClass(type ? 'customalert-' + String(type).toLowerCase() : '').html(message).dialog({
@@ -28,16 +30,16 @@ function CustomConfirmdialog(message, callback) {
     });
 }
 
-function StandardDialog(url, title, callback) {
+function StandardDialog(url, title, callback, button, items) {
     $('#DialogLoader').dialog('destroy').remove();
     var dialog = $('<div id="DialogLoader"></div>').appendTo('body');
     dialog.dialog({
         title: title || '', modal: true, width: 500,
         buttons: [
-            { text: 'Save', click: function () {
+            { text: button || 'Save', click: function () {
                 var form = dialog.find('form').first();
                 if (form.length && $.fn.validate && !form.valid()) return;
-                $.post(form.attr('action') || url, (form.length ? form : dialog.find(':input')).serialize(), function (data) {
+                $.post(form.attr('action') || url, (form.length ? form : dialog.find(':input')).serialize() + (items ? '&AssetIDS=' + encodeURIComponent(JSON.stringify(items)) : ''), function (data) {
                     if (callback(data) !== false) dialog.dialog('close');
                 });
             } },

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using LS.DAL;
 using LS.Enums;
 using LS.Models.ActiveDirectory;
@@ -150,5 +151,8 @@ namespace LS.Controllers
             var last = _repository.GetLastScan(assetId);
             return last == null || last is DBNull ? (DateTime?)null : Convert.ToDateTime(last);
         }
+
+        /// <summary>The domains the asset actions' user picker offers (domain select of AssetActions.aspx?action=selectuser).</summary>
+        public List<string> GetAllUserdomains() => _repository.GetAllUserdomains().Rows.Cast<DataRow>().Select(r => r["Userdomain"].ToString()).ToList();
     }
 }

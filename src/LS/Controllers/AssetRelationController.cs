@@ -54,5 +54,8 @@ namespace LS.Controllers
             _repository.GetAssetRelationTypes().Rows.Cast<DataRow>()
                 .Select(r => new AssetRelationType { RelationTypeId = Convert.ToInt32(r["RelationTypeID"]), Name = r["Name"].ToString(), IsUserRelation = Convert.ToBoolean(r["IsUserRelation"]), RelationTypeIcon16 = r["Icon16"] as string })
                 .Where(t => which == RelationType.All || t.IsUserRelation == (which == RelationType.AssetToUser)).ToList();
+
+        /// <summary>The asset already lies on a location (the add-to-location dialog refuses a second one).</summary>
+        public bool HasLocation(int assetId) => _repository.HasLocation(assetId);
     }
 }

@@ -67,5 +67,8 @@ namespace LS.DAL
         /// <summary>When the Active Directory scan last read the asset's computer account (tblADComputers.LastChanged).</summary>
         public object GetLastScan(int assetId) =>
             DB.ExecuteScalar("SELECT LastChanged FROM tblADComputers WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
+
+        /// <summary>The domains of the scanned Active Directory users, by name.</summary>
+        public DataTable GetAllUserdomains() => DB.ExecuteDataset("SELECT DISTINCT Userdomain FROM tblADusers ORDER BY Userdomain");
     }
 }

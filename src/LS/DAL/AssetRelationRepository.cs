@@ -45,5 +45,10 @@ namespace LS.DAL
                               "LEFT JOIN tblADusers u ON u.Username = r.Username AND u.Userdomain = r.Userdomain " +
                               "LEFT JOIN tblADObjects g ON g.ADObjectID = r.ADObjectID WHERE r.AssetID = @assetId ORDER BY t.Name",
                               DB.NewDBParameter("@assetId", assetId));
+
+        /// <summary>The asset lies on a location (tblAssets.LocationAssetId names an asset of type 66, a location).</summary>
+        public bool HasLocation(int assetId) =>
+            System.Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets JOIN tblAssets location ON location.AssetID = tblAssets.LocationAssetId " +
+                                                    "AND location.Assettype = 66 WHERE tblAssets.AssetID = @assetId", DB.NewDBParameter("@assetId", assetId))) > 0;
     }
 }

@@ -11,5 +11,7 @@ namespace LS.Enums
         License, license = License, LICENSE = License, Licence = License, LsLicence = License, LsLicense = License, LicenseContents = License, LicensedAssets = License,
         HDTICKETTYPES, TicketType = HDTICKETTYPES, HDTICKETSTATES, Status = HDTICKETSTATES, TicketState = HDTICKETSTATES,
         HDCustomFields = HDTICKETSTATES + 1, TicketTypes = HDTICKETTYPES, TicketStates = HDTICKETSTATES, Teams = HDCustomFields + 1, Users, Team = Teams,
+        // WR-1
+        DBVersionAndLicenses = License,
     }
 }

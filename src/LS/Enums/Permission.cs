@@ -50,5 +50,8 @@ namespace LS.Enums
         Knowledgebase = 1200, ITEM_SEARCH = 1201, CONFIG_KNOWLEDGEBASE = EditKB, HelpdeskAdmin = AdminAccess, ManageKnowledgebase = ManageCategories, ViewHelpdeskKB = Knowledgebase, SETTINGS = CreateKnowledgebaseArticles,
         // configuration A (W12)
         ConfigureSite = Configuration,
+        // WR-1: root pages, asset actions
+        PERM_ADMIN = IsAdmin, Scanning_Allow_configandscan = ScanAssets, AllowAccessToMiletra = Webinventory, AssetDetails = ViewAssets,
+        TotalView_UpdateStats_has_access = ScanAssets, SiteAdmin = Webinventory,
     }
 }

@@ -4,6 +4,8 @@
 // 8 IP, 9 IP location, 10 MAC, 11 OU, 12 state, 13-15 first seen / last seen / last tried, 16-30 asset fields, 31 name,
 // 32-51 Custom1-20, 57 type number, 60 state number, 64 scanning issues, 65 prevent cleanup, 66 scan server, 67 order
 // number, 68-70 user, 71 scanned by, 72-75 SCCM servers / sensor).
+// The other actions' dialogs are written by the page (ASP.assetactions_aspx) on a GET; their forms post back to the same
+// URL, and the saves below answer those posts (a post writes its reply and ends the request before the page renders).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -31,12 +33,102 @@ namespace LS.WS
             var context = HttpContext.Current;
             var user = User.Current();
             user.CheckRoleRedirect(Enums.Permission.Read);
-            switch (context.Request["action"])
+            var request = context.Request;
+            var post = request.HttpMethod == "POST";
+            switch (request["action"])
             {
                 case "getallassets":
                     GetAllAssets(context, user);
                     break;
+                case "editcomment" when !post:
+                    // the edit dialog shows the comment's text (the page writes it into its form)
+                    comment = DB.ExecuteScalar("SELECT Comment FROM tblAssetComments WHERE CommentID = @id", DB.NewDBParameter("@id", IntOf(request["commentId"]))) as string ?? "";
+                    break;
+                case "assetfieldschange" when !post:
+                    // the mass edit dialog offers the named custom fields
+                    customFieldValues = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, Type, Info FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
+                    break;
+                case "addcomment" when post:
+                case "editcomment" when post:
+                case "delcomment" when post:
+                case "addtogroup" when post:
+                    user.CheckRoleRedirect(Enums.Permission.EditAssets);
+                    Save(context, user, request["action"]);
+                    context.Response.End();
+                    break;
             }
+        }
+
+        private static int IntOf(string value) => int.TryParse(value, out var i) ? i : 0;
+
+        /// <summary>The dialogs' saves. Each answers the reply the caller's script reads: {"Error":…,"Emsg":…} and, for a
+        /// comment, "ReturnValues":{"id","date","comment","addedby"} (the comments tab puts them in its row).</summary>
+        private static void Save(HttpContext context, User user, string action)
+        {
+            var request = context.Request;
+            switch (action)
+            {
+                case "addcomment":
+                case "editcomment":
+                {
+                    var text = (request["txtcomment"] ?? "").Trim();
+                    if (text == "") { JsonReply.Write(context, true, "Comment not filled in"); return; }
+                    var by = user.IsBuiltInAdmin ? user.UserName : user.UserDomain + "\\" + user.UserName;
+                    int id;
+                    if (action == "addcomment")
+                    {
+                        var assetId = IntOf(request["assetId"]);
+                        if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId))) == 0)
+                        { JsonReply.Write(context, true, "Asset not found"); return; }
+                        DB.ExecuteNonQuery("INSERT INTO tblAssetComments (AssetID, Comment, AddedBy, Added) VALUES (@asset, @comment, @by, NOW())",
+                            DB.NewDBParameter("@asset", assetId), DB.NewDBParameter("@comment", text), DB.NewDBParameter("@by", by));
+                        id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(CommentID) FROM tblAssetComments WHERE AssetID = @asset", DB.NewDBParameter("@asset", assetId)));
+                    }
+                    else
+                    {
+                        id = IntOf(request["commentId"]);
+                        if (DB.ExecuteNonQuery("UPDATE tblAssetComments SET Comment = @comment, AddedBy = @by, Added = NOW() WHERE CommentID = @id",
+                                DB.NewDBParameter("@comment", text), DB.NewDBParameter("@by", by), DB.NewDBParameter("@id", id)) == 0)
+                        { JsonReply.Write(context, true, "Comment not found"); return; }
+                    }
+                    var added = Convert.ToDateTime(DB.ExecuteScalar("SELECT Added FROM tblAssetComments WHERE CommentID = @id", DB.NewDBParameter("@id", id)));
+                    context.Response.ContentType = "text/plain";
+                    context.Response.Write("{\"Error\":false,\"Emsg\":\"\",\"ReturnValues\":{\"id\":\"" + id + "\",\"date\":\"" + HttpUtility.JavaScriptStringEncode(added.ToString(user.DateTimeFormat)) +
+                                           "\",\"comment\":\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(text).Replace("\n", "<br />")) +
+                                           "\",\"addedby\":\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(by)) + "\"}}");
+                    return;
+                }
+                case "delcomment":
+                    JsonReply.Write(context, DB.ExecuteNonQuery("DELETE FROM tblAssetComments WHERE CommentID = @id", DB.NewDBParameter("@id", IntOf(request["commentId"]))) == 0, "");
+                    return;
+                case "addtogroup":
+                {
+                    // the chosen groups (AddToGroupSelect, one or several) and the assets the list sends along (AssetIDS: JSON, an
+                    // array of ids or an object keyed by id)
+                    var groups = (request.Form.GetValues("AddToGroupSelect") ?? new string[0]).SelectMany(v => v.Split(',')).Select(IntOf).Where(g => g > 0).Distinct().ToList();
+                    var assets = AssetIds(request["AssetIDS"]);
+                    if (groups.Count == 0) { JsonReply.Write(context, true, "No asset group selected"); return; }
+                    if (assets.Count == 0) { JsonReply.Write(context, true, "No assets selected"); return; }
+                    foreach (var group in groups)
+                    {
+                        if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroupID = @g AND IFNULL(Dynamic, 0) = 0 AND Builtin = 0", DB.NewDBParameter("@g", group))) == 0)
+                        { JsonReply.Write(context, true, "Asset group not found"); return; }
+                        foreach (var asset in assets)
+                            DB.ExecuteNonQuery("INSERT IGNORE INTO tblAssetGroupLink (AssetID, AssetGroupID) SELECT AssetID, @g FROM tblAssets WHERE AssetID = @a",
+                                DB.NewDBParameter("@g", group), DB.NewDBParameter("@a", asset));
+                    }
+                    JsonReply.Write(context, false, "");
+                    return;
+                }
+            }
+        }
+
+        private static List<int> AssetIds(string json)
+        {
+            if (string.IsNullOrWhiteSpace(json)) return new List<int>();
+            var parsed = Newtonsoft.Json.Linq.JToken.Parse(json);
+            var ids = parsed is Newtonsoft.Json.Linq.JObject o ? o.Properties().Select(p => p.Name) : parsed.Values<object>().Select(v => Convert.ToString(v));
+            return ids.Select(IntOf).Where(i => i > 0).Distinct().ToList();
         }
 
         private static void GetAllAssets(HttpContext context, User user)

@@ -6,5 +6,10 @@ namespace LS.Controllers.Sccm
         private readonly LS.DAL.SccmRepository _repository0;
 
         public SccmController(LS.DAL.SccmRepository repository0) { _repository0 = repository0; }
+
+        /// <summary>The asset's SCCM record (tblSccmAsset), or null when SCCM has not scanned it (the configuration menu then
+        /// leaves its SCCM tab out).</summary>
+        public LS.Models.Sccm.SccmAsset GetSccmInfoByAssetId(int assetId) =>
+            _repository0.HasSccmAsset(assetId) ? new LS.Models.Sccm.SccmAsset { AssetId = assetId } : null;
     }
 }

@@ -1,0 +1,23 @@
+// Namespaces of LS that the pages of issue WR-1 (root pages, asset actions) import but take no type from (see UsingTargets.cs).
+namespace LS.Controllers.UnitTask { internal static class WR1NamespaceMarker { } }
+namespace LS.Models.App_Code.Authentication { internal static class WR1NamespaceMarker { } }
+namespace LS.Models.ConfigFiles.DataSources.Trigger { internal static class WR1NamespaceMarker { } }
+namespace LS.Models.Loading { internal static class WR1NamespaceMarker { } }
+namespace LS.Models.Windows { internal static class WR1NamespaceMarker { } }
+namespace LS.UserPreferences { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.AgentConfig { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.Components { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.LS6.AssetData { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.LoginVerifier { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.RemoteExcecute { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.SQL { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.UpdateProperty.BootInformation { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.UpdateProperty.Common { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.UpdateProperty.ConfigurationManagement { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.UpdateProperty.HostInformation { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.UpdateProperty.Linux { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.UpdateProperty.Network { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.UpdateProperty.Troubleshooting { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.UpdateProperty.UpdateProperty.Other { internal static class WR1NamespaceMarker { } }
+namespace LS.WS.Windows { internal static class WR1NamespaceMarker { } }
+namespace LS.DataSetTableAdapters { internal static class WR1NamespaceMarker { } }
