@@ -51,7 +51,7 @@ public partial class UserActions : System.Web.UI.Page
     {
         base.FrameworkInitialize();
         InitializeComponent();
-        this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
 
     #region Web Form Designer Generated Code

@@ -20,7 +20,7 @@ namespace ASP
         {
             base.FrameworkInitialize();
             BuildControlTree();
-            this.ValidateRequestMode = ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
 
         private void BuildControlTree()

@@ -69,7 +69,7 @@ namespace ASP {
             this.AddWrappedFileDependencies(global::ASP.autosuggest_aspx.@__fileDependencies);
             // Request validation is disabled, so q can contain markup characters and is passed to
             // GetXML as received.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

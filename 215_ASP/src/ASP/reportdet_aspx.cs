@@ -32,6 +32,7 @@ namespace ASP {
     using System.Xml.XPath;
     using System.Xml.Xsl;
     using Miletra;
+    using FeatureToggles;
     
     
     /// <summary>
@@ -76,9 +77,9 @@ namespace ASP {
             }
         }
         
-        protected global::ASP.global_asax ApplicationInstance {
+        protected global::global_asax ApplicationInstance {
             get {
-                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+                return ((global::global_asax)(this.Context.ApplicationInstance));
             }
         }
         

@@ -52,6 +52,6 @@ namespace LS.Enums
         ConfigureSite = Configuration,
         // WR-1: root pages, asset actions
         PERM_ADMIN = IsAdmin, Scanning_Allow_configandscan = ScanAssets, AllowAccessToMiletra = Webinventory, AssetDetails = ViewAssets,
-        TotalView_UpdateStats_has_access = ScanAssets, SiteAdmin = Webinventory,
+        TotalView_UpdateStats_has_access = ScanAssets, SiteAdmin = Webinventory, ReportEditor = Reports,
     }
 }

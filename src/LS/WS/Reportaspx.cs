@@ -27,6 +27,8 @@ namespace LS.WS
                 ShowLifecycleDataInfoBlock = det.IndexOf("lifecycle", StringComparison.OrdinalIgnoreCase) >= 0,
                 ShowSoftwareNormalizationInfoBlock = det.IndexOf("normaliz", StringComparison.OrdinalIgnoreCase) >= 0,
             };
+            vm.Url = "det=" + HttpUtility.UrlEncode(det) + "&title=" + HttpUtility.UrlEncode(vm.Title) + vm.DbParams;
+            vm.ShowExport = User.Current().IsInRole(Permission.Reports);
             return vm;
         }
 

@@ -11,5 +11,9 @@ namespace LS.Models.ViewModels
         public int LicensedAssets;
         public bool ShowLifecycleDataInfoBlock;
         public bool ShowSoftwareNormalizationInfoBlock;
+        /// <summary>The report's query for its export links (det, title and the report parameters; ReportInsert.aspx).</summary>
+        public string Url = "";
+        /// <summary>The export links are shown: the user may see reports (ReportInsert.aspx).</summary>
+        public bool ShowExport;
     }
 }
