@@ -9,7 +9,8 @@ public class RootActionPagesFixture : IDisposable
         "INSERT INTO tblAssets (AssetID, AssetName, Assettype, IPAddress, Domain) VALUES (1, 'pc-one', -1, '10.0.0.1', 'LAB'), (2, 'pc-two', -1, '10.0.0.2', 'LAB');" +
         "INSERT INTO tblAssetCustom (AssetID) VALUES (1), (2);" +
         "INSERT INTO tblAssetGroups (AssetGroup, Builtin) VALUES ('Servers', 0), ('Desks', 0), ('All assets', 1);" +
-        "INSERT INTO tblADusers (Username, Userdomain) VALUES ('ann', 'LAB'), ('bob', 'CORP');");
+        "INSERT INTO tblADusers (Username, Userdomain, Displayname, Enabled) VALUES ('ann', 'LAB', NULL, 1), ('bob', 'CORP', NULL, 1), ('carl', 'LAB', 'Carl Sand', 0);" +
+        "INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (10, 'Office', 66), (11, 'Lab room', 66);");
     public void Dispose() => Site.Dispose();
 }
 
@@ -80,6 +81,34 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
         Assert.Equal("{\"Error\":true,\"Emsg\":\"No asset group selected\"}", await Post(browser, _site.Url("AssetActions.aspx?action=addtogroup"), ("AssetIDS", "[1]")));
         Assert.Equal("{\"Error\":true,\"Emsg\":\"No assets selected\"}", await Post(browser, _site.Url("AssetActions.aspx?action=addtogroup"), ("AddToGroupSelect", "1")));
         Assert.Equal("{\"Error\":true,\"Emsg\":\"Asset group not found\"}", await Post(browser, _site.Url("AssetActions.aspx?action=addtogroup"), ("AddToGroupSelect", "3"), ("AssetIDS", "[1]")));
+    }
+
+    [Fact]
+    public async Task Two_assets_are_put_on_a_location_once_each_and_taken_off_again()
+    {
+        using var browser = await Admin();
+        Assert.Contains("<option value=\"10\">Office</option>", await browser.GetStringAsync(_site.Url("AssetActions.aspx?action=addtolocation&assetid=1")));
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\"}", await Post(browser, _site.Url("AssetActions.aspx?action=addtolocation&assetid=1"), ("locationSelect", "10")));
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\"}", await Post(browser, _site.Url("AssetActions.aspx?action=addtolocation&assetid=2"), ("locationSelect", "11")));
+        Assert.Equal("10/11", Scalar("SELECT GROUP_CONCAT(LocationAssetId ORDER BY AssetID SEPARATOR '/') FROM tblAssets WHERE AssetID IN (1, 2)"));
+
+        Assert.Contains("already been added to a location", await browser.GetStringAsync(_site.Url("AssetActions.aspx?action=addtolocation&assetid=1")));
+        Assert.Equal("{\"Error\":true,\"Emsg\":\"This asset has already been added to a location.\"}",
+            await Post(browser, _site.Url("AssetActions.aspx?action=addtolocation&assetid=1"), ("locationSelect", "11")));
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\"}", await Post(browser, _site.Url("AssetActions.aspx?action=removelocation&assetid=1")));
+        Assert.Equal("{\"Error\":true,\"Emsg\":\"Location not found\"}", await Post(browser, _site.Url("AssetActions.aspx?action=addtolocation&assetid=1"), ("locationSelect", "2")));
+        Assert.Null(Scalar("SELECT LocationAssetId FROM tblAssets WHERE AssetID = 1") as int?);
+    }
+
+    [Fact]
+    public async Task The_user_picker_lists_a_domains_users_by_typed_text_and_marks_disabled_ones()
+    {
+        using var browser = await Admin();
+        Assert.Equal("[\"2\",[\"ann\",\"ann\",\"LAB\",\"\",\"True\"],[\"carl\",\"Carl Sand\",\"LAB\",\"\",\"False\"]]",
+            await Post(browser, _site.Url("AssetActions.aspx"), ("action", "showusers"), ("dom", "LAB"), ("username", ""), ("page", "1"), ("display", "250")));
+        Assert.Equal("[\"2\",[\"carl\",\"Carl Sand\",\"LAB\",\"\",\"False\"]]",
+            await Post(browser, _site.Url("AssetActions.aspx"), ("action", "showusers"), ("dom", "LAB"), ("username", ""), ("page", "2"), ("display", "1")));
+        Assert.StartsWith("[\"1\",[\"carl\"", await Post(browser, _site.Url("AssetActions.aspx"), ("action", "showusers"), ("dom", "LAB"), ("username", "sand")));
     }
 
     [Theory]

@@ -48,10 +48,16 @@ namespace LS.WS
                     // the mass edit dialog offers the named custom fields
                     customFieldValues = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, Type, Info FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
                     break;
+                case "showusers" when post:
+                    ShowUsers(context);
+                    context.Response.End();
+                    break;
                 case "addcomment" when post:
                 case "editcomment" when post:
                 case "delcomment" when post:
                 case "addtogroup" when post:
+                case "addtolocation" when post:
+                case "removelocation" when post:
                     user.CheckRoleRedirect(Enums.Permission.EditAssets);
                     Save(context, user, request["action"]);
                     context.Response.End();
@@ -59,15 +65,40 @@ namespace LS.WS
             }
         }
 
+        /// <summary>The user picker's AD users list (its default tab): the scanned users of a domain (dom) whose name or display
+        /// name holds the typed text (username), a page (page, display per page) at a time, as
+        /// [total, [username, display name, domain, e-mail, enabled], …].</summary>
+        private static void ShowUsers(HttpContext context)
+        {
+            var request = context.Request;
+            var display = Math.Max(1, Math.Min(5000, IntOf(request["display"]) > 0 ? IntOf(request["display"]) : 250));
+            var page = Math.Max(1, IntOf(request["page"]));
+            var where = " WHERE Userdomain = @dom AND (Username LIKE CONCAT('%', @name, '%') OR IFNULL(Displayname, '') LIKE CONCAT('%', @name, '%'))";
+            IDbDataParameter[] Parameters() => new[] { DB.NewDBParameter("@dom", request["dom"] ?? ""), DB.NewDBParameter("@name", request["username"] ?? "") };
+            var total = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblADusers" + where, Parameters()));
+            var rows = DB.ExecuteDataset("SELECT Username, Displayname, Userdomain, Email, Enabled FROM tblADusers" + where +
+                                         " ORDER BY Username LIMIT " + display + " OFFSET " + (page - 1) * display, Parameters());
+            var json = new StringBuilder("[\"" + total + "\"");
+            foreach (DataRow r in rows.Rows)
+                json.Append(",[" + string.Join(",", new[] { r["Username"], r["Displayname"] is DBNull ? r["Username"] : r["Displayname"], r["Userdomain"], r["Email"], Convert.ToBoolean(r["Enabled"]) }
+                    .Select(v => "\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Convert.ToString(v))) + "\"")) + "]");
+            context.Response.ContentType = "text/plain";
+            context.Response.Write(json.Append("]").ToString());
+        }
+
         private static int IntOf(string value) => int.TryParse(value, out var i) ? i : 0;
 
-        /// <summary>The dialogs' saves. Each answers the reply the caller's script reads: {"Error":…,"Emsg":…} and, for a
+        /// <summary>The dialogs' saves (and the asset page's remove-location). Each answers the reply the caller's script reads: {"Error":…,"Emsg":…} and, for a
         /// comment, "ReturnValues":{"id","date","comment","addedby"} (the comments tab puts them in its row).</summary>
         private static void Save(HttpContext context, User user, string action)
         {
             var request = context.Request;
             switch (action)
             {
+                case "addtolocation":
+                case "removelocation":
+                    Location(context, action);
+                    return;
                 case "addcomment":
                 case "editcomment":
                 {
@@ -121,6 +152,29 @@ namespace LS.WS
                     return;
                 }
             }
+        }
+
+        /// <summary>The asset page's location: addtolocation puts the asset (assetid) on the chosen location asset
+        /// (locationSelect, an asset of type 66) unless it lies on one already; removelocation takes it off.</summary>
+        private static void Location(HttpContext context, string action)
+        {
+            var request = context.Request;
+            var assetId = IntOf(request["assetid"]);
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId))) == 0)
+            { JsonReply.Write(context, true, "Asset not found"); return; }
+            if (action == "removelocation")
+            {
+                DB.ExecuteNonQuery("UPDATE tblAssets SET LocationAssetId = NULL WHERE AssetID = @id", DB.NewDBParameter("@id", assetId));
+                JsonReply.Write(context, false, "");
+                return;
+            }
+            var location = IntOf(request["locationSelect"]);
+            if (new Controllers.AssetRelationController(new DAL.AssetRelationRepository()).HasLocation(assetId))
+            { JsonReply.Write(context, true, "This asset has already been added to a location."); return; }
+            if (location == assetId || Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @loc AND Assettype = 66", DB.NewDBParameter("@loc", location))) == 0)
+            { JsonReply.Write(context, true, "Location not found"); return; }
+            DB.ExecuteNonQuery("UPDATE tblAssets SET LocationAssetId = @loc WHERE AssetID = @id", DB.NewDBParameter("@loc", location), DB.NewDBParameter("@id", assetId));
+            JsonReply.Write(context, false, "");
         }
 
         private static List<int> AssetIds(string json)
