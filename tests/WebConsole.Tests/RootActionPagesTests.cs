@@ -101,6 +101,30 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
     }
 
     [Fact]
+    public async Task Relations_are_added_to_two_assets_for_an_asset_a_user_and_the_top_console_user()
+    {
+        _site.Sql("INSERT IGNORE INTO tsysAssetRelationTypes (RelationTypeID, Name, IsUserRelation) VALUES (901, 'Used by', 1);" +
+                  "INSERT INTO tblCPlogoninfo (AssetID, Domain, Username, logontime) VALUES (1, 'LAB', 'ann', NOW()), (1, 'LAB', 'carl', NOW()), (1, 'LAB', 'carl', NOW())");
+        using var browser = await Admin();
+        Assert.Contains(">Used by</option>", await browser.GetStringAsync(_site.Url("AssetActions.aspx?action=addrelation")));
+        (string, string)[] Form(string to, string data, string kind = "", string start = "2026-01-02", string end = "") =>
+            new[] { ("typeSelect", "901"), ("startdate", start), ("enddate", end), ("assetOrUser", to), ("assetOrUserData", data), ("assetUserRelationType", kind),
+                    ("comments", "desk"), ("AssetIDS", "[1,2]") };
+
+        Assert.Equal("ok", await Post(browser, _site.Url("AssetActions.aspx?action=addrelation"), Form("1", "10")));
+        Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM tblAssetRelations WHERE ParentAssetID = 10 AND ChildAssetID IN (1, 2) AND Type = 901 AND StartDate = '2026-01-02'"));
+        Assert.Equal("ok", await Post(browser, _site.Url("AssetActions.aspx?action=addrelation"), Form("2", "bob|||CORP", "1")));
+        Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM tblAssetUserRelations WHERE Username = 'bob' AND Userdomain = 'CORP' AND Comments = 'desk'"));
+        Assert.Equal("ok", await Post(browser, _site.Url("AssetActions.aspx?action=addrelation"), Form("-1", "-1|||-1")));
+        Assert.Equal("1:carl", Scalar("SELECT GROUP_CONCAT(CONCAT(AssetID, ':', Username)) FROM tblAssetUserRelations WHERE Username <> 'bob'"));  // asset 2 has no logons
+
+        Assert.Equal("Invalid start date", await Post(browser, _site.Url("AssetActions.aspx?action=addrelation"), Form("1", "10", start: "02/01/2026")));
+        Assert.Equal("The end date lies before the start date", await Post(browser, _site.Url("AssetActions.aspx?action=addrelation"), Form("1", "10", end: "2025-12-31")));
+        Assert.Equal("Asset not found", await Post(browser, _site.Url("AssetActions.aspx?action=addrelation"), Form("1", "999")));
+        Assert.Equal("Nothing selected", await Post(browser, _site.Url("AssetActions.aspx?action=addrelation"), Form("", "")));
+    }
+
+    [Fact]
     public async Task The_user_picker_lists_a_domains_users_by_typed_text_and_marks_disabled_ones()
     {
         using var browser = await Admin();

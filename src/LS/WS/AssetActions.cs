@@ -58,6 +58,7 @@ namespace LS.WS
                 case "addtogroup" when post:
                 case "addtolocation" when post:
                 case "removelocation" when post:
+                case "addrelation" when post:
                     user.CheckRoleRedirect(Enums.Permission.EditAssets);
                     Save(context, user, request["action"]);
                     context.Response.End();
@@ -95,6 +96,10 @@ namespace LS.WS
             var request = context.Request;
             switch (action)
             {
+                case "addrelation":
+                    context.Response.ContentType = "text/plain";
+                    context.Response.Write(AddRelations(request, user));
+                    return;
                 case "addtolocation":
                 case "removelocation":
                     Location(context, action);
@@ -175,6 +180,75 @@ namespace LS.WS
             { JsonReply.Write(context, true, "Location not found"); return; }
             DB.ExecuteNonQuery("UPDATE tblAssets SET LocationAssetId = @loc WHERE AssetID = @id", DB.NewDBParameter("@loc", location), DB.NewDBParameter("@id", assetId));
             JsonReply.Write(context, false, "");
+        }
+
+        /// <summary>The add-relations dialog of the assets list: each chosen asset (AssetIDS) gets a relation of the type
+        /// (typeSelect) from the start date (startdate, in the user's date format) to the end date (enddate, may be empty), with
+        /// comments, to what the dialog picked: assetOrUser 1 an asset (assetOrUserData: its id; the chosen asset is the
+        /// parent), 2 a user, OU, AD group, local user or Entra ID user (assetUserRelationType 1-5 as AssetUserSearchType;
+        /// data "username|||domain", the OU, the group's ADObjectID, "username|||domain", the UPN), -1 each asset's top
+        /// console user (the user with the most logons on it, tblCPlogoninfo). Answers "ok" or what is wrong.</summary>
+        private static string AddRelations(HttpRequest request, User user)
+        {
+            var assets = AssetIds(request["AssetIDS"]);
+            if (assets.Count == 0) return "No assets selected";
+            var type = IntOf(request["typeSelect"]);
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysAssetRelationTypes WHERE RelationTypeID = @type", DB.NewDBParameter("@type", type))) == 0)
+                return "Relation type not found";
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            if (!DateTime.TryParseExact(request["startdate"] ?? "", user.DateFormat, culture, System.Globalization.DateTimeStyles.None, out var start))
+                return "Invalid start date";
+            DateTime? end = null;
+            if (!string.IsNullOrWhiteSpace(request["enddate"]))
+            {
+                if (!DateTime.TryParseExact(request["enddate"], user.DateFormat, culture, System.Globalization.DateTimeStyles.None, out var e)) return "Invalid end date";
+                if (e < start) return "The end date lies before the start date";
+                end = e;
+            }
+            var comments = string.IsNullOrWhiteSpace(request["comments"]) ? null : request["comments"];
+            var data = (request["assetOrUserData"] ?? "").Split(new[] { "|||" }, StringSplitOptions.None);
+            IDbDataParameter P(string name, object value) => DB.NewDBParameter(name, value);
+            void UserRelation(int asset, string username, string userdomain, string ou, int? group, string upn) =>
+                DB.ExecuteNonQuery("INSERT INTO tblAssetUserRelations (AssetID, Type, Username, Userdomain, OU, ADObjectID, UPN, Comments, StartDate, EndDate) " +
+                                   "VALUES (@asset, @type, @username, @userdomain, @ou, @group, @upn, @comments, @start, @end)",
+                    P("@asset", asset), P("@type", type), P("@username", username), P("@userdomain", userdomain), P("@ou", ou), P("@group", group), P("@upn", upn),
+                    P("@comments", comments), P("@start", start), P("@end", end));
+            switch (request["assetOrUser"])
+            {
+                case "1":
+                    var other = IntOf(data[0]);
+                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id", P("@id", other))) == 0) return "Asset not found";
+                    foreach (var asset in assets.Where(a => a != other))
+                        DB.ExecuteNonQuery("INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type, Comments, StartDate, EndDate) VALUES (@parent, @child, @type, @comments, @start, @end)",
+                            P("@parent", other), P("@child", asset), P("@type", type), P("@comments", comments), P("@start", start), P("@end", end));
+                    return "ok";
+                case "2":
+                    var kind = (Enums.AssetUserSearchType)IntOf(request["assetUserRelationType"]);
+                    if (data[0] == "" || (kind == Enums.AssetUserSearchType.AdGroup && IntOf(data[0]) == 0)) return "Nothing selected";
+                    foreach (var asset in assets)
+                        switch (kind)
+                        {
+                            case Enums.AssetUserSearchType.Miletrausers:
+                            case Enums.AssetUserSearchType.LocalUser:
+                                if (data.Length < 2) return "Nothing selected";
+                                UserRelation(asset, data[0], data[1], null, null, null);
+                                break;
+                            case Enums.AssetUserSearchType.OU: UserRelation(asset, null, null, data[0], null, null); break;
+                            case Enums.AssetUserSearchType.AdGroup: UserRelation(asset, null, null, null, IntOf(data[0]), null); break;
+                            case Enums.AssetUserSearchType.AzureAdUser: UserRelation(asset, null, null, null, null, data[0]); break;
+                            default: return "Nothing selected";
+                        }
+                    return "ok";
+                case "-1":
+                    foreach (var asset in assets)
+                    {
+                        var top = DB.ExecuteDataset("SELECT Username, Domain FROM tblCPlogoninfo WHERE AssetID = @asset GROUP BY Username, Domain ORDER BY COUNT(*) DESC, MAX(logontime) DESC LIMIT 1", P("@asset", asset));
+                        if (top.Rows.Count == 1) UserRelation(asset, top.Rows[0]["Username"].ToString(), top.Rows[0]["Domain"].ToString(), null, null, null);
+                    }
+                    return "ok";
+                default:
+                    return "Nothing selected";
+            }
         }
 
         private static List<int> AssetIds(string json)
