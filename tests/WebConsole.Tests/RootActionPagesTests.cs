@@ -125,6 +125,25 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
     }
 
     [Fact]
+    public async Task Mass_edit_sets_named_custom_fields_on_two_assets()
+    {
+        _site.Sql("UPDATE tsysAssetCustomNames SET Displayname = 'Room' WHERE ID = 1; UPDATE tsysAssetCustomNames SET Displayname = 'Owner', Type = 4, CValues = 'IT,Sales' WHERE ID = 2");
+        using var browser = await Admin();
+        var dialog = await browser.GetStringAsync(_site.Url("AssetActions.aspx?action=assetfieldschange"));
+        Assert.Contains("value=\"Custom2\">Owner</option>", dialog);
+        Assert.Contains("fieldValues['Custom2'] = 'IT,Sales'", dialog);
+
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[[\"Custom1\",\"R12\"],[\"Custom2\",\"Sales\"]]}",
+            await Post(browser, _site.Url("AssetActions.aspx?action=testfieldschange"), ("xxCustom1", "R12"), ("xxCustom2", "Sales"), ("assets", "[1,2]")));
+        Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM tblAssetCustom WHERE Custom1 = 'R12'"));   // only checked
+        await Post(browser, _site.Url("AssetActions.aspx?action=assetfieldschange"), ("xxCustom1", "R12"), ("xxCustom2", "Sales"), ("AssetIDS", "{\"1\":\"pc-one\",\"2\":\"pc-two\"}"));
+        Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM tblAssetCustom WHERE Custom1 = 'R12' AND Custom2 = 'Sales' AND AssetID IN (1, 2)"));
+
+        Assert.Equal("{\"Error\":true,\"Emsg\":\"No field selected\"}", await Post(browser, _site.Url("AssetActions.aspx?action=assetfieldschange"), ("xxCustom9", "x"), ("AssetIDS", "[1]")));
+        Assert.Equal("{\"Error\":true,\"Emsg\":\"No assets selected\"}", await Post(browser, _site.Url("AssetActions.aspx?action=assetfieldschange"), ("xxCustom1", "x")));
+    }
+
+    [Fact]
     public async Task The_user_picker_lists_a_domains_users_by_typed_text_and_marks_disabled_ones()
     {
         using var browser = await Admin();

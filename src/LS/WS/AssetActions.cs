@@ -46,7 +46,7 @@ namespace LS.WS
                     break;
                 case "assetfieldschange" when !post:
                     // the mass edit dialog offers the named custom fields
-                    customFieldValues = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, Type, Info FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
+                    customFieldValues = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, Type, Info, CValues AS `Values` FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
                     break;
                 case "showusers" when post:
                     ShowUsers(context);
@@ -59,6 +59,8 @@ namespace LS.WS
                 case "addtolocation" when post:
                 case "removelocation" when post:
                 case "addrelation" when post:
+                case "testfieldschange" when post:
+                case "assetfieldschange" when post:
                     user.CheckRoleRedirect(Enums.Permission.EditAssets);
                     Save(context, user, request["action"]);
                     context.Response.End();
@@ -96,6 +98,10 @@ namespace LS.WS
             var request = context.Request;
             switch (action)
             {
+                case "testfieldschange":
+                case "assetfieldschange":
+                    FieldsChange(context, action == "assetfieldschange");
+                    return;
                 case "addrelation":
                     context.Response.ContentType = "text/plain";
                     context.Response.Write(AddRelations(request, user));
@@ -249,6 +255,32 @@ namespace LS.WS
                 default:
                     return "Nothing selected";
             }
+        }
+
+        /// <summary>The mass edit dialog of the assets list: each named custom field (form field "xx" + Custom1..20, as its
+        /// field list offers them) is set on every chosen asset (AssetIDS, or "assets" when the dialog checks first:
+        /// testfieldschange only checks). Answers {"Error":false,"Emsg":"","AddedRows":[[field, value], …]}, the rows the list
+        /// puts in its columns.</summary>
+        private static void FieldsChange(HttpContext context, bool save)
+        {
+            var request = context.Request;
+            var assets = AssetIds(request["AssetIDS"] ?? request["assets"]);
+            var fields = DB.ExecuteDataset("SELECT Name FROM tsysAssetCustomNames WHERE Displayname <> ''").Rows.Cast<DataRow>().Select(r => r["Name"].ToString())
+                .Where(f => request.Form.GetValues("xx" + f) != null).ToDictionary(f => f, f => string.Join(",", request.Form.GetValues("xx" + f)));
+            if (assets.Count == 0) { JsonReply.Write(context, true, "No assets selected"); return; }
+            if (fields.Count == 0) { JsonReply.Write(context, true, "No field selected"); return; }
+            if (fields.Values.Any(v => v.Length > 255)) { JsonReply.Write(context, true, "A value is longer than 255 characters"); return; }
+            if (save)
+                foreach (var asset in assets)
+                {
+                    DB.ExecuteNonQuery("INSERT IGNORE INTO tblAssetCustom (AssetID) SELECT AssetID FROM tblAssets WHERE AssetID = @asset", DB.NewDBParameter("@asset", asset));
+                    var parameters = fields.Select((f, i) => DB.NewDBParameter("@v" + i, f.Value == "" || f.Value == "-1" ? null : f.Value)).ToList();
+                    parameters.Add(DB.NewDBParameter("@asset", asset));
+                    DB.ExecuteNonQuery("UPDATE tblAssetCustom SET " + string.Join(", ", fields.Keys.Select((f, i) => f + " = @v" + i)) + " WHERE AssetID = @asset", parameters.ToArray());
+                }
+            context.Response.ContentType = "text/plain";
+            context.Response.Write("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[" +
+                                   string.Join(",", fields.Select(f => "[\"" + HttpUtility.JavaScriptStringEncode(f.Key) + "\",\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(f.Value)) + "\"]")) + "]}");
         }
 
         private static List<int> AssetIds(string json)
