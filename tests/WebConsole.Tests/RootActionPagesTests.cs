@@ -152,6 +152,15 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
         Assert.Equal("[\"2\",[\"carl\",\"Carl Sand\",\"LAB\",\"\",\"False\"]]",
             await Post(browser, _site.Url("AssetActions.aspx"), ("action", "showusers"), ("dom", "LAB"), ("username", ""), ("page", "2"), ("display", "1")));
         Assert.StartsWith("[\"1\",[\"carl\"", await Post(browser, _site.Url("AssetActions.aspx"), ("action", "showusers"), ("dom", "LAB"), ("username", "sand")));
+
+        _site.Sql("UPDATE tblADusers SET OU = 'OU=Sales,DC=lab' WHERE Username = 'ann'; UPDATE tblADusers SET OU = 'OU=IT,DC=lab' WHERE Username = 'carl';" +
+                  "INSERT INTO tblADObjects (ADObjectID, Name, Domain) VALUES (501, 'Admins', 'LAB'), (502, 'Printers', 'LAB'), (503, 'Admins', 'CORP');" +
+                  "INSERT INTO tblADGroups (ADObjectID) VALUES (501), (502), (503);" +
+                  "INSERT INTO tblAzureAdUser (Id, DisplayName, UserPrincipalName) VALUES (UUID(), 'Dora Vale', 'dora@lab.example'), (UUID(), 'Eli Ross', 'eli@lab.example')");
+        Assert.Equal("[\"2\",\"OU=IT,DC=lab\",\"OU=Sales,DC=lab\"]", await Post(browser, _site.Url("AssetActions.aspx"), ("action", "getous"), ("userdomain", "LAB"), ("username", "")));
+        Assert.Equal("[\"2\",[\"501\",\"Admins\"],[\"502\",\"Printers\"]]", await Post(browser, _site.Url("AssetActions.aspx"), ("action", "getadgroups"), ("userdomain", "LAB"), ("ou", "")));
+        Assert.Equal("{\"Count\":1,\"AzureAdUsers\":[{\"DisplayName\":\"Eli Ross\",\"UserPrincipalName\":\"eli@lab.example\"}]}",
+            await Post(browser, _site.Url("AssetActions.aspx"), ("action", "getazureadusers"), ("upn", "eli")));
     }
 
     [Theory]

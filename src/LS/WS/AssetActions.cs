@@ -49,7 +49,10 @@ namespace LS.WS
                     customFieldValues = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, Type, Info, CValues AS `Values` FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
                     break;
                 case "showusers" when post:
-                    ShowUsers(context);
+                case "getous" when post:
+                case "getadgroups" when post:
+                case "getazureadusers" when post:
+                    ShowUsers(context, request["action"]);
                     context.Response.End();
                     break;
                 case "addcomment" when post:
@@ -68,25 +71,55 @@ namespace LS.WS
             }
         }
 
-        /// <summary>The user picker's AD users list (its default tab): the scanned users of a domain (dom) whose name or display
-        /// name holds the typed text (username), a page (page, display per page) at a time, as
-        /// [total, [username, display name, domain, e-mail, enabled], …].</summary>
-        private static void ShowUsers(HttpContext context)
+        /// <summary>The user picker's lists, a page (page, display per page) at a time, of what holds the typed text:
+        /// showusers the AD users of a domain (dom; username: name or display name) as [total, [username, display name,
+        /// domain, e-mail, enabled], …]; getous the OUs of a domain's users (userdomain; username) as [total, ou, …];
+        /// getadgroups the AD groups of a domain (userdomain; ou: the name) as [total, [ADObjectID, name], …];
+        /// getazureadusers the Entra ID users (upn: UPN or display name) as {"Count":…,"AzureAdUsers":[{DisplayName, UserPrincipalName}, …]}.</summary>
+        private static void ShowUsers(HttpContext context, string action)
         {
             var request = context.Request;
             var display = Math.Max(1, Math.Min(5000, IntOf(request["display"]) > 0 ? IntOf(request["display"]) : 250));
             var page = Math.Max(1, IntOf(request["page"]));
-            var where = " WHERE Userdomain = @dom AND (Username LIKE CONCAT('%', @name, '%') OR IFNULL(Displayname, '') LIKE CONCAT('%', @name, '%'))";
-            IDbDataParameter[] Parameters() => new[] { DB.NewDBParameter("@dom", request["dom"] ?? ""), DB.NewDBParameter("@name", request["username"] ?? "") };
-            var total = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblADusers" + where, Parameters()));
-            var rows = DB.ExecuteDataset("SELECT Username, Displayname, Userdomain, Email, Enabled FROM tblADusers" + where +
-                                         " ORDER BY Username LIMIT " + display + " OFFSET " + (page - 1) * display, Parameters());
-            var json = new StringBuilder("[\"" + total + "\"");
-            foreach (DataRow r in rows.Rows)
-                json.Append(",[" + string.Join(",", new[] { r["Username"], r["Displayname"] is DBNull ? r["Username"] : r["Displayname"], r["Userdomain"], r["Email"], Convert.ToBoolean(r["Enabled"]) }
-                    .Select(v => "\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Convert.ToString(v))) + "\"")) + "]");
+            string from, columns, order;
+            IDbDataParameter[] Parameters() => new[]
+            {
+                DB.NewDBParameter("@dom", request["dom"] ?? request["userdomain"] ?? ""),
+                DB.NewDBParameter("@name", request[action == "getadgroups" ? "ou" : action == "getazureadusers" ? "upn" : "username"] ?? ""),
+            };
+            switch (action)
+            {
+                case "getous":
+                    from = " FROM (SELECT DISTINCT OU FROM tblADusers WHERE Userdomain = @dom AND IFNULL(OU, '') <> '' AND OU LIKE CONCAT('%', @name, '%')) ous";
+                    columns = "OU"; order = "OU";
+                    break;
+                case "getadgroups":
+                    from = " FROM tblADGroups JOIN tblADObjects ON tblADObjects.ADObjectID = tblADGroups.ADObjectID WHERE tblADObjects.Domain = @dom AND tblADObjects.Name LIKE CONCAT('%', @name, '%')";
+                    columns = "tblADObjects.ADObjectID, tblADObjects.Name"; order = "tblADObjects.Name";
+                    break;
+                case "getazureadusers":
+                    from = " FROM tblAzureAdUser WHERE IFNULL(UserPrincipalName, '') LIKE CONCAT('%', @name, '%') OR IFNULL(DisplayName, '') LIKE CONCAT('%', @name, '%')";
+                    columns = "DisplayName, UserPrincipalName"; order = "DisplayName";
+                    break;
+                default:
+                    from = " FROM tblADusers WHERE Userdomain = @dom AND (Username LIKE CONCAT('%', @name, '%') OR IFNULL(Displayname, '') LIKE CONCAT('%', @name, '%'))";
+                    columns = "Username, Displayname, Userdomain, Email, Enabled"; order = "Username";
+                    break;
+            }
+            var total = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*)" + from, Parameters()));
+            var rows = DB.ExecuteDataset("SELECT " + columns + from + " ORDER BY " + order + " LIMIT " + display + " OFFSET " + (page - 1) * display, Parameters()).Rows.Cast<DataRow>();
+            string Text(object v) => "\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Convert.ToString(v))) + "\"";
             context.Response.ContentType = "text/plain";
-            context.Response.Write(json.Append("]").ToString());
+            if (action == "getazureadusers")
+            {
+                context.Response.Write("{\"Count\":" + total + ",\"AzureAdUsers\":[" + string.Join(",", rows.Select(r =>
+                    "{\"DisplayName\":" + Text(r["DisplayName"] is DBNull ? r["UserPrincipalName"] : r["DisplayName"]) + ",\"UserPrincipalName\":" + Text(r["UserPrincipalName"]) + "}")) + "]}");
+                return;
+            }
+            var items = rows.Select(r => action == "getous" ? Text(r["OU"])
+                : action == "getadgroups" ? "[" + Text(r["ADObjectID"]) + "," + Text(r["Name"]) + "]"
+                : "[" + string.Join(",", new[] { r["Username"], r["Displayname"] is DBNull ? r["Username"] : r["Displayname"], r["Userdomain"], r["Email"], Convert.ToBoolean(r["Enabled"]) }.Select(Text)) + "]");
+            context.Response.Write("[" + string.Join(",", new[] { "\"" + total + "\"" }.Concat(items)) + "]");
         }
 
         private static int IntOf(string value) => int.TryParse(value, out var i) ? i : 0;
