@@ -144,6 +144,17 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
     }
 
     [Fact]
+    public async Task The_asset_picker_lists_filters_sorts_and_pages_the_assets()
+    {
+        using var browser = await Admin();
+        var all = System.Text.Json.JsonDocument.Parse(await Post(browser, _site.Url("AssetActions.aspx"), ("action", "getassets"), ("top", "2"), ("page", "1"), ("orderby", "2"), ("dir", "desc"))).RootElement;
+        Assert.Equal("4", all.GetProperty("Emsg").GetString());
+        Assert.Equal(new[] { "pc-two", "pc-one" }, all.GetProperty("AddedRows").EnumerateArray().Select(r => r[2].GetString()));
+        var locations = await Post(browser, _site.Url("AssetActions.aspx"), ("action", "getassets"), ("typeexclusion", "-1"), ("s0", "o"));
+        Assert.StartsWith("{\"Error\":false,\"Emsg\":\"2\",\"AddedRows\":[[\"11\",", locations);   // Lab room, Office: not the Windows assets
+    }
+
+    [Fact]
     public async Task The_user_picker_lists_a_domains_users_by_typed_text_and_marks_disabled_ones()
     {
         using var browser = await Admin();

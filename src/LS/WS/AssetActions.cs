@@ -48,6 +48,10 @@ namespace LS.WS
                     // the mass edit dialog offers the named custom fields
                     customFieldValues = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, Type, Info, CValues AS `Values` FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
                     break;
+                case "getassets" when post:
+                    GetAssets(context);
+                    context.Response.End();
+                    break;
                 case "showusers" when post:
                 case "getous" when post:
                 case "getadgroups" when post:
@@ -120,6 +124,41 @@ namespace LS.WS
                 : action == "getadgroups" ? "[" + Text(r["ADObjectID"]) + "," + Text(r["Name"]) + "]"
                 : "[" + string.Join(",", new[] { r["Username"], r["Displayname"] is DBNull ? r["Username"] : r["Displayname"], r["Userdomain"], r["Email"], Convert.ToBoolean(r["Enabled"]) }.Select(Text)) + "]");
             context.Response.Write("[" + string.Join(",", new[] { "\"" + total + "\"" }.Concat(items)) + "]");
+        }
+
+        // the asset picker's columns after its check box and icon (AssetActions.aspx?action=selectasset): name, domain, type, state,
+        // OU, IP address, model, manufacturer, OS; its filters s0..s8 and its sort column (orderby, counting the two first) follow them
+        private static readonly string[] PickerColumns = { "tblAssets.AssetName", "tblAssets.Domain", "tsysAssetTypes.AssetTypename", "tblState.Statename", "tblADComputers.OU",
+            "tblAssets.IPAddress", "tblAssetCustom.Model", "tblAssetCustom.Manufacturer", "tsysOS.OSname" };
+
+        /// <summary>The asset picker's rows, a page (page, top per page) at a time, without the excluded asset type
+        /// (typeexclusion): {"Error":false,"Emsg":"total","AddedRows":[[AssetID, type icon, name, domain, type, state, OU, IP,
+        /// model, manufacturer, OS], …]}.</summary>
+        private static void GetAssets(HttpContext context)
+        {
+            var request = context.Request;
+            var where = new List<string>();
+            var parameters = new List<IDbDataParameter>();
+            for (var i = 0; i < PickerColumns.Length; i++)
+                if (!string.IsNullOrEmpty(request["s" + i]))
+                {
+                    where.Add("IFNULL(" + PickerColumns[i] + ", '') LIKE CONCAT('%', @s" + i + ", '%')");
+                    parameters.Add(DB.NewDBParameter("@s" + i, request["s" + i]));
+                }
+            if (int.TryParse(request["typeexclusion"], out var excluded)) where.Add("tblAssets.Assettype <> " + excluded);
+            const string from = " FROM tblAssets LEFT JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype " +
+                                "LEFT JOIN tblState ON tblState.State = IFNULL(tblAssetCustom.State, 1) LEFT JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode LEFT JOIN tblADComputers ON tblADComputers.AssetID = tblAssets.AssetID";
+            var whereSql = where.Count == 0 ? "" : " WHERE " + string.Join(" AND ", where);
+            var total = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*)" + from + whereSql, parameters.ToArray()));
+            var order = IntOf(request["orderby"]) - 2;
+            var top = IntOf(request["top"]) > 0 ? Math.Min(IntOf(request["top"]), 5000) : 100;
+            var page = Math.Max(1, IntOf(request["page"]));
+            var rows = DB.ExecuteDataset("SELECT tblAssets.AssetID, tsysAssetTypes.AssetTypeIcon10, " + string.Join(", ", PickerColumns) + from + whereSql +
+                                         " ORDER BY " + (order >= 0 && order < PickerColumns.Length ? PickerColumns[order] : PickerColumns[0]) + (request["dir"] == "desc" ? " DESC" : "") +
+                                         " LIMIT " + top + " OFFSET " + (page - 1) * top, parameters.ToArray());
+            context.Response.ContentType = "application/json";
+            context.Response.Write("{\"Error\":false,\"Emsg\":\"" + total + "\",\"AddedRows\":[" + string.Join(",", rows.Rows.Cast<DataRow>().Select(r =>
+                "[" + string.Join(",", r.ItemArray.Select(v => "\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Convert.ToString(v))) + "\"")) + "]")) + "]}");
         }
 
         private static int IntOf(string value) => int.TryParse(value, out var i) ? i : 0;
