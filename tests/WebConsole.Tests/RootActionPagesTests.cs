@@ -206,8 +206,11 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
         _site.Sql("INSERT INTO tblSccmAsset (AssetID) VALUES (1)");
         Assert.Contains("SccmConfig.aspx", await browser.GetStringAsync(_site.Url("hardwareconfigmenu.aspx?assetid=1&win=1")));
 
-        _site.Sql("INSERT INTO tsysscanqueue (ServerName, ScanTarget, Type) VALUES ('', '2', 1), ('', '1', 2)");   // asset 1 queued second
-        Assert.Contains("Queued: 2", await browser.GetStringAsync(_site.Url("scanstatus.aspx?AssetID=1")));
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\"}", await Post(browser, _site.Url("AssetActions.aspx?action=rescans"), ("AssetIDS", "{\"2\":\"pc-two\",\"1\":\"pc-one\"}")));
+        Assert.Contains("Queued: 2", await browser.GetStringAsync(_site.Url("scanstatus.aspx?AssetID=1")));   // queued second
+        Assert.Equal("{\"Error\":true,\"Emsg\":\"No assets selected\"}", await Post(browser, _site.Url("AssetActions.aspx?action=wol"), ("AssetIDS", "{}")));
+        await Post(browser, _site.Url("AssetActions.aspx?action=wol"), ("AssetIDS", "[1]"));
+        Assert.Equal("2:1,1:1,1:5", Scalar("SELECT GROUP_CONCAT(CONCAT(ScanTarget, ':', Type) ORDER BY ScanQueueID) FROM tsysscanqueue"));
         _site.Sql("DELETE FROM tsysscanqueue");
         Assert.Contains("images/idle.png", await browser.GetStringAsync(_site.Url("scanstatus.aspx?AssetID=1")));
 

@@ -48,6 +48,20 @@ namespace LS.WS
                     // the mass edit dialog offers the named custom fields
                     customFieldValues = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, Type, Info, CValues AS `Values` FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
                     break;
+                case "rescans" when post:
+                case "wol" when post:
+                {
+                    // the list's Rescan asset(s) and Wake on LAN: each chosen asset (AssetIDS) joins the rescan queue its scanning
+                    // server reads (tsysscanqueue: Type 1 rescan, 5 wake-on-lan; ServerName the asset's scanning server)
+                    user.CheckRoleRedirect(request["action"] == "wol" ? Enums.Permission.WakeOnLan : Enums.Permission.ScanAssets);
+                    var assets = AssetIds(request["AssetIDS"]);
+                    foreach (var asset in assets)
+                        DB.ExecuteNonQuery("INSERT INTO tsysscanqueue (ServerName, ScanTarget, Type) SELECT IFNULL(Scanserver, ''), CAST(AssetID AS CHAR), @type FROM tblAssets WHERE AssetID = @asset",
+                            DB.NewDBParameter("@type", request["action"] == "wol" ? 5 : 1), DB.NewDBParameter("@asset", asset));
+                    JsonReply.Write(context, assets.Count == 0, assets.Count == 0 ? "No assets selected" : "");
+                    context.Response.End();
+                    break;
+                }
                 case "getassets" when post:
                     GetAssets(context);
                     context.Response.End();
