@@ -750,6 +750,11 @@ ALTER TABLE tblAssetGroups ADD COLUMN IF NOT EXISTS Builtin TINYINT(1) NOT NULL 
 -- label sheets the QR code dialog offers (AssetActions.aspx?action=labeldocs): labels across × down, as its script lays them out
 CREATE TABLE IF NOT EXISTS tsysLabelDocs (type VARCHAR(20) NOT NULL PRIMARY KEY);
 INSERT IGNORE INTO tsysLabelDocs (type) VALUES ('2x2'), ('4x3'), ('5x3'), ('5x4'), ('7x3'), ('8x2'), ('8x3');
+-- an asset's power events (AssetUptime.aspx): EventType 1 power on, 2 power off, 3 start sleep, 4 end sleep, 5 unexpected shutdown,
+-- as the scanning service writes them (its 30-service.sql definition, which lacks the type, is then skipped)
+CREATE TABLE IF NOT EXISTS tblUptime (
+  UptimeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, EventTime DATETIME NOT NULL, EventType INT NOT NULL DEFAULT 0, KEY (AssetId)
+);
 -- an asset's scan items with their wait time and last scan (scannedpc.aspx)
 CREATE PROCEDURE IF NOT EXISTS web50lastscancomp(IN comp INT)
   SELECT TsysWaittime.CFGname, TsysWaittime.Waitdays, TsysLastscan.Lasttime, TsysLastscan.Scantime FROM TsysWaittime

@@ -232,6 +232,26 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
     }
 
     [Fact]
+    public async Task The_uptime_calendar_lays_the_power_events_over_the_week_and_the_month()
+    {
+        // last week's Monday: on 08:00, off 17:00; Tuesday: on 09:00, unexpected shutdown 11:00
+        var monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7) - 7).ToString("yyyy-MM-dd");
+        _site.Sql($"INSERT INTO tblUptime (AssetId, EventTime, EventType) VALUES (1, '{monday} 08:00', 1), (1, '{monday} 17:00', 2), " +
+                  $"(1, DATE_ADD('{monday} 09:00', INTERVAL 1 DAY), 1), (1, DATE_ADD('{monday} 11:00', INTERVAL 1 DAY), 5)");
+        using var browser = await Admin();
+        var week = await browser.GetStringAsync(_site.Url("AssetUptime.aspx?AssetID=1&action=week&weeksback=1&minpix=2&height=23&lastSeen=x"));
+        Assert.Contains("data-stat=\"-1\" data-date1=\"?\" data-date2=\"08:00\"", week);   // nothing known before the first event
+        Assert.Contains("data-stat=\"1\" data-date1=\"08:00\" data-date2=\"17:00\"", week);
+        Assert.Contains("data-stat=\"2\" data-date1=\"17:00\" data-date2=\"09:00\"", week);
+        Assert.Contains("data-stat=\"5\" data-date1=\"11:00\" data-date2=\"?\"", week);
+        Assert.DoesNotContain("data-stat", await browser.GetStringAsync(_site.Url("AssetUptime.aspx?AssetID=2&action=week&weeksback=1&minpix=2&height=23&lastSeen=x")));
+
+        var month = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7) - 7);   // the Monday's month
+        Assert.Contains("data-stat=\"1\" data-date1=\"08:00\"", await browser.GetStringAsync(_site.Url(
+            $"AssetUptime.aspx?AssetID=1&action=month&month={month.Month}&year={DateTime.Today.Year - month.Year}&minpix=2&height=23&lastSeen=x")));
+    }
+
+    [Fact]
     public async Task The_licence_pages_keep_the_licence_check()
     {
         using var browser = await Admin();
