@@ -13,5 +13,7 @@ namespace LS.Enums
         HDCustomFields = HDTICKETSTATES + 1, TicketTypes = HDTICKETTYPES, TicketStates = HDTICKETSTATES, Teams = HDCustomFields + 1, Users, Team = Teams,
         // WR-15
         LSLicense = License,
+        // WR-1
+        DBVersionAndLicenses = License,
     }
 }

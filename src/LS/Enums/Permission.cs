@@ -57,5 +57,8 @@ namespace LS.Enums
         AutoUpdateActions = 1306, ConfigurationAssetpages = 1307, Administration = Configuration,
         // WR-15: deployment, licence calculators, Office 365
         WorkstationsOrSoftware = DeploymentRead, LicensingCalculatorAccess = LicenseCompliance, DeleteAssets = 1500, Reporting_AddEdit = 1501, DeploymentPackages_Deploy = Deployment,
+        // WR-1: root pages, asset actions
+        PERM_ADMIN = IsAdmin, Scanning_Allow_configandscan = ScanAssets, AllowAccessToMiletra = Webinventory, AssetDetails = ViewAssets,
+        TotalView_UpdateStats_has_access = ScanAssets, SiteAdmin = Webinventory, ReportEditor = Reports,
     }
 }

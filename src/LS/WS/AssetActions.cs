@@ -4,6 +4,8 @@
 // 8 IP, 9 IP location, 10 MAC, 11 OU, 12 state, 13-15 first seen / last seen / last tried, 16-30 asset fields, 31 name,
 // 32-51 Custom1-20, 57 type number, 60 state number, 64 scanning issues, 65 prevent cleanup, 66 scan server, 67 order
 // number, 68-70 user, 71 scanned by, 72-75 SCCM servers / sensor).
+// The other actions' dialogs are written by the page (ASP.assetactions_aspx) on a GET; their forms post back to the same
+// URL, and the saves below answer those posts (a post writes its reply and ends the request before the page renders).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -31,12 +33,348 @@ namespace LS.WS
             var context = HttpContext.Current;
             var user = User.Current();
             user.CheckRoleRedirect(Enums.Permission.Read);
-            switch (context.Request["action"])
+            var request = context.Request;
+            var post = request.HttpMethod == "POST";
+            switch (request["action"])
             {
                 case "getallassets":
                     GetAllAssets(context, user);
                     break;
+                case "editcomment" when !post:
+                    // the edit dialog shows the comment's text (the page writes it into its form)
+                    comment = DB.ExecuteScalar("SELECT Comment FROM tblAssetComments WHERE CommentID = @id", DB.NewDBParameter("@id", IntOf(request["commentId"]))) as string ?? "";
+                    break;
+                case "assetfieldschange" when !post:
+                    // the mass edit dialog offers the named custom fields
+                    customFieldValues = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, Type, Info, CValues AS `Values` FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
+                    break;
+                case "rescans" when post:
+                case "wol" when post:
+                {
+                    // the list's Rescan asset(s) and Wake on LAN: each chosen asset (AssetIDS) joins the rescan queue its scanning
+                    // server reads (tsysscanqueue: Type 1 rescan, 5 wake-on-lan; ServerName the asset's scanning server)
+                    user.CheckRoleRedirect(request["action"] == "wol" ? Enums.Permission.WakeOnLan : Enums.Permission.ScanAssets);
+                    var assets = AssetIds(request["AssetIDS"]);
+                    foreach (var asset in assets)
+                        DB.ExecuteNonQuery("INSERT INTO tsysscanqueue (ServerName, ScanTarget, Type) SELECT IFNULL(Scanserver, ''), CAST(AssetID AS CHAR), @type FROM tblAssets WHERE AssetID = @asset",
+                            DB.NewDBParameter("@type", request["action"] == "wol" ? 5 : 1), DB.NewDBParameter("@asset", asset));
+                    JsonReply.Write(context, assets.Count == 0, assets.Count == 0 ? "No assets selected" : "");
+                    context.Response.End();
+                    break;
+                }
+                case "getassets" when post:
+                    GetAssets(context);
+                    context.Response.End();
+                    break;
+                case "showusers" when post:
+                case "getous" when post:
+                case "getadgroups" when post:
+                case "getazureadusers" when post:
+                    ShowUsers(context, request["action"]);
+                    context.Response.End();
+                    break;
+                case "addcomment" when post:
+                case "editcomment" when post:
+                case "delcomment" when post:
+                case "addtogroup" when post:
+                case "addtolocation" when post:
+                case "removelocation" when post:
+                case "addrelation" when post:
+                case "testfieldschange" when post:
+                case "assetfieldschange" when post:
+                    user.CheckRoleRedirect(Enums.Permission.EditAssets);
+                    Save(context, user, request["action"]);
+                    context.Response.End();
+                    break;
             }
+        }
+
+        /// <summary>The user picker's lists, a page (page, display per page) at a time, of what holds the typed text:
+        /// showusers the AD users of a domain (dom; username: name or display name) as [total, [username, display name,
+        /// domain, e-mail, enabled], …]; getous the OUs of a domain's users (userdomain; username) as [total, ou, …];
+        /// getadgroups the AD groups of a domain (userdomain; ou: the name) as [total, [ADObjectID, name], …];
+        /// getazureadusers the Entra ID users (upn: UPN or display name) as {"Count":…,"AzureAdUsers":[{DisplayName, UserPrincipalName}, …]}.</summary>
+        private static void ShowUsers(HttpContext context, string action)
+        {
+            var request = context.Request;
+            var display = Math.Max(1, Math.Min(5000, IntOf(request["display"]) > 0 ? IntOf(request["display"]) : 250));
+            var page = Math.Max(1, IntOf(request["page"]));
+            string from, columns, order;
+            IDbDataParameter[] Parameters() => new[]
+            {
+                DB.NewDBParameter("@dom", request["dom"] ?? request["userdomain"] ?? ""),
+                DB.NewDBParameter("@name", request[action == "getadgroups" ? "ou" : action == "getazureadusers" ? "upn" : "username"] ?? ""),
+            };
+            switch (action)
+            {
+                case "getous":
+                    from = " FROM (SELECT DISTINCT OU FROM tblADusers WHERE Userdomain = @dom AND IFNULL(OU, '') <> '' AND OU LIKE CONCAT('%', @name, '%')) ous";
+                    columns = "OU"; order = "OU";
+                    break;
+                case "getadgroups":
+                    from = " FROM tblADGroups JOIN tblADObjects ON tblADObjects.ADObjectID = tblADGroups.ADObjectID WHERE tblADObjects.Domain = @dom AND tblADObjects.Name LIKE CONCAT('%', @name, '%')";
+                    columns = "tblADObjects.ADObjectID, tblADObjects.Name"; order = "tblADObjects.Name";
+                    break;
+                case "getazureadusers":
+                    from = " FROM tblAzureAdUser WHERE IFNULL(UserPrincipalName, '') LIKE CONCAT('%', @name, '%') OR IFNULL(DisplayName, '') LIKE CONCAT('%', @name, '%')";
+                    columns = "DisplayName, UserPrincipalName"; order = "DisplayName";
+                    break;
+                default:
+                    from = " FROM tblADusers WHERE Userdomain = @dom AND (Username LIKE CONCAT('%', @name, '%') OR IFNULL(Displayname, '') LIKE CONCAT('%', @name, '%'))";
+                    columns = "Username, Displayname, Userdomain, Email, Enabled"; order = "Username";
+                    break;
+            }
+            var total = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*)" + from, Parameters()));
+            var rows = DB.ExecuteDataset("SELECT " + columns + from + " ORDER BY " + order + " LIMIT " + display + " OFFSET " + (page - 1) * display, Parameters()).Rows.Cast<DataRow>();
+            string Text(object v) => "\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Convert.ToString(v))) + "\"";
+            context.Response.ContentType = "text/plain";
+            if (action == "getazureadusers")
+            {
+                context.Response.Write("{\"Count\":" + total + ",\"AzureAdUsers\":[" + string.Join(",", rows.Select(r =>
+                    "{\"DisplayName\":" + Text(r["DisplayName"] is DBNull ? r["UserPrincipalName"] : r["DisplayName"]) + ",\"UserPrincipalName\":" + Text(r["UserPrincipalName"]) + "}")) + "]}");
+                return;
+            }
+            var items = rows.Select(r => action == "getous" ? Text(r["OU"])
+                : action == "getadgroups" ? "[" + Text(r["ADObjectID"]) + "," + Text(r["Name"]) + "]"
+                : "[" + string.Join(",", new[] { r["Username"], r["Displayname"] is DBNull ? r["Username"] : r["Displayname"], r["Userdomain"], r["Email"], Convert.ToBoolean(r["Enabled"]) }.Select(Text)) + "]");
+            context.Response.Write("[" + string.Join(",", new[] { "\"" + total + "\"" }.Concat(items)) + "]");
+        }
+
+        // the asset picker's columns after its check box and icon (AssetActions.aspx?action=selectasset): name, domain, type, state,
+        // OU, IP address, model, manufacturer, OS; its filters s0..s8 and its sort column (orderby, counting the two first) follow them
+        private static readonly string[] PickerColumns = { "tblAssets.AssetName", "tblAssets.Domain", "tsysAssetTypes.AssetTypename", "tblState.Statename", "tblADComputers.OU",
+            "tblAssets.IPAddress", "tblAssetCustom.Model", "tblAssetCustom.Manufacturer", "tsysOS.OSname" };
+
+        /// <summary>The asset picker's rows, a page (page, top per page) at a time, without the excluded asset type
+        /// (typeexclusion): {"Error":false,"Emsg":"total","AddedRows":[[AssetID, type icon, name, domain, type, state, OU, IP,
+        /// model, manufacturer, OS], …]}.</summary>
+        private static void GetAssets(HttpContext context)
+        {
+            var request = context.Request;
+            var where = new List<string>();
+            var parameters = new List<IDbDataParameter>();
+            for (var i = 0; i < PickerColumns.Length; i++)
+                if (!string.IsNullOrEmpty(request["s" + i]))
+                {
+                    where.Add("IFNULL(" + PickerColumns[i] + ", '') LIKE CONCAT('%', @s" + i + ", '%')");
+                    parameters.Add(DB.NewDBParameter("@s" + i, request["s" + i]));
+                }
+            if (int.TryParse(request["typeexclusion"], out var excluded)) where.Add("tblAssets.Assettype <> " + excluded);
+            const string from = " FROM tblAssets LEFT JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype " +
+                                "LEFT JOIN tblState ON tblState.State = IFNULL(tblAssetCustom.State, 1) LEFT JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode LEFT JOIN tblADComputers ON tblADComputers.AssetID = tblAssets.AssetID";
+            var whereSql = where.Count == 0 ? "" : " WHERE " + string.Join(" AND ", where);
+            var total = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*)" + from + whereSql, parameters.ToArray()));
+            var order = IntOf(request["orderby"]) - 2;
+            var top = IntOf(request["top"]) > 0 ? Math.Min(IntOf(request["top"]), 5000) : 100;
+            var page = Math.Max(1, IntOf(request["page"]));
+            var rows = DB.ExecuteDataset("SELECT tblAssets.AssetID, tsysAssetTypes.AssetTypeIcon10, " + string.Join(", ", PickerColumns) + from + whereSql +
+                                         " ORDER BY " + (order >= 0 && order < PickerColumns.Length ? PickerColumns[order] : PickerColumns[0]) + (request["dir"] == "desc" ? " DESC" : "") +
+                                         " LIMIT " + top + " OFFSET " + (page - 1) * top, parameters.ToArray());
+            context.Response.ContentType = "application/json";
+            context.Response.Write("{\"Error\":false,\"Emsg\":\"" + total + "\",\"AddedRows\":[" + string.Join(",", rows.Rows.Cast<DataRow>().Select(r =>
+                "[" + string.Join(",", r.ItemArray.Select(v => "\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Convert.ToString(v))) + "\"")) + "]")) + "]}");
+        }
+
+        private static int IntOf(string value) => int.TryParse(value, out var i) ? i : 0;
+
+        /// <summary>The dialogs' saves (and the asset page's remove-location). Each answers the reply the caller's script reads: {"Error":…,"Emsg":…} and, for a
+        /// comment, "ReturnValues":{"id","date","comment","addedby"} (the comments tab puts them in its row).</summary>
+        private static void Save(HttpContext context, User user, string action)
+        {
+            var request = context.Request;
+            switch (action)
+            {
+                case "testfieldschange":
+                case "assetfieldschange":
+                    FieldsChange(context, action == "assetfieldschange");
+                    return;
+                case "addrelation":
+                    context.Response.ContentType = "text/plain";
+                    context.Response.Write(AddRelations(request, user));
+                    return;
+                case "addtolocation":
+                case "removelocation":
+                    Location(context, action);
+                    return;
+                case "addcomment":
+                case "editcomment":
+                {
+                    var text = (request["txtcomment"] ?? "").Trim();
+                    if (text == "") { JsonReply.Write(context, true, "Comment not filled in"); return; }
+                    var by = user.IsBuiltInAdmin ? user.UserName : user.UserDomain + "\\" + user.UserName;
+                    int id;
+                    if (action == "addcomment")
+                    {
+                        var assetId = IntOf(request["assetId"]);
+                        if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId))) == 0)
+                        { JsonReply.Write(context, true, "Asset not found"); return; }
+                        DB.ExecuteNonQuery("INSERT INTO tblAssetComments (AssetID, Comment, AddedBy, Added) VALUES (@asset, @comment, @by, NOW())",
+                            DB.NewDBParameter("@asset", assetId), DB.NewDBParameter("@comment", text), DB.NewDBParameter("@by", by));
+                        id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(CommentID) FROM tblAssetComments WHERE AssetID = @asset", DB.NewDBParameter("@asset", assetId)));
+                    }
+                    else
+                    {
+                        id = IntOf(request["commentId"]);
+                        if (DB.ExecuteNonQuery("UPDATE tblAssetComments SET Comment = @comment, AddedBy = @by, Added = NOW() WHERE CommentID = @id",
+                                DB.NewDBParameter("@comment", text), DB.NewDBParameter("@by", by), DB.NewDBParameter("@id", id)) == 0)
+                        { JsonReply.Write(context, true, "Comment not found"); return; }
+                    }
+                    var added = Convert.ToDateTime(DB.ExecuteScalar("SELECT Added FROM tblAssetComments WHERE CommentID = @id", DB.NewDBParameter("@id", id)));
+                    context.Response.ContentType = "text/plain";
+                    context.Response.Write("{\"Error\":false,\"Emsg\":\"\",\"ReturnValues\":{\"id\":\"" + id + "\",\"date\":\"" + HttpUtility.JavaScriptStringEncode(added.ToString(user.DateTimeFormat)) +
+                                           "\",\"comment\":\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(text).Replace("\n", "<br />")) +
+                                           "\",\"addedby\":\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(by)) + "\"}}");
+                    return;
+                }
+                case "delcomment":
+                    JsonReply.Write(context, DB.ExecuteNonQuery("DELETE FROM tblAssetComments WHERE CommentID = @id", DB.NewDBParameter("@id", IntOf(request["commentId"]))) == 0, "");
+                    return;
+                case "addtogroup":
+                {
+                    // the chosen groups (AddToGroupSelect, one or several) and the assets the list sends along (AssetIDS: JSON, an
+                    // array of ids or an object keyed by id)
+                    var groups = (request.Form.GetValues("AddToGroupSelect") ?? new string[0]).SelectMany(v => v.Split(',')).Select(IntOf).Where(g => g > 0).Distinct().ToList();
+                    var assets = AssetIds(request["AssetIDS"]);
+                    if (groups.Count == 0) { JsonReply.Write(context, true, "No asset group selected"); return; }
+                    if (assets.Count == 0) { JsonReply.Write(context, true, "No assets selected"); return; }
+                    foreach (var group in groups)
+                    {
+                        if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroupID = @g AND IFNULL(Dynamic, 0) = 0 AND Builtin = 0", DB.NewDBParameter("@g", group))) == 0)
+                        { JsonReply.Write(context, true, "Asset group not found"); return; }
+                        foreach (var asset in assets)
+                            DB.ExecuteNonQuery("INSERT IGNORE INTO tblAssetGroupLink (AssetID, AssetGroupID) SELECT AssetID, @g FROM tblAssets WHERE AssetID = @a",
+                                DB.NewDBParameter("@g", group), DB.NewDBParameter("@a", asset));
+                    }
+                    JsonReply.Write(context, false, "");
+                    return;
+                }
+            }
+        }
+
+        /// <summary>The asset page's location: addtolocation puts the asset (assetid) on the chosen location asset
+        /// (locationSelect, an asset of type 66) unless it lies on one already; removelocation takes it off.</summary>
+        private static void Location(HttpContext context, string action)
+        {
+            var request = context.Request;
+            var assetId = IntOf(request["assetid"]);
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId))) == 0)
+            { JsonReply.Write(context, true, "Asset not found"); return; }
+            if (action == "removelocation")
+            {
+                DB.ExecuteNonQuery("UPDATE tblAssets SET LocationAssetId = NULL WHERE AssetID = @id", DB.NewDBParameter("@id", assetId));
+                JsonReply.Write(context, false, "");
+                return;
+            }
+            var location = IntOf(request["locationSelect"]);
+            if (new Controllers.AssetRelationController(new DAL.AssetRelationRepository()).HasLocation(assetId))
+            { JsonReply.Write(context, true, "This asset has already been added to a location."); return; }
+            if (location == assetId || Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @loc AND Assettype = 66", DB.NewDBParameter("@loc", location))) == 0)
+            { JsonReply.Write(context, true, "Location not found"); return; }
+            DB.ExecuteNonQuery("UPDATE tblAssets SET LocationAssetId = @loc WHERE AssetID = @id", DB.NewDBParameter("@loc", location), DB.NewDBParameter("@id", assetId));
+            JsonReply.Write(context, false, "");
+        }
+
+        /// <summary>The add-relations dialog of the assets list: each chosen asset (AssetIDS) gets a relation of the type
+        /// (typeSelect) from the start date (startdate, in the user's date format) to the end date (enddate, may be empty), with
+        /// comments, to what the dialog picked: assetOrUser 1 an asset (assetOrUserData: its id; the chosen asset is the
+        /// parent), 2 a user, OU, AD group, local user or Entra ID user (assetUserRelationType 1-5 as AssetUserSearchType;
+        /// data "username|||domain", the OU, the group's ADObjectID, "username|||domain", the UPN), -1 each asset's top
+        /// console user (the user with the most logons on it, tblCPlogoninfo). Answers "ok" or what is wrong.</summary>
+        private static string AddRelations(HttpRequest request, User user)
+        {
+            var assets = AssetIds(request["AssetIDS"]);
+            if (assets.Count == 0) return "No assets selected";
+            var type = IntOf(request["typeSelect"]);
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysAssetRelationTypes WHERE RelationTypeID = @type", DB.NewDBParameter("@type", type))) == 0)
+                return "Relation type not found";
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            if (!DateTime.TryParseExact(request["startdate"] ?? "", user.DateFormat, culture, System.Globalization.DateTimeStyles.None, out var start))
+                return "Invalid start date";
+            DateTime? end = null;
+            if (!string.IsNullOrWhiteSpace(request["enddate"]))
+            {
+                if (!DateTime.TryParseExact(request["enddate"], user.DateFormat, culture, System.Globalization.DateTimeStyles.None, out var e)) return "Invalid end date";
+                if (e < start) return "The end date lies before the start date";
+                end = e;
+            }
+            var comments = string.IsNullOrWhiteSpace(request["comments"]) ? null : request["comments"];
+            var data = (request["assetOrUserData"] ?? "").Split(new[] { "|||" }, StringSplitOptions.None);
+            IDbDataParameter P(string name, object value) => DB.NewDBParameter(name, value);
+            void UserRelation(int asset, string username, string userdomain, string ou, int? group, string upn) =>
+                DB.ExecuteNonQuery("INSERT INTO tblAssetUserRelations (AssetID, Type, Username, Userdomain, OU, ADObjectID, UPN, Comments, StartDate, EndDate) " +
+                                   "VALUES (@asset, @type, @username, @userdomain, @ou, @group, @upn, @comments, @start, @end)",
+                    P("@asset", asset), P("@type", type), P("@username", username), P("@userdomain", userdomain), P("@ou", ou), P("@group", group), P("@upn", upn),
+                    P("@comments", comments), P("@start", start), P("@end", end));
+            switch (request["assetOrUser"])
+            {
+                case "1":
+                    var other = IntOf(data[0]);
+                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id", P("@id", other))) == 0) return "Asset not found";
+                    foreach (var asset in assets.Where(a => a != other))
+                        DB.ExecuteNonQuery("INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type, Comments, StartDate, EndDate) VALUES (@parent, @child, @type, @comments, @start, @end)",
+                            P("@parent", other), P("@child", asset), P("@type", type), P("@comments", comments), P("@start", start), P("@end", end));
+                    return "ok";
+                case "2":
+                    var kind = (Enums.AssetUserSearchType)IntOf(request["assetUserRelationType"]);
+                    if (data[0] == "" || (kind == Enums.AssetUserSearchType.AdGroup && IntOf(data[0]) == 0)) return "Nothing selected";
+                    foreach (var asset in assets)
+                        switch (kind)
+                        {
+                            case Enums.AssetUserSearchType.Miletrausers:
+                            case Enums.AssetUserSearchType.LocalUser:
+                                if (data.Length < 2) return "Nothing selected";
+                                UserRelation(asset, data[0], data[1], null, null, null);
+                                break;
+                            case Enums.AssetUserSearchType.OU: UserRelation(asset, null, null, data[0], null, null); break;
+                            case Enums.AssetUserSearchType.AdGroup: UserRelation(asset, null, null, null, IntOf(data[0]), null); break;
+                            case Enums.AssetUserSearchType.AzureAdUser: UserRelation(asset, null, null, null, null, data[0]); break;
+                            default: return "Nothing selected";
+                        }
+                    return "ok";
+                case "-1":
+                    foreach (var asset in assets)
+                    {
+                        var top = DB.ExecuteDataset("SELECT Username, Domain FROM tblCPlogoninfo WHERE AssetID = @asset GROUP BY Username, Domain ORDER BY COUNT(*) DESC, MAX(logontime) DESC LIMIT 1", P("@asset", asset));
+                        if (top.Rows.Count == 1) UserRelation(asset, top.Rows[0]["Username"].ToString(), top.Rows[0]["Domain"].ToString(), null, null, null);
+                    }
+                    return "ok";
+                default:
+                    return "Nothing selected";
+            }
+        }
+
+        /// <summary>The mass edit dialog of the assets list: each named custom field (form field "xx" + Custom1..20, as its
+        /// field list offers them) is set on every chosen asset (AssetIDS, or "assets" when the dialog checks first:
+        /// testfieldschange only checks). Answers {"Error":false,"Emsg":"","AddedRows":[[field, value], …]}, the rows the list
+        /// puts in its columns.</summary>
+        private static void FieldsChange(HttpContext context, bool save)
+        {
+            var request = context.Request;
+            var assets = AssetIds(request["AssetIDS"] ?? request["assets"]);
+            var fields = DB.ExecuteDataset("SELECT Name FROM tsysAssetCustomNames WHERE Displayname <> ''").Rows.Cast<DataRow>().Select(r => r["Name"].ToString())
+                .Where(f => request.Form.GetValues("xx" + f) != null).ToDictionary(f => f, f => string.Join(",", request.Form.GetValues("xx" + f)));
+            if (assets.Count == 0) { JsonReply.Write(context, true, "No assets selected"); return; }
+            if (fields.Count == 0) { JsonReply.Write(context, true, "No field selected"); return; }
+            if (fields.Values.Any(v => v.Length > 255)) { JsonReply.Write(context, true, "A value is longer than 255 characters"); return; }
+            if (save)
+                foreach (var asset in assets)
+                {
+                    DB.ExecuteNonQuery("INSERT IGNORE INTO tblAssetCustom (AssetID) SELECT AssetID FROM tblAssets WHERE AssetID = @asset", DB.NewDBParameter("@asset", asset));
+                    var parameters = fields.Select((f, i) => DB.NewDBParameter("@v" + i, f.Value == "" || f.Value == "-1" ? null : f.Value)).ToList();
+                    parameters.Add(DB.NewDBParameter("@asset", asset));
+                    DB.ExecuteNonQuery("UPDATE tblAssetCustom SET " + string.Join(", ", fields.Keys.Select((f, i) => f + " = @v" + i)) + " WHERE AssetID = @asset", parameters.ToArray());
+                }
+            context.Response.ContentType = "text/plain";
+            context.Response.Write("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[" +
+                                   string.Join(",", fields.Select(f => "[\"" + HttpUtility.JavaScriptStringEncode(f.Key) + "\",\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(f.Value)) + "\"]")) + "]}");
+        }
+
+        private static List<int> AssetIds(string json)
+        {
+            if (string.IsNullOrWhiteSpace(json)) return new List<int>();
+            var parsed = Newtonsoft.Json.Linq.JToken.Parse(json);
+            var ids = parsed is Newtonsoft.Json.Linq.JObject o ? o.Properties().Select(p => p.Name) : parsed.Values<object>().Select(v => Convert.ToString(v));
+            return ids.Select(IntOf).Where(i => i > 0).Distinct().ToList();
         }
 
         private static void GetAllAssets(HttpContext context, User user)

@@ -26,6 +26,8 @@ namespace LS.WS
             vm.LicensedAssets = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
             vm.ShowLifecycleDataInfoBlock = det.IndexOf("lifecycle", StringComparison.OrdinalIgnoreCase) >= 0;
             vm.ShowSoftwareNormalizationInfoBlock = det.IndexOf("normaliz", StringComparison.OrdinalIgnoreCase) >= 0;
+            vm.Url = "det=" + HttpUtility.UrlEncode(det) + "&title=" + HttpUtility.UrlEncode(vm.Title) + vm.DbParams;
+            vm.ShowExport = User.Current().IsInRole(Permission.Reports);
             return vm;
         }
 

@@ -1,0 +1,1 @@
+../../215_ASP/src/ReportInsert.aspx
