@@ -7,6 +7,9 @@ namespace LS
 {
     public static class MiletraLicenseActions
     {
+        // the statuses by their first names (LicenseStatus also holds the pages' other names for them, which ToString may pick)
+        private static readonly string[] Names = { "Ok", "NoKey", "InvalidKey", "ExpiredKey", "Banned" };
+
         public static void Load()
         {
             var context = HttpContext.Current;
@@ -15,7 +18,7 @@ namespace LS
             user.CheckRoleRedirect(Enums.Permission.ChangeLicenseKey);
             var license = Controllers.CacheController.GetFromCache(Enums.CacheItem.License) as License ?? License.Load();
             context.Response.ContentType = "text/plain";
-            context.Response.Write("{\"Error\":" + (license.Status == LicenseStatus.Ok ? "false" : "true") + ",\"Emsg\":\"" + license.Status +
+            context.Response.Write("{\"Error\":" + (license.Status == LicenseStatus.Ok ? "false" : "true") + ",\"Emsg\":\"" + Names[(int)license.Status] +
                                    "\",\"ReturnValues\":{\"Edition\":\"" + license.Edition + "\",\"Assets\":" + license.Assets +
                                    ",\"Validto\":\"" + (license.Status == LicenseStatus.Ok ? license.Validto.ToString("yyyy-MM-dd") : "") + "\"}}");
         }
