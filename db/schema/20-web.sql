@@ -743,3 +743,9 @@ CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID INT NOT NULL AUTO_INCREMENT PRIM
 CREATE TABLE IF NOT EXISTS htbltickettypeteams (tickettypeid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (tickettypeid, teamid));
 -- software authorization (Software/Authorization): tblSoftwareUni.Approved above rates the software; the Active-X controls allowed (W17)
 CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY, Remark VARCHAR(500) NULL);
+
+-- WR-10 configuration B1 (website cache lists): helpdesk reports, automatic closing rules with the ticket types and states they close
+CREATE TABLE IF NOT EXISTS htblreports (reportid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL);
+CREATE TABLE IF NOT EXISTS htblautomaticclose (autocloseid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL);
+CREATE TABLE IF NOT EXISTS htblautomaticclosetickettypes (autocloseid INT NOT NULL, tickettypeid INT NOT NULL, PRIMARY KEY (autocloseid, tickettypeid));
+CREATE TABLE IF NOT EXISTS htblautomaticcloseticketstates (autocloseid INT NOT NULL, ticketstateid INT NOT NULL, PRIMARY KEY (autocloseid, ticketstateid));

@@ -20,6 +20,8 @@ namespace Miletra.WebHost
     {
         public override object InitializeLifetimeService() => null;
 
+        public RequestBroker() => HostingEnvironment.RegisterVirtualPathProvider(new CaseInsensitivePaths());
+
         public Answer Process(string verb, string path, string query, byte[] body, string[][] headers, string remoteAddress, int remotePort, int localPort)
         {
             using (var output = new MemoryStream())
@@ -32,6 +34,21 @@ namespace Miletra.WebHost
                 return new Answer { Status = wr.Status, Headers = wr.ResponseHeaders, Body = wr.ResponseBody.ToArray() };
             }
         }
+    }
+
+    /// <summary>IIS finds a page a page runs (Server.Execute) without regard to case, as it does a request's path (SitePaths).</summary>
+    public class CaseInsensitivePaths : VirtualPathProvider
+    {
+        public static string Site(string virtualPath)
+        {
+            var path = VirtualPathUtility.ToAbsolute(virtualPath);
+            var root = HttpRuntime.AppDomainAppPath.TrimEnd('/');
+            return File.Exists(root + path) || Directory.Exists(root + path) ? virtualPath : SitePaths.Resolve(root, path, out _);
+        }
+
+        public override bool FileExists(string virtualPath) => Previous.FileExists(Site(virtualPath));
+        public override VirtualFile GetFile(string virtualPath) => Previous.GetFile(Site(virtualPath));
+        public override bool DirectoryExists(string virtualDir) => Previous.DirectoryExists(Site(virtualDir));
     }
 
     public class WorkerRequest : SimpleWorkerRequest
@@ -57,6 +74,7 @@ namespace Miletra.WebHost
         // the whole path names the file (SimpleWorkerRequest would take a page in a subfolder for folder + path info)
         public override string GetFilePath() => _path;
         public override string GetPathInfo() => "";
+        public override string MapPath(string virtualPath) => base.MapPath(CaseInsensitivePaths.Site(virtualPath));
         public override string GetFilePathTranslated() => Path.Combine(HttpRuntime.AppDomainAppPath, _path.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
         public override string GetRawUrl() => string.IsNullOrEmpty(_query) ? _path : _path + "?" + _query;
         public override string GetQueryString() => _query;

@@ -11,6 +11,7 @@ namespace LS.CustomControls
         public string Tooltip { get; set; }
         public bool NoBottomFix { get; set; }
         public string CssClass { get; set; }
+        public string CustomClass { get => CssClass; set => CssClass = value; }
 
         public LsIconControl() { }
 

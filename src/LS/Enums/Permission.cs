@@ -50,5 +50,8 @@ namespace LS.Enums
         Knowledgebase = 1200, ITEM_SEARCH = 1201, CONFIG_KNOWLEDGEBASE = EditKB, HelpdeskAdmin = AdminAccess, ManageKnowledgebase = ManageCategories, ViewHelpdeskKB = Knowledgebase, SETTINGS = CreateKnowledgebaseArticles,
         // configuration A (W12)
         ConfigureSite = Configuration,
+        // WR-10 configuration B1: website cache lists, e-mail alerts
+        Administration = IsAdmin, PublicRights = 1300, EmailAlerts = 1301, ManageTicketCategory = 1302, ManageAppCompanyOptions = 1303, ManageUsers = 1304,
+        ReportingSuperAdmin = 1305, ManageHelpDeskEscalations = 1306, ManageHelpDeskReports = 1307, ManageHelpDeskSettings = 1308,
     }
 }

@@ -28,6 +28,10 @@ namespace LS.Controllers.Helpdesk
             return rows.Count == 0 ? null : FromRow(rows[0]);
         }
 
+        /// <summary>All events (deleted ones too), event id → event.</summary>
+        public static System.Collections.Generic.Dictionary<int, Event> GetClonedCachedEvents() =>
+            System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(DB.ExecuteDataset(Select + " ORDER BY scheduleid").Rows), FromRow), e => e.EventID);
+
         /// <summary>The events (not deleted) that overlap the period.</summary>
         public static System.Collections.Generic.List<Event> GetEvents(DateTime from, DateTime to) =>
             System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(

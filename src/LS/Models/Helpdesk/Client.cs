@@ -20,5 +20,10 @@ namespace LS.Models.Helpdesk
 
         /// <summary>A copy, so that a page can change it without changing the cached user.</summary>
         public Client Clone() => (Client)MemberwiseClone();
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Name", "Username", "Domain", "Email", "Telephone", "Department", "Company" };
+        public string[] GetToStringPropertyValues() => new[] { ClientID.ToString(), Name, Username, Userdomain, Email, Telephone, Department, Company };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

@@ -5,5 +5,10 @@ namespace LS.Models.Helpdesk
     {
         public int ValueID { get; set; }
         public string Name { get; set; } = "";
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Name" };
+        public string[] GetToStringPropertyValues() => new[] { ValueID.ToString(), Name };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

@@ -23,5 +23,10 @@ namespace LS.Models.Helpdesk
 
         public string GetRepeatSummary() =>
             !IsRepeating ? "" : RepeatDays == 1 ? Tr.Do("every day") : RepeatDays % 7 == 0 ? Tr.Do("every") + " " + RepeatDays / 7 + " " + Tr.Do("weeks") : Tr.Do("every") + " " + RepeatDays + " " + Tr.Do("days");
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Title", "Start", "End", "All day", "Ticket", "Deleted" };
+        public string[] GetToStringPropertyValues() => new[] { EventID.ToString(), Title, Start.ToString("yyyy-MM-dd HH:mm"), End.ToString("yyyy-MM-dd HH:mm"), IsAllDay.ToString(), TicketID.ToString(), Deleted.ToString() };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

@@ -13,5 +13,10 @@ namespace LS.Models.Helpdesk
         public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
         public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
         public EventType Clone() => (EventType)MemberwiseClone();
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Name", "Color", "Default" };
+        public string[] GetToStringPropertyValues() => new[] { EventTypeID.ToString(), Name, Color, IsDefault.ToString() };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

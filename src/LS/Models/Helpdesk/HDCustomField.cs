@@ -14,5 +14,10 @@ namespace LS.Models.Helpdesk
         public Dictionary<int, CustomFieldValue> Values { get; set; } = new Dictionary<int, CustomFieldValue>();
         public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
         public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Name", "Type", "Data" };
+        public string[] GetToStringPropertyValues() => new[] { FieldID.ToString(), Name, Type.ToString(), Data };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

@@ -10,5 +10,10 @@ namespace LS.Models.Helpdesk
         /// <summary>The key as the shortcut list shows it.</summary>
         public string Key => Code;
         public string GetEffectTranslation() => Tr.Do(Effect ?? "");
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Code", "Effect" };
+        public string[] GetToStringPropertyValues() => new[] { ShortcutID.ToString(), Code ?? "", Effect ?? "" };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

@@ -31,5 +31,10 @@ namespace LS.Models.Helpdesk
 
         private static string Translation(Dictionary<int, string> translations, Enums.Language language, string fallback) =>
             translations.TryGetValue((int)language, out var text) && !string.IsNullOrEmpty(text) ? text : fallback;
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Title", "Category", "Added", "Altered" };
+        public string[] GetToStringPropertyValues() => new[] { KBArticleID.ToString(), Name, Category?.Name ?? "", Added.ToString("yyyy-MM-dd HH:mm"), Altered.ToString("yyyy-MM-dd HH:mm") };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

@@ -27,5 +27,10 @@ namespace LS.Models.Helpdesk
             copy.NameTranslations = new Dictionary<int, string>(NameTranslations);
             return copy;
         }
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Name", "Color", "Articles" };
+        public string[] GetToStringPropertyValues() => new[] { KBCatergoryID.ToString(), Name, Color, ArticleCount.ToString() };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

@@ -19,5 +19,10 @@ namespace LS.Models.Helpdesk
         public System.Collections.Generic.Dictionary<int, string> NameTranslations { get; set; } = new System.Collections.Generic.Dictionary<int, string>();
         public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
         public TicketType Clone() => (TicketType)MemberwiseClone();
+
+        // the website cache page (configuration/Cache) lists these columns; ToString gives one "name: value" line each
+        public static string[] GetToStringPropertyNames() => new[] { "ID", "Name", "Color", "Icon", "Enabled" };
+        public string[] GetToStringPropertyValues() => new[] { TicketTypeID.ToString(), Name, Color, Icon, Enabled.ToString() };
+        public override string ToString() => CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues());
     }
 }

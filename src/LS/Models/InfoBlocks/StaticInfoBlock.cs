@@ -16,6 +16,11 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock SingleSignOn = new StaticInfoBlock(93);
         public static readonly StaticInfoBlock UserImport = new StaticInfoBlock(94);
         public static readonly StaticInfoBlock SoftwareNormalization = new StaticInfoBlock(95);
+        // WR-10: website cache page, e-mail alert pages
+        public static readonly StaticInfoBlock WebsiteCache = new StaticInfoBlock(1000);
+        public static readonly StaticInfoBlock AlertReports = new StaticInfoBlock(1001);
+        public static readonly StaticInfoBlock EventlogAlerts = new StaticInfoBlock(1002);
+        public static readonly StaticInfoBlock BasicMailAuthentication = new StaticInfoBlock(1003);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }
