@@ -1,0 +1,96 @@
+using System.Net;
+
+namespace WebConsole.Tests;
+
+public class LookupListsPagesFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr10", true);
+    public void Dispose() => Site.Dispose();
+}
+
+/// <summary>The website cache pages (configuration/Cache: Default.aspx with its tabs, the list pages, CacheActions.aspx),
+/// as the built-in admin and a visitor without rights use them.</summary>
+public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixture<LookupListsPagesFixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    private async Task<HttpClient> Admin()
+    {
+        var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Found, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        return browser;
+    }
+
+    private static async Task<string> Ok(HttpResponseMessage answer)
+    {
+        var page = await answer.Content.ReadAsStringAsync();
+        Assert.True(answer.StatusCode == HttpStatusCode.OK, page);
+        return page;
+    }
+
+    [Fact]
+    public async Task Cache_page_shows_its_tabs_and_runs_the_credential_mappings_list_into_itself()
+    {
+        _site.Sql("DELETE FROM tsysDomainCredentials; INSERT INTO tsysCredentials (CredID, Credname, Credtype) VALUES (71, 'Domain admin', 0), (72, 'Backup admin', 0);" +
+                  "INSERT INTO tsysDomainCredentials VALUES ('CORP', 71, 1), ('CORP', 72, 2)");
+        using var browser = await Admin();
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Cache/Default.aspx")));
+        Assert.Contains("<div class=\"selectedtab\" id=\"CredentialMappings\">", page);
+        Assert.Contains("<div class=\"unselectedtab\" id=\"AutoClosingRules\">", page);
+        Assert.Contains("href=\"TicketType.aspx\"", page);
+        Assert.Contains("id=\"refreshCache\"", page);
+        Assert.Contains("<td>CORP</td>", page);                      // Configuration/Cache/CredentialMapping.aspx, run by the page
+        Assert.Contains("<td>Domain admin</td>", page);
+        Assert.Contains("<td>Backup admin</td>", page);
+
+        var one = await Ok(await browser.GetAsync(_site.Url("Configuration/Cache/CredentialMapping.aspx?id=Domain:%20CORP")));
+        Assert.Equal("Kind: Domain</br>Target: CORP</br>Credential: Domain admin (Windows)</br>Credential: Backup admin (Windows)", one.Trim());
+    }
+
+    [Fact]
+    public async Task A_list_page_shows_all_items_one_by_id_and_says_when_an_id_is_unknown()
+    {
+        _site.Sql("DELETE FROM htblpriorities; INSERT INTO htblpriorities (priorityid, priorityname, color) VALUES (61, 'Low', '#00ff00'), (62, 'High <urgent>', '#ff0000')");
+        using var browser = await Admin();
+        var list = await Ok(await browser.GetAsync(_site.Url("configuration/Cache/Priority.aspx")));
+        Assert.Contains("<th>Name</th>", list);
+        Assert.Contains("<td>Low</td>", list);
+        Assert.Contains("<td>High &lt;urgent&gt;</td>", list);
+
+        Assert.Equal("ID: 62</br>Name: High &lt;urgent&gt;</br>Color: #ff0000", (await Ok(await browser.GetAsync(_site.Url("configuration/Cache/Priority.aspx?id=62")))).Trim());
+        Assert.Equal("Item not found", (await Ok(await browser.GetAsync(_site.Url("configuration/Cache/Priority.aspx?id=9")))).Trim());
+    }
+
+    [Fact]
+    public async Task Refreshing_a_cache_reads_its_list_again_an_unknown_cache_is_refused()
+    {
+        _site.Sql("DELETE FROM htblknowledgebasecategories");
+        using var browser = await Admin();
+        var url = _site.Url("configuration/Cache/KBCategory.aspx");
+        Assert.DoesNotContain("Printers", await Ok(await browser.GetAsync(url)));          // the empty list is now cached
+        _site.Sql("INSERT INTO htblknowledgebasecategories (kbcatid, name, color, useraccess) VALUES (81, 'Printers', '#111111', 1), (82, 'Network', '#222222', 1)");
+        Assert.DoesNotContain("Printers", await Ok(await browser.GetAsync(url)));
+
+        HttpContent Type(string type) => new FormUrlEncodedContent(new Dictionary<string, string> { ["type"] = type });
+        var refresh = _site.Url("configuration/Cache/CacheActions.aspx?action=refreshcache");
+        await Ok(await browser.PostAsync(refresh, Type("KBCategories")));
+        var page = await Ok(await browser.GetAsync(url));
+        Assert.Contains("Name: Printers", page);
+        Assert.Contains("Name: Network", page);
+
+        var refused = await browser.PostAsync(refresh, Type("Nothing"));
+        Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
+    }
+
+    [Fact]
+    public async Task Visitor_without_rights_is_sent_away_from_the_lists()
+    {
+        using var anonymous = _site.Browser();
+        foreach (var page in new[] { "Default", "Agent", "Event", "AutoClosingRule" })
+        {
+            var answer = await anonymous.GetAsync(_site.Url($"configuration/Cache/{page}.aspx"));
+            Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
+            Assert.Matches("noaccess.aspx|login.aspx", answer.Headers.Location!.ToString());   // the page's role check, or the master's sign-in check before it
+        }
+    }
+}
