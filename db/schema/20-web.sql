@@ -749,3 +749,9 @@ CREATE TABLE IF NOT EXISTS htblreports (reportid INT NOT NULL AUTO_INCREMENT PRI
 CREATE TABLE IF NOT EXISTS htblautomaticclose (autocloseid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL);
 CREATE TABLE IF NOT EXISTS htblautomaticclosetickettypes (autocloseid INT NOT NULL, tickettypeid INT NOT NULL, PRIMARY KEY (autocloseid, tickettypeid));
 CREATE TABLE IF NOT EXISTS htblautomaticcloseticketstates (autocloseid INT NOT NULL, ticketstateid INT NOT NULL, PRIMARY KEY (autocloseid, ticketstateid));
+-- WR-10 e-mail alerts (configuration/Emailalerts): mail groups, the reports sent by mail and how, their time schedules
+CREATE TABLE IF NOT EXISTS tsysmailgroups (MailgroupID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Mailgroup VARCHAR(300) NOT NULL, Members VARCHAR(4000) NOT NULL DEFAULT '');
+ALTER TABLE tsysreports ADD COLUMN IF NOT EXISTS Sendmail TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS AlertType TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS Mailgroup VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS ExportType INT NULL, ADD COLUMN IF NOT EXISTS Overwrite TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS DateFormat VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS LastAlert DATETIME NULL, ADD COLUMN IF NOT EXISTS ExportError VARCHAR(4000) NULL, ADD COLUMN IF NOT EXISTS ErrorDate DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tsysAlertTimeSchedules (AlertId VARCHAR(255) NOT NULL, ScheduleName VARCHAR(300) NOT NULL);

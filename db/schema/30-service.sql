@@ -181,8 +181,11 @@ CREATE TABLE IF NOT EXISTS htblemailfilters (filterid INT NOT NULL AUTO_INCREMEN
 CREATE TABLE IF NOT EXISTS htblfooterattachements (userid INT NOT NULL, fileid INT NOT NULL, contentid VARCHAR(300) NOT NULL, PRIMARY KEY (userid, contentid));
 CREATE TABLE IF NOT EXISTS tsysMailConfig (
   ConfigID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SMTPFrom VARCHAR(300) NULL, SMTPPassword VARCHAR(1000) NULL, SMTPPasswordKeyHash INT NULL,
-  SendEventAlerts TINYINT(1) NULL -- PushScanningService: event log entries are checked against the alerts only when set
+  SendEventAlerts TINYINT(1) NULL, -- PushScanningService: event log entries are checked against the alerts only when set
+  -- WR-10, the web console's e-mail alerts page: how mail is sent (AlertMailingProtocol), the last test's error (0: none), report mails on
+  Protocol INT NOT NULL DEFAULT 0, Error INT NULL, ErrorText VARCHAR(4000) NULL, LastTried DATETIME NULL, SendAlertReports TINYINT(1) NULL
 );
+INSERT IGNORE INTO tsysMailConfig (ConfigID) VALUES (1);
 
 -- CleanupService.DeleteAssetList (an asset the cleanup removes): the VMware rows hanging off it
 CREATE TABLE IF NOT EXISTS tblVmwareGuest (GuestID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));

@@ -2,7 +2,6 @@
 // compile; a batch that adds a type to one of them removes its line here.
 namespace LS.Controllers.Database { internal static class NamespaceMarker { } }
 namespace LS.Models.ConfigFiles { internal static class NamespaceMarker { } }
-namespace LS.Models.Licensing { internal static class NamespaceMarker { } }
 namespace LS.Models.ServerConfigurationSettings { internal static class NamespaceMarker { } }
 namespace LS.Models.Widgets { internal static class NamespaceMarker { } }
 namespace LS.Security { internal static class NamespaceMarker { } }
@@ -28,3 +27,4 @@ namespace DataAccess.Models { internal static class NamespaceMarker { } }
 namespace DataAccess.Repositories { internal static class NamespaceMarker { } }
 namespace DataAccess.Repositories.Interfaces { internal static class NamespaceMarker { } }
 namespace LS.Models.SQL_Server { internal static class NamespaceMarker { } }
+namespace LS.Database.Enums { internal static class NamespaceMarker { } }
