@@ -8,8 +8,9 @@ public class LookupListsPagesFixture : IDisposable
     public void Dispose() => Site.Dispose();
 }
 
-/// <summary>The website cache pages (configuration/Cache: Default.aspx with its tabs, the list pages, CacheActions.aspx),
-/// as the built-in admin and a visitor without rights use them.</summary>
+/// <summary>The website cache pages (configuration/Cache: Default.aspx with its tabs, the list pages, CacheActions.aspx) and the
+/// e-mail alert pages (configuration/Emailalerts: Default.aspx, ServerMailOptions.aspx, Mailreports.aspx), as the built-in admin
+/// and a visitor without rights use them.</summary>
 public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixture<LookupListsPagesFixture>
 {
     private readonly ConsoleSite _site = fixture.Site;
@@ -92,5 +93,45 @@ public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixt
             Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
             Assert.Matches("noaccess.aspx|login.aspx", answer.Headers.Location!.ToString());   // the page's role check, or the master's sign-in check before it
         }
+    }
+
+    [Fact]
+    public async Task Email_alerts_page_shows_groups_mailed_reports_event_alerts_and_mail_state_export_stays_refused_without_a_licence()
+    {
+        _site.Sql("DELETE FROM tsysmailgroups; DELETE FROM tsysEventAlerts; DELETE FROM tsysreports;" +
+                  "INSERT INTO tsysmailgroups (Mailgroup, Members) VALUES ('Admins', 'a@corp.test;b@corp.test'), ('Ops', 'ops@corp.test');" +
+                  "INSERT INTO tsysreports (Reportquery, Reporttitle, Sendmail) VALUES ('web50rep_a', 'Assets without antivirus', 1), ('web50rep_b', 'Disk space low', 1), ('web50rep_c', 'Not mailed', 0);" +
+                  "INSERT INTO tsysEventAlerts (Alertname, Recipients) VALUES ('Disk errors', 'Ops')");
+        using var browser = await Admin();
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx")));
+        Assert.Contains("a@corp.test;b@corp.test", page);
+        Assert.Contains("ops@corp.test", page);
+        Assert.Contains("Assets without antivirus", page);
+        Assert.Contains("Disk space low", page);
+        Assert.Contains("axis=\"Alertname\">Disk errors", page);
+        Assert.Contains("<option value=\"Ops\" selected", page);                          // the alert's mail group chosen
+        Assert.Contains("isExportAllowed = {\"IsAllowed\":false", page);                   // no licence here: export is refused
+        Assert.Contains("window.mailConfigSuccess = 0", page);                             // mail settings never tested
+        Assert.Contains("Not verified", page);                                             // ServerMailOptions.aspx, run into the page
+    }
+
+    [Fact]
+    public async Task Mail_reports_dialog_lists_reports_not_mailed_and_adds_the_chosen_ones_an_empty_choice_is_refused()
+    {
+        _site.Sql("DELETE FROM tsysreports; INSERT INTO tsysreports (Reportquery, Reporttitle, Sendmail) VALUES ('web50rep_x', 'Old <OS>', NULL), ('web50rep_y', 'No warranty', 0), ('web50rep_z', 'Already mailed', 1)");
+        using var browser = await Admin();
+        var url = _site.Url("configuration/Emailalerts/Mailreports.aspx");
+        var dialog = await Ok(await browser.GetAsync(url));
+        Assert.Contains("<li id=\"web50rep_x\">Old &lt;OS&gt;</li>", dialog);
+        Assert.Contains("<li id=\"web50rep_y\">No warranty</li>", dialog);
+        Assert.DoesNotContain("Already mailed", dialog);
+
+        HttpContent Choice(string json) => new FormUrlEncodedContent(new Dictionary<string, string> { ["__VIEWSTATE"] = "", ["selected"] = json });
+        await Ok(await browser.PostAsync(url, Choice("[\"web50rep_x\",\"web50rep_y\"]")));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx")));
+        Assert.Contains("No warranty", page);
+        Assert.DoesNotContain("web50rep_", await Ok(await browser.GetAsync(url)));
+
+        Assert.Equal(HttpStatusCode.BadRequest, (await browser.PostAsync(url, Choice("[]"))).StatusCode);
     }
 }
