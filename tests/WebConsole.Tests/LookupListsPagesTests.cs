@@ -134,4 +134,25 @@ public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixt
 
         Assert.Equal(HttpStatusCode.BadRequest, (await browser.PostAsync(url, Choice("[]"))).StatusCode);
     }
+
+    [Fact]
+    public async Task Email_actions_dialogs_list_events_to_alert_on_with_their_latest_text_and_the_group_form()
+    {
+        _site.Sql("DELETE FROM tblNtlog; DELETE FROM tblNtlogSource; INSERT INTO tblNtlogSource (SourcenameID, Sourcename) VALUES (5, 'Disk'), (6, 'Service Control Manager');" +
+                  "INSERT INTO tblNtlog (AssetID, Logfile, Eventtype, Eventcode, Sourcename, Message, TimeGenerated) VALUES" +
+                  " (1, 'System', 1, 7, 'Disk', 'bad block on sda', '2026-01-01'), (2, 'System', 1, 7, 'Disk', 'bad block on sdb', '2026-02-01')," +
+                  " (1, 'System', 2, 7036, 'Service Control Manager', 'The service stopped', '2026-01-05')");
+        using var browser = await Admin();
+        string Url(string query) => _site.Url("configuration/Emailalerts/Emailactions.aspx?action=" + query);
+        var events = await Ok(await browser.GetAsync(Url("addeventalert")));
+        Assert.Contains("<tr title=\"Disk\" id=\"7\">", events);                            // Disk 7 twice: listed first, total 2
+        Assert.True(events.IndexOf("id=\"7\"") < events.IndexOf("id=\"7036\""), events);
+        Assert.Contains("<td style=\"text-align:right\">2</td>", events);
+        Assert.Contains("images/everror.png", events);
+        Assert.Contains("images/evwarning.png", events);
+
+        Assert.Equal("bad block on sdb", await Ok(await browser.GetAsync(Url("geteventdetails&EventID=7&SourcenameID=5"))));
+        Assert.Equal("", await Ok(await browser.GetAsync(Url("geteventdetails&EventID=99&SourcenameID=5"))));
+        Assert.Contains("id=\"Mailgroup\"", await Ok(await browser.GetAsync(Url("addmailgroup"))));
+    }
 }
