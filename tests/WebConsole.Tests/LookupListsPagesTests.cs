@@ -84,12 +84,12 @@ public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixt
     }
 
     [Fact]
-    public async Task Visitor_without_rights_is_sent_away_from_the_lists()
+    public async Task Visitor_without_rights_is_sent_away_from_the_lists_and_alert_pages()
     {
         using var anonymous = _site.Browser();
-        foreach (var page in new[] { "Default", "Agent", "Event", "AutoClosingRule" })
+        foreach (var page in new[] { "Cache/Default", "Cache/Agent", "Cache/Event", "Cache/AutoClosingRule", "Emailalerts/Default", "Emailalerts/Mailreports", "Emailalerts/Emailactions" })
         {
-            var answer = await anonymous.GetAsync(_site.Url($"configuration/Cache/{page}.aspx"));
+            var answer = await anonymous.GetAsync(_site.Url($"configuration/{page}.aspx"));
             Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
             Assert.Matches("noaccess.aspx|login.aspx", answer.Headers.Location!.ToString());   // the page's role check, or the master's sign-in check before it
         }
