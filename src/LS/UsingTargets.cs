@@ -2,7 +2,6 @@
 // compile; a batch that adds a type to one of them removes its line here.
 namespace LS.Controllers.Database { internal static class NamespaceMarker { } }
 namespace LS.Models.ConfigFiles { internal static class NamespaceMarker { } }
-namespace LS.Models.Licensing { internal static class NamespaceMarker { } }
 namespace LS.Models.ServerConfigurationSettings { internal static class NamespaceMarker { } }
 namespace LS.Models.Widgets { internal static class NamespaceMarker { } }
 namespace LS.Security { internal static class NamespaceMarker { } }

@@ -14,7 +14,6 @@ namespace ASP {
     using System.Data.SqlClient;
     using LS;
     using LS.Models.AlertMailing;
-    using LS.Database.Enums;
     using System.Runtime.CompilerServices;
     using System.Text.RegularExpressions;
     using System.Configuration;

@@ -60,5 +60,8 @@ namespace LS.Enums
         // WR-1: root pages, asset actions
         PERM_ADMIN = IsAdmin, Scanning_Allow_configandscan = ScanAssets, AllowAccessToMiletra = Webinventory, AssetDetails = ViewAssets,
         TotalView_UpdateStats_has_access = ScanAssets, SiteAdmin = Webinventory, ReportEditor = Reports,
+        // WR-10 configuration B1: website cache lists, e-mail alerts
+        PublicRights = 1600, EmailAlerts = 1601, ManageTicketCategory = 1602, ManageAppCompanyOptions = 1603, ManageUsers = 1604,
+        ReportingSuperAdmin = 1605, ManageHelpDeskEscalations = 1606, ManageHelpDeskReports = 1607, ManageHelpDeskSettings = 1608,
     }
 }
