@@ -761,3 +761,22 @@ CREATE PROCEDURE IF NOT EXISTS sp_spaceused()
          CONCAT(ROUND(SUM(data_length + index_length) / 1048576, 2), ' MB') AS database_size,
          CONCAT(ROUND(SUM(data_free) / 1048576, 2), ' MB') AS `unallocated space`
   FROM information_schema.TABLES WHERE table_schema = DATABASE();
+-- WR-3 (asset page sections): the IT sensor and the OT scan that last scanned an asset, the OT modules with their bus
+-- configurations and main modules (Asset/Summary/It.aspx, Ot.aspx, Asset/Ot/BusConfigs.aspx; ids are GUIDs), and the reports
+-- of the dashboard pages an asset is checked against (Asset/Summary/AssetInDashboard.aspx)
+CREATE TABLE IF NOT EXISTS tblITScannedBy (AssetId INT NOT NULL, SensorId CHAR(36) NULL, SensorName VARCHAR(300) NULL, LastScan DATETIME NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblOTMainModule (Id CHAR(36) NOT NULL PRIMARY KEY, Route VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS tblOTBusConfig (Id CHAR(36) NOT NULL PRIMARY KEY, MainModuleId CHAR(36) NULL, ModuleId CHAR(36) NULL);
+CREATE TABLE IF NOT EXISTS tblOTModule (
+  Id CHAR(36) NOT NULL PRIMARY KEY, AssetId INT NULL, BusConfigId CHAR(36) NULL, ComponentType INT NULL, Route VARCHAR(300) NULL,
+  PartNumber VARCHAR(300) NULL, PositionInBusConfig INT NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL, Model VARCHAR(300) NULL,
+  SerialNumber VARCHAR(300) NULL, Firmware VARCHAR(300) NULL, Mac VARCHAR(50) NULL, Width INT NULL, KEY (AssetId), KEY (BusConfigId)
+);
+CREATE TABLE IF NOT EXISTS tblOTScannedBy (
+  MainModuleId CHAR(36) NULL, AssetId INT NULL, Port INT NULL, LastTried DATETIME NULL, LastScan DATETIME NULL, ProtocolName VARCHAR(100) NULL,
+  ScanTargetName VARCHAR(300) NULL, SensorName VARCHAR(300) NULL, SensorId CHAR(36) NULL, KEY (MainModuleId), KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblOTMainModuleExtendedInformation (MainModuleId CHAR(36) NOT NULL, `Key` VARCHAR(300) NOT NULL, `Value` VARCHAR(4000) NULL, KEY (MainModuleId));
+CREATE PROCEDURE IF NOT EXISTS web50GetReportpages()
+  SELECT DISTINCT tsysHomepage.HomepageQuery, tsysreports.Reporttitle AS Homepagetitle
+  FROM tsysHomepage JOIN tsysreports ON tsysreports.Reportquery = tsysHomepage.HomepageQuery ORDER BY tsysreports.Reporttitle;

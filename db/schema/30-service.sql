@@ -55,7 +55,7 @@ CREATE TABLE IF NOT EXISTS tblHyperVLog (
 );
 
 -- CleanupService.CleanUp (daily, from the start): the rows it ages out and the tables its asset selection joins
-CREATE TABLE IF NOT EXISTS tblIndirectScan (AssetId INT NOT NULL, LastChanged DATETIME NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblIndirectScan (AssetId INT NOT NULL, ScannedById INT NOT NULL DEFAULT 0, LastChanged DATETIME NULL, KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
   AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AirWatchUserId INT NULL, KEY (AssetId)
 );

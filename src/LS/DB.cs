@@ -10,7 +10,7 @@ using Miletra.SqlServer;
 
 namespace LS
 {
-    public static class DB
+    public static partial class DB
     {
         public static string ConnectionString =>
             (ConfigurationManager.ConnectionStrings["MiletraSqlServer"] ?? ConfigurationManager.ConnectionStrings["miletra"])?.ConnectionString;

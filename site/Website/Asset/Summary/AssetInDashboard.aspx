@@ -1,0 +1,1 @@
+../../../../160_ASP/src/ASP/Asset/Summary/wwwroot/Asset/Summary/AssetInDashboard.aspx

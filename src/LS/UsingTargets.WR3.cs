@@ -1,0 +1,2 @@
+// Namespaces of LS that the asset page sections (WR-3) import but take no type from (see UsingTargets.cs).
+namespace LS.WS.Actions { internal static class NamespaceMarker { } }
