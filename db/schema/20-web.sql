@@ -780,3 +780,18 @@ CREATE TABLE IF NOT EXISTS tblOTMainModuleExtendedInformation (MainModuleId CHAR
 CREATE PROCEDURE IF NOT EXISTS web50GetReportpages()
   SELECT DISTINCT tsysHomepage.HomepageQuery, tsysreports.Reporttitle AS Homepagetitle
   FROM tsysHomepage JOIN tsysreports ON tsysreports.Reportquery = tsysHomepage.HomepageQuery ORDER BY tsysreports.Reporttitle;
+-- WR-3: a Hyper-V host's guests as its scan writes them (PrineMex HypervScanning: the host's AssetID, the guest's own asset) and a
+-- Mac's partitions; web50HyperVguests lists the guests on the host's page (Asset/Summary/HyperVguests.aspx)
+CREATE TABLE IF NOT EXISTS tblHyperVGuest (
+  HyperVGuestID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, GuestAssetId INT NULL, Name VARCHAR(300) NULL, InstanceID VARCHAR(100) NULL,
+  Enabledstate VARCHAR(100) NULL, Healthstate VARCHAR(100) NULL, Memory BIGINT NULL, lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacPartitions (
+  MacPartitionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Name VARCHAR(300) NULL, Type VARCHAR(100) NULL, Size VARCHAR(100) NULL,
+  Identifier VARCHAR(100) NULL, MountPoint VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE PROCEDURE IF NOT EXISTS web50HyperVguests(IN assetid INT)
+  SELECT tblHyperVGuest.Name, tblHyperVGuest.Enabledstate, tblHyperVGuest.Healthstate, tblHyperVGuest.Memory, tblHyperVGuest.GuestAssetId,
+         tblAssets.AssetName AS GuestAssetName
+  FROM tblHyperVGuest LEFT JOIN tblAssets ON tblAssets.AssetID = tblHyperVGuest.GuestAssetId
+  WHERE tblHyperVGuest.AssetID = assetid ORDER BY tblHyperVGuest.Name;
