@@ -795,3 +795,6 @@ CREATE PROCEDURE IF NOT EXISTS web50HyperVguests(IN assetid INT)
          tblAssets.AssetName AS GuestAssetName
   FROM tblHyperVGuest LEFT JOIN tblAssets ON tblAssets.AssetID = tblHyperVGuest.GuestAssetId
   WHERE tblHyperVGuest.AssetID = assetid ORDER BY tblHyperVGuest.Name;
+-- WR-3: the virtual networks and subnets of Azure virtual machines (Asset/Summary/Azure.aspx)
+CREATE TABLE IF NOT EXISTS tblAzureNetwork (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS tblAzureSubnet (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureNetworkId INT NULL, Name VARCHAR(300) NULL, AddressPrefix VARCHAR(100) NULL);

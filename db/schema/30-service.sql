@@ -69,9 +69,13 @@ CREATE TABLE IF NOT EXISTS tblIntuneDevice (
 );
 CREATE TABLE IF NOT EXISTS tblIntuneApplication (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE IF NOT EXISTS tblIntuneDeviceApplication (IntuneDeviceId INT NOT NULL, IntuneApplicationId INT NOT NULL, PRIMARY KEY (IntuneDeviceId, IntuneApplicationId));
-CREATE TABLE IF NOT EXISTS tblAzureResourceGroup (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAzureResourceGroup (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId),
+  Name VARCHAR(300) NULL, SubscriptionId VARCHAR(100) NULL, Region VARCHAR(100) NULL, Tags VARCHAR(4000) NULL); -- the asset page's Azure section (WR-3): tags as a JSON object
 CREATE TABLE IF NOT EXISTS tblAzureVirtualMachine (
-  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AzureResourceGroupId INT NULL, KEY (AssetId)
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AzureResourceGroupId INT NULL, KEY (AssetId),
+  -- the asset page's Azure section (WR-3)
+  VmId VARCHAR(100) NULL, Size VARCHAR(100) NULL, Region VARCHAR(100) NULL, MaxDataDiskCount INT NULL, ResourceDiskSizeInMb INT NULL, Tags VARCHAR(4000) NULL,
+  AzureSubnetId INT NULL
 );
 CREATE TABLE IF NOT EXISTS tblAWSContainer (AWSContainerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblAWSInstance (AWSInstanceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId));

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace LS.Models.Azure
+{
+    /// <summary>An Azure virtual machine as its scan stores it (tblAzureVirtualMachine), with its resource group and subnet.</summary>
+    public class AzureVirtualMachine
+    {
+        public int Id { get; set; }
+        public int AssetId { get; set; }
+        public string VmId { get; set; }
+        public string Size { get; set; }
+        public string Region { get; set; }
+        public int MaxDataDiskCount { get; set; }
+        public int ResourceDiskSizeInMb { get; set; }
+        public string Tags { get; set; }
+        public Dictionary<string, string> TagsCollection => ResourceGroup.ParseTags(Tags);
+        public ResourceGroup ResourceGroup { get; set; }
+        public Subnet Subnet { get; set; }
+    }
+}
