@@ -15,7 +15,7 @@ public class AssetSectionPagesFixture : IDisposable
                  "(1, 'WS-ONE', 'CORP\\\\WS-ONE', -1, 'CORP', '10.0.19045', NOW(), NULL), (2, 'HV-HOST', 'HV-HOST', -1, 'CORP', '10.0.17763', NOW(), NULL), " +
                  "(3, 'OLD-NAS', 'OLD-NAS', 1, NULL, NULL, NOW(), NULL), (4, 'MAC-1', 'MAC-1', 116, NULL, NULL, NOW(), NULL), " +
                  "(5, 'WS-NEW', 'WS-NEW', -1, 'WORKGROUP', NULL, NOW(), '2026-12-10 09:00:00'), (6, 'azvm-web', 'azvm-web', 72, NULL, NULL, NOW(), NULL), " +
-                 "(7, 'rg-prod', 'rg-prod', 73, NULL, NULL, NOW(), NULL)");
+                 "(7, 'rg-prod', 'rg-prod', 73, NULL, NULL, NOW(), NULL), (8, 'CHROMEBOOK-1', 'CHROMEBOOK-1', 84, NULL, NULL, NOW(), NULL)");
         // indirect scans: two Hyper-V reports (the last one counts) and one SCCM report
         Site.Sql("INSERT INTO tblIndirectScan (AssetId, ScannedById, LastChanged) VALUES (1, 1024, '2026-12-01 10:00:00'), (1, 1024, '2026-12-02 11:30:00'), (1, 32768, '2026-11-20 08:00:00')");
         Site.Sql("INSERT INTO tblITScannedBy (AssetId, SensorId, SensorName, LastScan) VALUES (1, '6f1c2c1e-0000-4000-8000-000000000001', 'Sensor Ghent', NOW())");
@@ -38,6 +38,11 @@ public class AssetSectionPagesFixture : IDisposable
         Site.Sql("INSERT INTO tblAzureResourceGroup (Id, AssetId, Name, SubscriptionId, Region, Tags) VALUES (1, 7, 'rg-prod', 'sub-1234', 'westeurope', '{\"env\":\"prod\"}'); " +
                  "INSERT INTO tblAzureNetwork (Id, Name) VALUES (1, 'vnet-prod'); INSERT INTO tblAzureSubnet (Id, AzureNetworkId, Name, AddressPrefix) VALUES (1, 1, 'default', '10.1.0.0/24'); " +
                  "INSERT INTO tblAzureVirtualMachine (AssetId, AzureResourceGroupId, VmId, Size, Region, MaxDataDiskCount, ResourceDiskSizeInMb, AzureSubnetId) VALUES (6, 1, 'vm-1', 'Standard_B2s', 'westeurope', 4, 8192, 1)");
+        // Chrome OS: the device and its last user, an Active Directory user by e-mail
+        Site.Sql("INSERT INTO tblADusers (Username, Userdomain, Displayname, Email, UPN) VALUES ('asmith', 'CORP', 'Alice Smith', 'asmith@corp.example', 'asmith@corp.example')");
+        Site.Sql("INSERT INTO tblChromeOs (AssetID, AnnotatedUser, OsVersion, Status, DeviceId, BootMode, OrgUnitPath, LastSync) VALUES " +
+                 "(8, 'asmith@corp.example', '120.0.6099', 'ACTIVE', 'dev-42', 'Verified', '/Staff', '2026-12-01 08:00:00'); " +
+                 "INSERT INTO tblChromeOsRecentUsers (ChromeOsId, Email) SELECT ChromeOsId, 'asmith@corp.example' FROM tblChromeOs WHERE AssetID = 8");
     }
 
     public async Task<HttpClient> Admin()
@@ -142,6 +147,17 @@ public class AssetSectionPagesTests(AssetSectionPagesFixture fx) : IClassFixture
         Assert.Contains("Tags: env: prod", Text(await Section("Asset/Summary/Azure.aspx?AssetID=7&type=73&vmid=")));
         // without the asset page's vmid the virtual machine is not looked up
         Assert.Equal("", (await Section("Asset/Summary/Azure.aspx?AssetID=6&type=72&vmid=")).Trim());
+    }
+
+    [Fact]
+    public async Task ChromeOsSectionShowsTheDeviceAndItsUsersOnlyForChromeOsAssets()
+    {
+        var html = await Section("Asset/Summary/ChromeOsSummaryData.aspx?AssetID=8&type=84");
+        var page = Text(html);
+        foreach (var expected in new[] { "Last user:", "Alice Smith", "OS version: 120.0.6099", "Boot mode: Verified", "Last sync: 2026-12-01 08:00:00", "ACTIVE", "/Staff", "dev-42" })
+            Assert.Contains(expected, page);
+        Assert.Contains("user.aspx?username=asmith&amp;userdomain=CORP", html);
+        Assert.Equal("", (await Section("Asset/Summary/ChromeOsSummaryData.aspx?AssetID=1&type=-1")).Trim());
     }
 
     [Fact]

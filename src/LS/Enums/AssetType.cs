@@ -14,7 +14,7 @@ namespace LS.Enums
         OffLine = 70, Handheld = 71, HandheldSnmp = 72, Tablet = 73, TabletMemberOrServer = 74, TabletMemberWorkStation = 75,
         WindowsPhone = 76, Log = 77, Nmap_nmap = 78, LightweightDisplay = 79,
         CitrixPool = 150, Iphone = 200, Ipad = 201, IosDevice = 202, AndroidDevice = 203,
-        ChromeOsDevice = 208, ChromeOSDevice = ChromeOsDevice, ChromeOs = ChromeOsDevice, ChromeBook = ChromeOsDevice,
+        ChromeOsDevice = 84, ChromeOSDevice = ChromeOsDevice, ChromeOs = ChromeOsDevice, ChromeBook = ChromeOsDevice,
         AzureResourceGroup = 220, AzureVirtualMachine = 221, AzureVirtualMachineInfo = 222, AzureVmHostAgentVMInfo = 223,
         AwsEcVpc = 230, AwsVpc = AwsEcVpc, AwsEcInstance = 231, AwsEc2Instance = AwsEcInstance, AWSContainer = 232,
         MsGraphDevice = 240, MsGraphIos = 241, MsGraphAndroid = 242, MsGraphManagedDeviceMacOs = 243, MsGraphManagedDeviceLinux = 244,
