@@ -38,6 +38,15 @@ public class AssetSectionPagesFixture : IDisposable
         Site.Sql("INSERT INTO tblAzureResourceGroup (Id, AssetId, Name, SubscriptionId, Region, Tags) VALUES (1, 7, 'rg-prod', 'sub-1234', 'westeurope', '{\"env\":\"prod\"}'); " +
                  "INSERT INTO tblAzureNetwork (Id, Name) VALUES (1, 'vnet-prod'); INSERT INTO tblAzureSubnet (Id, AzureNetworkId, Name, AddressPrefix) VALUES (1, 1, 'default', '10.1.0.0/24'); " +
                  "INSERT INTO tblAzureVirtualMachine (AssetId, AzureResourceGroupId, VmId, Size, Region, MaxDataDiskCount, ResourceDiskSizeInMb, AzureSubnetId) VALUES (6, 1, 'vm-1', 'Standard_B2s', 'westeurope', 4, 8192, 1)");
+        // OT: a main module (a PLC) with a rack holding an IO module, under which a sub bus holds a sensor
+        Site.Sql("INSERT INTO tblOTMainModule (Id, Route) VALUES ('aaaaaaaa-0000-4000-8000-000000000001', '10.0.0.5/rack0'); " +
+                 "INSERT INTO tblOTBusConfig (Id, MainModuleId, ModuleId, `Index`, Name, `Type`) VALUES ('bbbbbbbb-0000-4000-8000-000000000002', 'aaaaaaaa-0000-4000-8000-000000000001', NULL, 1, 'Rack 0', 'Backplane'), " +
+                 "('bbbbbbbb-0000-4000-8000-000000000003', 'aaaaaaaa-0000-4000-8000-000000000001', 'aaaaaaaa-0000-4000-8000-000000000002', 0, 'Sub bus', 'Profibus'), " +
+                 "('bbbbbbbb-0000-4000-8000-000000000004', 'aaaaaaaa-0000-4000-8000-000000000001', NULL, -1, 'Hidden', 'Internal'); " +
+                 "INSERT INTO tblOTModule (Id, AssetId, BusConfigId, ComponentType, Name, Model, PartNumber, PositionInBusConfig) VALUES " +
+                 "('aaaaaaaa-0000-4000-8000-000000000002', 3, 'bbbbbbbb-0000-4000-8000-000000000002', 11, 'IO module', 'ET200', '6ES7 131', 2), " +
+                 "('aaaaaaaa-0000-4000-8000-000000000003', NULL, 'bbbbbbbb-0000-4000-8000-000000000003', 19, 'Pressure sensor', 'PS-1', 'P-100', 1); " +
+                 "INSERT INTO tblOTModuleExtendedInformation (ModuleId, `Key`, `Value`) VALUES ('aaaaaaaa-0000-4000-8000-000000000002', 'Channels', '16')");
         // Chrome OS: the device and its last user, an Active Directory user by e-mail
         Site.Sql("INSERT INTO tblADusers (Username, Userdomain, Displayname, Email, UPN) VALUES ('asmith', 'CORP', 'Alice Smith', 'asmith@corp.example', 'asmith@corp.example')");
         Site.Sql("INSERT INTO tblChromeOs (AssetID, AnnotatedUser, OsVersion, Status, DeviceId, BootMode, OrgUnitPath, LastSync) VALUES " +
@@ -158,6 +167,23 @@ public class AssetSectionPagesTests(AssetSectionPagesFixture fx) : IClassFixture
             Assert.Contains(expected, page);
         Assert.Contains("user.aspx?username=asmith&amp;userdomain=CORP", html);
         Assert.Equal("", (await Section("Asset/Summary/ChromeOsSummaryData.aspx?AssetID=1&type=-1")).Trim());
+    }
+
+    [Fact]
+    public async Task OtBusConfigurationsStartAtTheMainModuleAndMarkTheAskedModule()
+    {
+        // asked for the sensor two levels down: the tree from the main module's racks, the sensor and its parent marked
+        var html = await Section("Asset/Ot/BusConfigs.aspx?moduleId=aaaaaaaa-0000-4000-8000-000000000003");
+        var page = Text(html);
+        Assert.Contains("Rack 0 Backplane", page);
+        Assert.Contains("2 IO module IoModule ET200 6ES7 131", page);
+        Assert.Contains("Channels: 16", page);
+        Assert.Contains("Sub bus Profibus", page);
+        Assert.Contains("1 Pressure sensor Sensor PS-1 P-100", page);
+        Assert.DoesNotContain("Hidden", page);                  // index -1 is left out
+        Assert.Matches("otSelectedModuleParent[^<]*<td[^>]*>2<", html);
+        Assert.Matches("otSelectedModule\"[^<]*<td[^>]*>1<", html);
+        Assert.Equal("", (await Section("Asset/Ot/BusConfigs.aspx?moduleId=")).Trim());
     }
 
     [Fact]

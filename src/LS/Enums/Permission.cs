@@ -53,6 +53,6 @@ namespace LS.Enums
         // WR-9: licence overview, database pages, privacy options, web users
         Management = 1400, SQLQuery = 1401, UseMiletraSqlDatabase = 1402, Data_Administrator = 1403, Configuration_WebUsers = 1404,
         // WR-3: asset page sections
-        DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials,
+        DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets,
     }
 }
