@@ -807,3 +807,14 @@ ALTER TABLE tblChromeOs ADD COLUMN IF NOT EXISTS DeviceId VARCHAR(100) NULL, ADD
   ADD COLUMN IF NOT EXISTS WillAutoRenew TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS LastEnrollmentTime DATETIME NULL, ADD COLUMN IF NOT EXISTS LastSync DATETIME NULL,
   ADD COLUMN IF NOT EXISTS SupportEndDate DATETIME NULL;
 CREATE TABLE IF NOT EXISTS tblChromeOsRecentUsers (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ChromeOsId INT NOT NULL, Email VARCHAR(300) NULL, KEY (ChromeOsId));
+-- WR-3: monitor specifications an asset points at (Asset/Summary/ExtendedDisplay.aspx, shown with the ProductivityDisplays feature)
+CREATE TABLE IF NOT EXISTS tblExtendedDisplayUni (
+  ExtendedDisplayUniId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SizeInInch DECIMAL(6,2) NULL, MaxResolution VARCHAR(50) NULL, AspectRatio VARCHAR(20) NULL,
+  ResponseTimeInMs INT NULL, HDType VARCHAR(50) NULL, DisplayTech VARCHAR(100) NULL, RefreshRate INT NULL, Panel VARCHAR(100) NULL, HeightInCm DECIMAL(8,2) NULL,
+  WidthInCm DECIMAL(8,2) NULL, DiagonalInCm DECIMAL(8,2) NULL, HasSpeakers TINYINT(1) NULL, HasCamera TINYINT(1) NULL, HasUsbHub TINYINT(1) NULL,
+  UsbUpstream VARCHAR(100) NULL, NrOfUsbUpstream INT NULL, UsbTypeADownstream INT NULL, NrOfVga INT NULL, NrOfDvi INT NULL, NrOfHdmi INT NULL,
+  HdmiVersion VARCHAR(20) NULL, NumberOfDisplayPorts INT NULL, DisplayPortVersion VARCHAR(20) NULL, SdrPer1000u INT NULL, EnergyClass VARCHAR(10) NULL,
+  AverageWattUsage DECIMAL(8,2) NULL, StandByWattUsage DECIMAL(8,2) NULL, MaxWattUsage DECIMAL(8,2) NULL, WattUsageWhenOff DECIMAL(8,2) NULL,
+  WattPowerSave DECIMAL(8,2) NULL, AcVoltage VARCHAR(50) NULL, AcFreqInHz VARCHAR(50) NULL, CurrentInA DECIMAL(8,2) NULL
+);
+ALTER TABLE tblAssetCustom ADD COLUMN IF NOT EXISTS ExtendedDisplayUniId INT NULL;

@@ -15,7 +15,8 @@ public class AssetSectionPagesFixture : IDisposable
                  "(1, 'WS-ONE', 'CORP\\\\WS-ONE', -1, 'CORP', '10.0.19045', NOW(), NULL), (2, 'HV-HOST', 'HV-HOST', -1, 'CORP', '10.0.17763', NOW(), NULL), " +
                  "(3, 'OLD-NAS', 'OLD-NAS', 1, NULL, NULL, NOW(), NULL), (4, 'MAC-1', 'MAC-1', 116, NULL, NULL, NOW(), NULL), " +
                  "(5, 'WS-NEW', 'WS-NEW', -1, 'WORKGROUP', NULL, NOW(), '2026-12-10 09:00:00'), (6, 'azvm-web', 'azvm-web', 72, NULL, NULL, NOW(), NULL), " +
-                 "(7, 'rg-prod', 'rg-prod', 73, NULL, NULL, NOW(), NULL), (8, 'CHROMEBOOK-1', 'CHROMEBOOK-1', 84, NULL, NULL, NOW(), NULL)");
+                 "(7, 'rg-prod', 'rg-prod', 73, NULL, NULL, NOW(), NULL), (8, 'CHROMEBOOK-1', 'CHROMEBOOK-1', 84, NULL, NULL, NOW(), NULL), (10, 'DELL-U2723QE', 'DELL-U2723QE', 208, NULL, NULL, NOW(), NULL)");
+        Site.Sql("INSERT INTO tblExtendedDisplayUni (ExtendedDisplayUniId, SizeInInch, MaxResolution) VALUES (1, 27.00, '3840x2160'); INSERT INTO tblAssetCustom (AssetID, ExtendedDisplayUniId) VALUES (10, 1)");
         // indirect scans: two Hyper-V reports (the last one counts) and one SCCM report
         Site.Sql("INSERT INTO tblIndirectScan (AssetId, ScannedById, LastChanged) VALUES (1, 1024, '2026-12-01 10:00:00'), (1, 1024, '2026-12-02 11:30:00'), (1, 32768, '2026-11-20 08:00:00')");
         Site.Sql("INSERT INTO tblITScannedBy (AssetId, SensorId, SensorName, LastScan) VALUES (1, '6f1c2c1e-0000-4000-8000-000000000001', 'Sensor Ghent', NOW())");
@@ -187,8 +188,10 @@ public class AssetSectionPagesTests(AssetSectionPagesFixture fx) : IClassFixture
     }
 
     [Fact]
-    public async Task OtSectionIsEmptyWhileTheOtSyncFeatureIsOff()
+    public async Task FeatureToggledSectionsAreEmptyWhileTheirFeatureIsOff()
     {
+        // OT module data and monitor specifications show only with SyncOtDataToClassic / ProductivityDisplays on (off here)
         Assert.Equal("", (await Section("Asset/Summary/Ot.aspx?AssetID=3&type=296")).Trim());
+        Assert.Equal("", (await Section("Asset/Summary/ExtendedDisplay.aspx?AssetID=10&type=208")).Trim());
     }
 }
