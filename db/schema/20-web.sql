@@ -896,3 +896,60 @@ ALTER TABLE tsysreports ADD COLUMN IF NOT EXISTS Sendmail TINYINT(1) NULL, ADD C
   ADD COLUMN IF NOT EXISTS ExportType INT NULL, ADD COLUMN IF NOT EXISTS Overwrite TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS DateFormat VARCHAR(100) NULL,
   ADD COLUMN IF NOT EXISTS LastAlert DATETIME NULL, ADD COLUMN IF NOT EXISTS ExportError VARCHAR(4000) NULL, ADD COLUMN IF NOT EXISTS ErrorDate DATETIME NULL;
 CREATE TABLE IF NOT EXISTS tsysAlertTimeSchedules (AlertId VARCHAR(255) NOT NULL, ScheduleName VARCHAR(300) NOT NULL);
+-- WR-3 (asset page sections): the IT sensor and the OT scan that last scanned an asset, the OT modules with their bus
+-- configurations and main modules (Asset/Summary/It.aspx, Ot.aspx, Asset/Ot/BusConfigs.aspx; ids are GUIDs), and the reports
+-- of the dashboard pages an asset is checked against (Asset/Summary/AssetInDashboard.aspx)
+CREATE TABLE IF NOT EXISTS tblITScannedBy (AssetId INT NOT NULL, SensorId CHAR(36) NULL, SensorName VARCHAR(300) NULL, LastScan DATETIME NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblOTMainModule (Id CHAR(36) NOT NULL PRIMARY KEY, Route VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS tblOTBusConfig (Id CHAR(36) NOT NULL PRIMARY KEY, MainModuleId CHAR(36) NULL, ModuleId CHAR(36) NULL, `Index` INT NOT NULL DEFAULT 0,
+  Name VARCHAR(300) NULL, MaxSize INT NULL, `Type` VARCHAR(100) NULL, ModuleStartIndex INT NULL);
+CREATE TABLE IF NOT EXISTS tblOTModuleExtendedInformation (ModuleId CHAR(36) NOT NULL, `Key` VARCHAR(300) NOT NULL, `Value` VARCHAR(4000) NULL, KEY (ModuleId));
+CREATE TABLE IF NOT EXISTS tblOTModule (
+  Id CHAR(36) NOT NULL PRIMARY KEY, AssetId INT NULL, BusConfigId CHAR(36) NULL, ComponentType INT NULL, Route VARCHAR(300) NULL,
+  PartNumber VARCHAR(300) NULL, PositionInBusConfig INT NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL, Model VARCHAR(300) NULL,
+  SerialNumber VARCHAR(300) NULL, Firmware VARCHAR(300) NULL, Mac VARCHAR(50) NULL, Width INT NULL, KEY (AssetId), KEY (BusConfigId)
+);
+CREATE TABLE IF NOT EXISTS tblOTScannedBy (
+  MainModuleId CHAR(36) NULL, AssetId INT NULL, Port INT NULL, LastTried DATETIME NULL, LastScan DATETIME NULL, ProtocolName VARCHAR(100) NULL,
+  ScanTargetName VARCHAR(300) NULL, SensorName VARCHAR(300) NULL, SensorId CHAR(36) NULL, KEY (MainModuleId), KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblOTMainModuleExtendedInformation (MainModuleId CHAR(36) NOT NULL, `Key` VARCHAR(300) NOT NULL, `Value` VARCHAR(4000) NULL, KEY (MainModuleId));
+CREATE PROCEDURE IF NOT EXISTS web50GetReportpages()
+  SELECT DISTINCT tsysHomepage.HomepageQuery, tsysreports.Reporttitle AS Homepagetitle
+  FROM tsysHomepage JOIN tsysreports ON tsysreports.Reportquery = tsysHomepage.HomepageQuery ORDER BY tsysreports.Reporttitle;
+-- WR-3: a Hyper-V host's guests as its scan writes them (PrineMex HypervScanning: the host's AssetID, the guest's own asset) and a
+-- Mac's partitions; web50HyperVguests lists the guests on the host's page (Asset/Summary/HyperVguests.aspx)
+CREATE TABLE IF NOT EXISTS tblHyperVGuest (
+  HyperVGuestID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, GuestAssetId INT NULL, Name VARCHAR(300) NULL, InstanceID VARCHAR(100) NULL,
+  Enabledstate VARCHAR(100) NULL, Healthstate VARCHAR(100) NULL, Memory BIGINT NULL, lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacPartitions (
+  MacPartitionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Name VARCHAR(300) NULL, Type VARCHAR(100) NULL, Size VARCHAR(100) NULL,
+  Identifier VARCHAR(100) NULL, MountPoint VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE PROCEDURE IF NOT EXISTS web50HyperVguests(IN assetid INT)
+  SELECT tblHyperVGuest.Name, tblHyperVGuest.Enabledstate, tblHyperVGuest.Healthstate, tblHyperVGuest.Memory, tblHyperVGuest.GuestAssetId,
+         tblAssets.AssetName AS GuestAssetName
+  FROM tblHyperVGuest LEFT JOIN tblAssets ON tblAssets.AssetID = tblHyperVGuest.GuestAssetId
+  WHERE tblHyperVGuest.AssetID = assetid ORDER BY tblHyperVGuest.Name;
+-- WR-3: the virtual networks and subnets of Azure virtual machines (Asset/Summary/Azure.aspx)
+CREATE TABLE IF NOT EXISTS tblAzureNetwork (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS tblAzureSubnet (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureNetworkId INT NULL, Name VARCHAR(300) NULL, AddressPrefix VARCHAR(100) NULL);
+-- WR-3: the Chrome OS device details and its recent users (Asset/Summary/ChromeOsSummaryData.aspx)
+ALTER TABLE tblChromeOs ADD COLUMN IF NOT EXISTS DeviceId VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS BootMode VARCHAR(50) NULL,
+  ADD COLUMN IF NOT EXISTS FirmwareVersion VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Meid VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Notes VARCHAR(4000) NULL,
+  ADD COLUMN IF NOT EXISTS OrderNumber VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS OrgUnitPath VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS PlatformVersion VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS WillAutoRenew TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS LastEnrollmentTime DATETIME NULL, ADD COLUMN IF NOT EXISTS LastSync DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS SupportEndDate DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblChromeOsRecentUsers (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ChromeOsId INT NOT NULL, Email VARCHAR(300) NULL, KEY (ChromeOsId));
+-- WR-3: monitor specifications an asset points at (Asset/Summary/ExtendedDisplay.aspx, shown with the ProductivityDisplays feature)
+CREATE TABLE IF NOT EXISTS tblExtendedDisplayUni (
+  ExtendedDisplayUniId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SizeInInch DECIMAL(6,2) NULL, MaxResolution VARCHAR(50) NULL, AspectRatio VARCHAR(20) NULL,
+  ResponseTimeInMs INT NULL, HDType VARCHAR(50) NULL, DisplayTech VARCHAR(100) NULL, RefreshRate INT NULL, Panel VARCHAR(100) NULL, HeightInCm DECIMAL(8,2) NULL,
+  WidthInCm DECIMAL(8,2) NULL, DiagonalInCm DECIMAL(8,2) NULL, HasSpeakers TINYINT(1) NULL, HasCamera TINYINT(1) NULL, HasUsbHub TINYINT(1) NULL,
+  UsbUpstream VARCHAR(100) NULL, NrOfUsbUpstream INT NULL, UsbTypeADownstream INT NULL, NrOfVga INT NULL, NrOfDvi INT NULL, NrOfHdmi INT NULL,
+  HdmiVersion VARCHAR(20) NULL, NumberOfDisplayPorts INT NULL, DisplayPortVersion VARCHAR(20) NULL, SdrPer1000u INT NULL, EnergyClass VARCHAR(10) NULL,
+  AverageWattUsage DECIMAL(8,2) NULL, StandByWattUsage DECIMAL(8,2) NULL, MaxWattUsage DECIMAL(8,2) NULL, WattUsageWhenOff DECIMAL(8,2) NULL,
+  WattPowerSave DECIMAL(8,2) NULL, AcVoltage VARCHAR(50) NULL, AcFreqInHz VARCHAR(50) NULL, CurrentInA DECIMAL(8,2) NULL
+);
+ALTER TABLE tblAssetCustom ADD COLUMN IF NOT EXISTS ExtendedDisplayUniId INT NULL;
