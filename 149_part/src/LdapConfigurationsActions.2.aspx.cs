@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-public partial class Scanning_ScanningMethods_LdapConfigurationsActions : System.Web.UI.Page
+public partial class Scanning_ScanningMethods_LdapConfigurationsActions
 {
     /// <summary>
     /// Both forms are built in code rather than markup, and each draws itself through a render
@@ -28,13 +28,9 @@ public partial class Scanning_ScanningMethods_LdapConfigurationsActions : System
         delLdapConfigFrm.ID = "delLdapConfigFrm";
         delLdapConfigFrm.SetRenderMethodDelegate(RenderDelLdapConfigFrm);
         Controls.Add(delLdapConfigFrm);
-
-        // Request validation is switched off for this page, so posted or query values reach the
-        // code unfiltered; every value written out below goes through HtmlEncode.
-        ValidateRequestMode = ValidateRequestMode.Disabled;
     }
 
-    protected void Page_Load(object sender, EventArgs e)
+    protected void Page_PreRender(object sender, EventArgs e)
     {
         // The three cache settings together keep browsers and proxies from replaying an old dialog
         // after a configuration changes.

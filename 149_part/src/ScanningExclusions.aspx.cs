@@ -22,7 +22,7 @@ public partial class Scanning_ScanningMethods_ScanningExclusions : LS.NoViewStat
     protected void Page_Load(object sender, EventArgs e) {
         // The role check comes first so that no exclusion data is loaded for a user who gets
         // redirected.
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.Configuration); //Can't use modify as this is shared to read / modify
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Configuration); //Can't use modify as this is shared to read / modify
         ScanningExclusions.Load(sender, e, ref Scanserver, ref Exclusions, ref Type, ref Exclude, ref Comments, ref Page, ref Amount, ref Reason, ref Selected, ref AnyUserMadeExclusionExists);
     }
 }

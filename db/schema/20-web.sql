@@ -378,7 +378,8 @@ CREATE TABLE IF NOT EXISTS tblAssetDocs (
 CREATE TABLE IF NOT EXISTS tblNtlog (
   EventlogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Logfile VARCHAR(100) NULL, Eventtype INT NOT NULL DEFAULT 1, Eventcode INT NULL,
   Sourcename VARCHAR(300) NULL, Message VARCHAR(4000) NULL, User VARCHAR(300) NULL, TimeGenerated DATETIME NOT NULL,
-  MessageID INT NULL -- scanning service: the event's text in tblNtlogMessage (30-service.sql)
+  MessageID INT NULL, -- scanning service: the event's text in tblNtlogMessage (30-service.sql)
+  SourcenameID INT NULL -- WR-12: the source in tblNtlogSource (30-service.sql), as the exclusion dialog lists events by source
 );
 -- event log of an asset, newest first, of the sources matching @source (LIKE); its sources
 CREATE PROCEDURE IF NOT EXISTS web50getEvents(IN comp INT, IN source VARCHAR(300))
@@ -743,3 +744,6 @@ CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID INT NOT NULL AUTO_INCREMENT PRIM
 CREATE TABLE IF NOT EXISTS htbltickettypeteams (tickettypeid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (tickettypeid, teamid));
 -- software authorization (Software/Authorization): tblSoftwareUni.Approved above rates the software; the Active-X controls allowed (W17)
 CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY, Remark VARCHAR(500) NULL);
+
+-- WR-12 scanning A: the reasons a scanning exclusion may give (ScanningServerActions exclusion dialog; none or "Other" with a comment)
+CREATE TABLE IF NOT EXISTS tblAssetExclusionReason (AssetExclusionReasonId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetExclusionReasonText VARCHAR(300) NOT NULL);

@@ -64,7 +64,11 @@ CREATE TABLE IF NOT EXISTS tsysASServers (
   -- 056 GET /config: whether this server serves its LsPush scan configuration
   AllowLsPushConfigDownload BIT NOT NULL DEFAULT 0,
   -- web console ServerOptions: the one server that tracks warranty (WarrantyApiJobBase, WarrantyScanningService)
-  EnableWarrantyScanning BIT NOT NULL DEFAULT 0
+  EnableWarrantyScanning BIT NOT NULL DEFAULT 0,
+  -- WR-12 web console scanning scope (Scanning/ScanningMethods/ScanningScope.aspx), read by the scanning service's directory scans
+  SADDCOMP BIT NOT NULL DEFAULT 0, SADDUSER BIT NOT NULL DEFAULT 0, RMDIUSER BIT NOT NULL DEFAULT 0, ScanLastLogon BIT NOT NULL DEFAULT 0,
+  REFRADUSERS BIT NOT NULL DEFAULT 0, SkipCrossDomainADRelations BIT NOT NULL DEFAULT 0, SkipUnknownDomainADRelations BIT NOT NULL DEFAULT 0,
+  IgnoreNonWindowsForComputerPaths BIT NOT NULL DEFAULT 0, ScanSecurityGroups BIT NOT NULL DEFAULT 0, ScanDisabledAzureAdUsers BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS tsysWebsiteInstall (

@@ -1,5 +1,6 @@
 // Actions of the scanning methods page (Scanning/ScanningMethods/ScanningServerActions.aspx): the dialogs (add/edit scanning
-// target, exclusions) get their lists from Load; the posts add, edit, enable/disable and delete a scanning target.
+// target, exclusions) get their lists from Load; the posts add, edit, enable/disable and delete a scanning target and add or
+// delete a scanning exclusion (ScanningExclusionActions).
 // Targets held here: IP ranges (tsysIPScanRanges), checked as the add/edit forms check them (required, IPv4, end not before start).
 using System;
 using System.Collections.Generic;
@@ -38,6 +39,8 @@ namespace LS.CF
                     case "acteditscantarget": error = EditTarget(request, server); break;
                     case "actdelscantarget": error = DeleteTarget(request, server); break;
                     case "chkactaddscanningtarget": error = EnableTarget(request, server); break;
+                    case "acteditexclusion": error = ScanningExclusionActions.Add(request); break;
+                    case "delexclude": error = ScanningExclusionActions.Delete(request, server); break;
                     default: goto load;
                 }
                 JsonReply.Write(context, error != null, error ?? "");
@@ -45,7 +48,7 @@ namespace LS.CF
             }
 
         load:
-            assetTypes = DB.ExecuteDataset("SELECT AssetType, AssetTypename, AssetTypeIcon16 AS Icon FROM tsysAssetTypes ORDER BY AssetTypename");
+            assetTypes = DB.ExecuteDataset("SELECT AssetType, AssetTypename, AssetTypeIcon16, AssetTypeIcon16 AS Icon FROM tsysAssetTypes ORDER BY AssetTypename");
             assetGroups = DB.ExecuteDataset("SELECT AssetGroupID, AssetGroup FROM tblAssetGroups ORDER BY AssetGroup");
             reports = DB.ExecuteDataset("SELECT Reportquery, Reporttitle AS ReportName FROM tsysreports ORDER BY Reporttitle");
             ouFilters = new DataTable();
@@ -57,9 +60,7 @@ namespace LS.CF
             resourceGroupFilter = new AzureFilter();
             currentScanServer = DB.ExecuteDataset("SELECT ServerName FROM tsysASServers WHERE ServerName = @server", DB.NewDBParameter("@server", server))
                 .Rows.Cast<DataRow>().Select(r => new ScanServer { ServerName = r["ServerName"].ToString(), Is64bit = true }).FirstOrDefault();
-            assetExclusionReason = new DataTable();
-            assetExclusionReason.Columns.Add("AssetExclusionReasonId", typeof(int));
-            assetExclusionReason.Columns.Add("AssetExclusionReasonText");
+            assetExclusionReason = DB.ExecuteDataset("SELECT AssetExclusionReasonId, AssetExclusionReasonText FROM tblAssetExclusionReason ORDER BY AssetExclusionReasonText");
             awsCredentials = new List<Credential>();
             microsoftCloudServiceCredentials = new List<Credential>();
             defaultScanDateTime = DB.GetDBDate();

@@ -1,0 +1,5 @@
+namespace LS.Enums
+{
+    /// <summary>The look of a page's info block (InfoBlock.aspx?type=).</summary>
+    public enum InfoBlockType { Info = 0 }
+}
