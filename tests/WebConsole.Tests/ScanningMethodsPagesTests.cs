@@ -1,0 +1,166 @@
+using System.Text.Json.Nodes;
+using MySqlConnector;
+
+namespace WebConsole.Tests;
+
+/// <summary>Scanning A (WR-12): the scanning methods page of a server with its blocks (scanning exclusions, LDAP(S)
+/// configurations, scanning scope) and the posts of their dialogs, writing the tables the scanning service reads.</summary>
+public class ScanningMethodsFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr12", true);
+
+    public ScanningMethodsFixture() => Site.Sql("INSERT INTO tsysASServers (ServerName, Version) VALUES ('otherserver', '1.0')");
+
+    public async Task<HttpClient> Admin()
+    {
+        var browser = Site.Browser();
+        await ConsoleSite.PostLogin(browser, Site.Url("login.aspx"), "", "", "defaultuser");
+        return browser;
+    }
+
+    public object? Scalar(string sql)
+    {
+        using var conn = new MySqlConnection($"Server=127.0.0.1;Port=3306;Database={Site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        return new MySqlCommand(sql, conn).ExecuteScalar();
+    }
+
+    public void Dispose() => Site.Dispose();
+}
+
+public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixture<ScanningMethodsFixture>
+{
+    private const string Methods = "Scanning/ScanningMethods/";
+
+    private static async Task<JsonNode> Post(HttpClient browser, string url, Dictionary<string, string> form) =>
+        JsonNode.Parse(await (await browser.PostAsync(url, new FormUrlEncodedContent(form))).Content.ReadAsStringAsync())!;
+
+    [Fact]
+    public async Task MethodsPageShowsTheServerWithItsBlocks()
+    {
+        using var admin = await fx.Admin();
+        var page = await admin.GetStringAsync(fx.Site.Url(Methods + "Default.aspx?server=otherserver"));
+        Assert.Contains("var server = \"otherserver\";", page);
+        Assert.Contains("id=\"Tab_testserver\"", page);                      // two servers: a tab each
+        Assert.Contains("id=\"acteditexclusion\"", page);                    // the exclusions block
+        Assert.Contains("id=\"ldapConfigurationsTable\"", page);             // the LDAP(S) block
+        Assert.Contains("id=\"scanningScopeConfigBlock\"", page);            // the scope block
+    }
+
+    [Fact]
+    public async Task ExclusionsAreAddedListedFilteredAndDeleted()
+    {
+        using var admin = await fx.Admin();
+        var actions = fx.Site.Url(Methods + "ScanningServerActions.aspx?action=acteditexclusion&Servername=testserver");
+        Assert.Contains("name=\"excludewindows\"", await admin.GetStringAsync(actions));
+        Assert.False((bool)(await Post(admin, actions, new() { ["ExclusionType"] = "1", ["AssetExclusionReason"] = "-1", ["comment"] = "old kiosk", ["excludewindows"] = "KIOSK*", ["servertestserver"] = "on" }))["Error"]!);
+        Assert.False((bool)(await Post(admin, actions, new() { ["ExclusionType"] = "4", ["AssetExclusionReason"] = "0", ["IpAddress"] = "10.4.0.1-10.4.0.9", ["servertestserver"] = "on", ["serverotherserver"] = "on" }))["Error"]!);
+        Assert.Equal(2L, fx.Scalar("SELECT COUNT(*) FROM tsysIPExclude WHERE IPAddress = '10.4.0.1-10.4.0.9'"));
+
+        var list = await admin.GetStringAsync(fx.Site.Url(Methods + "ScanningExclusions.aspx?Server=testserver&type=-1"));
+        Assert.Contains("KIOSK*", list);
+        Assert.Contains("otherserver, testserver", list);                   // one row, the servers it holds for
+        var ips = await admin.GetStringAsync(fx.Site.Url(Methods + "ScanningExclusions.aspx?Server=testserver&type=4"));
+        Assert.Contains("10.4.0.1-10.4.0.9", ips);
+        Assert.DoesNotContain("KIOSK*", ips);
+
+        var delete = fx.Site.Url(Methods + "ScanningServerActions.aspx?action=delExclude&Servername=otherserver&type=4&target=10.4.0.1-10.4.0.9");
+        Assert.False((bool)(await Post(admin, delete, new() { ["excludeOption"] = "" }))["Error"]!);
+        Assert.Equal("testserver", fx.Scalar("SELECT GROUP_CONCAT(ServerName) FROM tsysIPExclude WHERE IPAddress = '10.4.0.1-10.4.0.9'"));
+        Assert.True((bool)(await Post(admin, delete, new() { ["excludeOption"] = "" }))["Error"]!);
+    }
+
+    [Theory]
+    [InlineData("4", "10.4.0.300", "IP start is not a valid IPv4 address.")]
+    [InlineData("4", "10.4.0.9-10.4.0.1", "IP end must not be lower than IP start.")]
+    [InlineData("2", "", "Enter what to exclude.")]
+    public async Task BadExclusionIsRefused(string type, string value, string message)
+    {
+        using var admin = await fx.Admin();
+        var reply = await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=acteditexclusion&Servername=testserver"),
+            new() { ["ExclusionType"] = type, ["AssetExclusionReason"] = "0", ["IpAddress"] = value, ["domainName"] = value, ["servertestserver"] = "on" });
+        Assert.True((bool)reply["Error"]!);
+        Assert.Equal(message, (string)reply["Emsg"]!);
+    }
+
+    [Fact]
+    public async Task OtherReasonNeedsAComment()
+    {
+        using var admin = await fx.Admin();
+        var reply = await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=acteditexclusion&Servername=testserver"),
+            new() { ["ExclusionType"] = "2", ["AssetExclusionReason"] = "-1", ["domainName"] = "NOCOMMENT", ["servertestserver"] = "on" });
+        Assert.Equal("Enter a comment for the exclusion reason Other.", (string)reply["Emsg"]!);
+        Assert.Equal(0L, fx.Scalar("SELECT COUNT(*) FROM tsysDomainExclude WHERE DomainName = 'NOCOMMENT'"));
+    }
+
+    [Fact]
+    public async Task LdapConfigurationIsAddedEditedTestedAndDeleted()
+    {
+        using var admin = await fx.Admin();
+        var actions = fx.Site.Url(Methods + "LdapConfigurationsActions.aspx?action=addLdapConfig&Servername=testserver");
+        Assert.Contains("name=\"serverotherserver\"", await admin.GetStringAsync(actions));
+        var add = new Dictionary<string, string>
+        {
+            ["ldapConfigDns"] = "corp.example", ["ldapConfigNetbios"] = "CORP", ["ldapConfigDescription"] = "head office", ["ldapConfigLdapEnabled"] = "on",
+            ["ldapConfigLdapPort"] = "389", ["servertestserver"] = "on", ["editldapid"] = "",
+        };
+        Assert.False((bool)(await Post(admin, actions, add))["Error"]!);
+        Assert.Equal("A configuration for this domain already exists.", (string)(await Post(admin, actions, add))["Emsg"]!);
+        var id = fx.Scalar("SELECT LdapId FROM tsysLdapConfigurations WHERE Netbios = 'CORP'")!.ToString()!;
+
+        var edit = fx.Site.Url(Methods + "LdapConfigurationsActions.aspx?action=editLdapConfig&Servername=testserver&ldapid=" + id);
+        Assert.Contains("value=\"corp.example\"", await admin.GetStringAsync(edit));
+        Assert.False((bool)(await Post(admin, edit, new(add) { ["editldapid"] = id, ["ldapConfigLdapsEnabled"] = "on", ["ldapConfigLdapsPort"] = "3269", ["serverotherserver"] = "on" }))["Error"]!);
+        Assert.Equal(3269, Convert.ToInt32(fx.Scalar("SELECT LdapsPort FROM tsysLdapConfigurations WHERE LdapId = " + id)));
+        Assert.Equal(2L, fx.Scalar("SELECT COUNT(*) FROM tsysLdapConfigurationServers WHERE LdapId = " + id));
+
+        fx.Site.Sql($"UPDATE tsysLdapConfigurationServers SET LdapStatus = 2, LdapError = 'bind refused', LdapsStatus = 1 WHERE LdapId = {id} AND ServerName = 'testserver'");
+        var list = await admin.GetStringAsync(fx.Site.Url(Methods + "LdapConfigurations.aspx?Server=testserver&netbios=cor"));
+        Assert.Contains("bind refused", list);
+        Assert.Contains("otherserver, testserver", list);
+        Assert.DoesNotContain("corp.example", await admin.GetStringAsync(fx.Site.Url(Methods + "LdapConfigurations.aspx?Server=testserver&dns=nomatch")));
+
+        var test = fx.Site.Url(Methods + "LdapConfigurationsActions.aspx?action=testLdapConfig");
+        Assert.False((bool)(await Post(admin, test, new() { ["Server"] = "testserver", ["ldapid"] = id }))["Error"]!);
+        Assert.Equal(0, Convert.ToInt32(fx.Scalar($"SELECT LdapStatus FROM tsysLdapConfigurationServers WHERE LdapId = {id} AND ServerName = 'testserver'")));
+
+        var delete = fx.Site.Url(Methods + "LdapConfigurationsActions.aspx?action=delLdapConfig&Servername=testserver&ldapid=" + id);
+        Assert.False((bool)(await Post(admin, delete, new() { ["delldapid"] = id }))["Error"]!);
+        Assert.True((bool)(await Post(admin, delete, new() { ["delldapid"] = id }))["Error"]!);
+        Assert.Equal(0L, fx.Scalar("SELECT COUNT(*) FROM tsysLdapConfigurationServers WHERE LdapId = " + id));
+    }
+
+    [Theory]
+    [InlineData("", "", "The domain DNS name and NetBIOS name are required.")]
+    [InlineData("x.example", "NETBIOSNAMETOOLONG", "The domain NetBIOS name can have at most 15 characters.")]
+    public async Task BadLdapConfigurationIsRefused(string dns, string netbios, string message)
+    {
+        using var admin = await fx.Admin();
+        var reply = await Post(admin, fx.Site.Url(Methods + "LdapConfigurationsActions.aspx?action=addLdapConfig&Servername=testserver"), new()
+            { ["ldapConfigDns"] = dns, ["ldapConfigNetbios"] = netbios, ["ldapConfigLdapEnabled"] = "on", ["ldapConfigLdapPort"] = "389", ["servertestserver"] = "on", ["editldapid"] = "" });
+        Assert.Equal(message, (string)reply["Emsg"]!);
+    }
+
+    [Fact]
+    public async Task LdapConfigurationNeedsAProtocolAndAValidPort()
+    {
+        using var admin = await fx.Admin();
+        var url = fx.Site.Url(Methods + "LdapConfigurationsActions.aspx?action=addLdapConfig&Servername=testserver");
+        var form = new Dictionary<string, string> { ["ldapConfigDns"] = "p.example", ["ldapConfigNetbios"] = "P", ["servertestserver"] = "on", ["editldapid"] = "" };
+        Assert.Equal("Enable LDAP, LDAPS or both.", (string)(await Post(admin, url, form))["Emsg"]!);
+        Assert.Equal("A port must be a number from 1 to 65535.", (string)(await Post(admin, url, new(form) { ["ldapConfigLdapsEnabled"] = "on", ["ldapConfigLdapsPort"] = "70000" }))["Emsg"]!);
+    }
+
+    [Fact]
+    public async Task ScopeIsSavedOnTheServersRow()
+    {
+        using var admin = await fx.Admin();
+        var save = fx.Site.Url(Methods + "ScanningScope.aspx?action=saveoptions");
+        Assert.False((bool)(await Post(admin, save, new() { ["Server"] = "otherserver", ["ScanDisabledComputers"] = "1", ["ScanLastLogon"] = "1", ["RefreshUserDetails"] = "0" }))["Error"]!);
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT SADDCOMP AND ScanLastLogon AND NOT REFRADUSERS FROM tsysASServers WHERE ServerName = 'otherserver'")));
+        var block = await admin.GetStringAsync(fx.Site.Url(Methods + "ScanningScope.aspx?Server=otherserver"));
+        Assert.Contains("name=\"ScanLastLogon\" checked=\"checked\"", block);
+        Assert.DoesNotContain("name=\"ScanLastLogon\" checked", await admin.GetStringAsync(fx.Site.Url(Methods + "ScanningScope.aspx?Server=testserver")));
+        Assert.Equal("Scanning server nosuch was not found.", (string)(await Post(admin, save, new() { ["Server"] = "nosuch", ["ScanLastLogon"] = "1" }))["Emsg"]!);
+    }
+}
