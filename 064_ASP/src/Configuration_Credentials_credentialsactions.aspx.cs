@@ -10,9 +10,8 @@ using System.Web.UI.WebControls.WebParts;
 using LS;
 using LS.Enums;
 using LS.Models;
-using LS.Validation;
 
-public partial class configuration_Credentials_credentialsactions: LS.NoViewStatePage
+public partial class configuration_Credentials_credentialsactions
 {
     protected System.Web.UI.HtmlControls.HtmlForm frmEditCredentials;
     protected System.Web.UI.WebControls.CheckBox ScanSSHLink;

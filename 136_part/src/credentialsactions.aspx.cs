@@ -54,8 +54,6 @@ public partial class configuration_Credentials_credentialsactions : LSPage
         // which of the three forms reaches the response, and only the form for the requested
         // action is written.
         SetRenderMethodDelegate(RenderPage);
-
-        ValidateRequestMode = ValidateRequestMode.Disabled;
     }
 
     private HtmlForm BuildEditCredentialsForm()

@@ -1,10 +1,16 @@
+using System.ComponentModel;
+
 namespace LS.Enums
 {
-    /// <summary>Kind of a stored scanning credential (tsysCredentials.CredType).</summary>
+    /// <summary>Kind of a stored scanning credential (tsysCredentials.Credtype). The first values are the scanning service's
+    /// (ScanConfiguration: 1 Windows, 2 SNMP, 3 SSH, 4 VMware, 5 SNMPv3; it reads 6 as an SSH key credential); the kinds it does
+    /// not number follow.</summary>
     public enum CredentialType
     {
-        Windows = 0, Snmp = 1, Ssh = 2, VMware = 3, SnmpV3 = 5, Mac = 6, Citrix = 7, IbmI = 8, Aws = 9, Azure = 10, Office365 = 11,
-        Intune = 12, ChromeOs = 13, AirWatch = 14, Sccm = 15, ActiveDirectoryModule = 16, Office365V2 = 17, MicrosoftCloudConnection = 18,
-        MicrosoftCloudService = MicrosoftCloudConnection, GoogleWorkspace = 19, Laps = 20, ManagedUserAccount = 21,
+        Windows = 1, [Description("SNMP")] Snmp = 2, [Description("SSH")] Ssh = 3, VMware = 4, [Description("SNMP(v3)")] SnmpV3 = 5,
+        Mac = 7, Citrix = 8, [Description("IBM i")] IbmI = 9, [Description("AWS")] Aws = 10, Azure = 11, [Description("Microsoft 365")] Office365 = 12,
+        Intune = 13, [Description("Chrome OS")] ChromeOs = 14, [Description("VMware Workspace One UEM (AirWatch)")] AirWatch = 15, [Description("SCCM")] Sccm = 16,
+        ActiveDirectoryModule = 17, Office365V2 = 18, [Description("Microsoft Cloud Service")] MicrosoftCloudConnection = 19,
+        MicrosoftCloudService = MicrosoftCloudConnection, GoogleWorkspace = 20, [Description("LAPS")] Laps = 21, ManagedUserAccount = 22,
     }
 }

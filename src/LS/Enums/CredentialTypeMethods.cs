@@ -23,5 +23,8 @@ namespace LS.Enums
                 default: return "key.png";
             }
         }
+    
+        /// <summary>The data-cy attribute of a credential type option.</summary>
+        public static string GetDataCyValue(CredentialType type) => "credential-type-" + type.ToString().ToLowerInvariant();
     }
 }

@@ -50,5 +50,7 @@ namespace LS.Enums
         Knowledgebase = 1200, ITEM_SEARCH = 1201, CONFIG_KNOWLEDGEBASE = EditKB, HelpdeskAdmin = AdminAccess, ManageKnowledgebase = ManageCategories, ViewHelpdeskKB = Knowledgebase, SETTINGS = CreateKnowledgebaseArticles,
         // configuration A (W12)
         ConfigureSite = Configuration,
+        // WR-12
+        Manage_Scanning = ScanAssets,
     }
 }
