@@ -163,4 +163,49 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.DoesNotContain("name=\"ScanLastLogon\" checked", await admin.GetStringAsync(fx.Site.Url(Methods + "ScanningScope.aspx?Server=testserver")));
         Assert.Equal("Scanning server nosuch was not found.", (string)(await Post(admin, save, new() { ["Server"] = "nosuch", ["ScanLastLogon"] = "1" }))["Emsg"]!);
     }
+
+    [Fact]
+    public async Task CredentialsAreAddedListedMappedAndUnassigned()
+    {
+        using var admin = await fx.Admin();
+        var actions = fx.Site.Url("Scanning/Credentials/credentialsactions.aspx?action=addcred");
+        Assert.Contains("name=\"login\"", await admin.GetStringAsync(actions));
+        Assert.False((bool)(await Post(admin, actions, new() { ["type"] = "1", ["name"] = "domain admin", ["login"] = "CORP\\admin", ["password"] = "" }))["Error"]!);
+        Assert.False((bool)(await Post(admin, actions, new() { ["type"] = "4", ["name"] = "esx read", ["login"] = "" }))["Error"]!);
+        Assert.Equal(4, Convert.ToInt32(fx.Scalar("SELECT Credtype FROM tsysCredentials WHERE Credname = 'esx read'")));   // the service's VMware
+        var windows = fx.Scalar("SELECT CredID FROM tsysCredentials WHERE Credname = 'domain admin'")!.ToString();
+        var vmware = fx.Scalar("SELECT CredID FROM tsysCredentials WHERE Credname = 'esx read'")!.ToString();
+
+        var list = await admin.GetStringAsync(fx.Site.Url("Scanning/Credentials/CurrentCredentials.aspx?page=0&credentialssort=2&credentialsorder=asc"));
+        Assert.Contains($"<tr id=\"{windows}\" data-credtype=\"1\">", list);
+        Assert.Contains("<span class='rred'>no login assigned</span>", list);                   // esx read has no login
+        Assert.Contains("CORP\\admin", await admin.GetStringAsync(fx.Site.Url("Scanning/Credentials/credentialsactions.aspx?action=editcred&id=" + windows)));
+
+        fx.Site.Sql("INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend) VALUES ('testserver', '10.8.0.1', '10.8.0.9')");
+        var range = fx.Scalar("SELECT IprangeID FROM tsysIPScanRanges WHERE Ipstart = '10.8.0.1'")!.ToString();
+        fx.Site.Sql($"INSERT INTO tsysIPRangeCredentials VALUES ({range}, {windows}, 0), ({range}, {vmware}, 1)");
+        var mappings = await admin.GetStringAsync(fx.Site.Url("Scanning/Credentials/CredentialsMappings.aspx?page=0&mappingssort=3&mappingsorder=asc&mappingtypefilter=2"));
+        Assert.Contains("10.8.0.1 - 10.8.0.9", mappings);
+        Assert.True(mappings.IndexOf("domain admin", StringComparison.Ordinal) < mappings.IndexOf("esx read", StringComparison.Ordinal));   // in priority order
+        Assert.Contains("id=\"mapcredentials\"", await admin.GetStringAsync(fx.Site.Url("Scanning/Credentials/Default.aspx")));
+
+        var unassign = fx.Site.Url($"Scanning/Credentials/credentialsactions.aspx?action=DeleteAssignedCred&type=IPRange&id={range}&CredID={vmware}");
+        Assert.False((bool)(await Post(admin, unassign, new()))["Error"]!);
+        Assert.True((bool)(await Post(admin, unassign, new()))["Error"]!);
+        Assert.Equal(1L, fx.Scalar($"SELECT COUNT(*) FROM tsysIPRangeCredentials WHERE IprangeID = {range}"));
+    }
+
+    [Fact]
+    public async Task CredentialWithASecretOrATakenNameIsRefused()
+    {
+        using var admin = await fx.Admin();
+        var actions = fx.Site.Url("Scanning/Credentials/credentialsactions.aspx?action=addcred");
+        // a secret is stored encrypted by the product's hidden encryption: the page takes its failure path and writes nothing
+        var secret = await Post(admin, actions, new() { ["type"] = "3", ["name"] = "linux root", ["login"] = "root", ["password"] = "secret" });
+        Assert.True((bool)secret["Error"]!);
+        Assert.Equal(0L, fx.Scalar("SELECT COUNT(*) FROM tsysCredentials WHERE Credname = 'linux root'"));
+        Assert.False((bool)(await Post(admin, actions, new() { ["type"] = "2", ["name"] = "taken" }))["Error"]!);
+        Assert.Equal("This credential name is already in use.", (string)(await Post(admin, actions, new() { ["type"] = "2", ["name"] = "taken" }))["Emsg"]!);
+        Assert.Equal("The allowed max. characters of the name field is 100.", (string)(await Post(admin, actions, new() { ["type"] = "2", ["name"] = new string('n', 101) }))["Emsg"]!);
+    }
 }
