@@ -68,6 +68,11 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.False((bool)(await Post(admin, delete, new() { ["excludeOption"] = "" }))["Error"]!);
         Assert.Equal("testserver", fx.Scalar("SELECT GROUP_CONCAT(ServerName) FROM tsysIPExclude WHERE IPAddress = '10.4.0.1-10.4.0.9'"));
         Assert.True((bool)(await Post(admin, delete, new() { ["excludeOption"] = "" }))["Error"]!);
+
+        var change = fx.Site.Url(Methods + "ScanningServerActions.aspx?action=changeExclusionServers&type=6&target=KIOSK*");
+        Assert.Equal("Select at least one scanning server.", (string)(await Post(admin, change, new()))["Emsg"]!);
+        Assert.False((bool)(await Post(admin, change, new() { ["servertestserver"] = "on", ["serverotherserver"] = "on", ["commentotherserver"] = "kiosks" }))["Error"]!);
+        Assert.Equal("kiosks", fx.Scalar("SELECT Comment FROM TsysDonotscan WHERE AssetName = 'KIOSK*' AND ServerName = 'otherserver'"));
     }
 
     [Theory]

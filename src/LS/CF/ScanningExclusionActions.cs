@@ -3,7 +3,8 @@
 // (excludewindows, into TsysDonotscan), 2 workgroup or domain (domainName, tsysDomainExclude), 3 asset types (excludedTypes
 // ",id,id", tsysAssetTypeExclude), 4 IP address or range (IpAddress, tsysIPExclude), 5 Windows event (Sourcename, EventID,
 // tsysEventIgnore: all servers); for the servers checked (server<name>). AssetExclusionReason: 0 none, -1 other (comment
-// required), else a tblAssetExclusionReason row.
+// required), else a tblAssetExclusionReason row. changeExclusionServers (&type=&target=) sets the servers an exclusion holds for
+// (server<name>) with each one's reason and comment (AssetExclusionReason<name>, comment<name>).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -82,6 +83,31 @@ namespace LS.CF
             int rows = DB.ExecuteNonQuery("DELETE FROM " + table[0] + " WHERE " + table[1] + " = @target" + (all ? "" : " AND ServerName = @server"),
                 DB.NewDBParameter("@target", target), DB.NewDBParameter("@server", server));
             return rows == 0 ? "The scanning exclusion was not found." : null;
+        }
+
+        public static string ChangeServers(HttpRequest request)
+        {
+            if (!Tables.TryGetValue(request["type"] ?? "", out string spec)) return "This exclusion can't be changed here.";
+            string[] table = spec.Split('|');
+            object target = request["target"] ?? "";
+            if (request["type"] == "3")
+                target = DB.ExecuteScalar("SELECT AssetType FROM tsysAssetTypes WHERE AssetTypename = @name", DB.NewDBParameter("@name", target)) ?? -1;
+            var form = request.Form;
+            var servers = DB.ExecuteDataset("SELECT ServerName FROM tsysASServers ORDER BY ServerName").Rows.Cast<DataRow>().Select(r => r["ServerName"].ToString())
+                .Where(s => form["server" + s] == "on").ToList();
+            if (servers.Count == 0) return "Select at least one scanning server.";
+            foreach (string server in servers)
+                if (form["AssetExclusionReason" + server] == "-1" && string.IsNullOrWhiteSpace(form["comment" + server]))
+                    return "Enter a comment for the exclusion reason Other on " + server + ".";
+            DB.ExecuteNonQuery("DELETE FROM " + table[0] + " WHERE " + table[1] + " = @target", DB.NewDBParameter("@target", target));
+            foreach (string server in servers)
+            {
+                int.TryParse(form["AssetExclusionReason" + server], out int reason);
+                DB.ExecuteNonQuery("INSERT INTO " + table[0] + " (ServerName, " + table[1] + ", AssetExclusionReasonId, Comment) VALUES (@server, @target, @reason, @comment)",
+                    DB.NewDBParameter("@server", server), DB.NewDBParameter("@target", target), DB.NewDBParameter("@reason", reason > 0 ? (object)reason : DBNull.Value),
+                    DB.NewDBParameter("@comment", (form["comment" + server] ?? "").Trim()));
+            }
+            return null;
         }
 
         private static List<object> One(string value) => value.Length == 0 ? new List<object>() : new List<object> { value };

@@ -41,6 +41,7 @@ namespace LS.CF
                     case "chkactaddscanningtarget": error = EnableTarget(request, server); break;
                     case "acteditexclusion": error = ScanningExclusionActions.Add(request); break;
                     case "delexclude": error = ScanningExclusionActions.Delete(request, server); break;
+                    case "changeexclusionservers": error = ScanningExclusionActions.ChangeServers(request); break;
                     default: goto load;
                 }
                 JsonReply.Write(context, error != null, error ?? "");
