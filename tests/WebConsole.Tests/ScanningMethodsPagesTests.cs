@@ -210,7 +210,9 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.True((bool)secret["Error"]!);
         Assert.Equal(0L, fx.Scalar("SELECT COUNT(*) FROM tsysCredentials WHERE Credname = 'linux root'"));
         Assert.False((bool)(await Post(admin, actions, new() { ["type"] = "2", ["name"] = "taken" }))["Error"]!);
-        Assert.Equal("This credential name is already in use.", (string)(await Post(admin, actions, new() { ["type"] = "2", ["name"] = "taken" }))["Emsg"]!);
+        var taken = await Post(admin, actions, new() { ["type"] = "2", ["name"] = "taken" });
+        Assert.Equal("This credential name is already in use.", (string)taken["Emsg"]!);
+        Assert.NotNull(taken["ReturnValues"]!["name"]);                                    // the field the page marks
         Assert.Equal("The allowed max. characters of the name field is 100.", (string)(await Post(admin, actions, new() { ["type"] = "2", ["name"] = new string('n', 101) }))["Emsg"]!);
     }
 }

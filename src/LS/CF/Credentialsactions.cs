@@ -2,7 +2,7 @@
 // form shows (its secrets are never read back); Load lists the scanning servers the forms offer. The posts: addcred/editcred
 // save a credential (name required, at most 100 characters, not in use by another credential; the type one of CredentialType),
 // delcred deletes one with its mappings, DeleteAssignedCred (&type=&id=&CredID=) unassigns one from a mapping; each answers
-// {"Error","Emsg"}. A secret (password, second password, SSH key, API key, JSON key, client secret) is stored encrypted with the
+// {"Error","Emsg","ReturnValues"} (ReturnValues: the form field at fault, which the page marks). A secret (password, second password, SSH key, API key, JSON key, client secret) is stored encrypted with the
 // credential key; that encryption is the product's hidden code (the scanning service's PasswordEncoder), so a credential that
 // brings a secret is refused and nothing is written.
 using System;
@@ -12,7 +12,6 @@ using System.Linq;
 using System.Web;
 using LS.Enums;
 using LS.Models;
-using LS.WS;
 
 namespace LS.CF
 {
@@ -49,7 +48,9 @@ namespace LS.CF
                     case "deleteassignedcred": error = Unassign(request); break;
                     default: return;
                 }
-                JsonReply.Write(context, error != null, error ?? "");
+                context.Response.ContentType = "text/plain";
+                context.Response.Write("{\"Error\":" + (error != null ? "true" : "false") + ",\"Emsg\":\"" + HttpUtility.JavaScriptStringEncode(error ?? "") +
+                                       "\",\"ReturnValues\":{" + (error == null ? "" : "\"" + FieldAtFault(error) + "\":\"" + HttpUtility.JavaScriptStringEncode(error) + "\"") + "}}");
                 context.Response.End();
                 return;
             }
@@ -84,6 +85,9 @@ namespace LS.CF
                     DB.NewDBParameter("@name", name), DB.NewDBParameter("@login", login), DB.NewDBParameter("@id", id));
             return null;
         }
+
+        private static string FieldAtFault(string error) =>
+            error.Contains("name") ? "name" : error.Contains("secret") ? "password" : error.Contains("type") ? "type" : "id";
 
         // the tables that map a credential to a target (the scanning service reads them)
         private static readonly string[] MappingTables =
