@@ -32,7 +32,7 @@ public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixt
     [Fact]
     public async Task Cache_page_shows_its_tabs_and_runs_the_credential_mappings_list_into_itself()
     {
-        _site.Sql("DELETE FROM tsysDomainCredentials; INSERT INTO tsysCredentials (CredID, Credname, Credtype) VALUES (71, 'Domain admin', 0), (72, 'Backup admin', 0);" +
+        _site.Sql("DELETE FROM tsysDomainCredentials; INSERT INTO tsysCredentials (CredID, Credname, Credtype) VALUES (71, 'Domain admin', 1), (72, 'Backup admin', 1);" +
                   "INSERT INTO tsysDomainCredentials VALUES ('CORP', 71, 1), ('CORP', 72, 2)");
         using var browser = await Admin();
         var page = await Ok(await browser.GetAsync(_site.Url("configuration/Cache/Default.aspx")));

@@ -15,17 +15,18 @@ namespace LS.Controllers
             var mappings = new Dictionary<string, CredentialMapping>();
             foreach (DataRow r in DB.ExecuteDataset(
                          "SELECT m.kind, m.target, c.CredID, c.Credname, c.Credtype, m.Priority FROM (" +
-                         " SELECT 'IP range' AS kind, CAST(IprangeID AS CHAR) AS target, CredID, Priority FROM tsysIPRangeCredentials" +
-                         " UNION ALL SELECT 'Domain', Domain, CredID, Priority FROM tsysDomainCredentials" +
-                         " UNION ALL SELECT 'Windows asset', AssetUnique, CredID, Priority FROM tsysUniqueWindowsCredentials" +
-                         " UNION ALL SELECT 'IP address', IpAddress, CredID, Priority FROM tsysUniqueIpCredentials) m" +
+                         " SELECT " + (int)CredentialMappingType.IPRange + " AS kind, CAST(IprangeID AS CHAR) AS target, CredID, Priority FROM tsysIPRangeCredentials" +
+                         " UNION ALL SELECT " + (int)CredentialMappingType.Domain + ", Domain, CredID, Priority FROM tsysDomainCredentials" +
+                         " UNION ALL SELECT " + (int)CredentialMappingType.Windows + ", AssetUnique, CredID, Priority FROM tsysUniqueWindowsCredentials" +
+                         " UNION ALL SELECT " + (int)CredentialMappingType.IP + ", IpAddress, CredID, Priority FROM tsysUniqueIpCredentials) m" +
                          " JOIN tsysCredentials c ON c.CredID = m.CredID ORDER BY m.kind, m.target, m.Priority").Rows)
             {
-                var key = r["kind"] + ": " + r["target"];
+                var type = (CredentialMappingType)Convert.ToInt32(r["kind"]);
+                var key = Extensions.EnumExtension.GetDescription(type) + ": " + r["target"];
                 if (!mappings.TryGetValue(key, out var mapping))
-                    mappings[key] = mapping = new CredentialMapping { Kind = r["kind"].ToString(), Target = r["target"].ToString() };
+                    mappings[key] = mapping = new CredentialMapping { Type = type, ItemID = r["target"].ToString(), Mapping = r["target"].ToString() };
                 var id = Convert.ToInt32(r["CredID"]);
-                mapping.Credentials[id] = new MappingCredential
+                mapping.Credentials[mapping.Credentials.Count] = new MappingCredential
                     { CredID = id, Name = r["Credname"].ToString(), Type = (CredentialType)Convert.ToInt32(r["Credtype"]), Priority = Convert.ToInt32(r["Priority"]) };
             }
             return mappings;

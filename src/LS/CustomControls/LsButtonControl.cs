@@ -1,4 +1,5 @@
-// A link drawn as a button (class "btn"), with an optional icon before its text; a disabled one gets the class "disabled".
+// A link drawn as a button (class "btn"), with an optional icon before its text; a disabled one gets the class "disabled" and
+// disabled="disabled", as the pages' scripts check.
 using System.Web;
 
 namespace LS.CustomControls
@@ -17,7 +18,7 @@ namespace LS.CustomControls
             "<a href=\"" + HttpUtility.HtmlAttributeEncode(string.IsNullOrEmpty(Link) ? "#" : Link) + "\" class=\"btn" + (string.IsNullOrEmpty(Class) ? "" : " " + HttpUtility.HtmlAttributeEncode(Class)) +
             (IsDisabled ? " disabled" : "") + "\"" + CommonAttributes() +
             (string.IsNullOrEmpty(Title) ? "" : " title=\"" + HttpUtility.HtmlAttributeEncode(Title) + "\"") +
-            (string.IsNullOrEmpty(Rel) ? "" : " rel=\"" + HttpUtility.HtmlAttributeEncode(Rel) + "\"") + ">" +
+            (string.IsNullOrEmpty(Rel) ? "" : " rel=\"" + HttpUtility.HtmlAttributeEncode(Rel) + "\"") + (IsDisabled ? " disabled=\"disabled\"" : "") + ">" +
             (Icon == null ? "" : Icon + "&nbsp;") + HttpUtility.HtmlEncode(Text) + "</a>";
     }
 }

@@ -4,6 +4,6 @@ namespace LS.Enums
     /// each is the notice of FeatureErrorType it stands for.</summary>
     public enum Feature
     {
-        Office365 = FeatureErrorType.Office365Scanning,
+        Office365 = FeatureErrorType.Office365Scanning, ScanningTargets = FeatureErrorType.Scan,
     }
 }

@@ -65,5 +65,7 @@ namespace LS.Enums
         ReportingSuperAdmin = 1605, ManageHelpDeskEscalations = 1606, ManageHelpDeskReports = 1607, ManageHelpDeskSettings = 1608,
         // WR-3: asset page sections
         DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets,
+        // WR-12
+        Manage_Scanning = ScanAssets,
     }
 }

@@ -1,17 +1,19 @@
+// A credential mapping (the credentials page, the website cache's list): what it maps to (Type, the mapped item's key ItemID
+// and its text Mapping) and the credentials it holds in their priority order, keyed by position.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace LS.Models
 {
-    /// <summary>One scanning target (IP range, domain, Windows asset, IP address) and the credentials mapped to it.</summary>
     public class CredentialMapping
     {
-        public string Kind { get; set; } = "";
-        public string Target { get; set; } = "";
-        public Dictionary<int, MappingCredential> Credentials { get; set; } = new Dictionary<int, MappingCredential>();
+        public Enums.CredentialMappingType Type { get; set; }
+        public string ItemID { get; set; } = "";
+        public string Mapping { get; set; } = "";
+        public SortedDictionary<int, MappingCredential> Credentials { get; set; } = new SortedDictionary<int, MappingCredential>();
 
         public static string[] GetToStringPropertyNames() => new[] { "Kind", "Target" };
-        public string[] GetToStringPropertyValues() => new[] { Kind, Target };
+        public string[] GetToStringPropertyValues() => new[] { Extensions.EnumExtension.GetDescription(Type), Mapping };
         public override string ToString() => Helpdesk.CachedText.Lines(GetToStringPropertyNames(), GetToStringPropertyValues()) + "\n" +
                                               string.Join("\n", Credentials.Values.Select(c => "Credential: " + c.Name + " (" + c.Type + ")"));
     }
