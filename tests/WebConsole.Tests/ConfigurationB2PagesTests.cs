@@ -36,7 +36,7 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         var page = await Ok(await browser.GetAsync(_site.Url("configuration/ServerLog/Default.aspx?server=testserver")));
         Assert.Contains("IP scan of 10.0.0.1 failed", page);
         Assert.DoesNotContain("row of the second server", page);
-        Assert.Matches(@"class=""selectedtab""(?:(?!selectedtab).)*?<a href=""/configuration/ServerLog/Default\.aspx\?server=testserver"">", page);
+        Assert.Matches(@"class=""selectedtab[^""]*""(?:(?!selectedtab).)*?<a href=""/configuration/ServerLog/Default\.aspx\?server=testserver"">", page);
         Assert.Contains("row of the second server", await Ok(await browser.GetAsync(_site.Url("configuration/ServerLog/Default.aspx?server=second"))));
     }
 

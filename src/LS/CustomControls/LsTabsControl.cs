@@ -2,8 +2,8 @@
 // server): one div per tab (class selectedtab for the one named Selected, else unselectedtab, id from Ids), each of three
 // parts (left edge image, the link with its icon and name, right edge image), as the pages' scripts address them
 // (div:first-child img, div:nth-child(2), div:nth-child(3) img, a[href], .selectedtab a:first-child); the chosen tab is
-// drawn white (in dark mode its parts carry active-dark-tab). A tab links to Links[i] where the page gives links (a tab
-// per server: its id is then Tab_<name> and the chosen one also carries selectedServertab, as the server pages' scripts
+// drawn white (in dark mode its parts carry active-dark-tab). A tab links to Links[i] where the page gives links (without
+// Ids, a tab per server: its id is then Tab_<name> and the chosen one also carries selectedServertab, as the server pages' scripts
 // find them), else the page's script switches tabs; DeleteLinks[i] adds a delete link of class DeleteClass. Icons[i] (the
 // last one for the rest) is drawn before each name.
 using System.Collections.Generic;
@@ -31,8 +31,9 @@ namespace LS.CustomControls
                 var selected = Names[i] == Selected;
                 var w = selected && !dark ? "w" : "";
                 var part = "<div" + (selected && dark ? " class=\"active-dark-tab\"" : "") + " style=\"float: left;";
-                var id = i < Ids.Count ? Ids[i] : i < Links.Count ? "Tab_" + Names[i] : null;
-                html.Append("<div class=\"" + (selected ? "selectedtab" + (i < Links.Count ? " selectedServertab" : "") : "unselectedtab") + "\"" +
+                var serverTab = Ids.Count == 0 && i < Links.Count;
+                var id = i < Ids.Count ? Ids[i] : serverTab ? "Tab_" + Names[i] : null;
+                html.Append("<div class=\"" + (selected ? "selectedtab" + (serverTab ? " selectedServertab" : "") : "unselectedtab") + "\"" +
                             (id != null ? " id=\"" + HttpUtility.HtmlAttributeEncode(id) + "\"" : "") + " style=\"float: left;\">")
                     .Append(part + "\"><img src=\"" + General.PathPrefix() + "images/tabl" + w + ".png\" alt=\"\" /></div>")
                     .Append(part + " background-image: url(" + General.PathPrefix() + "images/tabback" + w + ".png)\"><a href=\"" +
