@@ -16,7 +16,20 @@ public partial class AssetWmiInfo : System.IDisposable
     public System.Management.ManagementScope OmsRegistry { get; set; }
     public System.Management.ManagementScope OmsWMI { get; set; }
     public System.Management.ConnectionOptions Options { get; set; } = new();
-    public void Dispose() => throw new NotImplementedException();
-    public byte[] GetBinaryValue(PrineMex.Utilities.RegHive hive, string key, string valueName) => throw new NotImplementedException();
+    // the registry method parameters and the registry class of this computer's connection
+    public void Dispose()
+    {
+        foreach (var mbo in new[] { MboParamsBIN, MboParamsDword, MboParamsEnumKey, MboParamsEnumValues, MboParamsExpanded, MboParamsMulti, MboParamsQword, MboParamsString, Objregistry }) mbo?.Dispose();
+    }
+    // a REG_BINARY value through the computer's registry provider; null when there is none
+    public byte[] GetBinaryValue(PrineMex.Utilities.RegHive hive, string key, string valueName)
+    {
+        using var input = Objregistry.GetMethodParameters("GetBinaryValue");
+        input["hDefKey"] = (uint)hive;
+        input["sSubKeyName"] = key;
+        input["sValueName"] = valueName;
+        using var result = InvokeRegistryMethod("GetBinaryValue", input, PrineMex.Interfaces.ScanUtils.DefaultInvokeOptions());
+        return System.Convert.ToUInt32(result["ReturnValue"]) == 0 ? result["uValue"] as byte[] : null;
+    }
     public System.Management.ManagementBaseObject InvokeRegistryMethod(string methodName, System.Management.ManagementBaseObject inParams, System.Management.InvokeMethodOptions options) => Objregistry.InvokeMethod(methodName, inParams, options);
 }

@@ -41,21 +41,3 @@ public partial class WmiResultDictionary : System.Collections.Generic.Dictionary
 {
     public WmiResultDictionary(System.Collections.Generic.Dictionary<string, object> s) : base(s, StringComparer.OrdinalIgnoreCase) { }
 }
-
-public static partial class WmiUtils
-{
-    public static object GetAccountType(string arg0) => throw new NotImplementedException();
-    public static object GetDomainName(string arg0) => throw new NotImplementedException();
-    public static System.Collections.Generic.List<PrineMex.Utilities.Wmi.WmiResultDictionary> GetForwardOnlyObjectCollection(string arg0, object omsWMI) => throw new NotImplementedException();
-    public static System.Collections.Generic.List<PrineMex.Utilities.Wmi.WmiResultDictionary> GetForwardOnlyObjectCollection(string arg0, object omsWMI, double queryTimeOut) => throw new NotImplementedException();
-    public static System.Management.ManagementObjectCollection GetForwardOnlyObjectCollectionLegacy(string arg0, System.Management.ManagementScope connection) => throw new NotImplementedException();
-    public static object GetGroupName(string arg0) => throw new NotImplementedException();
-    public static System.Collections.Generic.IEnumerable<dynamic> GetRegistryKeysWithWmi(string loc, object omsWMI, object options, object hkLocalMachine, bool arg4) => throw new NotImplementedException();
-    public static string GetRegistryValueWithWmi(string finalKey, string arg1, object omsWMI, object options, object hkLocalMachine, bool arg5) => throw new NotImplementedException();
-    public static System.Management.ManagementScope GetScope(string customScope, object omsWMI, object options, bool packetPrivacy, bool arg4) => throw new NotImplementedException();
-    public static object GetUsername(string arg0) => throw new NotImplementedException();
-    // a CIM_DATETIME (yyyyMMddHHmmss.ffffff and the offset from UTC in minutes, "20231201123456.000000+060") in local time,
-    // as ManagementDateTimeConverter.ToDateTime (Windows-only) gives it; null for none
-    public static System.DateTime? WmiDateToDate(string arg0) => arg0 == null ? null
-        : new System.DateTimeOffset(System.DateTime.ParseExact(arg0.Substring(0, 21), "yyyyMMddHHmmss.ffffff", System.Globalization.CultureInfo.InvariantCulture), System.TimeSpan.FromMinutes(int.Parse(arg0.Substring(21), System.Globalization.CultureInfo.InvariantCulture))).LocalDateTime;
-}

@@ -19,15 +19,6 @@ public partial interface IRegistryManager
     void WriteAssetStateToRegistry(string arg0);
 }
 
-public partial class ManagementObjectDisposer : System.IDisposable
-{
-    public static System.Management.EnumerationOptions DefaultEnumerationSettings { get; set; }
-    public void Dispose() => throw new NotImplementedException();
-    public static void DisposeOne(System.Management.ManagementBaseObject mo) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<System.Management.ManagementObject> Get(string arg0, object omsWMI, object defaultEnumerationSettings) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<System.Management.ManagementObject> Get(string arg0) => throw new NotImplementedException();
-}
-
 public partial class ManagementScopeDisposer : System.IDisposable
 {
     public ManagementScopeDisposer(string arg0, object omsWMI, object options, bool arg3, bool arg4) { }

@@ -1,10 +1,8 @@
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
     partial class ComputerScanner
     {
-        public global::PrineMex.Domain.Scanning.ScanningAsset InitAsset(global::PrineMex.Domain.Scanning.ScanningAsset @myScanningAsset, global::System.Data.IDbConnection @sqlcon) => throw new NotImplementedException();
         public object GetClosestLocalIP(global::System.Net.IPAddress @remoteIP) => throw new NotImplementedException();
         public global::System.Net.IPAddress GetNextHop(global::System.Net.IPAddress @destination) => throw new NotImplementedException();
-        public bool NameResolvesToCorrectIP(string @hostname, string @ipaddress) => throw new NotImplementedException();
         public global::PrineMex.Utilities.BaseClasses.DeploymentAccess DeploymentCheckWmi(string @wmisection, global::PrineMex.Domain.Scanning.ScanningAsset @myScanningAsset, global::System.Data.IDbConnection @sqlcon, global::System.Func<global::PrineMex.Domain.Scanning.ScanningAsset, bool> @checkFunction, global::PrineMex.Domain.Deployment.DeploymentPackage @deploymentPackage, global::PrineMex.Utilities.BaseClasses.DeploymentLogging @deploymentLogging) => throw new NotImplementedException();
     }
     partial class DatabaseInitializer
