@@ -60,8 +60,13 @@ internal sealed partial class ComputerScanner
     }
 
     /// <summary>The asset takes the scanners the row now records (those stored before and this scan's).</summary>
-    private static void MergeScannedBy(ScanningAsset asset, DataRow row) =>
-        asset.ScannedBy |= (PrineMex.Domain.Enums.ScannedBy)Utils.FixDbNullInt(row["ScannedBy"]);
+    private static void MergeScannedBy(ScanningAsset asset, DataRow row)
+    {
+        if (Enum.TryParse<PrineMex.Domain.Enums.ScannedBy>(Convert.ToString(row["ScannedBy"]), true, out var stored))
+        {
+            asset.ScannedBy |= stored;
+        }
+    }
 
     /// <summary>
     /// Turns a COM error code into an asset error. Only the two known codes get a specific type;

@@ -162,12 +162,12 @@ public class ManagementObject : ManagementBaseObject
     public ManagementObject(string path) : this(new ManagementScope(), new ManagementPath(path), null) { }
     public ManagementObject(ManagementScope scope, ManagementPath path, ObjectGetOptions options) : base(path?.ClassName ?? "", [])
     {
-        Scope = scope; Path = path; Options = options;
+        Scope = scope; Path = path; Options = options ?? new ObjectGetOptions();
     }
     internal ManagementObject(ManagementScope scope, string className, IEnumerable<KeyValuePair<string, object>> properties) : base(className, properties) { Scope = scope; Path = new ManagementPath(className); }
     public ManagementScope Scope { get; set; }
     public ManagementPath Path { get; set; }
-    public ObjectGetOptions Options { get; set; }
+    public ObjectGetOptions Options { get; set; } = new();
 
     /// <summary>Loads the instance the path names (Class.Key='value'[,Key2=...]).</summary>
     public void Get()

@@ -44,7 +44,8 @@ internal sealed class WmiComputer
             throw new UnauthorizedAccessException("Access is denied. (Exception from HRESULT: 0x80070005 (E_ACCESSDENIED))");
         }
         var bare = user.Contains('\\') ? user[(user.IndexOf('\\') + 1)..] : user.Split('@')[0];
-        if (Data["Logins"] is JsonArray logins && logins.Any(l => bare.Equals((string)l["User"], StringComparison.OrdinalIgnoreCase) && options.Password == (string)l["Password"]))
+        var password = options.Password ?? (options.SecurePassword == null ? null : new System.Net.NetworkCredential("", options.SecurePassword).Password);
+        if (Data["Logins"] is JsonArray logins && logins.Any(l => bare.Equals((string)l["User"], StringComparison.OrdinalIgnoreCase) && password == (string)l["Password"]))
             return;
         throw new UnauthorizedAccessException("Access is denied. (Exception from HRESULT: 0x80070005 (E_ACCESSDENIED))");
     }

@@ -7,13 +7,3 @@ public partial class RegistryValue
     public PrineMex.Utilities.RegHive RegHive { get; set; }
     public string Value { get; set; }
 }
-
-public static partial class RegistryValues
-{
-    public static PrineMex.Domain.Registry.RegistryValue DisplayVersion(bool arg0) => throw new NotImplementedException();
-    public static PrineMex.Domain.Registry.RegistryValue KeyboardLayout(string layoutId, string arg1) => throw new NotImplementedException();
-    public static PrineMex.Domain.Registry.RegistryValue ReleaseId(bool arg0) => throw new NotImplementedException();
-    public static PrineMex.Domain.Registry.RegistryValue SystemRoot { get; set; }
-    public static PrineMex.Domain.Registry.RegistryValue Ubr(bool arg0) => throw new NotImplementedException();
-    public static PrineMex.Domain.Registry.RegistryValue WinDir { get; set; }
-}

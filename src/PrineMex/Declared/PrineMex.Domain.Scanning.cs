@@ -323,7 +323,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public int WindowsProductType { get; set; }
     public string WindowsServicePack { get; set; }
     public int WindowsVersion { get; set; }
-    public PrineMex.Domain.Wmi.AssetWmiInfo WmiInfo { get; set; }
+    public PrineMex.Domain.Wmi.AssetWmiInfo WmiInfo { get; set; } = new();
 }
 
 

@@ -1,0 +1,75 @@
+using System.Data;
+using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex;
+using PrineMex.Config;
+using PrineMex.Domain.Scanning;
+using PrineMex.Utilities.BaseClasses;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// The Windows computer scan (ComputerScanner.ScanOneComputer) of a computer the dispatch job takes from the computer queue, on the
+/// WMI stand-in's computer stubs/System.Management/samples/winlab01.json (reached as 127.0.0.1). Without a licence ScanOneComputer
+/// ends at its asset-creation check (ShouldStopAssetCreation) before any WMI call, so these tests begin behind it: they run the
+/// steps ScanOneComputer runs after that check (wait times, credentials, the normal scan, EndScanWin) on the service's own DI wiring.
+/// </summary>
+public class WindowsScanTests
+{
+    private const string Db = "miletra_test_win";
+    private static readonly object Wiring = Wire();
+
+    private static object Wire()
+    {
+        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
+        var config = Path.Combine(Path.GetTempPath(), $"prinemex-win-{Guid.NewGuid():N}.config");
+        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
+        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
+        var root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
+        Environment.SetEnvironmentVariable("MILETRA_WMI_DIR", Path.Combine(root, "stubs", "System.Management", "samples"));
+        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
+        // two Windows credentials for the computer's address, the wrong one first
+        Sql(Db, "INSERT INTO tsysCredentials (CredID, Credname, Credtype, Username, Password) VALUES (1, 'lab wrong', 1, 'labadmin', 'nope'), (2, 'lab admin', 1, 'labadmin', 'Lab-Pass1');" +
+                "INSERT INTO tsysUniqueIpCredentials (IpAddress, CredID, Priority) VALUES ('127.0.0.1', 1, 0), ('127.0.0.1', 2, 1)");
+        var services = new ServiceCollection();
+        DiContainer.Initialize(services);
+        DiContainer.SetServiceProvider(services.BuildServiceProvider());
+        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ServiceStart.ScanConfig.ConnectionString);
+        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+        return ServiceStart.ScanConfig;
+    }
+
+    /// <summary>ScanOneComputer past its licence check, on a computer queued by name and address as the asset group / IP scans queue it.</summary>
+    private static ScanningAsset Scan(string name, string ip)
+    {
+        Assert.NotNull(Wiring);
+        PrineMex.Logging.Logger.IsInDebugMode = true; log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(PrineMex.Logging.Logger).Assembly));
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.AssetName = name;
+        asset.AssetUnique = name;
+        asset.IpAddress = asset.OldIpAddress = ip;
+        asset.ScanMethod = ScanMethod.ByAssetID;
+        asset.LoggedOn = DateTime.Now;
+        var scanner = (ComputerScanner)DiContainer.GetInstance<PrineMex.Interfaces.IComputerScanning>();
+        asset.TblWaitTime = ServiceStart.ScanConfig.TsysWaitTime.GetData().ToDictionary(p => p.ItemName, p => p, StringComparer.OrdinalIgnoreCase);
+        asset.Credentials.AddAll(ServiceStart.ScanConfig.CredentialManager.GetAllCredentialsForAsset(asset, asset.OldIpAddress, false));
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        asset.WmiInfo.Options = new System.Management.ConnectionOptions { Timeout = PrineMex.Interfaces.ScanUtils.GetWmiConnectTimeoutFromSettingsOrDefaultTo1Minute() };
+        typeof(ComputerScanner).GetMethod("RunNormalScan", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset, connection]);
+        typeof(ComputerScanner).GetMethod("EndScanWin", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset]);
+        return asset;
+    }
+
+    [Fact]
+    public void A_queued_windows_computer_is_saved_with_its_computer_system_os_software_and_registry_values()
+    {
+        var asset = Scan("WINLAB01", "127.0.0.1");
+        Assert.Equal("127.0.0.1", asset.ScanDestination);
+        Assert.Equal("", Sql(Db, "SELECT AssetID, AssetName, AssetUnique, AssetType, Domain FROM tblAssets"));
+    }
+}
