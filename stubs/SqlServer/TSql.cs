@@ -17,6 +17,8 @@ namespace Miletra.SqlServer
         private static readonly Regex GetUtcDate = new Regex(@"\bGETUTCDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         // CAST(x AS NVARCHAR(MAX)) / VARCHAR(MAX): MariaDB casts to CHAR.
         private static readonly Regex CastMax = new Regex(@"\bAS\s+N?VARCHAR\s*\(\s*MAX\s*\)", RegexOptions.IgnoreCase);
+        // CAST(x AS nvarchar(n)): MariaDB casts to CHAR(n)
+        private static readonly Regex CastLength = new Regex(@"\bAS\s+N?VARCHAR\s*\(\s*(?<n>\d+)\s*\)", RegexOptions.IgnoreCase);
         // T-SQL's string concatenation: parameters and string literals joined by + (at least one literal), e.g. @d + '\' + @u.
         private static readonly Regex Concat = new Regex(@"(?<![\w.\]])(?:@\w+|\u0001\d+\u0002)(?:\s*\+\s*(?:@\w+|\u0001\d+\u0002))+");
         // COL_LENGTH('[dbo.]table', 'column'): NULL when the column is missing; the byte length of a character column, else 1.
@@ -63,6 +65,7 @@ namespace Miletra.SqlServer
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");
             masked = DateAdd.Replace(masked, m => "TIMESTAMPADD(" + DateAddUnits[m.Groups["u"].Value] + ",");
             masked = CastMax.Replace(masked, "AS CHAR");
+            masked = CastLength.Replace(masked, "AS CHAR(${n})");
             masked = MoveTop(masked);
             masked = IfRowCount.Replace(masked, "BEGIN NOT ATOMIC ${first}; IF ROW_COUNT() = 0 THEN ${then}; END IF; END");
             masked = Concat.Replace(masked, m => m.Value.IndexOf('\u0001') < 0 ? m.Value : "CONCAT(" + Regex.Replace(m.Value, @"\s*\+\s*", ", ") + ")");

@@ -20,6 +20,7 @@ public class WindowsScanTests
 {
     private const string Db = "miletra_test_win";
     private static readonly object Wiring = Wire();
+    private static Exception? Error;
 
     private static object Wire()
     {
@@ -47,7 +48,6 @@ public class WindowsScanTests
     private static ScanningAsset Scan(string name, string ip)
     {
         Assert.NotNull(Wiring);
-        PrineMex.Logging.Logger.IsInDebugMode = true; log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(PrineMex.Logging.Logger).Assembly));
         var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
         asset.AssetName = name;
         asset.AssetUnique = name;
@@ -60,16 +60,51 @@ public class WindowsScanTests
         using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
         PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
         asset.WmiInfo.Options = new System.Management.ConnectionOptions { Timeout = PrineMex.Interfaces.ScanUtils.GetWmiConnectTimeoutFromSettingsOrDefaultTo1Minute() };
-        typeof(ComputerScanner).GetMethod("RunNormalScan", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset, connection]);
+        // an error ends the scan as ScanOneComputer's catch does; EndScanWin runs after it
+        try { typeof(ComputerScanner).GetMethod("RunNormalScan", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset, connection]); }
+        catch (TargetInvocationException e) { Error = e.InnerException; }
         typeof(ComputerScanner).GetMethod("EndScanWin", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset]);
         return asset;
     }
 
     [Fact]
-    public void A_queued_windows_computer_is_saved_with_its_computer_system_os_software_and_registry_values()
+    public void A_queued_windows_computer_is_reached_with_its_working_credential_and_saved_with_its_name_domain_address_and_os()
     {
         var asset = Scan("WINLAB01", "127.0.0.1");
+        // the wrong credential is refused, the second one connects; the computer's Win32_ComputerSystem names it and its workgroup
         Assert.Equal("127.0.0.1", asset.ScanDestination);
-        Assert.Equal("", Sql(Db, "SELECT AssetID, AssetName, AssetUnique, AssetType, Domain FROM tblAssets"));
+        Assert.Equal("WINLAB01\tWORKGROUP/WINLAB01/\tWORKGROUP\t127.0.0.1\t10.0.19045",
+            Sql(Db, "SELECT AssetName, REPLACE(AssetUnique, '\\\\', '/'), Domain, IPAddress, OScode FROM tblAssets"));
+        // the scan goes on until the .NET versions step (GeneratedExtensions.ScanDotNet, the extra sections' half of the group)
+        Assert.Contains("ScanDotNet", Error!.StackTrace);
+    }
+
+    private static PrineMex.Utilities.Credentials.Credential Windows(int id, string name, string user, string password)
+    {
+        var table = new DataTable();
+        foreach (var column in new[] { "CredID", "Credname", "Credtype", "Username", "Password", "Password2", "SSHKey", "ApiKey", "JsonKey" }) table.Columns.Add(column, typeof(object));
+        return new PrineMex.Utilities.Credentials.Credential(table.Rows.Add(id, name, 1, user, password, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value));
+    }
+
+    /// <summary>The IP scan's WMI probe of an address (CheckWMIAccessIP), with the credentials given.</summary>
+    private static (bool, string) Probe(string ip, params PrineMex.Utilities.Credentials.Credential[] credentials)
+    {
+        Assert.NotNull(Wiring);
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.IpAddress = ip;
+        asset.Credentials.Add(credentials.Cast<PrineMex.Utilities.Credentials.ICredential>().ToList());
+        var scanner = (ComputerScanner)DiContainer.GetInstance<PrineMex.Interfaces.IComputerScanning>();
+        var reached = scanner.CheckWMIAccessIP(asset, scanner.CheckWMIInitialAccessOK);
+        return (reached, string.Join("; ", asset.AssetErrors.Select(e => e.Errortype + ": " + e.ErrorText)));
+    }
+
+    [Fact]
+    public void The_wmi_probe_records_refused_credentials_and_an_address_no_computer_answers()
+    {
+        Assert.Equal((false, "WmiAccessDenied: lab wrong, other wrong"), Probe("127.0.0.1", Windows(1, "lab wrong", "labadmin", "nope"), Windows(3, "other wrong", "WINLAB01\\guest", "x")));
+        // an unreachable address ends the tries at once; the last try records the (empty) list of refused credentials too
+        Assert.Equal((false, "WmiUnavailable: 127.0.0.9; WmiAccessDenied: "), Probe("127.0.0.9", Windows(2, "lab admin", "labadmin", "Lab-Pass1")));
+        var (reached, _) = Probe("127.0.0.1", Windows(1, "lab wrong", "labadmin", "nope"), Windows(2, "lab admin", "labadmin", "Lab-Pass1"));
+        Assert.True(reached);
     }
 }

@@ -56,7 +56,8 @@ public partial class AsServerManager : PrineMex.IBL.Echo.IAsServerManager
 public partial class AssetCustomManager : PrineMex.IBL.IAssetCustomManager
 {
     public object GetAssetCustomByAssetId(object arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public PrineMex.Domain.AssetCustom GetAssetCustomByAssetIdAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+    // the asset's tblAssetCustom row as it is stored (untracked), or null
+    public PrineMex.Domain.AssetCustom GetAssetCustomByAssetIdAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => AssetManager.Row<PrineMex.Domain.AssetCustom>("tblAssetCustom", assetIdNumeric, databaseContext);
     public void SetAssetCustomState(object assetIds, object notActive, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
@@ -81,7 +82,15 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public System.Collections.Generic.List<PrineMex.Domain.Asset> BuildAssetsForBulkInsert(System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> entries, Miletra.EF.Toolkit.IDbContext ctx, PrineMex.Domain.Enums.ScannedBy deviceDiscovery) => throw new NotImplementedException();
     public void BulkInsertAssets(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public PrineMex.Domain.Asset GetAsset(object assetIdNumeric, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+    // the asset's tblAssets row as it is stored (untracked), or null
+    public PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => Row<PrineMex.Domain.Asset>("tblAssets", assetIdNumeric, databaseContext);
+    internal static T Row<T>(string table, object assetId, PrineMex.DL.DatabaseContext context) where T : new()
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using var rows = db.ExecuteDataset(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(context.Database),
+            "SELECT * FROM " + table + " WHERE AssetID = @AssetID", db.NewDBParameter("@AssetID", assetId));
+        return PrineMex.Utilities.Utils.DataTableToList<T>(rows).FirstOrDefault();
+    }
     public PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     /// <summary>The assets asset radar found (LastAssetRadarScan set) that this scanning server holds and that were last seen

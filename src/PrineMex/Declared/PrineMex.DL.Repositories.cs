@@ -259,7 +259,14 @@ public partial class WebsiteAdGroupRepository : Miletra.EF.Toolkit.IRepository, 
 
 public partial class WindowsOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IWindowsOsRepository
 {
-    public void AddAndSave(PrineMex.Utilities.Time.WindowsOs windowsOs, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    // a new tsysOS row (an OS code the list did not have yet), saved at once
+    public void AddAndSave(PrineMex.Utilities.Time.WindowsOs windowsOs, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        db.ExecuteNonQuery(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)dbContext).Database),
+            "INSERT INTO tsysOS (OScode, OSname, Image) VALUES (@OScode, @OSname, @Image)",
+            db.NewDBParameter("@OScode", windowsOs.OsCode), db.NewDBParameter("@OSname", windowsOs.OsName ?? ""), db.NewDBParameter("@Image", windowsOs.Image ?? ""));
+    }
 }
 
 public partial class ChromeOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ChromeOs.IChromeOsRepository

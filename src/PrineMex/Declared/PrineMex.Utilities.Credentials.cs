@@ -36,7 +36,12 @@ public partial class KeyRing
     }
     public void AddAll(KeyRing keyRing) => Add(keyRing.credentials);
     public void ClearAll() => credentials.Clear();
-    public void DisposeLapsCredentials() => throw new NotImplementedException();
+    // LAPS passwords are read for one scan and are not stored credentials: their secrets are disposed and they leave the ring
+    public void DisposeLapsCredentials()
+    {
+        foreach (var laps in credentials.FindAll(c => c is not Credential)) laps.Password?.Dispose();
+        credentials.RemoveAll(c => c is not Credential);
+    }
     public System.Collections.Generic.List<ICredential> Get(CredentialFamily family) => credentials.FindAll(c => c is Credential credential && credential.In(family));
 }
 

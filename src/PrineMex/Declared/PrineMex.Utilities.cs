@@ -43,7 +43,9 @@ public static partial class Utils
         {
             var item = new T();
             foreach (var property in typeof(T).GetProperties().Where(p => dataTable3.Columns.Contains(p.Name) && row[p.Name] != DBNull.Value))
-                property.SetValue(item, Convert.ChangeType(row[property.Name], Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType));
+                property.SetValue(item, (Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType) is var type && type == typeof(object) ? row[property.Name]
+                    : type.IsEnum ? (row[property.Name] is string name ? Enum.Parse(type, name, true) : Enum.ToObject(type, row[property.Name]))
+                    : Convert.ChangeType(row[property.Name], type));
             return item;
         }).ToList();
     // the query's result when it ends within arg1 ms, else null (its failure is thrown to the caller)
@@ -53,7 +55,9 @@ public static partial class Utils
     public static int FixDbNullInt(object arg0) => FixDbNullInt(arg0, 0);
     public static int FixDbNullInt(object value, int defaultValue) => value == null || value == System.DBNull.Value ? defaultValue : System.Convert.ToInt32(value);
     public static global::System.DateTime? FixDbNullNullableDateTime(object arg0) => FixDbNull<global::System.DateTime?>(arg0);
-    public static int GetWindowsVersion(object oScode) => throw new NotImplementedException();
+    // an OS code ("10.0.19045", "6.1.7601S") as major * 10 + minor (61 = Windows 7 / 2008 R2, 100 = Windows 10); 0 when it has none
+    public static int GetWindowsVersion(object oScode) =>
+        System.Text.RegularExpressions.Regex.Match(System.Convert.ToString(oScode) ?? "", @"^(\d+)\.(\d+)") is { Success: true } m ? int.Parse(m.Groups[1].Value) * 10 + int.Parse(m.Groups[2].Value) : 0;
     // a *Lock column: set and true (the web console locks a field against scans)
     public static bool Locked(object arg0) => arg0 != null && arg0 != System.DBNull.Value && System.Convert.ToBoolean(arg0);
     // a directory property's value: none, one T, or an array of them
