@@ -63,8 +63,6 @@ public partial class AssetCustomManager : PrineMex.IBL.IAssetCustomManager
 
 public partial class AssetErrorManager : PrineMex.IBL.DriverScanning.IAssetErrorManager
 {
-    public void Add(object error) => throw new NotImplementedException();
-    public void RemoveErrorByAssetIdAndErrorType(object assetIdNumeric, object errorType, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
 }
 
 public partial class AssetGroupManager : PrineMex.IBL.Aix.IAssetGroupManager
