@@ -26,9 +26,9 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   -- privacy options (WR-9): the scanning server that gathers metrics, when metrics were last sent and what was sent (JSON list)
   MetricsScanServer VARCHAR(60) NULL, MetricsLastSent DATETIME NULL, MetricsLastSentData LONGTEXT NULL
 );
--- the configuration row of a fresh install: the schema version the scanning service upgrades to (128), built-in admin allowed,
+-- the configuration row of a fresh install (key 'LSW', as the console reads it): the schema version the scanning service upgrades to (128), built-in admin allowed,
 -- the install's key (AssetState: a GUID, as setup writes it; the service's InitLsAgentData parses it)
-INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('config', 1500, '', UUID());
+INSERT IGNORE INTO TsysConfig (Config, SchemaVersion, ServerCurrentlyUpdating, AssetState) VALUES ('LSW', 1500, '', UUID());
 -- WR-11: the asset pages configuration (configuration/AssetPages) reads and writes these settings under their older table name
 CREATE OR REPLACE VIEW tblReporting AS SELECT Config, ActionPath AS Actionpath, WolPort AS WOLPort, Qrcodehostname FROM TsysConfig;
 
@@ -155,7 +155,6 @@ CREATE TABLE IF NOT EXISTS tsysAutoUpdateService (
   ServiceLastPolledUtc DATETIME NULL
 );
 
--- WR-1: the web console's own configuration row ('LSW'): the host name the QR code dialogs put in the codes' links
--- (empty: the console's own address)
+-- WR-1: the host name the QR code dialogs put in the codes' links (empty: the console's own address), read from the
+-- configuration row by its key ('LSW')
 ALTER TABLE TsysConfig ADD COLUMN IF NOT EXISTS Qrcodehostname VARCHAR(300) NOT NULL DEFAULT '';
-INSERT IGNORE INTO TsysConfig (Config) VALUES ('LSW');
