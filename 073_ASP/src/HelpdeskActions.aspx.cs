@@ -13,13 +13,13 @@ using LS.Models;
 using LS.Models.Helpdesk;
 using LS.WS;
 
-public partial class helpdesk_HelpdeskActions : System.Web.UI.Page
+public partial class helpdesk_HelpdeskActions
 {
 	/// <summary>
 	/// Creates the assign-ticket popup form, stores it in frmAssignTicket, and hands its rendering
 	/// to RenderAssignTicketForm rather than to child controls.
 	/// </summary>
-	private HtmlForm BuildAssignTicketForm()
+	protected HtmlForm BuildAssignTicketForm()
 	{
 		HtmlForm form = new HtmlForm();
 		frmAssignTicket = form;
@@ -322,7 +322,7 @@ public partial class helpdesk_HelpdeskActions : System.Web.UI.Page
 	/// Creates the change-types popup form, stores it in frmchangetypes, and renders it through
 	/// RenderChangeTypesForm.
 	/// </summary>
-	private HtmlForm BuildChangeTypesForm()
+	protected HtmlForm BuildChangeTypesForm()
 	{
 		HtmlForm form = new HtmlForm();
 		frmchangetypes = form;

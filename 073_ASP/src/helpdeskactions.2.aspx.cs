@@ -13,9 +13,9 @@ using System.Web.Hosting;
 using System.Data.Common;
 using LS.Extensions.HtmlSanitizer;
 
-public partial class helpdesk_HelpdeskActions : System.Web.UI.Page
+public partial class helpdesk_HelpdeskActions
 {
-    private void __Rendereditnotehistoryfrm(System.Web.UI.HtmlTextWriter __w, System.Web.UI.Control parameterContainer) {
+    protected void __Rendereditnotehistoryfrm(System.Web.UI.HtmlTextWriter __w, System.Web.UI.Control parameterContainer) {
 __w.Write("\r\n   ");
 
         DataTable dt;
@@ -287,9 +287,9 @@ __w.Write("\r\n        </div>\r\n    </div>\r\n</div>\r\n<br />\r\n<br class=\"c
     /// in both cases.
     /// </summary>
     [System.Diagnostics.DebuggerNonUserCode()]
-    private System.Web.UI.HtmlControls.HtmlForm __BuildControlchangeslafrm() {
+    protected System.Web.UI.HtmlControls.HtmlForm __BuildControlchangeslafrm() {
         System.Web.UI.HtmlControls.HtmlForm ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
         }
         else {
@@ -423,9 +423,9 @@ __w.Write("</span>\r\n            </div>\r\n        </td>\r\n    </tr>\r\n</tabl
     /// Builds the custom SLA form the same way as changeslafrm.
     /// </summary>
     [System.Diagnostics.DebuggerNonUserCode()]
-    private System.Web.UI.HtmlControls.HtmlForm __BuildControlcustomslafrm() {
+    protected System.Web.UI.HtmlControls.HtmlForm __BuildControlcustomslafrm() {
         System.Web.UI.HtmlControls.HtmlForm ctrl;
-        if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+        if (false) { // Mono has no HttpRuntime.WebObjectActivator
             ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
         }
         else {

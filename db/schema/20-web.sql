@@ -868,3 +868,17 @@ CREATE PROCEDURE IF NOT EXISTS web50softwarelicenses()
   ORDER BY l.softwareName, l.LicenseidID, m.softwareName, m.softwareVersion;
 -- WR-15: the run mode a new deployment configuration starts with (1 system, 2 credentials, 3 logged-on user; the security options)
 ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS DeploymentRunMode INT NOT NULL DEFAULT 1;
+-- WR-6: the helpdesk actions' dialogs: text templates and their categories, the custom fields of a ticket type and a ticket's
+-- values, the earlier texts of an edited note and of a ticket's subject/description
+CREATE TABLE IF NOT EXISTS htbltemplatecategories (categoryid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL);
+CREATE TABLE IF NOT EXISTS htbltemplates (
+  templateid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, text MEDIUMTEXT NOT NULL, categoryid INT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS htbltickettypecustomfield (
+  tickettypecustomfieldid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, tickettypeid INT NOT NULL, fieldid INT NOT NULL
+);
+CREATE TABLE IF NOT EXISTS htblticketcustomfield (ticketid INT NOT NULL, fieldid INT NOT NULL, data VARCHAR(4000) NOT NULL DEFAULT '', PRIMARY KEY (ticketid, fieldid));
+CREATE TABLE IF NOT EXISTS htblnotehistory (noteid INT NOT NULL, userid INT NOT NULL, note MEDIUMTEXT NOT NULL, date DATETIME NOT NULL);
+CREATE TABLE IF NOT EXISTS htbloldticketdata (
+  ticketid INT NOT NULL, userid INT NOT NULL, subject VARCHAR(500) NOT NULL DEFAULT '', description MEDIUMTEXT NULL, changed DATETIME NOT NULL
+);

@@ -15,6 +15,8 @@ namespace LS
             Html = 1, html = Html, Tr = Html, Trw = Html, HTML = Html, HtmlEncode = Html, HTMLEncode = Html, HTML_ENCODE = Html,
             JavaScript = 2, Javascript = JavaScript, JAVASCRIPT_STRING = JavaScript, JsEncode = JavaScript, HtmlEscapes = JavaScript, javascriptcompatible = JavaScript, sqlstringcompatible = 1, DoubleQuotes = JavaScript, HtmlStripped = Html,
             JavascriptHTML = 3,
+            // WR-6
+            PlainTextOneline = Html, Mixed = Html,
         }
 
         public static string Do(string key) => Do(key, TranslationEncoding.None);

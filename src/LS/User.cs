@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Web;
 using LS.Enums;
 
@@ -148,6 +149,12 @@ namespace LS
         public bool HasGroup(string group) => IsInRole(Permission.ViewAssets);
 
         public bool IsAgent() => _isAgent;
+
+        /// <summary>The permissions the user's role grants.</summary>
+        public List<Permission> WebRoles => _permissions.Select(id => (Permission)id).ToList();
+
+        /// <summary>Windows groups mapped to web roles through which the user signed in; a form sign-in has none.</summary>
+        public List<string> MappedWindowsGroups { get; } = new List<string>();
 
         /// <summary>The user's id as a helpdesk agent (agents are kept by user id); 0 for a user who is no agent.</summary>
         public int AgentId => _isAgent ? UserId : 0;

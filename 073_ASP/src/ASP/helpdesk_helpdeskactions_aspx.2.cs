@@ -25,7 +25,7 @@ namespace ASP
     /// Page class for the service-desk actions page. It renders the editor for the person who
     /// raised a ticket and builds the note-history popup form.
     /// </summary>
-    public class helpdesk_helpdeskactions_aspx : global::helpdesk_HelpdeskActions, System.Web.IHttpHandler {
+    public partial class helpdesk_helpdeskactions_aspx : global::helpdesk_HelpdeskActions, System.Web.IHttpHandler {
         
         #line default
         #line hidden
@@ -141,7 +141,7 @@ namespace ASP
             // The version text is appended right after "size=100" with no separator of its own.
             // Whatever GetUserImageVersion returns must therefore begin with its own query
             // separator or be empty.
-            __w.Write(WS.HelpdeskActions.GetUserImageVersion(dt.Rows[0]["userid"].ToString(), dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
+            __w.Write(LS.WS.HelpdeskActions.GetUserImageVersion(dt.Rows[0]["userid"].ToString(), dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
             __w.Write("\" class=\"avatar\" alt=\"\" src=\"");
             __w.Write(LS.General.PathPrefix());
             __w.Write("Thumbnail.aspx?user=");
@@ -149,7 +149,7 @@ namespace ASP
             __w.Write("&amp;domain=");
             __w.Write(HttpUtility.UrlEncode(dt.Rows[0]["userdomain"].ToString()));
             __w.Write("&amp;size=100");
-            __w.Write(WS.HelpdeskActions.GetUserImageVersion(dt.Rows[0]["userid"].ToString(), dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
+            __w.Write(LS.WS.HelpdeskActions.GetUserImageVersion(dt.Rows[0]["userid"].ToString(), dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
             __w.Write("\"/>\r\n                    ");
  } else { 
             __w.Write("\r\n                        <img id=\"picture\" style=\"float: left;\" width=\"100\" height=\"100\" data-oldsrc=\"");
@@ -159,7 +159,7 @@ namespace ASP
             __w.Write("&amp;domain=");
             __w.Write(HttpUtility.UrlEncode(dt.Rows[0]["userdomain"].ToString()));
             __w.Write("&amp;size=100");
-            __w.Write(WS.HelpdeskActions.GetUserImageVersion(dt.Rows[0]["userid"].ToString(), dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
+            __w.Write(LS.WS.HelpdeskActions.GetUserImageVersion(dt.Rows[0]["userid"].ToString(), dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
             __w.Write("\" class=\"avatar\" alt=\"\" src=\"");
             __w.Write(LS.General.PathPrefix());
             __w.Write("Thumbnail.aspx?user=");
@@ -170,7 +170,7 @@ namespace ASP
             __w.Write(HttpUtility.UrlEncode(dt.Rows[0]["name"].ToString()));
             __w.Write("&size=100&uid=");
             __w.Write(HttpUtility.HtmlEncode(dt.Rows[0]["userid"]));
-            __w.Write(WS.HelpdeskActions.GetUserImageVersion(dt.Rows[0]["userid"].ToString(), dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
+            __w.Write(LS.WS.HelpdeskActions.GetUserImageVersion(dt.Rows[0]["userid"].ToString(), dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
             __w.Write("\"/>\r\n                    ");
  } 
             // The hidden field posts under the name "picture" and starts empty. Only client script
@@ -311,7 +311,7 @@ namespace ASP
             __w.Write("&size=100");
             // This directory-side picture passes an empty userid to GetUserImageVersion, unlike
             // the local picture, which passes the real userid.
-            __w.Write(WS.HelpdeskActions.GetUserImageVersion("", dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
+            __w.Write(LS.WS.HelpdeskActions.GetUserImageVersion("", dt.Rows[0]["userdomain"].ToString(), dt.Rows[0]["username"].ToString()));
             __w.Write("\" />\r\n            </td>\r\n        </tr>\r\n        <tr>\r\n            <td>\r\n                <div style=\"float: left; height: 26px;\">\r\n                </div>\r\n            </td>\r\n            <td>\r\n            </td>\r\n        </tr>\r\n        <tr>\r\n            <td valign=\"top\">\r\n                ");
             __w.Write(LS.Tr.Do("Description", LS.Tr.TranslationEncoding.Html));
             __w.Write(":\r\n            </td>\r\n            <td>\r\n                <textarea rows=\"3\" cols=\"40\">");
@@ -375,7 +375,7 @@ namespace ASP
         
             // When an object activator is registered, the form comes from that service provider.
             // Otherwise it is constructed directly.
-            if (System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

@@ -20,7 +20,7 @@ namespace ASP {
 
 // When an activator is registered it supplies the form instance; otherwise the form is created
 // directly.
-if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+if (false) { // Mono has no HttpRuntime.WebObjectActivator
     @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
 }
 else {
@@ -70,7 +70,7 @@ __w.Write("\r\n</dl>\r\n");
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlduplicateticketfrm() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
 
-if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+if (false) { // Mono has no HttpRuntime.WebObjectActivator
     @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
 }
 else {
@@ -399,7 +399,7 @@ __w.Write("\" />\r\n<input type=\"hidden\" id=\"dupattach\" name=\"dupattach\" /
         private System.Web.UI.HtmlControls.HtmlForm __BuildControladdfromoutsidefrm() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
 
-if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+if (false) { // Mono has no HttpRuntime.WebObjectActivator
     @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
 }
 else {
@@ -488,7 +488,7 @@ __w.Write("\r\n    </tbody>\r\n</table>\r\n<input type=\"hidden\" id=\"cctoadd\"
         private System.Web.UI.HtmlControls.HtmlForm __BuildControladdassetnewticketfrm() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
 
-if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+if (false) { // Mono has no HttpRuntime.WebObjectActivator
     @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
 }
 else {

@@ -205,7 +205,7 @@ namespace ASP {
             // When a WebObjectActivator is registered, the form is created through it so
             // dependency injection can supply the instance. Otherwise it is constructed directly.
             // The same pattern is used by every builder here.
-            if (System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {
@@ -265,7 +265,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControl__control2() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {
@@ -289,7 +289,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlselecttemplatefrm() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {

@@ -185,7 +185,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControladdclientfrm() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {
@@ -409,7 +409,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlfrmChangeteams() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {
@@ -638,7 +638,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlfrmEditDescription() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {
@@ -756,7 +756,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControleditsubjecthistoryfrm() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {
@@ -1033,7 +1033,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlsettimeworkedfrm() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {

@@ -114,7 +114,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         global::System.Web.UI.HtmlControls.HtmlForm __BuildControlchangefooterfrm() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (global::System.Web.UI.HtmlControls.HtmlForm)global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm));
             } else {
                 @__ctrl = new global::System.Web.UI.HtmlControls.HtmlForm();
@@ -199,7 +199,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         global::System.Web.UI.HtmlControls.HtmlForm __BuildControlfrmAddSubscription() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (global::System.Web.UI.HtmlControls.HtmlForm)global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm));
             } else {
                 @__ctrl = new global::System.Web.UI.HtmlControls.HtmlForm();
@@ -374,7 +374,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         global::System.Web.UI.HtmlControls.HtmlForm __BuildControlfrmAddCustomFollowup() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (global::System.Web.UI.HtmlControls.HtmlForm)global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm));
             } else {
                 @__ctrl = new global::System.Web.UI.HtmlControls.HtmlForm();
@@ -402,7 +402,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         global::System.Web.UI.HtmlControls.HtmlForm __BuildControladdtemplatefrm() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = (global::System.Web.UI.HtmlControls.HtmlForm)global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm));
             } else {
                 @__ctrl = new global::System.Web.UI.HtmlControls.HtmlForm();

@@ -1,3 +1,3 @@
 <%@ Page Language="C#" Inherits="helpdesk_HelpdeskActions" EnableViewState="false" %>
-<%-- the helpdesk actions (073 code-behind; LS.WS.HelpdeskActions.Load answers savenewticket); its dialog forms are in generated classes that stay out --%>
+<%-- the helpdesk actions (073 code-behind); web.config serves this path by 073's generated class, which renders the dialog forms --%>
 <%= strdata %>

@@ -4,5 +4,7 @@ namespace LS.Enums
     public enum FilterType
     {
         Date = 0, State = 1, Type = 2, Priority = 3, Team = 4, Agent = 5, User = 6, Source = 7, Columns = 8,
+        // WR-6
+        Status = 9, Subject = 10,
     }
 }

@@ -57,5 +57,12 @@ namespace LS.Enums
         AutoUpdateActions = 1306, ConfigurationAssetpages = 1307, Administration = Configuration,
         // WR-15: deployment, licence calculators, Office 365
         WorkstationsOrSoftware = DeploymentRead, LicensingCalculatorAccess = LicenseCompliance, DeleteAssets = 1500, Reporting_AddEdit = 1501, DeploymentPackages_Deploy = Deployment,
+        // WR-6: helpdesk actions' dialogs
+        AllowChangeTicketSLA = ChangeTicketSla, TicketChangeSla = ChangeTicketSla, TicketSetSelf = AssignToSelf, AllowChangeTicketTeam = ChangeTicketTeam,
+        TicketChangeTeam = ChangeTicketTeam, TicketType = ChangeTicketType, TicketReassign = AssignTickets, CanAssignAndTransferTickets = AssignTickets,
+        TicketChangeState = ChangeTicketState, TicketChangePriority = ChangeTicketPriority, Subscribers = SubscribeToTickets, EditUsers = EditTicketUsers,
+        EditTicketContents = EditTicketFields, CreateTicket = WriteTicket, ChangeEveryTicket = TicketAlterOthers, ChangeStateEveryTicket = 4200,
+        ChangeConfiguration = Configuration, Templates = 4201, AddTemplates = Templates, ManageTeamSupport = 4202, ViewWindowAssetSensitiveInfo = 4203,
+        ViewRemoteComputers = 4204, Undocumented_3 = 4205, CanManageProducts = 4206, AddUsers = 4207, AddModifyandDeleteUser = AddUsers,
     }
 }

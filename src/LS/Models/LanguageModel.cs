@@ -8,5 +8,7 @@ namespace LS.Models
         public string Name { get; set; }
         public string EnglishName { get; set; }
         public bool Enabled { get; set; }
+        /// <summary>What tells two languages apart (the id), as the language pickers compare them.</summary>
+        public string Code => LanguageId.ToString();
     }
 }

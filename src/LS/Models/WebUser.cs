@@ -13,6 +13,8 @@ namespace LS.Models
         public string UserDomain { get; set; } = "";
         public string Displayname { get; set; } = "";
         public string IP { get; set; } = "";
+        /// <summary>The user's agent id (0: not an agent), for the online marks of the agent pickers.</summary>
+        public int AgentId { get; set; }
         public List<Permission> WebRoles { get; set; } = new List<Permission>();
         /// <summary>The Windows groups of an integrated (Windows) sign-in; none for a form sign-in.</summary>
         public List<string> WindowsGroups { get; set; } = new List<string>();
@@ -20,7 +22,7 @@ namespace LS.Models
         /// <summary>The session entry of a signed-in user.</summary>
         public static WebUser From(User user) => new WebUser
         {
-            UserName = user.UserName, UserDomain = user.UserDomain, Displayname = user.Displayname, IP = user.IP,
+            UserName = user.UserName, UserDomain = user.UserDomain, Displayname = user.Displayname, IP = user.IP, AgentId = user.AgentId,
             WebRoles = user.PermissionIds.Select(id => (Permission)id).ToList(),
         };
 

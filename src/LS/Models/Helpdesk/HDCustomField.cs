@@ -7,6 +7,7 @@ namespace LS.Models.Helpdesk
     public class HDCustomField
     {
         public int FieldID { get; set; }
+        public int HDCustomFieldID => FieldID;
         public string Name { get; set; } = "";
         public LS.Enums.CustomFieldType Type { get; set; }
         public bool Linked { get; set; }

@@ -8,7 +8,7 @@ namespace LS.Models.Helpdesk
         public int TeamID { get; set; }
         public string Name { get; set; } = "";
         public string Color { get; set; } = "";
-        public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
+        public TranslationDictionary NameTranslations { get; set; } = new TranslationDictionary();
         public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
     }
 }

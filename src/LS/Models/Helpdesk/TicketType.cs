@@ -16,7 +16,7 @@ namespace LS.Models.Helpdesk
         /// <summary>How a new ticket's description starts (3: from the type's template).</summary>
         public int Initialdescription { get; set; }
         public bool Initialpriority { get; set; }
-        public System.Collections.Generic.Dictionary<int, string> NameTranslations { get; set; } = new System.Collections.Generic.Dictionary<int, string>();
+        public TranslationDictionary NameTranslations { get; set; } = new TranslationDictionary();
         public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
         public TicketType Clone() => (TicketType)MemberwiseClone();
     }
