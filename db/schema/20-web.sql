@@ -882,3 +882,28 @@ CREATE TABLE IF NOT EXISTS htblnotehistory (noteid INT NOT NULL, userid INT NOT 
 CREATE TABLE IF NOT EXISTS htbloldticketdata (
   ticketid INT NOT NULL, userid INT NOT NULL, subject VARCHAR(500) NOT NULL DEFAULT '', description MEDIUMTEXT NULL, changed DATETIME NOT NULL
 );
+-- WR-6: what the other dialogs read: an agent's role in a team (2: team lead), pictures, colours and UPN of users, an agent's
+-- e-mail footer and notification settings, a note's time worked, the kind of a subscription, a type's initial description, the
+-- ticket's priority under the name the edit form reads and its SLA columns, a custom field's label, note attachments,
+-- auto-assign exclusions, saved ticket filters, earlier ticket subjects, the permissions' names
+ALTER TABLE htblagentteam ADD COLUMN IF NOT EXISTS webroleid INT NOT NULL DEFAULT 1;
+ALTER TABLE htblusers ADD COLUMN IF NOT EXISTS img VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS metrocolor VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS upn VARCHAR(300) NULL;
+ALTER TABLE htblagents ADD COLUMN IF NOT EXISTS footer MEDIUMTEXT NULL;
+ALTER TABLE htblnotes ADD COLUMN IF NOT EXISTS timeworked INT NOT NULL DEFAULT 0;
+ALTER TABLE htblticketsubscribers ADD COLUMN IF NOT EXISTS type INT NOT NULL DEFAULT 0;
+ALTER TABLE htbltickettypes ADD COLUMN IF NOT EXISTS initialdescription MEDIUMTEXT NULL;
+ALTER TABLE htblticket ADD COLUMN IF NOT EXISTS priority INT AS (priorityid) VIRTUAL, ADD COLUMN IF NOT EXISTS resolvecalc TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS slainitial DATETIME NULL, ADD COLUMN IF NOT EXISTS slaresolved DATETIME NULL, ADD COLUMN IF NOT EXISTS slaname VARCHAR(300) NULL;
+ALTER TABLE htblcustomfields ADD COLUMN IF NOT EXISTS labeltext VARCHAR(1000) NOT NULL DEFAULT '';
+ALTER TABLE tsysAssetRelationTypes ADD COLUMN IF NOT EXISTS RelationTypeIcon10 VARCHAR(100) AS (Icon10) VIRTUAL;
+CREATE TABLE IF NOT EXISTS htblagentconfig (
+  agentid INT NOT NULL PRIMARY KEY, emailonassigned TINYINT(1) NOT NULL DEFAULT 0, emailonagentupdate TINYINT(1) NOT NULL DEFAULT 0,
+  emailonclientupdate TINYINT(1) NOT NULL DEFAULT 0, emailonstatechange TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS htblattachements (
+  attachmentid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, noteid INT NOT NULL, fileid INT NOT NULL, filename VARCHAR(500) NOT NULL, contentid VARCHAR(300) NULL
+);
+CREATE TABLE IF NOT EXISTS htblassignexclusions (type INT NOT NULL, typeid INT NOT NULL, PRIMARY KEY (type, typeid));
+CREATE TABLE IF NOT EXISTS htblcustomticketfilters (filterid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, title VARCHAR(300) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htbloldticketsubjects (ticketid INT NOT NULL, userid INT NOT NULL, subject VARCHAR(1000) NOT NULL, changed DATETIME NOT NULL);
+CREATE TABLE IF NOT EXISTS tsyspermissions (PermissionID INT NOT NULL PRIMARY KEY, name VARCHAR(300) NOT NULL);
