@@ -59,14 +59,15 @@ namespace LS.Controllers.Helpdesk
             return fields;
         }
 
-        /// <summary>Writes a field as a row of the ticket form's field table (label, then its input named custfield{id} holding its
-        /// value; read-only when <paramref name="readOnly"/>) to the response, and counts it in <paramref name="counter"/>.</summary>
+        /// <summary>Writes a field as a row of the ticket form's field table to the response, as the helpdesk master's script builds
+        /// them (label, then its input c_{id} of class editfield with the field's type and value; read-only when
+        /// <paramref name="readOnly"/>), and counts it in <paramref name="counter"/>.</summary>
         public static void RenderCustomField(HDCustomField field, int valueId, int typeId, bool readOnly, ref int counter, Dictionary<int, HDCustomField> fields, object options = null)
         {
             var e = new Func<string, string>(System.Web.HttpUtility.HtmlAttributeEncode);
-            System.Web.HttpContext.Current.Response.Write("<tr class=\"customfield\"><td><label for=\"custfield" + field.FieldID + "\">" + System.Web.HttpUtility.HtmlEncode(field.GetNameTranslation()) +
-                ":</label></td><td colspan=\"4\"><input type=\"text\" class=\"stylish\" id=\"custfield" + field.FieldID + "\" name=\"custfield" + field.FieldID + "\" value=\"" + e(field.Data ?? "") + "\"" +
-                (readOnly ? " readonly=\"readonly\"" : "") + "/></td></tr>");
+            System.Web.HttpContext.Current.Response.Write("<tr class=\"customfield\"><td><label for=\"c_" + field.FieldID + "\">" + System.Web.HttpUtility.HtmlEncode(field.GetNameTranslation()) +
+                ":</label></td><td colspan=\"4\"><input type=\"text\" class=\"editfield stylish\" data-type=\"" + (int)field.Type + "\" id=\"c_" + field.FieldID + "\" name=\"c_" + field.FieldID +
+                "\" value=\"" + e(field.Data ?? "") + "\"" + (readOnly ? " readonly=\"readonly\"" : "") + "/></td></tr>");
             counter++;
         }
     }
