@@ -47,7 +47,7 @@ public partial class helpdesk_RefreshCache : LS.NoViewStatePage, System.Web.Sess
         // A missing entry becomes an empty list, so the JSON always has a mail server section.
         cache.SetMailservers((List<string[]>)(Application["mailservererrors"] ?? new List<string[]>()));
 
-        var license = (License)CacheController.GetFromCache(Enums.CacheItem.License);
+        var license = (License)CacheController.GetFromCache(LS.Enums.CacheItem.License);
         var assetLicensedCount = _assetController.GetLicensedAssetCount();
         // Derived from the current licensed asset count on each request, so the flag follows
         // license changes without a cache rebuild.

@@ -104,3 +104,20 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.DoesNotContain("You are already assigned to this ticket", await Dialog(browser, "action=assigntickets&id=1&me=1"));
     }
 }
+
+/// <summary>The main master's heartbeat: the helpdesk cache refresh and the idle-time check.</summary>
+public class HelpdeskHeartbeatTests(HelpdeskDialogsFixture fixture) : IClassFixture<HelpdeskDialogsFixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    [Fact]
+    public async Task The_heartbeat_gets_the_cache_as_json_and_no_logout_for_a_fresh_sign_in()
+    {
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        var cache = await browser.GetStringAsync(_site.Url("helpdesk/RefreshCache.aspx"));
+        Assert.Contains("\"TabTicketCount\":{", cache);
+        Assert.Contains("\"BuildingIndex\":false", cache);
+        Assert.Equal("false", (await browser.GetStringAsync(_site.Url("helpdesk/CheckIdleTimeLogoutNeeded.aspx"))).Trim());
+    }
+}

@@ -24,6 +24,9 @@ namespace LS.Controllers
         }
 
         /// <summary>A link to the asset page of asset <paramref name="assetId"/>, showing its name; empty when there is no such asset.</summary>
+        /// <summary>The number of assets the licence counts (every asset, as the asset pages count them).</summary>
+        public int GetLicensedAssetCount() => Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
+
         public string GetAssetLink(int assetId)
         {
             var name = DB.ExecuteScalar("SELECT AssetName FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId));

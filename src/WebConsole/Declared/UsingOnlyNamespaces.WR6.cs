@@ -4,3 +4,5 @@
 namespace ActiveQueryBuilder.Web.Server { internal static class UsingOnly { } }
 namespace LS.Controllers.Settings { internal static class UsingOnly { } }
 namespace LS.Classes { internal static class UsingOnly { } }
+// Named only in `using` by the helpdesk cache refresh (073 helpdesk_refreshcache.aspx.cs).
+namespace LS.IDAL.Windows { internal static class UsingOnly { } }

@@ -11,7 +11,22 @@ namespace LS.Models.Helpdesk
         public Dictionary<int, Notification> Notifications { get; set; } = new Dictionary<int, Notification>();
         public List<EventNotification> EventReminders { get; set; } = new List<EventNotification>();
         /// <summary>Ticket count of each open filter tab (tab id → count), -1 until counted.</summary>
+        [Newtonsoft.Json.JsonProperty("TabTicketCount")]
         public Dictionary<int, int> TabTicketCounts { get; } = new Dictionary<int, int>();
+        /// <summary>Whether the knowledge base's search index is being built (the top bar shows it).</summary>
+        public bool BuildingIndex { get; set; }
+        public bool AboveAssetLimit { get; set; }
+        public bool Above10PercentOfAssetLimitMargin { get; set; }
+        /// <summary>The mail servers whose last sending failed, as the application keeps them (server, error).</summary>
+        public List<string[]> Mailservers { get; private set; } = new List<string[]>();
+
+        public void SetMailservers(List<string[]> mailservers) => Mailservers = new List<string[]>(mailservers);
+
+        /// <summary>The cache as the main master's heartbeat reads it (TabTicketCount, BuildingIndex, …).</summary>
+        public string GetJson()
+        {
+            lock (TabTicketCounts) return Newtonsoft.Json.JsonConvert.SerializeObject(this);
+        }
 
         public void AddFilterTab(int tabId)
         {

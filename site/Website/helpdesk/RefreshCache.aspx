@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="helpdesk_RefreshCache" EnableViewState="false" %>
