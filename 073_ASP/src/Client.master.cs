@@ -45,7 +45,7 @@ public partial class helpdesk_Client : MasterPage
     {
         // Only users with the HelpdeskClient permission get past this; others are redirected
         // before the header and shortcuts load.
-        User.Current().CheckRoleRedirect(Enums.Permission.HelpdeskClient);
+        User.Current().CheckRoleRedirect(LS.Enums.Permission.HelpdeskClient);
         // All public fields above are filled here by ref for the master page markup.
         LS.WS.ClientMaster.Init(sender, e, ref hdheader, ref hdlogo, ref user, ref hdshortcuts, ref hdSettings, ref hdcache);
     }

@@ -75,7 +75,7 @@ namespace ASP
             // When a WebObjectActivator is registered, it creates the control, so dependency
             // injection can supply it. Otherwise the control is constructed directly. The same
             // pattern recurs in each builder below.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlMeta)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlMeta))));
             }
             else {
@@ -97,7 +97,7 @@ namespace ASP
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.WebControls.PlaceHolder @__BuildControl__control3() {
             System.Web.UI.WebControls.PlaceHolder @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.PlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.PlaceHolder))));
             }
             else {
@@ -552,7 +552,7 @@ __w.Write(System.Web.HttpUtility.HtmlEncode(LS.General.GetWebversion(false)));
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.WebControls.ContentPlaceHolder @__BuildControlHeadContent() {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {
@@ -1282,7 +1282,7 @@ __w.Write(tab.Key);
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.WebControls.ContentPlaceHolder @__BuildControlMainContent() {
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {
@@ -1322,7 +1322,7 @@ this.MainContent = @__ctrl;
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.HtmlControls.HtmlForm @__BuildControlserverform() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

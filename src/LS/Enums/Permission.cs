@@ -64,5 +64,6 @@ namespace LS.Enums
         EditTicketContents = EditTicketFields, CreateTicket = WriteTicket, ChangeEveryTicket = TicketAlterOthers, ChangeStateEveryTicket = 4200,
         ChangeConfiguration = Configuration, Templates = 4201, AddTemplates = Templates, ManageTeamSupport = 4202, ViewWindowAssetSensitiveInfo = 4203,
         ViewRemoteComputers = 4204, Undocumented_3 = 4205, CanManageProducts = 4206, AddUsers = 4207, AddModifyandDeleteUser = AddUsers,
+        HelpdeskClient = 4208, ConfigHelpdesk = AdminAccess,
     }
 }
