@@ -23,13 +23,15 @@ public class HelpdeskDialogsFixture : IDisposable
         Site.Sql("INSERT INTO htblcustomfields (fieldid, name, type) VALUES (1, 'Serial number', 1), (2, 'Old budget code', 1)");
         Site.Sql("INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid) VALUES (1, 1), (2, 2)");
         Site.Sql("INSERT INTO htblticketcustomfield (ticketid, fieldid, data) VALUES (1, 1, 'SN-123'), (1, 2, 'B-77')");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (7, 'PC-07', -1), (8, 'PC-08', -1)");
     }
 
     public void Dispose() => Site.Dispose();
 }
 
 /// <summary>The dialogs helpdesk/HelpdeskActions.aspx renders into the helpdesk's popups (073's generated page): the "Getting Started"
-/// e-mail form, the type, priority and template pickers, a ticket's custom fields, and the assign dialog's check.</summary>
+/// e-mail form, the type, priority and template pickers, a ticket's custom fields, and the assign dialog's check; the assets a new
+/// ticket names; the main master's heartbeat (the helpdesk cache refresh and the idle-time check).</summary>
 public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixture<HelpdeskDialogsFixture>
 {
     private readonly ConsoleSite _site = fixture.Site;
@@ -97,24 +99,37 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
     }
 
     [Fact]
+    public async Task The_assets_picked_on_the_new_ticket_form_are_linked_and_listed_on_the_ticket_page()
+    {
+        using var browser = await SignedIn();
+        var saved = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"), new MultipartFormDataContent
+        {
+            { new StringContent("Two PCs slow"), "tsubject" }, { new StringContent("since the update"), "tdescription" }, { new StringContent("7;8"), "assetsconcerning" },
+        });
+        var json = await saved.Content.ReadAsStringAsync();
+        var ticket = Regex.Match(json, "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        Assert.True(ticket != "", json);
+
+        var page = await browser.GetAsync(_site.Url("helpdesk/ticket.aspx?tid=" + ticket));
+        var html = await page.Content.ReadAsStringAsync();
+        Assert.True(page.StatusCode == HttpStatusCode.OK, html);
+        Assert.Contains("Asset.aspx?AssetID=7\">PC-07</a>", html);
+        Assert.Contains("Asset.aspx?AssetID=8\">PC-08</a>", html);
+        Assert.Contains("images/windows10.png", html); // each asset's type icon
+    }
+
+    [Fact]
     public async Task Assigning_a_ticket_to_oneself_that_is_already_ones_own_closes_the_dialog_with_a_message()
     {
         using var browser = await SignedIn();
         Assert.Contains("You are already assigned to this ticket", await Dialog(browser, "action=assigntickets&id=2&me=1"));
         Assert.DoesNotContain("You are already assigned to this ticket", await Dialog(browser, "action=assigntickets&id=1&me=1"));
     }
-}
-
-/// <summary>The main master's heartbeat: the helpdesk cache refresh and the idle-time check.</summary>
-public class HelpdeskHeartbeatTests(HelpdeskDialogsFixture fixture) : IClassFixture<HelpdeskDialogsFixture>
-{
-    private readonly ConsoleSite _site = fixture.Site;
 
     [Fact]
     public async Task The_heartbeat_gets_the_cache_as_json_and_no_logout_for_a_fresh_sign_in()
     {
-        using var browser = _site.Browser();
-        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        using var browser = await SignedIn();
         var cache = await browser.GetStringAsync(_site.Url("helpdesk/RefreshCache.aspx"));
         Assert.Contains("\"TabTicketCount\":{", cache);
         Assert.Contains("\"BuildingIndex\":false", cache);

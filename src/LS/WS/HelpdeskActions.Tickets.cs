@@ -115,9 +115,9 @@ namespace LS.WS
         }
 
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
-        /// (a ticket from the new ticket form: tsubject, tdescription as its first note, ttype, tpriority, sourceselect, for the
+        /// (a ticket from the new ticket form: tsubject, tdescription as its first note, ttype, tpriority, sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number). Other actions
-        /// are the page's dialogs, which stay out (see the README).</summary>
+        /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
             var context = HttpContext.Current;
@@ -157,6 +157,10 @@ namespace LS.WS
                 DB.NewDBParameter("@from", from), DB.NewDBParameter("@subject", subject)));
             DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 1)",
                 DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@userid", user.UserId), DB.NewDBParameter("@note", description));
+            // the assets the form picked (assetsconcerning: asset ids separated by ';')
+            foreach (var asset in (form["assetsconcerning"] ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Distinct())
+                if (int.TryParse(asset, out var assetId))
+                    DB.ExecuteNonQuery("INSERT INTO htblticketasset (ticketid, assetid) VALUES (@tid, @assetid)", DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@assetid", assetId));
             ret.Emsg = ticketId.ToString();
         }
 

@@ -73,9 +73,10 @@ namespace LS.WS
             systemnotes = false;
 
             events = new List<Event>();
-            assets = DB.ExecuteDataset("SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain FROM htblticketasset JOIN tblAssets ON tblAssets.AssetID = htblticketasset.assetid" +
-                                       " WHERE htblticketasset.ticketid = @tid", DB.NewDBParameter("@tid", tid)).Rows.Cast<DataRow>()
-                .Select(a => new[] { a["AssetID"].ToString(), a["AssetName"].ToString(), a["Domain"].ToString() }).ToList();
+            // each linked asset: id, name, domain, and its type's 10px icon (the page's assets list shows it)
+            assets = DB.ExecuteDataset("SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tsysAssetTypes.AssetTypeIcon10 FROM htblticketasset JOIN tblAssets ON tblAssets.AssetID = htblticketasset.assetid" +
+                                       " LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE htblticketasset.ticketid = @tid", DB.NewDBParameter("@tid", tid)).Rows.Cast<DataRow>()
+                .Select(a => new[] { a["AssetID"].ToString(), a["AssetName"].ToString(), a["Domain"].ToString(), a["AssetTypeIcon10"].ToString() }).ToList();
             asset = new DataTable();
             foreach (var c in new[] { "AssetID", "AssetName", "AssetTypeIcon16", "Domain" }) asset.Columns.Add(c, typeof(string));
             ticketsFromUser = DB.ExecuteDataset("SELECT ticketid, subject, date, ticketstateid FROM htblticket WHERE fromuserid = @uid AND spam = 0 ORDER BY date DESC LIMIT 10",
