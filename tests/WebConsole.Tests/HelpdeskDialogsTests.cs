@@ -135,4 +135,15 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Contains("\"BuildingIndex\":false", cache);
         Assert.Equal("false", (await browser.GetStringAsync(_site.Url("helpdesk/CheckIdleTimeLogoutNeeded.aspx"))).Trim());
     }
+
+    [Fact]
+    public async Task The_knowledge_base_import_page_offers_the_csv_upload_on_the_options_master()
+    {
+        using var browser = await SignedIn();
+        var answer = await browser.GetAsync(_site.Url("Knowledgebase/KnowledgebaseOptions/ImportKnowledgebase.aspx"));
+        var html = await answer.Content.ReadAsStringAsync();
+        Assert.True(answer.StatusCode == HttpStatusCode.OK, html);
+        Assert.Contains("id=\"importBtn\"", html);
+        Assert.Contains("Knowledgebase/KnowledgebasePageActions.aspx?action=importarticles", html);
+    }
 }
