@@ -67,5 +67,13 @@ namespace LS.Enums
         DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets,
         // WR-12
         Manage_Scanning = ScanAssets,
+        // WR-6: helpdesk actions' dialogs
+        AllowChangeTicketSLA = ChangeTicketSla, TicketChangeSla = ChangeTicketSla, TicketSetSelf = AssignToSelf, AllowChangeTicketTeam = ChangeTicketTeam,
+        TicketChangeTeam = ChangeTicketTeam, TicketType = ChangeTicketType, TicketReassign = AssignTickets, CanAssignAndTransferTickets = AssignTickets,
+        TicketChangeState = ChangeTicketState, TicketChangePriority = ChangeTicketPriority, Subscribers = SubscribeToTickets, EditUsers = EditTicketUsers,
+        EditTicketContents = EditTicketFields, CreateTicket = WriteTicket, ChangeEveryTicket = TicketAlterOthers, ChangeStateEveryTicket = 4200,
+        ChangeConfiguration = Configuration, Templates = 4201, AddTemplates = Templates, ManageTeamSupport = 4202, ViewWindowAssetSensitiveInfo = 4203,
+        ViewRemoteComputers = 4204, Undocumented_3 = 4205, CanManageProducts = 4206, AddUsers = 4207, AddModifyandDeleteUser = AddUsers,
+        HelpdeskClient = 4208, ConfigHelpdesk = AdminAccess,
     }
 }
