@@ -868,3 +868,28 @@ CREATE PROCEDURE IF NOT EXISTS web50softwarelicenses()
   ORDER BY l.softwareName, l.LicenseidID, m.softwareName, m.softwareVersion;
 -- WR-15: the run mode a new deployment configuration starts with (1 system, 2 credentials, 3 logged-on user; the security options)
 ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS DeploymentRunMode INT NOT NULL DEFAULT 1;
+-- WR-13 (W15): scanning pages
+-- console settings by name (the scanning queue's beta lists: BetaShowLsAgentAndLsPushInScanningQueue,
+-- BetaShowAlternativeScanMethodsInScanningQueue; AuClearScanQueue)
+CREATE TABLE IF NOT EXISTS tsysSettings (SettingName VARCHAR(150) NOT NULL PRIMARY KEY, SettingValue VARCHAR(4000) NULL);
+-- the scanning queue of a server (tsysCurrentScans, written by the scanning service's ScanProgress): IP scans, scan type 4
+-- being processed, the others waiting
+CREATE PROCEDURE IF NOT EXISTS miletra_verifyscannerspolling(IN p_server VARCHAR(60))
+  SELECT ScanID, target, CAST(scantype AS CHAR) AS ScanType, IPAddress FROM tsysCurrentScans
+  WHERE Scanserver = p_server AND scantype NOT IN (2, 8) ORDER BY scantype = 4 DESC, priority DESC, ScanID;
+-- Windows/workgroup scans of a server: scan type 2 being processed, 8 waiting
+CREATE PROCEDURE IF NOT EXISTS miletra_retrieve_scanning_queue_inprogress(IN p_server VARCHAR(60))
+  SELECT ScanID, target, CAST(scantype AS CHAR) AS ScanType, IPAddress FROM tsysCurrentScans
+  WHERE Scanserver = p_server AND scantype IN (2, 8) ORDER BY scantype = 2 DESC, priority DESC, ScanID;
+-- scans sent in by LsAgent and LsPush
+CREATE PROCEDURE IF NOT EXISTS miletra_retrieve_LsAgent_and_LsPush_inprogress()
+  SELECT ScanID, target, CAST(scantype AS CHAR) AS ScanType FROM tsysCurrentScans
+  WHERE target LIKE 'LsAgent%' OR target LIKE 'LsPush%' ORDER BY ScanID;
+-- the rescan queue (tsysscanqueue, taken by the scanning service's AssetRescanService)
+CREATE PROCEDURE IF NOT EXISTS miletra_retrieve_alternative_scanning_queue_inprogress()
+  SELECT ScanQueueID, ScanTarget AS target, CAST(Type AS CHAR) AS ScanType, ServerName FROM tsysscanqueue ORDER BY ScanQueueID;
+-- a scanning server: registered (ServerState 1), the assets it scanned, when it last polled
+CREATE PROCEDURE IF NOT EXISTS miletra_get_scanserver_info(IN p_server VARCHAR(60))
+  SELECT 1 AS ServerState, (SELECT COUNT(*) FROM tblAssets a WHERE a.Scanserver = s.Servername) AS Computerscanned,
+         CAST(NULL AS DATETIME) AS Servicestarted, s.ServiceLastPolled AS Servicelastpolled
+  FROM tsysASServers s WHERE s.Servername = p_server;

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Scanning_ScanningQueue_ScanningQueueActions" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %><% Response.CacheControl = "no-cache"; Response.AddHeader("Pragma", "no-cache"); Response.Expires = -1; %>

@@ -1,0 +1,57 @@
+// Scanning queue (WR-13): the scanning server a page shows, the registered servers, the lists the queue pages read
+// (stored procedures in db/schema/20-web.sql), request values and settings.
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Web;
+
+namespace LS
+{
+    public static partial class General
+    {
+        /// <summary>The scanning server asked for (?server=), else the first registered one; "" when none is registered.</summary>
+        public static string GetScanServer()
+        {
+            var asked = HttpContext.Current?.Request["server"];
+            if (!string.IsNullOrEmpty(asked)) return asked;
+            return Convert.ToString(DB.ExecuteScalar("SELECT TOP 1 Servername FROM tsysASServers ORDER BY Servername")) ?? "";
+        }
+
+        /// <summary>The registered scanning servers (column Servername).</summary>
+        public static DataTable GetScanServers() => DB.ExecuteDataset("SELECT Servername FROM tsysASServers ORDER BY Servername");
+
+        /// <summary>The scanning servers the current user may see: all registered ones (no per-user server limits are kept).</summary>
+        public static DataTable GetAvailableScanServers() => GetScanServers();
+
+        /// <summary>The rows of a stored procedure, its arguments passed in order.</summary>
+        public static DataTable GetList(string procedure, params string[] arguments)
+        {
+            if (!procedure.All(c => char.IsLetterOrDigit(c) || c == '_')) throw new ArgumentException("Not a procedure name", nameof(procedure));
+            var parameters = arguments.Select((a, i) => DB.NewDBParameter("@p" + i, a)).ToArray();
+            return DB.ExecuteDataset("CALL " + procedure + "(" + string.Join(", ", parameters.Select(p => p.ParameterName)) + ")", parameters);
+        }
+
+        /// <summary>A request value (query string or form), "" when absent.</summary>
+        public static string SQLReq(string name) => HttpContext.Current?.Request[name] ?? "";
+
+        /// <summary>An open connection to the product database through SQL Server's own provider (System.Data.SqlClient).</summary>
+        public static SqlConnection LogLsSQLReadinFile()
+        {
+            var conn = new SqlConnection(DB.ConnectionString);
+            conn.Open();
+            return conn;
+        }
+
+        /// <summary>A console setting (tsysSettings) is "True"; false when it is not set.</summary>
+        public static bool CheckSettingBooleanValue(string settingName) =>
+            string.Equals(Convert.ToString(DB.ExecuteScalar("SELECT SettingValue FROM tsysSettings WHERE SettingName = @name",
+                DB.NewDBParameter("@name", settingName))), "True", StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>The scanning server is not registered, or its service has not polled (tsysASServers.ServiceLastPolled, written
+        /// each minute by the service status job) in the last five minutes.</summary>
+        public static bool ServiceDown(string scanServer) =>
+            Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysASServers WHERE Servername = @server AND ServiceLastPolled >= @since",
+                DB.NewDBParameter("@server", scanServer ?? ""), DB.NewDBParameter("@since", DateTime.Now.AddMinutes(-5)))) == 0;
+    }
+}
