@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LS;
+using Enums = LS.Enums;
 using LS.DAL;
 using LS.Models.PerformanceCounters;
 using LS.Controllers;

@@ -167,7 +167,8 @@ CREATE TABLE IF NOT EXISTS tsysAirWatchScanningTargets (ScanningTargetId INT NOT
 -- performance counter targets (all servers; TargetGroupType: PrineMex.IDL.PerformanceCounters.TargetGroupType, Metrics: the
 -- PerformanceMetrics flags) with one scan row per scanning server
 CREATE TABLE IF NOT EXISTS tsysPerformanceCounterTargets (PerformanceCounterTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NOT NULL,
-  TargetGroupType INT NOT NULL DEFAULT 0, ReportQuery VARCHAR(300) NULL, AssetGroupId INT NULL, Metrics BIGINT NULL);
+  TargetGroupType INT NOT NULL DEFAULT 0, ReportQuery VARCHAR(300) NULL, AssetGroupId INT NULL, Metrics BIGINT NULL,
+  Enabled TINYINT(1) NOT NULL DEFAULT 1, `Interval` INT NOT NULL DEFAULT 60); -- WR-13: switched on/off, minutes between scans (web console PerformanceScanning)
 CREATE TABLE IF NOT EXISTS tsysPerformanceCounterTargetScans (PerformanceCounterTargetId INT NOT NULL, ScanServer VARCHAR(60) NOT NULL,
   Lastscanned DATETIME NULL, ErrorText VARCHAR(4000) NULL, PRIMARY KEY (PerformanceCounterTargetId, ScanServer));
 CREATE TABLE IF NOT EXISTS tsysPerformanceCounterTargetAssets (PerformanceCounterTargetId INT NOT NULL, AssetID INT NOT NULL, PRIMARY KEY (PerformanceCounterTargetId, AssetID));

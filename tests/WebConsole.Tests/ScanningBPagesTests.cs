@@ -1,7 +1,7 @@
 namespace WebConsole.Tests;
 
 /// <summary>Scanning B (WR-13): the scanning queue of a server (Scanning/ScanningQueue/Default.aspx) from the scanning
-/// service's tsysCurrentScans rows.</summary>
+/// service's tsysCurrentScans rows; the performance scanning targets (Scanning/PerformanceScanning) and their last scans.</summary>
 public class ScanningBFixture : IDisposable
 {
     public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr13", true);
@@ -11,7 +11,11 @@ public class ScanningBFixture : IDisposable
         Site.Sql("UPDATE tsysASServers SET ServiceLastPolled = NOW(); " +
                  "INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '1.0'); " +
                  "INSERT INTO tsysCurrentScans (Scanserver, target, scantype) VALUES ('testserver', '10.0.0.5', 4), ('testserver', '10.0.0.6', 7), " +
-                 "('testserver', 'PC-ONE', 2), ('testserver', 'PC-TWO', 8), ('second', '172.16.0.9', 4)");
+                 "('testserver', 'PC-ONE', 2), ('testserver', 'PC-TWO', 8), ('second', '172.16.0.9', 4); " +
+                 "INSERT INTO tblAssetGroups (AssetGroup) VALUES ('Servers'); " +
+                 "INSERT INTO tsysPerformanceCounterTargets (Name, TargetGroupType, AssetGroupId, Metrics, `Interval`) VALUES ('Servers perf', 2, 1, 3, 90), ('Picked', 3, NULL, 256, 15); " +
+                 "INSERT INTO tsysPerformanceCounterTargetAssets VALUES (2, 5), (2, 6); " +
+                 "INSERT INTO tsysPerformanceCounterTargetScans VALUES (1, 'testserver', '2026-03-05 14:07:00', 'Access denied')");
     }
 
     public async Task<HttpClient> Admin()
@@ -49,5 +53,21 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
         Assert.DoesNotContain("btnClearQueue').length", down);                 // no clear button for a stopped service
         var unknown = await admin.GetAsync(fx.Site.Url("Scanning/ScanningQueue/Default.aspx?server=nosuchserver"));
         Assert.DoesNotContain("nosuchserver", await unknown.Content.ReadAsStringAsync()); // sent back to the page without it
+    }
+
+    [Fact]
+    public async Task PerformanceTargetsListTheirGroupMetricsIntervalAndLastScans()
+    {
+        using var admin = await fx.Admin();
+        var page = await admin.GetStringAsync(fx.Site.Url("Scanning/PerformanceScanning/Default.aspx?Server=testserver"));
+        Assert.Contains("<td class=\"targetGroupCell lock\">Servers</td>", page);
+        Assert.Contains("<td class=\"metricGroupsCell lock\">CPU, Memory</td>", page);
+        Assert.Contains("1 hour(s) 30 minute(s)", page);
+        Assert.Contains("<td class=\"targetGroupCell lock\">2 asset(s)</td>", page);
+        Assert.Contains("$(\"#performanceTargetConfigurationPanel\").addClass(\"disabledbutton\")", page); // no licence: the panel is locked
+        var scans = await admin.GetStringAsync(fx.Site.Url("Scanning/PerformanceScanning/PerformanceLastScans.aspx?id=1"));
+        Assert.Contains("TESTSERVER", scans);
+        Assert.Contains("Access denied", scans);
+        Assert.Contains("Not scanned yet.", await admin.GetStringAsync(fx.Site.Url("Scanning/PerformanceScanning/PerformanceLastScans.aspx?id=2")));
     }
 }

@@ -7,11 +7,16 @@ namespace LS.Controllers
     {
         private readonly ConfigRepository _repository;
 
+        public ConfigController() : this(new ConfigRepository()) { }
+
         public ConfigController(ConfigRepository repository)
         {
             _repository = repository;
         }
 
         public bool IsFirstRun() => _repository.IsFirstRun();
+
+        /// <summary>The installation is being moved to network discovery (TsysConfig.MigrateToNetworkDiscovery is set): scanning settings are locked.</summary>
+        public bool GetIsMigratingToNetworkDiscovery() => _repository.IsMigratingToNetworkDiscovery();
     }
 }

@@ -10,5 +10,11 @@ namespace LS.DAL
             object value = DB.ExecuteScalar("SELECT Firstrun FROM TsysConfig WHERE Config = @config", DB.NewDBParameter("@config", "config"));
             return value != null && value != DBNull.Value && Convert.ToBoolean(value);
         }
+
+        public bool IsMigratingToNetworkDiscovery()
+        {
+            object value = DB.ExecuteScalar("SELECT MigrateToNetworkDiscovery FROM TsysConfig WHERE Config = @config", DB.NewDBParameter("@config", "config"));
+            return value != null && value != DBNull.Value;
+        }
     }
 }

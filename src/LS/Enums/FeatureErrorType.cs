@@ -10,5 +10,7 @@ namespace LS.Enums
         MsExchangeServerInfo, MscManagementScanning, Office365Scanning, PasswordReset, Scan, ScanGroup, Sccm, SqlClustering,
         ToggleNotManuallyScanned, Traverse, UnknownDevice, VMWare, VcenterScanning, View, VmwareWorkspaceOneUem,
         WindowsPerformanceScanning, XenscanScanning,
+        // WR-13
+        CryptoScanning,
     }
 }

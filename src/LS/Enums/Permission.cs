@@ -57,5 +57,7 @@ namespace LS.Enums
         AutoUpdateActions = 1306, ConfigurationAssetpages = 1307, Administration = Configuration,
         // WR-15: deployment, licence calculators, Office 365
         WorkstationsOrSoftware = DeploymentRead, LicensingCalculatorAccess = LicenseCompliance, DeleteAssets = 1500, Reporting_AddEdit = 1501, DeploymentPackages_Deploy = Deployment,
+        // WR-13: scanning pages
+        RoleScanning = ScanAssets,
     }
 }

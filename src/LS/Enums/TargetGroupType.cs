@@ -1,0 +1,13 @@
+using System.ComponentModel;
+
+namespace LS.Enums
+{
+    /// <summary>What a performance scanning target scans (tsysPerformanceCounterTargets.TargetGroupType, as the scanning service reads it).</summary>
+    public enum TargetGroupType
+    {
+        [Description("None")] None = 0,
+        [Description("Report")] Report = 1,
+        [Description("Asset group")] AssetGroup = 2,
+        [Description("Asset selection")] AssetSelection = 3,
+    }
+}
