@@ -893,3 +893,9 @@ CREATE PROCEDURE IF NOT EXISTS miletra_get_scanserver_info(IN p_server VARCHAR(6
   SELECT 1 AS ServerState, (SELECT COUNT(*) FROM tblAssets a WHERE a.Scanserver = s.Servername) AS Computerscanned,
          CAST(NULL AS DATETIME) AS Servicestarted, s.ServiceLastPolled AS Servicelastpolled
   FROM tsysASServers s WHERE s.Servername = p_server;
+-- the network interfaces of a scanning server asset radar can listen on (Scanning/AssetRadar/Interfaces.aspx)
+CREATE TABLE IF NOT EXISTS tsysAssetRadarInterfaces (
+  InterfaceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL, Name VARCHAR(300) NOT NULL, Description VARCHAR(500) NULL,
+  IpMachine VARCHAR(50) NULL, IpSubnet VARCHAR(50) NULL, IpStart VARCHAR(50) NULL, IpEnd VARCHAR(50) NULL, EnabledForAssetRadar TINYINT(1) NOT NULL DEFAULT 1,
+  KEY (Servername)
+);

@@ -50,6 +50,10 @@ CREATE TABLE IF NOT EXISTS tsysASServers (
   IsDomain BIT NOT NULL DEFAULT 0, CurrentUser VARCHAR(300) NULL, CurrentDomain VARCHAR(300) NULL, CurrentDnsDomain VARCHAR(300) NULL,
   StartRange VARCHAR(50) NULL, EndRange VARCHAR(50) NULL, IsAssetRadarEnabled INT NOT NULL DEFAULT 1, IsFirstServer BIT NOT NULL DEFAULT 0,
   ServiceLastPolled DATETIME NULL,
+  -- web console asset radar pages (WR-13): compatibility check result, actions asked of the service, packet forwarding options
+  IsAssetRadarCompatible BIT NULL, AssetRadarCompatibleLastScanned DATETIME NULL, CheckAssetRadarCompatibilityNow BIT NOT NULL DEFAULT 0,
+  InstallAssetRadarDriverNow BIT NOT NULL DEFAULT 0, SupportDhcpRelay BIT NOT NULL DEFAULT 0, SupportGre BIT NOT NULL DEFAULT 0,
+  SupportUdpTunnel BIT NOT NULL DEFAULT 0, CreateAssetsFromForwardedPackets BIT NOT NULL DEFAULT 0, TriggerIpScanForForwardedPackets BIT NOT NULL DEFAULT 0,
   -- scanning service (30-service.sql): uplink seed (start) and the cleanup settings CleanupService reads per server
   NumberOfDevicesToSetInterfaceAsUplink INT NULL, EncryptionKeyHash INT NULL,
   DELCOMPDAYS INT NOT NULL DEFAULT 0, DELDEPLOYMENTLOGDAYS INT NOT NULL DEFAULT 0, DELEVENTDAYS INT NOT NULL DEFAULT 0,

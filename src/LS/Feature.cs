@@ -6,5 +6,6 @@ namespace LS
     {
         PerformanceScanning = Enums.FeatureErrorType.WindowsPerformanceScanning,
         CryptoScanning = Enums.FeatureErrorType.CryptoScanning,
+        AssetRadar = Enums.FeatureErrorType.AssetRadar,
     }
 }

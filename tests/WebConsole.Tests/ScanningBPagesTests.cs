@@ -1,7 +1,7 @@
 namespace WebConsole.Tests;
 
 /// <summary>Scanning B (WR-13): the scanning queue of a server (Scanning/ScanningQueue/Default.aspx) from the scanning
-/// service's tsysCurrentScans rows; the performance scanning targets (Scanning/PerformanceScanning) and their last scans.</summary>
+/// service's tsysCurrentScans rows; the performance scanning targets (Scanning/PerformanceScanning) and their last scans; asset radar (Scanning/AssetRadar): a server's settings, all servers, a server's interfaces.</summary>
 public class ScanningBFixture : IDisposable
 {
     public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr13", true);
@@ -15,7 +15,11 @@ public class ScanningBFixture : IDisposable
                  "INSERT INTO tblAssetGroups (AssetGroup) VALUES ('Servers'); " +
                  "INSERT INTO tsysPerformanceCounterTargets (Name, TargetGroupType, AssetGroupId, Metrics, `Interval`) VALUES ('Servers perf', 2, 1, 3, 90), ('Picked', 3, NULL, 256, 15); " +
                  "INSERT INTO tsysPerformanceCounterTargetAssets VALUES (2, 5), (2, 6); " +
-                 "INSERT INTO tsysPerformanceCounterTargetScans VALUES (1, 'testserver', '2026-03-05 14:07:00', 'Access denied')");
+                 "INSERT INTO tsysPerformanceCounterTargetScans VALUES (1, 'testserver', '2026-03-05 14:07:00', 'Access denied'); " +
+                 "UPDATE tsysASServers SET IsAssetRadarEnabled = 2, IsAssetRadarCompatible = 1, AssetRadarCompatibleLastScanned = '2026-03-05 14:07:00' WHERE ServerName = 'testserver'; " +
+                 "UPDATE tsysASServers SET IsAssetRadarEnabled = 0 WHERE ServerName = 'second'; " +
+                 "INSERT INTO tsysAssetRadarInterfaces (Servername, Name, IpMachine, IpStart, IpEnd, EnabledForAssetRadar) VALUES " +
+                 "('testserver', 'eth0', '192.168.1.10', '192.168.1.1', '192.168.1.254', 1), ('second', 'ens9', '10.9.0.2', '10.9.0.1', '10.9.0.254', 0)");
     }
 
     public async Task<HttpClient> Admin()
@@ -69,5 +73,21 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
         Assert.Contains("TESTSERVER", scans);
         Assert.Contains("Access denied", scans);
         Assert.Contains("Not scanned yet.", await admin.GetStringAsync(fx.Site.Url("Scanning/PerformanceScanning/PerformanceLastScans.aspx?id=2")));
+    }
+
+    [Fact]
+    public async Task AssetRadarListsServersTheirStateAndInterfaces()
+    {
+        using var admin = await fx.Admin();
+        var all = await admin.GetStringAsync(fx.Site.Url("Scanning/AssetRadar/Default.aspx"));   // two servers: the servers list
+        Assert.Contains("<tr class=\"even\" data-servername=\"testserver\">", all);
+        Assert.Contains("<tr  data-servername=\"second\">", all);
+        Assert.Contains("2026-03-05 14:07:00", all);
+        var one = await admin.GetStringAsync(fx.Site.Url("Scanning/AssetRadar/Default.aspx?server=second"));
+        Assert.Contains("servername: 'second'", one);
+        Assert.DoesNotContain("data-servername=\"testserver\"", one);
+        var interfaces = await admin.GetStringAsync(fx.Site.Url("Scanning/AssetRadar/Interfaces.aspx?servername=testserver"));
+        Assert.Contains("title=\"192.168.1.1 - 192.168.1.254\"", interfaces);
+        Assert.DoesNotContain("ens9", interfaces);
     }
 }

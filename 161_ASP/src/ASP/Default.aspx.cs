@@ -316,9 +316,6 @@ namespace ASP
             base.FrameworkInitialize();
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.scanning_assetradar_default_aspx.@__fileDependencies);
-            // Request validation is switched off for this page, so raw query values such as server
-            // reach the code without ASP.NET's dangerous-input check.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
