@@ -1,3 +1,6 @@
+using System.Text.Json.Nodes;
+using MySqlConnector;
+
 namespace WebConsole.Tests;
 
 /// <summary>Scanning B (WR-13): the scanning queue of a server (Scanning/ScanningQueue/Default.aspx) from the scanning
@@ -19,7 +22,8 @@ public class ScanningBFixture : IDisposable
                  "UPDATE tsysASServers SET IsAssetRadarEnabled = 2, IsAssetRadarCompatible = 1, AssetRadarCompatibleLastScanned = '2026-03-05 14:07:00' WHERE ServerName = 'testserver'; " +
                  "UPDATE tsysASServers SET IsAssetRadarEnabled = 0 WHERE ServerName = 'second'; " +
                  "INSERT INTO tsysAssetRadarInterfaces (Servername, Name, IpMachine, IpStart, IpEnd, EnabledForAssetRadar) VALUES " +
-                 "('testserver', 'eth0', '192.168.1.10', '192.168.1.1', '192.168.1.254', 1), ('second', 'ens9', '10.9.0.2', '10.9.0.1', '10.9.0.254', 0)");
+                 "('testserver', 'eth0', '192.168.1.10', '192.168.1.1', '192.168.1.254', 1), ('second', 'ens9', '10.9.0.2', '10.9.0.1', '10.9.0.254', 0), " +
+                 "('second', 'lo', '127.0.0.1', '127.0.0.1', '127.0.0.1', 0)");
     }
 
     public async Task<HttpClient> Admin()
@@ -27,6 +31,13 @@ public class ScanningBFixture : IDisposable
         var browser = Site.Browser();
         await ConsoleSite.PostLogin(browser, Site.Url("login.aspx"), "", "", "defaultuser");
         return browser;
+    }
+
+    public object? Scalar(string sql)
+    {
+        using var conn = new MySqlConnection($"Server=127.0.0.1;Port=3306;Database={Site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        return new MySqlCommand(sql, conn).ExecuteScalar();
     }
 
     public void Dispose() => Site.Dispose();
@@ -89,5 +100,38 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
         var interfaces = await admin.GetStringAsync(fx.Site.Url("Scanning/AssetRadar/Interfaces.aspx?servername=testserver"));
         Assert.Contains("title=\"192.168.1.1 - 192.168.1.254\"", interfaces);
         Assert.DoesNotContain("ens9", interfaces);
+    }
+
+    [Fact]
+    public async Task AssetRadarActionsSetModesInterfacesAndOptionsAndRefuseUnknownValues()
+    {
+        using var admin = await fx.Admin();
+        var url = fx.Site.Url("Scanning/AssetRadar/AssetRadarActions.aspx");
+        async Task<JsonNode> Post(params (string, string)[] form) => JsonNode.Parse(await (await admin.PostAsync(url,
+            new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync())!;
+
+        var missing = await Post(("action", "getmissingenabledinterfaces"), ("servernames", "{\"testserver\":\"\",\"second\":\"\"}"));
+        Assert.Equal("second", (string)missing["Columns"]![0]!);
+        Assert.Single(missing["Columns"]!.AsArray());
+        var set = await Post(("action", "enableassetradars"), ("servernames", "{\"second\":\"1\",\"testserver\":\"\"}"), ("mode", "1"));
+        Assert.False((bool)set["Error"]!);
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT IsAssetRadarEnabled FROM tsysASServers WHERE ServerName = 'second'")));
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT EnabledForAssetRadar FROM tsysAssetRadarInterfaces WHERE Name = 'ens9'")));
+        Assert.Equal(0, Convert.ToInt32(fx.Scalar("SELECT EnabledForAssetRadar FROM tsysAssetRadarInterfaces WHERE Servername = 'second' AND Name = 'lo'"))); // loopback stays off
+        var state = await Post(("action", "getdataforservers"), ("servername", "second"));
+        Assert.Equal(1, (int)state["ReturnValues"]!["second"]!["IsAssetRadarEnabled"]!);
+        Assert.Equal("0", (string)state["ReturnValues"]!["second"]!["IsServiceRunning"]!);          // never polled
+
+        Assert.False((bool)(await Post(("action", "updatepacketforwarding"), ("servername", "testserver"), ("field", "SupportGre"), ("enabled", "1")))["Error"]!);
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT SupportGre FROM tsysASServers WHERE ServerName = 'testserver'")));
+        await Post(("action", "checkcompatibility"), ("servernames", "{\"second\":\"\"}"));
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT CheckAssetRadarCompatibilityNow FROM tsysASServers WHERE ServerName = 'second'")));
+
+        var badMode = await Post(("action", "enableassetradar"), ("servername", "second"), ("mode", "7"));
+        Assert.True((bool)badMode["Error"]!);
+        var badField = await Post(("action", "updatepacketforwarding"), ("servername", "testserver"), ("field", "Version"), ("enabled", "1"));
+        Assert.True((bool)badField["Error"]!);
+        Assert.Equal("1.0", (string)fx.Scalar("SELECT Version FROM tsysASServers WHERE ServerName = 'testserver'")!);
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT IsAssetRadarEnabled FROM tsysASServers WHERE ServerName = 'second'")));
     }
 }

@@ -12,6 +12,11 @@ namespace LS.WS.Exclude
         public List<object[]> AddedRows { get; set; } = new List<object[]>();
         /// <summary>"known": Emsg is a message for the user.</summary>
         public string ErrorType { get; set; } = "";
+        /// <summary>Keys of <see cref="ReturnValues"/> (or a plain list), for handlers that answer per item (WR-13: asset radar).</summary>
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public List<string> Columns { get; set; }
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public Dictionary<string, Dictionary<string, object>> ReturnValues { get; set; }
 
         public string GetJson() => JsonConvert.SerializeObject(this);
     }
