@@ -4,7 +4,7 @@ using MySqlConnector;
 namespace WebConsole.Tests;
 
 /// <summary>Scanning B (WR-13): the scanning queue of a server (Scanning/ScanningQueue/Default.aspx) from the scanning
-/// service's tsysCurrentScans rows; the performance scanning targets (Scanning/PerformanceScanning) and their last scans; asset radar (Scanning/AssetRadar): a server's settings, all servers, a server's interfaces.</summary>
+/// service's tsysCurrentScans rows; the performance scanning targets (Scanning/PerformanceScanning) and their last scans; asset radar (Scanning/AssetRadar): a server's settings, all servers, a server's interfaces; the custom scanning add forms (CustomScanningActions).</summary>
 public class ScanningBFixture : IDisposable
 {
     public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr13", true);
@@ -133,5 +133,23 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
         Assert.True((bool)badField["Error"]!);
         Assert.Equal("1.0", (string)fx.Scalar("SELECT Version FROM tsysASServers WHERE ServerName = 'testserver'")!);
         Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT IsAssetRadarEnabled FROM tsysASServers WHERE ServerName = 'second'")));
+    }
+
+    [Fact]
+    public async Task CustomScanningFormsAddFilesAndRegistryKeys()
+    {
+        using var admin = await fx.Admin();
+        var url = fx.Site.Url("Scanning/CustomScanning/CustomScanningActions.aspx");
+        async Task<JsonNode> Post(string action, params (string, string)[] form) => JsonNode.Parse(await (await admin.PostAsync(url + "?action=" + action,
+            new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync())!;
+
+        Assert.Contains("name=\"txtRegpath\"", await admin.GetStringAsync(url + "?action=frmaddTsysregistry"));
+        Assert.False((bool)(await Post("frmaddTsysfiles", ("txtfilename", @"%windir%\notepad.exe"), ("fEnabled", "on")))["Error"]!);
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar(@"SELECT Enabled FROM tsysFiles WHERE Filename = '%windir%\\notepad.exe'")));
+        Assert.True((bool)(await Post("frmaddTsysfiles", ("txtfilename", " ")))["Error"]!);
+        Assert.False((bool)(await Post("frmaddTsysregistry", ("Rrootkey", "HKEY_LOCAL_MACHINE"), ("txtRegpath", @"SOFTWARE\Vendor"), ("txtRegvalue", "Version")))["Error"]!);
+        Assert.Equal(0, Convert.ToInt32(fx.Scalar("SELECT Enabled FROM tsysRegistry WHERE Regvalue = 'Version'")));   // box left unticked
+        Assert.True((bool)(await Post("frmaddTsysregistry", ("Rrootkey", "HKEY_NOPE"), ("txtRegpath", "x")))["Error"]!);
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT COUNT(*) FROM tsysRegistry")));
     }
 }
