@@ -75,5 +75,7 @@ namespace LS.Enums
         ChangeConfiguration = Configuration, Templates = 4201, AddTemplates = Templates, ManageTeamSupport = 4202, ViewWindowAssetSensitiveInfo = 4203,
         ViewRemoteComputers = 4204, Undocumented_3 = 4205, CanManageProducts = 4206, AddUsers = 4207, AddModifyandDeleteUser = AddUsers,
         HelpdeskClient = 4208, ConfigHelpdesk = AdminAccess,
+        // WR-13: scanning pages
+        RoleScanning = ScanAssets,
     }
 }
