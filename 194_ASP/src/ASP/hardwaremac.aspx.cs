@@ -11,7 +11,7 @@ namespace ASP {
     {
         
         /// <summary>
-        /// Gets the <see cref="global::asset_master"/> web form&#39;s master.
+        /// Gets the <see cref="global::ASP.asset_master"/> web form&#39;s master.
         /// </summary>
         /// <value>
         /// The master.
@@ -19,11 +19,11 @@ namespace ASP {
         /// <remarks>
         /// Auto-generated property.
         /// </remarks>
-        public new global::asset_master Master
+        public new global::ASP.asset_master Master
         {
             get
             {
-                return ((global::asset_master)(base.Master));
+                return ((global::ASP.asset_master)(base.Master));
             }
         }
         
@@ -48,7 +48,7 @@ namespace ASP {
         }
         
         /// <summary>
-        /// Gets the <see cref="global::global_asax"/> web application instance.
+        /// Gets the <see cref="global::ASP.global_asax"/> web application instance.
         /// </summary>
         /// <value>
         /// The web application instance.
@@ -60,11 +60,11 @@ namespace ASP {
         /// you get one instance of the error message.  This is a problem only in IIS7+
         /// running in Integrated Pipeline mode.
         /// </remarks>
-        protected global::global_asax ApplicationInstance
+        protected global::ASP.global_asax ApplicationInstance
         {
             get
             {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
 

@@ -1,7 +1,10 @@
 namespace LS.Enums
 {
     /// <summary>The sub tabs of an Exchange tab of user.aspx.</summary>
-    public enum ExchangeUserDataType { OnPremises = 1 }
+    public enum ExchangeUserDataType { OnPremises = 1,
+        // WR-2
+        User = 2,
+    }
 
     public static class ExchangeUserDataTypeMethods
     {

@@ -5,6 +5,8 @@ namespace LS.Enums
     {
         General = 1, Address = 2, Phone = 3, Organization = 4, Audit = 5, ExtensionAttributes = 6,
         PhoneInformation = Phone, OrganizationInformation = Organization,
+        // WR-2
+        AzureAd = 7,
     }
 
     public static class OnPremisesAdUserDataTypeMethods

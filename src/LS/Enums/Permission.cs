@@ -67,5 +67,7 @@ namespace LS.Enums
         DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets,
         // WR-12
         Manage_Scanning = ScanAssets,
+        // WR-2: asset configuration tabs, user tabs
+        ViewInventory = ViewAssets,
     }
 }

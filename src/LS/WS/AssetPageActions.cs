@@ -29,6 +29,16 @@ namespace LS.WS
             dsOptical = DB.ExecuteDataset("SELECT Drive, Caption FROM tblCDROMdrive WHERE AssetID = @assetId ORDER BY Drive", DB.NewDBParameter("@assetId", asset["AssetID"]));
         }
 
+        /// <summary>The location page (location.aspx?AssetID=): the location the asset lies on (its LocationAssetId) as
+        /// <paramref name="parentAssetId"/> and that location's row (AssetID, AssetName) as <paramref name="assetdata"/>;
+        /// the map offset stays as the page set it.</summary>
+        public static void LoadLocation(object sender, EventArgs e, ref DataTable assetdata, ref string relationoffset, ref int parentAssetId)
+        {
+            int.TryParse(HttpContext.Current.Request["AssetID"], out var assetId);
+            parentAssetId = Utils.FixDbNull<int>(DB.ExecuteScalar("SELECT LocationAssetId FROM tblAssets WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", assetId)));
+            assetdata = DB.ExecuteDataset("SELECT AssetID, AssetName FROM tblAssets WHERE AssetID = @locationId", DB.NewDBParameter("@locationId", parentAssetId));
+        }
+
         private static readonly string[] TonerColors = { "unknown", "black", "green", "cyan", "yellow", "magenta", "blue", "orange", "red", "grey" };
 
         /// <summary>The image name (images/toner&lt;colour&gt;.png) of a toner's level bar, by the colour number the scanning
