@@ -967,3 +967,11 @@ ALTER TABLE tblAzureAdUser ADD COLUMN IF NOT EXISTS GivenName VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS FaxNumber VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS CreatedDateTime DATETIME NULL, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
 CREATE TABLE IF NOT EXISTS tblAzureAdGroup (Id CHAR(36) NOT NULL PRIMARY KEY, DisplayName VARCHAR(300) NULL, Description VARCHAR(1000) NULL);
 CREATE TABLE IF NOT EXISTS tblAzureAdGroupMember (GroupId CHAR(36) NOT NULL, UserId CHAR(36) NOT NULL, PRIMARY KEY (GroupId, UserId));
+-- WR-2: the Mac hardware tab (hardwaremac.aspx?subdet=…) reads procedure Web50hwmac<subdet>: logons, network, partitions
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacLogonInfo(IN assetid INT)
+  SELECT Name AS User, LogonTime AS `Logon time` FROM tblMacUserLogon WHERE tblMacUserLogon.AssetId = assetid ORDER BY LogonTime DESC;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacNetwork(IN assetid INT)
+  SELECT Name, Type, Hardware, BSDDeviceName AS `BSD device`, Mac AS `MAC address`, Ipv4 AS `IPv4`, Ipv4Mask AS `IPv4 mask`, Ipv6 AS `IPv6`, Gateway
+  FROM tblMacNetwork WHERE tblMacNetwork.AssetID = assetid ORDER BY ServiceOrder;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacDiskpartition(IN assetid INT)
+  SELECT Name, Type, Size, Identifier, MountPoint AS `Mount point`, Lastchanged FROM tblMacPartitions WHERE tblMacPartitions.AssetID = assetid ORDER BY Name;
