@@ -17,7 +17,6 @@ namespace LS.WS.WsInterface { internal static class NamespaceMarker { } }
 namespace LS.HtmlToPdf { internal static class NamespaceMarker { } }
 namespace LSCore.Interfaces { internal static class NamespaceMarker { } }
 namespace LSCore.Managers { internal static class NamespaceMarker { } }
-namespace LS.Models.vCenter { internal static class NamespaceMarker { } }
 namespace LS.Models.Properties { internal static class NamespaceMarker { } }
 namespace DataAccess { internal static class NamespaceMarker { } }
 namespace DataAccess.Attributes { internal static class NamespaceMarker { } }

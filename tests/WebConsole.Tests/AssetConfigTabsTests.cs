@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 
 namespace WebConsole.Tests;
 
-/// <summary>WR-2: the asset page's Mac hardware tab and the user page's Entra ID tabs, on assets and users
+/// <summary>WR-2: the asset page's Mac hardware and VMware guest tabs and the user page's Entra ID tabs, on assets and users
 /// of their own: a Mac with logons, an Entra ID user with a group.</summary>
 public class AssetConfigTabsFixture : IDisposable
 {
@@ -13,6 +13,8 @@ public class AssetConfigTabsFixture : IDisposable
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (10, 'Floor one', 'Floor one', 66, NULL)");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen, LocationAssetId) VALUES (11, 'MAC-7', 'MAC-7', 116, NOW(), 10)");
         Site.Sql("INSERT INTO tblMacUserLogon (AssetId, Name, LogonTime) VALUES (11, 'CORP\\\\jdoe', NOW()), (11, 'CORP\\\\asmith', NOW())");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (12, 'VM-1', 'VM-1', -1, NOW())");
+        Site.Sql("INSERT INTO tblVmwareGuest (AssetID, GuestFullName, MemorySizeMb, ToolsRunningStatus) VALUES (12, 'Debian 12 (64-bit)', 4096, 'guestToolsRunning')");
         Site.Sql("INSERT INTO tblAzureAdUser (Id, DisplayName, UserPrincipalName, GivenName, Surname, Mail, OtherMails, City, PostalCode, StreetAddress, " +
                  "BusinessPhones, MobilePhone, CreatedDateTime, LastChanged) VALUES ('11111111-1111-1111-1111-111111111111', 'Jane Doe', 'jdoe@corp.example', " +
                  "'Jane', 'Doe', 'jdoe@corp.example', 'jane@home.example,j.doe@other.example', 'Ghent', '9000', 'Dock street 5', '+32 9 333,+32 9 444', " +
@@ -47,6 +49,18 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         // a section without rows
         var empty = Text(await admin.GetStringAsync(fx.Site.Url("hardwaremac.aspx?AssetID=11&maindet=applemac&subdet=Network")));
         Assert.Contains("No information found", empty);
+    }
+
+    [Fact]
+    public async Task VmwareGuestTabStaysBehindTheLicenceCheck()
+    {
+        using var admin = await fx.Admin();
+        var response = await admin.GetAsync(fx.Site.Url("configvmwareguest.aspx?AssetID=12"));
+        var page = Text(await response.Content.ReadAsStringAsync());
+        Assert.Equal(200, (int)response.StatusCode);
+        Assert.Contains("VM-1", page);
+        Assert.Contains("You're missing out", page);
+        Assert.DoesNotContain("Debian 12", page);
     }
 
     [Fact]

@@ -5,5 +5,7 @@ namespace LS.Enums
     public enum Feature
     {
         Office365 = FeatureErrorType.Office365Scanning, ScanningTargets = FeatureErrorType.Scan,
+        // WR-2
+        VmwareVms = FeatureErrorType.VcenterScanning,
     }
 }

@@ -68,6 +68,6 @@ namespace LS.Enums
         // WR-12
         Manage_Scanning = ScanAssets,
         // WR-2: asset configuration tabs, user tabs
-        ViewInventory = ViewAssets,
+        ViewInventory = ViewAssets, ReportViewer = Reports,
     }
 }
