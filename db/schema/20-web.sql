@@ -975,3 +975,8 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwmacNetwork(IN assetid INT)
   FROM tblMacNetwork WHERE tblMacNetwork.AssetID = assetid ORDER BY ServiceOrder;
 CREATE PROCEDURE IF NOT EXISTS Web50hwmacDiskpartition(IN assetid INT)
   SELECT Name, Type, Size, Identifier, MountPoint AS `Mount point`, Lastchanged FROM tblMacPartitions WHERE tblMacPartitions.AssetID = assetid ORDER BY Name;
+-- WR-2: an Exchange server's data (AssetExchange.aspx): its id for the server reports, what it runs and how many of each it holds
+ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUTO_INCREMENT UNIQUE, ADD COLUMN IF NOT EXISTS Edition VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS Version VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Site VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS ServerRole VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS LastScanned DATETIME NULL, ADD COLUMN IF NOT EXISTS GroupCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS CalCount INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS UserCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS MailboxCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS DeviceCount INT NOT NULL DEFAULT 0;

@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 
 namespace WebConsole.Tests;
 
-/// <summary>WR-2: the asset page's Mac hardware and VMware guest tabs and the user page's Entra ID tabs, on assets and users
+/// <summary>WR-2: the asset page's Mac hardware, VMware guest and Exchange server pages and the user page's Entra ID tabs, on assets and users
 /// of their own: a Mac with logons, an Entra ID user with a group.</summary>
 public class AssetConfigTabsFixture : IDisposable
 {
@@ -15,6 +15,10 @@ public class AssetConfigTabsFixture : IDisposable
         Site.Sql("INSERT INTO tblMacUserLogon (AssetId, Name, LogonTime) VALUES (11, 'CORP\\\\jdoe', NOW()), (11, 'CORP\\\\asmith', NOW())");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (12, 'VM-1', 'VM-1', -1, NOW())");
         Site.Sql("INSERT INTO tblVmwareGuest (AssetID, GuestFullName, MemorySizeMb, ToolsRunningStatus) VALUES (12, 'Debian 12 (64-bit)', 4096, 'guestToolsRunning')");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (13, 'EXCH-1', 'EXCH-1', -1, NOW())");
+        Site.Sql("INSERT INTO tblExchangeServer (AssetID, Edition, GroupCount, MailboxCount) VALUES (13, 'Standard', 4, 17)");
+        Site.Sql("INSERT INTO tsysLastscan (AssetID, CFGcode, Lasttime, Scantime) VALUES (13, 82, NOW(), 3.456)");
+        Site.Sql("INSERT INTO TsysWaittime (CFGCode, CFGname, Waitdays, Mode) VALUES (82, 'EXCHANGE', 0, 1)");
         Site.Sql("INSERT INTO tblAzureAdUser (Id, DisplayName, UserPrincipalName, GivenName, Surname, Mail, OtherMails, City, PostalCode, StreetAddress, " +
                  "BusinessPhones, MobilePhone, CreatedDateTime, LastChanged) VALUES ('11111111-1111-1111-1111-111111111111', 'Jane Doe', 'jdoe@corp.example', " +
                  "'Jane', 'Doe', 'jdoe@corp.example', 'jane@home.example,j.doe@other.example', 'Ghent', '9000', 'Dock street 5', '+32 9 333,+32 9 444', " +
@@ -61,6 +65,20 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         Assert.Contains("VM-1", page);
         Assert.Contains("You're missing out", page);
         Assert.DoesNotContain("Debian 12", page);
+    }
+
+    [Fact]
+    public async Task ExchangeServerPageCountsItsItemsAndTellsItsScanState()
+    {
+        using var admin = await fx.Admin();
+        var page = Text(await admin.GetStringAsync(fx.Site.Url("AssetExchange.aspx?AssetID=13&maindet=exchange&subdet=server")));
+        Assert.Contains("Groups (4)", page);
+        Assert.Contains("Mailboxes (17)", page);
+        Assert.Contains("took 3.46 seconds", page);
+        Assert.Contains("item is disabled from scanning", page);
+        // an asset that is no Exchange server: no tabs
+        var other = Text(await admin.GetStringAsync(fx.Site.Url("AssetExchange.aspx?AssetID=12")));
+        Assert.DoesNotContain("Mailboxes (", other);
     }
 
     [Fact]

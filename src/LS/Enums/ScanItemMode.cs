@@ -5,5 +5,7 @@ namespace LS.Enums
     {
         Enabled = 0,
         Ignore = 1,
+        // WR-2: as the scanning service names it
+        Disabled = Ignore,
     }
 }

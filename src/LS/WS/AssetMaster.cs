@@ -69,6 +69,20 @@ namespace LS.WS
             viewModel.Location = DB.ExecuteDataset("SELECT location.AssetID, location.AssetName, tblAssets.AssetID AS RelationID FROM tblAssets " +
                                                    "JOIN tblAssets location ON location.AssetID = tblAssets.LocationAssetId AND location.Assettype = 66 WHERE tblAssets.AssetID = @assetId",
                 DB.NewDBParameter("@assetId", assetId));
+            // WR-2: an Exchange server's data (AssetExchange.aspx)
+            var exchange = DB.ExecuteDataset("SELECT ServerId, Edition, Version, Site, ServerRole, LastScanned, GroupCount, CalCount, UserCount, MailboxCount, DeviceCount " +
+                                             "FROM tblExchangeServer WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
+            if (exchange.Rows.Count > 0)
+            {
+                var x = exchange.Rows[0];
+                viewModel.ExchangeServerData = new Models.Exchange.ExchangeServer
+                {
+                    AssetId = assetId, Name = Convert.ToString(asset["AssetName"]), ServerId = Convert.ToInt32(x["ServerId"]), Edition = x["Edition"] as string,
+                    Version = x["Version"] as string, Site = x["Site"] as string, ServerRole = x["ServerRole"] as string, LastScanned = x["LastScanned"] as DateTime?,
+                    GroupCount = Convert.ToInt32(x["GroupCount"]), CalCount = Convert.ToInt32(x["CalCount"]), UserCount = Convert.ToInt32(x["UserCount"]),
+                    MailboxCount = Convert.ToInt32(x["MailboxCount"]), DeviceCount = Convert.ToInt32(x["DeviceCount"]),
+                };
+            }
         }
 
         /// <summary>The link of an asset action (tsysAssetActions row): its action text with the asset's values put

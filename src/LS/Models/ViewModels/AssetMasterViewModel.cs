@@ -19,7 +19,7 @@ namespace LS.Models.ViewModels
         public List<HyperVGuest> HyperVGuests;
         public List<PowershellDefinition> PowershellDefinitions = new List<PowershellDefinition>();
         public List<string> OidKeys = new List<string>();
-        public object ExchangeServerData;
+        public LS.Models.Exchange.ExchangeServer ExchangeServerData;
         public Sccm.SccmAsset SccmAsset;
         public int SccmServerAssetId;
         public string SccmServerName;
