@@ -1027,3 +1027,26 @@ CREATE TABLE IF NOT EXISTS tsysAssetRadarInterfaces (
   IpMachine VARCHAR(50) NULL, IpSubnet VARCHAR(50) NULL, IpStart VARCHAR(50) NULL, IpEnd VARCHAR(50) NULL, EnabledForAssetRadar TINYINT(1) NOT NULL DEFAULT 1,
   KEY (Servername)
 );
+
+-- WR-2: the user page's Entra ID tabs (User/Tabs/AzureAd: general, address, phones): the scanned user's fields and its groups
+ALTER TABLE tblAzureAdUser ADD COLUMN IF NOT EXISTS GivenName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Surname VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS Mail VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OtherMails VARCHAR(2000) NULL, ADD COLUMN IF NOT EXISTS ProxyAddresses VARCHAR(4000) NULL,
+  ADD COLUMN IF NOT EXISTS ImAddresses VARCHAR(2000) NULL, ADD COLUMN IF NOT EXISTS StreetAddress VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS City VARCHAR(150) NULL,
+  ADD COLUMN IF NOT EXISTS PostalCode VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS State VARCHAR(150) NULL, ADD COLUMN IF NOT EXISTS Country VARCHAR(150) NULL,
+  ADD COLUMN IF NOT EXISTS OfficeLocation VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS BusinessPhones VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS MobilePhone VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS FaxNumber VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS CreatedDateTime DATETIME NULL, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblAzureAdGroup (Id CHAR(36) NOT NULL PRIMARY KEY, DisplayName VARCHAR(300) NULL, Description VARCHAR(1000) NULL);
+CREATE TABLE IF NOT EXISTS tblAzureAdGroupMember (GroupId CHAR(36) NOT NULL, UserId CHAR(36) NOT NULL, PRIMARY KEY (GroupId, UserId));
+-- WR-2: the Mac hardware tab (hardwaremac.aspx?subdet=…) reads procedure Web50hwmac<subdet>: logons, network, partitions
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacLogonInfo(IN assetid INT)
+  SELECT Name AS User, LogonTime AS `Logon time` FROM tblMacUserLogon WHERE tblMacUserLogon.AssetId = assetid ORDER BY LogonTime DESC;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacNetwork(IN assetid INT)
+  SELECT Name, Type, Hardware, BSDDeviceName AS `BSD device`, Mac AS `MAC address`, Ipv4 AS `IPv4`, Ipv4Mask AS `IPv4 mask`, Ipv6 AS `IPv6`, Gateway
+  FROM tblMacNetwork WHERE tblMacNetwork.AssetID = assetid ORDER BY ServiceOrder;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacDiskpartition(IN assetid INT)
+  SELECT Name, Type, Size, Identifier, MountPoint AS `Mount point`, Lastchanged FROM tblMacPartitions WHERE tblMacPartitions.AssetID = assetid ORDER BY Name;
+-- WR-2: an Exchange server's data (AssetExchange.aspx): its id for the server reports, what it runs and how many of each it holds
+ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUTO_INCREMENT UNIQUE, ADD COLUMN IF NOT EXISTS Edition VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS Version VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Site VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS ServerRole VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS LastScanned DATETIME NULL, ADD COLUMN IF NOT EXISTS GroupCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS CalCount INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS UserCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS MailboxCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS DeviceCount INT NOT NULL DEFAULT 0;

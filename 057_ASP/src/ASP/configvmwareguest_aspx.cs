@@ -183,7 +183,7 @@ namespace ASP {
             #line 49 "C:\inetpub\wwwroot\configvmwareguest.aspx"
                  // The feature is sent as the numeric value of the enum, so the receiving page has
                  // to read it as an integer.
-                 Server.Execute(LS.General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + ((int)Feature.VmwareVms).ToString());
+                 Server.Execute(LS.General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + ((int)LS.Enums.Feature.VmwareVms).ToString());
             
             #line default
             #line hidden

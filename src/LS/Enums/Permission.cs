@@ -77,5 +77,7 @@ namespace LS.Enums
         HelpdeskClient = 4208, ConfigHelpdesk = AdminAccess,
         // WR-13: scanning pages
         RoleScanning = ScanAssets,
+        // WR-2: asset configuration tabs, user tabs
+        ViewInventory = ViewAssets, ReportViewer = Reports,
     }
 }
