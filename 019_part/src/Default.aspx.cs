@@ -16,7 +16,7 @@ public partial class Firstrun_Default : NoViewStatePage
     /// This runs in Init, before Load, so the first-run check and user creation happen before
     /// FirstRun.Load builds the view model.
     /// </summary>
-    protected void Page_init(object sender, EventArgs e)
+    protected void Page_Init(object sender, EventArgs e) // (Page_Init: Mono wires the handler only by its exact case)
     {
         if (!ConfigController.IsFirstRun())
         {

@@ -9,7 +9,7 @@ public class FirstRun_Welcome : System.Web.UI.Page
     {
         EnableEventValidation = false;
         EnableViewState = false;
-        ValidateRequestMode = ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
 
 	protected override void Render(HtmlTextWriter writer)

@@ -5,16 +5,16 @@ using System.Web.UI;
 using LS;
 using Miletra;
 
-public class firstrun_scanstatus : System.Web.UI.Page
+public partial class firstrun_scanstatus
 {
     public firstrun_scanstatus()
     {
         EnableViewState = false;
         EnableEventValidation = false;
-        ValidateRequestMode = ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
 
-	private void Page_Load()
+	private void Page_PreLoad() // (named apart from the code-behind's Page_Load(object, EventArgs): Mono refuses two Page_Load)
 	{
         ResponseEncoding = "utf-8";
 		Response.CacheControl = "no-cache";

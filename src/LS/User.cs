@@ -103,6 +103,17 @@ namespace LS
             return session?["Webuser"] as User ?? new User();
         }
 
+        /// <summary>WR-14: during the first run the wizard's visitor is the built-in admin: a session without a user gets it.</summary>
+        public static void Create()
+        {
+            var session = HttpContext.Current?.Session;
+            if (session != null && !(session["Webuser"] is User))
+            {
+                var admin = Load(BuiltInAdminDomain, BuiltInAdminName);
+                if (admin != null) session["Webuser"] = admin;
+            }
+        }
+
         /// <summary>Loads the user (domain, name) from htblusers with its role's permissions; null when unknown.</summary>
         public static User Load(string domain, string name)
         {

@@ -5,11 +5,14 @@ namespace LS.Models
     {
         public int ItemNumber { get; }
         public string Name { get; }
+        /// <summary>The step's page, relative to the site root, that Firstrun/Default.aspx executes into its form ("" = none).</summary>
+        public string Page { get; }
 
-        public FirstRunPage(int itemNumber, string name)
+        public FirstRunPage(int itemNumber, string name, string page = "")
         {
             ItemNumber = itemNumber;
             Name = name;
+            Page = page;
         }
     }
 }

@@ -6,12 +6,12 @@ namespace LS.Models
     /// "pages" request value lists the numbers of the steps an install goes through.</summary>
     public static class FirstRunPages
     {
-        public static FirstRunPage Welcome { get; } = new FirstRunPage(1, "Welcome");
+        public static FirstRunPage Welcome { get; } = new FirstRunPage(1, "Welcome", "Firstrun/Welcome.aspx");
         public static FirstRunPage ManagementType { get; } = new FirstRunPage(2, "ManagementType");
         public static FirstRunPage Unlock { get; } = new FirstRunPage(3, "Unlock");
-        public static FirstRunPage ConfigureLogin { get; } = new FirstRunPage(4, "ConfigureLogin");
-        public static FirstRunPage ConfigureScanning { get; } = new FirstRunPage(5, "ConfigureScanning");
-        public static FirstRunPage Scan { get; } = new FirstRunPage(6, "Scan");
+        public static FirstRunPage ConfigureLogin { get; } = new FirstRunPage(4, "ConfigureLogin", "Firstrun/AdminCredentials.aspx");
+        public static FirstRunPage ConfigureScanning { get; } = new FirstRunPage(5, "ConfigureScanning", "Firstrun/IpRanges.aspx");
+        public static FirstRunPage Scan { get; } = new FirstRunPage(6, "Scan", "Firstrun/FirstRunScan.aspx");
         public static FirstRunPage CloudWelcome { get; } = new FirstRunPage(7, "CloudWelcome");
         public static FirstRunPage CloudLogin { get; } = new FirstRunPage(8, "CloudLogin");
         public static FirstRunPage CloudPrerequisites { get; } = new FirstRunPage(9, "CloudPrerequisites");

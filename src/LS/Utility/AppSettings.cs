@@ -5,5 +5,8 @@ namespace LS.Utility
     {
         /// <summary>"1": the auto-update history lists every version and status (else the last ten versions, without None/Downloaded).</summary>
         public const string ShowAllAutoUpdateHistory = "ShowAllAutoUpdateHistory";
+        // WR-14: set by a cloud-first installer: a linking code to create / "1" to create a cloud trial (the first-run wizard then asks for a cloud login).
+        public const string CreateLinkingCode = "CreateLinkingCode";
+        public const string CreateTrial = "CreateTrial";
     }
 }
