@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.UI;
 using Miletra;
 using LS;
-using Miletra.Tasks;
 
 public class Firstrun_LicenseKey : System.Web.UI.Page
 {
@@ -10,7 +9,7 @@ public class Firstrun_LicenseKey : System.Web.UI.Page
     {
         EnableEventValidation = false;
         EnableViewState = false;
-        ValidateRequestMode = ValidateRequestMode.Disabled;
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
 
 	protected override void Render(HtmlTextWriter writer)

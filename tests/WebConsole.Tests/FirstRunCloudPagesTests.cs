@@ -44,7 +44,8 @@ public class FirstRunCloudPagesTests(FirstRunCloudPagesFixture fixture) : IClass
         var browser = await AdminBrowser();
         _site.Sql("DELETE FROM tsysBuiltInAdmin");
         var page = await browser.GetStringAsync(_site.Url("Firstrun/Default.aspx?classic=1"));
-        foreach (var step in new[] { "firstrunWelcome", "btnAdminCredentialSubmitKey", "ipRangesDataContainer", "id=\"firstrunScan\"" })
+        foreach (var step in new[] { "firstrunWelcome", "firstrunLicenseKey", "btnAdminCredentialSubmitKey", "ipRangesDataContainer", "id=\"firstrunScan\"",
+                                     "firstrunCloudWelcome", "firstrunCloudLogin", "firstrunCloudPrerequisites" })
             Assert.Contains(step, page);
         Assert.Contains("window.adminCredentials = '0'", page);
 
@@ -103,5 +104,19 @@ public class FirstRunCloudPagesTests(FirstRunCloudPagesFixture fixture) : IClass
         Assert.Contains("\"TotalScanqueue\":1", json);
         Assert.Equal(2, Regex.Matches(json, "\"Target\":\"10\\.0\\.0\\.[12]\"").Count);
         Assert.Contains("\"ServerName\":\"testserver\"", json);
+    }
+
+    [Fact]
+    public async Task ProxyFormShowsTheNamedScanningServersProxy()
+    {
+        var browser = await AdminBrowser();
+        _site.Sql("UPDATE tsysASServers SET EnableProxy = 1, ProxyName = 'proxy.lan', ProxyPort = 3128 WHERE ServerName = 'testserver'");
+        var form = await browser.GetStringAsync(_site.Url("Firstrun/CloudFirst/AddProxySettings.aspx?servername=testserver"));
+        Assert.Contains("value=\"proxy.lan\"", form);
+        Assert.Contains("value=\"3128\"", form);
+        Assert.Matches("id=\"enableProxy\" name=\"enableProxy\" checked", form);
+        var unknown = await browser.GetStringAsync(_site.Url("Firstrun/CloudFirst/AddProxySettings.aspx?servername=nosuch"));
+        Assert.DoesNotMatch("id=\"enableProxy\" name=\"enableProxy\" checked", unknown);
+        Assert.Contains("id=\"proxyName\" name=\"proxyName\" class=\"required stylish\" maxLength=\"100\" value=\"\" disabled", unknown);
     }
 }

@@ -14,6 +14,10 @@ namespace LS.Controllers
 
         public List<CloudConfiguration> GetConfigurations() => _repository.GetConfigurations();
 
+        /// <summary>WR-14: the links with the cloud site named (all when empty).</summary>
+        public List<CloudConfiguration> GetConfigurations(string siteName) =>
+            GetConfigurations().Where(c => string.IsNullOrEmpty(siteName) || string.Equals(c.SiteName, siteName, StringComparison.OrdinalIgnoreCase)).ToList();
+
         /// <summary>The installation is linked with a cloud site.</summary>
         public bool GetHasCloudConfiguration() => GetConfigurations().Count > 0;
 

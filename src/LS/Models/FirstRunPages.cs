@@ -8,13 +8,13 @@ namespace LS.Models
     {
         public static FirstRunPage Welcome { get; } = new FirstRunPage(1, "Welcome", "Firstrun/Welcome.aspx");
         public static FirstRunPage ManagementType { get; } = new FirstRunPage(2, "ManagementType");
-        public static FirstRunPage Unlock { get; } = new FirstRunPage(3, "Unlock");
+        public static FirstRunPage Unlock { get; } = new FirstRunPage(3, "Unlock", "Firstrun/LicenseKey.aspx");
         public static FirstRunPage ConfigureLogin { get; } = new FirstRunPage(4, "ConfigureLogin", "Firstrun/AdminCredentials.aspx");
         public static FirstRunPage ConfigureScanning { get; } = new FirstRunPage(5, "ConfigureScanning", "Firstrun/IpRanges.aspx");
         public static FirstRunPage Scan { get; } = new FirstRunPage(6, "Scan", "Firstrun/FirstRunScan.aspx");
-        public static FirstRunPage CloudWelcome { get; } = new FirstRunPage(7, "CloudWelcome");
-        public static FirstRunPage CloudLogin { get; } = new FirstRunPage(8, "CloudLogin");
-        public static FirstRunPage CloudPrerequisites { get; } = new FirstRunPage(9, "CloudPrerequisites");
+        public static FirstRunPage CloudWelcome { get; } = new FirstRunPage(7, "CloudWelcome", "Firstrun/CloudFirst/CloudWelcome.aspx");
+        public static FirstRunPage CloudLogin { get; } = new FirstRunPage(8, "CloudLogin", "Firstrun/CloudFirst/CloudLogin.aspx");
+        public static FirstRunPage CloudPrerequisites { get; } = new FirstRunPage(9, "CloudPrerequisites", "Firstrun/CloudFirst/CloudPrerequisites.aspx");
         public static FirstRunPage GoToCloud { get; } = new FirstRunPage(10, "GoToCloud");
 
         public static IReadOnlyList<FirstRunPage> AllPossibleFirstRunPages { get; } = new[]
