@@ -1,6 +1,7 @@
 namespace LS.Models
 {
-    /// <summary>A network interface of a scanning server that asset radar can listen on (tsysAssetRadarInterfaces).</summary>
+    /// <summary>A network interface of a scanning server that asset radar can listen on (tsysAssetRadarInterfaces), or of this machine
+    /// offered as the first IP range to scan (Firstrun/IpRangesData.aspx).</summary>
     public class InitialNetworkInterface
     {
         public int InterfaceId { get; set; }
