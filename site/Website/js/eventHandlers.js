@@ -5,6 +5,9 @@
                                                when search is true, the style (e.g. 'width: 250px;') on its box
    CustomAlert(message, title, type)           a message with an OK button (type: info, warning, error)
    CustomConfirmdialog(message, callback)      Yes / No; callback(true | false)
+   htmlDecode(text)                            the text of HTML with entities (htmlEncode's reverse)
+   fixedEncodeURIComponent(text)               encodeURIComponent that also encodes ! ' ( ) *
+   $(input).LSTimePicker()                     turns each input into a time picker (jquery-ui-timepicker-addon), HH:mm
    cleditorOptions(width, height)              the rich text editor's options at that size
    createCLeditor(id, list, inline, w, h)      makes textarea #id an editor of w x h in a #dropeditor<id> box with a
                                                #dropzone<id> shown while a file is dragged over it: a dropped picture
@@ -58,7 +61,18 @@ function htmlEncode(text) {
     return String(text == null ? '' : text).replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;').replace(/"/g, '&quot;').replace(/'/g, '&#39;');
 }
 
+function htmlDecode(text) {
+    return $('<textarea/>').html(text == null ? '' : String(text)).text();
+}
+
+function fixedEncodeURIComponent(text) {
+    return encodeURIComponent(text).replace(/[!'()*]/g, function (c) { return '%' + c.charCodeAt(0).toString(16).toUpperCase(); });
+}
+
 (function ($) {
+    $.fn.LSTimePicker = function () {
+        return this.filter('input').each(function () { if ($.fn.timepicker) $(this).timepicker({ timeFormat: 'HH:mm' }); });
+    };
     $.fn.LSSlimSelect = function (search, style) {
         return this.filter('select').each(function () {
             if (this.slim) this.slim.destroy();
