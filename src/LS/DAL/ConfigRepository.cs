@@ -7,13 +7,13 @@ namespace LS.DAL
     {
         public bool IsFirstRun()
         {
-            object value = DB.ExecuteScalar("SELECT Firstrun FROM TsysConfig WHERE Config = @config", DB.NewDBParameter("@config", "config"));
+            object value = DB.ExecuteScalar("SELECT Firstrun FROM TsysConfig WHERE Config = @config", DB.NewDBParameter("@config", "LSW"));
             return value != null && value != DBNull.Value && Convert.ToBoolean(value);
         }
 
         public bool IsMigratingToNetworkDiscovery()
         {
-            object value = DB.ExecuteScalar("SELECT MigrateToNetworkDiscovery FROM TsysConfig WHERE Config = @config", DB.NewDBParameter("@config", "config"));
+            object value = DB.ExecuteScalar("SELECT MigrateToNetworkDiscovery FROM TsysConfig WHERE Config = @config", DB.NewDBParameter("@config", "LSW"));
             return value != null && value != DBNull.Value;
         }
     }
