@@ -14,9 +14,11 @@ namespace PrineMex.Tests;
 /// agents of .ci/services/62-snmpd.sh. Without a licence the dispatch job's ScanIpAddress ends at its asset-creation check before any
 /// probe, so these tests begin behind it: they call the scan in-process, as ScanIpAddress does, on the service's own DI wiring.
 /// </summary>
+[Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class SnmpScanTests
 {
-    private const string Db = "miletra_test_snmp";
+    // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
+    private const string Db = "miletra_test_inprocess";
     private const string Printer = "127.0.0.31", Ups = "127.0.0.32";
     private static readonly object Wiring = Wire();
 

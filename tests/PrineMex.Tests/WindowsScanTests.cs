@@ -16,9 +16,11 @@ namespace PrineMex.Tests;
 /// ends at its asset-creation check (ShouldStopAssetCreation) before any WMI call, so these tests begin behind it: they run the
 /// steps ScanOneComputer runs after that check (wait times, credentials, the normal scan, EndScanWin) on the service's own DI wiring.
 /// </summary>
+[Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class WindowsScanTests
 {
-    private const string Db = "miletra_test_win";
+    // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
+    private const string Db = "miletra_test_inprocess";
     private static readonly object Wiring = Wire();
     private static Exception? Error;
 
