@@ -749,10 +749,7 @@ CREATE TABLE IF NOT EXISTS tblSafeguids (guid VARCHAR(100) NOT NULL PRIMARY KEY,
 -- WR-9 (configuration A): allowed administrators (configuration/UserPages; the "Unauthorized Administrators" report reads them),
 -- the user actions' enabled and hyperlink flags, and the two
 -- SQL Server names the database server page asks for, answered from MariaDB's own catalogue
--- the SNMP OID lookup (30-service.sql names its first two columns; made here with the model, manufacturer and overwrite switch
--- the asset mapping page keeps: a scanned model takes precedence over them where AllowOverwrite is set)
-CREATE TABLE IF NOT EXISTS tsysOidLookup (OID VARCHAR(300) NOT NULL PRIMARY KEY, ItemType INT NOT NULL, Model VARCHAR(300) NOT NULL DEFAULT '',
-  Manufacturer VARCHAR(300) NOT NULL DEFAULT '', AllowOverwrite TINYINT(1) NOT NULL DEFAULT 0);
+-- (the SNMP OID lookup the asset mapping page keeps is tsysOidLookup in 30-service.sql)
 CREATE TABLE IF NOT EXISTS tsysadmins (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Domain VARCHAR(150) NOT NULL, AdminName VARCHAR(150) NOT NULL);
 ALTER TABLE tsysUserActions ADD COLUMN IF NOT EXISTS enabled TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS ishyperlink TINYINT(1) NOT NULL DEFAULT 0;
 CREATE FUNCTION IF NOT EXISTS SERVERPROPERTY(property VARCHAR(128)) RETURNS VARCHAR(255) DETERMINISTIC
@@ -876,11 +873,7 @@ ALTER TABLE tblAssetGroups ADD COLUMN IF NOT EXISTS Builtin TINYINT(1) NOT NULL 
 -- label sheets the QR code dialog offers (AssetActions.aspx?action=labeldocs): labels across × down, as its script lays them out
 CREATE TABLE IF NOT EXISTS tsysLabelDocs (type VARCHAR(20) NOT NULL PRIMARY KEY);
 INSERT IGNORE INTO tsysLabelDocs (type) VALUES ('2x2'), ('4x3'), ('5x3'), ('5x4'), ('7x3'), ('8x2'), ('8x3');
--- an asset's power events (AssetUptime.aspx): EventType 1 power on, 2 power off, 3 start sleep, 4 end sleep, 5 unexpected shutdown,
--- as the scanning service writes them (its 30-service.sql definition, which lacks the type, is then skipped)
-CREATE TABLE IF NOT EXISTS tblUptime (
-  UptimeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, EventTime DATETIME NOT NULL, EventType INT NOT NULL DEFAULT 0, KEY (AssetId)
-);
+-- (an asset's power events, AssetUptime.aspx, are tblUptime in 30-service.sql)
 -- an asset's scan items with their wait time and last scan (scannedpc.aspx)
 CREATE PROCEDURE IF NOT EXISTS web50lastscancomp(IN comp INT)
   SELECT TsysWaittime.CFGname, TsysWaittime.Waitdays, TsysLastscan.Lasttime, TsysLastscan.Scantime FROM TsysWaittime

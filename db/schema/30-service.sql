@@ -110,8 +110,9 @@ CREATE TABLE IF NOT EXISTS tsysCleanupConfiguration (
 );
 CREATE TABLE IF NOT EXISTS tblLoginLog (LogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Date DATETIME NOT NULL);
 CREATE TABLE IF NOT EXISTS tblConfigLog (LogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, UserID INT NULL, Date DATETIME NOT NULL);
+-- an asset's power events (also AssetUptime.aspx): EventType 1 power on, 2 power off, 3 start sleep, 4 end sleep, 5 unexpected shutdown
 CREATE TABLE IF NOT EXISTS tblUptime (
-  UptimeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, EventTime DATETIME NOT NULL, KEY (AssetId)
+  UptimeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, EventTime DATETIME NOT NULL, EventType INT NOT NULL DEFAULT 0, KEY (AssetId)
 );
 CREATE TABLE IF NOT EXISTS tblPerformanceCountersScan (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, ScanDateTime DATETIME NOT NULL, KEY (AssetId)
@@ -227,8 +228,10 @@ CREATE TABLE IF NOT EXISTS tsysManufacturerTranslation (ID INT NOT NULL AUTO_INC
 CREATE TABLE IF NOT EXISTS tsysModelTranslation (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Regex VARCHAR(500) NOT NULL, Name VARCHAR(300) NOT NULL);
 CREATE TABLE IF NOT EXISTS tsysSerialTranslation (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Regex VARCHAR(500) NOT NULL, Name VARCHAR(300) NOT NULL);
 CREATE TABLE IF NOT EXISTS tsysSystemSkuTranslation (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Regex VARCHAR(500) NOT NULL, Name VARCHAR(300) NOT NULL);
--- the asset type (AssetTypes) of an SNMP device by its sysObjectID
-CREATE TABLE IF NOT EXISTS tsysOidLookup (OID VARCHAR(300) NOT NULL PRIMARY KEY, ItemType INT NOT NULL);
+-- the asset type (AssetTypes) of an SNMP device by its sysObjectID, with the model, manufacturer and overwrite switch the web
+-- console's asset mapping page keeps (a scanned model takes precedence over them where AllowOverwrite is set)
+CREATE TABLE IF NOT EXISTS tsysOidLookup (OID VARCHAR(300) NOT NULL PRIMARY KEY, ItemType INT NOT NULL, Model VARCHAR(300) NOT NULL DEFAULT '',
+  Manufacturer VARCHAR(300) NOT NULL DEFAULT '', AllowOverwrite TINYINT(1) NOT NULL DEFAULT 0);
 -- AD scanning per scanning server (web console scanning targets, preferred domain controllers, exclusions): the rows of ServerName
 -- ActiveScanner: the domains it scans actively; the scan stamps LastScanned and ErrorText, clears ScanNow; tsysASSites: a domain's site filter
 CREATE TABLE IF NOT EXISTS tsysASDomains (
