@@ -1047,3 +1047,10 @@ ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUT
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,
   PasswordHash VARCHAR(100) NOT NULL, WindowsUser VARCHAR(150) NOT NULL DEFAULT '');
+
+-- WR-7 (helpdesk configuration A): the Windows/AD groups the website knows, which of them have website access
+-- (configuration/WebsiteAccessGroups.aspx; the scanning service's WebsiteAdGroup, which tsysconfig.WebsiteAccess's names move to);
+-- whether an agent's teams follow AD (the helpdesk users' team form turns it off)
+CREATE TABLE IF NOT EXISTS tsysWebsiteAdGroups (GroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GroupName VARCHAR(300) NOT NULL UNIQUE,
+  WebsiteAccess BIT NOT NULL DEFAULT 0, FoundDuringLastScan BIT NOT NULL DEFAULT 0, UacIssues BIT NOT NULL DEFAULT 0, LastChanged DATETIME NULL);
+ALTER TABLE htblagents ADD COLUMN IF NOT EXISTS adsync TINYINT(1) NOT NULL DEFAULT 0;

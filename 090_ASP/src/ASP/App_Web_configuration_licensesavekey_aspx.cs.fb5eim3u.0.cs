@@ -65,7 +65,7 @@ namespace ASP {
             // When a WebObjectActivator is registered, it creates the control so it can take part
             // in dependency injection; otherwise a plain instance is used. The cast assumes the
             // activator returns a TextBox.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.TextBox))));
             }
             else {
@@ -105,7 +105,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.HtmlControls.HtmlForm __BuildControl__control2() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {
@@ -206,9 +206,7 @@ namespace ASP {
             base.FrameworkInitialize();
             this.__BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.configuration_licensesavekey_aspx.@__fileDependencies);
-            // Request validation is turned off for this page, so a license key holding characters
-            // such as angle brackets is not refused by ASP.NET.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]

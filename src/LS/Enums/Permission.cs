@@ -79,5 +79,7 @@ namespace LS.Enums
         RoleScanning = ScanAssets,
         // WR-2: asset configuration tabs, user tabs
         ViewInventory = ViewAssets, ReportViewer = Reports,
+        // WR-7: helpdesk configuration A (090's names of the configuration pages' checks; 029's copies name Configuration and HelpdeskTemplates)
+        CanChangeProductKey = Configuration, CanAccessHelpdeskSettings = ManageHelpDeskSettings,
     }
 }
