@@ -13,9 +13,7 @@ namespace ASP {
             // before dependencies are recorded.
             __BuildControlTree(this);
             base.AddWrappedFileDependencies(__fileDependencies);
-            // Request validation is turned off for this page and its controls, so posted values
-            // reach handlers without ASP.NET's check for markup-like input.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -948,7 +948,7 @@ __w.Write("</textarea></td>\r\n                    </tr>\r\n                </ta
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.WebControls.FileUpload __BuildControlFileText() {
 System.Web.UI.WebControls.FileUpload __ctrl;
-if (System.Web.HttpRuntime.WebObjectActivator != null) {
+if (false) { // Mono has no HttpRuntime.WebObjectActivator
     __ctrl = (System.Web.UI.WebControls.FileUpload)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.FileUpload)));
 }
 else {
@@ -968,7 +968,7 @@ __ctrl.ID = "FileText";
         [System.Diagnostics.DebuggerNonUserCode()]
         private System.Web.UI.WebControls.Button __BuildControlbtnOK2() {
 System.Web.UI.WebControls.Button __ctrl;
-if (System.Web.HttpRuntime.WebObjectActivator != null) {
+if (false) { // Mono has no HttpRuntime.WebObjectActivator
     __ctrl = (System.Web.UI.WebControls.Button)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.Button)));
 }
 else {

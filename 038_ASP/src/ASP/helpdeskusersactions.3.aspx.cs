@@ -13,7 +13,7 @@ namespace ASP
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
             // When a WebObjectActivator is registered, it creates the form, so a dependency
             // resolver can supply or wrap the control. Otherwise the form is created directly.
-            if ((System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
@@ -103,7 +103,7 @@ namespace ASP
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlcopyfromagentfrm()
         {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
@@ -161,7 +161,7 @@ namespace ASP
         private System.Web.UI.HtmlControls.HtmlForm __BuildControltransferfromagentfrm()
         {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
@@ -218,7 +218,7 @@ namespace ASP
         private System.Web.UI.HtmlControls.HtmlForm __BuildControlfrmeditclientdata()
         {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
