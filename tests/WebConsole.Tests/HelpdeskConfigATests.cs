@@ -86,7 +86,7 @@ public class HelpdeskConfigATests(HelpdeskConfigAFixture fixture) : IClassFixtur
     }
 
     [Fact]
-    public async Task An_agents_teams_are_replaced_activation_needs_an_agent_licence_and_making_a_user_again_removes_the_agent()
+    public async Task An_agents_teams_are_replaced_teams_are_added_activation_needs_an_agent_licence_and_making_a_user_again_removes_the_agent()
     {
         _site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (601, 'ann', 'LAB', 'Ann Agent');" +
                   "INSERT INTO htblagents (userid, active) VALUES (601, 1); INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (601, 1, 0)");
@@ -100,6 +100,14 @@ public class HelpdeskConfigATests(HelpdeskConfigAFixture fixture) : IClassFixtur
         Assert.Equal(1, Count("SELECT COUNT(*) FROM htblagentteam WHERE agentid = 601 AND teamid = 2 AND webroleid = 2"));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM htblagentteam WHERE agentid = 601"));
         Assert.Contains("This user is not an agent.", await Post(browser, Users + "?action=changeteams&id=1", new() { ["teams"] = "2" }));
+
+        _site.Sql("INSERT IGNORE INTO htbltickettypes (tickettypeid, typename) VALUES (71, 'Incident'), (72, 'Request')");
+        var team = await Post(browser, Users + "?action=addteam", new() { ["teamname"] = "Field service", ["color"] = "#123456", ["typeids"] = "71,72" });
+        Assert.Contains("\"Incident, Request\"", team);
+        Assert.Contains("background-color: #123456;", team);
+        Assert.Equal(2, Count("SELECT COUNT(*) FROM htbltickettypeteams x JOIN htblteams t ON t.teamid = x.teamid WHERE t.teamname = 'Field service'"));
+        Assert.Contains("Please enter a team name.", await Post(browser, Users + "?action=addteam", new() { ["teamname"] = " " }));
+        Assert.Contains("[[\"Network\",\"#0000ff\"]]", await Post(browser, Users + "?action=teamcolor&id=2", new() { ["color"] = "#0000ff" }));
 
         Assert.Contains("\"Emsg\":\"\"", await Post(browser, Users + "?action=agentactivity&id=601&active=0", new()));
         Assert.Equal(0, Count("SELECT active FROM htblagents WHERE userid = 601"));

@@ -15,7 +15,8 @@ namespace LS.CF
     /// leaders), changeuserrole (id, toagent 1/0; teams, leaders: makes the user an agent in those teams, or a user again),
     /// changeteams (id; teams, leaders: the agent's teams, answered as the list's team cell), agentactivity (id, active 1/0),
     /// showadusers (username, dom, page, display: a page of AD users for the picker) and addadclients (userSelect: the picked AD
-    /// users become helpdesk users). An agent is active only while agent licences are left (or during an agent trial): the
+    /// users become helpdesk users), addteam (teamname, color, typeids: a new team, answered as its row of the teams table) and teamcolor
+    /// (id; color). An agent is active only while agent licences are left (or during an agent trial): the
     /// licence (License) decides, so without a valid licence a new agent stays inactive and none can be activated.</summary>
     public static class HelpdeskUsersActions
     {
@@ -76,6 +77,27 @@ namespace LS.CF
                     var id = int.Parse(request["id"]);
                     if (request["active"] == "1" && !AgentLicenseLeft()) { ret.Error = true; ret.Emsg = Tr.Do("There are no more agent licenses left."); }
                     else DB.ExecuteNonQuery("UPDATE htblagents SET active = @active WHERE userid = @id", DB.NewDBParameter("@active", request["active"] == "1"), DB.NewDBParameter("@id", id));
+                    break;
+                case "addteam":
+                    var teamName = (request.Form["teamname"] ?? "").Trim();
+                    if (teamName.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a team name."); break; }
+                    var color = request.Form["color"] ?? "#000000";
+                    DB.ExecuteNonQuery("INSERT INTO htblteams (teamname, color) VALUES (@name, @color)", DB.NewDBParameter("@name", teamName), DB.NewDBParameter("@color", color));
+                    var teamId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(teamid) FROM htblteams WHERE teamname = @name", DB.NewDBParameter("@name", teamName)));
+                    foreach (var type in (request.Form["typeids"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Where(t => int.TryParse(t, out _)))
+                        DB.ExecuteNonQuery("INSERT IGNORE INTO htbltickettypeteams (tickettypeid, teamid) VALUES (@type, @team)", DB.NewDBParameter("@type", int.Parse(type)), DB.NewDBParameter("@team", teamId));
+                    var typeNames = Convert.ToString(DB.ExecuteScalar("SELECT IFNULL(GROUP_CONCAT(tt.typename ORDER BY tt.typename SEPARATOR ', '), '') FROM htbltickettypeteams x JOIN htbltickettypes tt ON tt.tickettypeid = x.tickettypeid WHERE x.teamid = @team",
+                        DB.NewDBParameter("@team", teamId)));
+                    ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(teamName), teamId,
+                        "<input type=\"text\" data-type=\"teamcolor\" data-id=\"" + teamId + "\" class=\"colorSelect stylish\" style=\"background-color: " + HttpUtility.HtmlAttributeEncode(color) + "; color: " + HttpUtility.HtmlAttributeEncode(color) + ";\"/>",
+                        HttpUtility.HtmlEncode(typeNames) });
+                    break;
+                case "teamcolor":
+                    var colorTeam = int.Parse(request["id"]);
+                    DB.ExecuteNonQuery("UPDATE htblteams SET color = @color WHERE teamid = @id", DB.NewDBParameter("@color", request.Form["color"] ?? "#000000"), DB.NewDBParameter("@id", colorTeam));
+                    var team = DB.ExecuteDataset("SELECT teamname, color FROM htblteams WHERE teamid = @id", DB.NewDBParameter("@id", colorTeam));
+                    if (team.Rows.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("This team does not exist."); break; }
+                    ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(team.Rows[0]["teamname"]), team.Rows[0]["color"] });
                     break;
                 case "addadclients":
                     foreach (var picked in (request.Form["userSelect"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
