@@ -86,7 +86,7 @@ public class HelpdeskConfigATests(HelpdeskConfigAFixture fixture) : IClassFixtur
     }
 
     [Fact]
-    public async Task An_agents_teams_are_replaced_teams_are_added_activation_needs_an_agent_licence_and_making_a_user_again_removes_the_agent()
+    public async Task An_agents_teams_and_data_are_changed_teams_are_added_activation_needs_an_agent_licence_and_making_a_user_again_removes_the_agent()
     {
         _site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (601, 'ann', 'LAB', 'Ann Agent');" +
                   "INSERT INTO htblagents (userid, active) VALUES (601, 1); INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (601, 1, 0)");
@@ -108,6 +108,12 @@ public class HelpdeskConfigATests(HelpdeskConfigAFixture fixture) : IClassFixtur
         Assert.Equal(2, Count("SELECT COUNT(*) FROM htbltickettypeteams x JOIN htblteams t ON t.teamid = x.teamid WHERE t.teamname = 'Field service'"));
         Assert.Contains("Please enter a team name.", await Post(browser, Users + "?action=addteam", new() { ["teamname"] = " " }));
         Assert.Contains("[[\"Network\",\"#0000ff\"]]", await Post(browser, Users + "?action=teamcolor&id=2", new() { ["color"] = "#0000ff" }));
+
+        Assert.Contains("id=\"displayname\"", await Ok(await browser.GetAsync(_site.Url(Users + "?action=editclientdata&id=601"))));
+        Assert.Contains("[[\"Ann Analyst\",\"ann@lab.test\"]]", await Post(browser, Users + "?action=editclientdata&id=601",
+            new() { ["displayname"] = "Ann Analyst", ["email"] = "ann@lab.test", ["telephone"] = "555", ["namelock"] = "on" }));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM htblusers WHERE userid = 601 AND name = 'Ann Analyst' AND telephone = '555' AND nameLock = 1 AND emailLock = 0"));
+        Assert.Contains("This user does not exist.", await Post(browser, Users + "?action=editclientdata&id=99999", new() { ["displayname"] = "x" }));
 
         Assert.Contains("\"Emsg\":\"\"", await Post(browser, Users + "?action=agentactivity&id=601&active=0", new()));
         Assert.Equal(0, Count("SELECT active FROM htblagents WHERE userid = 601"));

@@ -15,8 +15,9 @@ namespace LS.CF
     /// leaders), changeuserrole (id, toagent 1/0; teams, leaders: makes the user an agent in those teams, or a user again),
     /// changeteams (id; teams, leaders: the agent's teams, answered as the list's team cell), agentactivity (id, active 1/0),
     /// showadusers (username, dom, page, display: a page of AD users for the picker) and addadclients (userSelect: the picked AD
-    /// users become helpdesk users), addteam (teamname, color, typeids: a new team, answered as its row of the teams table) and teamcolor
-    /// (id; color). An agent is active only while agent licences are left (or during an agent trial): the
+    /// users become helpdesk users), addteam (teamname, color, typeids: a new team, answered as its row of the teams table), teamcolor
+    /// (id; color) and editclientdata (id; displayname, email, description, address, telephone, mobile, fax, company, department,
+    /// info, and a lock box per field that keeps it as typed). An agent is active only while agent licences are left (or during an agent trial): the
     /// licence (License) decides, so without a valid licence a new agent stays inactive and none can be activated.</summary>
     public static class HelpdeskUsersActions
     {
@@ -99,6 +100,17 @@ namespace LS.CF
                     if (team.Rows.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("This team does not exist."); break; }
                     ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(team.Rows[0]["teamname"]), team.Rows[0]["color"] });
                     break;
+                case "editclientdata":
+                    var editId = int.Parse(request["id"]);
+                    if (DB.ExecuteDataset("SELECT userid FROM htblusers WHERE userid = @id", DB.NewDBParameter("@id", editId)).Rows.Count == 0)
+                    { ret.Error = true; ret.Emsg = Tr.Do("This user does not exist."); break; }
+                    var locked = UserFields.Where(f => f != "info").ToArray();
+                    var parameters = UserFields.Select(f => DB.NewDBParameter("@" + f, request.Form[f == "name" ? "displayname" : f] ?? ""))
+                        .Concat(locked.Select(f => DB.NewDBParameter("@" + f + "Lock", request.Form[f + "lock"] != null))).Concat(new[] { DB.NewDBParameter("@id", editId) });
+                    DB.ExecuteNonQuery("UPDATE htblusers SET " + string.Join(", ", UserFields.Select(f => f + " = @" + f).Concat(locked.Select(f => f + "Lock = @" + f + "Lock"))) +
+                                       " WHERE userid = @id", parameters.ToArray());
+                    ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(request.Form["displayname"] ?? ""), HttpUtility.HtmlEncode(request.Form["email"] ?? "") });
+                    break;
                 case "addadclients":
                     foreach (var picked in (request.Form["userSelect"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
@@ -114,6 +126,9 @@ namespace LS.CF
             }
             Answer(context, ret);
         }
+
+        /// <summary>The helpdesk user's fields the edit dialog posts (name as displayname), each with its lock box (field + "lock") but info.</summary>
+        private static readonly string[] UserFields = { "name", "email", "description", "address", "telephone", "mobile", "fax", "company", "department", "info" };
 
         private static void Answer(HttpContext context, JsReturnObject ret) => Answer(context, ret.GetJson());
 
