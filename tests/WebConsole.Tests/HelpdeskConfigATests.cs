@@ -120,6 +120,15 @@ public class HelpdeskConfigATests(HelpdeskConfigAFixture fixture) : IClassFixtur
         Assert.Contains("There are no more agent licenses left.", await Post(browser, Users + "?action=agentactivity&id=601&active=1", new()));
         Assert.Equal(0, Count("SELECT active FROM htblagents WHERE userid = 601"));
 
+        // another agent takes over Ann's teams and notifications (not her activity)
+        _site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (602, 'cy', 'LAB', 'Cy Copy'); INSERT INTO htblagents (userid, active, emailoncreation) VALUES (602, 0, 0);" +
+                  "UPDATE htblagents SET emailoncreation = 1 WHERE userid = 601");
+        Assert.Contains("value=\"601\"", await Ok(await browser.GetAsync(_site.Url(Users + "?action=copyfromagent&id=602"))));
+        Assert.Contains("Please select an agent.", await Post(browser, Users + "?action=copyfromagent&id=602", new() { ["id"] = "602" }));
+        Assert.Contains("\"Error\":false", await Post(browser, Users + "?action=copyfromagent&id=602", new() { ["agentselect"] = "601", ["id"] = "602" }));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM htblagentteam WHERE agentid = 602 AND teamid = 2 AND webroleid = 2"));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM htblagents WHERE userid = 602 AND emailoncreation = 1 AND active = 0"));
+
         Assert.Contains("\"Error\":false", await Post(browser, Users + "?action=changeuserrole&id=601&toagent=0", new()));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM htblagents WHERE userid = 601"));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM htblagentteam WHERE agentid = 601"));

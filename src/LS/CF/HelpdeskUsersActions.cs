@@ -17,7 +17,8 @@ namespace LS.CF
     /// showadusers (username, dom, page, display: a page of AD users for the picker) and addadclients (userSelect: the picked AD
     /// users become helpdesk users), addteam (teamname, color, typeids: a new team, answered as its row of the teams table), teamcolor
     /// (id; color) and editclientdata (id; displayname, email, description, address, telephone, mobile, fax, company, department,
-    /// info, and a lock box per field that keeps it as typed). An agent is active only while agent licences are left (or during an agent trial): the
+    /// info, and a lock box per field that keeps it as typed), copyfromagent (id; agentselect: the selected agent's teams, notifications and
+    /// shortcuts are copied to agent id). An agent is active only while agent licences are left (or during an agent trial): the
     /// licence (License) decides, so without a valid licence a new agent stays inactive and none can be activated.</summary>
     public static class HelpdeskUsersActions
     {
@@ -111,6 +112,16 @@ namespace LS.CF
                                        " WHERE userid = @id", parameters.ToArray());
                     ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(request.Form["displayname"] ?? ""), HttpUtility.HtmlEncode(request.Form["email"] ?? "") });
                     break;
+                case "copyfromagent":
+                    if (!int.TryParse(request.Form["agentselect"], out var from)) { ret.Error = true; ret.Emsg = Tr.Do("Please select an agent."); break; }
+                    var to = int.Parse(request["id"]);
+                    if (!IsAgent(from) || !IsAgent(to)) { ret.Error = true; ret.Emsg = Tr.Do("This user is not an agent."); break; }
+                    DB.ExecuteNonQuery("DELETE FROM htblagentteam WHERE agentid = @to", DB.NewDBParameter("@to", to));
+                    DB.ExecuteNonQuery("INSERT INTO htblagentteam (agentid, teamid, webroleid) SELECT @to, teamid, webroleid FROM htblagentteam WHERE agentid = @from",
+                        DB.NewDBParameter("@to", to), DB.NewDBParameter("@from", from));
+                    DB.ExecuteNonQuery("UPDATE htblagents t JOIN htblagents f ON f.userid = @from SET " + string.Join(", ", AgentSettings.Select(c => "t." + c + " = f." + c)) + " WHERE t.userid = @to",
+                        DB.NewDBParameter("@to", to), DB.NewDBParameter("@from", from));
+                    break;
                 case "addadclients":
                     foreach (var picked in (request.Form["userSelect"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
@@ -129,6 +140,10 @@ namespace LS.CF
 
         /// <summary>The helpdesk user's fields the edit dialog posts (name as displayname), each with its lock box (field + "lock") but info.</summary>
         private static readonly string[] UserFields = { "name", "email", "description", "address", "telephone", "mobile", "fax", "company", "department", "info" };
+
+        /// <summary>An agent's configuration besides its teams: its e-mail notifications and shortcuts.</summary>
+        private static readonly string[] AgentSettings = { "emailoncreation", "emailonassigned", "emailonstatechange", "emailonteamchange", "emailonmyupdate",
+            "emailonagentupdate", "emailonclientupdate", "shortcuts" };
 
         private static void Answer(HttpContext context, JsReturnObject ret) => Answer(context, ret.GetJson());
 
