@@ -9,17 +9,17 @@ using Newtonsoft.Json;
 namespace LS.CF
 {
     /// <summary>The helpdesk users' actions (configuration/HelpdeskUsers/HelpdeskUsersActions.aspx), for a user who may configure:
-    /// the dialogs' forms on GET (addadclients gets the AD users and their domains the picker lists), and the posts of the helpdesk
-    /// users page, answered as {Error, Emsg, AddedRows}:
+    /// the dialogs' forms on GET (addadclients gets the AD users and their domains the picker lists; showadusers answers a page of
+    /// them: username, dom, page, display), and the posts of the helpdesk users page, answered as {Error, Emsg, AddedRows}:
     /// selectteams (the "Make agent" team picker; type=promote&amp;uid=: stores the chosen role and e-mail, answers the teams and
-    /// leaders), changeuserrole (id, toagent 1/0; teams, leaders: makes the user an agent in those teams, or a user again),
-    /// changeteams (id; teams, leaders: the agent's teams, answered as the list's team cell), agentactivity (id, active 1/0),
-    /// showadusers (username, dom, page, display: a page of AD users for the picker) and addadclients (userSelect: the picked AD
-    /// users become helpdesk users), addteam (teamname, color, typeids: a new team, answered as its row of the teams table), teamcolor
-    /// (id; color) and editclientdata (id; displayname, email, description, address, telephone, mobile, fax, company, department,
-    /// info, and a lock box per field that keeps it as typed), copyfromagent (id; agentselect: the selected agent's teams, notifications and
-    /// shortcuts are copied to agent id). An agent is active only while agent licences are left (or during an agent trial): the
-    /// licence (License) decides, so without a valid licence a new agent stays inactive and none can be activated.</summary>
+    /// leaders); changeuserrole (id, toagent 1/0; teams, leaders: makes the user an agent in those teams, or a user again);
+    /// changeteams (id; teams, leaders: the agent's teams, answered as the list's team cell); agentactivity (id, active 1/0);
+    /// editclientdata (id; displayname, email, description, address, telephone, mobile, fax, company, department, info, and a lock
+    /// box per field but info that keeps it as typed); copyfromagent (id; agentselect: that agent's teams, notifications and shortcuts
+    /// are copied to agent id); addadclients (userSelect: the picked AD users become helpdesk users); addteam (teamname, color,
+    /// typeids: a new team, answered as its row of the teams table); teamcolor (id; color). An agent is active only while agent
+    /// licences are left (or during an agent trial): the licence (License) decides, so without a valid licence a new agent stays
+    /// inactive and none can be activated.</summary>
     public static class HelpdeskUsersActions
     {
         public static void Load(object sender, EventArgs e, ref DataTable data, ref DataTable userdoms)
