@@ -41,7 +41,7 @@ INSERT IGNORE INTO htblusers (userdomain, username) VALUES ('..', 'Unauthenticat
 
 CREATE TABLE IF NOT EXISTS htblagents (
   userid INT NOT NULL PRIMARY KEY,
-  active TINYINT(1) NOT NULL DEFAULT 1,
+  active TINYINT(1) NOT NULL DEFAULT 0,
   emailoncreation TINYINT(1) NOT NULL DEFAULT 0, emailonassigned TINYINT(1) NOT NULL DEFAULT 0, emailonstatechange TINYINT(1) NOT NULL DEFAULT 0,
   emailonteamchange TINYINT(1) NOT NULL DEFAULT 0, emailonmyupdate TINYINT(1) NOT NULL DEFAULT 0, emailonagentupdate TINYINT(1) NOT NULL DEFAULT 0,
   emailonclientupdate TINYINT(1) NOT NULL DEFAULT 0, shortcuts TINYINT(1) NOT NULL DEFAULT 1,

@@ -11,7 +11,7 @@ public class HelpdeskDialogsFixture : IDisposable
     {
         // the built-in admin is an agent; two ticket types, two priorities, two templates in two categories, a custom field of the
         // Incident type with a value on ticket 1, and a field ticket 1 kept from another type; ticket 2 is already the admin's
-        Site.Sql("INSERT INTO htblagents (userid) SELECT userid FROM htblusers WHERE username = 'Unauthenticated'");
+        Site.Sql("INSERT INTO htblagents (userid, active) SELECT userid, 1 FROM htblusers WHERE username = 'Unauthenticated'");
         Site.Sql("INSERT INTO htblticketstates (ticketstateid, statename, color, isdefault) VALUES (1, 'Closed', '#9e9e9e', 0), (2, 'Open', '#4caf50', 1)");
         Site.Sql("REPLACE INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png'), (2, 'Change', 'change.png')");
         Site.Sql("INSERT INTO htblpriorities (priorityid, priorityname, color) VALUES (1, 'Low', '#00ff00'), (2, 'Urgent', '#ff0000')");

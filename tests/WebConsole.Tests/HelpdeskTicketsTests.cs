@@ -10,7 +10,7 @@ public class HelpdeskFixture : IDisposable
     public HelpdeskFixture()
     {
         // the built-in admin is an agent; a user raised an open and a closed ticket (state 1 is closed)
-        Site.Sql("INSERT INTO htblagents (userid) SELECT userid FROM htblusers WHERE username = 'Unauthenticated'");
+        Site.Sql("INSERT INTO htblagents (userid, active) SELECT userid, 1 FROM htblusers WHERE username = 'Unauthenticated'");
         Site.Sql("INSERT INTO htblticketstates (ticketstateid, statename, color, isdefault) VALUES (1, 'Closed', '#9e9e9e', 0), (2, 'Open', '#4caf50', 1)");
         Site.Sql("REPLACE INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png')");
         Site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (50, 'jdoe', 'CORP', 'John Doe')");

@@ -124,7 +124,7 @@ public class RootPagesTests(RootPagesFixture fixture) : IClassFixture<RootPagesF
     [Fact]
     public async Task User_settings_show_an_agent_its_options()
     {
-        _site.Sql("INSERT INTO htblagents (userid) SELECT userid FROM htblusers WHERE username = 'Unauthenticated'");
+        _site.Sql("INSERT INTO htblagents (userid, active) SELECT userid, 1 FROM htblusers WHERE username = 'Unauthenticated'");
         try
         {
             using var browser = await Admin();   // signed in as an agent
