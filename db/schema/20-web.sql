@@ -1047,3 +1047,38 @@ ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUT
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,
   PasswordHash VARCHAR(100) NOT NULL, WindowsUser VARCHAR(150) NOT NULL DEFAULT '');
+-- WR-8 (W10) helpdesk configuration B
+-- the notification categories users choose from (configuration/Notifications; ids as LS.Enums.Notification.Category; -1 is always
+-- shown) and the ones each user turned off or on (the warnings menu leaves out the notifications of a category turned off)
+CREATE TABLE IF NOT EXISTS tsysNotificationCategories (
+  NotificationCategoryId INT NOT NULL PRIMARY KEY, CategoryName VARCHAR(300) NOT NULL, Description VARCHAR(1000) NOT NULL DEFAULT ''
+);
+INSERT IGNORE INTO tsysNotificationCategories (NotificationCategoryId, CategoryName) VALUES (-1, 'Critical'), (0, 'General'), (1, 'License'),
+  (2, 'Devices'), (3, 'Users and groups'), (4, 'Roles and permissions'), (5, 'Remote agents'), (6, 'Updates'), (7, 'Data');
+CREATE TABLE IF NOT EXISTS tblUserNotificationCategories (
+  UserId INT NOT NULL, NotificationCategoryId INT NOT NULL, IsSelected TINYINT(1) NOT NULL DEFAULT 1, PRIMARY KEY (UserId, NotificationCategoryId)
+);
+-- WR-8: ticket content (configuration/TicketContent) and the helpdesk setup dialogs (HelpdeskSetupActions): a ticket type's defaults
+-- (agent, team, note type, initial description and extra options modes, who sets the priority, CC users, enabled, the state it
+-- ignores, time worked, the type replacing it), a state's description, client replies, time tracking, replacement and order, the
+-- priorities under the names and order these pages read, a source's description, the relation types a client's page shows, the
+-- targets of a service level (types, priorities, sources, users, companies, departments), a team's relation type icon
+ALTER TABLE htbltickettypes ADD COLUMN IF NOT EXISTS agentid INT NULL, ADD COLUMN IF NOT EXISTS teamid INT NULL,
+  ADD COLUMN IF NOT EXISTS notetype INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS extraticketoptions INT NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS initialpriority TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS addccusers TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS enabled TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS ignoredefaultstate TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS timeworked TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS replacementid INT NULL;
+ALTER TABLE htblticketstates ADD COLUMN IF NOT EXISTS description VARCHAR(1000) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS clientreplies TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS trackaswork TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS replacementid INT NULL, ADD COLUMN IF NOT EXISTS sortorder INT NOT NULL DEFAULT 0;
+ALTER TABLE htblpriorities ADD COLUMN IF NOT EXISTS priority INT AS (priorityid) VIRTUAL, ADD COLUMN IF NOT EXISTS name VARCHAR(300) AS (priorityname) VIRTUAL,
+  ADD COLUMN IF NOT EXISTS sortorder INT NOT NULL DEFAULT 0;
+ALTER TABLE htblsource ADD COLUMN IF NOT EXISTS description VARCHAR(1000) NOT NULL DEFAULT '';
+ALTER TABLE tsysAssetRelationTypes ADD COLUMN IF NOT EXISTS RelationTypeIcon16 VARCHAR(100) AS (Icon16) VIRTUAL;
+CREATE TABLE IF NOT EXISTS htblshownclientrelations (RelationTypeID INT NOT NULL PRIMARY KEY);
+CREATE TABLE IF NOT EXISTS htblslatickettypes (slaid INT NOT NULL, tickettypeid INT NOT NULL, PRIMARY KEY (slaid, tickettypeid));
+CREATE TABLE IF NOT EXISTS htblslapriorities (slaid INT NOT NULL, priority INT NOT NULL, PRIMARY KEY (slaid, priority));
+CREATE TABLE IF NOT EXISTS htblslasource (slaid INT NOT NULL, sourceid INT NOT NULL, PRIMARY KEY (slaid, sourceid));
+CREATE TABLE IF NOT EXISTS htblslausers (slaid INT NOT NULL, userid INT NOT NULL, PRIMARY KEY (slaid, userid));
+CREATE TABLE IF NOT EXISTS htblslacompanies (slaid INT NOT NULL, company VARCHAR(300) NOT NULL, PRIMARY KEY (slaid, company));
+CREATE TABLE IF NOT EXISTS htblsladepartments (slaid INT NOT NULL, department VARCHAR(300) NOT NULL, PRIMARY KEY (slaid, department));

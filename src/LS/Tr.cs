@@ -17,6 +17,8 @@ namespace LS
             JavascriptHTML = 3,
             // WR-6
             PlainTextOneline = Html, Mixed = Html,
+            // WR-8
+            DefaultHtmlEscape = Html, HTML_WITHOUT_QUOTES = Html,
         }
 
         public static string Do(string key) => Do(key, TranslationEncoding.None);

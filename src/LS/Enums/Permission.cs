@@ -79,5 +79,7 @@ namespace LS.Enums
         RoleScanning = ScanAssets,
         // WR-2: asset configuration tabs, user tabs
         ViewInventory = ViewAssets, ReportViewer = Reports,
+        // WR-8: helpdesk configuration B (e-mail, ticket transfer)
+        ITadmin = 2000, HelpdeskConfiguration = 2001,
     }
 }

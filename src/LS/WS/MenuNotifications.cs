@@ -1,5 +1,5 @@
 // Data of the top bar's notification menus (MainMaster/MenuNotifications.aspx): the licence against the asset count,
-// the scanning servers' installation notifications (tsysInstallationNotifications) and the cloud link's state.
+// the scanning servers' installation notifications (tsysInstallationNotifications) but those of the categories the user turned off (configuration/Notifications) and the cloud link's state.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,7 +21,9 @@ namespace LS.WS
             var license = CacheController.GetFromCache(CacheItem.License) as License ?? License.Load();
             var assetCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
             var cache = new HelpdeskCache();
-            foreach (DataRow r in DB.ExecuteDataset("SELECT NotificationType, Category, Criticality, Title, Description, Icon, MenuUrl, KbUrl FROM tsysInstallationNotifications ORDER BY Title").Rows)
+            foreach (DataRow r in DB.ExecuteDataset("SELECT NotificationType, Category, Criticality, Title, Description, Icon, MenuUrl, KbUrl FROM tsysInstallationNotifications " +
+                         "WHERE Category NOT IN (SELECT NotificationCategoryId FROM tblUserNotificationCategories WHERE UserId = @user AND IsSelected = 0) ORDER BY Title",
+                         DB.NewDBParameter("@user", User.Current().UserId)).Rows)
                 cache.ScanServerNotifications.Add(new LS.Models.Notification
                 {
                     Type = (ScanServerNotifications)Convert.ToInt32(r["NotificationType"]),

@@ -11,8 +11,8 @@ namespace LS.Controllers.Helpdesk
         public static Dictionary<int, HDSource> GetClonedCachedSources()
         {
             var sources = new Dictionary<int, HDSource>();
-            foreach (DataRow r in DB.ExecuteDataset("SELECT sourceid, name, icon FROM htblsource ORDER BY sourceid").Rows)
-                sources[Convert.ToInt32(r["sourceid"])] = new HDSource { SourceID = Convert.ToInt32(r["sourceid"]), Name = r["name"].ToString(), Icon = r["icon"].ToString() };
+            foreach (DataRow r in DB.ExecuteDataset("SELECT sourceid, name, icon, description FROM htblsource ORDER BY sourceid").Rows)
+                sources[Convert.ToInt32(r["sourceid"])] = new HDSource { SourceID = Convert.ToInt32(r["sourceid"]), Name = r["name"].ToString(), Icon = r["icon"].ToString(), Description = r["description"] as string ?? "" };
             return sources;
         }
     }

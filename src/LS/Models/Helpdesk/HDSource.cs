@@ -8,6 +8,7 @@ namespace LS.Models.Helpdesk
         public int SourceID { get; set; }
         public string Name { get; set; } = "";
         public string Icon { get; set; } = "";
+        public string Description { get; set; } = "";
         public Dictionary<int, string> NameTranslations { get; set; } = new Dictionary<int, string>();
         public string GetNameTranslation(object lang = null) => HelpdeskNames.Translate(NameTranslations, Name, lang);
 
