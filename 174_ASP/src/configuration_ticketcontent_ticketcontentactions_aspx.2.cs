@@ -10,7 +10,31 @@ namespace ASP {
     using System.Web.UI.WebControls.WebParts;
     using System.Web.UI.HtmlControls;
     using System.Resources;
+    using Miletra.Utilities;
+    using Miletra.Web;
+    using Miletra.Web.Controls;
+    using Miletra.Web.Api;
+    using Miletra.Serialization;
+    using Miletra.Globalization;
+    using Miletra.Web.Security;
+    using Miletra.Web.UIState;
+    using Miletra.Data;
+    using Miletra.Services;
+    using LS.Web.UI.Page;
+    using LS.TicketHistory;
     using LS.Models;
+    using DevExpress.Web;
+    using DevExpress.Web.Rendering;
+    using DevExpress.Web.ASPxPager;
+    using DevExpress.Web.ASPxTreeList;
+    using DevExpress.Web.ASPxEditors;
+    using DevExpress.Web.ASPxGridView;
+    using DevExpress.Web.Data;
+    using Miletra.Providers.Databases;
+    using LS.Helpdesk;
+    using LS.Helpdesk.AppStore.Replyr;
+    using LS.HD.AppStore.Replyr;
+    using LS.HD.AppStore.ExportTicket;
     
     
     public partial class configuration_ticketcontent_ticketcontentactions_aspx : global::configuration_TicketContent_TicketContentActions, System.Web.IHttpHandler {
