@@ -6,6 +6,7 @@ using LS;
 using LS.Controllers.Admin;
 using LS.Extensions;
 using LS.Controllers;
+using Enums = LS.Enums;
 
 public partial class configuration_TicketContent_TicketContentActions : System.Web.UI.Page
 {
