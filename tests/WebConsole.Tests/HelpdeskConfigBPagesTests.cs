@@ -1,0 +1,109 @@
+using System.Net;
+
+namespace WebConsole.Tests;
+
+public class HelpdeskConfigBPagesFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr8", true);
+    public void Dispose() => Site.Dispose();
+}
+
+/// <summary>The helpdesk configuration B pages (WR-8): notification options (configuration/Notifications), ticket transfer,
+/// the helpdesk setup dialogs and zone days (configuration/HelpdeskSetup), ticket content (configuration/TicketContent), as the
+/// built-in admin uses them.</summary>
+public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IClassFixture<HelpdeskConfigBPagesFixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    private async Task<HttpClient> Admin()
+    {
+        var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Found, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        return browser;
+    }
+
+    private static async Task<string> Ok(HttpResponseMessage answer)
+    {
+        var page = await answer.Content.ReadAsStringAsync();
+        Assert.True(answer.StatusCode == HttpStatusCode.OK, page);
+        return page;
+    }
+
+    [Fact]
+    public async Task A_notification_category_turned_off_is_unticked_and_its_notifications_leave_the_warnings_menu_the_fixed_one_stays()
+    {
+        _site.Sql("DELETE FROM tsysInstallationNotifications; INSERT INTO tsysInstallationNotifications (Category, Criticality, Title) VALUES (0, 1, 'Disk almost full'), (6, 1, 'New version ready')");
+        using var browser = await Admin();
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Notifications/")));
+        Assert.Contains("<input type=\"checkbox\" name=\"Updates\" id=\"6\" checked=\"checked\"  />", page);
+        Assert.Contains("<input type=\"checkbox\" name=\"Critical\" id=\"-1\" checked=\"checked\" disabled/>", page);
+
+        async Task<string> Choose(string id, string category) => await Ok(await browser.PostAsync(
+            _site.Url("configuration/Notifications/NotificationActions.aspx?action=enableNotificationCategory"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["id"] = id, ["category"] = category, ["name"] = "x" })));
+        Assert.Equal("{\"Error\":false}", await Choose("6", "false"));
+        Assert.Equal("{\"Error\":false}", await Choose("1", "false"));
+        Assert.Contains("\"Error\":true", await Choose("-1", "false"));
+        Assert.Contains("\"Error\":true", await Choose("99", "false"));
+
+        page = await Ok(await browser.GetAsync(_site.Url("configuration/Notifications/")));
+        Assert.Contains("<input type=\"checkbox\" name=\"Updates\" id=\"6\"  />", page);
+        Assert.Contains("<input type=\"checkbox\" name=\"License\" id=\"1\"  />", page);
+        Assert.Contains("<input type=\"checkbox\" name=\"Critical\" id=\"-1\" checked=\"checked\" disabled/>", page);
+        var menu = await Ok(await browser.GetAsync(_site.Url("MainMaster/MenuNotifications.aspx")));
+        Assert.Contains("Disk almost full", menu);
+        Assert.DoesNotContain("New version ready", menu);
+
+        Assert.Equal("{\"Error\":false}", await Choose("6", "true"));
+        Assert.Contains("New version ready", await Ok(await browser.GetAsync(_site.Url("MainMaster/MenuNotifications.aspx"))));
+    }
+
+    [Fact]
+    public async Task Helpdesk_setup_dialogs_offer_what_is_not_excluded_and_show_a_service_levels_targets()
+    {
+        _site.Sql("DELETE FROM htblassignexclusions; DELETE FROM htblslacompanies; DELETE FROM htblslatickettypes;" +
+                  "INSERT IGNORE INTO htblusers (userid, username, userdomain, name) VALUES (21, 'anna', 'CORP', 'Anna Agent'), (22, 'bob', 'CORP', 'Bob Agent');" +
+                  "INSERT IGNORE INTO htblagents (userid, active) VALUES (21, 1), (22, 1); INSERT INTO htblassignexclusions (type, typeid) VALUES (1, 22);" +
+                  "INSERT IGNORE INTO htbltickettypes (tickettypeid, typename) VALUES (2, 'Request');" +
+                  "INSERT INTO htblslatickettypes VALUES (5, 2); INSERT INTO htblslacompanies VALUES (5, 'Acme'), (5, 'Globex')");
+        using var browser = await Admin();
+        var actions = _site.Url("configuration/HelpdeskSetup/HelpdeskSetupActions.aspx?action=");
+        var agents = await Ok(await browser.GetAsync(actions + "addagentexclusion"));
+        Assert.Contains("<span style=\"margin-top: 15px;\">Anna Agent</span>", agents);
+        Assert.DoesNotContain("Bob Agent", agents);
+
+        var targets = await Ok(await browser.GetAsync(actions + "getslatargets&id=5"));
+        Assert.Contains("id=\"slatype25\" class=\"slatype\" data-id=\"2\" checked=\"checked\"", targets);
+        Assert.Contains("id=\"slatype15\" class=\"slatype\" data-id=\"1\" />", targets);
+        Assert.Contains("Acme", targets);
+        Assert.Contains("Globex", targets);
+
+        var days = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskSetup/ShowDays.aspx?zoneid=3")));
+        Assert.Contains("#frmEditZoneDays3 select", days);
+        Assert.Contains("id=\"chSun\"", days);
+    }
+
+    [Fact]
+    public async Task Ticket_content_shows_teams_with_their_types_and_the_states_priorities_and_sources()
+    {
+        _site.Sql("DELETE FROM htbltickettypeteams; DELETE FROM htblteams; DELETE FROM htblticketstates; DELETE FROM htblpriorities; DELETE FROM htblsource;" +
+                  "INSERT IGNORE INTO htbltickettypes (tickettypeid, typename) VALUES (2, 'Request');" +
+                  "INSERT INTO htblteams (teamid, teamname, color) VALUES (1, 'Service desk', '#1BA1E2'), (2, 'Network & servers', '#E51400');" +
+                  "INSERT INTO htbltickettypeteams VALUES (1, 1), (2, 1), (2, 2);" +
+                  "INSERT INTO htblticketstates (ticketstateid, statename, color, isdefault) VALUES (1, 'Open', '#00ff00', 1), (2, 'Closed', '#999999', 0);" +
+                  "INSERT INTO htblpriorities (priorityid, priorityname, color, sortorder) VALUES (1, 'Low', '#00ff00', 2), (2, 'High', '#ff0000', 1);" +
+                  "INSERT INTO htblsource (sourceid, name, description) VALUES (1, 'E-mail', 'Mails to the helpdesk'), (2, 'Portal', '')");
+        using var browser = await Admin();
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/TicketContent/")));
+        Assert.Contains("Incident, Request", page);
+        Assert.Contains("Network &amp; servers", page);
+        Assert.Contains(">Open<", page);
+        Assert.Contains(">Closed<", page);
+        Assert.True(page.IndexOf(">High<", StringComparison.Ordinal) < page.IndexOf(">Low<", StringComparison.Ordinal));
+        Assert.Contains("Mails to the helpdesk", page);
+
+        var transfer = await Ok(await browser.GetAsync(_site.Url("configuration/TicketTransfer/TicketTransfer.aspx")));
+        Assert.Contains("helpdesk/HelpdeskActions.aspx?action=importtickets", transfer);
+        Assert.Contains("id=\"importFileInput\"", transfer);
+    }
+}
