@@ -1082,3 +1082,32 @@ CREATE TABLE IF NOT EXISTS htblslasource (slaid INT NOT NULL, sourceid INT NOT N
 CREATE TABLE IF NOT EXISTS htblslausers (slaid INT NOT NULL, userid INT NOT NULL, PRIMARY KEY (slaid, userid));
 CREATE TABLE IF NOT EXISTS htblslacompanies (slaid INT NOT NULL, company VARCHAR(300) NOT NULL, PRIMARY KEY (slaid, company));
 CREATE TABLE IF NOT EXISTS htblsladepartments (slaid INT NOT NULL, department VARCHAR(300) NOT NULL, PRIMARY KEY (slaid, department));
+-- WR-8: helpdesk e-mail (configuration/HelpdeskEmail): the accounts' aliases (their settings: 30-service.sql, htblemailaccounts), the mail settings of
+-- htblsettings, templates with their reply type (LS.Enums.ReplyType) and the states, types and priorities they are sent for, the
+-- dispatching rules with their conditions, actions and tasks, and the automatic closing rules' reminder times and mails
+CREATE TABLE IF NOT EXISTS htblemailaccountaliases (accountid INT NOT NULL, displayname VARCHAR(300) NOT NULL DEFAULT '', email VARCHAR(300) NOT NULL,
+  PRIMARY KEY (accountid, email));
+ALTER TABLE htblsettings ADD COLUMN IF NOT EXISTS emailprefix VARCHAR(50) NOT NULL DEFAULT 'Ticket', ADD COLUMN IF NOT EXISTS footer MEDIUMTEXT NULL,
+  ADD COLUMN IF NOT EXISTS footertype INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS disablenoteemails TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS rejectunknownid TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS addnewclient INT NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS cannotaddclient TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS cannotaddclienttext MEDIUMTEXT NULL,
+  ADD COLUMN IF NOT EXISTS accepteddomains VARCHAR(4000) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS threshold INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS timeout INT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailtemplates ADD COLUMN IF NOT EXISTS name VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS subject VARCHAR(1000) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS text MEDIUMTEXT NULL, ADD COLUMN IF NOT EXISTS replytype INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS addnotehistory TINYINT(1) NOT NULL DEFAULT 1;
+CREATE TABLE IF NOT EXISTS htblemailtemplatesticketstates (templateid INT NOT NULL, ticketstateid INT NOT NULL, PRIMARY KEY (templateid, ticketstateid));
+CREATE TABLE IF NOT EXISTS htblemailtemplatestickettypes (templateid INT NOT NULL, tickettypeid INT NOT NULL, PRIMARY KEY (templateid, tickettypeid));
+CREATE TABLE IF NOT EXISTS htblemailtemplatespriorities (templateid INT NOT NULL, priority INT NOT NULL, PRIMARY KEY (templateid, priority));
+CREATE TABLE IF NOT EXISTS htblemailtemplatesattachements (templateid INT NOT NULL, fileid INT NOT NULL, contentid VARCHAR(300) NOT NULL, PRIMARY KEY (templateid, contentid));
+CREATE TABLE IF NOT EXISTS htblspecialrules (ruleid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, description VARCHAR(1000) NOT NULL DEFAULT '',
+  enabled TINYINT(1) NOT NULL DEFAULT 1, stopdispatching TINYINT(1) NOT NULL DEFAULT 0, sortorder INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS htblspecialrulesconditions (ruleid INT NOT NULL, type INT NOT NULL, `condition` INT NOT NULL, text VARCHAR(1000) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htblspecialrulesactions (ruleid INT NOT NULL, type INT NOT NULL, typeid INT NULL);
+CREATE TABLE IF NOT EXISTS htblspecialrulestasks (taskid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ruleid INT NOT NULL, name VARCHAR(300) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htblspecialrulestaskagents (taskid INT NOT NULL, agentid INT NOT NULL, PRIMARY KEY (taskid, agentid));
+CREATE TABLE IF NOT EXISTS htblspecialrulestaskteams (taskid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (taskid, teamid));
+ALTER TABLE htblautomaticclose ADD COLUMN IF NOT EXISTS time1 INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS day1 TINYINT(1) NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS mail1 TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS time2 INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS day2 TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS mail2 TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS time3 INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS day3 TINYINT(1) NOT NULL DEFAULT 1;

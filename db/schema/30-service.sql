@@ -184,6 +184,27 @@ CREATE TABLE IF NOT EXISTS htblemailaccounts (
   accountid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, address VARCHAR(300) NULL,
   passwordincoming VARCHAR(1000) NULL, passwordoutgoing VARCHAR(1000) NULL, PasswordKeyHash INT NULL
 );
+-- WR-8, the web console's helpdesk e-mail page: an account's incoming and outgoing settings (protocol: LS.IncomingMailProtocol,
+-- protocoloutgoing: LS.OutgoingMailProtocol; ssl 0 none, 1 explicit, 2 implicit), the default account, whether the mail server handles
+-- it, and the test the page asks for (TestRequested) with its result (status 0 ok, -1 not used, 1 failed; error text; when tried)
+ALTER TABLE htblemailaccounts ADD COLUMN IF NOT EXISTS displayname VARCHAR(300) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS protocol TINYINT UNSIGNED NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS protocoloutgoing TINYINT UNSIGNED NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS noincoming TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS nooutgoing TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS incomingmailserver VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS serverport INT NOT NULL DEFAULT 110,
+  ADD COLUMN IF NOT EXISTS sslincoming INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS authenticationincoming TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS usernameincoming VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS graphendpointincoming INT NULL,
+  ADD COLUMN IF NOT EXISTS ClientIdIncoming VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS TenantIdIncoming VARCHAR(300) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS ClientSecretIncoming TEXT NULL, ADD COLUMN IF NOT EXISTS inboxfolders TEXT NULL,
+  ADD COLUMN IF NOT EXISTS archivefolder VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS trashfolder VARCHAR(300) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS SMTPserver VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS SMTPport INT NOT NULL DEFAULT 25,
+  ADD COLUMN IF NOT EXISTS ssloutgoing INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS authenticationoutgoing TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS usernameoutgoing VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS graphendpointoutgoing INT NULL,
+  ADD COLUMN IF NOT EXISTS ClientIdOutgoing VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS TenantIdOutgoing VARCHAR(300) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS ClientSecretOutgoing TEXT NULL, ADD COLUMN IF NOT EXISTS `default` TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS mailserver TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS aliases TEXT NULL,
+  ADD COLUMN IF NOT EXISTS TestRequested TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IncomingStatus INT NULL,
+  ADD COLUMN IF NOT EXISTS OutgoingStatus INT NULL, ADD COLUMN IF NOT EXISTS IncomingError TEXT NULL,
+  ADD COLUMN IF NOT EXISTS OutgoingError TEXT NULL, ADD COLUMN IF NOT EXISTS LastTried DATETIME NULL;
 -- helpdesk (web console HelpdeskEmail): incoming mails matching a filter's regular expression are ignored (type 1 subject, 2 attachment, 3 content, 4 sender)
 CREATE TABLE IF NOT EXISTS htblemailfilters (filterid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, type INT NOT NULL, filter VARCHAR(1000) NOT NULL DEFAULT '');
 -- helpdesk: the files (htblfiles) shown inline in an agent's mail footer, by the footer's cid: content id

@@ -13,7 +13,7 @@ namespace ASP {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
             // The activator, when one is registered, supplies the form instance; otherwise it is
             // constructed directly. Both paths must produce an HtmlForm because of the cast.
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {
@@ -94,7 +94,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private global::System.Web.UI.HtmlControls.HtmlForm @__BuildControlautoclosetypesfrm() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (global::System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

@@ -8,9 +8,7 @@ namespace ASP {
             // Builds the control tree before file dependencies are registered.
             __BuildControlTree(this);
             base.AddWrappedFileDependencies(__fileDependencies);
-            // Turns off ASP.NET request validation for this page, so posted values that look like
-            // markup reach the handlers without being rejected.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // Mono has no Control.ValidateRequestMode: posted values are not validated on this page anyway (no ValidateInput call).
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]

@@ -204,7 +204,7 @@ namespace ASP
         private HtmlForm __BuildControlForm2()
         {
             HtmlForm htmlForm;
-            if (System.Web.HttpRuntime.WebObjectActivator != null)
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 // The cast assumes the activator returns an HtmlForm for this type.
                 htmlForm = (HtmlForm)System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(HtmlForm));

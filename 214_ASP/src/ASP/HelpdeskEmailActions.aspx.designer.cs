@@ -38,7 +38,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControldisplayname()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -61,7 +61,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControladdress()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -84,7 +84,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlmailserver()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -107,7 +107,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlserverport()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -192,7 +192,7 @@ namespace ASP
         private global::System.Web.UI.HtmlControls.HtmlSelect __BuildControlgraphEndpointIncomingAdd()
         {
             global::System.Web.UI.HtmlControls.HtmlSelect ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.HtmlControls.HtmlSelect)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlSelect))));
             }
@@ -226,7 +226,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.CheckBox __BuildControlauthentication()
         {
             global::System.Web.UI.WebControls.CheckBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.CheckBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.CheckBox))));
             }
@@ -249,7 +249,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlusername()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -272,7 +272,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlpassword()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -297,7 +297,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlinboxfolders()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -322,7 +322,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlarchivefolder()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -347,7 +347,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlignoredfolder()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -372,7 +372,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlSMTPserver()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -395,7 +395,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlSMTPport()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -480,7 +480,7 @@ namespace ASP
         private global::System.Web.UI.HtmlControls.HtmlSelect __BuildControlgraphEndpointOutgoingAdd()
         {
             global::System.Web.UI.HtmlControls.HtmlSelect ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.HtmlControls.HtmlSelect)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlSelect))));
             }
@@ -514,7 +514,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.CheckBox __BuildControlauthentication2()
         {
             global::System.Web.UI.WebControls.CheckBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.CheckBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.CheckBox))));
             }
@@ -537,7 +537,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlusername2()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -560,7 +560,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.TextBox __BuildControlpassword2()
         {
             global::System.Web.UI.WebControls.TextBox ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.WebControls.TextBox)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.TextBox))));
             }
@@ -585,7 +585,7 @@ namespace ASP
         private global::System.Web.UI.HtmlControls.HtmlForm __BuildControladdemailaccountfrm()
         {
             global::System.Web.UI.HtmlControls.HtmlForm ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null))
+            if (false) // Mono has no HttpRuntime.WebObjectActivator
             {
                 ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }

@@ -15,7 +15,7 @@ namespace ASP {
         private static HtmlForm CreateForm() {
             // When a WebObjectActivator is registered, forms come from it so that the container
             // can supply the instance; otherwise a plain HtmlForm is created.
-            if (HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 return (HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(HtmlForm));
             }
             return new HtmlForm();

@@ -42,8 +42,9 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock AlertReports = new StaticInfoBlock(1001);
         public static readonly StaticInfoBlock EventlogAlerts = new StaticInfoBlock(1002);
         public static readonly StaticInfoBlock BasicMailAuthentication = new StaticInfoBlock(1003);
-        // WR-8: the helpdesk's demo data (helpdesk master, calendar, helpdesk users page)
+        // WR-8: the helpdesk's demo data (helpdesk master, calendar, helpdesk users page), the helpdesk e-mail accounts
         public static readonly StaticInfoBlock DemoHeldeskData = new StaticInfoBlock(2000);
+        public static readonly StaticInfoBlock EmailAccounts = new StaticInfoBlock(2001);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }
