@@ -11,7 +11,7 @@ namespace LS.CF
     /// <summary>The helpdesk e-mail page's actions (configuration/HelpdeskEmail/HelpdeskEmailActions.aspx); the dialogs (GET) are the page's own.
     /// Posted: editsetting (field, type: 1 text or choice, 2 checkbox "on"/"", 3 choice; value: JSON {field: value}, the footer (field=footer)
     /// URI-encoded text; answers the stored text), addfilter (type 1 subject, 2 attachment, 3 content, 4 sender; answers the new id),
-    /// editfilter (id; filter: JSON {filter}), deletefilter (id), deleteemailaccount (accountid), changedefaultaccount (accountid),
+    /// addemailaccount and editemailaccount (id; the account form, see SaveAccount), editfilter (id; filter: JSON {filter}), deletefilter (id), deleteemailaccount (accountid), changedefaultaccount (accountid),
     /// testEmailSettings (asks the scanning service that handles mail to test every account: TestRequested). testemailaccounts (GET)
     /// answers per account [id, state: 2 testing, 1 an error, 0 fine; -, -, incoming error ('' fine, -1 not used), outgoing error, last tried].</summary>
     public static class HelpdeskEmailActions
@@ -30,6 +30,10 @@ namespace LS.CF
             string answer;
             switch (request["action"])
             {
+                case "addemailaccount" when request.HttpMethod == "POST":
+                case "editemailaccount" when request.HttpMethod == "POST":
+                    answer = SaveAccount(request, request["action"] == "editemailaccount");
+                    break;
                 case "editsetting" when request.HttpMethod == "POST":
                     answer = EditSetting(request);
                     break;
@@ -92,6 +96,76 @@ namespace LS.CF
             try { DB.ExecuteNonQuery("UPDATE htblsettings SET " + field + " = @value", DB.NewDBParameter("@value", value)); }
             catch (System.Data.Common.DbException) { return Error("This value does not fit the setting."); }
             return Rows(new object[] { new object[] { value } });
+        }
+
+        /// <summary>The account form's fields: the add form's names, and the edit form's where they differ.</summary>
+        private static readonly (string Column, string Add, string Edit)[] AccountFields =
+        {
+            ("displayname", "displayname", "displayname2"), ("address", "address", "address2"), ("protocol", "protocol", "protocol3"),
+            ("incomingmailserver", "mailserver", "mailserver2"), ("serverport", "serverport", "serverport2"), ("sslincoming", "ssl", "ssl3"),
+            ("usernameincoming", "username", "username3"), ("passwordincoming", "password", "password3"), ("inboxfolders", "inboxfolders", "inboxfolders2"),
+            ("archivefolder", "archivefolder", "archivefolder2"), ("trashfolder", "ignoredfolder", "ignoredfolder2"), ("protocoloutgoing", "protocol2", "protocol4"),
+            ("SMTPserver", "SMTPserver", "SMTPserver2"), ("SMTPport", "SMTPport", "SMTPport2"), ("ssloutgoing", "ssl2", "ssl4"),
+            ("usernameoutgoing", "username2", "username4"), ("passwordoutgoing", "password2", "password4"),
+            ("graphendpointincoming", "graphEndpointIncomingAdd", "graphEndpointIncomingEdit"), ("graphendpointoutgoing", "graphEndpointOutgoingAdd", "graphEndpointOutgoingEdit"),
+            ("ClientIdIncoming", "clientIdIncoming", "clientIdIncoming"), ("TenantIdIncoming", "tenantIdIncoming", "tenantIdIncoming"),
+            ("ClientSecretIncoming", "clientSecretIncoming", "clientSecretIncoming"), ("ClientIdOutgoing", "clientIdOutgoing", "clientIdOutgoing"),
+            ("TenantIdOutgoing", "tenantIdOutgoing", "tenantIdOutgoing"), ("ClientSecretOutgoing", "clientSecretOutgoing", "clientSecretOutgoing"),
+        };
+        private static readonly (string Column, string Add, string Edit)[] AccountChecks =
+        {
+            ("authenticationincoming", "authentication", "authentication3"), ("authenticationoutgoing", "authentication2", "authentication4"),
+            ("noincoming", "noincomingmail", "noincomingmail"), ("nooutgoing", "nooutgoingmail", "nooutgoingmail"),
+        };
+        private static readonly HashSet<string> Secrets = new HashSet<string> { "passwordincoming", "passwordoutgoing", "ClientSecretIncoming", "ClientSecretOutgoing" };
+
+        /// <summary>Adds an account from the add form, or changes the one of id from the edit form (a secret posted as the mask ***** keeps
+        /// the stored one), with its aliases (aliasteller of them, aliasemailN/aliasemailnameN); the first account made is the default.
+        /// Answers the row the accounts table shows, or the form's mistake.</summary>
+        private static string SaveAccount(HttpRequest request, bool edit)
+        {
+            var form = request.Form;
+            string Field((string Column, string Add, string Edit) f) => form[edit ? f.Edit : f.Add];
+            var values = AccountFields.Where(f => Field(f) != null && !(edit && Secrets.Contains(f.Column) && Field(f) == "*****"))
+                .ToDictionary(f => f.Column, f => (object)Field(f));
+            foreach (var c in AccountChecks) values[c.Column] = Field(c) == "on";
+            if (string.IsNullOrWhiteSpace(values.TryGetValue("displayname", out var name) ? name as string : null)) return Error("The display name is required.");
+            if (!(values.TryGetValue("address", out var address) && address is string a && a.Contains("@"))) return Error("A valid e-mail address is required.");
+            foreach (var number in new[] { "protocol", "protocoloutgoing", "serverport", "SMTPport", "sslincoming", "ssloutgoing", "graphendpointincoming", "graphendpointoutgoing" })
+                if (values.TryGetValue(number, out var v))
+                {
+                    if (string.IsNullOrEmpty(v as string)) values[number] = DBNull.Value;
+                    else if (int.TryParse((string)v, out var n)) values[number] = n;
+                    else return Error("The " + number + " field takes a number.");
+                }
+            if (values.TryGetValue("protocol", out var p) && !(p is DBNull) && !Enum.IsDefined(typeof(IncomingMailProtocol), (byte)(int)p)) return Error("Unknown incoming protocol.");
+            if (values.TryGetValue("protocoloutgoing", out var po) && !(po is DBNull) && !Enum.IsDefined(typeof(OutgoingMailProtocol), (byte)(int)po)) return Error("Unknown outgoing protocol.");
+
+            var parameters = values.Select(v => DB.NewDBParameter("@" + v.Key, v.Value)).ToList();
+            int id;
+            if (edit)
+            {
+                id = Id(request["id"]);
+                parameters.Add(DB.NewDBParameter("@id", id));
+                if (DB.ExecuteNonQuery("UPDATE htblemailaccounts SET " + string.Join(", ", values.Keys.Select(k => k + " = @" + k)) + " WHERE accountid = @id", parameters.ToArray()) == 0)
+                    return Error("This e-mail account does not exist.");
+            }
+            else
+            {
+                values["default"] = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblemailaccounts")) == 0;
+                parameters.Add(DB.NewDBParameter("@default", values["default"]));
+                id = Convert.ToInt32(DB.ExecuteScalar("INSERT INTO htblemailaccounts (" + string.Join(", ", values.Keys.Select(k => "`" + k + "`")) + ") VALUES (" +
+                                                      string.Join(", ", values.Keys.Select(k => "@" + k)) + "); SELECT LAST_INSERT_ID()", parameters.ToArray()));
+            }
+            DB.ExecuteNonQuery("DELETE FROM htblemailaccountaliases WHERE accountid = @id", DB.NewDBParameter("@id", id));
+            int.TryParse(form["aliasteller"], out var aliases);
+            for (var i = 0; i <= aliases; i++)
+                if (!string.IsNullOrWhiteSpace(form["aliasemail" + i]))
+                    DB.ExecuteNonQuery("INSERT IGNORE INTO htblemailaccountaliases (accountid, displayname, email) VALUES (@id, @name, @email)",
+                        DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", form["aliasemailname" + i] ?? ""), DB.NewDBParameter("@email", form["aliasemail" + i].Trim()));
+            DB.ExecuteNonQuery("UPDATE htblemailaccounts SET TestRequested = 1 WHERE accountid = @id", DB.NewDBParameter("@id", id));
+            return edit ? Rows(new object[] { new object[] { HttpUtility.HtmlEncode(name), "1" } })
+                        : Rows(new object[] { new object[] { "", id.ToString(), name } });
         }
 
         private static object[] TestRow(DataRow r)
