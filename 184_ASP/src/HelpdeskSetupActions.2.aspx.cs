@@ -9,7 +9,7 @@ using LS.Controllers.Helpdesk;
 using LS.Models.Helpdesk;
 using System.Collections.Generic;
 
-public class configuration_HelpdeskSetup_HelpdeskSetupActions : System.Web.UI.Page
+public class configuration_HelpdeskSetup_HelpdeskSetupActions : LS.NoViewStatePage
 {
     protected HtmlForm Form1;
     protected HtmlForm frmaddexclusion;
@@ -46,6 +46,13 @@ public class configuration_HelpdeskSetup_HelpdeskSetupActions : System.Web.UI.Pa
         // This asks ASP.NET to validate the request collections when they are first read, which
         // includes the Request["action"] lookups in Render.
         Request.ValidateInput();
+    }
+
+    // The other copy's load (HelpdeskSetupActions.aspx.cs): the admin check, then the posted actions.
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Admin);
+        LS.CF.HelpdeskSetupActions.Load(sender, e);
     }
 
     /// <summary>
