@@ -14,6 +14,10 @@ namespace LS
     public static class Global
     {
         /// <summary>Fills the application values the pages read (version, banner, HTTPS settings, helpdesk settings) and the licence.</summary>
+        /// <summary>The helpdesk settings the pages read from the application (hdsetup); read again when a setting changes (WR-8).</summary>
+        public static void LoadHelpdeskSetup(HttpApplicationState application) =>
+            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser, kbsort, kbattachmentstop, maxkbarticles, showkbembeddedimages FROM htblsettings");
+
         public static void Application_Start(object sender, EventArgs e)
         {
             var application = HttpContext.Current.Application;
@@ -23,7 +27,7 @@ namespace LS
             application["LanguageUpdate"] = "false";
             application["forceHttps"] = Convert.ToBoolean(config["ForceHttps"]);
             application["httpsPort"] = HttpsPort();
-            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser, kbsort, kbattachmentstop, maxkbarticles, showkbembeddedimages FROM htblsettings");
+            LoadHelpdeskSetup(application);
             application["runningSessions"] = new Dictionary<string, Models.WebUser>();
             application["lock_runningSessions"] = new object();
             application["AdGroupsLookupIssue"] = "";

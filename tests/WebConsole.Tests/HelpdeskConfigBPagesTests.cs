@@ -9,8 +9,8 @@ public class HelpdeskConfigBPagesFixture : IDisposable
 }
 
 /// <summary>The helpdesk configuration B pages (WR-8): notification options (configuration/Notifications), ticket transfer,
-/// the helpdesk setup dialogs and zone days (configuration/HelpdeskSetup), ticket content (configuration/TicketContent), as the
-/// built-in admin uses them.</summary>
+/// the helpdesk setup dialogs, settings and zone days (configuration/HelpdeskSetup), ticket content (configuration/TicketContent),
+/// helpdesk e-mail (configuration/HelpdeskEmail), as the built-in admin uses them.</summary>
 public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IClassFixture<HelpdeskConfigBPagesFixture>
 {
     private readonly ConsoleSite _site = fixture.Site;
@@ -21,6 +21,9 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
         Assert.Equal(HttpStatusCode.Found, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
         return browser;
     }
+
+    private async Task<string> Post(HttpClient browser, string url, params (string, string)[] fields) =>
+        await Ok(await browser.PostAsync(_site.Url(url), new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)))));
 
     private static async Task<string> Ok(HttpResponseMessage answer)
     {
@@ -105,5 +108,61 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
         var transfer = await Ok(await browser.GetAsync(_site.Url("configuration/TicketTransfer/TicketTransfer.aspx")));
         Assert.Contains("helpdesk/HelpdeskActions.aspx?action=importtickets", transfer);
         Assert.Contains("id=\"importFileInput\"", transfer);
+    }
+
+    [Fact]
+    public async Task Email_accounts_are_added_from_the_account_form_and_listed_a_form_without_an_address_is_refused()
+    {
+        _site.Sql("DELETE FROM htblemailaccountaliases; DELETE FROM htblemailaccounts");
+        using var browser = await Admin();
+        const string actions = "configuration/HelpdeskEmail/HelpdeskEmailActions.aspx?action=";
+        Assert.Contains("name=\"SMTPserver\"", await Ok(await browser.GetAsync(_site.Url(actions + "addemailaccount"))));
+        var support = await Post(browser, actions + "addemailaccount", ("displayname", "Support"), ("address", "support@corp.test"), ("protocol", "2"),
+            ("mailserver", "127.0.0.1"), ("serverport", "8443"), ("authentication", "on"), ("username", "support"), ("password", "Secret1"),
+            ("protocol2", "1"), ("SMTPserver", "127.0.0.1"), ("SMTPport", "8442"), ("aliasteller", "0"), ("aliasemail0", "help@corp.test"), ("aliasemailname0", "Help"));
+        Assert.Contains(",\"Support\"]]", support);
+        await Post(browser, actions + "addemailaccount", ("displayname", "Sales"), ("address", "sales@corp.test"), ("protocol", "1"), ("nooutgoingmail", "on"));
+        Assert.Contains("A valid e-mail address is required.", await Post(browser, actions + "addemailaccount", ("displayname", "Broken"), ("address", "nobody")));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskEmail/")));
+        Assert.Contains("axis=\"displayname\">Support</td>", page);
+        Assert.Contains("axis=\"displayname\">Sales</td>", page);
+        Assert.DoesNotContain("Broken", page);
+        var id = System.Text.RegularExpressions.Regex.Match(support, "\"(\\d+)\",\"Support\"").Groups[1].Value;
+        var edit = await Ok(await browser.GetAsync(_site.Url(actions + "editemailaccount&id=" + id)));
+        Assert.Contains("value=\"help@corp.test\"", edit);
+        Assert.Contains("<option value=\"2\" selected=\"selected\">IMAP", edit);
+
+        // a test request is left for the scanning service; its result is what the page polls
+        await Post(browser, actions + "testEmailSettings");
+        Assert.Contains("[\"" + id + "\",\"2\"", await Ok(await browser.GetAsync(_site.Url(actions + "testemailaccounts"))));
+        _site.Sql("UPDATE htblemailaccounts SET TestRequested = 0, IncomingStatus = 0, OutgoingStatus = 1, OutgoingError = 'Connection refused'");
+        Assert.Contains("[\"" + id + "\",\"1\",\"\",\"\",\"\",\"Connection refused\"", await Ok(await browser.GetAsync(_site.Url(actions + "testemailaccounts"))));
+    }
+
+    [Fact]
+    public async Task Helpdesk_settings_and_ignore_filters_are_stored_an_unknown_setting_or_filter_type_is_refused()
+    {
+        _site.Sql("DELETE FROM htblemailfilters; UPDATE htblsettings SET kbenabled = 0, rejectunknownid = 0");
+        using var browser = await Admin();
+        const string email = "configuration/HelpdeskEmail/HelpdeskEmailActions.aspx?action=";
+        Assert.Equal("{\"Error\":false,\"AddedRows\":[[\"HD\"]]}", await Post(browser, email + "editsetting&field=emailprefix&type=1", ("value", "{\"emailprefix\":\"HD\"}")));
+        await Post(browser, email + "editsetting&field=rejectunknownid&type=2", ("value", "{\"rejectunknownid\":\"on\"}"));
+        Assert.Contains("cannot be changed", await Post(browser, email + "editsetting&field=password&type=1", ("value", "{\"password\":\"x\"}")));
+        // the knowledge base options post their switches to the helpdesk setup actions
+        await Post(browser, "configuration/HelpdeskSetup/HelpdeskSetupActions.aspx?action=editsetting&field=kbenabled&type=2", ("value", "{\"kbenabled\":\"on\"}"));
+
+        var first = await Post(browser, email + "addfilter&type=1");
+        await Post(browser, email + "addfilter&type=4");
+        Assert.Contains("Unknown filter type", await Post(browser, email + "addfilter&type=9"));
+        var filterId = System.Text.RegularExpressions.Regex.Match(first, "\\[\"(\\d+)\"\\]").Groups[1].Value;
+        await Post(browser, email + "editfilter&id=" + filterId, ("filter", "{\"filter\":\"^Out of office\"}"));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskEmail/")));
+        Assert.Contains("var emailprefix = 'HD';", page);
+        Assert.Contains("^Out of office", page);
+        Assert.Contains("This filter does not exist.", await Post(browser, email + "deletefilter&id=999999"));
+        Assert.Contains("<input type=\"checkbox\" id=\"kbenabled\" name=\"kbenabled\" checked=\"checked\"/>",
+            await Ok(await browser.GetAsync(_site.Url("Knowledgebase/KnowledgebaseOptions/"))));
     }
 }

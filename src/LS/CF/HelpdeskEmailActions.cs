@@ -95,6 +95,7 @@ namespace LS.CF
             }
             try { DB.ExecuteNonQuery("UPDATE htblsettings SET " + field + " = @value", DB.NewDBParameter("@value", value)); }
             catch (System.Data.Common.DbException) { return Error("This value does not fit the setting."); }
+            Global.LoadHelpdeskSetup(HttpContext.Current.Application);
             return Rows(new object[] { new object[] { value } });
         }
 
