@@ -1061,3 +1061,67 @@ ALTER TABLE htblusers ADD COLUMN IF NOT EXISTS nameLock TINYINT(1) NOT NULL DEFA
   ADD COLUMN IF NOT EXISTS faxLock TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS companyLock TINYINT(1) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS departmentLock TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE tblADusers ADD COLUMN IF NOT EXISTS picture VARCHAR(300) NULL;
+-- WR-8 (W10) helpdesk configuration B
+-- the notification categories users choose from (configuration/Notifications; ids as LS.Enums.Notification.Category; -1 is always
+-- shown) and the ones each user turned off or on (the warnings menu leaves out the notifications of a category turned off)
+CREATE TABLE IF NOT EXISTS tsysNotificationCategories (
+  NotificationCategoryId INT NOT NULL PRIMARY KEY, CategoryName VARCHAR(300) NOT NULL, Description VARCHAR(1000) NOT NULL DEFAULT ''
+);
+INSERT IGNORE INTO tsysNotificationCategories (NotificationCategoryId, CategoryName) VALUES (-1, 'Critical'), (0, 'General'), (1, 'License'),
+  (2, 'Devices'), (3, 'Users and groups'), (4, 'Roles and permissions'), (5, 'Remote agents'), (6, 'Updates'), (7, 'Data');
+CREATE TABLE IF NOT EXISTS tblUserNotificationCategories (
+  UserId INT NOT NULL, NotificationCategoryId INT NOT NULL, IsSelected TINYINT(1) NOT NULL DEFAULT 1, PRIMARY KEY (UserId, NotificationCategoryId)
+);
+-- WR-8: ticket content (configuration/TicketContent) and the helpdesk setup dialogs (HelpdeskSetupActions): a ticket type's defaults
+-- (agent, team, note type, initial description and extra options modes, who sets the priority, CC users, enabled, the state it
+-- ignores, time worked, the type replacing it), a state's description, client replies, time tracking, replacement and order, the
+-- priorities under the names and order these pages read, a source's description, the relation types a client's page shows, the
+-- targets of a service level (types, priorities, sources, users, companies, departments), a team's relation type icon
+ALTER TABLE htbltickettypes ADD COLUMN IF NOT EXISTS agentid INT NULL, ADD COLUMN IF NOT EXISTS teamid INT NULL,
+  ADD COLUMN IF NOT EXISTS notetype INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS extraticketoptions INT NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS initialpriority TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS addccusers TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS enabled TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS ignoredefaultstate TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS timeworked TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS replacementid INT NULL;
+ALTER TABLE htblticketstates ADD COLUMN IF NOT EXISTS description VARCHAR(1000) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS clientreplies TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS trackaswork TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS replacementid INT NULL, ADD COLUMN IF NOT EXISTS sortorder INT NOT NULL DEFAULT 0;
+ALTER TABLE htblpriorities ADD COLUMN IF NOT EXISTS priority INT AS (priorityid) VIRTUAL, ADD COLUMN IF NOT EXISTS name VARCHAR(300) AS (priorityname) VIRTUAL,
+  ADD COLUMN IF NOT EXISTS sortorder INT NOT NULL DEFAULT 0;
+ALTER TABLE htblsource ADD COLUMN IF NOT EXISTS description VARCHAR(1000) NOT NULL DEFAULT '';
+ALTER TABLE tsysAssetRelationTypes ADD COLUMN IF NOT EXISTS RelationTypeIcon16 VARCHAR(100) AS (Icon16) VIRTUAL;
+CREATE TABLE IF NOT EXISTS htblshownclientrelations (RelationTypeID INT NOT NULL PRIMARY KEY);
+CREATE TABLE IF NOT EXISTS htblslatickettypes (slaid INT NOT NULL, tickettypeid INT NOT NULL, PRIMARY KEY (slaid, tickettypeid));
+CREATE TABLE IF NOT EXISTS htblslapriorities (slaid INT NOT NULL, priority INT NOT NULL, PRIMARY KEY (slaid, priority));
+CREATE TABLE IF NOT EXISTS htblslasource (slaid INT NOT NULL, sourceid INT NOT NULL, PRIMARY KEY (slaid, sourceid));
+CREATE TABLE IF NOT EXISTS htblslausers (slaid INT NOT NULL, userid INT NOT NULL, PRIMARY KEY (slaid, userid));
+CREATE TABLE IF NOT EXISTS htblslacompanies (slaid INT NOT NULL, company VARCHAR(300) NOT NULL, PRIMARY KEY (slaid, company));
+CREATE TABLE IF NOT EXISTS htblsladepartments (slaid INT NOT NULL, department VARCHAR(300) NOT NULL, PRIMARY KEY (slaid, department));
+-- WR-8: helpdesk e-mail (configuration/HelpdeskEmail): the accounts' aliases (their settings: 30-service.sql, htblemailaccounts), the mail settings of
+-- htblsettings, templates with their reply type (LS.Enums.ReplyType) and the states, types and priorities they are sent for, the
+-- dispatching rules with their conditions, actions and tasks, and the automatic closing rules' reminder times and mails
+CREATE TABLE IF NOT EXISTS htblemailaccountaliases (accountid INT NOT NULL, displayname VARCHAR(300) NOT NULL DEFAULT '', email VARCHAR(300) NOT NULL,
+  PRIMARY KEY (accountid, email));
+ALTER TABLE htblsettings ADD COLUMN IF NOT EXISTS emailprefix VARCHAR(50) NOT NULL DEFAULT 'Ticket', ADD COLUMN IF NOT EXISTS footer MEDIUMTEXT NULL,
+  ADD COLUMN IF NOT EXISTS footertype INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS disablenoteemails TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS rejectunknownid TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS addnewclient INT NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS cannotaddclient TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS cannotaddclienttext MEDIUMTEXT NULL,
+  ADD COLUMN IF NOT EXISTS accepteddomains VARCHAR(4000) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS threshold INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS timeout INT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailtemplates ADD COLUMN IF NOT EXISTS name VARCHAR(300) NOT NULL DEFAULT '', ADD COLUMN IF NOT EXISTS subject VARCHAR(1000) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS text MEDIUMTEXT NULL, ADD COLUMN IF NOT EXISTS replytype INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS addnotehistory TINYINT(1) NOT NULL DEFAULT 1;
+CREATE TABLE IF NOT EXISTS htblemailtemplatesticketstates (templateid INT NOT NULL, ticketstateid INT NOT NULL, PRIMARY KEY (templateid, ticketstateid));
+CREATE TABLE IF NOT EXISTS htblemailtemplatestickettypes (templateid INT NOT NULL, tickettypeid INT NOT NULL, PRIMARY KEY (templateid, tickettypeid));
+CREATE TABLE IF NOT EXISTS htblemailtemplatespriorities (templateid INT NOT NULL, priority INT NOT NULL, PRIMARY KEY (templateid, priority));
+CREATE TABLE IF NOT EXISTS htblemailtemplatesattachements (templateid INT NOT NULL, fileid INT NOT NULL, contentid VARCHAR(300) NOT NULL, PRIMARY KEY (templateid, contentid));
+CREATE TABLE IF NOT EXISTS htblspecialrules (ruleid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, description VARCHAR(1000) NOT NULL DEFAULT '',
+  enabled TINYINT(1) NOT NULL DEFAULT 1, stopdispatching TINYINT(1) NOT NULL DEFAULT 0, sortorder INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS htblspecialrulesconditions (ruleid INT NOT NULL, type INT NOT NULL, `condition` INT NOT NULL, text VARCHAR(1000) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htblspecialrulesactions (ruleid INT NOT NULL, type INT NOT NULL, typeid INT NULL);
+CREATE TABLE IF NOT EXISTS htblspecialrulestasks (taskid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ruleid INT NOT NULL, name VARCHAR(300) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS htblspecialrulestaskagents (taskid INT NOT NULL, agentid INT NOT NULL, PRIMARY KEY (taskid, agentid));
+CREATE TABLE IF NOT EXISTS htblspecialrulestaskteams (taskid INT NOT NULL, teamid INT NOT NULL, PRIMARY KEY (taskid, teamid));
+ALTER TABLE htblautomaticclose ADD COLUMN IF NOT EXISTS time1 INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS day1 TINYINT(1) NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS mail1 TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS time2 INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS day2 TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS mail2 TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS time3 INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS day3 TINYINT(1) NOT NULL DEFAULT 1;

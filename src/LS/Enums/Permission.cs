@@ -81,5 +81,7 @@ namespace LS.Enums
         ViewInventory = ViewAssets, ReportViewer = Reports,
         // WR-7: helpdesk configuration A (090's names of the configuration pages' checks; 029's copies name Configuration and HelpdeskTemplates)
         CanChangeProductKey = Configuration, CanAccessHelpdeskSettings = ManageHelpDeskSettings,
+        // WR-8: helpdesk configuration B (e-mail, ticket transfer)
+        ITadmin = 2000, HelpdeskConfiguration = 2001,
     }
 }

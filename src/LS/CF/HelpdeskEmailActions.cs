@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Web;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace LS.CF
+{
+    /// <summary>The helpdesk e-mail page's actions (configuration/HelpdeskEmail/HelpdeskEmailActions.aspx); the dialogs (GET) are the page's own.
+    /// Posted: editsetting (field, type: 1 text or choice, 2 checkbox "on"/"", 3 choice; value: JSON {field: value}, the footer (field=footer)
+    /// URI-encoded text; answers the stored text), addfilter (type 1 subject, 2 attachment, 3 content, 4 sender; answers the new id),
+    /// addemailaccount and editemailaccount (id; the account form, see SaveAccount), editfilter (id; filter: JSON {filter}), deletefilter (id), deleteemailaccount (accountid), changedefaultaccount (accountid),
+    /// testEmailSettings (asks the scanning service that handles mail to test every account: TestRequested). testemailaccounts (GET)
+    /// answers per account [id, state: 2 testing, 1 an error, 0 fine; -, -, incoming error ('' fine, -1 not used), outgoing error, last tried].</summary>
+    public static class HelpdeskEmailActions
+    {
+        /// <summary>Settings of htblsettings the helpdesk pages may change (the e-mail page's and the knowledge base options').</summary>
+        private static readonly HashSet<string> SettingFields = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "emailprefix", "footer", "footertype", "disablenoteemails", "rejectunknownid", "addnewclient", "cannotaddclient", "cannotaddclienttext",
+            "accepteddomains", "threshold", "timeout", "kbenabled", "kbagentonly", "kbsort", "kbattachmentstop", "maxkbarticles", "showkbembeddedimages",
+        };
+
+        public static void Load(object sender, EventArgs e)
+        {
+            var context = HttpContext.Current;
+            var request = context.Request;
+            string answer;
+            switch (request["action"])
+            {
+                case "addemailaccount" when request.HttpMethod == "POST":
+                case "editemailaccount" when request.HttpMethod == "POST":
+                    answer = SaveAccount(request, request["action"] == "editemailaccount");
+                    break;
+                case "editsetting" when request.HttpMethod == "POST":
+                    answer = EditSetting(request);
+                    break;
+                case "addfilter" when request.HttpMethod == "POST":
+                    if (!int.TryParse(request["type"], out var type) || type < 1 || type > 4) { answer = Error("Unknown filter type."); break; }
+                    answer = Rows(new object[] { DB.ExecuteScalar("INSERT INTO htblemailfilters (type, filter) VALUES (@type, ''); SELECT LAST_INSERT_ID()", DB.NewDBParameter("@type", type)).ToString() });
+                    break;
+                case "editfilter" when request.HttpMethod == "POST":
+                    var filter = JObject.Parse(request.Form["filter"] ?? "{}")["filter"]?.ToString();
+                    answer = filter == null ? Error("No filter was sent.") :
+                        Changed(DB.ExecuteNonQuery("UPDATE htblemailfilters SET filter = @filter WHERE filterid = @id", DB.NewDBParameter("@filter", filter), DB.NewDBParameter("@id", Id(request["id"]))), "This filter does not exist.");
+                    break;
+                case "deletefilter" when request.HttpMethod == "POST":
+                    answer = Changed(DB.ExecuteNonQuery("DELETE FROM htblemailfilters WHERE filterid = @id", DB.NewDBParameter("@id", Id(request["id"]))), "This filter does not exist.");
+                    break;
+                case "deleteemailaccount" when request.HttpMethod == "POST":
+                    var account = Id(request["accountid"]);
+                    DB.ExecuteNonQuery("DELETE FROM htblemailaccountaliases WHERE accountid = @id", DB.NewDBParameter("@id", account));
+                    answer = DB.ExecuteNonQuery("DELETE FROM htblemailaccounts WHERE accountid = @id", DB.NewDBParameter("@id", account)) == 0
+                        ? Error("This e-mail account does not exist.")
+                        : JsonConvert.SerializeObject(new { Error = false, action = "deleteemailaccount", accountid = account });
+                    break;
+                case "changedefaultaccount" when request.HttpMethod == "POST":
+                    var chosen = Id(request["accountid"]);
+                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblemailaccounts WHERE accountid = @id", DB.NewDBParameter("@id", chosen))) == 0) { answer = Error("This e-mail account does not exist."); break; }
+                    DB.ExecuteNonQuery("UPDATE htblemailaccounts SET `default` = CASE WHEN accountid = @id THEN 1 ELSE 0 END", DB.NewDBParameter("@id", chosen));
+                    answer = JsonConvert.SerializeObject(new { Error = false });
+                    break;
+                case "testEmailSettings" when request.HttpMethod == "POST":
+                    DB.ExecuteNonQuery("UPDATE htblemailaccounts SET TestRequested = 1");
+                    answer = JsonConvert.SerializeObject(new { Error = false });
+                    break;
+                case "testemailaccounts":
+                    answer = Rows(DB.ExecuteDataset("SELECT accountid, noincoming, nooutgoing, TestRequested, IncomingStatus, OutgoingStatus, IncomingError, OutgoingError, LastTried FROM htblemailaccounts ORDER BY accountid")
+                        .Rows.Cast<DataRow>().Select(TestRow).ToArray<object>());
+                    break;
+                default:
+                    return;
+            }
+            context.Response.Clear();
+            context.Response.Write(answer);
+            context.Response.End();
+        }
+
+        /// <summary>Stores one helpdesk setting (editsetting, also posted by the knowledge base options to the helpdesk setup actions).</summary>
+        public static string EditSetting(HttpRequest request)
+        {
+            var field = request["field"] ?? "";
+            if (!SettingFields.Contains(field)) return Error("This setting cannot be changed here.");
+            var posted = request.Form["value"] ?? "";
+            string value;
+            if (field == "footer") value = Uri.UnescapeDataString(posted);
+            else
+            {
+                try { value = JObject.Parse(posted)[field]?.ToString(); }
+                catch (JsonReaderException) { value = null; }
+                if (value == null) return Error("No value was sent.");
+                if (request["type"] == "2") value = value == "on" ? "1" : "0";
+            }
+            try { DB.ExecuteNonQuery("UPDATE htblsettings SET " + field + " = @value", DB.NewDBParameter("@value", value)); }
+            catch (System.Data.Common.DbException) { return Error("This value does not fit the setting."); }
+            Global.LoadHelpdeskSetup(HttpContext.Current.Application);
+            return Rows(new object[] { new object[] { value } });
+        }
+
+        /// <summary>The account form's fields: the add form's names, and the edit form's where they differ.</summary>
+        private static readonly (string Column, string Add, string Edit)[] AccountFields =
+        {
+            ("displayname", "displayname", "displayname2"), ("address", "address", "address2"), ("protocol", "protocol", "protocol3"),
+            ("incomingmailserver", "mailserver", "mailserver2"), ("serverport", "serverport", "serverport2"), ("sslincoming", "ssl", "ssl3"),
+            ("usernameincoming", "username", "username3"), ("passwordincoming", "password", "password3"), ("inboxfolders", "inboxfolders", "inboxfolders2"),
+            ("archivefolder", "archivefolder", "archivefolder2"), ("trashfolder", "ignoredfolder", "ignoredfolder2"), ("protocoloutgoing", "protocol2", "protocol4"),
+            ("SMTPserver", "SMTPserver", "SMTPserver2"), ("SMTPport", "SMTPport", "SMTPport2"), ("ssloutgoing", "ssl2", "ssl4"),
+            ("usernameoutgoing", "username2", "username4"), ("passwordoutgoing", "password2", "password4"),
+            ("graphendpointincoming", "graphEndpointIncomingAdd", "graphEndpointIncomingEdit"), ("graphendpointoutgoing", "graphEndpointOutgoingAdd", "graphEndpointOutgoingEdit"),
+            ("ClientIdIncoming", "clientIdIncoming", "clientIdIncoming"), ("TenantIdIncoming", "tenantIdIncoming", "tenantIdIncoming"),
+            ("ClientSecretIncoming", "clientSecretIncoming", "clientSecretIncoming"), ("ClientIdOutgoing", "clientIdOutgoing", "clientIdOutgoing"),
+            ("TenantIdOutgoing", "tenantIdOutgoing", "tenantIdOutgoing"), ("ClientSecretOutgoing", "clientSecretOutgoing", "clientSecretOutgoing"),
+        };
+        private static readonly (string Column, string Add, string Edit)[] AccountChecks =
+        {
+            ("authenticationincoming", "authentication", "authentication3"), ("authenticationoutgoing", "authentication2", "authentication4"),
+            ("noincoming", "noincomingmail", "noincomingmail"), ("nooutgoing", "nooutgoingmail", "nooutgoingmail"),
+        };
+        private static readonly HashSet<string> Secrets = new HashSet<string> { "passwordincoming", "passwordoutgoing", "ClientSecretIncoming", "ClientSecretOutgoing" };
+
+        /// <summary>Adds an account from the add form, or changes the one of id from the edit form (a secret posted as the mask ***** keeps
+        /// the stored one), with its aliases (aliasteller of them, aliasemailN/aliasemailnameN); the first account made is the default.
+        /// Answers the row the accounts table shows, or the form's mistake.</summary>
+        private static string SaveAccount(HttpRequest request, bool edit)
+        {
+            var form = request.Form;
+            string Field((string Column, string Add, string Edit) f) => form[edit ? f.Edit : f.Add];
+            var values = AccountFields.Where(f => Field(f) != null && !(edit && Secrets.Contains(f.Column) && Field(f) == "*****"))
+                .ToDictionary(f => f.Column, f => (object)Field(f));
+            foreach (var c in AccountChecks) values[c.Column] = Field(c) == "on";
+            if (string.IsNullOrWhiteSpace(values.TryGetValue("displayname", out var name) ? name as string : null)) return Error("The display name is required.");
+            if (!(values.TryGetValue("address", out var address) && address is string a && a.Contains("@"))) return Error("A valid e-mail address is required.");
+            foreach (var number in new[] { "protocol", "protocoloutgoing", "serverport", "SMTPport", "sslincoming", "ssloutgoing", "graphendpointincoming", "graphendpointoutgoing" })
+                if (values.TryGetValue(number, out var v))
+                {
+                    if (string.IsNullOrEmpty(v as string)) values[number] = DBNull.Value;
+                    else if (int.TryParse((string)v, out var n)) values[number] = n;
+                    else return Error("The " + number + " field takes a number.");
+                }
+            if (values.TryGetValue("protocol", out var p) && !(p is DBNull) && !Enum.IsDefined(typeof(IncomingMailProtocol), (byte)(int)p)) return Error("Unknown incoming protocol.");
+            if (values.TryGetValue("protocoloutgoing", out var po) && !(po is DBNull) && !Enum.IsDefined(typeof(OutgoingMailProtocol), (byte)(int)po)) return Error("Unknown outgoing protocol.");
+
+            var parameters = values.Select(v => DB.NewDBParameter("@" + v.Key, v.Value)).ToList();
+            int id;
+            if (edit)
+            {
+                id = Id(request["id"]);
+                parameters.Add(DB.NewDBParameter("@id", id));
+                if (DB.ExecuteNonQuery("UPDATE htblemailaccounts SET " + string.Join(", ", values.Keys.Select(k => k + " = @" + k)) + " WHERE accountid = @id", parameters.ToArray()) == 0)
+                    return Error("This e-mail account does not exist.");
+            }
+            else
+            {
+                values["default"] = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblemailaccounts")) == 0;
+                parameters.Add(DB.NewDBParameter("@default", values["default"]));
+                id = Convert.ToInt32(DB.ExecuteScalar("INSERT INTO htblemailaccounts (" + string.Join(", ", values.Keys.Select(k => "`" + k + "`")) + ") VALUES (" +
+                                                      string.Join(", ", values.Keys.Select(k => "@" + k)) + "); SELECT LAST_INSERT_ID()", parameters.ToArray()));
+            }
+            DB.ExecuteNonQuery("DELETE FROM htblemailaccountaliases WHERE accountid = @id", DB.NewDBParameter("@id", id));
+            int.TryParse(form["aliasteller"], out var aliases);
+            for (var i = 0; i <= aliases; i++)
+                if (!string.IsNullOrWhiteSpace(form["aliasemail" + i]))
+                    DB.ExecuteNonQuery("INSERT IGNORE INTO htblemailaccountaliases (accountid, displayname, email) VALUES (@id, @name, @email)",
+                        DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", form["aliasemailname" + i] ?? ""), DB.NewDBParameter("@email", form["aliasemail" + i].Trim()));
+            DB.ExecuteNonQuery("UPDATE htblemailaccounts SET TestRequested = 1 WHERE accountid = @id", DB.NewDBParameter("@id", id));
+            return edit ? Rows(new object[] { new object[] { HttpUtility.HtmlEncode(name), "1" } })
+                        : Rows(new object[] { new object[] { "", id.ToString(), name } });
+        }
+
+        private static object[] TestRow(DataRow r)
+        {
+            string Side(bool unused, object status, object error) => unused ? "-1" : status is DBNull || Convert.ToInt32(status) == 0 ? "" : error as string ?? "";
+            var incoming = Side(Convert.ToBoolean(r["noincoming"]), r["IncomingStatus"], r["IncomingError"]);
+            var outgoing = Side(Convert.ToBoolean(r["nooutgoing"]), r["OutgoingStatus"], r["OutgoingError"]);
+            var state = Convert.ToBoolean(r["TestRequested"]) ? "2" : (incoming != "" && incoming != "-1") || (outgoing != "" && outgoing != "-1") ? "1" : "0";
+            var tried = r["LastTried"] is DateTime t ? t.ToString(User.Current().DateTimeFormat) : "";
+            return new object[] { r["accountid"].ToString(), state, "", "", incoming, outgoing, tried, "false", "false" };
+        }
+
+        private static int Id(string id) => int.TryParse(id, out var n) ? n : -1;
+        private static string Error(string message) => JsonConvert.SerializeObject(new { Error = true, Emsg = message });
+        private static string Rows(object[] rows) => JsonConvert.SerializeObject(new { Error = false, AddedRows = rows });
+        private static string Changed(int count, string missing) => count == 0 ? Error(missing) : JsonConvert.SerializeObject(new { Error = false });
+    }
+}
