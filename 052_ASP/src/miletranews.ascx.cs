@@ -6,6 +6,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using LS;
+using Enums = LS.Enums;
+using Utility = LS.Utility;
 
 public partial class Controls_miletranews : LS.BaseControl
     {
@@ -23,7 +25,7 @@ public partial class Controls_miletranews : LS.BaseControl
 
             try
             {
-                items = LS.Widgets.WidgetActions.ReadRssFeedCore("https://news.example/blog-rss.aspx");
+                items = LS.Widgets.WidgetActions.ReadRssFeedCore(System.Configuration.ConfigurationManager.AppSettings[LS.Utility.AppSettings.NewsFeedUrl] ?? "https://news.example/blog-rss.aspx");
             }
             catch (Exception ex)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Xml.Linq;
 using LS;
+using Enums = LS.Enums;
 using LS.Models;
 
 public partial class Controls_RssReader : LS.BaseControl, System.Web.SessionState.IRequiresSessionState

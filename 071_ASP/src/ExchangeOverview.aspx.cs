@@ -9,6 +9,7 @@ using LS;
 using LS.Models.Exchange;
 using LS.Controllers;
 using LS.Enums;
+using Enums = LS.Enums;
 
 using System.Web.UI;
 

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using LS;
 using LS.Models;
+using Enums = LS.Enums;
 
 public class Widgets_NewTicket : BaseControl
 {

@@ -1047,3 +1047,18 @@ ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUT
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,
   PasswordHash VARCHAR(100) NOT NULL, WindowsUser VARCHAR(150) NOT NULL DEFAULT '');
+
+-- WR-5: dashboard widgets B (helpdesk, Exchange, Entra ID, RSS and news)
+-- the Exchange widgets: when a server's Exchange organisation object was made and changed, its users per licence (CAL) type,
+-- its mailboxes with their size in kilobytes, and the ActiveSync devices of its mailboxes (DeviceAssetID: the device's asset)
+ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS WhenCreatedUTC DATETIME NULL, ADD COLUMN IF NOT EXISTS WhenChangedUTC DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblExchangeUserLicense (AssetID INT NOT NULL, LicenseName VARCHAR(300) NOT NULL, Users INT NOT NULL DEFAULT 0, PRIMARY KEY (AssetID, LicenseName));
+CREATE TABLE IF NOT EXISTS tblExchangeMailbox (
+  MailboxID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, DisplayName VARCHAR(300) NULL, Alias VARCHAR(300) NULL,
+  RecipientType VARCHAR(100) NULL, RecipientTypeDetails VARCHAR(100) NULL, PrimarySmtpAddress VARCHAR(300) NULL, TotalItemSize BIGINT NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblExchangeActiveSyncDevice (
+  DeviceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, DeviceAssetID INT NULL, DeviceFriendlyName VARCHAR(300) NULL,
+  DeviceModel VARCHAR(300) NULL, DeviceOs VARCHAR(300) NULL, ClientType VARCHAR(100) NULL, DeviceAccessState VARCHAR(100) NULL,
+  FirstSyncTime DATETIME NULL, LastSuccessSync DATETIME NULL, Mailbox VARCHAR(300) NULL, KEY (AssetID)
+);

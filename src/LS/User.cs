@@ -180,6 +180,14 @@ namespace LS
                 HttpContext.Current.Response.Redirect(General.PathPrefix() + "noaccess.aspx?permission=" + HttpUtility.UrlEncode(permission.ToString()));
         }
 
+        // WR-5
+        /// <summary>Sends a user who is no helpdesk agent to the no-access page (the helpdesk widgets are for agents).</summary>
+        public void CheckAgentRedirect()
+        {
+            if (!IsAgent())
+                HttpContext.Current.Response.Redirect(General.PathPrefix() + "noaccess.aspx?failed=1&permissions=Agent%20Permissions");
+        }
+
         /// <summary>Sends a request without a signed-in user to the login page.</summary>
         public void CheckUserWebsiteAccess()
         {

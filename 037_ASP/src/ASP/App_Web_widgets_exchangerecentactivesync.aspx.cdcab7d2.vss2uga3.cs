@@ -26,7 +26,7 @@ namespace ASP
             System.Web.UI.WebControls.Button @__ctrl;
             // When a WebObjectActivator is registered, controls are created through it so
             // dependency injection can supply them; otherwise they are constructed directly.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.Button)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.Button))));
             }
             else {
@@ -43,7 +43,7 @@ namespace ASP
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private System.Web.UI.HtmlControls.HtmlForm @__BuildControlWidgetForm() {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

@@ -48,7 +48,7 @@ namespace ASP {
         ///</remarks>
         private global::System.Web.UI.HtmlControls.HtmlForm @__BuildControlWidgetForm() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((global::System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

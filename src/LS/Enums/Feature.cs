@@ -7,5 +7,7 @@ namespace LS.Enums
         Office365 = FeatureErrorType.Office365Scanning, ScanningTargets = FeatureErrorType.Scan,
         // WR-2
         VmwareVms = FeatureErrorType.VcenterScanning,
+        // WR-5: the Exchange widgets
+        Exchange = FeatureErrorType.MsExchangeServerInfo, ExchangeReports = Exchange,
     }
 }

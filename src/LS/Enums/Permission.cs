@@ -79,5 +79,8 @@ namespace LS.Enums
         RoleScanning = ScanAssets,
         // WR-2: asset configuration tabs, user tabs
         ViewInventory = ViewAssets, ReportViewer = Reports,
+        // WR-5: dashboard widgets B
+        Tickets = 1800, WorkOnTasks = 1801, Events = 1802, HelpDesk = Helpdesk, _ManageHelpdeskApplications = 1803, MiletraMaintenance = 1804,
+        ManageAccountsAndGroups = 1805, User = 1806,
     }
 }

@@ -8,5 +8,7 @@ namespace LS.Utility
         // WR-14: set by a cloud-first installer: a linking code to create / "1" to create a cloud trial (the first-run wizard then asks for a cloud login).
         public const string CreateLinkingCode = "CreateLinkingCode";
         public const string CreateTrial = "CreateTrial";
+        // WR-5: where the news widget (Widgets/Miletranews.aspx) reads its feed: an http(s) or file URL or a path of the site (~/...)
+        public const string NewsFeedUrl = "NewsFeedUrl";
     }
 }

@@ -20,5 +20,11 @@ namespace LS.Models.Exchange
         public int UserCount { get; set; }
         public int MailboxCount { get; set; }
         public int DeviceCount { get; set; }
+        // WR-5: the Exchange overview widget
+        public string ExchangeVersion { get; set; }
+        public DateTime WhenCreatedUTC { get; set; }
+        public DateTime WhenChangedUTC { get; set; }
+        /// <summary>The domain of the server's asset (the widgets' domain filter).</summary>
+        public string Domain { get; set; }
     }
 }
