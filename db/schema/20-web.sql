@@ -1062,3 +1062,12 @@ CREATE TABLE IF NOT EXISTS tblExchangeActiveSyncDevice (
   DeviceModel VARCHAR(300) NULL, DeviceOs VARCHAR(300) NULL, ClientType VARCHAR(100) NULL, DeviceAccessState VARCHAR(100) NULL,
   FirstSyncTime DATETIME NULL, LastSuccessSync DATETIME NULL, Mailbox VARCHAR(300) NULL, KEY (AssetID)
 );
+-- the Entra ID widgets: a scanned user's tenant, whether its account is enabled, its company and department; users per
+-- company and per department of a company (Widgets/azureaduserdepartments.aspx)
+ALTER TABLE tblAzureAdUser ADD COLUMN IF NOT EXISTS TenantId CHAR(36) NULL, ADD COLUMN IF NOT EXISTS AccountEnabled TINYINT(1) NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS CompanyName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Department VARCHAR(300) NULL;
+CREATE PROCEDURE IF NOT EXISTS web50azurecompanytotal()
+  SELECT IFNULL(CompanyName, '') AS company, SUM(AccountEnabled) AS Enabled, COUNT(*) AS Total FROM tblAzureAdUser GROUP BY IFNULL(CompanyName, '') ORDER BY company;
+CREATE PROCEDURE IF NOT EXISTS web50azuregetdepartments(IN p_company VARCHAR(300))
+  SELECT IFNULL(Department, '') AS department, SUM(AccountEnabled) AS Enabled, COUNT(*) AS Total FROM tblAzureAdUser WHERE IFNULL(CompanyName, '') = p_company
+  GROUP BY IFNULL(Department, '') ORDER BY department;
