@@ -1071,3 +1071,8 @@ CREATE PROCEDURE IF NOT EXISTS web50azurecompanytotal()
 CREATE PROCEDURE IF NOT EXISTS web50azuregetdepartments(IN p_company VARCHAR(300))
   SELECT IFNULL(Department, '') AS department, SUM(AccountEnabled) AS Enabled, COUNT(*) AS Total FROM tblAzureAdUser WHERE IFNULL(CompanyName, '') = p_company
   GROUP BY IFNULL(Department, '') ORDER BY department;
+-- the helpdesk widgets: whether a ticket state counts as resolved or closed, and whether its colour fills the state summary's bar
+ALTER TABLE htblticketstates ADD COLUMN IF NOT EXISTS resolved TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS closed TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS fill TINYINT(1) NOT NULL DEFAULT 1;
+-- follow-up flags agents set on tickets (a ticket flagged for a follow-up; no date: a dateless flag), the follow-ups widget
+CREATE TABLE IF NOT EXISTS htblfollowup (ticketid INT NOT NULL, agentid INT NOT NULL, followupdate DATE NULL, PRIMARY KEY (ticketid, agentid));

@@ -1,0 +1,13 @@
+// WR-5: control fields of the helpdesk widgets that their generated classes (052 widgets_tickets_aspx, widgets_followup_aspx)
+// assign and their code-behinds (052 Tickets.ascx.cs, Followup.ascx.cs) do not declare (the designer files are lost).
+public partial class Widgets_Tickets
+{
+    protected global::System.Web.UI.WebControls.Button save;
+    protected global::System.Web.UI.HtmlControls.HtmlForm WidgetForm;
+}
+
+public partial class Widgets_FollowUp
+{
+    protected global::System.Web.UI.WebControls.Button save;
+    protected global::System.Web.UI.HtmlControls.HtmlForm WidgetForm;
+}
