@@ -1076,3 +1076,5 @@ ALTER TABLE htblticketstates ADD COLUMN IF NOT EXISTS resolved TINYINT(1) NOT NU
   ADD COLUMN IF NOT EXISTS fill TINYINT(1) NOT NULL DEFAULT 1;
 -- follow-up flags agents set on tickets (a ticket flagged for a follow-up; no date: a dateless flag), the follow-ups widget
 CREATE TABLE IF NOT EXISTS htblfollowup (ticketid INT NOT NULL, agentid INT NOT NULL, followupdate DATE NULL, PRIMARY KEY (ticketid, agentid));
+-- a helpdesk news item's kind (1 error, 2 warning, 4 information, 5 no icon) and its text (the helpdesk news widget)
+ALTER TABLE htblnews ADD COLUMN IF NOT EXISTS type INT NOT NULL DEFAULT 4, ADD COLUMN IF NOT EXISTS text MEDIUMTEXT NULL;

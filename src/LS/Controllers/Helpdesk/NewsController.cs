@@ -11,8 +11,8 @@ namespace LS.Controllers.Helpdesk
         public static Dictionary<int, News> GetClonedCachedNews()
         {
             var news = new Dictionary<int, News>();
-            foreach (DataRow r in DB.ExecuteDataset("SELECT newsid, title, enabled FROM htblnews ORDER BY newsid").Rows)
-                news[Convert.ToInt32(r["newsid"])] = new News { NewsID = Convert.ToInt32(r["newsid"]), Title = r["title"].ToString(), Enabled = Convert.ToBoolean(r["enabled"]) };
+            foreach (DataRow r in DB.ExecuteDataset("SELECT newsid, title, enabled, type, text FROM htblnews ORDER BY newsid").Rows)
+                news[Convert.ToInt32(r["newsid"])] = new News { NewsID = Convert.ToInt32(r["newsid"]), Title = r["title"].ToString(), Enabled = Convert.ToBoolean(r["enabled"]), Type = Convert.ToInt32(r["type"]), Text = r["text"] as string ?? "" };
             return news;
         }
     }

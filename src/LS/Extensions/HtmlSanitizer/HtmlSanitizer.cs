@@ -17,5 +17,8 @@ namespace LS.Extensions.HtmlSanitizer
             clean = Handlers.Replace(clean, "");
             return Scripted.Replace(clean, "$1=\"#\"");
         }
+
+        // WR-5: the helpdesk news widget writes a news item's text through this
+        public static string SanitizeHtmlForNews(string html) => SanitizeHtml(html);
     }
 }
