@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using LS;
+using Enums = LS.Enums;
 using LS.Controllers;
 using LS.WS;
 
@@ -69,7 +70,7 @@ namespace ASP
       Response.AddHeader("Pragma", "no-cache");
       Response.Expires = -1;
       // JavaScript-encoded because the id is placed inside quoted script strings.
-      string tabId = HttpUtility.JavaScriptStringEncode(TabControlID);
+      string tabId = HttpUtility.JavaScriptStringEncode(TabControlID.ToString());
 
       writer.Write("\r\n<script type=\"text/javascript\">\r\n");
       writer.Write("    $(document).ready(function () {\r\n");
@@ -146,7 +147,7 @@ namespace ASP
       container.Controls[0].RenderControl(writer);
       writer.Write("\r\n</td>\r\n</tr>\r\n");
       writer.Write("<tr>\r\n<td valign=\"top\">" + Tr.Do("Excluded states", Tr.TranslationEncoding.Html) + ":</td>\r\n<td>\r\n");
-      writer.Write("<table id=\"" + HttpUtility.HtmlAttributeEncode(TabControlID) + "stateexcl\">\r\n");
+      writer.Write("<table id=\"" + HttpUtility.HtmlAttributeEncode(TabControlID.ToString()) + "stateexcl\">\r\n");
       // The exclusion list shows every state, including ones already excluded, so that they can be
       // unticked again.
       foreach (DataRow state in allstates.Rows)
@@ -162,11 +163,11 @@ namespace ASP
       writer.Write("<tr>\r\n<td>&nbsp;</td>\r\n<td>\r\n");
       container.Controls[1].RenderControl(writer);
       writer.Write("\r\n</td>\r\n</tr>\r\n</table>\r\n");
-      writer.Write("<div id=\"" + HttpUtility.HtmlAttributeEncode(TabControlID) + "stateexclude\">");
+      writer.Write("<div id=\"" + HttpUtility.HtmlAttributeEncode(TabControlID.ToString()) + "stateexclude\">");
       container.Controls[2].RenderControl(writer);
       writer.Write("</div>\r\n</div>\r\n");
 
-      writer.Write("<table id=\"statetbl" + HttpUtility.HtmlAttributeEncode(TabControlID) + "\" class=\"configtable\" style=\"margin-left: 15px; margin-bottom: 10px; margin-top: 15px; border-collapse: collapse;\">\r\n");
+      writer.Write("<table id=\"statetbl" + HttpUtility.HtmlAttributeEncode(TabControlID.ToString()) + "\" class=\"configtable\" style=\"margin-left: 15px; margin-bottom: 10px; margin-top: 15px; border-collapse: collapse;\">\r\n");
       writer.Write("<thead>\r\n<tr>\r\n<th>&nbsp;</th>\r\n");
       // stateIds fixes the column order. Each row's cells and stateTotals use the same index.
       List<string> stateIds = new List<string>();

@@ -19,6 +19,7 @@ namespace LS.Controllers
             var table = item == CacheItem.HDTICKETTYPES
                 ? DB.ExecuteDataset("SELECT tickettypeid AS id, typename AS name, icon, '' AS color, '' AS username, '' AS userdomain FROM htbltickettypes")
                 : item == CacheItem.Teams ? DB.ExecuteDataset("SELECT teamid AS id, teamname AS name, '' AS icon, color, '' AS username, '' AS userdomain FROM htblteams")
+                : item == CacheItem.Priorities ? DB.ExecuteDataset("SELECT priorityid AS id, priorityname AS name, '' AS icon, color, '' AS username, '' AS userdomain FROM htblpriorities") // WR-5
                 : item == CacheItem.Users ? DB.ExecuteDataset("SELECT userid AS id, IFNULL(name, username) AS name, '' AS icon, '' AS color, username, userdomain FROM htblusers")
                 : DB.ExecuteDataset("SELECT ticketstateid AS id, statename AS name, '' AS icon, color, '' AS username, '' AS userdomain FROM htblticketstates");
             foreach (System.Data.DataRow row in table.Rows)

@@ -15,5 +15,7 @@ namespace LS.Enums
         LSLicense = License,
         // WR-1
         DBVersionAndLicenses = License,
+        // WR-5: the helpdesk priorities (state summary and monthly tickets widgets)
+        Priorities = Users + 1, Priority = Priorities,
     }
 }

@@ -11,3 +11,13 @@ public partial class Widgets_FollowUp
     protected global::System.Web.UI.WebControls.Button save;
     protected global::System.Web.UI.HtmlControls.HtmlForm WidgetForm;
 }
+
+// the state summary widget's controls, which its generated class (071 widgets_statesummary.aspx.cs) creates in
+// FrameworkInitialize and its code-behind (071 Widgets_StateSummary.cs) hands to the loader
+public partial class Widgets_StateSummary
+{
+    protected global::System.Web.UI.WebControls.DropDownList report;
+    protected global::System.Web.UI.WebControls.Button save;
+    protected global::System.Web.UI.WebControls.HiddenField excludestates;
+    protected global::System.Web.UI.HtmlControls.HtmlForm WidgetForm;
+}
