@@ -17,6 +17,8 @@ namespace LS
             JavascriptHTML = 3,
             // WR-6
             PlainTextOneline = Html, Mixed = Html,
+            // WR-5: the active clients widget writes a translation into an HTML attribute
+            HtmlAttributeEncode = Html,
         }
 
         public static string Do(string key) => Do(key, TranslationEncoding.None);

@@ -20,6 +20,15 @@ namespace LS.Models.Helpdesk
         /// <summary>The mail servers whose last sending failed, as the application keeps them (server, error).</summary>
         public List<string[]> Mailservers { get; private set; } = new List<string[]>();
 
+        // WR-5: the helpdesk cache as the scripts' view of it (JsHelpdeskCache), which the tasks widget keeps
+        public static implicit operator WS.Exclude.JsHelpdeskCache(HelpdeskCache cache)
+        {
+            var js = new WS.Exclude.JsHelpdeskCache { EventReminders = cache.EventReminders };
+            lock (cache.TabTicketCounts)
+                foreach (var count in cache.TabTicketCounts) js.TabTicketCount[count.Key.ToString()] = count.Value;
+            return js;
+        }
+
         public void SetMailservers(List<string[]> mailservers) => Mailservers = new List<string[]>(mailservers);
 
         /// <summary>The cache as the main master's heartbeat reads it (TabTicketCount, BuildingIndex, …).</summary>

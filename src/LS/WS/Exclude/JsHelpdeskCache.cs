@@ -6,5 +6,7 @@ namespace LS.WS.Exclude
     public class JsHelpdeskCache
     {
         public Dictionary<string, int> TabTicketCount { get; } = new Dictionary<string, int>();
+        // WR-5: the tasks widget (Widgets/Tasks.aspx) lists the user's event reminders of the helpdesk cache
+        public List<Models.Helpdesk.EventNotification> EventReminders { get; set; } = new List<Models.Helpdesk.EventNotification>();
     }
 }
