@@ -18,7 +18,7 @@ namespace LS
             // WR-6
             PlainTextOneline = Html, Mixed = Html,
             // WR-5: the active clients widget writes a translation into an HTML attribute
-            HtmlAttributeEncode = Html,
+            HtmlAttributeEncode = Html, htmlencoded = Html,
         }
 
         public static string Do(string key) => Do(key, TranslationEncoding.None);

@@ -21,3 +21,14 @@ public partial class Widgets_StateSummary
     protected global::System.Web.UI.WebControls.HiddenField excludestates;
     protected global::System.Web.UI.HtmlControls.HtmlForm WidgetForm;
 }
+
+// the helpdesk report widget's controls, which its generated class (037 HelpdeskReport.aspx.cs) assigns and its code-behind
+// (071 Widgets_HelpdeskReport.cs) hands to the loader
+public partial class Widgets_HelpdeskReport
+{
+    protected global::System.Web.UI.WebControls.DropDownList report;
+    protected global::System.Web.UI.WebControls.TextBox txtheight;
+    protected global::System.Web.UI.WebControls.TextBox txtTop;
+    protected global::System.Web.UI.WebControls.Button save;
+    protected global::System.Web.UI.HtmlControls.HtmlForm WidgetForm;
+}
