@@ -1078,3 +1078,14 @@ ALTER TABLE htblticketstates ADD COLUMN IF NOT EXISTS resolved TINYINT(1) NOT NU
 CREATE TABLE IF NOT EXISTS htblfollowup (ticketid INT NOT NULL, agentid INT NOT NULL, followupdate DATE NULL, PRIMARY KEY (ticketid, agentid));
 -- a helpdesk news item's kind (1 error, 2 warning, 4 information, 5 no icon) and its text (the helpdesk news widget)
 ALTER TABLE htblnews ADD COLUMN IF NOT EXISTS type INT NOT NULL DEFAULT 4, ADD COLUMN IF NOT EXISTS text MEDIUMTEXT NULL;
+-- the widget catalogue's rows of these widgets (the start page places a widget from its row; Category 1 asset management, 2 helpdesk)
+INSERT IGNORE INTO tsysWidgets (ControlID, Controlname, Icon, Url, Category) VALUES
+  (60, 'New ticket', 'images/starnew.png', 'Widgets/NewTicket.aspx', 2), (61, 'My tickets', 'images/report.png', 'Widgets/Tickets.aspx', 2),
+  (62, 'Follow ups', 'images/flag_red.png', 'Widgets/FollowUp.aspx', 2), (63, 'SLA', 'images/calendar24.png', 'Widgets/Unresolved.aspx', 2),
+  (64, 'State summary', 'images/report.png', 'Widgets/StateSummary.aspx', 2), (65, 'Helpdesk news', 'images/info2.png', 'Widgets/HelpdeskNews.aspx', 2),
+  (66, 'Active agents', 'images/agent.png', 'Widgets/ActiveAgents.aspx', 2), (67, 'Active clients', 'images/user.png', 'Widgets/ActiveClients.aspx', 2),
+  (68, 'Tasks', 'images/calendar24.png', 'Widgets/Tasks.aspx', 2), (69, 'Helpdesk report', 'images/report.png', 'Widgets/HelpdeskReport.aspx', 2),
+  (70, 'Exchange overview', 'images/exchange16.png', 'Widgets/ExchangeOverview.aspx', 1), (71, 'Exchange: fullest mailboxes', 'images/exchange16.png', 'Widgets/ExchangeFullestMailboxes.aspx', 1),
+  (72, 'Exchange: recent ActiveSync devices', 'images/exchange16.png', 'Widgets/ExchangeRecentActiveSync.aspx', 1),
+  (73, 'Entra ID users', 'images/azureAd.png', 'Widgets/AzureAdUsers.aspx', 1), (74, 'Entra ID users per company', 'images/company.png', 'Widgets/azureaduserdepartments.aspx', 1),
+  (75, 'RSS feed', 'images/globe-green.png', 'Widgets/RSS.aspx', 3), (76, 'News', 'images/lsicon10.jpg', 'Widgets/Miletranews.aspx', 3);
