@@ -1,4 +1,5 @@
 using LS;
+using Enums = LS.Enums;
 using LS.Models.ViewModels.AzureAd;
 using System;
 using System.Web;

@@ -1088,4 +1088,5 @@ INSERT IGNORE INTO tsysWidgets (ControlID, Controlname, Icon, Url, Category) VAL
   (70, 'Exchange overview', 'images/exchange16.png', 'Widgets/ExchangeOverview.aspx', 1), (71, 'Exchange: fullest mailboxes', 'images/exchange16.png', 'Widgets/ExchangeFullestMailboxes.aspx', 1),
   (72, 'Exchange: recent ActiveSync devices', 'images/exchange16.png', 'Widgets/ExchangeRecentActiveSync.aspx', 1),
   (73, 'Entra ID users', 'images/azureAd.png', 'Widgets/AzureAdUsers.aspx', 1), (74, 'Entra ID users per company', 'images/company.png', 'Widgets/azureaduserdepartments.aspx', 1),
+  (77, 'Entra ID devices', 'images/azureAd.png', 'Widgets/AzureAdDevices.aspx', 1),
   (75, 'RSS feed', 'images/globe-green.png', 'Widgets/RSS.aspx', 3), (76, 'News', 'images/lsicon10.jpg', 'Widgets/Miletranews.aspx', 3);
