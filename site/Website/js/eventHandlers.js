@@ -109,9 +109,7 @@ function createCLeditor(id, list, inline, width, height) {
     return editor;
 }
 
-// WR-5: the RSS widget (Widgets/RSS.aspx) escapes a feed's texts with escapeHtml and keeps its refresh timer in
-// window.WidgetIntervals (by the widget's place), which the widget loader clears when it reloads a widget
+// WR-5: the RSS widget (Widgets/RSS.aspx) escapes a feed's texts with escapeHtml
 function escapeHtml(text) {
     return htmlEncode(text);
 }
-window.WidgetIntervals = window.WidgetIntervals || {};
