@@ -11,8 +11,8 @@ public class DashboardWidgetsBFixture : IDisposable
     public DashboardWidgetsBFixture()
     {
         // the built-in admin (htblusers 1) is a helpdesk agent in the service desk team with agent 2; tickets of both teams
-        Site.Sql("INSERT INTO htblagents (userid) VALUES (1);" +
-                 "INSERT INTO htblusers (userid, username, userdomain, name) VALUES (2, 'bert', 'LAB', 'Bert Agent'), (3, 'carla', 'LAB', 'Carla Client'); INSERT INTO htblagents (userid) VALUES (2);" +
+        Site.Sql("INSERT INTO htblagents (userid, active) VALUES (1, 1);" +
+                 "INSERT INTO htblusers (userid, username, userdomain, name) VALUES (2, 'bert', 'LAB', 'Bert Agent'), (3, 'carla', 'LAB', 'Carla Client'); INSERT INTO htblagents (userid, active) VALUES (2, 1);" +
                  "INSERT INTO htblteams (teamid, teamname) VALUES (1, 'Service desk'), (2, 'Network'); INSERT INTO htblagentteam (agentid, teamid) VALUES (1, 1), (2, 1), (2, 2);" +
                  "INSERT INTO htblticketstates (ticketstateid, statename, color, resolved, closed) VALUES (1, 'Open', '', 0, 0), (2, 'In progress', '', 0, 0), (3, 'Resolved', '', 1, 0), (4, 'Closed', '', 1, 1);" +
                  "INSERT INTO htblpriorities (priorityid, priorityname) VALUES (1, 'Low'), (2, 'High');" +
@@ -123,13 +123,17 @@ public class DashboardWidgetsBTests(DashboardWidgetsBFixture fixture) : IClassFi
                 Assert.Contains("noaccess.aspx", answer.Headers.Location!.ToString());
             }
         }
-        finally { _site.Sql("INSERT INTO htblagents (userid) VALUES (1)"); }
+        finally { _site.Sql("INSERT INTO htblagents (userid, active) VALUES (1, 1)"); }
 
         using var browser = await Admin();
         var news = await browser.GetStringAsync(_site.Url("Widgets/HelpdeskNews.aspx?id=6"));
         Assert.StartsWith("Mail is down Use the portal", Text(news));
         Assert.DoesNotContain("alert(1)", news);
         Assert.Contains("images/Error32.png", news);
+        // the agents of the viewer's teams who have a session: the admin only (Bert never signed in)
+        var agents = await browser.GetStringAsync(_site.Url("Widgets/ActiveAgents.aspx?id=15"));
+        Assert.Contains("rel=\"hdu||1\"", agents);
+        Assert.DoesNotContain("hdu||2", agents);
     }
 
     [Fact]
