@@ -1125,3 +1125,45 @@ ALTER TABLE htblautomaticclose ADD COLUMN IF NOT EXISTS time1 INT NOT NULL DEFAU
   ADD COLUMN IF NOT EXISTS mail1 TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS time2 INT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS day2 TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS mail2 TINYINT(1) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS time3 INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS day3 TINYINT(1) NOT NULL DEFAULT 1;
+-- WR-5: dashboard widgets B (helpdesk, Exchange, Entra ID, RSS and news)
+-- the Exchange widgets: when a server's Exchange organisation object was made and changed, its users per licence (CAL) type,
+-- its mailboxes with their size in kilobytes, and the ActiveSync devices of its mailboxes (DeviceAssetID: the device's asset)
+ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS WhenCreatedUTC DATETIME NULL, ADD COLUMN IF NOT EXISTS WhenChangedUTC DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblExchangeUserLicense (AssetID INT NOT NULL, LicenseName VARCHAR(300) NOT NULL, Users INT NOT NULL DEFAULT 0, PRIMARY KEY (AssetID, LicenseName));
+CREATE TABLE IF NOT EXISTS tblExchangeMailbox (
+  MailboxID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, DisplayName VARCHAR(300) NULL, Alias VARCHAR(300) NULL,
+  RecipientType VARCHAR(100) NULL, RecipientTypeDetails VARCHAR(100) NULL, PrimarySmtpAddress VARCHAR(300) NULL, TotalItemSize BIGINT NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblExchangeActiveSyncDevice (
+  DeviceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, DeviceAssetID INT NULL, DeviceFriendlyName VARCHAR(300) NULL,
+  DeviceModel VARCHAR(300) NULL, DeviceOs VARCHAR(300) NULL, ClientType VARCHAR(100) NULL, DeviceAccessState VARCHAR(100) NULL,
+  FirstSyncTime DATETIME NULL, LastSuccessSync DATETIME NULL, Mailbox VARCHAR(300) NULL, KEY (AssetID)
+);
+-- the Entra ID widgets: a scanned user's tenant, whether its account is enabled, its company and department; users per
+-- company and per department of a company (Widgets/azureaduserdepartments.aspx)
+ALTER TABLE tblAzureAdUser ADD COLUMN IF NOT EXISTS TenantId CHAR(36) NULL, ADD COLUMN IF NOT EXISTS AccountEnabled TINYINT(1) NOT NULL DEFAULT 1,
+  ADD COLUMN IF NOT EXISTS CompanyName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Department VARCHAR(300) NULL;
+CREATE PROCEDURE IF NOT EXISTS web50azurecompanytotal()
+  SELECT IFNULL(CompanyName, '') AS company, SUM(AccountEnabled) AS Enabled, COUNT(*) AS Total FROM tblAzureAdUser GROUP BY IFNULL(CompanyName, '') ORDER BY company;
+CREATE PROCEDURE IF NOT EXISTS web50azuregetdepartments(IN p_company VARCHAR(300))
+  SELECT IFNULL(Department, '') AS department, SUM(AccountEnabled) AS Enabled, COUNT(*) AS Total FROM tblAzureAdUser WHERE IFNULL(CompanyName, '') = p_company
+  GROUP BY IFNULL(Department, '') ORDER BY department;
+-- the helpdesk widgets: whether a ticket state counts as resolved or closed, and whether its colour fills the state summary's bar
+ALTER TABLE htblticketstates ADD COLUMN IF NOT EXISTS resolved TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS closed TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS fill TINYINT(1) NOT NULL DEFAULT 1;
+-- follow-up flags agents set on tickets (a ticket flagged for a follow-up; no date: a dateless flag), the follow-ups widget
+CREATE TABLE IF NOT EXISTS htblfollowup (ticketid INT NOT NULL, agentid INT NOT NULL, followupdate DATE NULL, PRIMARY KEY (ticketid, agentid));
+-- a helpdesk news item's kind (1 error, 2 warning, 4 information, 5 no icon) and its text (the helpdesk news widget)
+ALTER TABLE htblnews ADD COLUMN IF NOT EXISTS type INT NOT NULL DEFAULT 4, ADD COLUMN IF NOT EXISTS text MEDIUMTEXT NULL;
+-- the widget catalogue's rows of these widgets (the start page places a widget from its row; Category 1 asset management, 2 helpdesk)
+INSERT IGNORE INTO tsysWidgets (ControlID, Controlname, Icon, Url, Category) VALUES
+  (60, 'New ticket', 'images/starnew.png', 'Widgets/NewTicket.aspx', 2), (61, 'My tickets', 'images/report.png', 'Widgets/Tickets.aspx', 2),
+  (62, 'Follow ups', 'images/flag_red.png', 'Widgets/FollowUp.aspx', 2), (63, 'SLA', 'images/calendar24.png', 'Widgets/Unresolved.aspx', 2),
+  (64, 'State summary', 'images/report.png', 'Widgets/StateSummary.aspx', 2), (65, 'Helpdesk news', 'images/info2.png', 'Widgets/HelpdeskNews.aspx', 2),
+  (66, 'Active agents', 'images/agent.png', 'Widgets/ActiveAgents.aspx', 2), (67, 'Active clients', 'images/user.png', 'Widgets/ActiveClients.aspx', 2),
+  (68, 'Tasks', 'images/calendar24.png', 'Widgets/Tasks.aspx', 2), (69, 'Helpdesk report', 'images/report.png', 'Widgets/HelpdeskReport.aspx', 2),
+  (70, 'Exchange overview', 'images/exchange16.png', 'Widgets/ExchangeOverview.aspx', 1), (71, 'Exchange: fullest mailboxes', 'images/exchange16.png', 'Widgets/ExchangeFullestMailboxes.aspx', 1),
+  (72, 'Exchange: recent ActiveSync devices', 'images/exchange16.png', 'Widgets/ExchangeRecentActiveSync.aspx', 1),
+  (73, 'Entra ID users', 'images/azureAd.png', 'Widgets/AzureAdUsers.aspx', 1), (74, 'Entra ID users per company', 'images/company.png', 'Widgets/azureaduserdepartments.aspx', 1),
+  (77, 'Entra ID devices', 'images/azureAd.png', 'Widgets/AzureAdDevices.aspx', 1),
+  (75, 'RSS feed', 'images/globe-green.png', 'Widgets/RSS.aspx', 3), (76, 'News', 'images/lsicon10.jpg', 'Widgets/Miletranews.aspx', 3);

@@ -19,6 +19,8 @@ namespace LS
             PlainTextOneline = Html, Mixed = Html,
             // WR-8
             DefaultHtmlEscape = Html, HTML_WITHOUT_QUOTES = Html,
+            // WR-5: the active clients widget writes a translation into an HTML attribute
+            HtmlAttributeEncode = Html, htmlencoded = Html,
         }
 
         public static string Do(string key) => Do(key, TranslationEncoding.None);

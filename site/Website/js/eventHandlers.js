@@ -108,3 +108,8 @@ function createCLeditor(id, list, inline, width, height) {
     });
     return editor;
 }
+
+// WR-5: the RSS widget (Widgets/RSS.aspx) escapes a feed's texts with escapeHtml
+function escapeHtml(text) {
+    return htmlEncode(text);
+}

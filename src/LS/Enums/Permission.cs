@@ -83,5 +83,8 @@ namespace LS.Enums
         CanChangeProductKey = Configuration, CanAccessHelpdeskSettings = ManageHelpDeskSettings,
         // WR-8: helpdesk configuration B (e-mail, ticket transfer)
         ITadmin = 2000, HelpdeskConfiguration = 2001,
+        // WR-5: dashboard widgets B
+        Tickets = 1800, WorkOnTasks = 1801, Events = 1802, HelpDesk = Helpdesk, _ManageHelpdeskApplications = 1803, MiletraMaintenance = 1804,
+        ManageAccountsAndGroups = 1805, User = 1806,
     }
 }
