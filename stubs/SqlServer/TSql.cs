@@ -44,6 +44,8 @@ namespace Miletra.SqlServer
         // "stmt; IF @@ROWCOUNT = 0 other" (an upsert): MariaDB runs IF only in a compound statement, and has ROW_COUNT() for @@ROWCOUNT.
         private static readonly Regex IfRowCount = new Regex(@"^(?<first>[^;]+);\s*IF\s+@@ROWCOUNT\s*=\s*0\s+(?<then>[^;]+?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex InSubquery = new Regex(@"\bIN\s*\(\s*$", RegexOptions.IgnoreCase);
+        // a column name SQL Server allows and MariaDB reserves (htblspecialrulesconditions.condition) is quoted
+        private static readonly Regex ReservedName = new Regex(@"(?<![\w`\[@.])\bcondition\b(?![\w`\]])", RegexOptions.IgnoreCase);
         private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>Returns the statement in MariaDB's dialect.</summary>
@@ -61,6 +63,7 @@ namespace Miletra.SqlServer
             masked = SrvRole.Replace(masked, "(CASE WHEN UPPER(${r}) = 'DBCREATOR' THEN (SELECT COUNT(DISTINCT PRIVILEGE_TYPE) = 3 FROM information_schema.USER_PRIVILEGES WHERE GRANTEE = " + Grantee + " AND PRIVILEGE_TYPE IN ('CREATE', 'ALTER', 'DROP')) END)");
             masked = HasPerms.Replace(masked, "(CASE WHEN UPPER(${c}) = 'DATABASE' AND UPPER(${p}) = 'BACKUP DATABASE' THEN (SELECT COUNT(DISTINCT PRIVILEGE_TYPE) = 2 FROM (SELECT GRANTEE, PRIVILEGE_TYPE FROM information_schema.USER_PRIVILEGES UNION ALL SELECT GRANTEE, PRIVILEGE_TYPE FROM information_schema.SCHEMA_PRIVILEGES WHERE TABLE_SCHEMA = ${s}) p WHERE GRANTEE = " + Grantee + " AND PRIVILEGE_TYPE IN ('SELECT', 'LOCK TABLES')) END)");
             masked = IsNull.Replace(masked, "IFNULL(");
+            masked = ReservedName.Replace(masked, "`$0`");
             masked = GetDate.Replace(masked, "NOW()");
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");
             masked = DateAdd.Replace(masked, m => "TIMESTAMPADD(" + DateAddUnits[m.Groups["u"].Value] + ",");

@@ -165,4 +165,18 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
         Assert.Contains("<input type=\"checkbox\" id=\"kbenabled\" name=\"kbenabled\" checked=\"checked\"/>",
             await Ok(await browser.GetAsync(_site.Url("Knowledgebase/KnowledgebaseOptions/"))));
     }
+
+    [Fact]
+    public async Task A_dispatching_rule_opens_in_its_edit_dialog_with_its_conditions()
+    {
+        _site.Sql("DELETE FROM htblspecialrulesconditions; DELETE FROM htblspecialrulestasks; DELETE FROM htblspecialrules;" +
+                  "INSERT INTO htblspecialrules (ruleid, name, description) VALUES (7, 'Printers', 'to the printer team');" +
+                  "INSERT INTO htblspecialrulesconditions VALUES (7, 1, 2, 'toner'), (7, 2, 1, 'printer@corp.test');" +
+                  "INSERT INTO htblspecialrulesactions VALUES (7, 2, 3)");
+        using var browser = await Admin();
+        var dialog = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskEmail/HelpdeskEmailActions.aspx?action=editrule&id=7")));
+        Assert.Contains("Printers", dialog);
+        Assert.Contains("toner", dialog);
+        Assert.Contains("printer@corp.test", dialog);
+    }
 }
