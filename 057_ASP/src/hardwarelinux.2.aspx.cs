@@ -11,7 +11,7 @@ using System.Globalization;
 using System.Collections.Generic;
 using LS.Models.Assets.Hardware;
 
-public partial class hardwarelinux : System.Web.UI.Page
+public partial class hardwarelinux
 {
     /// <summary>
     /// Lower-case names of scan-date columns. Both views skip these, so a column here is never

@@ -11,7 +11,7 @@ using ASP;
 /// Linux hardware detail page. The maindet and subdet query values pick the tooltips, titles and
 /// alternate field names that apply.
 /// </summary>
-public class hardwarelinux : NoViewStatePage, IRequiresSessionState
+public partial class hardwarelinux : NoViewStatePage, IRequiresSessionState
 {
     new protected System.Web.Profile.DefaultProfile Profile
     {

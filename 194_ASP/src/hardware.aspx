@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/asset.master" AutoEventWireup="true" CodeFile="hardware.aspx.cs" Inherits="hardware" Title="" EnableViewState="false" %>
+<%@ Page Language="C#" MasterPageFile="~/asset.master" AutoEventWireup="true" Inherits="hardware" Title="" EnableViewState="false" %>
 <%@ Import Namespace="System.Data" %>
 <%@ Import Namespace="System.Globalization" %>
 <%@ Import Namespace="System.Linq" %>

@@ -1043,6 +1043,40 @@ ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUT
   ADD COLUMN IF NOT EXISTS Version VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Site VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS ServerRole VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS LastScanned DATETIME NULL, ADD COLUMN IF NOT EXISTS GroupCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS CalCount INT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS UserCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS MailboxCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS DeviceCount INT NOT NULL DEFAULT 0;
+-- WR-2b: the Windows hardware tab (hardware.aspx?subdet=…) reads procedure Web50hw<subdet>: the sections whose tables the schema has
+CREATE PROCEDURE IF NOT EXISTS Web50hwusers(IN assetid INT)
+  SELECT Name, Fullname, SID, Status, Disabled, Lockout, PasswordExpires AS `Password expires` FROM tblUsers WHERE tblUsers.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwKeyboard(IN assetid INT)
+  SELECT Description, Layout, LastChanged FROM tblKeyboard WHERE tblKeyboard.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwBaseboard(IN assetid INT)
+  SELECT Manufacturer, Product, SerialNumber, Version, LastChanged FROM tblBaseboard WHERE tblBaseboard.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwSound(IN assetid INT)
+  SELECT Caption, Manufacturer, LastChanged FROM tblSoundDevice WHERE tblSoundDevice.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwVideo(IN assetid INT)
+  SELECT Caption, AdapterRAM, DriverVersion, LastChanged FROM tblVideoController WHERE tblVideoController.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwCdrom(IN assetid INT)
+  SELECT Drive, Caption, Manufacturer, LastChanged FROM tblCDROMdrive WHERE tblCDROMdrive.AssetID = assetid ORDER BY Drive;
+CREATE PROCEDURE IF NOT EXISTS Web50hwDrives(IN assetid INT)
+  SELECT Caption, Volumename, Description, FileSystem, Size, Freespace, Volumeserialnumber, LastChanged FROM tblDiskdrives WHERE tblDiskdrives.AssetID = assetid ORDER BY Caption;
+-- WR-2b: the Linux/Unix hardware tab (hardwarelinux.aspx): Citrix hosts and the kinds of extra information they report, AIX vital
+-- product data, procedure Web50hwlinux<subdet> (asset, Citrix host) for the sections whose tables the schema has
+CREATE TABLE IF NOT EXISTS tblCitrixHost (HostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tsysCitrixHostExtraInfoTypes (InfoTypeId INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Icon16 VARCHAR(100) NULL);
+CREATE TABLE IF NOT EXISTS tblAixVitalProductData (
+  AssetId INT NOT NULL, Name VARCHAR(300) NULL, RecordName VARCHAR(300) NULL, FlagField VARCHAR(100) NULL, LocationCode VARCHAR(300) NULL,
+  SerialNumber VARCHAR(300) NULL, FruNumber VARCHAR(300) NULL, PartNumber VARCHAR(300) NULL, CustomerCardIdNumber VARCHAR(300) NULL,
+  Version VARCHAR(300) NULL, SizeInMb INT NULL, KEY (AssetId)
+);
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxVideo(IN assetid INT, IN hostid INT)
+  SELECT Name, Manufacturer, SubsystemName, SubsystemManufacturer, Type, Lastchanged FROM tblLinuxGraphicsCards WHERE tblLinuxGraphicsCards.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxpcicards(IN assetid INT, IN hostid INT)
+  SELECT Name, Manufacturer, SubsystemName, SubsystemManufacturer, Type, Lastchanged FROM tblLinuxPciCards WHERE tblLinuxPciCards.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxSound(IN assetid INT, IN hostid INT)
+  SELECT Card, Vendor, Parent, Lastchanged FROM tblLinuxSoundCards WHERE tblLinuxSoundCards.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxCdrom(IN assetid INT, IN hostid INT)
+  SELECT Vendor, Product, Path, Bus, BusType, Mount, Lastchanged FROM tblLinuxOpticalDrives WHERE tblLinuxOpticalDrives.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxVolumes(IN assetid INT, IN hostid INT)
+  SELECT Label, Type, Size, Mounted, Path, MountPoint, Lastchanged FROM tblLinuxVolumes WHERE tblLinuxVolumes.AssetID = assetid ORDER BY MountPoint;
 
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,

@@ -65,6 +65,7 @@ namespace LS.WS
             }
             var asset = viewModel.DsAsset.Rows[0];
             viewModel.AssetImage = Convert.ToString(asset["AssetTypeIcon16"]);
+            viewModel.IsVistaOrLater = Version.TryParse(Convert.ToString(asset["Version"]), out var version) && version.Major >= 6;
             // the asset's place lies on its own row (LocationAssetId): that row is the relation
             viewModel.Location = DB.ExecuteDataset("SELECT location.AssetID, location.AssetName, tblAssets.AssetID AS RelationID FROM tblAssets " +
                                                    "JOIN tblAssets location ON location.AssetID = tblAssets.LocationAssetId AND location.Assettype = 66 WHERE tblAssets.AssetID = @assetId",

@@ -37,6 +37,8 @@ namespace LS.Models.ViewModels
         public string AssetImage = "";
         /// <summary>Assets that count against the licence.</summary>
         public int LicensedAssets;
+        /// <summary>Whether the asset runs Windows 6.0 (Vista) or later (tblAssets.Version): the hardware tab's sections only those scan.</summary>
+        public bool IsVistaOrLater;
     }
 
     public class HyperVGuest

@@ -1,0 +1,1 @@
+../../194_ASP/src/hardware.aspx
