@@ -1060,6 +1060,9 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwDrives(IN assetid INT)
   SELECT Caption, Volumename, Description, FileSystem, Size, Freespace, Volumeserialnumber, LastChanged FROM tblDiskdrives WHERE tblDiskdrives.AssetID = assetid ORDER BY Caption;
 -- WR-2b: the Linux/Unix hardware tab (hardwarelinux.aspx): Citrix hosts and the kinds of extra information they report, AIX vital
 -- product data, procedure Web50hwlinux<subdet> (asset, Citrix host) for the sections whose tables the schema has
+-- the tab reads an asset's dmidecode flag as a bool: an asset the console itself made has it off
+UPDATE tblAssetCustom SET DmidecodeError = 0 WHERE DmidecodeError IS NULL;
+ALTER TABLE tblAssetCustom MODIFY COLUMN DmidecodeError TINYINT(1) NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS tblCitrixHost (HostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tsysCitrixHostExtraInfoTypes (InfoTypeId INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Icon16 VARCHAR(100) NULL);
 CREATE TABLE IF NOT EXISTS tblAixVitalProductData (
