@@ -1080,6 +1080,27 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxCdrom(IN assetid INT, IN hostid INT)
   SELECT Vendor, Product, Path, Bus, BusType, Mount, Lastchanged FROM tblLinuxOpticalDrives WHERE tblLinuxOpticalDrives.AssetID = assetid;
 CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxVolumes(IN assetid INT, IN hostid INT)
   SELECT Label, Type, Size, Mounted, Path, MountPoint, Lastchanged FROM tblLinuxVolumes WHERE tblLinuxVolumes.AssetID = assetid ORDER BY MountPoint;
+-- WR-2b: the user page's Exchange tab (User/Tabs/Exchange/General.aspx?userId=…): an Exchange server's users, their licences,
+-- mailboxes (addresses comma-separated) and groups; the server's own properties the tab shows
+ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS AdminDisplayVersion VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS ExchangeVersion VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS ProductId VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS DataPath VARCHAR(500) NULL, ADD COLUMN IF NOT EXISTS WhenCreatedUTC DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblExchangeUser (
+  UserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerId INT NOT NULL, Domain VARCHAR(150) NULL, DisplayName VARCHAR(300) NULL,
+  UserPrincipalName VARCHAR(300) NULL, WindowsEmailAddress VARCHAR(300) NULL, AccountDisabled TINYINT(1) NULL, KEY (ServerId)
+);
+CREATE TABLE IF NOT EXISTS tblExchangeLicense (LicenseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseName VARCHAR(300) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblExchangeUserLicense (UserId INT NOT NULL, LicenseId INT NOT NULL, PRIMARY KEY (UserId, LicenseId));
+CREATE TABLE IF NOT EXISTS tblExchangeMailbox (
+  MailboxId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, UserId INT NOT NULL, DisplayName VARCHAR(300) NULL, Alias VARCHAR(300) NULL,
+  RecipientType VARCHAR(100) NULL, RecipientTypeDetails VARCHAR(100) NULL, IsMailboxEnabled TINYINT(1) NULL, ActiveSyncEnabled TINYINT(1) NULL,
+  OWAEnabled TINYINT(1) NULL, UMEnabled TINYINT(1) NULL, WhenMailboxCreated DATETIME NULL, Addresses VARCHAR(4000) NULL, KEY (UserId)
+);
+CREATE TABLE IF NOT EXISTS tblExchangeGroup (
+  GroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerId INT NOT NULL, Name VARCHAR(300) NULL, DisplayName VARCHAR(300) NULL,
+  DistinguishedName VARCHAR(1000) NULL, GroupType VARCHAR(100) NULL, OrganizationalUnit VARCHAR(1000) NULL, RecipientTypeDetails VARCHAR(100) NULL,
+  IsDirSynced TINYINT(1) NULL, WhenCreatedUTC DATETIME NULL, WhenChangedUTC DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS tblExchangeGroupMember (GroupId INT NOT NULL, UserId INT NOT NULL, PRIMARY KEY (GroupId, UserId));
 
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,

@@ -5,7 +5,6 @@ namespace ASP {
     using System.Reflection;
     using System.Web;
     using System.Web.DynamicData;
-    using System.Web.HtmlControls;
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
@@ -79,7 +78,7 @@ namespace ASP {
             // The licence is read from the cache again here rather than taken from Page_Load. A
             // null UserExchangeData on its own cannot tell "no licence" from "user not found".
             if (!((License)LS.Controllers.CacheController.GetFromCache(CacheItem.LA)).HasAccessToFeatures()) {
-                Server.Execute(General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + ((int)Feature.ExchangeScanning).ToString()); 
+                Server.Execute(General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + ((int)LS.Enums.Feature.ExchangeScanning).ToString()); 
             }
             else if (UserExchangeData != null) { 
                 @__w.Write("\r\n        <div class=\"cbar\" style=\"margin: -1px 0px 0px 0px;\"><img src=\"");

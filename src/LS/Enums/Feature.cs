@@ -7,5 +7,7 @@ namespace LS.Enums
         Office365 = FeatureErrorType.Office365Scanning, ScanningTargets = FeatureErrorType.Scan,
         // WR-2
         VmwareVms = FeatureErrorType.VcenterScanning,
+        // WR-2b
+        ExchangeScanning = FeatureErrorType.MsExchangeServerInfo,
     }
 }

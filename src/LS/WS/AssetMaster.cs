@@ -79,7 +79,7 @@ namespace LS.WS
                 viewModel.ExchangeServerData = new Models.Exchange.ExchangeServer
                 {
                     AssetId = assetId, Name = Convert.ToString(asset["AssetName"]), ServerId = Convert.ToInt32(x["ServerId"]), Edition = x["Edition"] as string,
-                    Version = x["Version"] as string, Site = x["Site"] as string, ServerRole = x["ServerRole"] as string, LastScanned = x["LastScanned"] as DateTime?,
+                    Version = x["Version"] as string, Site = x["Site"] as string, ServerRole = x["ServerRole"] as string, LastScanned = x["LastScanned"] as DateTime? ?? default,
                     GroupCount = Convert.ToInt32(x["GroupCount"]), CalCount = Convert.ToInt32(x["CalCount"]), UserCount = Convert.ToInt32(x["UserCount"]),
                     MailboxCount = Convert.ToInt32(x["MailboxCount"]), DeviceCount = Convert.ToInt32(x["DeviceCount"]),
                 };

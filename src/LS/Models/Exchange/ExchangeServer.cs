@@ -14,11 +14,17 @@ namespace LS.Models.Exchange
         public string Version { get; set; }
         public string Site { get; set; }
         public string ServerRole { get; set; }
-        public DateTime? LastScanned { get; set; }
+        public DateTime LastScanned { get; set; }
         public int GroupCount { get; set; }
         public int CalCount { get; set; }
         public int UserCount { get; set; }
         public int MailboxCount { get; set; }
         public int DeviceCount { get; set; }
+        // WR-2b: the user page's Exchange tab
+        public string AdminDisplayVersion { get; set; }
+        public string ExchangeVersion { get; set; }
+        public string ProductId { get; set; }
+        public string DataPath { get; set; }
+        public DateTime WhenCreatedUTC { get; set; }
     }
 }

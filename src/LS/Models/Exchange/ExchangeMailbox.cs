@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+
+namespace LS.Models.Exchange
+{
+    /// <summary>A mailbox of an Exchange user (tblExchangeMailbox); its e-mail addresses are kept comma-separated.</summary>
+    public class ExchangeMailbox
+    {
+        public string DisplayName { get; set; }
+        public string Alias { get; set; }
+        public string RecipientType { get; set; }
+        public string RecipientTypeDetails { get; set; }
+        public bool? IsMailboxEnabled { get; set; }
+        public bool? ActiveSyncEnabled { get; set; }
+        public bool? OWAEnabled { get; set; }
+        public bool? UMEnabled { get; set; }
+        public DateTime? WhenMailboxCreated { get; set; }
+        public List<string> Addresses { get; set; } = new List<string>();
+    }
+}
