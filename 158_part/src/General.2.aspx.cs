@@ -9,7 +9,7 @@ using System.Reflection;
 using System.Web;
 using System.Web.UI;
 
-public partial class User_Tabs_Office365_General : System.Web.UI.Page
+public partial class User_Tabs_Office365_General
 {
     private const string ProductName = "Microsoft 365";
     private const int Office365Feature = 18;

@@ -14,9 +14,9 @@ public partial class User_Tabs_Office365_General : NoViewStatePage, IRequiresSes
     // Methods
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.OnlyFreeUser);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.OnlyFreeUser);
 
-        if (((License)LS.Controllers.CacheController.GetFromCache(Enums.CacheItem.License)).HasAccessToFeatures())
+        if (((License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License)).HasAccessToFeatures())
         {
             // Loaded only when the cached licence grants feature access; otherwise
             // Office365UserData stays null, so the page markup must allow for that.

@@ -1101,6 +1101,29 @@ CREATE TABLE IF NOT EXISTS tblExchangeGroup (
   IsDirSynced TINYINT(1) NULL, WhenCreatedUTC DATETIME NULL, WhenChangedUTC DATETIME NULL
 );
 CREATE TABLE IF NOT EXISTS tblExchangeGroupMember (GroupId INT NOT NULL, UserId INT NOT NULL, PRIMARY KEY (GroupId, UserId));
+-- WR-2b: the user page's Microsoft 365 tab (User/Tabs/Office365/General.aspx?upn=…): a user's password profile and manager, its
+-- mailboxes, groups, licences (SKUs) and assigned plans
+ALTER TABLE tblO365User ADD COLUMN IF NOT EXISTS PasswordProfile VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS ManagerUpn VARCHAR(300) NULL;
+CREATE TABLE IF NOT EXISTS tblO365Mailbox (
+  MailboxId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TenantId CHAR(36) NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, DisplayName VARCHAR(300) NULL,
+  Alias VARCHAR(300) NULL, PrimaryEmail VARCHAR(300) NULL, EmailAddresses VARCHAR(4000) NULL, RecipientType VARCHAR(100) NULL,
+  RecipientTypeDetails VARCHAR(100) NULL, KEY (TenantId, UserPrincipalName)
+);
+CREATE TABLE IF NOT EXISTS tblO365Group (
+  GroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TenantId CHAR(36) NOT NULL, DisplayName VARCHAR(300) NULL, Description VARCHAR(1000) NULL,
+  GroupType VARCHAR(100) NULL, Mail VARCHAR(300) NULL, MailNickname VARCHAR(300) NULL, ProxyAddresses VARCHAR(4000) NULL
+);
+CREATE TABLE IF NOT EXISTS tblO365GroupMember (GroupId INT NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, PRIMARY KEY (GroupId, UserPrincipalName));
+CREATE TABLE IF NOT EXISTS tblO365License (
+  LicenseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TenantId CHAR(36) NOT NULL, DisplayName VARCHAR(300) NULL, SkuPartNumber VARCHAR(100) NULL,
+  CapabilityStatus VARCHAR(50) NULL, ConsumedUnits INT NULL, PrepaidUnitsEnabled INT NULL, PrepaidUnitsSuspended INT NULL, PrepaidUnitsWarning INT NULL,
+  AppliesTo VARCHAR(50) NULL
+);
+CREATE TABLE IF NOT EXISTS tblO365UserLicense (LicenseId INT NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, PRIMARY KEY (LicenseId, UserPrincipalName));
+CREATE TABLE IF NOT EXISTS tblO365AssignedPlan (
+  TenantId CHAR(36) NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, Service VARCHAR(100) NOT NULL, CapabilityStatus VARCHAR(50) NULL,
+  AssignedTimeStamp DATETIME NOT NULL, KEY (TenantId, UserPrincipalName)
+);
 
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,
