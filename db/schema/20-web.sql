@@ -1124,6 +1124,12 @@ CREATE TABLE IF NOT EXISTS tblO365AssignedPlan (
   TenantId CHAR(36) NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, Service VARCHAR(100) NOT NULL, CapabilityStatus VARCHAR(50) NULL,
   AssignedTimeStamp DATETIME NOT NULL, KEY (TenantId, UserPrincipalName)
 );
+-- WR-2b: the Entra ID audit tab (User/Tabs/AzureAd/Audit.aspx): each scan of an Entra ID user, the rows it changed, how long it took
+-- (ms; negative while unfinished) and the status of each source (0 not scanned, 1 scanned, other failed)
+CREATE TABLE IF NOT EXISTS tblAzureAdUserScan (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureId CHAR(36) NOT NULL, ScanDate DATETIME NOT NULL, RowsChanged INT NOT NULL DEFAULT 0,
+  ScanDuration INT NOT NULL DEFAULT 0, AdStatus INT NOT NULL DEFAULT 0, AzureAdStatus INT NOT NULL DEFAULT 0, ExchangeStatus INT NOT NULL DEFAULT 0, KEY (AzureId)
+);
 
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,

@@ -173,6 +173,12 @@ namespace LS
         /// <summary>The login popup has been shown (MainMaster/LoginPopup.aspx): it is not shown again.</summary>
         public void UpdateLoginPopup() => LoginPopup = null;
 
+        // WR-2b
+        /// <summary>A scan time as the user reads it: cloud scans store UTC, shown in this server's local time; a time that is already
+        /// local stays as it is.</summary>
+        public DateTime ScanDateLocal(DateTime scanDate) =>
+            scanDate.Kind == DateTimeKind.Local ? scanDate : DateTime.SpecifyKind(scanDate, DateTimeKind.Utc).ToLocalTime();
+
         /// <summary>Sends a user without the permission to the no-access page.</summary>
         public void CheckRoleRedirect(Permission permission)
         {

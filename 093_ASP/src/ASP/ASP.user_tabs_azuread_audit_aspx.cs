@@ -205,11 +205,11 @@ __w.Write("</nobr></td>");
                                 // Status text comes straight from ScanStatusText and is written
                                 // without encoding.
                                 if (ShowColExchange)
-                                Response.Write("<td class=" + cls + "><nobr>" + General.ScanStatusText(exchangestatus, changedRows) + "</nobr></td>");
+                                Response.Write("<td class=" + cls + "><nobr>" + LS.General.ScanStatusText(exchangestatus, changedRows) + "</nobr></td>");
                                 if (ShowColOnPremAD)
-                                    Response.Write("<td class=" + rightCls + "><nobr>" + General.ScanStatusText(adstatus, changedRows) + "</nobr></td>");
+                                    Response.Write("<td class=" + rightCls + "><nobr>" + LS.General.ScanStatusText(adstatus, changedRows) + "</nobr></td>");
                                 if (ShowColAzureAD)
-                                Response.Write("<td class=" + rightCls + "><nobr>" + General.ScanStatusText(azurestatus, changedRows) + "</nobr></td>");
+                                Response.Write("<td class=" + rightCls + "><nobr>" + LS.General.ScanStatusText(azurestatus, changedRows) + "</nobr></td>");
                             
 
             

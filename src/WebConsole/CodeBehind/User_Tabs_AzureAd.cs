@@ -28,3 +28,32 @@ public class User_Tabs_AzureAd_General : User_Tabs_AzureAd_Tab { }
 public class User_Tabs_AzureAd_Address : User_Tabs_AzureAd_Tab { }
 
 public class User_Tabs_AzureAd_Phones : User_Tabs_AzureAd_Tab { }
+
+// WR-2b: the organization tab's generated class holds no view (its render is lost with the code-behind): it answers empty.
+public class User_Tabs_AzureAd_Organization : User_Tabs_AzureAd_Tab { }
+
+/// <summary>The Entra ID audit tab: the scans of the user (tblAzureAdUserScan, newest first), one row each, and a column per source
+/// (Exchange, on-premises AD, Entra ID) that any of them scanned.</summary>
+public class User_Tabs_AzureAd_Audit : User_Tabs_AzureAd_Tab
+{
+    public System.Data.IDataReader SqlReader;
+    public bool ShowColExchange;
+    public bool ShowColOnPremAD;
+    public bool ShowColAzureAD;
+
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        if (AzureAdUser == null) return;
+        var scans = DB.ExecuteDataset("SELECT ScanDate, Id AS id, AzureId AS azureid, RowsChanged AS rowschanged, ScanDuration, AdStatus AS adstatus, " +
+                                      "AzureAdStatus AS azuread_status, ExchangeStatus AS exchangestatus FROM tblAzureAdUserScan WHERE AzureId = @id ORDER BY ScanDate DESC",
+                                      DB.NewDBParameter("@id", AzureAdUser.Id));
+        foreach (System.Data.DataRow r in scans.Rows)
+        {
+            ShowColExchange |= Convert.ToInt32(r["exchangestatus"]) != 0;
+            ShowColOnPremAD |= Convert.ToInt32(r["adstatus"]) != 0;
+            ShowColAzureAD |= Convert.ToInt32(r["azuread_status"]) != 0;
+        }
+        SqlReader = scans.CreateDataReader();
+    }
+}
