@@ -46,6 +46,15 @@ namespace LS.WS
             var hd = DB.ExecuteScalar("SELECT userid FROM htblusers WHERE username = @username AND userdomain = @userdomain",
                 DB.NewDBParameter("@username", vm.Username), DB.NewDBParameter("@userdomain", vm.Userdomain));
             vm.HdUserId = hd == null || hd is DBNull ? 0 : Convert.ToInt32(hd);
+            // WR-2b: the cloud sources of the user's upn: Entra ID, Microsoft 365, the Exchange servers that hold it
+            if (vm.Upn != "")
+            {
+                vm.HasAzureAdData = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAzureAdUser WHERE UserPrincipalName = @upn", DB.NewDBParameter("@upn", vm.Upn))) > 0;
+                vm.HasOffice365Data = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblO365User WHERE UserPrincipalName = @upn", DB.NewDBParameter("@upn", vm.Upn))) > 0;
+                foreach (DataRow x in DB.ExecuteDataset("SELECT u.UserId, a.AssetName FROM tblExchangeUser u JOIN tblExchangeServer s ON s.ServerId = u.ServerId " +
+                                                        "JOIN tblAssets a ON a.AssetID = s.AssetID WHERE u.UserPrincipalName = @upn ORDER BY a.AssetName", DB.NewDBParameter("@upn", vm.Upn)).Rows)
+                    vm.ExchangeUserIdsAndServernames[Convert.ToInt32(x["UserId"])] = Convert.ToString(x["AssetName"]);
+            }
 
             vm.TabUrlParameters = "?username=" + HttpUtility.UrlEncode(vm.Username) + "&userdomain=" + HttpUtility.UrlEncode(vm.Userdomain) +
                                   "&upn=" + HttpUtility.UrlEncode(vm.Upn) + (vm.Editing ? "&edit=1" : "");
