@@ -25,6 +25,23 @@ public class AssetConfigTabsFixture : IDisposable
                  "'+32 470 1', NOW(), NOW())");
         Site.Sql("INSERT INTO tblAzureAdGroup (Id, DisplayName, Description) VALUES ('22222222-2222-2222-2222-222222222222', 'Cloud admins', 'Tenant admins')");
         Site.Sql("INSERT INTO tblAzureAdGroupMember (GroupId, UserId) VALUES ('22222222-2222-2222-2222-222222222222', '11111111-1111-1111-1111-111111111111')");
+        // WR-2b: a Windows computer with keyboards and local accounts, a Linux computer with sound cards and AIX vital product data,
+        // the Entra ID user's scans, the same upn on the Exchange server and in Microsoft 365
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen, Version) VALUES (20, 'WIN-20', 'WIN-20', -1, NOW(), '10.0.19045')");
+        Site.Sql("INSERT INTO tblKeyboard (AssetID, Layout, Description, LastChanged) VALUES (20, '00000813', 'Standard PS/2 Keyboard', NOW()), (20, '00000409', 'USB keyboard', NOW())");
+        Site.Sql("INSERT INTO tblKeyboardLayout (Identifier, DisplayName, Variant, FileName) VALUES ('00000813', 'Belgian (Period)', 'Period', 'kbdbe.dll')");
+        Site.Sql("INSERT INTO tblUsers (AssetID, Name, Fullname, Status) VALUES (20, 'Administrator', 'Built-in admin', 'OK'), (20, 'kiosk', 'Kiosk account', 'Degraded')");
+        Site.Sql("INSERT INTO TsysWaittime (CFGCode, CFGname, Waitdays, Mode) VALUES (5, 'Keyboard', 7, 0)");
+        Site.Sql("INSERT INTO tsysLastscan (AssetID, CFGcode, Lasttime, Scantime) VALUES (20, 5, NOW(), 1.25)");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (21, 'LNX-21', 'LNX-21', 11, NOW())");
+        Site.Sql("INSERT INTO tblAssetCustom (AssetID) VALUES (20), (21)");
+        Site.Sql("INSERT INTO tblLinuxSoundCards (AssetID, Card, Vendor, Lastchanged) VALUES (21, 'HDA Intel PCH', 'Intel Corporation', NOW()), (21, 'HDMI audio', 'NVIDIA', NOW())");
+        Site.Sql("INSERT INTO tblAixVitalProductData (AssetId, Name, SerialNumber) VALUES (21, 'sys0', 'SN-AIX-1'), (21, 'ent0', 'SN-AIX-2')");
+        Site.Sql("INSERT INTO tblAzureAdUserScan (AzureId, ScanDate, RowsChanged, ScanDuration, AzureAdStatus) VALUES " +
+                 "('11111111-1111-1111-1111-111111111111', UTC_TIMESTAMP() - INTERVAL 2 DAY, 3, 2500, 1), ('11111111-1111-1111-1111-111111111111', UTC_TIMESTAMP() - INTERVAL 1 HOUR, 0, 1200, 2)");
+        Site.Sql("INSERT INTO tblExchangeUser (ServerId, Domain, DisplayName, UserPrincipalName) SELECT ServerId, 'CORP', 'Jane Doe', 'jdoe@corp.example' FROM tblExchangeServer WHERE AssetID = 13");
+        Site.Sql("INSERT INTO tblO365Organization (TenantId, DisplayName) VALUES ('33333333-3333-3333-3333-333333333333', 'Corp')");
+        Site.Sql("INSERT INTO tblO365User (TenantId, UserPrincipalName, DisplayName) VALUES ('33333333-3333-3333-3333-333333333333', 'jdoe@corp.example', 'Jane Doe')");
     }
 
     public async Task<HttpClient> Admin()
@@ -98,5 +115,75 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         // a upn nobody has: only the empty tab
         var none = Text(await admin.GetStringAsync(fx.Site.Url("User/Tabs/AzureAd/Address.aspx?upn=nobody%40corp.example")));
         Assert.DoesNotContain("Street:", none);
+    }
+
+    [Fact]
+    public async Task WindowsHardwareTabListsTheSectionsRowsWithTheKeyboardLayout()
+    {
+        using var admin = await fx.Admin();
+        var keyboards = Text(await admin.GetStringAsync(fx.Site.Url("hardware.aspx?AssetID=20&maindet=devices&cfgname=Keyboard&subdet=Keyboard&long=1")));
+        Assert.Contains("took 1.25 seconds, waittime is 7 days , 2 entries", keyboards);
+        Assert.Contains("Standard PS/2 Keyboard", keyboards);
+        Assert.Contains("USB keyboard", keyboards);
+        Assert.Contains("Belgian (Period)", keyboards);   // the layout the page looks up for a known identifier only
+        Assert.Single(Regex.Matches(keyboards, "Layout name:"));
+        var users = Text(await admin.GetStringAsync(fx.Site.Url("hardware.aspx?AssetID=20&maindet=userinfo&cfgname=users&subdet=users")));
+        Assert.Contains("Administrator Built-in admin OK", users);
+        Assert.Contains("kiosk Kiosk account Degraded", users);
+        // a section name that is no plain name, and a section without a procedure: no rows, no error
+        foreach (var subdet in new[] { "Keyboard%27%3Bx", "Bios" })
+        {
+            var response = await admin.GetAsync(fx.Site.Url($"hardware.aspx?AssetID=20&maindet=hardware&subdet={subdet}&long=1"));
+            Assert.Equal(200, (int)response.StatusCode);
+            Assert.Contains("No information found", Text(await response.Content.ReadAsStringAsync()));
+        }
+    }
+
+    [Fact]
+    public async Task LinuxHardwareTabListsTheSectionsRowsAndVitalProductDataOfAixOnly()
+    {
+        using var admin = await fx.Admin();
+        var sound = Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=21&maindet=hardware&subdet=Sound&long=0")));
+        Assert.Contains("HDA Intel PCH Intel Corporation", sound);
+        Assert.Contains("HDMI audio NVIDIA", sound);
+        var vpd = Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=21&maindet=hardware&subdet=VitalProductData")));
+        Assert.Contains("sys0 SN-AIX-1", vpd);
+        Assert.Contains("ent0 SN-AIX-2", vpd);
+        // another asset has none: the page says vital product data is AIX's; a section name with other characters reads nothing
+        Assert.Contains("only available for AIX", Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=20&maindet=hardware&subdet=VitalProductData"))));
+        Assert.Contains("No information found", Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=21&maindet=hardware&subdet=Sound;x"))));
+    }
+
+    [Fact]
+    public async Task EntraIdAuditTabListsTheUsersScansWithTheScannedSourcesOnly()
+    {
+        using var admin = await fx.Admin();
+        var audit = await admin.GetStringAsync(fx.Site.Url("User/Tabs/AzureAd/Audit.aspx?upn=jdoe%40corp.example"));
+        var page = Text(audit);
+        Assert.Contains("Microsoft Entra ID", page);
+        Assert.DoesNotContain("On-Premises AD", page);   // no scan read on-premises AD or Exchange
+        Assert.DoesNotContain("Exchange live", page);
+        Assert.True(page.IndexOf("failed", StringComparison.Ordinal) < page.IndexOf("OK, 3 changed", StringComparison.Ordinal)); // newest first
+        Assert.Equal(2, Regex.Matches(audit, "id=\"tr_\\d+_11111111-1111-1111-1111-111111111111\"").Count);
+        Assert.DoesNotContain("Microsoft Entra ID", Text(await admin.GetStringAsync(fx.Site.Url("User/Tabs/AzureAd/Audit.aspx?upn=nobody%40corp.example"))));
+    }
+
+    [Fact]
+    public async Task UserPageShowsTheCloudTabsOfItsUpnWhoseDataStaysBehindTheLicenceCheck()
+    {
+        using var admin = await fx.Admin();
+        var user = Text(await admin.GetStringAsync(fx.Site.Url("user.aspx?upn=jdoe%40corp.example")));
+        Assert.Contains("Entra ID", user);
+        Assert.Contains("Exchange Information", user);
+        Assert.Contains("Microsoft 365 Information", user);
+        // no key can be validated here: the Exchange and Microsoft 365 tabs show the feature notice, not the user's data
+        foreach (var tab in new[] { "User/Tabs/Exchange/General.aspx?userId=1", "User/Tabs/Office365/General.aspx?upn=jdoe%40corp.example" })
+        {
+            var page = Text(await admin.GetStringAsync(fx.Site.Url(tab)));
+            Assert.Contains("You're missing out", page);
+            Assert.DoesNotContain("Jane Doe", page);
+        }
+        // a upn no cloud source holds: no cloud tabs
+        Assert.DoesNotContain("Microsoft 365 Information", Text(await admin.GetStringAsync(fx.Site.Url("user.aspx?upn=nobody%40corp.example"))));
     }
 }

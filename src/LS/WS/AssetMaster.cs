@@ -71,7 +71,8 @@ namespace LS.WS
                                                    "JOIN tblAssets location ON location.AssetID = tblAssets.LocationAssetId AND location.Assettype = 66 WHERE tblAssets.AssetID = @assetId",
                 DB.NewDBParameter("@assetId", assetId));
             // WR-2: an Exchange server's data (AssetExchange.aspx)
-            var exchange = DB.ExecuteDataset("SELECT ServerId, Edition, Version, Site, ServerRole, LastScanned, GroupCount, CalCount, UserCount, MailboxCount, DeviceCount " +
+            var exchange = DB.ExecuteDataset("SELECT ServerId, Edition, Version, Site, ServerRole, LastScanned, GroupCount, CalCount, UserCount, MailboxCount, DeviceCount, " +
+                                             "AdminDisplayVersion, ExchangeVersion, ProductId, DataPath, WhenCreatedUTC " +
                                              "FROM tblExchangeServer WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
             if (exchange.Rows.Count > 0)
             {
@@ -82,6 +83,8 @@ namespace LS.WS
                     Version = x["Version"] as string, Site = x["Site"] as string, ServerRole = x["ServerRole"] as string, LastScanned = x["LastScanned"] as DateTime? ?? default,
                     GroupCount = Convert.ToInt32(x["GroupCount"]), CalCount = Convert.ToInt32(x["CalCount"]), UserCount = Convert.ToInt32(x["UserCount"]),
                     MailboxCount = Convert.ToInt32(x["MailboxCount"]), DeviceCount = Convert.ToInt32(x["DeviceCount"]),
+                    AdminDisplayVersion = x["AdminDisplayVersion"] as string, ExchangeVersion = x["ExchangeVersion"] as string, ProductId = x["ProductId"] as string,
+                    DataPath = x["DataPath"] as string, WhenCreatedUTC = x["WhenCreatedUTC"] as DateTime? ?? default,
                 };
             }
         }
