@@ -1130,6 +1130,15 @@ CREATE TABLE IF NOT EXISTS tblAzureAdUserScan (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureId CHAR(36) NOT NULL, ScanDate DATETIME NOT NULL, RowsChanged INT NOT NULL DEFAULT 0,
   ScanDuration INT NOT NULL DEFAULT 0, AdStatus INT NOT NULL DEFAULT 0, AzureAdStatus INT NOT NULL DEFAULT 0, ExchangeStatus INT NOT NULL DEFAULT 0, KEY (AzureId)
 );
+-- WR-2b: a Linux asset's software (softlinux.aspx): each package with its name, publisher and approval (tblSoftwareUni), all kinds or one
+-- kind (the filter's value in tblLinuxSoftware.Type; 1 all); the table and its other columns are in 30-service.sql
+CREATE PROCEDURE IF NOT EXISTS web50softwarelinuxfiltered(IN assetid INT, IN type INT)
+  SELECT tblSoftwareUni.softwareName AS software, tblLinuxSoftware.Version AS version, tblSoftwareUni.SoftwarePublisher AS Publisher,
+         CASE tblLinuxSoftware.Type WHEN 2 THEN 'Package' WHEN 3 THEN 'Flatpak' WHEN 4 THEN 'Snap' WHEN 5 THEN 'Unbundled' ELSE '' END AS Type,
+         tblLinuxSoftware.Description, tblLinuxSoftware.Size, tblLinuxSoftware.Architecture, tblLinuxSoftware.ApplicationId, tblLinuxSoftware.Path, tblLinuxSoftware.InstallDate AS installdate, tblSoftwareUni.Approved AS approved
+  FROM tblLinuxSoftware JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.SoftwareUniID
+  WHERE tblLinuxSoftware.AssetID = assetid AND (type = 1 OR tblLinuxSoftware.Type = type) ORDER BY tblSoftwareUni.softwareName;
+CREATE PROCEDURE IF NOT EXISTS web50softwarelinux(IN assetid INT, IN type INT) CALL web50softwarelinuxfiltered(assetid, 1);
 
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,

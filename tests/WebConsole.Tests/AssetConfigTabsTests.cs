@@ -37,6 +37,8 @@ public class AssetConfigTabsFixture : IDisposable
         Site.Sql("INSERT INTO tblAssetCustom (AssetID) VALUES (20), (21)");
         Site.Sql("INSERT INTO tblLinuxSoundCards (AssetID, Card, Vendor, Lastchanged) VALUES (21, 'HDA Intel PCH', 'Intel Corporation', NOW()), (21, 'HDMI audio', 'NVIDIA', NOW())");
         Site.Sql("INSERT INTO tblAixVitalProductData (AssetId, Name, SerialNumber) VALUES (21, 'sys0', 'SN-AIX-1'), (21, 'ent0', 'SN-AIX-2')");
+        Site.Sql("INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher, Approved) VALUES (501, 'openssh-server', 'Debian', 1), (502, 'org.gimp.GIMP', 'GIMP', 2)");
+        Site.Sql("INSERT INTO tblLinuxSoftware (AssetID, SoftwareUniID, Version, Architecture, Type) VALUES (21, 501, '1:9.2p1-2', 'amd64', 2), (21, 502, '2.10.36', 'x86_64', 3)");
         Site.Sql("INSERT INTO tblAzureAdUserScan (AzureId, ScanDate, RowsChanged, ScanDuration, AzureAdStatus) VALUES " +
                  "('11111111-1111-1111-1111-111111111111', UTC_TIMESTAMP() - INTERVAL 2 DAY, 3, 2500, 1), ('11111111-1111-1111-1111-111111111111', UTC_TIMESTAMP() - INTERVAL 1 HOUR, 0, 1200, 2)");
         Site.Sql("INSERT INTO tblExchangeUser (ServerId, Domain, DisplayName, UserPrincipalName) SELECT ServerId, 'CORP', 'Jane Doe', 'jdoe@corp.example' FROM tblExchangeServer WHERE AssetID = 13");
@@ -140,7 +142,7 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
     }
 
     [Fact]
-    public async Task LinuxHardwareTabListsTheSectionsRowsAndVitalProductDataOfAixOnly()
+    public async Task LinuxHardwareAndSoftwareTabsListTheSectionsRowsAndVitalProductDataOfAixOnly()
     {
         using var admin = await fx.Admin();
         var sound = Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=21&maindet=hardware&subdet=Sound&long=0")));
@@ -152,6 +154,14 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         // another asset has none: the page says vital product data is AIX's; a section name with other characters reads nothing
         Assert.Contains("only available for AIX", Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=20&maindet=hardware&subdet=VitalProductData"))));
         Assert.Contains("No information found", Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=21&maindet=hardware&subdet=Sound;x"))));
+        // the software tab: all packages, one kind, and a filter it doesn't know (then no filter)
+        var software = Text(await admin.GetStringAsync(fx.Site.Url("softlinux.aspx?AssetID=21")));
+        Assert.Contains("openssh-server 1:9.2p1-2 Package Debian amd64", software);
+        Assert.Contains("org.gimp.GIMP 2.10.36 Flatpak GIMP x86_64", software);
+        var flatpak = Text(await admin.GetStringAsync(fx.Site.Url("softlinux.aspx?AssetID=21&filter=Flatpak")));
+        Assert.Contains("org.gimp.GIMP", flatpak);
+        Assert.DoesNotContain("openssh-server", flatpak);
+        Assert.Contains("openssh-server", Text(await admin.GetStringAsync(fx.Site.Url("softlinux.aspx?AssetID=21&filter=nonsense"))));
     }
 
     [Fact]
