@@ -1064,6 +1064,12 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwDrives(IN assetid INT)
 UPDATE tblAssetCustom SET DmidecodeError = 0 WHERE DmidecodeError IS NULL;
 ALTER TABLE tblAssetCustom MODIFY COLUMN DmidecodeError TINYINT(1) NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS tblCitrixHost (HostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, KEY (AssetId));
+-- the Citrix pool page (configcitrixpool.aspx?subdet=…) reads procedure Web50configcitrixPool<subdet> of the asset's pool; the pool's own
+-- properties are the one written
+CREATE TABLE IF NOT EXISTS tblCitrixPool (PoolId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, Name VARCHAR(300) NULL,
+  Description VARCHAR(1000) NULL, Lastchanged DATETIME NULL, KEY (AssetId));
+CREATE PROCEDURE IF NOT EXISTS Web50configcitrixPool(IN poolid INT)
+  SELECT Name, Description, Lastchanged FROM tblCitrixPool WHERE tblCitrixPool.PoolId = poolid;
 CREATE TABLE IF NOT EXISTS tsysCitrixHostExtraInfoTypes (InfoTypeId INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Icon16 VARCHAR(100) NULL);
 CREATE TABLE IF NOT EXISTS tblAixVitalProductData (
   AssetId INT NOT NULL, Name VARCHAR(300) NULL, RecordName VARCHAR(300) NULL, FlagField VARCHAR(100) NULL, LocationCode VARCHAR(300) NULL,

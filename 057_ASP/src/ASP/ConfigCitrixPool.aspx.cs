@@ -56,9 +56,9 @@ namespace ASP
         /// <summary>
         /// Master is typed as asset_master so the page can reach members of the master.
         /// </summary>
-        public new global::asset_master Master {
+        public new global::ASP.asset_master Master {
             get {
-                return ((global::asset_master)(base.Master));
+                return ((global::ASP.asset_master)(base.Master));
             }
         }
 
