@@ -44,6 +44,8 @@ public class AssetConfigTabsFixture : IDisposable
         Site.Sql("INSERT INTO tblExchangeUser (ServerId, Domain, DisplayName, UserPrincipalName) SELECT ServerId, 'CORP', 'Jane Doe', 'jdoe@corp.example' FROM tblExchangeServer WHERE AssetID = 13");
         Site.Sql("INSERT INTO tblO365Organization (TenantId, DisplayName) VALUES ('33333333-3333-3333-3333-333333333333', 'Corp')");
         Site.Sql("INSERT INTO tblO365User (TenantId, UserPrincipalName, DisplayName) VALUES ('33333333-3333-3333-3333-333333333333', 'jdoe@corp.example', 'Jane Doe')");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (22, 'XEN-POOL', 'XEN-POOL', -1, NOW())");
+        Site.Sql("INSERT INTO tblCitrixPool (AssetId, Name, Description) VALUES (22, 'pool-a', 'Lab pool')");
     }
 
     public async Task<HttpClient> Admin()
@@ -195,5 +197,21 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         }
         // a upn no cloud source holds: no cloud tabs
         Assert.DoesNotContain("Microsoft 365 Information", Text(await admin.GetStringAsync(fx.Site.Url("user.aspx?upn=nobody%40corp.example"))));
+    }
+
+    [Fact]
+    public async Task CitrixPoolPageReadsThePoolBehindTheLicenceCheck()
+    {
+        using var admin = await fx.Admin();
+        // a section name with other characters than letters reads the pool's own procedure
+        foreach (var query in new[] { "", "&subdet=x%3By" })
+        {
+            var response = await admin.GetAsync(fx.Site.Url("configcitrixpool.aspx?AssetID=22" + query));
+            var page = Text(await response.Content.ReadAsStringAsync());
+            Assert.Equal(200, (int)response.StatusCode);
+            Assert.Contains("Patch Restriction Other configuration Templates", page);
+            Assert.Contains("You're missing out", page);
+            Assert.DoesNotContain("Lab pool", page);
+        }
     }
 }
