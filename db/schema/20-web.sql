@@ -1070,6 +1070,20 @@ CREATE TABLE IF NOT EXISTS tblCitrixPool (PoolId INT NOT NULL AUTO_INCREMENT PRI
   Description VARCHAR(1000) NULL, Lastchanged DATETIME NULL, KEY (AssetId));
 CREATE PROCEDURE IF NOT EXISTS Web50configcitrixPool(IN poolid INT)
   SELECT Name, Description, Lastchanged FROM tblCitrixPool WHERE tblCitrixPool.PoolId = poolid;
+-- the Citrix guest page (configcitrixguest.aspx): the guest, its appliance, its extra information by kind (a kind that is no dictionary
+-- drops the key column)
+CREATE TABLE IF NOT EXISTS tblCitrixGuest (
+  GuestId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, HostId INT NULL, ApplianceId INT NULL, Uuid VARCHAR(100) NULL,
+  NameLabel VARCHAR(300) NULL, NameDescription VARCHAR(1000) NULL, PowerState VARCHAR(50) NULL, OsName VARCHAR(300) NULL, VcpusMax INT NULL,
+  MemoryStaticMax BIGINT NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblCitrixAppliance (ApplianceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NULL, Description VARCHAR(1000) NULL);
+CREATE TABLE IF NOT EXISTS tsysCitrixGuestExtraInfoTypes (InfoTypeId INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Icon16 VARCHAR(100) NULL,
+  IsDictionary TINYINT(1) NOT NULL DEFAULT 1);
+CREATE TABLE IF NOT EXISTS tblCitrixGuestExtraInfo (GuestId INT NOT NULL, InfoTypeId INT NOT NULL, `Key` VARCHAR(300) NULL, Value VARCHAR(4000) NULL,
+  KEY (GuestId, InfoTypeId));
+CREATE PROCEDURE IF NOT EXISTS Web50configcitrixguestExtraInfo(IN guestid INT, IN infotypeid INT)
+  SELECT `Key`, Value FROM tblCitrixGuestExtraInfo WHERE tblCitrixGuestExtraInfo.GuestId = guestid AND tblCitrixGuestExtraInfo.InfoTypeId = infotypeid ORDER BY `Key`;
 CREATE TABLE IF NOT EXISTS tsysCitrixHostExtraInfoTypes (InfoTypeId INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Icon16 VARCHAR(100) NULL);
 CREATE TABLE IF NOT EXISTS tblAixVitalProductData (
   AssetId INT NOT NULL, Name VARCHAR(300) NULL, RecordName VARCHAR(300) NULL, FlagField VARCHAR(100) NULL, LocationCode VARCHAR(300) NULL,

@@ -46,6 +46,10 @@ public class AssetConfigTabsFixture : IDisposable
         Site.Sql("INSERT INTO tblO365User (TenantId, UserPrincipalName, DisplayName) VALUES ('33333333-3333-3333-3333-333333333333', 'jdoe@corp.example', 'Jane Doe')");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (22, 'XEN-POOL', 'XEN-POOL', -1, NOW())");
         Site.Sql("INSERT INTO tblCitrixPool (AssetId, Name, Description) VALUES (22, 'pool-a', 'Lab pool')");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (23, 'XEN-VM', 'XEN-VM', -1, NOW())");
+        Site.Sql("INSERT INTO tblCitrixGuest (AssetId, NameLabel, PowerState, OsName) VALUES (23, 'web-01', 'Running', 'Debian 12')");
+        Site.Sql("INSERT INTO tsysCitrixGuestExtraInfoTypes (InfoTypeId, Name, Icon16, IsDictionary) VALUES (1, 'Platform', 'platform16.png', 1), (2, 'Tags', 'tag16.png', 0)");
+        Site.Sql("INSERT INTO tblCitrixGuestExtraInfo (GuestId, InfoTypeId, `Key`, Value) VALUES (1, 1, 'viridian', 'true')");
     }
 
     public async Task<HttpClient> Admin()
@@ -200,7 +204,7 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
     }
 
     [Fact]
-    public async Task CitrixPoolPageReadsThePoolBehindTheLicenceCheck()
+    public async Task CitrixPoolAndGuestPagesReadTheirDataBehindTheLicenceCheck()
     {
         using var admin = await fx.Admin();
         // a section name with other characters than letters reads the pool's own procedure
@@ -212,6 +216,16 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
             Assert.Contains("Patch Restriction Other configuration Templates", page);
             Assert.Contains("You're missing out", page);
             Assert.DoesNotContain("Lab pool", page);
+        }
+        // the guest page lists the kinds of extra information in its menu; a kind id that is none reads nothing
+        foreach (var subdet in new[] { "ExtraInfo_1", "ExtraInfo_x" })
+        {
+            var response = await admin.GetAsync(fx.Site.Url("configcitrixguest.aspx?AssetID=23&subdet=" + subdet));
+            var page = Text(await response.Content.ReadAsStringAsync());
+            Assert.Equal(200, (int)response.StatusCode);
+            Assert.Contains("Citrix Guest Extra Info Platform Tags", page);
+            Assert.Contains("You're missing out", page);
+            Assert.DoesNotContain("viridian", page);
         }
     }
 }

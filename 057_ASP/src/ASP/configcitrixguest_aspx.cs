@@ -42,19 +42,19 @@ namespace ASP
             }
         }
 
-        protected global::global_asax ApplicationInstance
+        protected global::ASP.global_asax ApplicationInstance
         {
             get
             {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
 
-        public new global::asset_master Master
+        public new global::ASP.asset_master Master
         {
             get
             {
-                return ((global::asset_master)(base.Master));
+                return ((global::ASP.asset_master)(base.Master));
             }
         }
 

@@ -81,7 +81,7 @@ namespace LS.Enums
         ViewInventory = ViewAssets, ReportViewer = Reports,
         // WR-2b: the Windows hardware tab (hardware.aspx)
         ViewHardwareConfiguration = ViewAssets, ConfigureScanOptions = ScanAssets, ViewBitLocker = 2200, ViewCertificate = 2201, ViewLAPS = 2202,
-        ViewComputers = ViewAssets, OnlyFreeUser = ViewAssets,
+        ViewComputers = ViewAssets, OnlyFreeUser = ViewAssets, ReadOnly = ViewAssets,
         // WR-7: helpdesk configuration A (090's names of the configuration pages' checks; 029's copies name Configuration and HelpdeskTemplates)
         CanChangeProductKey = Configuration, CanAccessHelpdeskSettings = ManageHelpDeskSettings,
     }
