@@ -1043,6 +1043,124 @@ ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUT
   ADD COLUMN IF NOT EXISTS Version VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Site VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS ServerRole VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS LastScanned DATETIME NULL, ADD COLUMN IF NOT EXISTS GroupCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS CalCount INT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS UserCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS MailboxCount INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS DeviceCount INT NOT NULL DEFAULT 0;
+-- WR-2b: the Windows hardware tab (hardware.aspx?subdet=…) reads procedure Web50hw<subdet>: the sections whose tables the schema has
+CREATE PROCEDURE IF NOT EXISTS Web50hwusers(IN assetid INT)
+  SELECT Name, Fullname, SID, Status, Disabled, Lockout, PasswordExpires AS `Password expires` FROM tblUsers WHERE tblUsers.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwKeyboard(IN assetid INT)
+  SELECT Description, Layout, LastChanged FROM tblKeyboard WHERE tblKeyboard.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwBaseboard(IN assetid INT)
+  SELECT Manufacturer, Product, SerialNumber, Version, LastChanged FROM tblBaseboard WHERE tblBaseboard.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwSound(IN assetid INT)
+  SELECT Caption, Manufacturer, LastChanged FROM tblSoundDevice WHERE tblSoundDevice.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwVideo(IN assetid INT)
+  SELECT Caption, AdapterRAM, DriverVersion, LastChanged FROM tblVideoController WHERE tblVideoController.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwCdrom(IN assetid INT)
+  SELECT Drive, Caption, Manufacturer, LastChanged FROM tblCDROMdrive WHERE tblCDROMdrive.AssetID = assetid ORDER BY Drive;
+CREATE PROCEDURE IF NOT EXISTS Web50hwDrives(IN assetid INT)
+  SELECT Caption, Volumename, Description, FileSystem, Size, Freespace, Volumeserialnumber, LastChanged FROM tblDiskdrives WHERE tblDiskdrives.AssetID = assetid ORDER BY Caption;
+-- WR-2b: the Linux/Unix hardware tab (hardwarelinux.aspx): Citrix hosts and the kinds of extra information they report, AIX vital
+-- product data, procedure Web50hwlinux<subdet> (asset, Citrix host) for the sections whose tables the schema has
+-- the tab reads an asset's dmidecode flag as a bool: an asset the console itself made has it off
+UPDATE tblAssetCustom SET DmidecodeError = 0 WHERE DmidecodeError IS NULL;
+ALTER TABLE tblAssetCustom MODIFY COLUMN DmidecodeError TINYINT(1) NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS tblCitrixHost (HostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, KEY (AssetId));
+-- the Citrix pool page (configcitrixpool.aspx?subdet=…) reads procedure Web50configcitrixPool<subdet> of the asset's pool; the pool's own
+-- properties are the one written
+CREATE TABLE IF NOT EXISTS tblCitrixPool (PoolId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, Name VARCHAR(300) NULL,
+  Description VARCHAR(1000) NULL, Lastchanged DATETIME NULL, KEY (AssetId));
+CREATE PROCEDURE IF NOT EXISTS Web50configcitrixPool(IN poolid INT)
+  SELECT Name, Description, Lastchanged FROM tblCitrixPool WHERE tblCitrixPool.PoolId = poolid;
+-- the Citrix guest page (configcitrixguest.aspx): the guest, its appliance, its extra information by kind (a kind that is no dictionary
+-- drops the key column)
+CREATE TABLE IF NOT EXISTS tblCitrixGuest (
+  GuestId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, HostId INT NULL, ApplianceId INT NULL, Uuid VARCHAR(100) NULL,
+  NameLabel VARCHAR(300) NULL, NameDescription VARCHAR(1000) NULL, PowerState VARCHAR(50) NULL, OsName VARCHAR(300) NULL, VcpusMax INT NULL,
+  MemoryStaticMax BIGINT NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblCitrixAppliance (ApplianceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NULL, Description VARCHAR(1000) NULL);
+CREATE TABLE IF NOT EXISTS tsysCitrixGuestExtraInfoTypes (InfoTypeId INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Icon16 VARCHAR(100) NULL,
+  IsDictionary TINYINT(1) NOT NULL DEFAULT 1);
+CREATE TABLE IF NOT EXISTS tblCitrixGuestExtraInfo (GuestId INT NOT NULL, InfoTypeId INT NOT NULL, `Key` VARCHAR(300) NULL, Value VARCHAR(4000) NULL,
+  KEY (GuestId, InfoTypeId));
+CREATE PROCEDURE IF NOT EXISTS Web50configcitrixguestExtraInfo(IN guestid INT, IN infotypeid INT)
+  SELECT `Key`, Value FROM tblCitrixGuestExtraInfo WHERE tblCitrixGuestExtraInfo.GuestId = guestid AND tblCitrixGuestExtraInfo.InfoTypeId = infotypeid ORDER BY `Key`;
+CREATE TABLE IF NOT EXISTS tsysCitrixHostExtraInfoTypes (InfoTypeId INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Icon16 VARCHAR(100) NULL);
+CREATE TABLE IF NOT EXISTS tblAixVitalProductData (
+  AssetId INT NOT NULL, Name VARCHAR(300) NULL, RecordName VARCHAR(300) NULL, FlagField VARCHAR(100) NULL, LocationCode VARCHAR(300) NULL,
+  SerialNumber VARCHAR(300) NULL, FruNumber VARCHAR(300) NULL, PartNumber VARCHAR(300) NULL, CustomerCardIdNumber VARCHAR(300) NULL,
+  Version VARCHAR(300) NULL, SizeInMb INT NULL, KEY (AssetId)
+);
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxVideo(IN assetid INT, IN hostid INT)
+  SELECT Name, Manufacturer, SubsystemName, SubsystemManufacturer, Type, Lastchanged FROM tblLinuxGraphicsCards WHERE tblLinuxGraphicsCards.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxpcicards(IN assetid INT, IN hostid INT)
+  SELECT Name, Manufacturer, SubsystemName, SubsystemManufacturer, Type, Lastchanged FROM tblLinuxPciCards WHERE tblLinuxPciCards.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxSound(IN assetid INT, IN hostid INT)
+  SELECT Card, Vendor, Parent, Lastchanged FROM tblLinuxSoundCards WHERE tblLinuxSoundCards.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxCdrom(IN assetid INT, IN hostid INT)
+  SELECT Vendor, Product, Path, Bus, BusType, Mount, Lastchanged FROM tblLinuxOpticalDrives WHERE tblLinuxOpticalDrives.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxVolumes(IN assetid INT, IN hostid INT)
+  SELECT Label, Type, Size, Mounted, Path, MountPoint, Lastchanged FROM tblLinuxVolumes WHERE tblLinuxVolumes.AssetID = assetid ORDER BY MountPoint;
+-- WR-2b: the user page's Exchange tab (User/Tabs/Exchange/General.aspx?userId=…): an Exchange server's users, their licences,
+-- mailboxes (addresses comma-separated) and groups; the server's own properties the tab shows
+ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS AdminDisplayVersion VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS ExchangeVersion VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS ProductId VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS DataPath VARCHAR(500) NULL, ADD COLUMN IF NOT EXISTS WhenCreatedUTC DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblExchangeUser (
+  UserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerId INT NOT NULL, Domain VARCHAR(150) NULL, DisplayName VARCHAR(300) NULL,
+  UserPrincipalName VARCHAR(300) NULL, WindowsEmailAddress VARCHAR(300) NULL, AccountDisabled TINYINT(1) NULL, KEY (ServerId)
+);
+CREATE TABLE IF NOT EXISTS tblExchangeLicense (LicenseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseName VARCHAR(300) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblExchangeUserLicense (UserId INT NOT NULL, LicenseId INT NOT NULL, PRIMARY KEY (UserId, LicenseId));
+-- (a mailbox belongs to its user's server, AssetID; the fullest mailboxes widget (WR-5) lists them by size, in kilobytes)
+CREATE TABLE IF NOT EXISTS tblExchangeMailbox (
+  MailboxId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, UserId INT NULL, AssetID INT NULL, DisplayName VARCHAR(300) NULL, Alias VARCHAR(300) NULL,
+  RecipientType VARCHAR(100) NULL, RecipientTypeDetails VARCHAR(100) NULL, IsMailboxEnabled TINYINT(1) NULL, ActiveSyncEnabled TINYINT(1) NULL,
+  OWAEnabled TINYINT(1) NULL, UMEnabled TINYINT(1) NULL, WhenMailboxCreated DATETIME NULL, Addresses VARCHAR(4000) NULL,
+  PrimarySmtpAddress VARCHAR(300) NULL, TotalItemSize BIGINT NULL, KEY (UserId), KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblExchangeGroup (
+  GroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerId INT NOT NULL, Name VARCHAR(300) NULL, DisplayName VARCHAR(300) NULL,
+  DistinguishedName VARCHAR(1000) NULL, GroupType VARCHAR(100) NULL, OrganizationalUnit VARCHAR(1000) NULL, RecipientTypeDetails VARCHAR(100) NULL,
+  IsDirSynced TINYINT(1) NULL, WhenCreatedUTC DATETIME NULL, WhenChangedUTC DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS tblExchangeGroupMember (GroupId INT NOT NULL, UserId INT NOT NULL, PRIMARY KEY (GroupId, UserId));
+-- WR-2b: the user page's Microsoft 365 tab (User/Tabs/Office365/General.aspx?upn=…): a user's password profile and manager, its
+-- mailboxes, groups, licences (SKUs) and assigned plans
+ALTER TABLE tblO365User ADD COLUMN IF NOT EXISTS PasswordProfile VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS ManagerUpn VARCHAR(300) NULL;
+CREATE TABLE IF NOT EXISTS tblO365Mailbox (
+  MailboxId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TenantId CHAR(36) NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, DisplayName VARCHAR(300) NULL,
+  Alias VARCHAR(300) NULL, PrimaryEmail VARCHAR(300) NULL, EmailAddresses VARCHAR(4000) NULL, RecipientType VARCHAR(100) NULL,
+  RecipientTypeDetails VARCHAR(100) NULL, KEY (TenantId, UserPrincipalName)
+);
+CREATE TABLE IF NOT EXISTS tblO365Group (
+  GroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TenantId CHAR(36) NOT NULL, DisplayName VARCHAR(300) NULL, Description VARCHAR(1000) NULL,
+  GroupType VARCHAR(100) NULL, Mail VARCHAR(300) NULL, MailNickname VARCHAR(300) NULL, ProxyAddresses VARCHAR(4000) NULL
+);
+CREATE TABLE IF NOT EXISTS tblO365GroupMember (GroupId INT NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, PRIMARY KEY (GroupId, UserPrincipalName));
+CREATE TABLE IF NOT EXISTS tblO365License (
+  LicenseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TenantId CHAR(36) NOT NULL, DisplayName VARCHAR(300) NULL, SkuPartNumber VARCHAR(100) NULL,
+  CapabilityStatus VARCHAR(50) NULL, ConsumedUnits INT NULL, PrepaidUnitsEnabled INT NULL, PrepaidUnitsSuspended INT NULL, PrepaidUnitsWarning INT NULL,
+  AppliesTo VARCHAR(50) NULL
+);
+CREATE TABLE IF NOT EXISTS tblO365UserLicense (LicenseId INT NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, PRIMARY KEY (LicenseId, UserPrincipalName));
+CREATE TABLE IF NOT EXISTS tblO365AssignedPlan (
+  TenantId CHAR(36) NOT NULL, UserPrincipalName VARCHAR(300) NOT NULL, Service VARCHAR(100) NOT NULL, CapabilityStatus VARCHAR(50) NULL,
+  AssignedTimeStamp DATETIME NOT NULL, KEY (TenantId, UserPrincipalName)
+);
+-- WR-2b: the Entra ID audit tab (User/Tabs/AzureAd/Audit.aspx): each scan of an Entra ID user, the rows it changed, how long it took
+-- (ms; negative while unfinished) and the status of each source (0 not scanned, 1 scanned, other failed)
+CREATE TABLE IF NOT EXISTS tblAzureAdUserScan (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureId CHAR(36) NOT NULL, ScanDate DATETIME NOT NULL, RowsChanged INT NOT NULL DEFAULT 0,
+  ScanDuration INT NOT NULL DEFAULT 0, AdStatus INT NOT NULL DEFAULT 0, AzureAdStatus INT NOT NULL DEFAULT 0, ExchangeStatus INT NOT NULL DEFAULT 0, KEY (AzureId)
+);
+-- WR-2b: a Linux asset's software (softlinux.aspx): each package with its name, publisher and approval (tblSoftwareUni), all kinds or one
+-- kind (the filter's value in tblLinuxSoftware.Type; 1 all); the table and its other columns are in 30-service.sql
+CREATE PROCEDURE IF NOT EXISTS web50softwarelinuxfiltered(IN assetid INT, IN type INT)
+  SELECT tblSoftwareUni.softwareName AS software, tblLinuxSoftware.Version AS version, tblSoftwareUni.SoftwarePublisher AS Publisher,
+         CASE tblLinuxSoftware.Type WHEN 2 THEN 'Package' WHEN 3 THEN 'Flatpak' WHEN 4 THEN 'Snap' WHEN 5 THEN 'Unbundled' ELSE '' END AS Type,
+         tblLinuxSoftware.Description, tblLinuxSoftware.Size, tblLinuxSoftware.Architecture, tblLinuxSoftware.ApplicationId, tblLinuxSoftware.Path, tblLinuxSoftware.InstallDate AS installdate, tblSoftwareUni.Approved AS approved
+  FROM tblLinuxSoftware JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.SoftwareUniID
+  WHERE tblLinuxSoftware.AssetID = assetid AND (type = 1 OR tblLinuxSoftware.Type = type) ORDER BY tblSoftwareUni.softwareName;
+CREATE PROCEDURE IF NOT EXISTS web50softwarelinux(IN assetid INT, IN type INT) CALL web50softwarelinuxfiltered(assetid, 1);
 
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,
@@ -1128,14 +1246,9 @@ ALTER TABLE htblautomaticclose ADD COLUMN IF NOT EXISTS time1 INT NOT NULL DEFAU
   ADD COLUMN IF NOT EXISTS day2 TINYINT(1) NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS mail2 TINYINT(1) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS time3 INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS day3 TINYINT(1) NOT NULL DEFAULT 1;
 -- WR-5: dashboard widgets B (helpdesk, Exchange, Entra ID, RSS and news)
--- the Exchange widgets: when a server's Exchange organisation object was made and changed, its users per licence (CAL) type,
--- its mailboxes with their size in kilobytes, and the ActiveSync devices of its mailboxes (DeviceAssetID: the device's asset)
+-- the Exchange widgets: when a server's Exchange organisation object was made and changed (its users per licence type and its
+-- mailboxes are WR-2b's tblExchangeUser/tblExchangeUserLicense/tblExchangeMailbox), and the ActiveSync devices of its mailboxes (DeviceAssetID: the device's asset)
 ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS WhenCreatedUTC DATETIME NULL, ADD COLUMN IF NOT EXISTS WhenChangedUTC DATETIME NULL;
-CREATE TABLE IF NOT EXISTS tblExchangeUserLicense (AssetID INT NOT NULL, LicenseName VARCHAR(300) NOT NULL, Users INT NOT NULL DEFAULT 0, PRIMARY KEY (AssetID, LicenseName));
-CREATE TABLE IF NOT EXISTS tblExchangeMailbox (
-  MailboxID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, DisplayName VARCHAR(300) NULL, Alias VARCHAR(300) NULL,
-  RecipientType VARCHAR(100) NULL, RecipientTypeDetails VARCHAR(100) NULL, PrimarySmtpAddress VARCHAR(300) NULL, TotalItemSize BIGINT NULL, KEY (AssetID)
-);
 CREATE TABLE IF NOT EXISTS tblExchangeActiveSyncDevice (
   DeviceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, DeviceAssetID INT NULL, DeviceFriendlyName VARCHAR(300) NULL,
   DeviceModel VARCHAR(300) NULL, DeviceOs VARCHAR(300) NULL, ClientType VARCHAR(100) NULL, DeviceAccessState VARCHAR(100) NULL,

@@ -28,8 +28,9 @@ namespace LS.Controllers
             var ids = serverAssetIds.ToList();
             var licenses = new Dictionary<string, int>();
             if (ids.Count == 0) return licenses;
-            foreach (DataRow r in DB.ExecuteDataset("SELECT LicenseName, SUM(Users) AS Users FROM tblExchangeUserLicense WHERE AssetID IN (" + string.Join(",", ids) +
-                                                    ") GROUP BY LicenseName ORDER BY LicenseName").Rows)
+            foreach (DataRow r in DB.ExecuteDataset("SELECT l.LicenseName, COUNT(*) AS Users FROM tblExchangeUserLicense ul JOIN tblExchangeLicense l ON l.LicenseId = ul.LicenseId " +
+                                                    "JOIN tblExchangeUser u ON u.UserId = ul.UserId JOIN tblExchangeServer s ON s.ServerId = u.ServerId WHERE s.AssetID IN (" +
+                                                    string.Join(",", ids) + ") GROUP BY l.LicenseName ORDER BY l.LicenseName").Rows)
                 licenses[r["LicenseName"].ToString()] = Convert.ToInt32(r["Users"]);
             return licenses;
         }

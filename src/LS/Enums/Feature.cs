@@ -9,5 +9,7 @@ namespace LS.Enums
         VmwareVms = FeatureErrorType.VcenterScanning,
         // WR-5: the Exchange widgets
         Exchange = FeatureErrorType.MsExchangeServerInfo, ExchangeReports = Exchange,
+        // WR-2b
+        ExchangeScanning = Exchange,
     }
 }

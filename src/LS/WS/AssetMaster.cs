@@ -65,12 +65,14 @@ namespace LS.WS
             }
             var asset = viewModel.DsAsset.Rows[0];
             viewModel.AssetImage = Convert.ToString(asset["AssetTypeIcon16"]);
+            viewModel.IsVistaOrLater = Version.TryParse(Convert.ToString(asset["Version"]), out var version) && version.Major >= 6;
             // the asset's place lies on its own row (LocationAssetId): that row is the relation
             viewModel.Location = DB.ExecuteDataset("SELECT location.AssetID, location.AssetName, tblAssets.AssetID AS RelationID FROM tblAssets " +
                                                    "JOIN tblAssets location ON location.AssetID = tblAssets.LocationAssetId AND location.Assettype = 66 WHERE tblAssets.AssetID = @assetId",
                 DB.NewDBParameter("@assetId", assetId));
             // WR-2: an Exchange server's data (AssetExchange.aspx)
-            var exchange = DB.ExecuteDataset("SELECT ServerId, Edition, Version, Site, ServerRole, LastScanned, GroupCount, CalCount, UserCount, MailboxCount, DeviceCount " +
+            var exchange = DB.ExecuteDataset("SELECT ServerId, Edition, Version, Site, ServerRole, LastScanned, GroupCount, CalCount, UserCount, MailboxCount, DeviceCount, " +
+                                             "AdminDisplayVersion, ExchangeVersion, ProductId, DataPath, WhenCreatedUTC " +
                                              "FROM tblExchangeServer WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
             if (exchange.Rows.Count > 0)
             {
@@ -78,9 +80,11 @@ namespace LS.WS
                 viewModel.ExchangeServerData = new Models.Exchange.ExchangeServer
                 {
                     AssetId = assetId, Name = Convert.ToString(asset["AssetName"]), ServerId = Convert.ToInt32(x["ServerId"]), Edition = x["Edition"] as string,
-                    Version = x["Version"] as string, Site = x["Site"] as string, ServerRole = x["ServerRole"] as string, LastScanned = x["LastScanned"] as DateTime?,
+                    Version = x["Version"] as string, Site = x["Site"] as string, ServerRole = x["ServerRole"] as string, LastScanned = x["LastScanned"] as DateTime? ?? default,
                     GroupCount = Convert.ToInt32(x["GroupCount"]), CalCount = Convert.ToInt32(x["CalCount"]), UserCount = Convert.ToInt32(x["UserCount"]),
                     MailboxCount = Convert.ToInt32(x["MailboxCount"]), DeviceCount = Convert.ToInt32(x["DeviceCount"]),
+                    AdminDisplayVersion = x["AdminDisplayVersion"] as string, ExchangeVersion = x["ExchangeVersion"] as string, ProductId = x["ProductId"] as string,
+                    DataPath = x["DataPath"] as string, WhenCreatedUTC = x["WhenCreatedUTC"] as DateTime? ?? default,
                 };
             }
         }

@@ -14,7 +14,7 @@ namespace LS.Models.Exchange
         public string Version { get; set; }
         public string Site { get; set; }
         public string ServerRole { get; set; }
-        public DateTime? LastScanned { get; set; }
+        public DateTime LastScanned { get; set; }
         public int GroupCount { get; set; }
         public int CalCount { get; set; }
         public int UserCount { get; set; }
@@ -26,5 +26,9 @@ namespace LS.Models.Exchange
         public DateTime WhenChangedUTC { get; set; }
         /// <summary>The domain of the server's asset (the widgets' domain filter).</summary>
         public string Domain { get; set; }
+        // WR-2b: the user page's Exchange tab
+        public string AdminDisplayVersion { get; set; }
+        public string ProductId { get; set; }
+        public string DataPath { get; set; }
     }
 }
