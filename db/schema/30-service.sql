@@ -411,3 +411,6 @@ ALTER TABLE tblVmwareGuest ADD COLUMN IF NOT EXISTS HostID INT NULL, ADD COLUMN 
   ADD COLUMN IF NOT EXISTS InstanceUuid VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS UnsharedStorage BIGINT NULL, ADD COLUMN IF NOT EXISTS IsRunning VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS ToolsVersion VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS ToolsStatus VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS ToolsVersionStatus VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS ToolsRunningStatus VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS MacAddress VARCHAR(50) NULL;
+-- SVC-1 (asset save pipeline): the scan types whose last scan found each MAC of an asset (ScannedBy bits; IpScanner.SaveAssetMacAddresses,
+-- AssetMacAddressManager.MarkLastSeenByScanType) and whether it is a switch's virtual interface (IsSvi)
+ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsSvi BIT NOT NULL DEFAULT 0;

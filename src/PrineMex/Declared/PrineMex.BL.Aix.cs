@@ -55,10 +55,8 @@ public partial class AsServerManager : PrineMex.IBL.Echo.IAsServerManager
 
 public partial class AssetCustomManager : PrineMex.IBL.IAssetCustomManager
 {
-    public object GetAssetCustomByAssetId(object arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     // the asset's tblAssetCustom row as it is stored (untracked), or null
     public PrineMex.Domain.AssetCustom GetAssetCustomByAssetIdAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => AssetManager.Row<PrineMex.Domain.AssetCustom>("tblAssetCustom", assetIdNumeric, databaseContext);
-    public void SetAssetCustomState(object assetIds, object notActive, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
 public partial class AssetErrorManager : PrineMex.IBL.DriverScanning.IAssetErrorManager

@@ -3,10 +3,6 @@ namespace PrineMex.BL.MacAddress;
 
 public partial class AssetMacAddressManager : PrineMex.IBL.IAssetMacAddressManager
 {
-    public void CreateMacAddress(object assetMacAddress, object hyperV, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public dynamic GetAllAssetIdsByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void MarkLastSeenByScanType(object arg0, object scannedBy, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveMacAddressesForAssetId(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public static partial class Relation
@@ -21,5 +17,4 @@ public partial class TsysOidLookupCachedRow
 
 public partial class WindowsPrimaryMacAddressSelector
 {
-    public string GetPrimaryMacAddress(Miletra.EF.Toolkit.IDbContext dbContext, object assetIdNumeric, object ipAddress) => throw new NotImplementedException();
 }

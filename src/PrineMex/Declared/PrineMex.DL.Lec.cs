@@ -8,13 +8,10 @@ public partial class AMQDefinitionRepository : PrineMex.IDL.Aix.IAMQDefinitionRe
 public partial class AssetRepository : PrineMex.IDL.IAssetRepository, Miletra.EF.Toolkit.IRepository
 {
     bool PrineMex.IDL.IAssetRepository.DoAnyLsAgentWindowsAssetsExist(Miletra.EF.Toolkit.IDbContext @arg0) => throw new NotImplementedException();
-    PrineMex.Domain.Asset PrineMex.IDL.IAssetRepository.GetAssetByAssetUnique(object @assetUnique) => throw new NotImplementedException();
     System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetByIdsAndScanServer(System.Collections.Generic.List<int> @arg0, object @thisServer, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
     System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetsFromGroup(object @assetGroupId, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
     System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetsWithDeviceRecognition(Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
     object PrineMex.IDL.IAssetRepository.GetAssetWithAssetCustom(object @assetIdNumeric, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
-    System.Collections.Generic.IEnumerable<string> PrineMex.IDL.IAssetRepository.GetIpAddressOfAssetsWithinIpRange(object @ipAddress, object @ipAddress1, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    void PrineMex.IDL.IAssetRepository.UpdateAndSave(PrineMex.Domain.Asset @myDeviceAsset) => throw new NotImplementedException();
 }
 
 public partial class DynamicGroupRepository : PrineMex.IDL.IDynamicGroupRepository

@@ -208,7 +208,6 @@ public partial class FileVersionRepository : Miletra.EF.Toolkit.IRepository, glo
 
 public partial class AssetMacAddressRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IBL.Echo.IAssetMacAddressRepository
 {
-    public void MarkLastSeenByScanType(object arg0, object windows, bool arg2, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
 }
 
 public partial class MacApplicationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.Domain.Mac.IMacApplicationRepository
@@ -287,8 +286,6 @@ public partial class EchoRelayConfigRepository : Miletra.EF.Toolkit.IRepository,
 
 public partial class AssetCustomRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IAssetCustomRepository
 {
-    public PrineMex.Domain.AssetCustom GetByAssetId(object id, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public PrineMex.Domain.AssetCustom UpdateAndSave(object assetCustom, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class IndirectScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IIndirectScanRepository
@@ -320,14 +317,10 @@ public partial class CloudConfigurationRepository : Miletra.EF.Toolkit.IReposito
 
 public partial class ScanningQueueStatusRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.IScanningQueueStatusRepository
 {
-    public System.Collections.Generic.IEnumerable<PrineMex.IDL.Lec.ScanningQueueStatus> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class SystemScanQueueRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.ISystemScanQueueRepository
 {
-    public void AddAndSave(PrineMex.DeviceDiscovery.SystemScanQueue arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void AddRangeAndSave(System.Collections.Generic.List<PrineMex.DeviceDiscovery.SystemScanQueue> newQueueItems, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<PrineMex.DeviceDiscovery.SystemScanQueue> GetAllAsNoTracking(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class CatalogOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Mac.ICatalogOsRepository

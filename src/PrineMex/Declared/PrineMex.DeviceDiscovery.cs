@@ -3,7 +3,8 @@ namespace PrineMex.DeviceDiscovery;
 
 public enum DeviceDiscoverySource { WirelessController }
 
-public enum ScanQueueType { ScanIp }
+// tsysscanqueue.Type as AssetRescanService reads it: 3 = an IP list (its addresses queued for an IP scan)
+public enum ScanQueueType { ScanIp = 3 }
 
 public partial class SystemScanQueue
 {

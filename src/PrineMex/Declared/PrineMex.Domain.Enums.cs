@@ -3,7 +3,7 @@ namespace PrineMex.Domain.Enums;
 
 public enum AssetChangeSource { CheckAsset, SNMP, DNS_SD, UPNP, SoftwareDetectionScan, Manual, Scan, Recognition }
 
-public enum AssetCustomStateEnum { Active, NotActive }
+public enum AssetCustomStateEnum { Active = 1, NotActive = 2 } // tblState.State
 
 public enum AssetField { SerialNumber, Version, ASSET_TYPE, MODEL, MANUFACTURER, SERIAL_NUMBER, OS_BUILD, OS_NAME, OS_VERSION }
 

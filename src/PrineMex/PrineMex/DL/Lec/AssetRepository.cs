@@ -1,0 +1,59 @@
+// tblAssets rows as PrineMex.Domain.Asset (AssetID as Id, the other properties from the columns of their names)
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Net;
+using Miletra.EF.Toolkit;
+using PrineMex.DL.Infrastructure;
+
+namespace PrineMex.DL.Lec;
+
+public partial class AssetRepository
+{
+    PrineMex.Domain.Asset PrineMex.IDL.IAssetRepository.GetAssetByAssetUnique(object assetUnique)
+    {
+        using var conn = DB.Instance.NewDbConnection();
+        DB.Instance.OpenConn(conn);
+        using var rows = DB.Instance.ExecuteDataset(conn, "SELECT * FROM tblAssets WHERE AssetUnique = @AssetUnique", DB.Instance.NewDBParameter("@AssetUnique", assetUnique));
+        var asset = PrineMex.Utilities.Utils.DataTableToList<PrineMex.Domain.Asset>(rows).FirstOrDefault();
+        if (asset != null)
+            asset.Id = System.Convert.ToInt32(rows.Rows[0]["AssetID"]);
+        return asset;
+    }
+
+    /// <summary>Writes the asset's properties back to the tblAssets columns of their names.</summary>
+    void PrineMex.IDL.IAssetRepository.UpdateAndSave(PrineMex.Domain.Asset myDeviceAsset)
+    {
+        using var conn = DB.Instance.NewDbConnection();
+        DB.Instance.OpenConn(conn);
+        UpdateColumns(conn, "tblAssets", myDeviceAsset.Id, myDeviceAsset);
+    }
+
+    /// <summary>UPDATE of the table's row of the asset: every simple property of the item whose name is a column of the table.</summary>
+    internal static void UpdateColumns(IDbConnection conn, string table, int assetId, object item)
+    {
+        var db = DB.Instance;
+        using var schema = db.ExecuteDataset(conn, "SELECT * FROM " + table + " WHERE 1 = 0");
+        var properties = item.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && p.GetGetMethod()?.IsStatic == false
+            && !p.Name.Equals("AssetID", System.StringComparison.OrdinalIgnoreCase) && schema.Columns.Contains(p.Name)
+            && (p.PropertyType.IsValueType || p.PropertyType == typeof(string))).ToList();
+        var parameters = properties.Select((p, i) => db.NewDBParameter("@P" + i, p.PropertyType.IsEnum ? System.Convert.ToInt32(p.GetValue(item)) : p.GetValue(item) ?? System.DBNull.Value)).ToList();
+        parameters.Add(db.NewDBParameter("@AssetID", assetId));
+        db.ExecuteNonQuery(conn, "UPDATE " + table + " SET " + string.Join(", ", properties.Select((p, i) => schema.Columns[p.Name]!.ColumnName + " = @P" + i))
+            + " WHERE AssetID = @AssetID", parameters.ToArray());
+    }
+
+    /// <summary>The IPv4 addresses of assets from the first address to the last (both included).</summary>
+    IEnumerable<string> PrineMex.IDL.IAssetRepository.GetIpAddressOfAssetsWithinIpRange(object ipAddress, object ipAddress1, IDbContext dbContext)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(dbContext);
+        var (first, last) = (ToNumber(ipAddress.ToString()), ToNumber(ipAddress1.ToString()));
+        using var rows = db.ExecuteDataset(conn, "SELECT DISTINCT IPAddress FROM tblAssets WHERE IPAddress IS NOT NULL AND IPAddress <> ''");
+        return rows.Rows.Cast<DataRow>().Select(row => row["IPAddress"].ToString()!.Trim())
+            .Where(ip => ToNumber(ip) is { } number && number >= first && number <= last).ToList();
+    }
+
+    private static uint? ToNumber(string ip) =>
+        IPAddress.TryParse(ip, out var address) && address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
+            ? System.Buffers.Binary.BinaryPrimitives.ReadUInt32BigEndian(address.GetAddressBytes()) : null;
+}
