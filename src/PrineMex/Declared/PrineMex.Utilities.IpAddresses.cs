@@ -14,8 +14,6 @@ public static partial class IpAddressesLoggedOnUtils
 
 public static partial class IPInfo
 {
-    public static string GetARPResult() => throw new NotImplementedException();
-    public static string GetIpAddress(string mac) => throw new NotImplementedException();
 }
 
 public static partial class IpTools

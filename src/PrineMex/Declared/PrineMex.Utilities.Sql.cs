@@ -43,5 +43,4 @@ public enum SqlServerEngines { Unknown, Windows, Linux, AzureSql }
 
 public static partial class SqlUtils
 {
-    public static string GetSqlServerVersion(string sqlServerVersionFull) => throw new NotImplementedException();
 }

@@ -36,7 +36,6 @@ public enum RegHive : uint { HKEY_CLASSES_ROOT = 0x80000000, HKEY_CURRENT_USER =
 
 public static partial class Utils
 {
-    public static string CleanBuildNumber(object osBuild) => throw new NotImplementedException();
     // one T per row, each property read from the column of its name when the table has it
     public static global::System.Collections.Generic.List<T> DataTableToList<T>(System.Data.DataTable dataTable3) where T : new() =>
         dataTable3.Rows.Cast<System.Data.DataRow>().Select(row =>

@@ -131,7 +131,6 @@ namespace PrineMex.Utilities.Sql
 {
     partial class SqlUtils
     {
-        public static string GenerateSpLevelForSqlServer2016(string arg0) => throw new NotImplementedException();
         // within SQL Server's datetime range (1753-01-01 .. 9999-12-31)
         public static bool IsValidSqlDate(dynamic arg0) => arg0 is System.DateTime date && date >= System.Data.SqlTypes.SqlDateTime.MinValue.Value && date <= System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
         public static string RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();

@@ -1,0 +1,30 @@
+using System;
+
+namespace PrineMex.Utilities.Sql;
+
+public static partial class SqlUtils
+{
+    /// <summary>The product name of a SQL Server build ("15.0.2000.5" → "SQL Server 2019"); empty for a build of no known release.</summary>
+    public static string GetSqlServerVersion(string sqlServerVersionFull)
+    {
+        var parts = (sqlServerVersionFull ?? "").Trim().Split('.');
+        if (parts.Length < 2 || !int.TryParse(parts[0], out var major))
+            return string.Empty;
+        var release = major switch
+        {
+            8 => "2000", 9 => "2005", 10 => parts[1] == "0" ? "2008" : parts[1] is "5" or "50" ? "2008 R2" : null,
+            11 => "2012", 12 => "2014", 13 => "2016", 14 => "2017", 15 => "2019", 16 => "2022", 17 => "2025", _ => null
+        };
+        return release == null ? string.Empty : "SQL Server " + release;
+    }
+
+    /// <summary>The service pack of a SQL Server 2016 build (13.0.x: 4001 SP1, 5026 SP2, 6300 SP3), which its instance reports as 0; empty for
+    /// other releases and the first release of 2016.</summary>
+    public static string GenerateSpLevelForSqlServer2016(string arg0)
+    {
+        var parts = (arg0 ?? "").Trim().Split('.');
+        if (parts.Length < 3 || parts[0] != "13" || !int.TryParse(parts[2], out var build))
+            return string.Empty;
+        return build >= 6300 ? "3" : build >= 5026 ? "2" : build >= 4001 ? "1" : string.Empty;
+    }
+}
