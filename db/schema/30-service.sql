@@ -414,3 +414,15 @@ ALTER TABLE tblVmwareGuest ADD COLUMN IF NOT EXISTS HostID INT NULL, ADD COLUMN 
 -- SVC-1 (asset save pipeline): the scan types whose last scan found each MAC of an asset (ScannedBy bits; IpScanner.SaveAssetMacAddresses,
 -- AssetMacAddressManager.MarkLastSeenByScanType) and whether it is a switch's virtual interface (IsSvi)
 ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsSvi BIT NOT NULL DEFAULT 0;
+-- SVC-1: device recognition's local side (RecognitionManager): each device's fingerprint by MAC address with the asset it
+-- belongs to, what the scans captured of it per protocol (CaptureProtocol), and the recognitions of devices by MAC address
+ALTER TABLE tblDeviceFingerPrint ADD COLUMN IF NOT EXISTS AssetId INT NULL, ADD COLUMN IF NOT EXISTS AssetName VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS Domain VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS FQDN VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS IPAddress VARCHAR(50) NULL,
+  ADD COLUMN IF NOT EXISTS Lastseen DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblDeviceFingerPrintData (
+  MacAddress VARCHAR(50) NOT NULL, Protocol INT NOT NULL, Data LONGTEXT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (MacAddress, Protocol)
+);
+ALTER TABLE tblDeviceRecognition ADD COLUMN IF NOT EXISTS MacAddress VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS Brand VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS Model VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Serial VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsName VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS OsVersion VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsBuild VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS OsId INT NULL,
+  ADD INDEX IF NOT EXISTS MacAddress (MacAddress);

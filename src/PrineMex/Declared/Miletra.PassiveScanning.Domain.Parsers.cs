@@ -11,14 +11,22 @@ public partial class AssetChangeTracker : PrineMex.IBL.AssetChangeLog.IAssetChan
         if (KeepsChangeLogs) throw new NotImplementedException();
         saveAction();
     }
-    public void AddChangeLogForChangedAsset(object id, object recognition, System.Action arg2, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges) => throw new NotImplementedException();
+    public void AddChangeLogForChangedAsset(object id, object recognition, System.Action arg2, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges)
+    {
+        if (KeepsChangeLogs) throw new NotImplementedException();
+        arg2();
+    }
     public void AddChangeLogForChangedAsset(PrineMex.Domain.Asset asset, PrineMex.Domain.AssetCustom assetCustom) => throw new NotImplementedException();
     public void AddChangeLogForChangedAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Action updateChangesAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
     {
         if (KeepsChangeLogs) throw new NotImplementedException();
         updateChangesAction();
     }
-    public void AddChangeLogForChangedAssetCustom(object id, object recognition, System.Func<PrineMex.Domain.AssetCustom> dbAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges) => throw new NotImplementedException();
+    public void AddChangeLogForChangedAssetCustom(object id, object recognition, System.Func<PrineMex.Domain.AssetCustom> dbAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges)
+    {
+        if (KeepsChangeLogs) throw new NotImplementedException();
+        dbAction();
+    }
     public void AddChangeLogForNewAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
     {
         if (KeepsChangeLogs) throw new NotImplementedException();
@@ -28,7 +36,8 @@ public partial class AssetChangeTracker : PrineMex.IBL.AssetChangeLog.IAssetChan
         if (KeepsChangeLogs) throw new NotImplementedException();
     }
     public void CreateChangeLogsForExistingAsset(PrineMex.Domain.Asset item2, object arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public bool IsAssetFieldUpdatedBySource(int assetId, PrineMex.Domain.Enums.AssetField field, PrineMex.Domain.Enums.AssetChangeSource x) => throw new NotImplementedException();
+    // where no change logs are kept no log tells which source last set a field
+    public bool IsAssetFieldUpdatedBySource(int assetId, PrineMex.Domain.Enums.AssetField field, PrineMex.Domain.Enums.AssetChangeSource x) => KeepsChangeLogs ? throw new NotImplementedException() : false;
 }
 
 public partial class AssetMerger : PrineMex.IDL.Keyboard.IAssetMerger

@@ -3,13 +3,10 @@ namespace PrineMex.BL.Recognition;
 
 public partial class RecognitionManager : PrineMex.IBL.Recognition.IRecognitionManager
 {
-    public void AddAssetAsFingerPrintIfNotExists(PrineMex.Domain.Asset fp) => throw new NotImplementedException();
     public void AddAssetRadarDevicesAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> entities, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public void AddAssetsAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.Domain.Asset> entities, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public PrineMex.Domain.Mac.IRecognitionData GetRecognizedAsset(int assetId) => throw new NotImplementedException();
     public PrineMex.Domain.Mac.IRecognitionData GetRecognizedDevice(string primaryMac) => throw new NotImplementedException();
     public PrineMex.Domain.Recognition.SystemRecognitionData GetSystemRecognitionData(object assetIdNumeric, Miletra.PassiveScanning.Domain.CaptureProtocol captureProt, System.Data.IDbConnection conn) => throw new NotImplementedException();
-    public dynamic UpdateDeviceData(PrineMex.Domain.Scanning.IScanningAsset waf, object smb, string arg2, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class RecognitionQueueManager : PrineMex.IBL.Recognition.IRecognitionQueueManager

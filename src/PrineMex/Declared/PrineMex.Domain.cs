@@ -18,7 +18,6 @@ public partial class Asset
     public dynamic FQDN { get; set; }
     public int Id { get; set; }
     public string IPAddress { get; set; }
-    public static bool IsVesaManufacturerCode(string trimmed) => throw new NotImplementedException();
     public global::System.DateTime? LastChanged { get; set; }
     public global::System.DateTime? Lastseen { get; set; }
     public System.DateTime? Lasttried { get; set; }

@@ -5,11 +5,6 @@ public partial class AssetRadarDevice
 {
 }
 
-public partial class DeviceRecognition
-{
-    public object MacAddress { get; set; }
-}
-
 public partial interface IAssetRadarDeviceRepository
 {
     System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> GetAssetRadarDevicesNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context);

@@ -16,9 +16,11 @@ public static partial class CredentialSaver
     public static void SaveScannedCredentials(object asset, System.Data.IDbConnection connection, PrineMex.Logging.LogSection gENERAL) => throw new NotImplementedException();
 }
 
+// the scans' static way to RecognitionManager.UpdateDeviceData
 public static partial class DeviceDataUpdater
 {
-    public static void UpdateDeviceData(object asset, object snmpData, string arg2, object dbContext) => throw new NotImplementedException();
+    public static void UpdateDeviceData(object asset, object snmpData, string arg2, object dbContext) =>
+        PrineMex.DiContainer.GetInstance<PrineMex.IBL.Recognition.IRecognitionManager>().UpdateDeviceData((PrineMex.Domain.Scanning.IScanningAsset)asset, snmpData, arg2, (Miletra.EF.Toolkit.IDbContext)dbContext);
 }
 
 public static partial class GeneratedExtensions
@@ -35,10 +37,12 @@ public partial class NetbiosData
 {
 }
 
+// the IP scan's static way to the scanned asset recognition manager (Recognition/ScannedAssetRecognitionManager, same members)
 public static partial class RecognitionSender
 {
-    public static void ReplaceFieldsFromRecognition(object asset, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> assetUpdateSources) => throw new NotImplementedException();
-    public static void SendToRecognition(object asset) => throw new NotImplementedException();
+    public static void ReplaceFieldsFromRecognition(object asset, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> assetUpdateSources) =>
+        PrineMex.DiContainer.GetInstance<PrineMex.IScannedAssetRecognitionManager>().ReplaceFieldsFromRecognition((PrineMex.Domain.Scanning.IScanningAsset)asset, assetUpdateSources);
+    public static void SendToRecognition(object asset) => PrineMex.DiContainer.GetInstance<PrineMex.IScannedAssetRecognitionManager>().SendToRecognition((PrineMex.Domain.Scanning.IScanningAsset)asset);
 }
 
 public static partial class ScanDeleter

@@ -7,6 +7,5 @@ public static partial class XmlUtils
 {
     // without the characters XML 1.0 does not allow (controls other than tab/CR/LF, U+FFFE/U+FFFF)
     public static string CleanInvalidXmlChars(string scanXml) => System.Text.RegularExpressions.Regex.Replace(scanXml, "[^\x09\x0A\x0D\x20-\uFFFD]", string.Empty);
-    public static T DeserializeXml<T>(System.Xml.XmlNode node) => throw new NotImplementedException();
     public static string GetFirstAttributeValue(System.Xml.XmlNode arg0) => arg0?.Attributes?.Count > 0 ? arg0.Attributes[0].Value : null;
 }

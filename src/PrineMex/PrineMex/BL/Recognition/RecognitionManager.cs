@@ -1,0 +1,83 @@
+// Device recognition, local side: the fingerprint of each device (tblDeviceFingerPrint, one per MAC address, with the asset it
+// belongs to), the data the scans capture per protocol for it (tblDeviceFingerPrintData), and the recognitions of devices by
+// MAC address (tblDeviceRecognition) the scans apply to their assets.
+using System;
+using System.Data;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using Miletra.EF.Toolkit;
+using PrineMex.DL.Infrastructure;
+
+namespace PrineMex.IDL.Recognition
+{
+    public partial class DeviceRecognition : PrineMex.Domain.Mac.IRecognitionData
+    {
+        public string MacAddress { get; set; }
+        public string Brand { get; set; }
+        public string Model { get; set; }
+        public string OsBuild { get; set; }
+        public dynamic OsId { get; set; }
+        public string OsName { get; set; }
+        public string OsVersion { get; set; }
+        public string Serial { get; set; }
+        public dynamic Type { get; set; }
+    }
+}
+
+namespace PrineMex.BL.Recognition
+{
+    public partial class RecognitionManager
+    {
+        /// <summary>Adds the device's fingerprint (by its MAC address) unless one exists; a device without a MAC address has none.</summary>
+        public void AddAssetAsFingerPrintIfNotExists(PrineMex.Domain.Asset fp)
+        {
+            var mac = (string)fp.AssetMacAddresses?.FirstOrDefault()?.Mac;
+            if (string.IsNullOrWhiteSpace(mac))
+                return;
+            Run(null, (db, conn) => db.ExecuteNonQuery(conn,
+                "INSERT INTO tblDeviceFingerPrint (MacAddress, AssetId, AssetName, Domain, FQDN, IPAddress, Lastseen) SELECT @Mac, @AssetId, @AssetName, @Domain, @FQDN, @IPAddress, @Lastseen "
+                + "FROM (SELECT 1 AS One) o WHERE NOT EXISTS (SELECT 1 FROM tblDeviceFingerPrint WHERE MacAddress = @Mac)",
+                db.NewDBParameter("@Mac", mac), db.NewDBParameter("@AssetId", fp.Id), db.NewDBParameter("@AssetName", (object)fp.AssetName ?? DBNull.Value),
+                db.NewDBParameter("@Domain", (object)fp.Domain ?? DBNull.Value), db.NewDBParameter("@FQDN", (object)fp.FQDN ?? DBNull.Value),
+                db.NewDBParameter("@IPAddress", (object)fp.IPAddress ?? DBNull.Value), db.NewDBParameter("@Lastseen", (object)fp.Lastseen ?? DBNull.Value)));
+        }
+
+        /// <summary>The recognition of the asset's device (by the asset's MAC address), or null.</summary>
+        public PrineMex.Domain.Mac.IRecognitionData GetRecognizedAsset(int assetId) =>
+            Run(null, (db, conn) => Recognitions(db, conn, "SELECT r.* FROM tblDeviceRecognition r JOIN tblAssets a ON a.Mac = r.MacAddress WHERE a.AssetID = @Key ORDER BY r.Id DESC", assetId));
+
+        /// <summary>Stores what a scan captured of the device over one protocol, for its fingerprint (the asset's MAC address, else its first
+        /// scanned one); false when the device has no MAC address or nothing was captured.</summary>
+        public dynamic UpdateDeviceData(PrineMex.Domain.Scanning.IScanningAsset waf, object smb, string arg2, IDbContext dbContext)
+        {
+            var mac = !string.IsNullOrWhiteSpace(waf.Mac) ? waf.Mac : waf.MacAddresses?.FirstOrDefault();
+            if (string.IsNullOrWhiteSpace(mac) || string.IsNullOrEmpty(arg2))
+                return false;
+            return Run(dbContext, (db, conn) =>
+            {
+                var parameters = new[] { db.NewDBParameter("@Mac", mac), db.NewDBParameter("@Protocol", (int)(Miletra.PassiveScanning.Domain.CaptureProtocol)smb),
+                    db.NewDBParameter("@Data", arg2), db.NewDBParameter("@Now", DateTime.Now) };
+                if (db.ExecuteNonQuery(conn, "UPDATE tblDeviceFingerPrintData SET Data = @Data, Lastchanged = @Now WHERE MacAddress = @Mac AND Protocol = @Protocol", parameters) == 0)
+                    db.ExecuteNonQuery(conn, "INSERT INTO tblDeviceFingerPrintData (MacAddress, Protocol, Data, Lastchanged) VALUES (@Mac, @Protocol, @Data, @Now)", parameters);
+                return true;
+            });
+        }
+
+        private static PrineMex.IDL.Recognition.DeviceRecognition Recognitions(DB db, IDbConnection conn, string sql, object key)
+        {
+            using var rows = db.ExecuteDataset(conn, sql, db.NewDBParameter("@Key", key));
+            return PrineMex.Utilities.Utils.DataTableToList<PrineMex.IDL.Recognition.DeviceRecognition>(rows).FirstOrDefault();
+        }
+
+        private static T Run<T>(IDbContext context, Func<DB, IDbConnection, T> work)
+        {
+            if (context != null)
+                return work(DB.Instance, PrineMex.BL.MacAddress.AssetMacAddressManager.Open(context).Item2);
+            using var conn = DB.Instance.NewDbConnection();
+            DB.Instance.OpenConn(conn);
+            return work(DB.Instance, conn);
+        }
+
+        private static void Run(IDbContext context, Action<DB, IDbConnection> work) => Run<object>(context, (db, conn) => { work(db, conn); return null; });
+    }
+}
