@@ -426,3 +426,15 @@ ALTER TABLE tblDeviceRecognition ADD COLUMN IF NOT EXISTS MacAddress VARCHAR(50)
   ADD COLUMN IF NOT EXISTS Model VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Serial VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsName VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS OsVersion VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsBuild VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS OsId INT NULL,
   ADD INDEX IF NOT EXISTS MacAddress (MacAddress);
+-- SVC-1: a Windows computer's network adapters (the computer scan's Win32_NetworkAdapterConfiguration section, keyed by AssetID and
+-- Index); the save pipeline keeps the MAC of the adapter holding an asset's IP as its own (WindowsPrimaryMacAddressSelector)
+CREATE TABLE IF NOT EXISTS tblNetwork (
+  AssetID INT NOT NULL, `Index` INT NOT NULL, Databasepath VARCHAR(300) NULL, DefaultIPGateway VARCHAR(500) NULL, Description VARCHAR(300) NULL,
+  DHCPenabled BIT NULL, DHCPserver VARCHAR(100) NULL, DNSDomain VARCHAR(300) NULL, DNSDomainSuffixSearchOrder VARCHAR(1000) NULL,
+  DNSEnabledForWinsResolution BIT NULL, DNSHostname VARCHAR(300) NULL, DNSServerSearchOrder VARCHAR(500) NULL, DomainDNSRegistrationEnabled BIT NULL,
+  FullDNSRegistrationEnabled BIT NULL, GatewayCostMetric VARCHAR(100) NULL, IPAddress VARCHAR(500) NULL, IPConnectionMetric INT NULL, IPEnabled BIT NULL,
+  IPFiltersecurityEnabled BIT NULL, IPPortSecurityEnabled BIT NULL, IPSecPermitIPProtocols VARCHAR(300) NULL, IPSecPermitTCPPorts VARCHAR(300) NULL,
+  IPSubnet VARCHAR(500) NULL, MACaddress VARCHAR(50) NULL, ServiceName VARCHAR(300) NULL, TcpipNetbiosOptions INT NULL, WINSEnableLMHostsLookup BIT NULL,
+  WINSPrimaryserver VARCHAR(100) NULL, WINSScopeID VARCHAR(300) NULL, WINSSecondaryserver VARCHAR(100) NULL, Lastchanged DATETIME NULL,
+  PRIMARY KEY (AssetID, `Index`)
+);

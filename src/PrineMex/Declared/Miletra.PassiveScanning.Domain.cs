@@ -7,7 +7,6 @@ public enum EDeviceState { Active }
 
 public partial class FingerPrintCollection
 {
-    public void AddOrUpdate(object vmwareEsxi, string arg1) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<Miletra.PassiveScanning.Domain.CaptureProtocol, string> FingerPrints { get; set; }
 }
 

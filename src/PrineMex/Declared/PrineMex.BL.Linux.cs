@@ -3,5 +3,11 @@ namespace PrineMex.BL.Linux;
 
 public partial class LinuxScanningManager : PrineMex.IBL.Linux.ILinuxScanningManager
 {
-    public void SaveLinuxInfo(object asset, System.Data.IDbConnection con) => throw new NotImplementedException();
+    // a scan without a newer agent's Linux result has nothing to save here (as LinuxScanningRepository for the older layout);
+    // saving that result is unwritten
+    public void SaveLinuxInfo(object asset, System.Data.IDbConnection con)
+    {
+        if (((PrineMex.Domain.Scanning.ScanningAsset)asset).LinuxScanResult == null) return;
+        throw new NotImplementedException();
+    }
 }

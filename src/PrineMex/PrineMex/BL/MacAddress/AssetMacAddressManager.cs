@@ -59,11 +59,12 @@ public partial class AssetMacAddressManager
 
 public partial class WindowsPrimaryMacAddressSelector
 {
-    /// <summary>The MAC stored as the asset's own (tblAssets.Mac, the one its computer scan chose) while it is still one of its MAC rows; else null.</summary>
+    /// <summary>The MAC of the asset's Windows network adapter (tblNetwork, from its computer scan) that holds the IP address; null when none does.</summary>
     public string GetPrimaryMacAddress(IDbContext dbContext, object assetIdNumeric, object ipAddress)
     {
         var (db, conn) = AssetMacAddressManager.Open(dbContext);
-        return db.ExecuteScalar(conn, "SELECT a.Mac FROM tblAssets a JOIN tblAssetMacAddress m ON m.AssetID = a.AssetID AND m.Mac = a.Mac WHERE a.AssetID = @AssetID",
-            db.NewDBParameter("@AssetID", assetIdNumeric)) as string;
+        using var adapters = db.ExecuteDataset(conn, "SELECT MACaddress, IPAddress FROM tblNetwork WHERE AssetID = @AssetID AND MACaddress IS NOT NULL AND MACaddress <> '' ORDER BY [Index]",
+            db.NewDBParameter("@AssetID", assetIdNumeric));
+        return adapters.Rows.Cast<DataRow>().FirstOrDefault(row => (row["IPAddress"] as string ?? "").Split(',', ' ', ';').Contains(ipAddress?.ToString()))?["MACaddress"] as string;
     }
 }
