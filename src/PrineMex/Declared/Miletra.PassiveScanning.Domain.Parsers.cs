@@ -16,7 +16,11 @@ public partial class AssetChangeTracker : PrineMex.IBL.AssetChangeLog.IAssetChan
         if (KeepsChangeLogs) throw new NotImplementedException();
         arg2();
     }
-    public void AddChangeLogForChangedAsset(PrineMex.Domain.Asset asset, PrineMex.Domain.AssetCustom assetCustom) => throw new NotImplementedException();
+    // the computer scan's rows before it (it saved them itself): only logs of the changes are left to add
+    public void AddChangeLogForChangedAsset(PrineMex.Domain.Asset asset, PrineMex.Domain.AssetCustom assetCustom)
+    {
+        if (KeepsChangeLogs) throw new NotImplementedException();
+    }
     public void AddChangeLogForChangedAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Action updateChangesAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
     {
         if (KeepsChangeLogs) throw new NotImplementedException();

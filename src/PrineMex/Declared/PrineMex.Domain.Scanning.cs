@@ -286,7 +286,6 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public System.Collections.Generic.Dictionary<int, dynamic> SectionLastScannedTimes { get; set; }
     public dynamic SectionsRefreshedThisScan { get; set; }
     public string SerialNumber { get; set; } = string.Empty;
-    public void SetProvisionalAssetType(object networkDevice) => throw new NotImplementedException();
     public int ShutdownTime { get; set; }
     public bool SIP { get; set; }
     public int SipPort { get; set; }

@@ -5,7 +5,6 @@ public enum HttpProtocol { Http, Https }
 
 public static partial class HttpUtils
 {
-    public static string DownloadString(object arg0) => throw new NotImplementedException();
 }
 
 // TCP connect checks of one target: each port is tried once and its result kept for the rest of the scan
