@@ -9,7 +9,6 @@ public partial class IpAddressDataProvider : Miletra.VCenterScanning.Interfaces.
 
 public static partial class IpAddressesLoggedOnUtils
 {
-    public static System.Collections.Generic.IEnumerable<string> GetAdapterIpAddressesInPriorityOrder(System.Data.DataRow adapterRow) => throw new NotImplementedException();
 }
 
 public static partial class IPInfo
