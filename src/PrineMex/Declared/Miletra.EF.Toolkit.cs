@@ -3,7 +3,6 @@ namespace Miletra.EF.Toolkit;
 
 internal static partial class GeneratedExtensions
 {
-    public static void BulkInsert(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection dbCon, System.Data.DataTable changesDataTable, string sqlTablename) => throw new NotImplementedException();
     public static void CheckQualifyAndExposeData(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
     public static IDbContext Create(this IDbContextFactory value, System.Data.IDbConnection connection, string memberName) => value.Create(connection, 0, memberName);
     public static bool ContainsSubstring(this string[] value, string arg0) => value.Any(item => item?.Contains(arg0) == true);

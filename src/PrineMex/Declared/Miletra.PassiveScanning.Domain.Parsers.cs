@@ -142,7 +142,6 @@ public partial class CreateLicenseTokenServiceAgent : Miletra.PassiveScanning.Do
 
 public partial class DateTimeService : PrineMex.Utilities.IDateTimeService
 {
-    public System.Nullable<System.DateTime> DatabaseToUtcDateTime(object value) => throw new NotImplementedException();
     // hours the service's (local) clock and the database's clock are ahead of UTC
     public double GetCurrentServiceAndUtcTimeDifference() => System.TimeZoneInfo.Local.GetUtcOffset(GetServiceDateTime()).TotalHours;
     public double GetDatabaseAndUtcTimeDifference() => databaseUtcOffset.TotalHours;
