@@ -37,7 +37,9 @@ public partial class AssetRepository
         var properties = item.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && p.GetGetMethod()?.IsStatic == false
             && !p.Name.Equals("AssetID", System.StringComparison.OrdinalIgnoreCase) && schema.Columns.Contains(p.Name)
             && (p.PropertyType.IsValueType || p.PropertyType == typeof(string))).ToList();
-        var parameters = properties.Select((p, i) => db.NewDBParameter("@P" + i, p.PropertyType.IsEnum ? System.Convert.ToInt32(p.GetValue(item)) : p.GetValue(item) ?? System.DBNull.Value)).ToList();
+        // an enum goes into a text column by its name(s), else by its number
+        var parameters = properties.Select((p, i) => db.NewDBParameter("@P" + i, p.GetValue(item) is System.Enum value
+            ? schema.Columns[p.Name]!.DataType == typeof(string) ? value.ToString() : System.Convert.ToInt32(value) : p.GetValue(item) ?? System.DBNull.Value)).ToList();
         parameters.Add(db.NewDBParameter("@AssetID", assetId));
         db.ExecuteNonQuery(conn, "UPDATE " + table + " SET " + string.Join(", ", properties.Select((p, i) => schema.Columns[p.Name]!.ColumnName + " = @P" + i))
             + " WHERE AssetID = @AssetID", parameters.ToArray());
