@@ -411,10 +411,10 @@ ALTER TABLE tblVmwareGuest ADD COLUMN IF NOT EXISTS HostID INT NULL, ADD COLUMN 
   ADD COLUMN IF NOT EXISTS InstanceUuid VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS UnsharedStorage BIGINT NULL, ADD COLUMN IF NOT EXISTS IsRunning VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS ToolsVersion VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS ToolsStatus VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS ToolsVersionStatus VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS ToolsRunningStatus VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS MacAddress VARCHAR(50) NULL;
--- SVC-1 (asset save pipeline): the scan types whose last scan found each MAC of an asset (ScannedBy bits; IpScanner.SaveAssetMacAddresses,
+-- SVC-1 (asset save pipeline; to the end of the file). The scan types whose last scan found each MAC of an asset (ScannedBy bits; IpScanner.SaveAssetMacAddresses,
 -- AssetMacAddressManager.MarkLastSeenByScanType) and whether it is a switch's virtual interface (IsSvi)
 ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsSvi BIT NOT NULL DEFAULT 0;
--- SVC-1: device recognition's local side (RecognitionManager): each device's fingerprint by MAC address with the asset it
+-- device recognition's local side (RecognitionManager): each device's fingerprint by MAC address with the asset it
 -- belongs to, what the scans captured of it per protocol (CaptureProtocol), and the recognitions of devices by MAC address
 ALTER TABLE tblDeviceFingerPrint ADD COLUMN IF NOT EXISTS AssetId INT NULL, ADD COLUMN IF NOT EXISTS AssetName VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS Domain VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS FQDN VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS IPAddress VARCHAR(50) NULL,
@@ -426,7 +426,7 @@ ALTER TABLE tblDeviceRecognition ADD COLUMN IF NOT EXISTS MacAddress VARCHAR(50)
   ADD COLUMN IF NOT EXISTS Model VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Serial VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsName VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS OsVersion VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsBuild VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS OsId INT NULL,
   ADD INDEX IF NOT EXISTS MacAddress (MacAddress);
--- SVC-1: a Windows computer's network adapters (the computer scan's Win32_NetworkAdapterConfiguration section, keyed by AssetID and
+-- a Windows computer's network adapters (the computer scan's Win32_NetworkAdapterConfiguration section, keyed by AssetID and
 -- Index); the save pipeline keeps the MAC of the adapter holding an asset's IP as its own (WindowsPrimaryMacAddressSelector)
 CREATE TABLE IF NOT EXISTS tblNetwork (
   AssetID INT NOT NULL, `Index` INT NOT NULL, Databasepath VARCHAR(300) NULL, DefaultIPGateway VARCHAR(500) NULL, Description VARCHAR(300) NULL,
