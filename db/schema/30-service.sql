@@ -436,3 +436,30 @@ ALTER TABLE tblVmwareGuest ADD COLUMN IF NOT EXISTS HostID INT NULL, ADD COLUMN 
 -- WR-2b (web console): what a Linux asset's software tab (softlinux.aspx) shows of a package beside its name and version
 ALTER TABLE tblLinuxSoftware ADD COLUMN IF NOT EXISTS Description VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS Size VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS ApplicationId VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Path VARCHAR(1000) NULL;
+-- SVC-1 (asset save pipeline; to the end of the file). The scan types whose last scan found each MAC of an asset (ScannedBy bits; IpScanner.SaveAssetMacAddresses,
+-- AssetMacAddressManager.MarkLastSeenByScanType) and whether it is a switch's virtual interface (IsSvi)
+ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsSvi BIT NOT NULL DEFAULT 0;
+-- device recognition's local side (RecognitionManager): each device's fingerprint by MAC address with the asset it
+-- belongs to, what the scans captured of it per protocol (CaptureProtocol), and the recognitions of devices by MAC address
+ALTER TABLE tblDeviceFingerPrint ADD COLUMN IF NOT EXISTS AssetId INT NULL, ADD COLUMN IF NOT EXISTS AssetName VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS Domain VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS FQDN VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS IPAddress VARCHAR(50) NULL,
+  ADD COLUMN IF NOT EXISTS Lastseen DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblDeviceFingerPrintData (
+  MacAddress VARCHAR(50) NOT NULL, Protocol INT NOT NULL, Data LONGTEXT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (MacAddress, Protocol)
+);
+ALTER TABLE tblDeviceRecognition ADD COLUMN IF NOT EXISTS MacAddress VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS Brand VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS Model VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Serial VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsName VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS OsVersion VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsBuild VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS OsId INT NULL,
+  ADD INDEX IF NOT EXISTS MacAddress (MacAddress);
+-- a Windows computer's network adapters (the computer scan's Win32_NetworkAdapterConfiguration section, keyed by AssetID and
+-- Index); the save pipeline keeps the MAC of the adapter holding an asset's IP as its own (WindowsPrimaryMacAddressSelector)
+CREATE TABLE IF NOT EXISTS tblNetwork (
+  AssetID INT NOT NULL, `Index` INT NOT NULL, Databasepath VARCHAR(300) NULL, DefaultIPGateway VARCHAR(500) NULL, Description VARCHAR(300) NULL,
+  DHCPenabled BIT NULL, DHCPserver VARCHAR(100) NULL, DNSDomain VARCHAR(300) NULL, DNSDomainSuffixSearchOrder VARCHAR(1000) NULL,
+  DNSEnabledForWinsResolution BIT NULL, DNSHostname VARCHAR(300) NULL, DNSServerSearchOrder VARCHAR(500) NULL, DomainDNSRegistrationEnabled BIT NULL,
+  FullDNSRegistrationEnabled BIT NULL, GatewayCostMetric VARCHAR(100) NULL, IPAddress VARCHAR(500) NULL, IPConnectionMetric INT NULL, IPEnabled BIT NULL,
+  IPFiltersecurityEnabled BIT NULL, IPPortSecurityEnabled BIT NULL, IPSecPermitIPProtocols VARCHAR(300) NULL, IPSecPermitTCPPorts VARCHAR(300) NULL,
+  IPSubnet VARCHAR(500) NULL, MACaddress VARCHAR(50) NULL, ServiceName VARCHAR(300) NULL, TcpipNetbiosOptions INT NULL, WINSEnableLMHostsLookup BIT NULL,
+  WINSPrimaryserver VARCHAR(100) NULL, WINSScopeID VARCHAR(300) NULL, WINSSecondaryserver VARCHAR(100) NULL, Lastchanged DATETIME NULL,
+  PRIMARY KEY (AssetID, `Index`)
+);

@@ -4,7 +4,7 @@ namespace PrineMex.Domain;
 public partial class Asset
 {
     public System.Collections.Generic.List<PrineMex.Domain.AssetCustom> AssetCustom { get; set; }
-    public global::System.Collections.Generic.List<dynamic> AssetMacAddresses { get; set; }
+    public global::System.Collections.Generic.List<dynamic> AssetMacAddresses { get; set; } = new(); // its rows, as the callers add to a new asset's
     public string AssetName { get; set; }
     public dynamic AssetNameLock { get; set; }
     public static dynamic AssetOperatingSystem { get; set; }
@@ -18,7 +18,6 @@ public partial class Asset
     public dynamic FQDN { get; set; }
     public int Id { get; set; }
     public string IPAddress { get; set; }
-    public static bool IsVesaManufacturerCode(string trimmed) => throw new NotImplementedException();
     public global::System.DateTime? LastChanged { get; set; }
     public global::System.DateTime? Lastseen { get; set; }
     public System.DateTime? Lasttried { get; set; }

@@ -9,13 +9,10 @@ public partial class IpAddressDataProvider : Miletra.VCenterScanning.Interfaces.
 
 public static partial class IpAddressesLoggedOnUtils
 {
-    public static System.Collections.Generic.IEnumerable<string> GetAdapterIpAddressesInPriorityOrder(System.Data.DataRow adapterRow) => throw new NotImplementedException();
 }
 
 public static partial class IPInfo
 {
-    public static string GetARPResult() => throw new NotImplementedException();
-    public static string GetIpAddress(string mac) => throw new NotImplementedException();
 }
 
 public static partial class IpTools
