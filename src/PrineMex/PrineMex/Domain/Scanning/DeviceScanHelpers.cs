@@ -1,5 +1,6 @@
 // DeviceScanHelpers members of the IP and SNMP scans (groups G3/G4): MAC forms, the MAC vendor (032's IEEE table),
-// the device type an SNMP object ID is mapped to (tsysOidLookup), the MAC of an address over ARP (111's client, on its own registration).
+// the device type an SNMP object ID is mapped to (tsysOidLookup), the MAC of an address over ARP (111's client, on its own registration),
+// the RPC endpoint mapper probe of port 135.
 using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Miletra.Protocols.Arp;
@@ -57,4 +58,37 @@ public static partial class DeviceScanHelpers
     }
 
     public static string GetManufacturer(string arg0, global::PrineMex.BL.IScanConfig arg1) => GetManufacturerFromMAC(arg0, arg1);
+
+    // DCE/RPC (connection-oriented, v5.0) bind to the endpoint mapper (e1af8308-5d1f-11c9-91a4-08002b14a0fa v3.0) in the NDR transfer syntax
+    private static readonly byte[] EndpointMapperBind = BuildBind(new Guid("e1af8308-5d1f-11c9-91a4-08002b14a0fa"), 3, new Guid("8a885d04-1ceb-11c9-9fe8-08002b104860"), 2);
+
+    private static byte[] BuildBind(Guid iface, uint ifaceVersion, Guid transfer, uint transferVersion)
+    {
+        var pdu = new List<byte> { 5, 0, 11, 0x03, 0x10, 0, 0, 0, 72, 0, 0, 0, 1, 0, 0, 0 };   // version, bind, first+last fragment, little-endian, length, call id 1
+        pdu.AddRange(new byte[] { 0xb8, 0x10, 0xb8, 0x10, 0, 0, 0, 0 });                          // max xmit/recv fragment 4280, no association group
+        pdu.AddRange(new byte[] { 1, 0, 0, 0, 0, 0, 1, 0 });                                      // one presentation context (id 0) with one transfer syntax
+        pdu.AddRange(iface.ToByteArray()); pdu.AddRange(BitConverter.GetBytes(ifaceVersion));
+        pdu.AddRange(transfer.ToByteArray()); pdu.AddRange(BitConverter.GetBytes(transferVersion));
+        return pdu.ToArray();
+    }
+
+    /// <summary>True when the address answers a bind to the RPC endpoint mapper on port 135 with a bind acknowledgement.</summary>
+    public static bool RpcProbe(string arg0)
+    {
+        try
+        {
+            using var client = new System.Net.Sockets.TcpClient { ReceiveTimeout = 3000, SendTimeout = 3000 };
+            if (!client.ConnectAsync(arg0, 135).Wait(3000)) return false;
+            var stream = client.GetStream();
+            stream.Write(EndpointMapperBind, 0, EndpointMapperBind.Length);
+            var header = new byte[16];
+            int read = 0, n;
+            while (read < header.Length && (n = stream.Read(header, read, header.Length - read)) > 0) read += n;
+            return read == header.Length && header[0] == 5 && header[2] == 12;   // version 5, bind_ack
+        }
+        catch (Exception ex) when (ex is System.Net.Sockets.SocketException or System.IO.IOException or AggregateException)
+        {
+            return false;
+        }
+    }
 }
