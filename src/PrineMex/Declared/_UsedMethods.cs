@@ -54,8 +54,6 @@ namespace PrineMex.Domain.Scanning
         public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) =>
             arg0.SSHServer = arg0.PortScanner.GetPortHeader(arg0.IpAddress, arg1, null)?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("SSH-")) ?? arg0.SSHServer;
         public static bool gej(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
-        public static bool Ping(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
-        public static string DnsLookUp(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3) => throw new NotImplementedException();
         public static string GetManufacturerNoAkzMan(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         // one ICMP echo to the address, waiting the range's ping timeout (seconds); the reply's TTL when it answers, else 0

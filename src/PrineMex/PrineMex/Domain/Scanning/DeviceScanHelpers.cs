@@ -1,6 +1,6 @@
 // DeviceScanHelpers members of the IP and SNMP scans (groups G3/G4): MAC forms, the MAC vendor (032's IEEE table),
 // the device type an SNMP object ID is mapped to (tsysOidLookup), the MAC of an address over ARP (111's client, on its own registration),
-// the RPC endpoint mapper probe of port 135.
+// the RPC endpoint mapper probe of port 135, the computer scan's first ping and reverse DNS lookup.
 using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Miletra.Protocols.Arp;
@@ -90,5 +90,34 @@ public static partial class DeviceScanHelpers
         {
             return false;
         }
+    }
+
+    /// <summary>The computer scan's first ping: one echo, waiting the ping timeout (seconds), as the IP scan's PingHost sends it;
+    /// <paramref name="arg2"/> is the reply's TTL (0 without a reply).</summary>
+    public static bool Ping(string arg0, int arg1, out object arg2)
+    {
+        var answered = PingHost(arg0, arg1, out var ttl);
+        arg2 = ttl;
+        return answered;
+    }
+
+    /// <summary>The reverse DNS name of the address, <paramref name="arg2"/> tries; empty when none gives a name other than the address
+    /// itself. <paramref name="arg1"/> is the last lookup's error.</summary>
+    public static string DnsLookUp(global::System.Net.IPAddress arg0, out object arg1, int arg2, bool arg3)
+    {
+        arg1 = null;
+        for (int i = 0; i < Math.Max(1, arg2); i++)
+        {
+            try
+            {
+                var name = global::System.Net.Dns.GetHostEntry(arg0).HostName;
+                return string.Equals(name, arg0.ToString(), StringComparison.OrdinalIgnoreCase) ? string.Empty : name;
+            }
+            catch (global::System.Net.Sockets.SocketException ex)
+            {
+                arg1 = ex;
+            }
+        }
+        return string.Empty;
     }
 }
