@@ -5,7 +5,7 @@ using System.Web.UI;
 using LS;
 using LS.Enums;
 
-public class Widgets_OSOverview : Page
+public class Widgets_OSOverview : Page, System.Web.SessionState.IReadOnlySessionState // the generated page class carried the session marker
 {
     protected override void FrameworkInitialize()
     {

@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 using LS;
 using LS.Controllers;
 using LS.Models;
+using Enums = LS.Enums; // the LS namespace the code names by its last part
 
 public partial class Widgets_scanstatus : LS.BaseControl
 {

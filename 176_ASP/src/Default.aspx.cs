@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using LS;
+using CF = LS.CF; // the LS namespace the code names by its last part
 
 public partial class configuration_Dashboard_Default : LS.NoViewStatePage
 {

@@ -1047,3 +1047,28 @@ ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUT
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,
   PasswordHash VARCHAR(100) NOT NULL, WindowsUser VARCHAR(150) NOT NULL DEFAULT '');
+
+-- WR-4 (W6): dashboard widgets A and the dashboard configuration
+-- the built-in report pages of the report dashboard (ids 1-7: the configuration locks them and offers no delete; the widget
+-- shows the first one); their names are not in the first commit
+INSERT IGNORE INTO tsysPages (PageID, Pagename) VALUES (1, 'Report page 1'), (2, 'Report page 2'), (3, 'Report page 3'), (4, 'Report page 4'),
+  (5, 'Report page 5'), (6, 'Report page 6'), (7, 'Report page 7');
+-- the widgets of this batch in the dashboard's catalogue
+INSERT INTO tsysWidgets (Controlname, Icon, Url) SELECT w.Controlname, w.Icon, w.Url FROM (
+  SELECT 'Domain overview' AS Controlname, 'images/domain.gif' AS Icon, 'Widgets/DomainOverview.aspx' AS Url UNION ALL
+  SELECT 'Asset groups', 'images/groups.png', 'Widgets/GroupOverview.aspx' UNION ALL
+  SELECT 'Operating systems', 'images/os.png', 'Widgets/OSOverview.aspx' UNION ALL
+  SELECT 'Scan status', 'images/scanning-sm.png', 'Widgets/ScanStatus.aspx') w
+  WHERE NOT EXISTS (SELECT 1 FROM tsysWidgets t WHERE t.Url = w.Url);
+-- the operating system a Windows computer scan found (the domain overview counts the computers that have one)
+CREATE TABLE IF NOT EXISTS tblOperatingsystem (
+  OSID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Caption VARCHAR(300) NULL, Version VARCHAR(100) NULL, KEY (AssetID)
+);
+-- the asset groups widget (Widgets/GroupOverview.aspx): the static groups with their number of assets
+CREATE PROCEDURE IF NOT EXISTS web50assetgroupoverview()
+  SELECT g.AssetGroupID AS AssetGroupid, g.AssetGroup, COUNT(l.AssetID) AS Total FROM tblAssetGroups g LEFT JOIN tblAssetGroupLink l ON l.AssetGroupID = g.AssetGroupID
+  WHERE IFNULL(g.Dynamic, 0) = 0 GROUP BY g.AssetGroupID, g.AssetGroup ORDER BY g.AssetGroup;
+-- the operating systems widget (Widgets/OSOverview.aspx): the number of assets of each operating system
+CREATE PROCEDURE IF NOT EXISTS web50OSOverview()
+  SELECT tsysOS.OSname AS Description, tsysOS.Image, COUNT(*) AS Total FROM tblAssets JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
+  GROUP BY tsysOS.OSname, tsysOS.Image ORDER BY tsysOS.OSname;

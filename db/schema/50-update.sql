@@ -15,6 +15,7 @@ CREATE TABLE IF NOT EXISTS TsysConfig (
   ExtendedDisplayScanning BIT NOT NULL DEFAULT 0, -- configuration/ScanningSetupGeneral (WR-11)
   WolPort INT NOT NULL DEFAULT 9, Qrcodehostname VARCHAR(300) NOT NULL DEFAULT '', -- wake-on-LAN port (scanning service), the host QR codes name; configuration/AssetPages (WR-11)
   AlertReportRefresh INT NOT NULL DEFAULT 5, -- minutes between reloads of the report dashboard widget, -1 never (W6)
+  Reportrefresh INT NOT NULL DEFAULT 5, assetdashboard BIT NOT NULL DEFAULT 1, AutoAdjustColor BIT NOT NULL DEFAULT 1, -- WR-4: report totals refresh (minutes, -1 never), asset page compliance, report colours (configuration/Reports)
   -- scanning service start (30-service.sql): credential encryption, deployment paths
   UseFileEncryption BIT NOT NULL DEFAULT 0, EncryptionVersion INT NOT NULL DEFAULT 0, DefaultSharePassword VARCHAR(1000) NULL,
   DefaultShareKeyHash INT NULL, ActionPath VARCHAR(1000) NULL, DefaultPackageShare VARCHAR(1000) NULL,

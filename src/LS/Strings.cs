@@ -3,6 +3,8 @@ namespace LS
 {
     public static partial class Strings
     {
+        /// <summary>The path without its leading slashes ("/images/a.png" → "images/a.png").</summary>
+        public static string StripLeftSlash(string s) => (s ?? "").TrimStart('/');
         public static string UCase(string s) => s?.ToUpperInvariant();
 
         /// <summary>The text with its first letter in upper case.</summary>

@@ -9,7 +9,6 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     using System.Net.NetworkInformation;
     using LS;
-    using LS.Entities;
     using Permission = LS.Enums.Permission;
     using LicenseStatus = LS.LicenseStatus;
 

@@ -10,7 +10,6 @@ namespace ASP {
     ///</summary>
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    [System.Web.UI.WebFormVirtualPathAttribute("~/configuration/Reports/Default.aspx")]
     public class configuration_reports_default_aspx : global::configuration_Dashboard_Default, System.Web.IHttpHandler {
         
         private static bool @__initialized;

@@ -1,7 +1,7 @@
 // Actions of the report dashboard configuration (configuration/Reports/Dashboardactions.aspx): the dialogs list the
 // reports that can be added to a page's priority list ("addreport", to = "sort<priority>_<page>") and a page's reports
 // ("showdashboarddetails", id = page); the posts add reports, save a list's order, remove a report, switch its colour,
-// add a page and set how often the dashboard widget reloads. Pages: tsysPages; their reports: tsysHomepage.
+// add a page, set how often the dashboard widget and the report totals reload, asset page compliance and colour adjusting. Pages: tsysPages; their reports: tsysHomepage.
 using System;
 using System.Data;
 using System.Text;
@@ -62,6 +62,16 @@ namespace LS.CF
                     DB.ExecuteNonQuery("INSERT INTO tsysPages (Pagename, image) VALUES (@name, @image)",
                         DB.NewDBParameter("@name", name), DB.NewDBParameter("@image", image.Length == 0 ? "dashboardsm.gif" : image));
                     JsonReply.Write(context, false, "");
+                    break;
+                case "advancedreportoptions" when post:
+                    if (int.TryParse(request["refreshreports"], out var reportMinutes))
+                        DB.ExecuteNonQuery("UPDATE TsysConfig SET Reportrefresh = @minutes", DB.NewDBParameter("@minutes", reportMinutes));
+                    break;
+                case "advancedreportoptions2" when post:
+                    DB.ExecuteNonQuery("UPDATE TsysConfig SET assetdashboard = @value", DB.NewDBParameter("@value", request["assetdash"] == "1"));
+                    break;
+                case "advancedreportoptions4" when post:
+                    DB.ExecuteNonQuery("UPDATE TsysConfig SET AutoAdjustColor = @value", DB.NewDBParameter("@value", request["autoadjustcolor"] == "1"));
                     break;
                 case "advancedreportoptions3" when post:
                     if (int.TryParse(request["alertreportrefresh"], out var minutes))

@@ -79,5 +79,7 @@ namespace LS.Enums
         RoleScanning = ScanAssets,
         // WR-2: asset configuration tabs, user tabs
         ViewInventory = ViewAssets, ReportViewer = Reports,
+        // WR-4: dashboard widgets
+        Overview = ViewAssets,
     }
 }

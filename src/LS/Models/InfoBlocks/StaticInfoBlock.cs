@@ -42,6 +42,8 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock AlertReports = new StaticInfoBlock(1001);
         public static readonly StaticInfoBlock EventlogAlerts = new StaticInfoBlock(1002);
         public static readonly StaticInfoBlock BasicMailAuthentication = new StaticInfoBlock(1003);
+        // WR-4: the widget configuration
+        public static readonly StaticInfoBlock CustomWidgets = new StaticInfoBlock(1700);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }
