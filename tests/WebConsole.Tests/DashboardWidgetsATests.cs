@@ -1,0 +1,149 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+
+namespace WebConsole.Tests;
+
+public class DashboardWidgetsAFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr4", true);
+    public void Dispose() => Site.Dispose();
+}
+
+/// <summary>WR-4 (W6): the inventory widgets (domain, asset group, operating system, scan status, report), the report
+/// dashboard configuration (configuration/Reports) and the widget configuration (configuration/Widgets).</summary>
+public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFixture<DashboardWidgetsAFixture>
+{
+    private readonly ConsoleSite _site = fixture.Site;
+
+    private async Task<HttpClient> Admin()
+    {
+        var browser = _site.Browser();
+        var answer = await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser");
+        Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
+        return browser;
+    }
+
+    private static async Task<string> Post(HttpClient browser, string url, params (string, string)[] fields)
+    {
+        var answer = await browser.PostAsync(url, new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))));
+        Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+        return await answer.Content.ReadAsStringAsync();
+    }
+
+    private object? Scalar(string sql)
+    {
+        using var conn = new MySqlConnection($"Server=127.0.0.1;Port=3306;Database={_site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        using var cmd = new MySqlCommand(sql, conn);
+        return cmd.ExecuteScalar();
+    }
+
+    // the page's visible text, tags and scripts left out
+    private static async Task<string> Text(HttpClient browser, string url)
+    {
+        var answer = await browser.GetAsync(url);
+        Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+        var page = Regex.Replace(await answer.Content.ReadAsStringAsync(), "<(script|style).*?</(script|style)>", "", RegexOptions.Singleline);
+        return Regex.Replace(Regex.Replace(page, "<[^>]+>", " "), @"\s+", " ").Trim();
+    }
+
+    [Fact]
+    public async Task Report_dashboard_widget_shows_the_first_built_in_page_on_a_fresh_database()
+    {
+        using var browser = await Admin();
+        Assert.Equal(7L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM tsysPages WHERE PageID < 8")));
+        Assert.Contains("Alert Report: Report page 1", await browser.GetStringAsync(_site.Url("Widgets/DashBoard.aspx?id=40")));
+    }
+
+    [Fact]
+    public async Task Inventory_widgets_count_domains_groups_and_operating_systems()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblAssetCustom; DELETE FROM tblAssets; DELETE FROM tblOperatingsystem; DELETE FROM tblAssetGroupLink; DELETE FROM tblAssetGroups;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Domain, Assettype, OScode) VALUES (1, 'PC-A', 'CORP', -1, '10.0.19045'), (2, 'PC-B', 'CORP', -1, '10.0.22631')," +
+                  " (3, 'PC-C', 'LAB', -1, '10.0.19045'), (4, 'PC-D', 'LAB', -1, NULL);" +
+                  "INSERT INTO tblAssetCustom (AssetID, State) VALUES (1, 1), (2, 1), (3, 1), (4, 2);" +
+                  "INSERT INTO tblOperatingsystem (AssetID, Caption) VALUES (1, 'Windows 10'), (3, 'Windows 10');" +
+                  "INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (1, 'Servers', 0), (2, 'Laptops', 0), (3, 'Old PCs', 1);" +
+                  "INSERT INTO tblAssetGroupLink VALUES (1, 1), (2, 1)");
+        // active Windows computers per domain: scanned (with an operating system) and not scanned; PC-D is not active
+        Assert.Equal("Domain CORP 1 1 LAB 1 0 Total 2 1", await Text(browser, _site.Url("Widgets/DomainOverview.aspx?id=41")));
+        Assert.Equal("Static Laptops 0 Servers 2 Dynamic Old PCs", await Text(browser, _site.Url("Widgets/GroupOverview.aspx?id=42")));
+        Assert.Equal("Win 10 2 Win 11 1", await Text(browser, _site.Url("Widgets/OSOverview.aspx?id=43")));
+
+        using var stranger = _site.Browser();
+        var answer = await stranger.GetAsync(_site.Url("Widgets/OSOverview.aspx?id=43"));
+        Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
+    }
+
+    [Fact]
+    public async Task Scan_status_widget_counts_each_servers_scans_and_marks_a_server_that_stopped_polling()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tsysCurrentScans; DELETE FROM tsysASServers;" +
+                  "INSERT INTO tsysASServers (Servername, Version, ServiceLastPolled) VALUES ('scan01', '1.0', NOW()), ('scan02', '1.0', NOW() - INTERVAL 1 HOUR);" +
+                  "INSERT INTO tsysCurrentScans (Scanserver, target, scantype) VALUES ('scan01', '10.0.0.1', 4), ('scan01', '10.0.0.2', 1), ('scan01', '10.0.0.3', 1)," +
+                  " ('scan01', 'PC-A', 2), ('scan01', 'PC-B', 8), ('scan01', 'PC-C', 8), ('scan02', 'PC-D', 8)");
+        var text = await Text(browser, _site.Url("Widgets/ScanStatus.aspx?id=44"));
+        // Windows scans: in progress (waiting), then IP scans the same way
+        Assert.Contains("scan01&nbsp; &nbsp;1 (2) &nbsp; &nbsp;1 (2)", text);
+        Assert.Contains("scan02&nbsp; Unavailable", text);
+        Assert.Matches(@"Database size: \d+MB", text);
+    }
+
+    [Fact]
+    public async Task Report_widget_saves_the_chosen_report_and_ignores_an_unknown_one()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tsysreports; INSERT INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50wr4a', 'Computers by domain'), ('web50wr4b', 'Printers')");
+        var url = _site.Url("Widgets/onereport.aspx?id=45");
+        var form = await browser.GetStringAsync(url);
+        Assert.Contains("<option value=\"web50wr4b\">Printers</option>", form);
+        Assert.DoesNotContain("Getreport45", form);
+        var viewState = Regex.Match(form, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+
+        await Post(browser, url, ("__VIEWSTATE", viewState), ("report", "web50wr4a"), ("txtheight", "200"), ("txtTop", "5"));
+        Assert.Equal("<state><report>web50wr4a</report><height>200</height><top>5</top></state>", Scalar("SELECT statedata FROM widgetstate WHERE widgetid = 45"));
+        var page = await browser.GetStringAsync(url);
+        Assert.Contains("ReportJson.aspx?det=web50wr4a&top=5&page=1", page);
+        Assert.Contains("text(\"Computers by domain\")", page);
+
+        await Post(browser, _site.Url("Widgets/onereport.aspx?id=46"), ("__VIEWSTATE", viewState), ("report", "nosuch"), ("txtheight", ""), ("txtTop", ""));
+        Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM widgetstate WHERE widgetid = 46")));
+    }
+
+    [Fact]
+    public async Task Report_dashboard_configuration_shows_the_pages_and_saves_the_advanced_settings()
+    {
+        using var browser = await Admin();
+        var actions = _site.Url("configuration/Reports/Dashboardactions.aspx?action=");
+        Assert.Contains("\"Error\":false", await Post(browser, actions + "addpage", ("pagename", "Servers"), ("pageimage", "")));
+        Assert.Contains("The page name is required", await Post(browser, actions + "addpage", ("pagename", " "), ("pageimage", "")));
+        await Post(browser, actions + "advancedreportoptions&refreshreports=15");
+        await Post(browser, actions + "advancedreportoptions&refreshreports=1.5"); // not a whole number: kept as it was
+        await Post(browser, actions + "advancedreportoptions2&assetdash=0");
+        await Post(browser, actions + "advancedreportoptions4&autoadjustcolor=0");
+
+        var page = await browser.GetStringAsync(_site.Url("configuration/Reports/Default.aspx"));
+        Assert.Contains("axis=\"Pagename\"  >Servers</td>", page);
+        Assert.Contains("lock disabled \" axis=\"Pagename\"  >Report page 1</td>", page);
+        Assert.Contains("id=\"refreshreports\" value=\"15\"", page);
+        Assert.Contains("id=\"assetdash\"  style", page);
+        Assert.Contains("id=\"AutoAdjustColor\"  style", page);
+    }
+
+    [Fact]
+    public async Task Widget_configuration_lists_standard_widgets_locked_and_custom_ones_editable()
+    {
+        using var browser = await Admin();
+        var actions = _site.Url("configuration/Widgets/WidgetActions.aspx?action=addWidget");
+        Assert.Contains("\"Error\":false", await Post(browser, actions, ("controlname", "Printers"), ("pagename", "printers.aspx"), ("icon", ""), ("AssetManagement", "on")));
+        Assert.Contains("Widget name and web page are required", await Post(browser, actions, ("controlname", ""), ("pagename", "")));
+
+        var page = await browser.GetStringAsync(_site.Url("configuration/Widgets/Default.aspx"));
+        Assert.Contains("<td  class=\"lock\">Domain overview</td>", page);
+        Assert.Contains("<td axis=\"controlname\">Printers</td>", page);
+        Assert.Contains("<td axis=\"path\" >printers.aspx</td>", page);
+    }
+}
