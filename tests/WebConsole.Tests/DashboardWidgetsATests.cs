@@ -114,6 +114,27 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
     }
 
     [Fact]
+    public async Task Number_widget_counts_a_table_or_sums_up_a_numeric_column_and_lists_only_numeric_columns()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblAssetCustom; DELETE FROM tblAssets; INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (7, 'PC-A', -1), (9, 'PC-B', -1), (12, 'PC-C', -1)");
+        var url = _site.Url("Widgets/Number.aspx?id=47");
+        var viewState = Regex.Match(await browser.GetStringAsync(url), "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        string Shown(string page) => Regex.Match(page, "numberWidgetValue\"><b>([^<]*)</b>").Groups[1].Value + " " + Regex.Match(page, "numberWidgetTitle\">([^<]*)").Groups[1].Value;
+
+        await Post(browser, url, ("__VIEWSTATE", viewState), ("numbertitle47", "Computers"), ("numbericon47", ""), ("isreport47", "0"), ("tablename47", "tblAssets"), ("columnname47", ""), ("columnagg47", "1"));
+        Assert.Equal("3 Computers", Shown(await browser.GetStringAsync(url)));
+        await Post(browser, url, ("__VIEWSTATE", viewState), ("numbertitle47", "Highest id"), ("numbericon47", ""), ("isreport47", "0"), ("tablename47", "tblAssets"), ("columnname47", "AssetID"), ("columnagg47", "3"));
+        Assert.Equal("12 Highest id", Shown(await browser.GetStringAsync(url)));
+        // a column that is not a numeric column of the table gives no number
+        await Post(browser, url, ("__VIEWSTATE", viewState), ("numbertitle47", "Names"), ("numbericon47", ""), ("isreport47", "0"), ("tablename47", "tblAssets"), ("columnname47", "AssetName"), ("columnagg47", "1"));
+        Assert.Equal("0 Names", Shown(await browser.GetStringAsync(url)));
+
+        Assert.Contains("\"Columns\":[\"AssetID\",\"AssetGroupID\"]", await Post(browser, _site.Url("Widgets/widgetactions.aspx"), ("action", "getcolumns"), ("table", "tblAssetGroupLink")));
+        Assert.Contains("\"Error\":true", await Post(browser, _site.Url("Widgets/widgetactions.aspx"), ("action", "getcolumns"), ("table", "TsysConfig")));
+    }
+
+    [Fact]
     public async Task Report_dashboard_configuration_shows_the_pages_and_saves_the_advanced_settings()
     {
         using var browser = await Admin();

@@ -40,7 +40,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCode()]
         private global::System.Web.UI.WebControls.Button __BuildControlsave() {
             global::System.Web.UI.WebControls.Button @__ctrl;
-            if (System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
               @__ctrl = (System.Web.UI.WebControls.Button)System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.Button));
             }
             else {
@@ -102,7 +102,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCode()]
         private global::System.Web.UI.HtmlControls.HtmlForm __BuildControlWidgetForm() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-            if (System.Web.HttpRuntime.WebObjectActivator != null) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
               @__ctrl = (System.Web.UI.HtmlControls.HtmlForm)System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm));
             }
             else {
