@@ -1060,7 +1060,8 @@ INSERT INTO tsysWidgets (Controlname, Icon, Url) SELECT w.Controlname, w.Icon, w
   SELECT 'Operating systems', 'images/os.png', 'Widgets/OSOverview.aspx' UNION ALL
   SELECT 'Scan status', 'images/scanning-sm.png', 'Widgets/ScanStatus.aspx' UNION ALL
   SELECT 'Report', 'images/dashboardsm.gif', 'Widgets/onereport.aspx' UNION ALL
-  SELECT 'Number', 'images/computer.png', 'Widgets/Number.aspx') w
+  SELECT 'Number', 'images/computer.png', 'Widgets/Number.aspx' UNION ALL
+  SELECT 'Active discovery hubs', 'images/server.png', 'Widgets/NumberOfConnectedHubs.aspx') w
   WHERE NOT EXISTS (SELECT 1 FROM tsysWidgets t WHERE t.Url = w.Url);
 -- the operating system a Windows computer scan found (the domain overview counts the computers that have one)
 CREATE TABLE IF NOT EXISTS tblOperatingsystem (

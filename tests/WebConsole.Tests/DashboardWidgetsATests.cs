@@ -57,7 +57,7 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
     }
 
     [Fact]
-    public async Task Inventory_widgets_count_domains_groups_and_operating_systems()
+    public async Task Inventory_widgets_count_domains_groups_operating_systems_and_connected_hubs()
     {
         using var browser = await Admin();
         _site.Sql("DELETE FROM tblAssetCustom; DELETE FROM tblAssets; DELETE FROM tblOperatingsystem; DELETE FROM tblAssetGroupLink; DELETE FROM tblAssetGroups;" +
@@ -71,6 +71,11 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         Assert.Equal("Domain CORP 1 1 LAB 1 0 Total 2 1", await Text(browser, _site.Url("Widgets/DomainOverview.aspx?id=41")));
         Assert.Equal("Static Laptops 0 Servers 2 Dynamic Old PCs", await Text(browser, _site.Url("Widgets/GroupOverview.aspx?id=42")));
         Assert.Equal("Win 10 2 Win 11 1", await Text(browser, _site.Url("Widgets/OSOverview.aspx?id=43")));
+
+        // discovery hubs linked to a scanning server; a hub waiting for approval does not count
+        _site.Sql("DELETE FROM tsysHubLinks; INSERT INTO tsysHubLinks (HubId, HubName, ServerName, ApprovalStatus) VALUES (UUID(), 'hub-a', 'testserver', 0), " +
+                  "(UUID(), 'hub-b', 'testserver', 0), (UUID(), 'hub-c', 'testserver', 2)");
+        Assert.Equal("2 Active discovery hubs", await Text(browser, _site.Url("Widgets/NumberOfConnectedHubs.aspx?id=48")));
 
         using var stranger = _site.Browser();
         var answer = await stranger.GetAsync(_site.Url("Widgets/OSOverview.aspx?id=43"));

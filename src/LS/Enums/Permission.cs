@@ -80,6 +80,6 @@ namespace LS.Enums
         // WR-2: asset configuration tabs, user tabs
         ViewInventory = ViewAssets, ReportViewer = Reports,
         // WR-4: dashboard widgets
-        Overview = ViewAssets, _WidgetColorControl = DashboardAccess,
+        Overview = ViewAssets, _WidgetColorControl = DashboardAccess, Enduser = Webinventory,
     }
 }
