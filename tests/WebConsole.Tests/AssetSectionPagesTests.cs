@@ -34,7 +34,7 @@ public class AssetSectionPagesFixture : IDisposable
         // dashboard compliance: a report of Windows computers and one of printers on the dashboard
         Site.Sql("CREATE VIEW web50repWindows AS SELECT AssetID FROM tblAssets WHERE Assettype = -1; CREATE VIEW web50repPrinters AS SELECT AssetID FROM tblAssets WHERE Assettype = 16");
         Site.Sql("INSERT INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50repWindows', 'Windows computers to check'), ('web50repPrinters', 'Printers to check'); " +
-                 "INSERT INTO tsysPages (PageID, Pagename) VALUES (1, 'Main'); INSERT INTO tsysHomepage (PageID, HomepageQuery) VALUES (1, 'web50repWindows'), (1, 'web50repPrinters')");
+                 "REPLACE INTO tsysPages (PageID, Pagename) VALUES (1, 'Main'); INSERT INTO tsysHomepage (PageID, HomepageQuery) VALUES (1, 'web50repWindows'), (1, 'web50repPrinters')");
         // Azure
         Site.Sql("INSERT INTO tblAzureResourceGroup (Id, AssetId, Name, SubscriptionId, Region, Tags) VALUES (1, 7, 'rg-prod', 'sub-1234', 'westeurope', '{\"env\":\"prod\"}'); " +
                  "INSERT INTO tblAzureNetwork (Id, Name) VALUES (1, 'vnet-prod'); INSERT INTO tblAzureSubnet (Id, AzureNetworkId, Name, AddressPrefix) VALUES (1, 1, 'default', '10.1.0.0/24'); " +
