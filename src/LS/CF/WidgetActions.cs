@@ -85,7 +85,7 @@ namespace LS.CF
         private static bool IsCustom(int id) =>
             DB.ExecuteDataset("SELECT ControlID FROM tsysWidgets WHERE ControlID = @id AND Custom = 1", DB.NewDBParameter("@id", id)).Rows.Count > 0;
 
-        private static List<string> IconFiles(HttpContext context)
+        internal static List<string> IconFiles(HttpContext context)
         {
             var folder = context.Server.MapPath("~/" + CustomFolder + "images");
             if (!Directory.Exists(folder)) return new List<string>();

@@ -3,6 +3,7 @@
 // widget may take (~/WidgetsCustom/images).
 using System.Collections.Generic;
 using System.Data;
+using System.Web;
 
 namespace LS.CF
 {
@@ -10,9 +11,7 @@ namespace LS.CF
     {
         public static void Load(ref List<string> icons, ref DataTable standardWidgets, ref DataTable widgets)
         {
-            List<string> found = null;
-            WidgetActions.Load(ref found);
-            icons = found;
+            icons = WidgetActions.IconFiles(HttpContext.Current);
             const string columns = "SELECT ControlID, Controlname AS ControlName, Url AS Path, Icon, CanEdit, Category FROM tsysWidgets WHERE Custom = @custom ORDER BY Controlname";
             standardWidgets = DB.ExecuteDataset(columns, DB.NewDBParameter("@custom", false));
             widgets = DB.ExecuteDataset(columns, DB.NewDBParameter("@custom", true));
