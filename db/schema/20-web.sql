@@ -1282,3 +1282,30 @@ INSERT IGNORE INTO tsysWidgets (ControlID, Controlname, Icon, Url, Category) VAL
   (73, 'Entra ID users', 'images/azureAd.png', 'Widgets/AzureAdUsers.aspx', 1), (74, 'Entra ID users per company', 'images/company.png', 'Widgets/azureaduserdepartments.aspx', 1),
   (77, 'Entra ID devices', 'images/azureAd.png', 'Widgets/AzureAdDevices.aspx', 1),
   (75, 'RSS feed', 'images/globe-green.png', 'Widgets/RSS.aspx', 3), (76, 'News', 'images/lsicon10.jpg', 'Widgets/Miletranews.aspx', 3);
+-- WR-4 (W6): dashboard widgets A and the dashboard configuration
+-- the built-in report pages of the report dashboard (ids 1-7: the configuration locks them and offers no delete; the widget
+-- shows the first one); their names are not in the first commit
+INSERT IGNORE INTO tsysPages (PageID, Pagename) VALUES (1, 'Report page 1'), (2, 'Report page 2'), (3, 'Report page 3'), (4, 'Report page 4'),
+  (5, 'Report page 5'), (6, 'Report page 6'), (7, 'Report page 7');
+-- the widgets of this batch in the dashboard's catalogue
+INSERT INTO tsysWidgets (Controlname, Icon, Url) SELECT w.Controlname, w.Icon, w.Url FROM (
+  SELECT 'Domain overview' AS Controlname, 'images/domain.gif' AS Icon, 'Widgets/DomainOverview.aspx' AS Url UNION ALL
+  SELECT 'Asset groups', 'images/groups.png', 'Widgets/GroupOverview.aspx' UNION ALL
+  SELECT 'Operating systems', 'images/os.png', 'Widgets/OSOverview.aspx' UNION ALL
+  SELECT 'Scan status', 'images/scanning-sm.png', 'Widgets/ScanStatus.aspx' UNION ALL
+  SELECT 'Report', 'images/dashboardsm.gif', 'Widgets/onereport.aspx' UNION ALL
+  SELECT 'Number', 'images/computer.png', 'Widgets/Number.aspx' UNION ALL
+  SELECT 'Active discovery hubs', 'images/server.png', 'Widgets/NumberOfConnectedHubs.aspx') w
+  WHERE NOT EXISTS (SELECT 1 FROM tsysWidgets t WHERE t.Url = w.Url);
+-- the operating system a Windows computer scan found (the domain overview counts the computers that have one)
+CREATE TABLE IF NOT EXISTS tblOperatingsystem (
+  OSID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Caption VARCHAR(300) NULL, Version VARCHAR(100) NULL, KEY (AssetID)
+);
+-- the asset groups widget (Widgets/GroupOverview.aspx): the static groups with their number of assets
+CREATE PROCEDURE IF NOT EXISTS web50assetgroupoverview()
+  SELECT g.AssetGroupID AS AssetGroupid, g.AssetGroup, COUNT(l.AssetID) AS Total FROM tblAssetGroups g LEFT JOIN tblAssetGroupLink l ON l.AssetGroupID = g.AssetGroupID
+  WHERE IFNULL(g.Dynamic, 0) = 0 GROUP BY g.AssetGroupID, g.AssetGroup ORDER BY g.AssetGroup;
+-- the operating systems widget (Widgets/OSOverview.aspx): the number of assets of each operating system
+CREATE PROCEDURE IF NOT EXISTS web50OSOverview()
+  SELECT tsysOS.OSname AS Description, tsysOS.Image, COUNT(*) AS Total FROM tblAssets JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
+  GROUP BY tsysOS.OSname, tsysOS.Image ORDER BY tsysOS.OSname;

@@ -45,6 +45,8 @@ namespace LS.Models.InfoBlocks
         // WR-8: the helpdesk's demo data (helpdesk master, calendar, helpdesk users page), the helpdesk e-mail accounts
         public static readonly StaticInfoBlock DemoHeldeskData = new StaticInfoBlock(2000);
         public static readonly StaticInfoBlock EmailAccounts = new StaticInfoBlock(2001);
+        // WR-4: the widget configuration
+        public static readonly StaticInfoBlock CustomWidgets = new StaticInfoBlock(1700);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
         public int Type => 0;
     }
