@@ -879,6 +879,82 @@ CREATE PROCEDURE IF NOT EXISTS web50lastscancomp(IN comp INT)
   SELECT TsysWaittime.CFGname, TsysWaittime.Waitdays, TsysLastscan.Lasttime, TsysLastscan.Scantime FROM TsysWaittime
   LEFT JOIN TsysLastscan ON TsysLastscan.CFGcode = TsysWaittime.CFGCode AND TsysLastscan.AssetID = comp ORDER BY TsysWaittime.CFGname;
 
+-- WR-1b: the hardware report of one asset (reportdet.aspx, run inside the asset page's comprep.aspx tab). The Windows scan's
+-- sections as the scanning service stores them (WmiScanningManager: one column per WMI property, keyed by AssetID), with the
+-- columns the report reads
+CREATE TABLE IF NOT EXISTS tblOperatingsystem (
+  OSID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Caption VARCHAR(300) NULL, ServicePackMajorVersion INT NULL,
+  WindowsDirectory VARCHAR(300) NULL, RegisteredUser VARCHAR(300) NULL, Organization VARCHAR(300) NULL, SerialNumber VARCHAR(100) NULL,
+  InstallDate DATETIME NULL, Lastchanged DATETIME NULL, UNIQUE KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblProcessor (
+  AssetID INT NOT NULL, DeviceID VARCHAR(50) NOT NULL DEFAULT '', Caption VARCHAR(300) NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL,
+  DataWidth INT NULL, L2CacheSize INT NULL, MaxClockSpeed INT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, DeviceID)
+);
+CREATE TABLE IF NOT EXISTS tblBIOS (
+  AssetID INT NOT NULL PRIMARY KEY, Caption VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL, SMBIOSBIOSVersion VARCHAR(300) NULL,
+  SerialNumber VARCHAR(300) NULL, Lastchanged DATETIME NULL
+);
+-- Capacity in bytes (Win32_PhysicalMemory), MaxCapacity in KB (Win32_PhysicalMemoryArray)
+CREATE TABLE IF NOT EXISTS tblPhysicalMemory (
+  AssetID INT NOT NULL, DeviceLocator VARCHAR(100) NOT NULL DEFAULT '', Capacity BIGINT NULL, TypeDetail INT NULL, Speed INT NULL,
+  Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblPhysicalMemoryArray (
+  AssetID INT NOT NULL, Location INT NOT NULL DEFAULT 0, MaxCapacity BIGINT NULL, MemoryDevices INT NULL, Lastchanged DATETIME NULL,
+  PRIMARY KEY (AssetID, Location)
+);
+CREATE TABLE IF NOT EXISTS tblNetwork (
+  AssetID INT NOT NULL, `Index` INT NOT NULL DEFAULT 0, Description VARCHAR(300) NULL, IPAddress VARCHAR(300) NULL, IPSubnet VARCHAR(300) NULL,
+  MACaddress VARCHAR(50) NULL, DHCPenabled TINYINT(1) NULL, DefaultIPGateway VARCHAR(300) NULL, DNSServerSearchOrder VARCHAR(300) NULL,
+  Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, `Index`)
+);
+-- (tblComputersystem is the scanning service's, 30-service.sql, loaded after this file: made here with its columns and the report's)
+CREATE TABLE IF NOT EXISTS tblComputersystem (
+  AssetID INT NOT NULL PRIMARY KEY, Domainrole INT NULL, Lastchanged DATETIME NULL, Model VARCHAR(300) NULL, Partofdomain TINYINT(1) NULL, SystemType VARCHAR(100) NULL
+);
+ALTER TABLE tblSystemEnclosure ADD COLUMN IF NOT EXISTS Manufacturer VARCHAR(300) NULL;
+ALTER TABLE tblVideoController ADD COLUMN IF NOT EXISTS AdapterCompatibility VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS VideoModeDescription VARCHAR(300) NULL;
+-- the asset itself; no table of vendor logos is in the first commit, so vendorlogo (the print header's image) is empty
+CREATE PROCEDURE IF NOT EXISTS web50oneasset(IN comp INT)
+  SELECT tblAssets.AssetName AS Assetname, tblAssets.Description, '' AS vendorlogo, tblAssets.Domain, tblAssetCustom.Manufacturer,
+         tblAssetCustom.Model, tblAssetCustom.Serialnumber, tblAssets.Memory
+  FROM tblAssets LEFT JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID WHERE tblAssets.AssetID = comp;
+CREATE PROCEDURE IF NOT EXISTS web50hwos(IN comp INT)
+  SELECT Caption, ServicePackMajorVersion, WindowsDirectory, RegisteredUser, Organization, SerialNumber, InstallDate
+  FROM tblOperatingsystem WHERE AssetID = comp;
+CREATE PROCEDURE IF NOT EXISTS web50hwsystem(IN comp INT)
+  SELECT Partofdomain, SystemType FROM tblComputersystem WHERE AssetID = comp;
+CREATE PROCEDURE IF NOT EXISTS web50hwchassis(IN comp INT)
+  SELECT IFNULL(tsysChassisTypes.ChassisName, 'Unknown') AS Chassisname, tblSystemEnclosure.Manufacturer
+  FROM tblSystemEnclosure LEFT JOIN tsysChassisTypes ON tsysChassisTypes.Chassistype = tblSystemEnclosure.ChassisTypes
+  WHERE tblSystemEnclosure.AssetID = comp;
+CREATE PROCEDURE IF NOT EXISTS web50hwprocessor(IN comp INT)
+  SELECT Caption, Name, Manufacturer, DataWidth, L2CacheSize, MaxClockSpeed FROM tblProcessor WHERE AssetID = comp ORDER BY DeviceID;
+CREATE PROCEDURE IF NOT EXISTS web50hwsound(IN comp INT)
+  SELECT Caption, Manufacturer FROM tblSoundDevice WHERE AssetID = comp;
+CREATE PROCEDURE IF NOT EXISTS web50hwvideo(IN comp INT)
+  SELECT Caption, AdapterCompatibility, AdapterRAM DIV 1048576 AS AdapterRam, DriverVersion, VideoModeDescription FROM tblVideoController WHERE AssetID = comp;
+-- local disks (DriveType 3), sizes in MB
+CREATE PROCEDURE IF NOT EXISTS web50hwdrives(IN comp INT)
+  SELECT Caption AS name, Description AS description, FileSystem, CONCAT(Freespace DIV 1048576, ' MB') AS `free space`,
+         CONCAT(Size DIV 1048576, ' MB') AS `Total size`, Volumeserialnumber AS serial
+  FROM tblDiskdrives WHERE AssetID = comp AND DriveType = 3 ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS web50hwbios(IN comp INT)
+  SELECT Caption, Manufacturer, SMBIOSBIOSVersion, SerialNumber AS Serialnumber FROM tblBIOS WHERE AssetID = comp;
+-- one row per installed module (the report counts them as the slots used)
+CREATE PROCEDURE IF NOT EXISTS web50hwmemory(IN comp INT)
+  SELECT DeviceLocator, Capacity DIV 1048576 AS `Capacity (MB)`, TypeDetail, Speed FROM tblPhysicalMemory WHERE AssetID = comp ORDER BY DeviceLocator;
+CREATE PROCEDURE IF NOT EXISTS web50hwmemoryarray(IN comp INT)
+  SELECT SUM(MaxCapacity) DIV 1024 AS `MaxCapacity (MB)`, SUM(MemoryDevices) AS MemoryDevices FROM tblPhysicalMemoryArray
+  WHERE AssetID = comp HAVING COUNT(*) > 0;
+CREATE PROCEDURE IF NOT EXISTS web50hwnetworkdetail(IN comp INT)
+  SELECT Description, IPAddress AS `ip address`, MACaddress AS Mac, IF(DHCPenabled = 1, 'Yes', 'No') AS DHCP, DefaultIPGateway AS Gateway,
+         DNSServerSearchOrder AS DNS, IPSubnet FROM tblNetwork WHERE AssetID = comp AND IFNULL(IPAddress, '') <> '' ORDER BY `Index`;
+CREATE PROCEDURE IF NOT EXISTS web50hwsoftware(IN comp INT)
+  SELECT tblSoftwareUni.softwareName AS Software, tblSoftware.softwareVersion AS Version, tblSoftwareUni.SoftwarePublisher AS Publisher
+  FROM tblSoftware JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID WHERE tblSoftware.AssetID = comp ORDER BY tblSoftwareUni.softwareName;
+
 -- WR-10 configuration B1 (website cache lists): helpdesk reports, automatic closing rules with the ticket types and states they close
 CREATE TABLE IF NOT EXISTS htblreports (reportid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL);
 CREATE TABLE IF NOT EXISTS htblautomaticclose (autocloseid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL);

@@ -32,7 +32,7 @@ namespace ASP {
     using System.Xml.XPath;
     using System.Xml.Xsl;
     using Miletra;
-    using FeatureToggles;
+    using Miletra.FeatureToggles;
     
     
     /// <summary>
@@ -77,9 +77,9 @@ namespace ASP {
             }
         }
         
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         
