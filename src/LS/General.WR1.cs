@@ -43,5 +43,20 @@ namespace LS
             }
             return xml.Append("</results>").ToString();
         }
+
+        /// <summary>exportlicenses.aspx: the licence calculator's rows as a CSV file (its "Export to Excel" link, type=software:
+        /// web50softwarelicenses, the rows licensecalc.aspx shows). The OS and SQL Server calculators that link type=oslicenses and
+        /// type=sql are not in the build and their rows' source is not in the first commit: those types answer 404.</summary>
+        public static void ExportLicense()
+        {
+            var context = HttpContext.Current;
+            if (context.Request["type"] != "software")
+            {
+                context.Response.StatusCode = 404;
+                context.Response.Write("Unknown export type");
+                return;
+            }
+            CF.ExportActions.WriteCsv(context, DB.ExecuteObject("web50softwarelicenses"), "softwarelicenses");
+        }
     }
 }

@@ -57,8 +57,8 @@ namespace ASP {
         private void @__Render__control1(global::System.Web.UI.HtmlTextWriter @__w, global::System.Web.UI.Control parameterContainer) {
             // The SiteAdmin check comes before the export so that users without that permission
             // are redirected before any license data is produced.
-            Miletra.LS.User.Current().CheckRoleRedirect(Miletra.LS.Enums.Permission.SiteAdmin);
-            Miletra.LS.General.ExportLicense();
+            LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.SiteAdmin);
+            LS.General.ExportLicense();
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -40,12 +40,19 @@ namespace LS.CF
                 context.Response.Write(HttpUtility.HtmlEncode(ex.Message));
                 return;
             }
+            WriteCsv(context, rows, det);
+        }
+
+        /// <summary>Sends <paramref name="rows"/> as the CSV file <paramref name="name"/>.csv (letters and digits of the name):
+        /// a header line of the column names, then one line per row.</summary>
+        public static void WriteCsv(HttpContext context, DataTable rows, string name)
+        {
             var csv = new StringBuilder();
             csv.AppendLine(string.Join(",", rows.Columns.Cast<DataColumn>().Select(c => Field(c.ColumnName))));
             foreach (DataRow r in rows.Rows)
                 csv.AppendLine(string.Join(",", r.ItemArray.Select(v => Field(v is DBNull ? "" : v is DateTime d ? d.ToString("yyyy-MM-dd HH:mm:ss") : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)))));
             context.Response.ContentType = "text/csv";
-            context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + new string(det.Where(char.IsLetterOrDigit).ToArray()) + ".csv\"");
+            context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + new string(name.Where(char.IsLetterOrDigit).ToArray()) + ".csv\"");
             context.Response.Write(csv.ToString());
         }
 
