@@ -73,6 +73,22 @@ namespace LS.WS
                     ShowUsers(context, request["action"]);
                     context.Response.End();
                     break;
+                case "addDoc" when post:
+                    user.CheckRoleRedirect(Enums.Permission.EditDocument);
+                    AddDocument(context, user, fileup, txtdocname);
+                    context.Response.End();
+                    break;
+                case "delDoc" when post:
+                case "getDoc":
+                    user.CheckRoleRedirect(post ? Enums.Permission.EditDocument : Enums.Permission.ViewAssetDetails);
+                    Document(context, post);
+                    context.Response.End();
+                    break;
+                case "imgupload" when post:
+                    user.CheckRoleRedirect(Enums.Permission.EditAssets);
+                    UploadImage(context);
+                    context.Response.End();
+                    break;
                 case "addcomment" when post:
                 case "editcomment" when post:
                 case "delcomment" when post:
@@ -249,6 +265,84 @@ namespace LS.WS
                     return;
                 }
             }
+        }
+
+        // an asset's documents: the uploaded files, named by their Docguid (a new GUID with the file's extension), in the
+        // site's App_Data (not served as they lie: getDoc hands them out)
+        private static string DocumentFile(HttpContext context, string guid) =>
+            System.IO.Path.Combine(context.Server.MapPath("~/App_Data"), "AssetDocs", System.IO.Path.GetFileName(guid));
+
+        /// <summary>The upload dialogs (in an iframe) answer their page's closeIframe(data) with a script.</summary>
+        private static void CloseIframe(HttpContext context, string data) =>
+            context.Response.Write("<script type=\"text/javascript\">parent.closeIframe(" + data + ");</script>");
+
+        /// <summary>addDoc: the documents tab's upload (file fileup, display name txtdocname, else the file's name) for the
+        /// asset assetId, kept as a row of tblAssetDocs; the tab adds the row from [asset id, name, doc id, added by, added].</summary>
+        private static void AddDocument(HttpContext context, User user, FileUpload fileup, TextBox txtdocname)
+        {
+            var assetId = IntOf(context.Request["assetId"]);
+            var file = fileup.PostedFile;
+            if (file == null || file.ContentLength == 0 || string.IsNullOrEmpty(file.FileName)) { CloseIframe(context, "\"error: no file selected\""); return; }
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId))) == 0)
+            { CloseIframe(context, "\"Error: while uploading script\""); return; }
+            var fileName = System.IO.Path.GetFileName(file.FileName);
+            var name = string.IsNullOrWhiteSpace(txtdocname.Text) ? fileName : txtdocname.Text.Trim();
+            var guid = Guid.NewGuid().ToString() + System.IO.Path.GetExtension(fileName);
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(DocumentFile(context, guid)));
+            file.SaveAs(DocumentFile(context, guid));
+            var by = user.IsBuiltInAdmin ? user.UserName : user.UserDomain + "\\" + user.UserName;
+            DB.ExecuteNonQuery("INSERT INTO tblAssetDocs (AssetID, Docname, Docguid, AddedBy, Added) VALUES (@asset, @name, @guid, @by, NOW())",
+                DB.NewDBParameter("@asset", assetId), DB.NewDBParameter("@name", name), DB.NewDBParameter("@guid", guid), DB.NewDBParameter("@by", by));
+            var added = Convert.ToDateTime(DB.ExecuteScalar("SELECT Added FROM tblAssetDocs WHERE Docguid = @guid", DB.NewDBParameter("@guid", guid)));
+            CloseIframe(context, Newtonsoft.Json.JsonConvert.SerializeObject(new object[] { assetId, HttpUtility.HtmlEncode(name), guid, HttpUtility.HtmlEncode(by), added.ToString(user.DateTimeFormat) }));
+        }
+
+        /// <summary>getDoc hands out the asset's (assetId) document docId (its Docguid) as the file it was, named by its display
+        /// name; delDoc deletes it. An unknown document sends getDoc back to the documents tab with error=true.</summary>
+        private static void Document(HttpContext context, bool delete)
+        {
+            var request = context.Request;
+            var rows = DB.ExecuteDataset("SELECT Docname, Docguid FROM tblAssetDocs WHERE AssetID = @asset AND Docguid = @guid",
+                DB.NewDBParameter("@asset", IntOf(request["assetId"])), DB.NewDBParameter("@guid", request["docId"] ?? "")).Rows;
+            var file = rows.Count == 0 ? null : DocumentFile(context, (string)rows[0]["Docguid"]);
+            if (delete)
+            {
+                if (file == null) { JsonReply.Write(context, true, "Document not found"); return; }
+                DB.ExecuteNonQuery("DELETE FROM tblAssetDocs WHERE Docguid = @guid", DB.NewDBParameter("@guid", rows[0]["Docguid"]));
+                if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
+                JsonReply.Write(context, false, "");
+                return;
+            }
+            if (file == null || !System.IO.File.Exists(file))
+            {
+                context.Response.Redirect(General.PathPrefix() + "AssetDocs.aspx?AssetID=" + IntOf(request["assetId"]) + "&error=true", false);
+                return;
+            }
+            var name = (string)rows[0]["Docname"];
+            if (System.IO.Path.GetExtension(name) == "") name += System.IO.Path.GetExtension(file);
+            context.Response.ContentType = MimeMapping.GetMimeMapping(name);
+            context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + name.Replace("\"", "") + "\"");
+            context.Response.WriteFile(file);
+        }
+
+        /// <summary>imgupload: the picture (FileText: .jpg, .png, .gif or .bmp) of the asset being edited (assetid: the asset,
+        /// or the new asset's negative temporary id) as assetpictures/&lt;assetid&gt;(temp).jpg, which the edit form shows
+        /// and its save makes the asset's picture.</summary>
+        private static void UploadImage(HttpContext context)
+        {
+            var file = context.Request.Files["FileText"];
+            if (file == null || file.ContentLength == 0) { CloseIframe(context, "\"error: no file selected\""); return; }
+            try
+            {
+                using (var image = System.Drawing.Image.FromStream(file.InputStream))
+                {
+                    var folder = context.Server.MapPath("~/assetpictures");
+                    System.IO.Directory.CreateDirectory(folder);
+                    image.Save(System.IO.Path.Combine(folder, IntOf(context.Request["assetid"]) + "(temp).jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                }
+            }
+            catch (ArgumentException) { CloseIframe(context, "\"Error: during uploading script\""); return; }
+            CloseIframe(context, "\"ok\"");
         }
 
         /// <summary>The asset page's location: addtolocation puts the asset (assetid) on the chosen location asset

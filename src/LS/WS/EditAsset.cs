@@ -100,6 +100,12 @@ namespace LS.WS
                 if (int.TryParse(group, out var g))
                     DB.ExecuteNonQuery("DELETE FROM tblAssetGroupLink WHERE AssetID = @assetId AND AssetGroupID = @groupId", DB.NewDBParameter("@assetId", assetId), DB.NewDBParameter("@groupId", g));
             SaveRelations(form, assetId);
+            // the picture: one uploaded in the form (assetpictures/<tempid>(temp).jpg) becomes the asset's, delimg=1 removes it
+            var pictures = HttpContext.Current.Server.MapPath("~/assetpictures");
+            var picture = System.IO.Path.Combine(pictures, assetId + ".jpg");
+            var uploaded = System.IO.Path.Combine(pictures, (int.TryParse(form["tempid"], out var tempId) ? tempId : assetId) + "(temp).jpg");
+            if (form["delimg"] == "1" && System.IO.File.Exists(picture)) System.IO.File.Delete(picture);
+            if (System.IO.File.Exists(uploaded)) { System.IO.File.Copy(uploaded, picture, true); System.IO.File.Delete(uploaded); }
             return assetId;
         }
 
