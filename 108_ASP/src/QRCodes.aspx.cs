@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 
-public partial class qrcodes_aspx : System.Web.UI.Page
+public partial class qrcodes_aspx : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -89,6 +89,26 @@ namespace LS.WS
                     UploadImage(context);
                     context.Response.End();
                     break;
+                case "qrcodes" when post:
+                case "qrcodesingle" when post:
+                {
+                    // the QR code dialogs: the chosen assets (AssetIDS) and the host name the codes point at stay in the session for
+                    // QRCodes.aspx, where the reply's options send the browser (qrcodes: type, orientation, document, color,
+                    // papertype, url, textalign, titleposition; qrcodesingle: type, color, size, showname)
+                    var assets = AssetIds(request["AssetIDS"]);
+                    var host = (request["hostname"] ?? "").Trim();
+                    if (assets.Count == 0 || host == "") JsonReply.Write(context, true, assets.Count == 0 ? "No assets selected" : "Hostname not filled in");
+                    else
+                    {
+                        context.Session[QrCodesManager.SessionKey] = Tuple.Create(assets, host);
+                        string On(string name) => request[name] == null ? "0" : "1";
+                        context.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(request["action"] == "qrcodes"
+                            ? new[] { request["typeselect"], request["orientation"], request["ToAppend"], request["color"], request["papertype"], On("url"), On("textalign"), On("titleposition") }
+                            : new[] { request["typeselect"], request["color"], request["sizeselect"], On("showname") }));
+                    }
+                    context.Response.End();
+                    break;
+                }
                 case "addcomment" when post:
                 case "editcomment" when post:
                 case "delcomment" when post:
