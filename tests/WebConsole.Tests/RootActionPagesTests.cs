@@ -282,4 +282,156 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
         var frame = Enumerable.Range(0, jpeg.Length - 9).First(i => jpeg[i] == 0xFF && jpeg[i + 1] == 0xC0);   // start of frame: height, width
         Assert.Equal((100, 50), (jpeg[frame + 7] << 8 | jpeg[frame + 8], jpeg[frame + 5] << 8 | jpeg[frame + 6]));
     }
+
+    [Fact]
+    public async Task The_hardware_report_shows_each_assets_own_scanned_hardware_and_the_asset_tab_runs_it()
+    {
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, Description, Memory) VALUES (21, 'hw-one', -1, 'LAB', 'Front desk', 16384), (22, 'hw-two', -1, 'WG', NULL, 8192);" +
+                  "INSERT INTO tblAssetCustom (AssetID, Manufacturer, Model, Serialnumber) VALUES (21, 'Contoso', 'Desk 5', 'SN-21'), (22, 'Fabrikam', 'Mini 2', 'SN-22');" +
+                  "INSERT INTO tblOperatingsystem (AssetID, Caption, ServicePackMajorVersion, WindowsDirectory, InstallDate) VALUES (21, 'Microsoft(R) Windows 10 Pro', 0, 'C:\\\\Windows', '2024-03-01 10:00'), (22, 'Windows 11 Pro', 0, 'C:\\\\Windows', NULL);" +
+                  "INSERT INTO tblComputersystem (AssetID, Partofdomain, SystemType) VALUES (21, 1, 'x64-based PC'), (22, 0, 'x64-based PC');" +
+                  "INSERT INTO tblProcessor (AssetID, DeviceID, Caption, Name, MaxClockSpeed) VALUES (21, 'CPU0', 'Intel64', 'Intel(R) Core(TM) i5', 3000), (21, 'CPU1', 'Intel64', 'Intel(R) Core(TM) i5', 3000);" +
+                  "INSERT INTO tblPhysicalMemory (AssetID, DeviceLocator, Capacity, Speed) VALUES (21, 'DIMM0', 8589934592, 2666), (21, 'DIMM1', 8589934592, 2666);" +
+                  "INSERT INTO tblPhysicalMemoryArray (AssetID, Location, MaxCapacity, MemoryDevices) VALUES (21, 3, 67108864, 4);" +
+                  "INSERT INTO tblDiskdrives (AssetID, Caption, Description, DriveType, FileSystem, Size, Freespace) VALUES (21, 'C:', 'Local Fixed Disk', 3, 'NTFS', 256060514304, 107374182400), (21, 'D:', 'CD-ROM Disc', 5, NULL, NULL, NULL);" +
+                  "INSERT INTO tblNetwork (AssetID, `Index`, Description, IPAddress, MACaddress, DHCPenabled) VALUES (21, 1, 'Intel Ethernet', '10.0.0.21', '00:11:22:33:44:55', 1), (21, 2, 'WAN Miniport', NULL, NULL, 0);" +
+                  "INSERT INTO tblVideoController (AssetID, Caption, AdapterRAM) VALUES (21, 'Intel UHD 630', 1073741824)");
+        using var browser = await Admin();
+        string Text(string html) => System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(html, "<[^>]*>|&nbsp;", " "), "\\s+", " ");
+        var one = Text(await browser.GetStringAsync(_site.Url("reportdet.aspx?AssetID=21")));
+        Assert.Contains("Operating system: Microsoft Windows 10 Pro", one);
+        Assert.Contains("Domain : LAB", one);
+        Assert.Contains("Name: Intel Core i5 Nr of processors: 2", one);
+        Assert.Contains("Memory: 1024 MB", one);   // the video card's memory
+        Assert.Contains("Maximum capacity: 65536 MB Nr of slots: 4 Slots used: 2", one);
+        Assert.Contains("C: Local Fixed Disk NTFS 102400 MB 244198 MB", one);
+        Assert.DoesNotContain("CD-ROM", one);
+        Assert.Contains("Intel Ethernet 10.0.0.21 00:11:22:33:44:55 Yes", one);
+        Assert.DoesNotContain("WAN Miniport", one);
+        var two = Text(await browser.GetStringAsync(_site.Url("reportdet.aspx?AssetID=22")));
+        Assert.Contains("Operating system: Windows 11 Pro", two);   // each asset's own rows only
+        Assert.Contains("Workgroup : WG", two);
+        Assert.DoesNotContain("Processor", two);
+        Assert.DoesNotContain("Install date", two);
+        Assert.Contains("Slots used: 0", two);
+
+        var tab = await browser.GetStringAsync(_site.Url("comprep.aspx?assetid=21"));
+        Assert.Contains("reportdet.aspx?AssetID=21&amp;print=1", tab);
+        Assert.Contains("Intel Ethernet", tab);
+        var print = await browser.GetStringAsync(_site.Url("reportdet.aspx?AssetID=21&print=1"));
+        Assert.Contains("<span class=\"bigt\" >hw-one</span>", print);
+        Assert.EndsWith("</html>\r\n", print);
+    }
+
+    [Fact]
+    public async Task The_licence_calculator_is_exported_as_csv_and_other_calculators_are_refused()
+    {
+        _site.Sql("INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher) VALUES (901, 'WR1 Zip', 'Igor');" +
+                  "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (1, 901, '23.01'), (2, 901, '22.00');" +
+                  "INSERT INTO tblLicenses (LicenseidID, softwareName, Priceperlicense) VALUES (901, 'WR1 Zip', 12.50);" +
+                  "INSERT INTO tblLicensesSub (LicenseidID, softwareName, softwareVersion) VALUES (901, 'WR1 Zip', '');" +
+                  "INSERT INTO tblLicensesSubOrders (LicenseidID, Orderdate, Nrlicenses) VALUES (901, '2026-12-01', 1)");
+        using var browser = await Admin();
+        var answer = await browser.GetAsync(_site.Url("exportlicenses.aspx?type=software"));
+        Assert.Equal("text/csv", answer.Content.Headers.ContentType!.MediaType);
+        Assert.Contains("filename=\"softwarelicenses.csv\"", answer.Content.Headers.ContentDisposition!.ToString());
+        var csv = (await answer.Content.ReadAsStringAsync()).Split('\n').Select(line => line.TrimEnd('\r')).ToArray();
+        Assert.StartsWith("licenseidid,license,licensetypename,number in use,nrlicenses,Priceperlicense,missing,price", csv[0]);
+        Assert.Contains(csv, line => line.StartsWith("901,WR1 Zip,") && line.Contains(",2,1,12.50,1,12.50,"));
+        Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url("exportlicenses.aspx?type=oslicenses"))).StatusCode);
+    }
+
+    /// <summary>Posts an upload dialog's form as its iframe does (multipart, with the page's view state).</summary>
+    private async Task<string> Upload(HttpClient browser, string url, string field, string? fileName, byte[] content, params (string, string)[] fields)
+    {
+        var form = await browser.GetStringAsync(_site.Url(url));
+        var post = new MultipartFormDataContent { { new StringContent(System.Text.RegularExpressions.Regex.Match(form, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value), "__VIEWSTATE" } };
+        if (fileName != null) post.Add(new ByteArrayContent(content), field, fileName);
+        foreach (var (name, value) in fields) post.Add(new StringContent(value), name);
+        return await (await browser.PostAsync(_site.Url(url), post)).Content.ReadAsStringAsync();
+    }
+
+    [Fact]
+    public async Task Documents_are_uploaded_to_two_assets_handed_out_and_deleted_and_an_upload_without_a_file_is_refused()
+    {
+        using var browser = await Admin();
+        var first = await Upload(browser, "AssetActions.aspx?action=addDoc&assetId=1", "fileup", "lease.txt", "lease terms"u8.ToArray(), ("txtdocname", "Lease contract"), ("btnOK", "Upload"));
+        var row = System.Text.RegularExpressions.Regex.Match(first, "parent\\.closeIframe\\(\\[1,\"Lease contract\",\"([^\"]+\\.txt)\",\"Unauthenticated\",\"[^\"]+\"\\]\\)");
+        Assert.True(row.Success, first);
+        var second = await Upload(browser, "AssetActions.aspx?action=addDoc&assetId=2", "fileup", "manual.pdf", "%PDF-1.4"u8.ToArray(), ("txtdocname", ""), ("btnOK", "Upload"));
+        Assert.Contains("[2,\"manual.pdf\",", second);   // no display name: the file's
+        Assert.Contains("parent.closeIframe(\"error: no file selected\")", await Upload(browser, "AssetActions.aspx?action=addDoc&assetId=1", "fileup", null, [], ("txtdocname", "x")));
+
+        var guid = row.Groups[1].Value;
+        var doc = await browser.GetAsync(_site.Url($"AssetActions.aspx?action=getDoc&assetId=1&docId={guid}"));
+        Assert.Equal("lease terms", await doc.Content.ReadAsStringAsync());
+        Assert.Contains("Lease contract.txt", doc.Content.Headers.ContentDisposition!.ToString());
+        Assert.Contains($"docId={guid}\">Lease contract</a>", await browser.GetStringAsync(_site.Url("AssetDocs.aspx?AssetID=1")));
+        var wrongAsset = await browser.GetAsync(_site.Url($"AssetActions.aspx?action=getDoc&assetId=2&docId={guid}"));
+        Assert.Equal(HttpStatusCode.Found, wrongAsset.StatusCode);
+        Assert.EndsWith("AssetDocs.aspx?AssetID=2&error=true", wrongAsset.Headers.Location!.ToString());
+
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\"}", await Post(browser, _site.Url($"AssetActions.aspx?action=delDoc&assetId=1&docId={guid}")));
+        Assert.Equal("{\"Error\":true,\"Emsg\":\"Document not found\"}", await Post(browser, _site.Url($"AssetActions.aspx?action=delDoc&assetId=1&docId={guid}")));
+        Assert.Equal(0L, Scalar($"SELECT COUNT(*) FROM tblAssetDocs WHERE Docguid = '{guid}'"));
+        Assert.False(File.Exists(Path.Combine(_site.Root, "Website", "App_Data", "AssetDocs", guid)));
+    }
+
+    [Fact]
+    public async Task An_uploaded_picture_becomes_the_assets_picture_when_the_edit_form_is_saved_and_delimg_removes_it()
+    {
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (20, 'pic-asset', 1); INSERT INTO tblAssetCustom (AssetID) VALUES (20)");
+        using var browser = await Admin();
+        Assert.Contains("parent.closeIframe(\"ok\")", await Upload(browser, "AssetActions.aspx?action=imgupload&assetid=20", "FileText", "pic.bmp", Bitmap(40, 30), ("btnOKimg", "Upload")));
+        Assert.Contains("parent.closeIframe(\"Error: during uploading script\")", await Upload(browser, "AssetActions.aspx?action=imgupload&assetid=20", "FileText", "fake.png", "not a picture"u8.ToArray()));
+        Assert.Contains("parent.closeIframe(\"error: no file selected\")", await Upload(browser, "AssetActions.aspx?action=imgupload&assetid=20", "FileText", null, []));
+        Assert.Equal("image/jpeg", (await browser.GetAsync(_site.Url("Thumbnail.aspx?assetid=20&temp=1"))).Content.Headers.ContentType!.MediaType);
+
+        var pictures = Path.Combine(_site.Root, "Website", "assetpictures");
+        async Task Save(string delimg) => Assert.Equal(HttpStatusCode.Found, (await browser.PostAsync(_site.Url("editasset.aspx?AssetID=20"), new FormUrlEncodedContent(
+            new Dictionary<string, string> { ["assetname"] = "pic-asset", ["assettype"] = "1", ["state"] = "1", ["tempid"] = "20", ["delimg"] = delimg }))).StatusCode);
+        await Save("0");
+        Assert.True(File.Exists(Path.Combine(pictures, "20.jpg")));
+        Assert.False(File.Exists(Path.Combine(pictures, "20(temp).jpg")));
+        await Save("1");
+        Assert.False(File.Exists(Path.Combine(pictures, "20.jpg")));
+    }
+
+    [Fact]
+    public async Task QR_codes_of_two_assets_come_as_a_pdf_label_sheet_and_as_jpgs_pointing_at_their_pages()
+    {
+        using var browser = await Admin();
+        Assert.Equal(HttpStatusCode.BadRequest, (await browser.GetAsync(_site.Url("QRCodes.aspx?type=1&document=5x3"))).StatusCode);   // no dialog answered yet
+        Assert.Equal("{\"Error\":true,\"Emsg\":\"No assets selected\"}", await Post(browser, _site.Url("AssetActions.aspx?action=qrcodes"), ("AssetIDS", "[]"), ("hostname", "http://console.lab/")));
+        Assert.Equal("[\"2\",\"2\",\"5x3\",\"1f3f9f\",\"1\",\"1\",\"0\",\"0\"]", await Post(browser, _site.Url("AssetActions.aspx?action=qrcodes"),
+            ("AssetIDS", "[\"1\",\"2\"]"), ("hostname", "http://console.lab"), ("typeselect", "2"), ("papertype", "1"), ("orientation", "2"), ("ToAppend", "5x3"),
+            ("url", "on"), ("color", "1f3f9f")));
+        var pdf = await browser.GetAsync(_site.Url("QRCodes.aspx?type=2&orientation=2&document=5x3&color=1f3f9f&papertype=1&url=1&textalign=0&titleposition=0"));
+        Assert.Equal("application/pdf", pdf.Content.Headers.ContentType!.MediaType);
+        var bytes = await pdf.Content.ReadAsByteArrayAsync();
+        Assert.Equal("%PDF-", System.Text.Encoding.ASCII.GetString(bytes, 0, 5));
+        var content = System.Text.RegularExpressions.Regex.Matches(System.Text.Encoding.Latin1.GetString(bytes), "stream\r?\n").Select(m =>
+        {
+            using var z = new System.IO.Compression.DeflateStream(new MemoryStream(bytes, m.Index + m.Length + 2, bytes.Length - m.Index - m.Length - 2), System.IO.Compression.CompressionMode.Decompress);
+            var text = new MemoryStream();
+            try { z.CopyTo(text); } catch (InvalidDataException) { }
+            return System.Text.Encoding.Latin1.GetString(text.ToArray());
+        }).First(s => s.Contains(" re"));
+        Assert.Contains("0.122 0.247 0.624 rg", content);   // the codes' colour
+        Assert.Contains("(http://console.lab/asset.aspx?AssetID=1) Tj", content);
+        Assert.Contains("(pc-two) Tj", content);
+        Assert.Equal(HttpStatusCode.BadRequest, (await browser.GetAsync(_site.Url("QRCodes.aspx?type=2&document=wide"))).StatusCode);
+
+        Assert.Equal("[\"3\",\"000000\",\"4\",\"1\"]", await Post(browser, _site.Url("AssetActions.aspx?action=qrcodesingle"),
+            ("AssetIDS", "{\"1\":\"pc-one\",\"2\":\"pc-two\"}"), ("hostname", "http://console.lab/"), ("typeselect", "3"), ("sizeselect", "4"), ("showname", "on"), ("color", "000000")));
+        var zip = await browser.GetAsync(_site.Url("QRCodes.aspx?single=1&type=3&color=000000&size=4&showname=1"));
+        Assert.Equal("application/zip", zip.Content.Headers.ContentType!.MediaType);
+        using var archive = new System.IO.Compression.ZipArchive(await zip.Content.ReadAsStreamAsync());
+        Assert.Equal(new[] { "1.jpg", "2.jpg" }, archive.Entries.Select(e => e.Name).Order());   // no serial numbers: the asset ids
+        using var jpg = new MemoryStream();
+        archive.Entries[0].Open().CopyTo(jpg);
+        var jpeg = jpg.ToArray();
+        var frame = Enumerable.Range(0, jpeg.Length - 9).First(i => jpeg[i] == 0xFF && jpeg[i + 1] == 0xC0);
+        Assert.Equal((149, 169), (jpeg[frame + 7] << 8 | jpeg[frame + 8], jpeg[frame + 5] << 8 | jpeg[frame + 6]));   // (4 - 2) × 37 + 75 wide, the name under it
+    }
 }
