@@ -883,10 +883,11 @@ CREATE PROCEDURE IF NOT EXISTS web50lastscancomp(IN comp INT)
 -- sections as the scanning service stores them (WmiScanningManager: one column per WMI property, keyed by AssetID), with the
 -- columns the report reads
 CREATE TABLE IF NOT EXISTS tblOperatingsystem (
-  OSID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Caption VARCHAR(300) NULL, ServicePackMajorVersion INT NULL,
-  WindowsDirectory VARCHAR(300) NULL, RegisteredUser VARCHAR(300) NULL, Organization VARCHAR(300) NULL, SerialNumber VARCHAR(100) NULL,
-  InstallDate DATETIME NULL, Lastchanged DATETIME NULL, UNIQUE KEY (AssetID)
+  OSID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Caption VARCHAR(300) NULL, Version VARCHAR(100) NULL, KEY (AssetID)
 );
+ALTER TABLE tblOperatingsystem ADD COLUMN IF NOT EXISTS ServicePackMajorVersion INT NULL, ADD COLUMN IF NOT EXISTS WindowsDirectory VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS RegisteredUser VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Organization VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS SerialNumber VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS InstallDate DATETIME NULL, ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
 CREATE TABLE IF NOT EXISTS tblProcessor (
   AssetID INT NOT NULL, DeviceID VARCHAR(50) NOT NULL DEFAULT '', Caption VARCHAR(300) NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL,
   DataWidth INT NULL, L2CacheSize INT NULL, MaxClockSpeed INT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, DeviceID)
@@ -904,10 +905,16 @@ CREATE TABLE IF NOT EXISTS tblPhysicalMemoryArray (
   AssetID INT NOT NULL, Location INT NOT NULL DEFAULT 0, MaxCapacity BIGINT NULL, MemoryDevices INT NULL, Lastchanged DATETIME NULL,
   PRIMARY KEY (AssetID, Location)
 );
+-- (tblNetwork as the scanning service's computer scan keeps it, 30-service.sql, which loads after this file)
 CREATE TABLE IF NOT EXISTS tblNetwork (
-  AssetID INT NOT NULL, `Index` INT NOT NULL DEFAULT 0, Description VARCHAR(300) NULL, IPAddress VARCHAR(300) NULL, IPSubnet VARCHAR(300) NULL,
-  MACaddress VARCHAR(50) NULL, DHCPenabled TINYINT(1) NULL, DefaultIPGateway VARCHAR(300) NULL, DNSServerSearchOrder VARCHAR(300) NULL,
-  Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, `Index`)
+  AssetID INT NOT NULL, `Index` INT NOT NULL, Databasepath VARCHAR(300) NULL, DefaultIPGateway VARCHAR(500) NULL, Description VARCHAR(300) NULL,
+  DHCPenabled BIT NULL, DHCPserver VARCHAR(100) NULL, DNSDomain VARCHAR(300) NULL, DNSDomainSuffixSearchOrder VARCHAR(1000) NULL,
+  DNSEnabledForWinsResolution BIT NULL, DNSHostname VARCHAR(300) NULL, DNSServerSearchOrder VARCHAR(500) NULL, DomainDNSRegistrationEnabled BIT NULL,
+  FullDNSRegistrationEnabled BIT NULL, GatewayCostMetric VARCHAR(100) NULL, IPAddress VARCHAR(500) NULL, IPConnectionMetric INT NULL, IPEnabled BIT NULL,
+  IPFiltersecurityEnabled BIT NULL, IPPortSecurityEnabled BIT NULL, IPSecPermitIPProtocols VARCHAR(300) NULL, IPSecPermitTCPPorts VARCHAR(300) NULL,
+  IPSubnet VARCHAR(500) NULL, MACaddress VARCHAR(50) NULL, ServiceName VARCHAR(300) NULL, TcpipNetbiosOptions INT NULL, WINSEnableLMHostsLookup BIT NULL,
+  WINSPrimaryserver VARCHAR(100) NULL, WINSScopeID VARCHAR(300) NULL, WINSSecondaryserver VARCHAR(100) NULL, Lastchanged DATETIME NULL,
+  PRIMARY KEY (AssetID, `Index`)
 );
 -- (tblComputersystem is the scanning service's, 30-service.sql, loaded after this file: made here with its columns and the report's)
 CREATE TABLE IF NOT EXISTS tblComputersystem (
