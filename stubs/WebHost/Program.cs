@@ -71,12 +71,21 @@ namespace Miletra.WebHost
             }
         }
 
+        private static readonly string[] HiddenSegments = { "bin", "App_Code", "App_GlobalResources", "App_LocalResources", "App_WebReferences", "App_Data", "App_Browsers", "web.config" };
+
         private static void Serve(HttpListenerContext context)
         {
             try
             {
                 var request = context.Request;
                 var path = SitePaths.Resolve(root, request.Url.AbsolutePath, out bool folder);
+                // IIS's hidden segments: the site's code, data (asset documents) and settings are never served
+                if (path.Split('/').Any(s => HiddenSegments.Contains(s, StringComparer.OrdinalIgnoreCase)))
+                {
+                    context.Response.StatusCode = 404;
+                    context.Response.Close();
+                    return;
+                }
                 if (folder && !path.EndsWith("/"))
                 {
                     // IIS's courtesy redirect: a folder named without its trailing '/' moves to its '/' form

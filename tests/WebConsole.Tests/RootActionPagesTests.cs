@@ -365,6 +365,8 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
         var guid = row.Groups[1].Value;
         var doc = await browser.GetAsync(_site.Url($"AssetActions.aspx?action=getDoc&assetId=1&docId={guid}"));
         Assert.Equal("lease terms", await doc.Content.ReadAsStringAsync());
+        // the stored file itself is not served (IIS hides App_Data)
+        Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url($"App_Data/AssetDocs/{guid}"))).StatusCode);
         Assert.Contains("Lease contract.txt", doc.Content.Headers.ContentDisposition!.ToString());
         Assert.Contains($"docId={guid}\">Lease contract</a>", await browser.GetStringAsync(_site.Url("AssetDocs.aspx?AssetID=1")));
         var wrongAsset = await browser.GetAsync(_site.Url($"AssetActions.aspx?action=getDoc&assetId=2&docId={guid}"));
