@@ -28,7 +28,7 @@ public partial class Asset_Summary_IndirectScans : Page // DO NOT CHANGE INHERIT
         else
         {
             string sUid = Request.QueryString["uid"];
-            int iAssetID = Asset.GetAssIDFromUID(sUid);
+            int iAssetID = LS.Asset.GetAssIDFromUID(sUid);
             IndirectScans = DB.RetrieveIndirectScans(iAssetID);
         }
     }

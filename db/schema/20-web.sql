@@ -947,6 +947,40 @@ CREATE TABLE IF NOT EXISTS tblExtendedDisplayUni (
   WattPowerSave DECIMAL(8,2) NULL, AcVoltage VARCHAR(50) NULL, AcFreqInHz VARCHAR(50) NULL, CurrentInA DECIMAL(8,2) NULL
 );
 ALTER TABLE tblAssetCustom ADD COLUMN IF NOT EXISTS ExtendedDisplayUniId INT NULL;
+-- WR-3b (asset page sections, second part)
+-- The VMware summary (Asset/Summary/VmwareSummaryData.aspx): what the vCenter scan keeps of hosts, guests, datacenters, clusters,
+-- datastores, networks and a vCenter's product. 30-service.sql (loaded after this file) names these tables with their keys only; they are
+-- made here with the columns the page reads (key columns as there), so its CREATE finds them
+CREATE TABLE IF NOT EXISTS tblVmwareInfo (VmwareID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, Version VARCHAR(300) NULL,
+  BiosVersion VARCHAR(100) NULL, BiosDate DATETIME NULL, DatacenterID INT NULL, EsxiClusterID INT NULL, MemorySize BIGINT NULL, DomainName VARCHAR(300) NULL,
+  NumCpuCores INT NULL, PowerState VARCHAR(50) NULL, ConnectionState VARCHAR(50) NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblVmwareGuestNetwork (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, Name VARCHAR(300) NULL,
+  Mac VARCHAR(50) NULL, IpAddress VARCHAR(300) NULL, SubnetMask VARCHAR(300) NULL, Ipv6Addresses VARCHAR(1000) NULL, DomainName VARCHAR(300) NULL,
+  DnsAddresses VARCHAR(1000) NULL, Ipv4DhcpEnabled TINYINT(1) NULL, Ipv6DhcpEnabled TINYINT(1) NULL, IsConnected TINYINT(1) NOT NULL DEFAULT 0, KEY (GuestId));
+CREATE TABLE IF NOT EXISTS tblVmwareGuestSnapShots (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, Name VARCHAR(300) NULL,
+  CreateTime DATETIME NOT NULL, KEY (GuestId));
+CREATE TABLE IF NOT EXISTS tblVmwareNetwork (NetworkId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, NetworkType INT NOT NULL DEFAULT 1,
+  Name VARCHAR(300) NULL, IpAddress VARCHAR(50) NULL, SubnetMask VARCHAR(50) NULL, Mac VARCHAR(50) NULL, Ipv6Addresses VARCHAR(1000) NULL, Speed INT NULL,
+  Mtu INT NULL, Lastchanged DATETIME NULL, KEY (HostID));
+CREATE TABLE IF NOT EXISTS tblVmwareVcenters (VcenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblVmwareDatacenters (DatacenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, VcenterID INT NULL, Name VARCHAR(300) NULL, KEY (VcenterID));
+CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusters (DatastoreClusterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL, Name VARCHAR(300) NULL,
+  Capacity BIGINT NOT NULL DEFAULT 0, FreeSpace BIGINT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS tblVmwareEsxiClusters (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL, Name VARCHAR(300) NULL,
+  ParentFolder VARCHAR(300) NULL, TotalCpu INT NULL, TotalMemory BIGINT NULL, NumCpuCores INT NULL, NumCpuThreads INT NULL, EffectiveCpu INT NULL,
+  EffectiveMemory BIGINT NULL, NumHosts INT NULL, NumEffectiveHosts INT NULL, NumVmotions INT NULL, DefaultVmBehavior VARCHAR(100) NULL,
+  DrsEnabled TINYINT(1) NULL, HaEnabled TINYINT(1) NULL, OverallStatus VARCHAR(20) NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareDatastores (
+  DatastoreID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, DatacenterID INT NULL, DatastoreClusterID INT NULL, InternalKey VARCHAR(300) NULL,
+  Name VARCHAR(300) NULL, Url VARCHAR(1000) NULL, Type VARCHAR(50) NULL, TotalSpace BIGINT NOT NULL DEFAULT 0, FreeSpace BIGINT NOT NULL DEFAULT 0,
+  Uncommitted BIGINT NULL, `Accessible` TINYINT(1) NOT NULL DEFAULT 0, MultipleHostAccess TINYINT(1) NULL, MaintenanceMode VARCHAR(50) NULL,
+  MaxFileSize BIGINT NULL, MaxMemoryFileSize BIGINT NULL, MaxPhysicalRdmFileSize BIGINT NULL, MaxVirtualDiskCapacity BIGINT NULL,
+  MaxVirtualRdmFileSize BIGINT NULL, Timestamp DATETIME NULL, KEY (HostID)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, VcenterID INT NULL, Name VARCHAR(300) NULL,
+  FullName VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Version VARCHAR(100) NULL, Build VARCHAR(100) NULL, ApiType VARCHAR(100) NULL, ApiVersion VARCHAR(100) NULL,
+  LicenseProductName VARCHAR(300) NULL, LicenseProductVersion VARCHAR(100) NULL, LocaleBuild VARCHAR(100) NULL, LocaleVersion VARCHAR(100) NULL,
+  OsType VARCHAR(100) NULL, ProductLineId VARCHAR(100) NULL);
 
 -- WR-12 scanning A: the reasons a scanning exclusion may give (ScanningServerActions exclusion dialog; none or "Other" with a comment)
 CREATE TABLE IF NOT EXISTS tblAssetExclusionReason (AssetExclusionReasonId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetExclusionReasonText VARCHAR(300) NOT NULL);

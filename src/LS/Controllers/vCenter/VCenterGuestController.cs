@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using LS.DAL;
 using LS.Models.vCenter;
@@ -28,7 +29,14 @@ namespace LS.Controllers.vCenter
                 NumEthernetCards = N<int>("NumEthernetCards"), NumVirtualDisks = N<int>("NumVirtualDisks"), Uuid = S("Uuid"), InstanceUuid = S("InstanceUuid"),
                 UnsharedStorage = N<long>("UnsharedStorage"), IsRunning = S("IsRunning"), ToolsVersion = S("ToolsVersion"), ToolsStatus = S("ToolsStatus"),
                 ToolsVersionStatus = S("ToolsVersionStatus"), ToolsRunningStatus = S("ToolsRunningStatus"), MacAddress = S("MacAddress"),
+                LastChanged = r["AssetLastchanged"] is DateTime changed ? changed : default,
             };
         }
+
+        /// <summary>The guest's network cards (tblVmwareGuestNetwork).</summary>
+        public List<VmwareGuestNetwork> GetNetworksByGuestId(int guestId) => Utils.DataTableToList<VmwareGuestNetwork>(_repository.GetGuestNetworks(guestId));
+
+        /// <summary>The guest's snapshots, oldest first.</summary>
+        public List<Snapshot> GetSnaphostsByGuestId(int guestId) => Utils.DataTableToList<Snapshot>(_repository.GetGuestSnapshots(guestId));
     }
 }

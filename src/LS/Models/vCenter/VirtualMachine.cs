@@ -30,5 +30,17 @@ namespace LS.Models.vCenter
         public string ToolsVersionStatus { get; set; }
         public string ToolsRunningStatus { get; set; }
         public string MacAddress { get; set; }
+
+        // the host's guest list on the VMware summary (Asset/Summary/VmwareSummaryData.aspx): the guest's asset
+        public int GuestId => Id;
+        public int Show { get; set; }
+        public string Name { get; set; }
+        public string Icon { get; set; }
+        public string Memory { get; set; }
+        public string Domain { get; set; }
+        public int? CpuCount { get; set; }
+        public DateTime? LastSeen { get; set; }
+        public DateTime? LastTried { get; set; }
+        public DateTime LastChanged { get; set; }
     }
 }
