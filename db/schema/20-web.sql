@@ -981,6 +981,30 @@ CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT 
   FullName VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Version VARCHAR(100) NULL, Build VARCHAR(100) NULL, ApiType VARCHAR(100) NULL, ApiVersion VARCHAR(100) NULL,
   LicenseProductName VARCHAR(300) NULL, LicenseProductVersion VARCHAR(100) NULL, LocaleBuild VARCHAR(100) NULL, LocaleVersion VARCHAR(100) NULL,
   OsType VARCHAR(100) NULL, ProductLineId VARCHAR(100) NULL);
+-- The IoMT section (Asset/Summary/Iomt.aspx): the sensor whose passive scan found a medical device, the protocols it was heard on and what
+-- the scan read from it (tblIomtDevice: 30-service.sql names it with its cleanup column only)
+CREATE TABLE IF NOT EXISTS tblIomtScannedBy (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, SensorId CHAR(36) NULL, SensorName VARCHAR(300) NULL,
+  LastScan DATETIME NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblIomtScannedByPassiveProtocol (IomtScannedById INT NOT NULL, Protocol VARCHAR(100) NOT NULL, KEY (IomtScannedById));
+CREATE TABLE IF NOT EXISTS tblIomtDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RecognitionDate DATETIME NULL, AssetId INT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblIomtDeviceExtendedInformation (IomtDeviceId INT NOT NULL, `Key` VARCHAR(300) NOT NULL, `Value` VARCHAR(4000) NULL, KEY (IomtDeviceId));
+-- The AWS summary (Asset/Summary/Aws.aspx): VPCs and EC2 instances the cloud scan stored as assets (30-service.sql names tblAWSContainer and
+-- tblAWSInstance with their keys only; they are made here with the columns the page reads), their machine images, subnets, dedicated hosts,
+-- elastic GPUs and product codes
+CREATE TABLE IF NOT EXISTS tblAWSContainer (AWSContainerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, VpcId VARCHAR(100) NULL,
+  State VARCHAR(50) NULL, IsDefault TINYINT(1) NOT NULL DEFAULT 0, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAWSInstance (AWSInstanceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AWSContainerId INT NOT NULL DEFAULT 0,
+  InstanceId VARCHAR(100) NULL, State VARCHAR(50) NULL, InstanceType VARCHAR(100) NULL, AWSAmiId INT NULL, Platform VARCHAR(100) NULL, Architecture VARCHAR(50) NULL,
+  Kernel VARCHAR(100) NULL, CoreCount INT NULL, ThreadsPerCore INT NULL, CpuCredits VARCHAR(50) NULL, Environment VARCHAR(100) NULL, Hypervisor VARCHAR(50) NULL,
+  InstanceProfileArn VARCHAR(300) NULL, InstanceProfileId VARCHAR(100) NULL, KeyPairName VARCHAR(300) NULL, PublicDnsName VARCHAR(300) NULL,
+  PublicIpAddress VARCHAR(50) NULL, RootDeviceName VARCHAR(100) NULL, RootDeviceType VARCHAR(50) NULL, VirtualizationType VARCHAR(50) NULL,
+  GroupName VARCHAR(300) NULL, LifeCycle VARCHAR(50) NULL, Region VARCHAR(100) NULL, AvailabilityZone VARCHAR(100) NULL, AWSSubnetId INT NULL, AWSHostId INT NULL,
+  KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAWSAmi (AWSAmiId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ImageId VARCHAR(100) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblAWSSubnet (AWSSubnetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSContainerId INT NULL, SubnetId VARCHAR(100) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblAWSHost (AWSHostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostId VARCHAR(100) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblAWSElasticGpu (AWSInstanceId INT NOT NULL, ElasticGpuId VARCHAR(100) NOT NULL, Type VARCHAR(100) NULL, State VARCHAR(50) NULL, KEY (AWSInstanceId));
+CREATE TABLE IF NOT EXISTS tblAWSProductCode (AWSInstanceId INT NOT NULL, ProductCodeId VARCHAR(100) NOT NULL, ProductCodeType VARCHAR(50) NULL, KEY (AWSInstanceId));
 
 -- WR-12 scanning A: the reasons a scanning exclusion may give (ScanningServerActions exclusion dialog; none or "Other" with a comment)
 CREATE TABLE IF NOT EXISTS tblAssetExclusionReason (AssetExclusionReasonId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetExclusionReasonText VARCHAR(300) NOT NULL);
