@@ -1005,6 +1005,34 @@ CREATE TABLE IF NOT EXISTS tblAWSSubnet (AWSSubnetId INT NOT NULL AUTO_INCREMENT
 CREATE TABLE IF NOT EXISTS tblAWSHost (AWSHostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostId VARCHAR(100) NOT NULL);
 CREATE TABLE IF NOT EXISTS tblAWSElasticGpu (AWSInstanceId INT NOT NULL, ElasticGpuId VARCHAR(100) NOT NULL, Type VARCHAR(100) NULL, State VARCHAR(50) NULL, KEY (AWSInstanceId));
 CREATE TABLE IF NOT EXISTS tblAWSProductCode (AWSInstanceId INT NOT NULL, ProductCodeId VARCHAR(100) NOT NULL, ProductCodeType VARCHAR(50) NULL, KEY (AWSInstanceId));
+-- The Azure virtual machine's and resource group's sections (Asset/Azure/SummarySections/*.aspx): disks, network interfaces with their IP
+-- configurations, extensions, virtual networks with their subnets, network security groups with their rules
+CREATE TABLE IF NOT EXISTS tblAzureDisk (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL, Lun INT NULL,
+  Name VARCHAR(300) NULL, OsType VARCHAR(50) NULL, DiskSizeGb INT NULL, TimeCreated DATETIME NULL, CreationMethod VARCHAR(100) NULL,
+  StorageAccountType VARCHAR(100) NULL, CreationSourceType VARCHAR(100) NULL, Region VARCHAR(100) NULL, Tags VARCHAR(4000) NULL,
+  KEY (AzureResourceGroupId), KEY (AzureVirtualMachineId));
+CREATE TABLE IF NOT EXISTS tblAzureNetworkInterface (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL,
+  Name VARCHAR(300) NULL, Region VARCHAR(100) NULL, MacAddress VARCHAR(50) NULL, IsPrimaryNetworkInterface TINYINT(1) NOT NULL DEFAULT 0,
+  IsAcceleratedNetworkingEnabled TINYINT(1) NOT NULL DEFAULT 0, IsIpForwardingEnabled TINYINT(1) NOT NULL DEFAULT 0, AppliedDnsServers VARCHAR(1000) NULL,
+  DnsServers VARCHAR(1000) NULL, InternalDnsNameLabel VARCHAR(300) NULL, InternalDomainNameSuffix VARCHAR(300) NULL, InternalFqdn VARCHAR(300) NULL,
+  Tags VARCHAR(4000) NULL, KEY (AzureResourceGroupId), KEY (AzureVirtualMachineId));
+CREATE TABLE IF NOT EXISTS tblAzureIpConfiguration (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureNetworkInterfaceId INT NOT NULL, Name VARCHAR(300) NULL,
+  IsPrimary TINYINT(1) NOT NULL DEFAULT 0, PrivateIpAddress VARCHAR(50) NULL, PrivateIpAddressVersion VARCHAR(10) NULL, PrivateIpAllocationMethod VARCHAR(20) NULL,
+  PublicIpAddress VARCHAR(50) NULL, PublicIpAddressVersion VARCHAR(10) NULL, PublicIpAllocationMethod VARCHAR(20) NULL, Fqdn VARCHAR(300) NULL,
+  ReverseFqdn VARCHAR(300) NULL, LeafDomainLabel VARCHAR(300) NULL, IdleTimeoutInMinutes INT NULL, HasAssignedLoadBalancer TINYINT(1) NOT NULL DEFAULT 0,
+  KEY (AzureNetworkInterfaceId));
+CREATE TABLE IF NOT EXISTS tblAzureVirtualMachineExtension (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureVirtualMachineId INT NOT NULL, Name VARCHAR(300) NULL,
+  Publisher VARCHAR(300) NULL, Type VARCHAR(300) NULL, Version VARCHAR(50) NULL, ProvisioningState VARCHAR(50) NULL, KEY (AzureVirtualMachineId));
+ALTER TABLE tblAzureNetwork ADD COLUMN IF NOT EXISTS AzureResourceGroupId INT NULL, ADD COLUMN IF NOT EXISTS Region VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS IsDdosProtectionEnabled TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsVmProtectionEnabled TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS Tags VARCHAR(4000) NULL;
+ALTER TABLE tblAzureSubnet ADD COLUMN IF NOT EXISTS Region VARCHAR(100) NULL;
+CREATE TABLE IF NOT EXISTS tblAzureNetworkSecurityGroup (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, Name VARCHAR(300) NULL,
+  Region VARCHAR(100) NULL, Tags VARCHAR(4000) NULL, KEY (AzureResourceGroupId));
+CREATE TABLE IF NOT EXISTS tblAzureSecurityRule (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureNetworkSecurityGroupId INT NOT NULL, Name VARCHAR(300) NULL,
+  Description VARCHAR(1000) NULL, Access VARCHAR(20) NULL, Direction VARCHAR(20) NULL, Priority INT NOT NULL DEFAULT 0, Protocol VARCHAR(20) NULL,
+  RuleType VARCHAR(50) NULL, SourceAddressPrefix VARCHAR(300) NULL, SourcePortRange VARCHAR(100) NULL, DestinationAddressPrefix VARCHAR(300) NULL,
+  DestinationPortRange VARCHAR(100) NULL, KEY (AzureNetworkSecurityGroupId));
 
 -- WR-12 scanning A: the reasons a scanning exclusion may give (ScanningServerActions exclusion dialog; none or "Other" with a comment)
 CREATE TABLE IF NOT EXISTS tblAssetExclusionReason (AssetExclusionReasonId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetExclusionReasonText VARCHAR(300) NOT NULL);

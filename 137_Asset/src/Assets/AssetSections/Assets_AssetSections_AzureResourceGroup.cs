@@ -13,7 +13,7 @@ using LS.Models.Azure;
 using LS.DAL;
 using LS.Models;
 
-namespace Assets.AssetSections
+namespace AssetSections // the first commit names it Assets.AssetSections, which clashes with the page class Assets (Assets.aspx)
 {
     public partial class Assets_AssetSections_AzureResourceGroup : LS.NoViewStatePage
     {

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using LS.Models.Azure;
 
 namespace LS.Controllers.Azure
@@ -31,6 +33,51 @@ namespace LS.Controllers.Azure
                     Network = r["NetworkId"] == System.DBNull.Value ? null : new Network { Id = Utils.FixDbNull<int>(r["NetworkId"]), Name = Utils.FixDbNull<string>(r["NetworkName"]) },
                 },
             };
+        }
+
+        /// <summary>How many network interfaces, disks and extensions the virtual machine of asset <paramref name="assetId"/> has (NetworkCount,
+        /// DiskCount, ExtensionCount); null when the asset is no virtual machine.</summary>
+        public DataRow CheckForAzureMainPageData(int assetId)
+        {
+            var rows = _repository0.CountVmResourcesByAssetId(assetId);
+            return rows.Rows.Count == 0 ? null : rows.Rows[0];
+        }
+
+        public List<DataDisk> GetDataDisksByVmId(int vmId) =>
+            _repository0.GetDisks("AzureVirtualMachineId", vmId).Rows.Cast<DataRow>()
+                .Select(r => new DataDisk { Lun = Utils.FixDbNull<int?>(r["Lun"]), Disk = Utils.DataRowToObject<Disk>(r) }).ToList();
+
+        public List<NetworkInterface> GetNetworkInterfacesByVmId(int vmId) => WithIpConfigurations(_repository0.GetNetworkInterfaces("AzureVirtualMachineId", vmId));
+
+        public List<VirtualMachineExtension> GetExtensionsByVmId(int vmId) => Utils.DataTableToList<VirtualMachineExtension>(_repository0.GetExtensionsByVmId(vmId));
+
+        public List<AzureVirtualMachine> GetAzureVMsByResourceGroup(int resourceGroupId) =>
+            Utils.DataTableToList<AzureVirtualMachine>(_repository0.GetVmsByResourceGroup(resourceGroupId));
+
+        public List<Disk> GetDisksByResourceGroup(int resourceGroupId) => Utils.DataTableToList<Disk>(_repository0.GetDisks("AzureResourceGroupId", resourceGroupId));
+
+        public List<NetworkInterface> GetNetworkInterfacesByResourceGroup(int resourceGroupId) =>
+            WithIpConfigurations(_repository0.GetNetworkInterfaces("AzureResourceGroupId", resourceGroupId));
+
+        public List<Network> GetNetworksByResourceGroup(int resourceGroupId)
+        {
+            var networks = Utils.DataTableToList<Network>(_repository0.GetNetworksByResourceGroup(resourceGroupId));
+            foreach (var network in networks) network.Subnets = Utils.DataTableToList<Subnet>(_repository0.GetSubnetsByNetworkId(network.Id));
+            return networks;
+        }
+
+        public List<NetworkSecurityGroup> GetNetworkSecurityGroupsByResourceGroup(int resourceGroupId)
+        {
+            var groups = Utils.DataTableToList<NetworkSecurityGroup>(_repository0.GetNetworkSecurityGroupsByResourceGroup(resourceGroupId));
+            foreach (var group in groups) group.SecurityRules = Utils.DataTableToList<SecurityRule>(_repository0.GetSecurityRules(group.Id));
+            return groups;
+        }
+
+        private List<NetworkInterface> WithIpConfigurations(DataTable rows)
+        {
+            var interfaces = Utils.DataTableToList<NetworkInterface>(rows);
+            foreach (var nic in interfaces) nic.IpConfigurations = Utils.DataTableToList<IpConfiguration>(_repository0.GetIpConfigurations(nic.Id));
+            return interfaces;
         }
 
         private static ResourceGroup ToResourceGroup(DataTable rows)

@@ -16,5 +16,11 @@ namespace LS.Models.Azure
         public Dictionary<string, string> TagsCollection => ResourceGroup.ParseTags(Tags);
         public ResourceGroup ResourceGroup { get; set; }
         public Subnet Subnet { get; set; }
+
+        // the resource group section's machine list: its asset's name, operating system, cores and memory
+        public string Name { get; set; }
+        public string OsName { get; set; }
+        public int? NumberOfCores { get; set; }
+        public long? MemoryInMb { get; set; }
     }
 }

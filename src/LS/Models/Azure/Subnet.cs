@@ -7,5 +7,6 @@ namespace LS.Models.Azure
         public string Name { get; set; }
         public string AddressPrefix { get; set; }
         public Network Network { get; set; }
+        public string Region { get; set; }
     }
 }
