@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public partial class Asset_Aws_ConfigDataTableView : AssetPageBase
+public partial class Asset_Aws_ConfigDataTableView // its other half (ConfigDataTableView.aspx.cs) names the base class
 {
     private const int AwsFeatureId = 19;
 

@@ -1005,6 +1005,19 @@ CREATE TABLE IF NOT EXISTS tblAWSSubnet (AWSSubnetId INT NOT NULL AUTO_INCREMENT
 CREATE TABLE IF NOT EXISTS tblAWSHost (AWSHostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostId VARCHAR(100) NOT NULL);
 CREATE TABLE IF NOT EXISTS tblAWSElasticGpu (AWSInstanceId INT NOT NULL, ElasticGpuId VARCHAR(100) NOT NULL, Type VARCHAR(100) NULL, State VARCHAR(50) NULL, KEY (AWSInstanceId));
 CREATE TABLE IF NOT EXISTS tblAWSProductCode (AWSInstanceId INT NOT NULL, ProductCodeId VARCHAR(100) NOT NULL, ProductCodeType VARCHAR(50) NULL, KEY (AWSInstanceId));
+-- the AWS sections of an instance's and a VPC's asset page (Asset/Aws/SummarySections/*.aspx): tags, volumes, network interfaces,
+-- security groups with their permissions, the subnets' IPv6 blocks
+CREATE TABLE IF NOT EXISTS tblAWSTag (AWSInstanceId INT NOT NULL, `Key` VARCHAR(300) NOT NULL, `Value` VARCHAR(1000) NULL, KEY (AWSInstanceId));
+CREATE TABLE IF NOT EXISTS tblAWSVolume (AWSInstanceId INT NOT NULL, VolumeId VARCHAR(100) NOT NULL, DeviceName VARCHAR(100) NULL, Size INT NULL,
+  VolumeType VARCHAR(50) NULL, State VARCHAR(50) NULL, Encrypted TINYINT(1) NULL, AttachTime DATETIME NULL, KEY (AWSInstanceId));
+CREATE TABLE IF NOT EXISTS tblAWSNetworkInterface (AWSInstanceId INT NOT NULL, NetworkInterfaceId VARCHAR(100) NOT NULL, Description VARCHAR(300) NULL,
+  MacAddress VARCHAR(50) NULL, PrivateIpAddress VARCHAR(50) NULL, PrivateDns VARCHAR(300) NULL, Status VARCHAR(50) NULL, KEY (AWSInstanceId));
+CREATE TABLE IF NOT EXISTS tblAWSSecurityGroup (AWSSecurityGroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSContainerId INT NULL, GroupId VARCHAR(100) NOT NULL,
+  Name VARCHAR(300) NULL, Description VARCHAR(1000) NULL, LastChanged DATETIME NULL, KEY (AWSContainerId));
+CREATE TABLE IF NOT EXISTS tblAWSInstanceSecurityGroup (AWSInstanceId INT NOT NULL, AWSSecurityGroupId INT NOT NULL, PRIMARY KEY (AWSInstanceId, AWSSecurityGroupId));
+CREATE TABLE IF NOT EXISTS tblAWSSecurityGroupPermission (AWSSecurityGroupPermissionId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSSecurityGroupId INT NOT NULL,
+  IpProtocol VARCHAR(20) NULL, FromPort INT NULL, ToPort INT NULL, KEY (AWSSecurityGroupId));
+CREATE TABLE IF NOT EXISTS tblAWSSubnetIpv6CidrBlock (AWSSubnetId INT NOT NULL, Ipv6CidrBlock VARCHAR(100) NOT NULL, KEY (AWSSubnetId));
 -- The Azure virtual machine's and resource group's sections (Asset/Azure/SummarySections/*.aspx): disks, network interfaces with their IP
 -- configurations, extensions, virtual networks with their subnets, network security groups with their rules
 CREATE TABLE IF NOT EXISTS tblAzureDisk (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL, Lun INT NULL,

@@ -37,6 +37,9 @@ namespace LS
         /// <summary>Width in pixels of the left navigation column of the master pages.</summary>
         public static int GetNavigationLeftWidth() => 220;
 
+        /// <summary>The site path of an image of images/ (the AWS sections' section icons).</summary>
+        public static string GetImagePath(string image) => PathPrefix() + "images/" + image;
+
         public static bool SchemaVersionUpToDate(out int schemaVersion)
         {
             schemaVersion = Convert.ToInt32(DB.ExecuteScalar("SELECT Schemaversion FROM tsysconfig"));

@@ -64,7 +64,7 @@ namespace LS.Enums
         PublicRights = 1600, EmailAlerts = 1601, ManageTicketCategory = 1602, ManageAppCompanyOptions = 1603, ManageUsers = 1604,
         ReportingSuperAdmin = 1605, ManageHelpDeskEscalations = 1606, ManageHelpDeskReports = 1607, ManageHelpDeskSettings = 1608,
         // WR-3: asset page sections
-        DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets,
+        DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets, AssetBasics = ViewAssets, AssetsRead = ViewAssets,
         // WR-12
         Manage_Scanning = ScanAssets,
         // WR-6: helpdesk actions' dialogs

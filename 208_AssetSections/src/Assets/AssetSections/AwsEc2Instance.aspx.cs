@@ -1,7 +1,8 @@
 using LS;
+using Enums = LS.Enums;
 using System;
 
-namespace Assets.AssetSections
+namespace AssetSections // the first commit names it Assets.AssetSections, which clashes with the page class Assets (Assets.aspx)
 {
     public partial class Assets_AssetSections_AwsEc2Instance : NoViewStatePage
     {

@@ -1,4 +1,5 @@
 using LS;
+using Enums = LS.Enums;
 using LS.Controllers;
 using LS.Controllers.Aws;
 using LS.DAL;
@@ -6,7 +7,7 @@ using System;
 using LS.DAL.Aws;
 using LS.Models.AWS;
 
-namespace Assets.AssetSections
+namespace AssetSections // the first commit names it Assets.AssetSections, which clashes with the page class Assets (Assets.aspx)
 {
     public partial class Assets_AssetSections_AwsEc2VPC : NoViewStatePage
     {

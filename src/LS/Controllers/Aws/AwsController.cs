@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using LS.Models.AWS;
 
@@ -40,6 +42,52 @@ namespace LS.Controllers.Aws
             bool includeTagAccessors = false, bool includeServiceTagAccessors = false, bool includeByobStats = false, bool includeByol = false,
             bool includeServices = false, bool includeHealthCheckResults = false, bool includeServicePorts = false, bool includeServicePortAccessors = false,
             bool includeCapabilities = false) =>
-            Utils.DataTableToList<AwsContainer>(_repository0.GetContainerByAssetId(assetId)).FirstOrDefault();
+            WithSubnets(Utils.DataTableToList<AwsContainer>(_repository0.GetContainerByAssetId(assetId)).FirstOrDefault());
+
+        // the VPC's subnets with their IPv6 blocks
+        private AwsContainer WithSubnets(AwsContainer container)
+        {
+            if (container == null) return null;
+            container.AwsSubnets = Utils.DataTableToList<AwsSubnet>(_repository0.GetSubnetsByContainerId(container.AwsContainerId));
+            foreach (var subnet in container.AwsSubnets)
+                subnet.AwsSubnetIpv6CidrBlocks = Utils.DataTableToList<AwsSubnetIpv6CidrBlock>(_repository0.GetSubnetIpv6CidrBlocks(subnet.AwsSubnetId));
+            return container;
+        }
+
+        /// <summary>The instance of asset <paramref name="assetId"/> without its extras; null when the asset is no AWS instance.</summary>
+        public AwsInstance GetAwsInstanceByAwsAssetId(int assetId) => Utils.DataTableToList<AwsInstance>(_repository0.GetInstanceByAssetId(assetId)).FirstOrDefault();
+
+        /// <summary>The security groups instance <paramref name="awsInstanceId"/> is in, each with its permissions.</summary>
+        public List<AwsInstanceSecurityGroup> GetAwsInstanceSecurityGroupsByAwsInstanceId(int awsInstanceId)
+        {
+            var links = Utils.DataTableToList<AwsInstanceSecurityGroup>(_repository0.GetInstanceSecurityGroups(awsInstanceId));
+            foreach (var link in links)
+            {
+                link.AwsSecurityGroups = Utils.DataTableToList<AwsSecurityGroup>(_repository0.GetSecurityGroupById(link.AwsSecurityGroupId));
+                foreach (var group in link.AwsSecurityGroups)
+                    group.AwsSecurityGroupPermissions = Utils.DataTableToList<AwsSecurityGroupPermission>(_repository0.GetSecurityGroupPermissions(group.AwsSecurityGroupId));
+            }
+            return links;
+        }
+
+        public DataTable GetAwsTagsByAwsInstanceId(int awsInstanceId) => _repository0.GetTagsByInstanceId(awsInstanceId);
+
+        public DataTable GetAwsVolumesByAwsInstanceId(int awsInstanceId) => _repository0.GetVolumesByInstanceId(awsInstanceId);
+
+        public DataTable GetAwsNetworkInterfacesByAwsInstanceId(int awsInstanceId) => _repository0.GetNetworkInterfacesByInstanceId(awsInstanceId);
+
+        /// <summary>The VPC's instances: name, instance id, type, state, machine image (AMIGroupID) and the asset's id.</summary>
+        public DataTable GetAwsInstancesByAwsContainerId(int awsContainerId) => _repository0.GetInstancesByContainerId(awsContainerId);
+
+        public DataTable GetAwsSecurityGroupByAwsContainerId(int awsContainerId) => _repository0.GetSecurityGroupsByContainerId(awsContainerId);
+
+        /// <summary>The instance of asset <paramref name="assetId"/> as one row of its own fields.</summary>
+        public DataTable GetAwsInstanceByAssetId(int assetId) => _repository0.GetInstanceInformationByAssetId(assetId);
+
+        /// <summary>The machine image <paramref name="awsAmiId"/> as a row (with its key, AWSAmiId); no row when there is none.</summary>
+        public DataTable GetAwsAmiByAwsAmiId(int? awsAmiId) => _repository0.GetAmiById(awsAmiId ?? 0);
+
+        /// <summary>The dedicated host <paramref name="awsHostId"/> as a row (with its key, AWSHostId); no row when there is none.</summary>
+        public DataTable GetAwsHostByAwsHostId(int? awsHostId) => _repository0.GetHostById(awsHostId ?? 0);
     }
 }

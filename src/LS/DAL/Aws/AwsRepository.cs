@@ -26,5 +26,48 @@ namespace LS.DAL.Aws
 
         public DataTable GetProductCodesByInstanceId(int awsInstanceId) =>
             DB.ExecuteDataset("SELECT * FROM tblAWSProductCode WHERE AWSInstanceId = @id ORDER BY ProductCodeId", DB.NewDBParameter("@id", awsInstanceId));
+
+        // WR-3b: the AWS sections of an instance's and a VPC's asset page (Asset/Aws/SummarySections/*.aspx)
+        public DataTable GetSubnetsByContainerId(int awsContainerId) =>
+            DB.ExecuteDataset("SELECT * FROM tblAWSSubnet WHERE AWSContainerId = @id ORDER BY SubnetId", DB.NewDBParameter("@id", awsContainerId));
+
+        public DataTable GetSubnetIpv6CidrBlocks(int awsSubnetId) =>
+            DB.ExecuteDataset("SELECT * FROM tblAWSSubnetIpv6CidrBlock WHERE AWSSubnetId = @id", DB.NewDBParameter("@id", awsSubnetId));
+
+        public DataTable GetInstanceSecurityGroups(int awsInstanceId) =>
+            DB.ExecuteDataset("SELECT * FROM tblAWSInstanceSecurityGroup WHERE AWSInstanceId = @id", DB.NewDBParameter("@id", awsInstanceId));
+
+        public DataTable GetSecurityGroupById(int awsSecurityGroupId) =>
+            DB.ExecuteDataset("SELECT * FROM tblAWSSecurityGroup WHERE AWSSecurityGroupId = @id", DB.NewDBParameter("@id", awsSecurityGroupId));
+
+        public DataTable GetSecurityGroupPermissions(int awsSecurityGroupId) =>
+            DB.ExecuteDataset("SELECT * FROM tblAWSSecurityGroupPermission WHERE AWSSecurityGroupId = @id", DB.NewDBParameter("@id", awsSecurityGroupId));
+
+        // the tables the sections list as they are: one column per field shown
+        public DataTable GetTagsByInstanceId(int awsInstanceId) =>
+            DB.ExecuteDataset("SELECT `Key`, `Value` FROM tblAWSTag WHERE AWSInstanceId = @id ORDER BY `Key`", DB.NewDBParameter("@id", awsInstanceId));
+
+        public DataTable GetVolumesByInstanceId(int awsInstanceId) =>
+            DB.ExecuteDataset("SELECT VolumeId, DeviceName, Size, VolumeType, State, Encrypted, AttachTime FROM tblAWSVolume WHERE AWSInstanceId = @id ORDER BY DeviceName",
+                DB.NewDBParameter("@id", awsInstanceId));
+
+        public DataTable GetNetworkInterfacesByInstanceId(int awsInstanceId) =>
+            DB.ExecuteDataset("SELECT NetworkInterfaceId, Description, MacAddress, PrivateIpAddress, PrivateDns, Status FROM tblAWSNetworkInterface" +
+                              " WHERE AWSInstanceId = @id ORDER BY NetworkInterfaceId", DB.NewDBParameter("@id", awsInstanceId));
+
+        public DataTable GetInstancesByContainerId(int awsContainerId) =>
+            DB.ExecuteDataset("SELECT a.AssetName AS Name, i.InstanceId, i.InstanceType, i.State, ami.ImageId AS AMIGroupID, i.AssetId FROM tblAWSInstance i" +
+                              " LEFT JOIN tblAssets a ON a.AssetID = i.AssetId LEFT JOIN tblAWSAmi ami ON ami.AWSAmiId = i.AWSAmiId" +
+                              " WHERE i.AWSContainerId = @id ORDER BY a.AssetName", DB.NewDBParameter("@id", awsContainerId));
+
+        public DataTable GetSecurityGroupsByContainerId(int awsContainerId) =>
+            DB.ExecuteDataset("SELECT GroupId, Name, Description, LastChanged FROM tblAWSSecurityGroup WHERE AWSContainerId = @id ORDER BY Name",
+                DB.NewDBParameter("@id", awsContainerId));
+
+        public DataTable GetInstanceInformationByAssetId(int assetId) =>
+            DB.ExecuteDataset("SELECT InstanceId, InstanceType, State, Platform, Architecture, Kernel, CoreCount, ThreadsPerCore, CpuCredits, Environment," +
+                              " Hypervisor, InstanceProfileArn, InstanceProfileId, KeyPairName, PublicDnsName, PublicIpAddress, RootDeviceName, RootDeviceType," +
+                              " VirtualizationType, GroupName, LifeCycle, Region, AvailabilityZone FROM tblAWSInstance WHERE AssetId = @assetId",
+                DB.NewDBParameter("@assetId", assetId));
     }
 }

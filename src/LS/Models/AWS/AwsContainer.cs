@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace LS.Models.AWS
 {
     /// <summary>An AWS VPC the cloud scan stored as an asset (tblAWSContainer).</summary>
@@ -8,5 +10,6 @@ namespace LS.Models.AWS
         public string VpcId { get; set; }
         public string State { get; set; }
         public bool IsDefault { get; set; }
+        public List<AwsSubnet> AwsSubnets { get; set; } = new List<AwsSubnet>();
     }
 }

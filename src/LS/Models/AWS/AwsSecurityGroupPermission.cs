@@ -1,0 +1,12 @@
+namespace LS.Models.AWS
+{
+    /// <summary>A permission (protocol and port range) of a security group (tblAWSSecurityGroupPermission).</summary>
+    public class AwsSecurityGroupPermission
+    {
+        public int AwsSecurityGroupPermissionId { get; set; }
+        public int AwsSecurityGroupId { get; set; }
+        public string IpProtocol { get; set; }
+        public int? FromPort { get; set; }
+        public int? ToPort { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LS.Models.AWS
+{
+    /// <summary>An IPv6 address block of a subnet (tblAWSSubnetIpv6CidrBlock).</summary>
+    public class AwsSubnetIpv6CidrBlock
+    {
+        public int AwsSubnetId { get; set; }
+        public string Ipv6CidrBlock { get; set; }
+    }
+}
