@@ -1,17 +1,18 @@
 using System;
 using LS;
+using Enums = LS.Enums;
 using LS.WS;
 using System.Web;
 using System.Web.UI;
 
-public partial class Asset_Summary_Intune : Page
+public partial class Asset_Summary_Intune // its other half names the base class and loads the device
 {
 	/// <summary>
 	/// Writes the Intune rows of the asset summary table straight into the response; nothing is
 	/// written when IntuneDevice is null. The header row comes first, and each optional row is
 	/// skipped when its value is empty, so the table can be just a header plus the two date rows.
 	/// </summary>
-	protected void Page_Load(object sender, EventArgs e)
+	protected void Page_PreRender(object sender, EventArgs e) // after the other half's Page_Load (a second Page_Load cannot be)
 	{
 		if (IntuneDevice != null)
 		{

@@ -1,16 +1,17 @@
 using System;
 using LS;
+using Enums = LS.Enums;
 using LS.WS;
 using System.Web;
 using System.Web.UI;
 
-public partial class Asset_Summary_VMwareWorkspaceOneUem : Page
+public partial class Asset_Summary_VMwareWorkspaceOneUem // its other half names the base class and loads the device
 {
 	/// <summary>
 	/// Writes the VMware Workspace One UEM rows of the asset summary table; nothing is written when
 	/// the device is null. Unlike the Intune page, the icon comes from General.GetMobileOsImage.
 	/// </summary>
-	protected void Page_Load(object sender, EventArgs e)
+	protected void Page_PreRender(object sender, EventArgs e) // after the other half's Page_Load (a second Page_Load cannot be)
 	{
 		if (VMwareWorkspaceOneUEMDevice != null)
 		{

@@ -1018,6 +1018,19 @@ CREATE TABLE IF NOT EXISTS tblAWSInstanceSecurityGroup (AWSInstanceId INT NOT NU
 CREATE TABLE IF NOT EXISTS tblAWSSecurityGroupPermission (AWSSecurityGroupPermissionId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSSecurityGroupId INT NOT NULL,
   IpProtocol VARCHAR(20) NULL, FromPort INT NULL, ToPort INT NULL, KEY (AWSSecurityGroupId));
 CREATE TABLE IF NOT EXISTS tblAWSSubnetIpv6CidrBlock (AWSSubnetId INT NOT NULL, Ipv6CidrBlock VARCHAR(100) NOT NULL, KEY (AWSSubnetId));
+-- The Intune and Workspace ONE UEM summaries (Asset/Summary/Intune.aspx, VMwareWorkspaceOneUem.aspx) and Intune's device action results
+-- (Asset/Intune/SummarySections/IntuneDeviceActionResults.aspx); 30-service.sql names tblIntuneDevice and tblAirWatchDevice with their keys only
+CREATE TABLE IF NOT EXISTS tblIntuneDevice (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, IntuneContainerId INT NULL, OsName VARCHAR(100) NULL, OsVersion VARCHAR(100) NULL,
+  CodeName VARCHAR(100) NULL, Imei VARCHAR(50) NULL, Meid VARCHAR(50) NULL, FreeStorageSpaceInBytes BIGINT NULL, TotalStorageSpaceInBytes BIGINT NULL,
+  AndroidSecurityPatchLevel VARCHAR(50) NULL, SubscriberCarrier VARCHAR(100) NULL, EnrolledDateTime DATETIME NULL, LastSyncDateTime DATETIME NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblIntuneDeviceActionResult (IntuneDeviceId INT NOT NULL, ActionName VARCHAR(100) NOT NULL, ActionState VARCHAR(50) NULL,
+  StartDateTime DATETIME NULL, LastUpdatedDateTime DATETIME NULL, KEY (IntuneDeviceId));
+CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
+  AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AirWatchUserId INT NULL, OsName VARCHAR(100) NULL, OsVersion VARCHAR(100) NULL,
+  CodeName VARCHAR(100) NULL, Imei VARCHAR(50) NULL, LastEnrolledOn DATETIME NULL, KEY (AssetId)
+);
 -- The Azure virtual machine's and resource group's sections (Asset/Azure/SummarySections/*.aspx): disks, network interfaces with their IP
 -- configurations, extensions, virtual networks with their subnets, network security groups with their rules
 CREATE TABLE IF NOT EXISTS tblAzureDisk (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL, Lun INT NULL,

@@ -40,6 +40,18 @@ namespace LS
         /// <summary>The site path of an image of images/ (the AWS sections' section icons).</summary>
         public static string GetImagePath(string image) => PathPrefix() + "images/" + image;
 
+        /// <summary>The image (of images/) of a mobile device's operating system by its asset type, as the Intune summary picks it.</summary>
+        public static string GetMobileOsImage(int assetType)
+        {
+            switch ((Enums.AssetType)assetType)
+            {
+                case Enums.AssetType.AndroidDevice: return "android16.png";
+                case Enums.AssetType.Ipad: case Enums.AssetType.Iphone: case Enums.AssetType.IosDevice: return "applemac16.png";
+                case Enums.AssetType.WindowsPhone: return "windows16.png";
+                default: return "cellphone16.png";
+            }
+        }
+
         public static bool SchemaVersionUpToDate(out int schemaVersion)
         {
             schemaVersion = Convert.ToInt32(DB.ExecuteScalar("SELECT Schemaversion FROM tsysconfig"));

@@ -9,5 +9,7 @@ namespace LS.Enums
         VmwareVms = FeatureErrorType.VcenterScanning,
         // WR-5: the Exchange widgets
         Exchange = FeatureErrorType.MsExchangeServerInfo, ExchangeReports = Exchange,
+        // WR-3: Intune's device action results
+        IntuneManagement = FeatureErrorType.Intune,
     }
 }

@@ -4,8 +4,14 @@ namespace LS.Controllers.VMwareWorkspaceOneUem
     public class VMwareWorkspaceOneUemController
     {
 
-        public VMwareWorkspaceOneUemController() { }
+        private readonly LS.DAL.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemRepository _repository;
 
-        public VMwareWorkspaceOneUemController(LS.DAL.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemRepository repository) { }
+        public VMwareWorkspaceOneUemController() : this(new LS.DAL.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemRepository()) { }
+
+        public VMwareWorkspaceOneUemController(LS.DAL.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemRepository repository) { _repository = repository; }
+
+        /// <summary>The device of asset <paramref name="assetId"/>; null when the asset is none.</summary>
+        public LS.Models.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice GetVMwareWorkspaceOneUEMDeviceForAssetId(int assetId) =>
+            System.Linq.Enumerable.FirstOrDefault(Utils.DataTableToList<LS.Models.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice>(_repository.GetDeviceByAssetId(assetId)));
     }
 }

@@ -4,5 +4,8 @@ namespace LS.DAL.VMwareWorkspaceOneUem
     /// network section builds it); its queries come with the pages that run them.</summary>
     public class VMwareWorkspaceOneUemRepository
     {
+        // WR-3b: the asset page's Workspace ONE UEM summary
+        public System.Data.DataTable GetDeviceByAssetId(int assetId) =>
+            DB.ExecuteDataset("SELECT * FROM tblAirWatchDevice WHERE AssetId = @assetId", DB.NewDBParameter("@assetId", assetId));
     }
 }
