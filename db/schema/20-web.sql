@@ -1031,6 +1031,14 @@ CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
   AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AirWatchUserId INT NULL, OsName VARCHAR(100) NULL, OsVersion VARCHAR(100) NULL,
   CodeName VARCHAR(100) NULL, Imei VARCHAR(50) NULL, LastEnrolledOn DATETIME NULL, KEY (AssetId)
 );
+-- The asset's drivers tab (Asset/Drivers.aspx): the system, signed Plug and Play and printer drivers a Windows scan found
+CREATE TABLE IF NOT EXISTS tblSystemDriver (AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, Caption VARCHAR(300) NULL, PathName VARCHAR(1000) NULL,
+  ServiceType VARCHAR(100) NULL, StartMode VARCHAR(50) NULL, State VARCHAR(50) NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblPnpSignedDriver (AssetId INT NOT NULL, DeviceName VARCHAR(300) NULL, DeviceClass VARCHAR(100) NULL, DeviceId VARCHAR(500) NULL,
+  Description VARCHAR(500) NULL, DriverProviderName VARCHAR(300) NULL, DriverVersion VARCHAR(100) NULL, FriendlyName VARCHAR(300) NULL,
+  HardwareId VARCHAR(500) NULL, Pdo VARCHAR(300) NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblPrinterDriver (AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, DriverPath VARCHAR(1000) NULL, DriverVersion VARCHAR(100) NULL,
+  HardwareId VARCHAR(500) NULL, PrintProcessor VARCHAR(100) NULL, Provider VARCHAR(300) NULL, Version VARCHAR(100) NULL, KEY (AssetId));
 -- The Azure virtual machine's and resource group's sections (Asset/Azure/SummarySections/*.aspx): disks, network interfaces with their IP
 -- configurations, extensions, virtual networks with their subnets, network security groups with their rules
 CREATE TABLE IF NOT EXISTS tblAzureDisk (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL, Lun INT NULL,

@@ -65,6 +65,8 @@ namespace LS.Enums
         ReportingSuperAdmin = 1605, ManageHelpDeskEscalations = 1606, ManageHelpDeskReports = 1607, ManageHelpDeskSettings = 1608,
         // WR-3: asset page sections
         DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets, AssetBasics = ViewAssets, AssetsRead = ViewAssets,
+        // WR-3b: the asset's drivers tab (Asset/Drivers.aspx): seeing it, and the link that turns a driver scan on
+        RemoteControl = 2300, ServiceCompile = 2301,
         // WR-12
         Manage_Scanning = ScanAssets,
         // WR-6: helpdesk actions' dialogs
