@@ -1039,6 +1039,15 @@ CREATE TABLE IF NOT EXISTS tblPnpSignedDriver (AssetId INT NOT NULL, DeviceName 
   HardwareId VARCHAR(500) NULL, Pdo VARCHAR(300) NULL, KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblPrinterDriver (AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, DriverPath VARCHAR(1000) NULL, DriverVersion VARCHAR(100) NULL,
   HardwareId VARCHAR(500) NULL, PrintProcessor VARCHAR(100) NULL, Provider VARCHAR(300) NULL, Version VARCHAR(100) NULL, KEY (AssetId));
+-- The certificates of a Windows computer's local computer store (Asset/Config/Windows/LocalComputer.aspx reads Web50hwlocalcomputer: the key
+-- icon, then one column per field, archived)
+CREATE TABLE IF NOT EXISTS tblCertificate (CertificateID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, FriendlyName VARCHAR(300) NULL,
+  Subject VARCHAR(1000) NULL, Issuer VARCHAR(1000) NULL, NotBefore DATETIME NOT NULL, NotAfter DATETIME NOT NULL, Thumbprint VARCHAR(100) NULL,
+  HasPrivateKey TINYINT(1) NOT NULL DEFAULT 0, Archived TINYINT(1) NOT NULL DEFAULT 0, KEY (AssetID));
+CREATE PROCEDURE IF NOT EXISTS Web50hwlocalcomputer(IN AssetID INT)
+  SELECT c.HasPrivateKey AS icon, c.Subject, c.Issuer, c.FriendlyName AS `Friendly name`, c.NotBefore AS `Valid from`, c.NotAfter AS `Valid to`,
+         c.Thumbprint, c.Archived AS archived
+  FROM tblCertificate c WHERE c.AssetID = AssetID ORDER BY c.Subject;
 -- The Azure virtual machine's and resource group's sections (Asset/Azure/SummarySections/*.aspx): disks, network interfaces with their IP
 -- configurations, extensions, virtual networks with their subnets, network security groups with their rules
 CREATE TABLE IF NOT EXISTS tblAzureDisk (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL, Lun INT NULL,

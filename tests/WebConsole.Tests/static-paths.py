@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Lists the static files (scripts, styles, images) the built web console references: markup under site/Website and
 the page classes src/WebConsole compiles (and src/LS, and the rows db/schema seeds), each path resolved against the page's own folder (or the
-site's root where the page puts General.PathPrefix() in front, or the page is a fragment the dashboard or main master
+site's root where the page puts General.PathPrefix() in front, or the page is a fragment the dashboard, main master or hardware page
 loads). Paths put together at run time (an icon name from the database) are not found. Writes StaticPaths.txt:
     python3 tests/WebConsole.Tests/static-paths.py . > tests/WebConsole.Tests/StaticPaths.txt
 (--sources: each path with the files naming it)"""
@@ -57,7 +57,7 @@ for f in cs + markup:
         if re.match(r'(System|Microsoft|Newtonsoft|LS)\.', p): continue
         if p.startswith('~/'): v = p[1:]
         elif p.startswith('/'): v = p
-        elif prefixed(t[max(0, m.start() - 200):m.start()]) or (before.endswith('"') and not re.search(r'=\s*\\?"$', before)) or before.endswith('%>') or re.match(r'/(Widgets|MainMaster)\b', d): v = '/' + p.lstrip('./')
+        elif prefixed(t[max(0, m.start() - 200):m.start()]) or (before.endswith('"') and not re.search(r'=\s*\\?"$', before)) or before.endswith('%>') or re.match(r'/(Widgets|MainMaster|Asset/Config)\b', d): v = '/' + p.lstrip('./')
         else: v = posixpath.normpath(d + '/' + p)
         while v.startswith('/..'): v = v[3:]
         v = '/' + v.lstrip('/')

@@ -64,7 +64,7 @@ namespace LS.Enums
         PublicRights = 1600, EmailAlerts = 1601, ManageTicketCategory = 1602, ManageAppCompanyOptions = 1603, ManageUsers = 1604,
         ReportingSuperAdmin = 1605, ManageHelpDeskEscalations = 1606, ManageHelpDeskReports = 1607, ManageHelpDeskSettings = 1608,
         // WR-3: asset page sections
-        DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets, AssetBasics = ViewAssets, AssetsRead = ViewAssets,
+        DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets, AssetBasics = ViewAssets, AssetsRead = ViewAssets, AssetView = ViewAssets, AssetList = ViewAssets,
         // WR-3b: the asset's drivers tab (Asset/Drivers.aspx): seeing it, and the link that turns a driver scan on
         RemoteControl = 2300, ServiceCompile = 2301,
         // WR-12
