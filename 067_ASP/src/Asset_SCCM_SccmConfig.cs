@@ -7,6 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using LS;
+using Controllers = LS.Controllers;
 
 public partial class Asset_SCCM_SccmConfig : LS.NoViewStatePage
 {

@@ -1048,6 +1048,8 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwlocalcomputer(IN AssetID INT)
   SELECT c.HasPrivateKey AS icon, c.Subject, c.Issuer, c.FriendlyName AS `Friendly name`, c.NotBefore AS `Valid from`, c.NotAfter AS `Valid to`,
          c.Thumbprint, c.Archived AS archived
   FROM tblCertificate c WHERE c.AssetID = AssetID ORDER BY c.Subject;
+-- The SCCM site servers known as assets (Asset/SCCM/Sccm.master offers their sites)
+CREATE TABLE IF NOT EXISTS tblSccmServer (SccmServerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, KEY (AssetId));
 -- The Azure virtual machine's and resource group's sections (Asset/Azure/SummarySections/*.aspx): disks, network interfaces with their IP
 -- configurations, extensions, virtual networks with their subnets, network security groups with their rules
 CREATE TABLE IF NOT EXISTS tblAzureDisk (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL, Lun INT NULL,

@@ -58,7 +58,7 @@ public class AssetSectionPagesFixture : IDisposable
 
     // WR-3b: a VMware vCenter (22) with a datacenter, cluster and two ESXi hosts (20, 21) sharing a datastore, a guest (23) on host 20 and one
     // without an asset; a medical device (30); an AWS instance (31) in its VPC (32); an Azure virtual machine (40) in its resource group (41);
-    // an Intune (50) and a Workspace ONE (51) device; WS-ONE's (1) drivers and certificates
+    // an Intune (50) and a Workspace ONE (51) device; WS-ONE's (1) drivers and certificates; WS-ONE as an SCCM site server
     private const string Wr3bRows = @"INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain, OScode, Lastseen, Lasttried) VALUES
          (20, 'esx-01', 'esx-01', 18, NULL, NULL, '2026-12-18 10:00:00', '2026-12-18 10:00:00'),
          (21, 'esx-02', 'esx-02', 18, NULL, NULL, '2026-12-18 10:00:00', '2026-12-18 10:00:00'),
@@ -126,7 +126,9 @@ public class AssetSectionPagesFixture : IDisposable
         INSERT INTO tsysLastscan (AssetID, CFGcode, Lasttime, Scantime) VALUES (1, 90, '2026-12-18 09:00:00', 1.25);
         INSERT INTO tblSystemDriver (AssetId, Name, Caption, PathName, ServiceType, StartMode, State) VALUES (1, 'ACPI', 'Microsoft ACPI Driver', 'C:\\Windows\\system32\\drivers\\ACPI.sys', 'Kernel Driver', 'Boot', 'Running'), (1, 'Disk', 'Disk Driver', NULL, 'Kernel Driver', 'Boot', 'Running');
         INSERT INTO tblPnpSignedDriver (AssetId, DeviceName, DeviceClass, DriverProviderName, DriverVersion) VALUES (1, 'Intel(R) Ethernet Connection', 'NET', 'Intel', '12.19.2.45');
-        INSERT INTO tblCertificate (AssetID, FriendlyName, Subject, Issuer, NotBefore, NotAfter, Thumbprint, HasPrivateKey, Archived) VALUES
+        INSERT INTO tblSccmAsset (AssetID, LastScanDate) VALUES (1, '2026-12-17 06:00:00');
+INSERT INTO tblSccmServer (AssetId) VALUES (1);
+INSERT INTO tblCertificate (AssetID, FriendlyName, Subject, Issuer, NotBefore, NotAfter, Thumbprint, HasPrivateKey, Archived) VALUES
          (1, 'WS-ONE machine', 'CN=WS-ONE.corp.example', 'CN=Corp Issuing CA', '2026-01-01 00:00:00', '2027-01-01 00:00:00', 'AB12CD34', 1, 0),
          (1, NULL, 'CN=Corp Root CA', 'CN=Corp Root CA', '2020-01-01 00:00:00', '2030-01-01 00:00:00', 'EF56', 0, 0);";
 
@@ -366,5 +368,16 @@ public class AssetSectionPagesTests(AssetSectionPagesFixture fx) : IClassFixture
         Assert.Contains("CN=WS-ONE.corp.example", certificates);
         Assert.Contains("2027-01-01 00:00:00", certificates);
         Assert.DoesNotContain("CN=WS-ONE", Text(await Section("Asset/Config/Windows/LocalComputer.aspx?AssetID=2")));
+    }
+
+    [Fact]
+    public async Task SccmConfigurationOffersSitesOnlyForASiteServerAndStopsAtTheLicence()
+    {
+        var server = Text(await Section("Asset/SCCM/SccmConfig.aspx?AssetID=1&subdet=generalSccmInfo&cfgname=sccm"));
+        Assert.Contains("General info Sites Software Network adapter info", server);
+        Assert.Contains("Last scan attempt:&nbsp;2026-12-17 06:00:00", server);
+        Assert.Contains("General SCCM info", server);
+        Assert.Contains("because of your license type", server);            // the section itself is licensed
+        Assert.Contains("General info Software Network adapter info", Text(await Section("Asset/SCCM/SccmConfig.aspx?AssetID=2&subdet=generalSccmInfo")));
     }
 }

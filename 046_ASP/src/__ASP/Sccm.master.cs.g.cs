@@ -97,7 +97,7 @@ namespace ASP {
 
             System.Web.UI.WebControls.ContentPlaceHolder @__ctrl;
 #line 10 "..\..\Sccm.master"
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.WebControls.ContentPlaceHolder)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.WebControls.ContentPlaceHolder))));
             }
             else {

@@ -17,5 +17,7 @@ namespace LS.Enums
         DBVersionAndLicenses = License,
         // WR-5: the helpdesk priorities (state summary and monthly tickets widgets)
         Priorities = Users + 1, Priority = Priorities,
+        // WR-3b: the SCCM configuration page
+        LicenseKey = License,
     }
 }

@@ -65,8 +65,9 @@ namespace LS.Enums
         ReportingSuperAdmin = 1605, ManageHelpDeskEscalations = 1606, ManageHelpDeskReports = 1607, ManageHelpDeskSettings = 1608,
         // WR-3: asset page sections
         DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets, AssetBasics = ViewAssets, AssetsRead = ViewAssets, AssetView = ViewAssets, AssetList = ViewAssets,
-        // WR-3b: the asset's drivers tab (Asset/Drivers.aspx): seeing it, and the link that turns a driver scan on
+        // WR-3b: the asset's drivers tab (Asset/Drivers.aspx): seeing it, and the link that turns a driver scan on; the SCCM pages
         RemoteControl = 2300, ServiceCompile = 2301,
+        Audit = ViewAssets, ApplicationAdmin = IsAdmin,
         // WR-12
         Manage_Scanning = ScanAssets,
         // WR-6: helpdesk actions' dialogs

@@ -11,5 +11,9 @@ namespace LS.Controllers.Sccm
         /// leaves its SCCM tab out).</summary>
         public LS.Models.Sccm.SccmAsset GetSccmInfoByAssetId(int assetId) =>
             _repository0.HasSccmAsset(assetId) ? new LS.Models.Sccm.SccmAsset { AssetId = assetId } : null;
+
+        /// <summary>The SCCM server that is asset <paramref name="assetId"/>; null when the asset is none.</summary>
+        public LS.Models.Sccm.SccmServer GetSccmServerByAssetId(int assetId) =>
+            System.Linq.Enumerable.FirstOrDefault(Utils.DataTableToList<LS.Models.Sccm.SccmServer>(_repository0.GetSccmServerByAssetId(assetId)));
     }
 }
