@@ -12,7 +12,7 @@ using LS.Models.User;
 using LS.Models.Enums;
 using LS.Models.AWS;
 
-public partial class Asset_Aws_Subnets : AssetPageBase
+public partial class Asset_Aws_Subnets // its other half (Subnets.aspx.cs) names the base class
 {
     private const int AwsFeatureId = 19;
 

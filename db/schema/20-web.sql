@@ -1001,7 +1001,9 @@ CREATE TABLE IF NOT EXISTS tblAWSInstance (AWSInstanceId INT NOT NULL AUTO_INCRE
   GroupName VARCHAR(300) NULL, LifeCycle VARCHAR(50) NULL, Region VARCHAR(100) NULL, AvailabilityZone VARCHAR(100) NULL, AWSSubnetId INT NULL, AWSHostId INT NULL,
   KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblAWSAmi (AWSAmiId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ImageId VARCHAR(100) NOT NULL);
-CREATE TABLE IF NOT EXISTS tblAWSSubnet (AWSSubnetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSContainerId INT NULL, SubnetId VARCHAR(100) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblAWSSubnet (AWSSubnetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSContainerId INT NULL, SubnetId VARCHAR(100) NOT NULL,
+  CidrBlock VARCHAR(50) NULL, AvailabilityZone VARCHAR(100) NULL, AvailableIpAddressCount INT NULL, DefaultForAz TINYINT(1) NOT NULL DEFAULT 0,
+  MapPublicIpOnLaunch TINYINT(1) NOT NULL DEFAULT 0, State VARCHAR(50) NULL, LastChanged DATETIME NULL);
 CREATE TABLE IF NOT EXISTS tblAWSHost (AWSHostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostId VARCHAR(100) NOT NULL);
 CREATE TABLE IF NOT EXISTS tblAWSElasticGpu (AWSInstanceId INT NOT NULL, ElasticGpuId VARCHAR(100) NOT NULL, Type VARCHAR(100) NULL, State VARCHAR(50) NULL, KEY (AWSInstanceId));
 CREATE TABLE IF NOT EXISTS tblAWSProductCode (AWSInstanceId INT NOT NULL, ProductCodeId VARCHAR(100) NOT NULL, ProductCodeType VARCHAR(50) NULL, KEY (AWSInstanceId));
@@ -1016,8 +1018,11 @@ CREATE TABLE IF NOT EXISTS tblAWSSecurityGroup (AWSSecurityGroupId INT NOT NULL 
   Name VARCHAR(300) NULL, Description VARCHAR(1000) NULL, LastChanged DATETIME NULL, KEY (AWSContainerId));
 CREATE TABLE IF NOT EXISTS tblAWSInstanceSecurityGroup (AWSInstanceId INT NOT NULL, AWSSecurityGroupId INT NOT NULL, PRIMARY KEY (AWSInstanceId, AWSSecurityGroupId));
 CREATE TABLE IF NOT EXISTS tblAWSSecurityGroupPermission (AWSSecurityGroupPermissionId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSSecurityGroupId INT NOT NULL,
-  IpProtocol VARCHAR(20) NULL, FromPort INT NULL, ToPort INT NULL, KEY (AWSSecurityGroupId));
-CREATE TABLE IF NOT EXISTS tblAWSSubnetIpv6CidrBlock (AWSSubnetId INT NOT NULL, Ipv6CidrBlock VARCHAR(100) NOT NULL, KEY (AWSSubnetId));
+  IpProtocol VARCHAR(20) NULL, FromPort INT NULL, ToPort INT NULL, LastChanged DATETIME NULL, KEY (AWSSecurityGroupId));
+CREATE TABLE IF NOT EXISTS tblAWSSecurityGroupPermissionIpRange (AWSSecurityGroupPermissionId INT NOT NULL, CidrIp VARCHAR(50) NOT NULL, Decription VARCHAR(300) NULL,
+  LastChanged DATETIME NULL, KEY (AWSSecurityGroupPermissionId));
+CREATE TABLE IF NOT EXISTS tblAWSSubnetIpv6CidrBlock (AWSSubnetId INT NOT NULL, Ipv6CidrBlock VARCHAR(100) NOT NULL, State VARCHAR(50) NULL,
+  LastChanged DATETIME NULL, KEY (AWSSubnetId));
 -- The Intune and Workspace ONE UEM summaries (Asset/Summary/Intune.aspx, VMwareWorkspaceOneUem.aspx) and Intune's device action results
 -- (Asset/Intune/SummarySections/IntuneDeviceActionResults.aspx); 30-service.sql names tblIntuneDevice and tblAirWatchDevice with their keys only
 CREATE TABLE IF NOT EXISTS tblIntuneDevice (

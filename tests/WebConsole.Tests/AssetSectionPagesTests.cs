@@ -94,7 +94,7 @@ public class AssetSectionPagesFixture : IDisposable
         INSERT INTO tblIomtDeviceExtendedInformation (IomtDeviceId, `Key`, `Value`) VALUES (1, 'Manufacturer', 'B. Medical'), (1, 'Firmware', '4.2.1');
         INSERT INTO tblAWSContainer (AWSContainerId, AssetId, VpcId, State, IsDefault) VALUES (1, 32, 'vpc-0123', 'available', 1);
         INSERT INTO tblAWSAmi (AWSAmiId, ImageId) VALUES (1, 'ami-0fedcba');
-        INSERT INTO tblAWSSubnet (AWSSubnetId, AWSContainerId, SubnetId) VALUES (1, 1, 'subnet-42');
+        INSERT INTO tblAWSSubnet (AWSSubnetId, AWSContainerId, SubnetId, CidrBlock, AvailabilityZone, AvailableIpAddressCount, State, LastChanged) VALUES (1, 1, 'subnet-42', '172.31.0.0/20', 'eu-west-1a', 4091, 'available', '2026-12-01 10:00:00');
         INSERT INTO tblAWSInstance (AssetId, AWSContainerId, InstanceId, State, InstanceType, AWSAmiId, Platform, Architecture, CoreCount, ThreadsPerCore, Region, AvailabilityZone, AWSSubnetId, RootDeviceName, RootDeviceType)
          VALUES (31, 1, 'i-0abc', 'running', 't3.medium', 1, 'Linux', 'x86_64', 1, 2, 'eu-west-1', 'eu-west-1a', 1, '/dev/xvda', 'ebs');
         INSERT INTO tblAWSElasticGpu (AWSInstanceId, ElasticGpuId, Type, State) SELECT AWSInstanceId, 'egpu-1', 'eg1.medium', 'OK' FROM tblAWSInstance WHERE AssetId = 31;
@@ -115,7 +115,8 @@ public class AssetSectionPagesFixture : IDisposable
         INSERT INTO tblAWSNetworkInterface (AWSInstanceId, NetworkInterfaceId, MacAddress, PrivateIpAddress, PrivateDns, Status) SELECT AWSInstanceId, 'eni-01', '0a:00:00:00:00:01', '172.31.0.10', 'ip-172-31-0-10.eu-west-1.compute.internal', 'in-use' FROM tblAWSInstance WHERE AssetId = 31;
         INSERT INTO tblAWSSecurityGroup (AWSSecurityGroupId, AWSContainerId, GroupId, Name, Description, LastChanged) VALUES (1, 1, 'sg-01', 'web', 'web servers', '2026-12-01 10:00:00');
         INSERT INTO tblAWSInstanceSecurityGroup (AWSInstanceId, AWSSecurityGroupId) SELECT AWSInstanceId, 1 FROM tblAWSInstance WHERE AssetId = 31;
-        INSERT INTO tblAWSSecurityGroupPermission (AWSSecurityGroupId, IpProtocol, FromPort, ToPort) VALUES (1, 'tcp', 443, 443);
+        INSERT INTO tblAWSSecurityGroupPermission (AWSSecurityGroupId, IpProtocol, FromPort, ToPort, LastChanged) VALUES (1, 'tcp', 443, 443, '2026-12-01 10:00:00');
+INSERT INTO tblAWSSecurityGroupPermissionIpRange (AWSSecurityGroupPermissionId, CidrIp, Decription, LastChanged) SELECT AWSSecurityGroupPermissionId, '0.0.0.0/0', 'anyone', '2026-12-01 10:00:00' FROM tblAWSSecurityGroupPermission WHERE AWSSecurityGroupId = 1;
         INSERT INTO tblAWSSubnetIpv6CidrBlock (AWSSubnetId, Ipv6CidrBlock) VALUES (1, '2a05:d018::/64');
         INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, IntuneDeviceId, AirwatchDeviceId, Lastseen) VALUES (50, 'PIXEL-7', 'PIXEL-7', 203, '7', NULL, NOW()), (51, 'IPHONE-JS', 'IPHONE-JS', 200, NULL, 'aw-9', NOW());
         INSERT INTO tblIntuneDevice (Id, AssetId, OsName, OsVersion, Imei, FreeStorageSpaceInBytes, TotalStorageSpaceInBytes, AndroidSecurityPatchLevel, EnrolledDateTime, LastSyncDateTime)
@@ -348,6 +349,9 @@ public class AssetSectionPagesTests(AssetSectionPagesFixture fx) : IClassFixture
         Assert.Contains("ConfigDataTableView.aspx?assetid=31&amp;subdet=AWSInterfaces", instanceSections);
         Assert.Contains("security groupsToolbarRow\" style=\"display:none\"", instanceSections);   // no licence: the permissions stay hidden
         Assert.Contains("ConfigDataTableView.aspx?assetid=32&amp;subdet=AWSInstances", await Section("Asset/Aws/SummarySections/AwsEc2Vpc.aspx?AssetId=32"));
+        Assert.Contains("Available IP Address Count CIDR Block", Text(await Section("Asset/Aws/SummarySections/Subnets.aspx?assetid=32")));
+        Assert.Equal("", (await Section("Asset/Aws/SummarySections/Subnets.aspx?assetid=31")).Trim());   // an instance has no subnets of its own
+        Assert.Contains("ID Name Last Changed", Text(await Section("Asset/Aws/SummarySections/SecurityGroups.aspx?assetid=31")));
 
         var actions = Text(await Section("Asset/Intune/SummarySections/IntuneDeviceActionResults.aspx?AssetID=50"));
         Assert.Contains("Device Action Results", actions);

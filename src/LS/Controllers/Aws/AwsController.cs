@@ -57,7 +57,7 @@ namespace LS.Controllers.Aws
         /// <summary>The instance of asset <paramref name="assetId"/> without its extras; null when the asset is no AWS instance.</summary>
         public AwsInstance GetAwsInstanceByAwsAssetId(int assetId) => Utils.DataTableToList<AwsInstance>(_repository0.GetInstanceByAssetId(assetId)).FirstOrDefault();
 
-        /// <summary>The security groups instance <paramref name="awsInstanceId"/> is in, each with its permissions.</summary>
+        /// <summary>The security groups instance <paramref name="awsInstanceId"/> is in, each with its permissions and their address ranges.</summary>
         public List<AwsInstanceSecurityGroup> GetAwsInstanceSecurityGroupsByAwsInstanceId(int awsInstanceId)
         {
             var links = Utils.DataTableToList<AwsInstanceSecurityGroup>(_repository0.GetInstanceSecurityGroups(awsInstanceId));
@@ -65,7 +65,12 @@ namespace LS.Controllers.Aws
             {
                 link.AwsSecurityGroups = Utils.DataTableToList<AwsSecurityGroup>(_repository0.GetSecurityGroupById(link.AwsSecurityGroupId));
                 foreach (var group in link.AwsSecurityGroups)
+                {
                     group.AwsSecurityGroupPermissions = Utils.DataTableToList<AwsSecurityGroupPermission>(_repository0.GetSecurityGroupPermissions(group.AwsSecurityGroupId));
+                    foreach (var permission in group.AwsSecurityGroupPermissions)
+                        permission.AwsSecurityGroupPermissionIpRanges = Utils.DataTableToList<AwsSecurityGroupPermissionIpRange>(
+                            _repository0.GetSecurityGroupPermissionIpRanges(permission.AwsSecurityGroupPermissionId));
+                }
             }
             return links;
         }

@@ -43,6 +43,10 @@ namespace LS.DAL.Aws
         public DataTable GetSecurityGroupPermissions(int awsSecurityGroupId) =>
             DB.ExecuteDataset("SELECT * FROM tblAWSSecurityGroupPermission WHERE AWSSecurityGroupId = @id", DB.NewDBParameter("@id", awsSecurityGroupId));
 
+        public DataTable GetSecurityGroupPermissionIpRanges(int awsSecurityGroupPermissionId) =>
+            DB.ExecuteDataset("SELECT * FROM tblAWSSecurityGroupPermissionIpRange WHERE AWSSecurityGroupPermissionId = @id ORDER BY CidrIp",
+                DB.NewDBParameter("@id", awsSecurityGroupPermissionId));
+
         // the tables the sections list as they are: one column per field shown
         public DataTable GetTagsByInstanceId(int awsInstanceId) =>
             DB.ExecuteDataset("SELECT `Key`, `Value` FROM tblAWSTag WHERE AWSInstanceId = @id ORDER BY `Key`", DB.NewDBParameter("@id", awsInstanceId));

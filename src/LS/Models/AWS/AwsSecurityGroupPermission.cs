@@ -1,6 +1,9 @@
+using System;
+using System.Collections.Generic;
+
 namespace LS.Models.AWS
 {
-    /// <summary>A permission (protocol and port range) of a security group (tblAWSSecurityGroupPermission).</summary>
+    /// <summary>A permission (protocol and port range) of a security group (tblAWSSecurityGroupPermission) with the address ranges it admits.</summary>
     public class AwsSecurityGroupPermission
     {
         public int AwsSecurityGroupPermissionId { get; set; }
@@ -8,5 +11,7 @@ namespace LS.Models.AWS
         public string IpProtocol { get; set; }
         public int? FromPort { get; set; }
         public int? ToPort { get; set; }
+        public DateTime LastChanged { get; set; }
+        public List<AwsSecurityGroupPermissionIpRange> AwsSecurityGroupPermissionIpRanges { get; set; } = new List<AwsSecurityGroupPermissionIpRange>();
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace LS.Models.AWS
 {
     /// <summary>An IPv6 address block of a subnet (tblAWSSubnetIpv6CidrBlock).</summary>
@@ -5,5 +7,7 @@ namespace LS.Models.AWS
     {
         public int AwsSubnetId { get; set; }
         public string Ipv6CidrBlock { get; set; }
+        public string State { get; set; }
+        public DateTime LastChanged { get; set; }
     }
 }
