@@ -1020,6 +1020,142 @@ CREATE TABLE IF NOT EXISTS tblExtendedDisplayUni (
   WattPowerSave DECIMAL(8,2) NULL, AcVoltage VARCHAR(50) NULL, AcFreqInHz VARCHAR(50) NULL, CurrentInA DECIMAL(8,2) NULL
 );
 ALTER TABLE tblAssetCustom ADD COLUMN IF NOT EXISTS ExtendedDisplayUniId INT NULL;
+-- WR-3b (asset page sections, second part)
+-- The VMware summary (Asset/Summary/VmwareSummaryData.aspx): what the vCenter scan keeps of hosts, guests, datacenters, clusters,
+-- datastores, networks and a vCenter's product. 30-service.sql (loaded after this file) names these tables with their keys only; they are
+-- made here with the columns the page reads (key columns as there), so its CREATE finds them
+CREATE TABLE IF NOT EXISTS tblVmwareInfo (VmwareID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, Version VARCHAR(300) NULL,
+  BiosVersion VARCHAR(100) NULL, BiosDate DATETIME NULL, DatacenterID INT NULL, EsxiClusterID INT NULL, MemorySize BIGINT NULL, DomainName VARCHAR(300) NULL,
+  NumCpuCores INT NULL, PowerState VARCHAR(50) NULL, ConnectionState VARCHAR(50) NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblVmwareGuestNetwork (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, Name VARCHAR(300) NULL,
+  Mac VARCHAR(50) NULL, IpAddress VARCHAR(300) NULL, SubnetMask VARCHAR(300) NULL, Ipv6Addresses VARCHAR(1000) NULL, DomainName VARCHAR(300) NULL,
+  DnsAddresses VARCHAR(1000) NULL, Ipv4DhcpEnabled TINYINT(1) NULL, Ipv6DhcpEnabled TINYINT(1) NULL, IsConnected TINYINT(1) NOT NULL DEFAULT 0, KEY (GuestId));
+CREATE TABLE IF NOT EXISTS tblVmwareGuestSnapShots (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, Name VARCHAR(300) NULL,
+  CreateTime DATETIME NOT NULL, KEY (GuestId));
+CREATE TABLE IF NOT EXISTS tblVmwareNetwork (NetworkId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, NetworkType INT NOT NULL DEFAULT 1,
+  Name VARCHAR(300) NULL, IpAddress VARCHAR(50) NULL, SubnetMask VARCHAR(50) NULL, Mac VARCHAR(50) NULL, Ipv6Addresses VARCHAR(1000) NULL, Speed INT NULL,
+  Mtu INT NULL, Lastchanged DATETIME NULL, KEY (HostID));
+CREATE TABLE IF NOT EXISTS tblVmwareVcenters (VcenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblVmwareDatacenters (DatacenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, VcenterID INT NULL, Name VARCHAR(300) NULL, KEY (VcenterID));
+CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusters (DatastoreClusterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL, Name VARCHAR(300) NULL,
+  Capacity BIGINT NOT NULL DEFAULT 0, FreeSpace BIGINT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS tblVmwareEsxiClusters (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL, Name VARCHAR(300) NULL,
+  ParentFolder VARCHAR(300) NULL, TotalCpu INT NULL, TotalMemory BIGINT NULL, NumCpuCores INT NULL, NumCpuThreads INT NULL, EffectiveCpu INT NULL,
+  EffectiveMemory BIGINT NULL, NumHosts INT NULL, NumEffectiveHosts INT NULL, NumVmotions INT NULL, DefaultVmBehavior VARCHAR(100) NULL,
+  DrsEnabled TINYINT(1) NULL, HaEnabled TINYINT(1) NULL, OverallStatus VARCHAR(20) NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareDatastores (
+  DatastoreID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, DatacenterID INT NULL, DatastoreClusterID INT NULL, InternalKey VARCHAR(300) NULL,
+  Name VARCHAR(300) NULL, Url VARCHAR(1000) NULL, Type VARCHAR(50) NULL, TotalSpace BIGINT NOT NULL DEFAULT 0, FreeSpace BIGINT NOT NULL DEFAULT 0,
+  Uncommitted BIGINT NULL, `Accessible` TINYINT(1) NOT NULL DEFAULT 0, MultipleHostAccess TINYINT(1) NULL, MaintenanceMode VARCHAR(50) NULL,
+  MaxFileSize BIGINT NULL, MaxMemoryFileSize BIGINT NULL, MaxPhysicalRdmFileSize BIGINT NULL, MaxVirtualDiskCapacity BIGINT NULL,
+  MaxVirtualRdmFileSize BIGINT NULL, Timestamp DATETIME NULL, KEY (HostID)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, VcenterID INT NULL, Name VARCHAR(300) NULL,
+  FullName VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Version VARCHAR(100) NULL, Build VARCHAR(100) NULL, ApiType VARCHAR(100) NULL, ApiVersion VARCHAR(100) NULL,
+  LicenseProductName VARCHAR(300) NULL, LicenseProductVersion VARCHAR(100) NULL, LocaleBuild VARCHAR(100) NULL, LocaleVersion VARCHAR(100) NULL,
+  OsType VARCHAR(100) NULL, ProductLineId VARCHAR(100) NULL);
+-- The IoMT section (Asset/Summary/Iomt.aspx): the sensor whose passive scan found a medical device, the protocols it was heard on and what
+-- the scan read from it (tblIomtDevice: 30-service.sql names it with its cleanup column only)
+CREATE TABLE IF NOT EXISTS tblIomtScannedBy (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, SensorId CHAR(36) NULL, SensorName VARCHAR(300) NULL,
+  LastScan DATETIME NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblIomtScannedByPassiveProtocol (IomtScannedById INT NOT NULL, Protocol VARCHAR(100) NOT NULL, KEY (IomtScannedById));
+CREATE TABLE IF NOT EXISTS tblIomtDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RecognitionDate DATETIME NULL, AssetId INT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblIomtDeviceExtendedInformation (IomtDeviceId INT NOT NULL, `Key` VARCHAR(300) NOT NULL, `Value` VARCHAR(4000) NULL, KEY (IomtDeviceId));
+-- The AWS summary (Asset/Summary/Aws.aspx): VPCs and EC2 instances the cloud scan stored as assets (30-service.sql names tblAWSContainer and
+-- tblAWSInstance with their keys only; they are made here with the columns the page reads), their machine images, subnets, dedicated hosts,
+-- elastic GPUs and product codes
+CREATE TABLE IF NOT EXISTS tblAWSContainer (AWSContainerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, VpcId VARCHAR(100) NULL,
+  State VARCHAR(50) NULL, IsDefault TINYINT(1) NOT NULL DEFAULT 0, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAWSInstance (AWSInstanceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AWSContainerId INT NOT NULL DEFAULT 0,
+  InstanceId VARCHAR(100) NULL, State VARCHAR(50) NULL, InstanceType VARCHAR(100) NULL, AWSAmiId INT NULL, Platform VARCHAR(100) NULL, Architecture VARCHAR(50) NULL,
+  Kernel VARCHAR(100) NULL, CoreCount INT NULL, ThreadsPerCore INT NULL, CpuCredits VARCHAR(50) NULL, Environment VARCHAR(100) NULL, Hypervisor VARCHAR(50) NULL,
+  InstanceProfileArn VARCHAR(300) NULL, InstanceProfileId VARCHAR(100) NULL, KeyPairName VARCHAR(300) NULL, PublicDnsName VARCHAR(300) NULL,
+  PublicIpAddress VARCHAR(50) NULL, RootDeviceName VARCHAR(100) NULL, RootDeviceType VARCHAR(50) NULL, VirtualizationType VARCHAR(50) NULL,
+  GroupName VARCHAR(300) NULL, LifeCycle VARCHAR(50) NULL, Region VARCHAR(100) NULL, AvailabilityZone VARCHAR(100) NULL, AWSSubnetId INT NULL, AWSHostId INT NULL,
+  KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAWSAmi (AWSAmiId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ImageId VARCHAR(100) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblAWSSubnet (AWSSubnetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSContainerId INT NULL, SubnetId VARCHAR(100) NOT NULL,
+  CidrBlock VARCHAR(50) NULL, AvailabilityZone VARCHAR(100) NULL, AvailableIpAddressCount INT NULL, DefaultForAz TINYINT(1) NOT NULL DEFAULT 0,
+  MapPublicIpOnLaunch TINYINT(1) NOT NULL DEFAULT 0, State VARCHAR(50) NULL, LastChanged DATETIME NULL);
+CREATE TABLE IF NOT EXISTS tblAWSHost (AWSHostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostId VARCHAR(100) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblAWSElasticGpu (AWSInstanceId INT NOT NULL, ElasticGpuId VARCHAR(100) NOT NULL, Type VARCHAR(100) NULL, State VARCHAR(50) NULL, KEY (AWSInstanceId));
+CREATE TABLE IF NOT EXISTS tblAWSProductCode (AWSInstanceId INT NOT NULL, ProductCodeId VARCHAR(100) NOT NULL, ProductCodeType VARCHAR(50) NULL, KEY (AWSInstanceId));
+-- the AWS sections of an instance's and a VPC's asset page (Asset/Aws/SummarySections/*.aspx): tags, volumes, network interfaces,
+-- security groups with their permissions, the subnets' IPv6 blocks
+CREATE TABLE IF NOT EXISTS tblAWSTag (AWSInstanceId INT NOT NULL, `Key` VARCHAR(300) NOT NULL, `Value` VARCHAR(1000) NULL, KEY (AWSInstanceId));
+CREATE TABLE IF NOT EXISTS tblAWSVolume (AWSInstanceId INT NOT NULL, VolumeId VARCHAR(100) NOT NULL, DeviceName VARCHAR(100) NULL, Size INT NULL,
+  VolumeType VARCHAR(50) NULL, State VARCHAR(50) NULL, Encrypted TINYINT(1) NULL, AttachTime DATETIME NULL, KEY (AWSInstanceId));
+CREATE TABLE IF NOT EXISTS tblAWSNetworkInterface (AWSInstanceId INT NOT NULL, NetworkInterfaceId VARCHAR(100) NOT NULL, Description VARCHAR(300) NULL,
+  MacAddress VARCHAR(50) NULL, PrivateIpAddress VARCHAR(50) NULL, PrivateDns VARCHAR(300) NULL, Status VARCHAR(50) NULL, KEY (AWSInstanceId));
+CREATE TABLE IF NOT EXISTS tblAWSSecurityGroup (AWSSecurityGroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSContainerId INT NULL, GroupId VARCHAR(100) NOT NULL,
+  Name VARCHAR(300) NULL, Description VARCHAR(1000) NULL, LastChanged DATETIME NULL, KEY (AWSContainerId));
+CREATE TABLE IF NOT EXISTS tblAWSInstanceSecurityGroup (AWSInstanceId INT NOT NULL, AWSSecurityGroupId INT NOT NULL, PRIMARY KEY (AWSInstanceId, AWSSecurityGroupId));
+CREATE TABLE IF NOT EXISTS tblAWSSecurityGroupPermission (AWSSecurityGroupPermissionId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSSecurityGroupId INT NOT NULL,
+  IpProtocol VARCHAR(20) NULL, FromPort INT NULL, ToPort INT NULL, LastChanged DATETIME NULL, KEY (AWSSecurityGroupId));
+CREATE TABLE IF NOT EXISTS tblAWSSecurityGroupPermissionIpRange (AWSSecurityGroupPermissionId INT NOT NULL, CidrIp VARCHAR(50) NOT NULL, Decription VARCHAR(300) NULL,
+  LastChanged DATETIME NULL, KEY (AWSSecurityGroupPermissionId));
+CREATE TABLE IF NOT EXISTS tblAWSSubnetIpv6CidrBlock (AWSSubnetId INT NOT NULL, Ipv6CidrBlock VARCHAR(100) NOT NULL, State VARCHAR(50) NULL,
+  LastChanged DATETIME NULL, KEY (AWSSubnetId));
+-- The Intune and Workspace ONE UEM summaries (Asset/Summary/Intune.aspx, VMwareWorkspaceOneUem.aspx) and Intune's device action results
+-- (Asset/Intune/SummarySections/IntuneDeviceActionResults.aspx); 30-service.sql names tblIntuneDevice and tblAirWatchDevice with their keys only
+CREATE TABLE IF NOT EXISTS tblIntuneDevice (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, IntuneContainerId INT NULL, OsName VARCHAR(100) NULL, OsVersion VARCHAR(100) NULL,
+  CodeName VARCHAR(100) NULL, Imei VARCHAR(50) NULL, Meid VARCHAR(50) NULL, FreeStorageSpaceInBytes BIGINT NULL, TotalStorageSpaceInBytes BIGINT NULL,
+  AndroidSecurityPatchLevel VARCHAR(50) NULL, SubscriberCarrier VARCHAR(100) NULL, EnrolledDateTime DATETIME NULL, LastSyncDateTime DATETIME NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblIntuneDeviceActionResult (IntuneDeviceId INT NOT NULL, ActionName VARCHAR(100) NOT NULL, ActionState VARCHAR(50) NULL,
+  StartDateTime DATETIME NULL, LastUpdatedDateTime DATETIME NULL, KEY (IntuneDeviceId));
+CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
+  AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AirWatchUserId INT NULL, OsName VARCHAR(100) NULL, OsVersion VARCHAR(100) NULL,
+  CodeName VARCHAR(100) NULL, Imei VARCHAR(50) NULL, LastEnrolledOn DATETIME NULL, KEY (AssetId)
+);
+-- The asset's drivers tab (Asset/Drivers.aspx): the system, signed Plug and Play and printer drivers a Windows scan found
+CREATE TABLE IF NOT EXISTS tblSystemDriver (AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, Caption VARCHAR(300) NULL, PathName VARCHAR(1000) NULL,
+  ServiceType VARCHAR(100) NULL, StartMode VARCHAR(50) NULL, State VARCHAR(50) NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblPnpSignedDriver (AssetId INT NOT NULL, DeviceName VARCHAR(300) NULL, DeviceClass VARCHAR(100) NULL, DeviceId VARCHAR(500) NULL,
+  Description VARCHAR(500) NULL, DriverProviderName VARCHAR(300) NULL, DriverVersion VARCHAR(100) NULL, FriendlyName VARCHAR(300) NULL,
+  HardwareId VARCHAR(500) NULL, Pdo VARCHAR(300) NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblPrinterDriver (AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, DriverPath VARCHAR(1000) NULL, DriverVersion VARCHAR(100) NULL,
+  HardwareId VARCHAR(500) NULL, PrintProcessor VARCHAR(100) NULL, Provider VARCHAR(300) NULL, Version VARCHAR(100) NULL, KEY (AssetId));
+-- The certificates of a Windows computer's local computer store (Asset/Config/Windows/LocalComputer.aspx reads Web50hwlocalcomputer: the key
+-- icon, then one column per field, archived)
+CREATE TABLE IF NOT EXISTS tblCertificate (CertificateID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, FriendlyName VARCHAR(300) NULL,
+  Subject VARCHAR(1000) NULL, Issuer VARCHAR(1000) NULL, NotBefore DATETIME NOT NULL, NotAfter DATETIME NOT NULL, Thumbprint VARCHAR(100) NULL,
+  HasPrivateKey TINYINT(1) NOT NULL DEFAULT 0, Archived TINYINT(1) NOT NULL DEFAULT 0, KEY (AssetID));
+CREATE PROCEDURE IF NOT EXISTS Web50hwlocalcomputer(IN AssetID INT)
+  SELECT c.HasPrivateKey AS icon, c.Subject, c.Issuer, c.FriendlyName AS `Friendly name`, c.NotBefore AS `Valid from`, c.NotAfter AS `Valid to`,
+         c.Thumbprint, c.Archived AS archived
+  FROM tblCertificate c WHERE c.AssetID = AssetID ORDER BY c.Subject;
+-- The SCCM site servers known as assets (Asset/SCCM/Sccm.master offers their sites)
+CREATE TABLE IF NOT EXISTS tblSccmServer (SccmServerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, KEY (AssetId));
+-- The Azure virtual machine's and resource group's sections (Asset/Azure/SummarySections/*.aspx): disks, network interfaces with their IP
+-- configurations, extensions, virtual networks with their subnets, network security groups with their rules
+CREATE TABLE IF NOT EXISTS tblAzureDisk (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL, Lun INT NULL,
+  Name VARCHAR(300) NULL, OsType VARCHAR(50) NULL, DiskSizeGb INT NULL, TimeCreated DATETIME NULL, CreationMethod VARCHAR(100) NULL,
+  StorageAccountType VARCHAR(100) NULL, CreationSourceType VARCHAR(100) NULL, Region VARCHAR(100) NULL, Tags VARCHAR(4000) NULL,
+  KEY (AzureResourceGroupId), KEY (AzureVirtualMachineId));
+CREATE TABLE IF NOT EXISTS tblAzureNetworkInterface (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, AzureVirtualMachineId INT NULL,
+  Name VARCHAR(300) NULL, Region VARCHAR(100) NULL, MacAddress VARCHAR(50) NULL, IsPrimaryNetworkInterface TINYINT(1) NOT NULL DEFAULT 0,
+  IsAcceleratedNetworkingEnabled TINYINT(1) NOT NULL DEFAULT 0, IsIpForwardingEnabled TINYINT(1) NOT NULL DEFAULT 0, AppliedDnsServers VARCHAR(1000) NULL,
+  DnsServers VARCHAR(1000) NULL, InternalDnsNameLabel VARCHAR(300) NULL, InternalDomainNameSuffix VARCHAR(300) NULL, InternalFqdn VARCHAR(300) NULL,
+  Tags VARCHAR(4000) NULL, KEY (AzureResourceGroupId), KEY (AzureVirtualMachineId));
+CREATE TABLE IF NOT EXISTS tblAzureIpConfiguration (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureNetworkInterfaceId INT NOT NULL, Name VARCHAR(300) NULL,
+  IsPrimary TINYINT(1) NOT NULL DEFAULT 0, PrivateIpAddress VARCHAR(50) NULL, PrivateIpAddressVersion VARCHAR(10) NULL, PrivateIpAllocationMethod VARCHAR(20) NULL,
+  PublicIpAddress VARCHAR(50) NULL, PublicIpAddressVersion VARCHAR(10) NULL, PublicIpAllocationMethod VARCHAR(20) NULL, Fqdn VARCHAR(300) NULL,
+  ReverseFqdn VARCHAR(300) NULL, LeafDomainLabel VARCHAR(300) NULL, IdleTimeoutInMinutes INT NULL, HasAssignedLoadBalancer TINYINT(1) NOT NULL DEFAULT 0,
+  KEY (AzureNetworkInterfaceId));
+CREATE TABLE IF NOT EXISTS tblAzureVirtualMachineExtension (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureVirtualMachineId INT NOT NULL, Name VARCHAR(300) NULL,
+  Publisher VARCHAR(300) NULL, Type VARCHAR(300) NULL, Version VARCHAR(50) NULL, ProvisioningState VARCHAR(50) NULL, KEY (AzureVirtualMachineId));
+ALTER TABLE tblAzureNetwork ADD COLUMN IF NOT EXISTS AzureResourceGroupId INT NULL, ADD COLUMN IF NOT EXISTS Region VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS IsDdosProtectionEnabled TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsVmProtectionEnabled TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS Tags VARCHAR(4000) NULL;
+ALTER TABLE tblAzureSubnet ADD COLUMN IF NOT EXISTS Region VARCHAR(100) NULL;
+CREATE TABLE IF NOT EXISTS tblAzureNetworkSecurityGroup (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureResourceGroupId INT NULL, Name VARCHAR(300) NULL,
+  Region VARCHAR(100) NULL, Tags VARCHAR(4000) NULL, KEY (AzureResourceGroupId));
+CREATE TABLE IF NOT EXISTS tblAzureSecurityRule (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AzureNetworkSecurityGroupId INT NOT NULL, Name VARCHAR(300) NULL,
+  Description VARCHAR(1000) NULL, Access VARCHAR(20) NULL, Direction VARCHAR(20) NULL, Priority INT NOT NULL DEFAULT 0, Protocol VARCHAR(20) NULL,
+  RuleType VARCHAR(50) NULL, SourceAddressPrefix VARCHAR(300) NULL, SourcePortRange VARCHAR(100) NULL, DestinationAddressPrefix VARCHAR(300) NULL,
+  DestinationPortRange VARCHAR(100) NULL, KEY (AzureNetworkSecurityGroupId));
 
 -- WR-12 scanning A: the reasons a scanning exclusion may give (ScanningServerActions exclusion dialog; none or "Other" with a comment)
 CREATE TABLE IF NOT EXISTS tblAssetExclusionReason (AssetExclusionReasonId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetExclusionReasonText VARCHAR(300) NOT NULL);

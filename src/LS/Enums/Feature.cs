@@ -11,5 +11,7 @@ namespace LS.Enums
         Exchange = FeatureErrorType.MsExchangeServerInfo, ExchangeReports = Exchange,
         // WR-2b
         ExchangeScanning = Exchange,
+        // WR-3: Intune's device action results
+        IntuneManagement = FeatureErrorType.Intune,
     }
 }
