@@ -906,10 +906,7 @@ CREATE TABLE IF NOT EXISTS tblPhysicalMemoryArray (
   PRIMARY KEY (AssetID, Location)
 );
 -- (tblNetwork is the scanning service's computer scan's table, 30-service.sql; the procedure below reads it)
--- (tblComputersystem is the scanning service's, 30-service.sql, loaded after this file: made here with its columns and the report's)
-CREATE TABLE IF NOT EXISTS tblComputersystem (
-  AssetID INT NOT NULL PRIMARY KEY, Domainrole INT NULL, Lastchanged DATETIME NULL, Model VARCHAR(300) NULL, Partofdomain TINYINT(1) NULL, SystemType VARCHAR(100) NULL
-);
+-- (tblComputersystem is the scanning service's, 30-service.sql, with the columns the report reads)
 ALTER TABLE tblSystemEnclosure ADD COLUMN IF NOT EXISTS Manufacturer VARCHAR(300) NULL;
 ALTER TABLE tblVideoController ADD COLUMN IF NOT EXISTS AdapterCompatibility VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS VideoModeDescription VARCHAR(300) NULL;
 -- the asset itself; no table of vendor logos is in the first commit, so vendorlogo (the print header's image) is empty
@@ -1021,58 +1018,17 @@ CREATE TABLE IF NOT EXISTS tblExtendedDisplayUni (
 );
 ALTER TABLE tblAssetCustom ADD COLUMN IF NOT EXISTS ExtendedDisplayUniId INT NULL;
 -- WR-3b (asset page sections, second part)
--- The VMware summary (Asset/Summary/VmwareSummaryData.aspx): what the vCenter scan keeps of hosts, guests, datacenters, clusters,
--- datastores, networks and a vCenter's product. 30-service.sql (loaded after this file) names these tables with their keys only; they are
--- made here with the columns the page reads (key columns as there), so its CREATE finds them
-CREATE TABLE IF NOT EXISTS tblVmwareInfo (VmwareID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, Version VARCHAR(300) NULL,
-  BiosVersion VARCHAR(100) NULL, BiosDate DATETIME NULL, DatacenterID INT NULL, EsxiClusterID INT NULL, MemorySize BIGINT NULL, DomainName VARCHAR(300) NULL,
-  NumCpuCores INT NULL, PowerState VARCHAR(50) NULL, ConnectionState VARCHAR(50) NULL, KEY (AssetID));
-CREATE TABLE IF NOT EXISTS tblVmwareGuestNetwork (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, Name VARCHAR(300) NULL,
-  Mac VARCHAR(50) NULL, IpAddress VARCHAR(300) NULL, SubnetMask VARCHAR(300) NULL, Ipv6Addresses VARCHAR(1000) NULL, DomainName VARCHAR(300) NULL,
-  DnsAddresses VARCHAR(1000) NULL, Ipv4DhcpEnabled TINYINT(1) NULL, Ipv6DhcpEnabled TINYINT(1) NULL, IsConnected TINYINT(1) NOT NULL DEFAULT 0, KEY (GuestId));
-CREATE TABLE IF NOT EXISTS tblVmwareGuestSnapShots (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, Name VARCHAR(300) NULL,
-  CreateTime DATETIME NOT NULL, KEY (GuestId));
-CREATE TABLE IF NOT EXISTS tblVmwareNetwork (NetworkId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, NetworkType INT NOT NULL DEFAULT 1,
-  Name VARCHAR(300) NULL, IpAddress VARCHAR(50) NULL, SubnetMask VARCHAR(50) NULL, Mac VARCHAR(50) NULL, Ipv6Addresses VARCHAR(1000) NULL, Speed INT NULL,
-  Mtu INT NULL, Lastchanged DATETIME NULL, KEY (HostID));
-CREATE TABLE IF NOT EXISTS tblVmwareVcenters (VcenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
-CREATE TABLE IF NOT EXISTS tblVmwareDatacenters (DatacenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, VcenterID INT NULL, Name VARCHAR(300) NULL, KEY (VcenterID));
-CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusters (DatastoreClusterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL, Name VARCHAR(300) NULL,
-  Capacity BIGINT NOT NULL DEFAULT 0, FreeSpace BIGINT NOT NULL DEFAULT 0);
-CREATE TABLE IF NOT EXISTS tblVmwareEsxiClusters (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL, Name VARCHAR(300) NULL,
-  ParentFolder VARCHAR(300) NULL, TotalCpu INT NULL, TotalMemory BIGINT NULL, NumCpuCores INT NULL, NumCpuThreads INT NULL, EffectiveCpu INT NULL,
-  EffectiveMemory BIGINT NULL, NumHosts INT NULL, NumEffectiveHosts INT NULL, NumVmotions INT NULL, DefaultVmBehavior VARCHAR(100) NULL,
-  DrsEnabled TINYINT(1) NULL, HaEnabled TINYINT(1) NULL, OverallStatus VARCHAR(20) NULL);
-CREATE TABLE IF NOT EXISTS tblVmwareDatastores (
-  DatastoreID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, DatacenterID INT NULL, DatastoreClusterID INT NULL, InternalKey VARCHAR(300) NULL,
-  Name VARCHAR(300) NULL, Url VARCHAR(1000) NULL, Type VARCHAR(50) NULL, TotalSpace BIGINT NOT NULL DEFAULT 0, FreeSpace BIGINT NOT NULL DEFAULT 0,
-  Uncommitted BIGINT NULL, `Accessible` TINYINT(1) NOT NULL DEFAULT 0, MultipleHostAccess TINYINT(1) NULL, MaintenanceMode VARCHAR(50) NULL,
-  MaxFileSize BIGINT NULL, MaxMemoryFileSize BIGINT NULL, MaxPhysicalRdmFileSize BIGINT NULL, MaxVirtualDiskCapacity BIGINT NULL,
-  MaxVirtualRdmFileSize BIGINT NULL, Timestamp DATETIME NULL, KEY (HostID)
-);
-CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, VcenterID INT NULL, Name VARCHAR(300) NULL,
-  FullName VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Version VARCHAR(100) NULL, Build VARCHAR(100) NULL, ApiType VARCHAR(100) NULL, ApiVersion VARCHAR(100) NULL,
-  LicenseProductName VARCHAR(300) NULL, LicenseProductVersion VARCHAR(100) NULL, LocaleBuild VARCHAR(100) NULL, LocaleVersion VARCHAR(100) NULL,
-  OsType VARCHAR(100) NULL, ProductLineId VARCHAR(100) NULL);
+-- The VMware summary (Asset/Summary/VmwareSummaryData.aspx) reads what the vCenter scan keeps of hosts, guests, datacenters, clusters,
+-- datastores, networks and a vCenter's product: those tables are 30-service.sql's, with the columns the page reads
 -- The IoMT section (Asset/Summary/Iomt.aspx): the sensor whose passive scan found a medical device, the protocols it was heard on and what
--- the scan read from it (tblIomtDevice: 30-service.sql names it with its cleanup column only)
+-- the scan read from it (tblIomtDevice is 30-service.sql's)
 CREATE TABLE IF NOT EXISTS tblIomtScannedBy (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, SensorId CHAR(36) NULL, SensorName VARCHAR(300) NULL,
   LastScan DATETIME NULL, KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblIomtScannedByPassiveProtocol (IomtScannedById INT NOT NULL, Protocol VARCHAR(100) NOT NULL, KEY (IomtScannedById));
-CREATE TABLE IF NOT EXISTS tblIomtDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RecognitionDate DATETIME NULL, AssetId INT NULL, KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblIomtDeviceExtendedInformation (IomtDeviceId INT NOT NULL, `Key` VARCHAR(300) NOT NULL, `Value` VARCHAR(4000) NULL, KEY (IomtDeviceId));
--- The AWS summary (Asset/Summary/Aws.aspx): VPCs and EC2 instances the cloud scan stored as assets (30-service.sql names tblAWSContainer and
--- tblAWSInstance with their keys only; they are made here with the columns the page reads), their machine images, subnets, dedicated hosts,
+-- The AWS summary (Asset/Summary/Aws.aspx): VPCs and EC2 instances the cloud scan stored as assets (tblAWSContainer and tblAWSInstance
+-- are 30-service.sql's), their machine images, subnets, dedicated hosts,
 -- elastic GPUs and product codes
-CREATE TABLE IF NOT EXISTS tblAWSContainer (AWSContainerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, VpcId VARCHAR(100) NULL,
-  State VARCHAR(50) NULL, IsDefault TINYINT(1) NOT NULL DEFAULT 0, KEY (AssetId));
-CREATE TABLE IF NOT EXISTS tblAWSInstance (AWSInstanceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AWSContainerId INT NOT NULL DEFAULT 0,
-  InstanceId VARCHAR(100) NULL, State VARCHAR(50) NULL, InstanceType VARCHAR(100) NULL, AWSAmiId INT NULL, Platform VARCHAR(100) NULL, Architecture VARCHAR(50) NULL,
-  Kernel VARCHAR(100) NULL, CoreCount INT NULL, ThreadsPerCore INT NULL, CpuCredits VARCHAR(50) NULL, Environment VARCHAR(100) NULL, Hypervisor VARCHAR(50) NULL,
-  InstanceProfileArn VARCHAR(300) NULL, InstanceProfileId VARCHAR(100) NULL, KeyPairName VARCHAR(300) NULL, PublicDnsName VARCHAR(300) NULL,
-  PublicIpAddress VARCHAR(50) NULL, RootDeviceName VARCHAR(100) NULL, RootDeviceType VARCHAR(50) NULL, VirtualizationType VARCHAR(50) NULL,
-  GroupName VARCHAR(300) NULL, LifeCycle VARCHAR(50) NULL, Region VARCHAR(100) NULL, AvailabilityZone VARCHAR(100) NULL, AWSSubnetId INT NULL, AWSHostId INT NULL,
-  KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblAWSAmi (AWSAmiId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ImageId VARCHAR(100) NOT NULL);
 CREATE TABLE IF NOT EXISTS tblAWSSubnet (AWSSubnetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AWSContainerId INT NULL, SubnetId VARCHAR(100) NOT NULL,
   CidrBlock VARCHAR(50) NULL, AvailabilityZone VARCHAR(100) NULL, AvailableIpAddressCount INT NULL, DefaultForAz TINYINT(1) NOT NULL DEFAULT 0,
@@ -1097,18 +1053,9 @@ CREATE TABLE IF NOT EXISTS tblAWSSecurityGroupPermissionIpRange (AWSSecurityGrou
 CREATE TABLE IF NOT EXISTS tblAWSSubnetIpv6CidrBlock (AWSSubnetId INT NOT NULL, Ipv6CidrBlock VARCHAR(100) NOT NULL, State VARCHAR(50) NULL,
   LastChanged DATETIME NULL, KEY (AWSSubnetId));
 -- The Intune and Workspace ONE UEM summaries (Asset/Summary/Intune.aspx, VMwareWorkspaceOneUem.aspx) and Intune's device action results
--- (Asset/Intune/SummarySections/IntuneDeviceActionResults.aspx); 30-service.sql names tblIntuneDevice and tblAirWatchDevice with their keys only
-CREATE TABLE IF NOT EXISTS tblIntuneDevice (
-  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, IntuneContainerId INT NULL, OsName VARCHAR(100) NULL, OsVersion VARCHAR(100) NULL,
-  CodeName VARCHAR(100) NULL, Imei VARCHAR(50) NULL, Meid VARCHAR(50) NULL, FreeStorageSpaceInBytes BIGINT NULL, TotalStorageSpaceInBytes BIGINT NULL,
-  AndroidSecurityPatchLevel VARCHAR(50) NULL, SubscriberCarrier VARCHAR(100) NULL, EnrolledDateTime DATETIME NULL, LastSyncDateTime DATETIME NULL, KEY (AssetId)
-);
+-- (Asset/Intune/SummarySections/IntuneDeviceActionResults.aspx); tblIntuneDevice and tblAirWatchDevice are 30-service.sql's
 CREATE TABLE IF NOT EXISTS tblIntuneDeviceActionResult (IntuneDeviceId INT NOT NULL, ActionName VARCHAR(100) NOT NULL, ActionState VARCHAR(50) NULL,
   StartDateTime DATETIME NULL, LastUpdatedDateTime DATETIME NULL, KEY (IntuneDeviceId));
-CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
-  AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AirWatchUserId INT NULL, OsName VARCHAR(100) NULL, OsVersion VARCHAR(100) NULL,
-  CodeName VARCHAR(100) NULL, Imei VARCHAR(50) NULL, LastEnrolledOn DATETIME NULL, KEY (AssetId)
-);
 -- The asset's drivers tab (Asset/Drivers.aspx): the system, signed Plug and Play and printer drivers a Windows scan found
 CREATE TABLE IF NOT EXISTS tblSystemDriver (AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, Caption VARCHAR(300) NULL, PathName VARCHAR(1000) NULL,
   ServiceType VARCHAR(100) NULL, StartMode VARCHAR(50) NULL, State VARCHAR(50) NULL, KEY (AssetId));

@@ -39,7 +39,12 @@ CREATE TABLE IF NOT EXISTS tsysPackages (
 
 -- PushScanningService (agent XML): the computer system section, and the event log's look-up tables
 CREATE TABLE IF NOT EXISTS tblComputersystem (
-  AssetID INT NOT NULL PRIMARY KEY, Domainrole INT NULL, Lastchanged DATETIME NULL, Model VARCHAR(300) NULL
+  AssetID INT NOT NULL PRIMARY KEY,
+  Domainrole INT NULL,
+  Lastchanged DATETIME NULL,
+  Model VARCHAR(300) NULL,
+  Partofdomain TINYINT(1) NULL,
+  SystemType VARCHAR(100) NULL
 );
 CREATE TABLE IF NOT EXISTS tblNtlogMessage (
   MessageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Hash VARCHAR(100) NOT NULL, Message LONGTEXT NULL, KEY (Hash)
@@ -57,7 +62,15 @@ CREATE TABLE IF NOT EXISTS tblHyperVLog (
 -- CleanupService.CleanUp (daily, from the start): the rows it ages out and the tables its asset selection joins
 CREATE TABLE IF NOT EXISTS tblIndirectScan (AssetId INT NOT NULL, ScannedById INT NOT NULL DEFAULT 0, LastChanged DATETIME NULL, KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
-  AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AirWatchUserId INT NULL, KEY (AssetId)
+  AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AssetId INT NULL,
+  AirWatchUserId INT NULL,
+  OsName VARCHAR(100) NULL,
+  OsVersion VARCHAR(100) NULL,
+  CodeName VARCHAR(100) NULL,
+  Imei VARCHAR(50) NULL,
+  LastEnrolledOn DATETIME NULL,
+  KEY (AssetId)
 );
 CREATE TABLE IF NOT EXISTS tblAirWatchUser (
   AirWatchUserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AirWatchOrganizationGroupId INT NULL
@@ -65,7 +78,21 @@ CREATE TABLE IF NOT EXISTS tblAirWatchUser (
 CREATE TABLE IF NOT EXISTS tblAirWatchOrganizationGroup (AirWatchOrganizationGroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE IF NOT EXISTS tblIntuneContainer (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE IF NOT EXISTS tblIntuneDevice (
-  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, IntuneContainerId INT NULL, KEY (AssetId)
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AssetId INT NULL,
+  IntuneContainerId INT NULL,
+  OsName VARCHAR(100) NULL,
+  OsVersion VARCHAR(100) NULL,
+  CodeName VARCHAR(100) NULL,
+  Imei VARCHAR(50) NULL,
+  Meid VARCHAR(50) NULL,
+  FreeStorageSpaceInBytes BIGINT NULL,
+  TotalStorageSpaceInBytes BIGINT NULL,
+  AndroidSecurityPatchLevel VARCHAR(50) NULL,
+  SubscriberCarrier VARCHAR(100) NULL,
+  EnrolledDateTime DATETIME NULL,
+  LastSyncDateTime DATETIME NULL,
+  KEY (AssetId)
 );
 CREATE TABLE IF NOT EXISTS tblIntuneApplication (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE IF NOT EXISTS tblIntuneDeviceApplication (IntuneDeviceId INT NOT NULL, IntuneApplicationId INT NOT NULL, PRIMARY KEY (IntuneDeviceId, IntuneApplicationId));
@@ -77,8 +104,46 @@ CREATE TABLE IF NOT EXISTS tblAzureVirtualMachine (
   VmId VARCHAR(100) NULL, Size VARCHAR(100) NULL, Region VARCHAR(100) NULL, MaxDataDiskCount INT NULL, ResourceDiskSizeInMb INT NULL, Tags VARCHAR(4000) NULL,
   AzureSubnetId INT NULL
 );
-CREATE TABLE IF NOT EXISTS tblAWSContainer (AWSContainerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId));
-CREATE TABLE IF NOT EXISTS tblAWSInstance (AWSInstanceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId));
+CREATE TABLE IF NOT EXISTS tblAWSContainer (
+  AWSContainerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AssetId INT NULL,
+  VpcId VARCHAR(100) NULL,
+  State VARCHAR(50) NULL,
+  IsDefault TINYINT(1) NOT NULL DEFAULT 0,
+  KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblAWSInstance (
+  AWSInstanceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AssetId INT NULL,
+  AWSContainerId INT NOT NULL DEFAULT 0,
+  InstanceId VARCHAR(100) NULL,
+  State VARCHAR(50) NULL,
+  InstanceType VARCHAR(100) NULL,
+  AWSAmiId INT NULL,
+  Platform VARCHAR(100) NULL,
+  Architecture VARCHAR(50) NULL,
+  Kernel VARCHAR(100) NULL,
+  CoreCount INT NULL,
+  ThreadsPerCore INT NULL,
+  CpuCredits VARCHAR(50) NULL,
+  Environment VARCHAR(100) NULL,
+  Hypervisor VARCHAR(50) NULL,
+  InstanceProfileArn VARCHAR(300) NULL,
+  InstanceProfileId VARCHAR(100) NULL,
+  KeyPairName VARCHAR(300) NULL,
+  PublicDnsName VARCHAR(300) NULL,
+  PublicIpAddress VARCHAR(50) NULL,
+  RootDeviceName VARCHAR(100) NULL,
+  RootDeviceType VARCHAR(50) NULL,
+  VirtualizationType VARCHAR(50) NULL,
+  GroupName VARCHAR(300) NULL,
+  LifeCycle VARCHAR(50) NULL,
+  Region VARCHAR(100) NULL,
+  AvailabilityZone VARCHAR(100) NULL,
+  AWSSubnetId INT NULL,
+  AWSHostId INT NULL,
+  KEY (AssetId)
+);
 CREATE TABLE IF NOT EXISTS tblAzureAdDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, AccountEnabled BIT NULL, KEY (AssetId));
 CREATE TABLE IF NOT EXISTS tblDeviceRecognition (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Type INT NULL);
 CREATE TABLE IF NOT EXISTS tblDeviceFingerPrint (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MacAddress VARCHAR(50) NULL, KEY (MacAddress));
@@ -87,7 +152,11 @@ CREATE TABLE IF NOT EXISTS tblAssetRadarDevice (Id INT NOT NULL AUTO_INCREMENT P
 CREATE TABLE IF NOT EXISTS tsysAssetTypeExclude (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetType INT NOT NULL, ServerName VARCHAR(60) NULL, AssetExclusionReasonId INT NULL, Comment VARCHAR(500) NULL
 );
-CREATE TABLE IF NOT EXISTS tblIomtDevice (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RecognitionDate DATETIME NULL);
+CREATE TABLE IF NOT EXISTS tblIomtDevice (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  RecognitionDate DATETIME NULL,
+  AssetId INT NULL
+);
 CREATE TABLE IF NOT EXISTS tblScanHistory (
   ScanHistoryId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, ScanTime DATETIME NOT NULL, KEY (AssetId)
 );
@@ -219,21 +288,138 @@ INSERT IGNORE INTO tsysMailConfig (ConfigID) VALUES (1);
 
 -- CleanupService.DeleteAssetList (an asset the cleanup removes): the VMware rows hanging off it
 CREATE TABLE IF NOT EXISTS tblVmwareGuest (GuestID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
-CREATE TABLE IF NOT EXISTS tblVmwareGuestNetwork (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, KEY (GuestId));
-CREATE TABLE IF NOT EXISTS tblVmwareGuestSnapShots (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GuestId INT NOT NULL, KEY (GuestId));
-CREATE TABLE IF NOT EXISTS tblVmwareInfo (VmwareID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
-CREATE TABLE IF NOT EXISTS tblVmwareNetwork (NetworkId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, KEY (HostID));
-CREATE TABLE IF NOT EXISTS tblVmwareVcenters (VcenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NULL, KEY (AssetID));
-CREATE TABLE IF NOT EXISTS tblVmwareDatacenters (DatacenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, VcenterID INT NULL, KEY (VcenterID));
-CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusters (DatastoreClusterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareGuestNetwork (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  GuestId INT NOT NULL,
+  Name VARCHAR(300) NULL,
+  Mac VARCHAR(50) NULL,
+  IpAddress VARCHAR(300) NULL,
+  SubnetMask VARCHAR(300) NULL,
+  Ipv6Addresses VARCHAR(1000) NULL,
+  DomainName VARCHAR(300) NULL,
+  DnsAddresses VARCHAR(1000) NULL,
+  Ipv4DhcpEnabled TINYINT(1) NULL,
+  Ipv6DhcpEnabled TINYINT(1) NULL,
+  IsConnected TINYINT(1) NOT NULL DEFAULT 0,
+  KEY (GuestId)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareGuestSnapShots (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  GuestId INT NOT NULL,
+  Name VARCHAR(300) NULL,
+  CreateTime DATETIME NOT NULL,
+  KEY (GuestId)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareInfo (
+  VmwareID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AssetID INT NULL,
+  Version VARCHAR(300) NULL,
+  BiosVersion VARCHAR(100) NULL,
+  BiosDate DATETIME NULL,
+  DatacenterID INT NULL,
+  EsxiClusterID INT NULL,
+  MemorySize BIGINT NULL,
+  DomainName VARCHAR(300) NULL,
+  NumCpuCores INT NULL,
+  PowerState VARCHAR(50) NULL,
+  ConnectionState VARCHAR(50) NULL,
+  KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareNetwork (
+  NetworkId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  HostID INT NULL,
+  NetworkType INT NOT NULL DEFAULT 1,
+  Name VARCHAR(300) NULL,
+  IpAddress VARCHAR(50) NULL,
+  SubnetMask VARCHAR(50) NULL,
+  Mac VARCHAR(50) NULL,
+  Ipv6Addresses VARCHAR(1000) NULL,
+  Speed INT NULL,
+  Mtu INT NULL,
+  Lastchanged DATETIME NULL,
+  KEY (HostID)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareVcenters (
+  VcenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AssetID INT NULL,
+  KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareDatacenters (
+  DatacenterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VcenterID INT NULL,
+  Name VARCHAR(300) NULL,
+  KEY (VcenterID)
+);
+CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusters (
+  DatastoreClusterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  DatacenterID INT NULL,
+  Name VARCHAR(300) NULL,
+  Capacity BIGINT NOT NULL DEFAULT 0,
+  FreeSpace BIGINT NOT NULL DEFAULT 0
+);
 CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusterConfigRules (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreClusterID INT NOT NULL);
 CREATE TABLE IF NOT EXISTS tblVmwareDatastoreClusterVmOverrides (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreClusterID INT NOT NULL);
-CREATE TABLE IF NOT EXISTS tblVmwareEsxiClusters (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatacenterID INT NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareEsxiClusters (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  DatacenterID INT NULL,
+  Name VARCHAR(300) NULL,
+  ParentFolder VARCHAR(300) NULL,
+  TotalCpu INT NULL,
+  TotalMemory BIGINT NULL,
+  NumCpuCores INT NULL,
+  NumCpuThreads INT NULL,
+  EffectiveCpu INT NULL,
+  EffectiveMemory BIGINT NULL,
+  NumHosts INT NULL,
+  NumEffectiveHosts INT NULL,
+  NumVmotions INT NULL,
+  DefaultVmBehavior VARCHAR(100) NULL,
+  DrsEnabled TINYINT(1) NULL,
+  HaEnabled TINYINT(1) NULL,
+  OverallStatus VARCHAR(20) NULL
+);
 CREATE TABLE IF NOT EXISTS tblVmwareDatastores (
-  DatastoreID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, DatacenterID INT NULL, DatastoreClusterID INT NULL, KEY (HostID)
+  DatastoreID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  HostID INT NULL,
+  DatacenterID INT NULL,
+  DatastoreClusterID INT NULL,
+  InternalKey VARCHAR(300) NULL,
+  Name VARCHAR(300) NULL,
+  Url VARCHAR(1000) NULL,
+  Type VARCHAR(50) NULL,
+  TotalSpace BIGINT NOT NULL DEFAULT 0,
+  FreeSpace BIGINT NOT NULL DEFAULT 0,
+  Uncommitted BIGINT NULL,
+  `Accessible` TINYINT(1) NOT NULL DEFAULT 0,
+  MultipleHostAccess TINYINT(1) NULL,
+  MaintenanceMode VARCHAR(50) NULL,
+  MaxFileSize BIGINT NULL,
+  MaxMemoryFileSize BIGINT NULL,
+  MaxPhysicalRdmFileSize BIGINT NULL,
+  MaxVirtualDiskCapacity BIGINT NULL,
+  MaxVirtualRdmFileSize BIGINT NULL,
+  Timestamp DATETIME NULL,
+  KEY (HostID)
 );
 CREATE TABLE IF NOT EXISTS tblVmwareDisk (DiskID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DatastoreID INT NULL, KEY (DatastoreID));
-CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HostID INT NULL, VcenterID INT NULL);
+CREATE TABLE IF NOT EXISTS tblVmwareProductInfo (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  HostID INT NULL,
+  VcenterID INT NULL,
+  Name VARCHAR(300) NULL,
+  FullName VARCHAR(300) NULL,
+  Vendor VARCHAR(300) NULL,
+  Version VARCHAR(100) NULL,
+  Build VARCHAR(100) NULL,
+  ApiType VARCHAR(100) NULL,
+  ApiVersion VARCHAR(100) NULL,
+  LicenseProductName VARCHAR(300) NULL,
+  LicenseProductVersion VARCHAR(100) NULL,
+  LocaleBuild VARCHAR(100) NULL,
+  LocaleVersion VARCHAR(100) NULL,
+  OsType VARCHAR(100) NULL,
+  ProductLineId VARCHAR(100) NULL
+);
 
 -- config refresh (ScanConfiguration.Refresh → TsysMacBlacklistCache): MAC address patterns added to the built-in blacklist
 CREATE TABLE IF NOT EXISTS tsysMacBlacklist (Pattern VARCHAR(17) NOT NULL PRIMARY KEY);
