@@ -411,3 +411,12 @@ ALTER TABLE tblVmwareGuest ADD COLUMN IF NOT EXISTS HostID INT NULL, ADD COLUMN 
   ADD COLUMN IF NOT EXISTS InstanceUuid VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS UnsharedStorage BIGINT NULL, ADD COLUMN IF NOT EXISTS IsRunning VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS ToolsVersion VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS ToolsStatus VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS ToolsVersionStatus VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS ToolsRunningStatus VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS MacAddress VARCHAR(50) NULL;
+-- SVC-6: the Windows scan's extra sections. The .NET Framework versions of a computer (ComputerScanner.ScanDotNet, registry NDP keys);
+-- the failover clusters its nodes belong to (WindowsClusterNodeManager: by name and domain; nodes in tblWindowsClusterNode)
+CREATE TABLE IF NOT EXISTS tblDotNet (AssetID INT NOT NULL, Version VARCHAR(50) NOT NULL, ServicePack INT NULL, ReleaseNumber INT NULL, Lastchanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblWindowsCluster (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NOT NULL, Domain VARCHAR(300) NULL);
+-- the Intel vPro AMT web interface found on a computer (VproAmt.GetVproAMT: port 16992/16993, its version from the Server header)
+CREATE TABLE IF NOT EXISTS tblVproAMT (AssetID INT NOT NULL PRIMARY KEY, Version VARCHAR(100) NULL, Url VARCHAR(300) NULL, Lastchanged DATETIME NULL);
+-- the keyboards of a computer as the WMI scan keeps them (Win32_Keyboard; Layout: the layout identifier tblKeyboardLayout names)
+ALTER TABLE tblKeyboard ADD COLUMN IF NOT EXISTS ConfigManagerErrorCode INT NULL, ADD COLUMN IF NOT EXISTS ConfigManagerUserConfig TINYINT(1) NULL,
+  ADD COLUMN IF NOT EXISTS NumberOfFunctionKeys INT NULL;

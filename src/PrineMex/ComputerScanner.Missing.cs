@@ -1,7 +1,8 @@
 // Members of 128's global ComputerScanner that its pieces (ComputerScanner.2/.6/.7.cs) call but none of the 9 pieces has.
 // RecordComError, FillComputerSystemInfo (+FillDomainFromRegistry), RecordWmiAccessAttempt, TestWmiConnection and
 // NameResolvesToCorrectIP are joined from the other build's copy (PrineMex/Implementation/ComputerScanner.cs, out of the build);
-// InitAsset, MergeScannedBy and GetWMIErrorMessageCode are written from their callers and the row helpers of ComputerScanner.6.cs.
+// InitAsset, MergeScannedBy and GetWMIErrorMessageCode are written from their callers and the row helpers of ComputerScanner.6.cs;
+// ScanDotNet (SVC-6) from its name and place in RunNormalScan.
 using System.Data;
 using System.Management;
 using System.Net;
@@ -14,6 +15,7 @@ using PrineMex.Logging;
 using PrineMex.Utilities;
 using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Credentials;
+using PrineMex.Utilities.Wmi;
 
 internal sealed partial class ComputerScanner
 {
@@ -289,5 +291,53 @@ internal sealed partial class ComputerScanner
             resultIP = string.Empty;
         }
         return resultIP.Equals(ip);
+    }
+
+    private const string DotNetSetupKey = @"SOFTWARE\Microsoft\NET Framework Setup\NDP";
+
+    /// <summary>
+    /// The .NET Framework versions installed on a computer WMI reached (its registry's NDP keys: v2.0…v3.5 directly, v4 under
+    /// Full/Client) into tblDotNet, replacing the asset's earlier rows. Runs before the WMI result decides the rest of the scan,
+    /// so it does nothing without a connection; a failure only logs.
+    /// </summary>
+    private void ScanDotNet(ScanningAsset e, IDbConnection i)
+    {
+        if (e.WmiInfo.OmsWMI?.IsConnected != true || e.AssetIdNumeric <= 0)
+        {
+            return;
+        }
+        try
+        {
+            var versions = new List<(string Version, string ServicePack, string Release)>();
+            foreach (string key in WmiUtils.GetRegistryKeysWithWmi(DotNetSetupKey, e.WmiInfo.OmsWMI, e.WmiInfo.Options, RegHive.HKEY_LOCAL_MACHINE, false))
+            {
+                if (!key.StartsWith("v", StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                foreach (var path in new[] { DotNetSetupKey + "\\" + key, DotNetSetupKey + "\\" + key + "\\Full", DotNetSetupKey + "\\" + key + "\\Client" })
+                {
+                    var version = WmiUtils.GetRegistryValueWithWmi(path, "Version", e.WmiInfo.OmsWMI, e.WmiInfo.Options, RegHive.HKEY_LOCAL_MACHINE, true);
+                    if (!string.IsNullOrEmpty(version))
+                    {
+                        versions.Add((version, WmiUtils.GetRegistryValueWithWmi(path, "SP", e.WmiInfo.OmsWMI, e.WmiInfo.Options, RegHive.HKEY_LOCAL_MACHINE, false),
+                            WmiUtils.GetRegistryValueWithWmi(path, "Release", e.WmiInfo.OmsWMI, e.WmiInfo.Options, RegHive.HKEY_LOCAL_MACHINE, false)));
+                        break;
+                    }
+                }
+            }
+            database.ExecuteNonQuery(i, "DELETE FROM tblDotNet WHERE AssetID = @AssetID", database.NewDBParameter("@AssetID", e.AssetIdNumeric));
+            foreach (var (version, servicePack, release) in versions)
+            {
+                database.ExecuteNonQuery(i, "INSERT INTO tblDotNet (AssetID, Version, ServicePack, ReleaseNumber, Lastchanged) VALUES (@AssetID, @Version, @ServicePack, @Release, @Lastchanged)",
+                    database.NewDBParameter("@AssetID", e.AssetIdNumeric), database.NewDBParameter("@Version", version),
+                    database.NewDBParameter("@ServicePack", (object)servicePack ?? DBNull.Value), database.NewDBParameter("@Release", (object)release ?? DBNull.Value),
+                    database.NewDBParameter("@Lastchanged", DateTime.Now));
+            }
+        }
+        catch (Exception ex)
+        {
+            Logger.Info(e, ex, "Error scanning the .NET versions");
+        }
     }
 }

@@ -20,7 +20,6 @@ namespace PrineMex.Tests;
 public class WindowsScanTests
 {
     // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
-    private const string Db = "miletra_test_inprocess";
     private static readonly object Wiring = Wire();
     private static Exception? Error;
 
@@ -36,12 +35,20 @@ public class WindowsScanTests
         using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
         // two Windows credentials for the computer's address, the wrong one first
         Sql(Db, "INSERT INTO tsysCredentials (CredID, Credname, Credtype, Username, Password) VALUES (1, 'lab wrong', 1, 'labadmin', 'nope'), (2, 'lab admin', 1, 'labadmin', 'Lab-Pass1');" +
-                "INSERT INTO tsysUniqueIpCredentials (IpAddress, CredID, Priority) VALUES ('127.0.0.1', 1, 0), ('127.0.0.1', 2, 1)");
+                "INSERT INTO tsysUniqueIpCredentials (IpAddress, CredID, Priority) VALUES ('127.0.0.1', 1, 0), ('127.0.0.1', 2, 1);" +
+                // this scanning server as the start registers it; the computer is an asset already (without a licence no new one is made)
+                "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Lastseen) VALUES ('WORKGROUP\\\\WINLAB01\\\\', 'WINLAB01', -1, NOW() - INTERVAL 1 DAY);" +
+                $"INSERT INTO tsysASServers (ServerName, Version) VALUES ('{ThisServer}', '1.0.0.0')");
         var services = new ServiceCollection();
         DiContainer.Initialize(services);
         DiContainer.SetServiceProvider(services.BuildServiceProvider());
         ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
+        ServiceStart.ScanConfig.ThisServer = ThisServer;
+        // the start's licence cache: no licence is found, the checks behind it stay in force
+        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
         PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ServiceStart.ScanConfig.ConnectionString);
+        // the start's seeding of the scan sections (TsysWaittime), then the configuration refresh that reads them
+        using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection()) DiContainer.GetInstance<IAssetCleanup>().ClearStaleData(connection);
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
         return ServiceStart.ScanConfig;
     }
@@ -73,12 +80,12 @@ public class WindowsScanTests
     public void A_queued_windows_computer_is_reached_with_its_working_credential_and_saved_with_its_name_domain_address_and_os()
     {
         var asset = Scan("WINLAB01", "127.0.0.1");
+        Assert.True(Error == null, string.Join("; ", asset.AssetErrors.Select(e => e.Errortype + ": " + e.ErrorText)) + Error?.ToString());
         // the wrong credential is refused, the second one connects; the computer's Win32_ComputerSystem names it and its workgroup
         Assert.Equal("127.0.0.1", asset.ScanDestination);
         Assert.Equal("WINLAB01\tWORKGROUP/WINLAB01/\tWORKGROUP\t127.0.0.1\t10.0.19045",
             Sql(Db, "SELECT AssetName, REPLACE(AssetUnique, '\\\\', '/'), Domain, IPAddress, OScode FROM tblAssets"));
-        // the scan goes on until the .NET versions step (GeneratedExtensions.ScanDotNet, the extra sections' half of the group)
-        Assert.Contains("ScanDotNet", Error!.StackTrace);
+        Assert.True(Error == null, Error?.ToString());
     }
 
     private static PrineMex.Utilities.Credentials.Credential Windows(int id, string name, string user, string password)

@@ -30,7 +30,6 @@ internal static partial class GeneratedExtensions
     public static string NormalizeBanner(this string value) => System.Text.RegularExpressions.Regex.Replace(value ?? string.Empty, @"[\s\p{Cc}]+", " ").Trim();
     public static void OpenConnBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn) => value.OpenConn(conn);
     public static void RunFallbackScanning(this ComputerScanner value, object e, string target) => throw new NotImplementedException();
-    public static void ScanDotNet(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
     // the items in batches of batchSize (the last one shorter), taken from the source as each batch is consumed
     public static System.Collections.Generic.IEnumerable<T[]> Slice<T>(this System.Collections.Generic.IEnumerable<T> value, int batchSize) => System.Linq.Enumerable.Chunk(value, batchSize);
     public static void Update(this object value, System.Data.IDbConnection sqlConn, System.Nullable<System.DateTime> dtUpdate) => throw new NotImplementedException();

@@ -109,7 +109,14 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt) => throw new NotImplementedException();
+    // when each section (tsysLastscan.CFGcode) of the asset was last scanned
+    public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using var rows = db.ExecuteDataset(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(dbCxt.Database),
+            "SELECT CFGcode, Lasttime FROM tsysLastscan WHERE AssetID = @AssetID AND Lasttime IS NOT NULL", db.NewDBParameter("@AssetID", assetIdNumeric));
+        return rows.Rows.Cast<System.Data.DataRow>().ToDictionary(row => System.Convert.ToInt32(row["CFGcode"]), row => (dynamic)new PrineMex.Domain.SectionLastScan { LastScan = System.Convert.ToDateTime(row["Lasttime"]) });
+    }
     public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();

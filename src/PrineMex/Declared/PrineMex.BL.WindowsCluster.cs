@@ -24,8 +24,6 @@ public partial class WindowsClusterNodeManager : PrineMex.IBL.WindowsCluster.IWi
     public PrineMex.Domain.WindowsCluster.WindowsClusterNode GetWindowsClusterNodeByAssetId(object assetIdNumeric, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
     public dynamic GetWindowsClusterNodeIdsByAssetIds(System.Collections.Generic.List<int> assetIds) => throw new NotImplementedException();
     public void RemoveByWindowsClusterIdAndSave(object id, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void ScanAndSaveWindowsClusterNodeOfAsset(object assetIdNumeric, bool arg1, object domain, object arg3, object arg4, PrineMex.Domain.WindowsCluster.WindowsCluster arg5, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public dynamic ScanWindowsCluster(object omsWMI, object options) => throw new NotImplementedException();
     public void UnlinkWindowsClusterNodesByAssetIds(System.Collections.Generic.List<int> assetIds, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 

@@ -208,7 +208,19 @@ public partial class FileVersionRepository : Miletra.EF.Toolkit.IRepository, glo
 
 public partial class AssetMacAddressRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IBL.Echo.IAssetMacAddressRepository
 {
-    public void MarkLastSeenByScanType(object arg0, object windows, bool arg2, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+    // the scan type's bit (ScannedBy) of the MAC addresses' rows: set where the scan found them (arg2), cleared otherwise
+    public void MarkLastSeenByScanType(object arg0, object windows, bool arg2, PrineMex.DL.DatabaseContext databaseContext)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        var connection = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(databaseContext.Database);
+        foreach (var mac in ((System.Collections.Generic.IEnumerable<string>)arg0).Where(m => !string.IsNullOrWhiteSpace(m)).Distinct())
+        {
+            db.ExecuteNonQuery(connection, arg2
+                    ? "UPDATE tblAssetMacAddress SET FoundByLastScanTypeBitmask = FoundByLastScanTypeBitmask | @Type, LastChanged = @Now WHERE Mac = @Mac"
+                    : "UPDATE tblAssetMacAddress SET FoundByLastScanTypeBitmask = FoundByLastScanTypeBitmask & ~@Type, LastChanged = @Now WHERE Mac = @Mac",
+                db.NewDBParameter("@Type", System.Convert.ToInt32(windows)), db.NewDBParameter("@Now", System.DateTime.Now), db.NewDBParameter("@Mac", mac));
+        }
+    }
 }
 
 public partial class MacApplicationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.Domain.Mac.IMacApplicationRepository

@@ -251,7 +251,6 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string NetbiosName { get; set; }
     public bool NoSsh { get; set; }
     public string ObjectID { get; set; } = string.Empty;
-    public bool OkToScan(string scanTypeTable) => throw new NotImplementedException();
     public string OldIpAddress { get; set; }
     public string OSBuildNumber { get; set; }
     public string OScode { get; set; }
@@ -307,8 +306,6 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public dynamic SystemRoot { get; set; }
     public string SystemSKU { get; set; } = string.Empty;
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.ScannedItemInterval> TblWaitTime { get; set; }
-    public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.DL.Infrastructure.DB instance) => throw new NotImplementedException();
-    public void UpdateLastScan(string scanTypeTable, System.DateTime currentDateTime, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB instance) => throw new NotImplementedException();
     public object UpnpInfo { get; set; }
     public PrineMex.Utilities.BaseClasses.UpsSnmpInfo UpsSnmpInfo { get; set; }
     public long Uptime { get; set; }

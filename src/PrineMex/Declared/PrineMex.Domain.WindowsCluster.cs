@@ -4,6 +4,7 @@ namespace PrineMex.Domain.WindowsCluster;
 public partial class WindowsCluster
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }
 
 public partial class WindowsClusterLogScanResult

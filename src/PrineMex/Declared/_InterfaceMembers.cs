@@ -370,7 +370,7 @@ namespace PrineMex.BL.Aix
     {
         public global::PrineMex.Domain.Asset GetAsset(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
         public global::PrineMex.Domain.Asset GetAssetByAssetUnique(string @assetUnique, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-        public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => throw new NotImplementedException();
+        public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => GetLastScannedTimes((object)@assetIdNumeric, (global::PrineMex.DL.DatabaseContext)@dbCxt);
         public void InsertAssetMacAddressesBulk(object @enrichedMacs, global::Miletra.EF.Toolkit.IDbContext @ctx) => throw new NotImplementedException();
     }
 }
@@ -458,13 +458,6 @@ namespace PrineMex.Utilities.IpAddresses
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
-namespace PrineMex
-{
-    partial class EventLogScanning
-    {
-        public void GetEventLog(string @queryString, global::PrineMex.Domain.Scanning.ScanningAsset @scanningAsset, string @section, global::System.Data.IDbConnection @sqlcon) => throw new NotImplementedException();
-    }
-}
 namespace PrineMex.Jobs
 {
     partial class SynchronizeEchoAssetsJob
