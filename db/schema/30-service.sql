@@ -420,3 +420,11 @@ CREATE TABLE IF NOT EXISTS tblVproAMT (AssetID INT NOT NULL PRIMARY KEY, Version
 -- the keyboards of a computer as the WMI scan keeps them (Win32_Keyboard; Layout: the layout identifier tblKeyboardLayout names)
 ALTER TABLE tblKeyboard ADD COLUMN IF NOT EXISTS ConfigManagerErrorCode INT NULL, ADD COLUMN IF NOT EXISTS ConfigManagerUserConfig TINYINT(1) NULL,
   ADD COLUMN IF NOT EXISTS NumberOfFunctionKeys INT NULL;
+-- the drivers of a computer (DriverScanningManager, sections SYSTEMDRIVERS and PNPSIGNEDDRIVERS): system drivers, the PnP devices they serve, signed PnP drivers
+CREATE TABLE IF NOT EXISTS tblSystemDriver (AssetID INT NOT NULL, Name VARCHAR(300) NULL, DisplayName VARCHAR(300) NULL, Description VARCHAR(500) NULL,
+  PathName VARCHAR(500) NULL, ServiceType VARCHAR(100) NULL, StartMode VARCHAR(50) NULL, State VARCHAR(50) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblSystemDriverPnpEntity (AssetID INT NOT NULL, Name VARCHAR(300) NULL, DeviceID VARCHAR(500) NULL, Service VARCHAR(300) NULL,
+  Manufacturer VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblPnpSignedDriver (AssetID INT NOT NULL, DeviceID VARCHAR(500) NULL, DeviceName VARCHAR(300) NULL, Description VARCHAR(500) NULL,
+  Manufacturer VARCHAR(300) NULL, DriverProviderName VARCHAR(300) NULL, DriverVersion VARCHAR(100) NULL, DriverDate DATETIME NULL, InfName VARCHAR(100) NULL,
+  LastChanged DATETIME NULL, KEY (AssetID));

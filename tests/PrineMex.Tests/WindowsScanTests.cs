@@ -20,6 +20,7 @@ namespace PrineMex.Tests;
 public class WindowsScanTests
 {
     // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
+    private const string Db = "miletra_svc6_test"; // SVC6-TEMP
     private static readonly object Wiring = Wire();
     private static Exception? Error;
 

@@ -3,17 +3,9 @@ namespace PrineMex.BL.DriverScanning;
 
 public partial class DriverScanningManager : PrineMex.IBL.DriverScanning.IDriverScanningManager
 {
-    public void RemoveOldPnpSignedDriversByAssetId(object assetId) => throw new NotImplementedException();
     public void RemoveOldPrinterDriverDeviceByAssetId(object assetId) => throw new NotImplementedException();
     public void RemoveOldPrinterDriversByAssetId(object assetId) => throw new NotImplementedException();
     public void RemoveOldPrinterDriverScanErrors(object assetId) => throw new NotImplementedException();
-    public void RemoveOldSystemDriverPnpEntitiesByAssetId(object assetId) => throw new NotImplementedException();
-    public void RemoveOldSystemDriversByAssetId(object assetId) => throw new NotImplementedException();
-    public void SavePnpSignedDrivers(object drivers, PrineMex.Domain.Scanning.IScanningAsset asset) => throw new NotImplementedException();
     public void SavePrinterDrivers(object drivers, PrineMex.Domain.Scanning.IScanningAsset asset) => throw new NotImplementedException();
-    public void SaveSystemDrivers(object driversScanned, PrineMex.Domain.Scanning.IScanningAsset asset) => throw new NotImplementedException();
-    public void SaveSystemDriversPnpEntities(PrineMex.Domain.Scanning.IScanningAsset asset, object driversPnpScanned) => throw new NotImplementedException();
     public void SaveWindowsDriverDataRetrievedFromXml(object myScanningAsset, object driverData, object arg2) => throw new NotImplementedException();
-    public dynamic ScanSystemDriverPnPEntities(object scanningTarget) => throw new NotImplementedException();
-    public dynamic ScanSystemDrivers(object scanningTarget) => throw new NotImplementedException();
 }

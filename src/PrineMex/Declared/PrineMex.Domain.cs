@@ -102,7 +102,8 @@ public partial class ScannedItemInterval
 public partial class SystemCredential
 {
     public SystemCredential() { }
-    public SystemCredential(string displayName, string username, string password) { }
+    public SystemCredential(string displayName, string username, string password) { DisplayName = displayName; Username = username; Password = password; }
+    public string DisplayName { get; set; }
     public object ApiKey { get; set; }
     public object ApiURL { get; set; }
     public object JsonKey { get; set; }
