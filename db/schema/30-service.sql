@@ -428,3 +428,16 @@ CREATE TABLE IF NOT EXISTS tblSystemDriverPnpEntity (AssetID INT NOT NULL, Name 
 CREATE TABLE IF NOT EXISTS tblPnpSignedDriver (AssetID INT NOT NULL, DeviceID VARCHAR(500) NULL, DeviceName VARCHAR(300) NULL, Description VARCHAR(500) NULL,
   Manufacturer VARCHAR(300) NULL, DriverProviderName VARCHAR(300) NULL, DriverVersion VARCHAR(100) NULL, DriverDate DATETIME NULL, InfName VARCHAR(100) NULL,
   LastChanged DATETIME NULL, KEY (AssetID));
+-- Windows software (SoftwareScanner → SoftwareManager/SoftwareUniManager): the names with the OS type the scan gives them (1 for Windows programs),
+-- per asset where it lies, whether it is an MSI/MS Store/current-user/32-bit entry and its catalogue id; the optional features
+-- (Win32_OptionalFeature) the scan looks Internet Explorer up in
+ALTER TABLE tblSoftwareUni ADD COLUMN IF NOT EXISTS OSType INT NOT NULL DEFAULT 0;
+ALTER TABLE tblSoftware ADD COLUMN IF NOT EXISTS InstallLocation VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS MsStore TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS MSI TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS CurrentUser TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS Is32Bit TINYINT(1) NULL,
+  ADD COLUMN IF NOT EXISTS CatalogSoftwareId BIGINT NULL;
+CREATE TABLE IF NOT EXISTS tblFeatureUni (featuniid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, featureName VARCHAR(300) NOT NULL, featureCaption VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS tblFeature (AssetID INT NOT NULL, featuniid INT NOT NULL, Lastchanged DATETIME NULL, KEY (AssetID));
+-- ... its printer drivers (PRINTERDRIVERS) and the printers using each of them
+CREATE TABLE IF NOT EXISTS tblPrinterDriver (AssetID INT NOT NULL, Name VARCHAR(300) NULL, SupportedPlatform VARCHAR(100) NULL, DriverPath VARCHAR(500) NULL,
+  ConfigFile VARCHAR(500) NULL, Version VARCHAR(50) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblPrinterDriverDevice (AssetID INT NOT NULL, DriverName VARCHAR(300) NULL, PrinterName VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));

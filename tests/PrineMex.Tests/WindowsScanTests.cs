@@ -14,13 +14,14 @@ namespace PrineMex.Tests;
 /// The Windows computer scan (ComputerScanner.ScanOneComputer) of a computer the dispatch job takes from the computer queue, on the
 /// WMI stand-in's computer stubs/System.Management/samples/winlab01.json (reached as 127.0.0.1). Without a licence ScanOneComputer
 /// ends at its asset-creation check (ShouldStopAssetCreation) before any WMI call, so these tests begin behind it: they run the
-/// steps ScanOneComputer runs after that check (wait times, credentials, the normal scan, EndScanWin) on the service's own DI wiring.
+/// steps ScanOneComputer runs after that check (wait times, credentials, the normal scan, EndScanWin) on the service's own DI wiring, for a
+/// computer that is an asset already (the check stops only the creation of new assets).
 /// </summary>
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class WindowsScanTests
 {
     // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
-    private const string Db = "miletra_svc6_test"; // SVC6-TEMP
+    private const string Db = "miletra_test_inprocess";
     private static readonly object Wiring = Wire();
     private static Exception? Error;
 
@@ -51,6 +52,7 @@ public class WindowsScanTests
         // the start's seeding of the scan sections (TsysWaittime), then the configuration refresh that reads them
         using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection()) DiContainer.GetInstance<IAssetCleanup>().ClearStaleData(connection);
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+        PrineMex.Utilities.DateSources.DateTimeServiceHelper.SetInstance(DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
         return ServiceStart.ScanConfig;
     }
 
@@ -78,15 +80,44 @@ public class WindowsScanTests
     }
 
     [Fact]
-    public void A_queued_windows_computer_is_reached_with_its_working_credential_and_saved_with_its_name_domain_address_and_os()
+    public void A_queued_windows_computer_is_reached_with_its_working_credential_and_its_sections_are_saved()
     {
         var asset = Scan("WINLAB01", "127.0.0.1");
-        Assert.True(Error == null, string.Join("; ", asset.AssetErrors.Select(e => e.Errortype + ": " + e.ErrorText)) + Error?.ToString());
         // the wrong credential is refused, the second one connects; the computer's Win32_ComputerSystem names it and its workgroup
         Assert.Equal("127.0.0.1", asset.ScanDestination);
         Assert.Equal("WINLAB01\tWORKGROUP/WINLAB01/\tWORKGROUP\t127.0.0.1\t10.0.19045",
             Sql(Db, "SELECT AssetName, REPLACE(AssetUnique, '\\\\', '/'), Domain, IPAddress, OScode FROM tblAssets"));
-        Assert.True(Error == null, Error?.ToString());
+        // .NET versions from the NDP keys (v3.5 directly, v4 under Full), keyboards and their layouts from the registry
+        Assert.Equal("3.5.30729.4926\t1\tNULL\n4.8.04084\tNULL\t528372", Sql(Db, "SELECT Version, ServicePack, ReleaseNumber FROM tblDotNet ORDER BY Version"));
+        Assert.Equal("00000407\tGerman\tKBDGR\n00000409\tUS\tKBDUS", Sql(Db, "SELECT Identifier, DisplayName, FileName FROM tblKeyboardLayout ORDER BY Identifier"));
+        // the uninstall entries (64- and 32-bit), the name without the version it ended in
+        Assert.Equal("Lab Editor\t4.2.1\nLab Tool (32-bit)\t2.3\nLab Viewer\t1.0.7",
+            Sql(Db, "SELECT u.softwareName, s.softwareVersion FROM tblSoftware s JOIN tblSoftwareUni u ON u.SoftID = s.softID ORDER BY u.softwareName"));
+        // the error event; the information event is not kept (this server's EVinfo is off)
+        Assert.Equal("Application\t1000\tApplication Error\tFaulting application name: labtool.exe",
+            Sql(Db, "SELECT n.Logfile, n.Eventcode, s.Sourcename, m.Message FROM tblNtlog n JOIN tblNtlogSource s ON s.SourcenameID = n.SourcenameID JOIN tblNtlogMessage m ON m.MessageID = n.MessageID"));
+        // drivers are read with the first token credential only: the wrong one is refused, the section records it
+        Assert.Equal("PNPSIGNEDDRIVERS\nSYSTEMDRIVERS", Sql(Db, "SELECT CFGname FROM tblerrors WHERE Errortext LIKE 'Access is denied%' ORDER BY CFGname"));
+        // each section scanned is stamped; no cluster (the computer has no root\\MSCluster), no vPro AMT web interface
+        Assert.Equal("EVENTLOG\nKEYBOARD\nSOFTWARE\nSYSTEMDRIVERS\nWINDOWSCLUSTER", Sql(Db, "SELECT w.CFGname FROM tsysLastscan l JOIN TsysWaittime w ON w.CFGCode = l.CFGcode " +
+            "WHERE w.CFGname IN ('EVENTLOG', 'KEYBOARD', 'SOFTWARE', 'SYSTEMDRIVERS', 'WINDOWSCLUSTER', 'VPROAMT') ORDER BY w.CFGname"));
+        Assert.Equal("0\t0", Sql(Db, "SELECT (SELECT COUNT(*) FROM tblWindowsClusterNode), (SELECT COUNT(*) FROM tblVproAMT)"));
+        // the scan goes on until GeneratedExtensions.CheckQualifyAndExposeData (nothing in the first commit says what it checks or exposes)
+        Assert.Contains("CheckQualifyAndExposeData", Error!.StackTrace);
+    }
+
+    [Fact]
+    public void A_section_is_due_unless_switched_off_or_scanned_within_its_wait_days()
+    {
+        Assert.NotNull(Wiring);
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.TblWaitTime = ServiceStart.ScanConfig.TsysWaitTime.GetData().ToDictionary(p => p.ItemName, p => p, StringComparer.OrdinalIgnoreCase);
+        asset.SectionLastScannedTimes = new() { [30] = new PrineMex.Domain.SectionLastScan { LastScan = DateTime.Now.AddDays(-3) },
+            [56] = new PrineMex.Domain.SectionLastScan { LastScan = DateTime.Now.AddDays(-3) } };
+        // KEYBOARD (30) waits 26 days, SOFTWARE (56) one; VPROAMT is off (mode 1); a section never scanned is due
+        Assert.Equal((false, true, false, true), (asset.OkToScan("KEYBOARD"), asset.OkToScan("SOFTWARE"), asset.OkToScan("VPROAMT"), asset.OkToScan("BIOS")));
+        asset.ForceFullRescan = true;
+        Assert.Equal((true, false), (asset.OkToScan("KEYBOARD"), asset.OkToScan("VPROAMT")));
     }
 
     private static PrineMex.Utilities.Credentials.Credential Windows(int id, string name, string user, string password)

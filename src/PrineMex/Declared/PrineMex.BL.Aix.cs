@@ -414,25 +414,28 @@ public partial class SoftwareHistoryManager : PrineMex.IBL.DatabaseCleaning.ISof
 
 public partial class SoftwareManager : PrineMex.IBL.Softwares.ISoftwareManager
 {
-    public void BulkDeleteAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToDelete, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void BulkInsertAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToAdd, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void BulkUpdateAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToUpdate, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
     public int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<PrineMex.Domain.MsStore.Software> GetWindowsSoftwareByAssetId(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public PrineMex.Domain.MsStore.Software MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class SoftwareUniManager : PrineMex.IBL.Softwares.ISoftwareUniManager
 {
     public dynamic GetSoftwareUniId(object name, object arg1, int arg2, object arg3, object arg4) => throw new NotImplementedException();
-    public void SetSoftwareUniId(PrineMex.Domain.MsStore.Software softwareToScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class SqlServerManager : PrineMex.IBL.WindowsCluster.ISqlServerManager
 {
     public void SaveSqlServers(System.Collections.Generic.List<PrineMex.Domain.SQL_Server.SqlServer> sqlServers, object assetIdNumeric, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void ScanSqlServersOfAsset(object assetIdNumeric, object arg1, object omsWMI, object options, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+    // SQL Server instances of the asset, where the licence allows SQL Server scanning (arg1); the licensed scan itself is not written yet
+    public void ScanSqlServersOfAsset(object assetIdNumeric, object arg1, object omsWMI, object options, PrineMex.DL.DatabaseContext databaseContext)
+    {
+        if (!(bool)arg1)
+        {
+            return;
+        }
+        throw new NotImplementedException();
+    }
 }
 
 public partial class SystemPackageManager : PrineMex.IBL.Deployment.ISystemPackageManager

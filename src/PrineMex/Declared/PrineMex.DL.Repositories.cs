@@ -195,7 +195,6 @@ public partial class EchoAssetRepository : Miletra.EF.Toolkit.IRepository, globa
 
 public partial class FeatureRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Features.IFeatureRepository
 {
-    public dynamic GetByAssetIdAndFeatureName(object assetIdNumeric, string arg1, object context) => throw new NotImplementedException();
 }
 
 public partial class FileVersionRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.Utilities.Wmi.IFileVersionRepository

@@ -51,3 +51,18 @@ public partial class PnpSignedDriverUni
     public string DriverProviderName { get; set; }
     public string InfName { get; set; }
 }
+
+/// <summary>A printer driver of a computer (Win32_PrinterDriver; its Name is "driver,version,platform").</summary>
+public partial class PrinterDriver
+{
+    public PrinterDriverUni PrinterDriverUni { get; set; }
+    public string DriverPath { get; set; }
+    public string ConfigFile { get; set; }
+    public string Version { get; set; }
+}
+
+public partial class PrinterDriverUni
+{
+    public string Name { get; set; }
+    public string SupportedPlatform { get; set; }
+}

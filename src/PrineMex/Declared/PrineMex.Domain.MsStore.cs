@@ -5,7 +5,6 @@ public enum ExistenceState { Unknown, Found, NotFound }
 
 public static partial class InstallEvidence
 {
-    public static string ResolveProbeFile(string arg0, object arg1) => throw new NotImplementedException();
 }
 
 public enum MsStorePackageState { Uninstalled }
@@ -27,14 +26,12 @@ public partial class Software
     public int AssetId { get; set; }
     public long? CatalogSoftwareId { get; set; }
     public bool? CurrentUser { get; set; }
-    public bool HasPropertyChanged<T>(PrineMex.Domain.MsStore.Software softwareFromScan, string arg1) => throw new NotImplementedException();
     public System.Nullable<System.DateTime> InstallDate { get; set; }
     public string InstallLocation { get; set; }
     public System.Nullable<bool> Is32Bit { get; set; }
     public System.DateTime LastChanged { get; set; }
     public bool MSI { get; set; }
     public bool MsStore { get; set; }
-    public void SetInstallDate(System.DateTime? installDate) => throw new NotImplementedException();
     public PrineMex.Domain.Softwares.SoftwareUni SoftwareUni { get; set; }
     public int SoftwareUniId { get; set; }
     public string SoftwareVersion { get; set; }
@@ -42,14 +39,10 @@ public partial class Software
 
 public partial class SoftwareComparer : System.Collections.Generic.IEqualityComparer<PrineMex.Domain.MsStore.Software>
 {
-    public SoftwareComparer(bool arg0) { }
-    public bool Equals(PrineMex.Domain.MsStore.Software x, PrineMex.Domain.MsStore.Software y) => throw new NotImplementedException();
-    public int GetHashCode(PrineMex.Domain.MsStore.Software obj) => throw new NotImplementedException();
 }
 
 public static partial class SoftwareOrphanDetector
 {
-    public static bool ShouldDropAsOrphan(bool arg0, bool windowsInstaller, string installFilePath, System.Func<dynamic, dynamic> arg3) => throw new NotImplementedException();
 }
 
 public partial class TsysSerialsCachedRow

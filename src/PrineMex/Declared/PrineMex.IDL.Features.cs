@@ -3,5 +3,5 @@ namespace PrineMex.IDL.Features;
 
 public partial interface IFeatureRepository
 {
-    dynamic GetByAssetIdAndFeatureName(object assetIdNumeric, string arg1, object context);
+    System.Collections.Generic.List<string> GetByAssetIdAndFeatureName(object assetIdNumeric, string arg1, object context);
 }

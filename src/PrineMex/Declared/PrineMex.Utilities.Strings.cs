@@ -9,7 +9,6 @@ public static partial class GeneratedExtensions
 
 public static partial class MyStrings
 {
-    public static string CleanSoftwareName(string arg0, string softwareVersion, System.Action<dynamic> arg2) => throw new NotImplementedException();
     // -1, 0 or 1 as the first dotted version is lower, equal or higher
     public static int CompareVersions(string version, string otherVersion) => System.Math.Sign(System.Version.Parse(version).CompareTo(System.Version.Parse(otherVersion)));
     // the higher of two dotted versions; the one that parses when the other does not; null when neither does

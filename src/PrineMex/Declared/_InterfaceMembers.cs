@@ -385,7 +385,6 @@ namespace PrineMex.BL.DriverScanning
 {
     public partial class DriverScanningManager
     {
-        public dynamic ScanPrinterDriverCompletelyAndSaveLinkedDevices(PrineMex.Domain.DriverScanning.WmiScanningTarget @target, global::PrineMex.Domain.Scanning.IScanningAsset @asset) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.BL.HyperV

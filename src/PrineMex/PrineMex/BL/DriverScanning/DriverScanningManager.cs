@@ -10,7 +10,8 @@ namespace PrineMex.BL.DriverScanning;
 /// The drivers of a Windows computer over WMI (root\cimv2 of the target's address, with the target's token credential, or the
 /// service's own account when the computer is this server): its system drivers (Win32_SystemDriver, tblSystemDriver), the PnP
 /// devices those drivers serve (Win32_PnPEntity with a Service, tblSystemDriverPnpEntity) and its signed PnP drivers
-/// (Win32_PnPSignedDriver, tblPnpSignedDriver). Each scan replaces the asset's earlier rows.
+/// (Win32_PnPSignedDriver, tblPnpSignedDriver), its printer drivers and the printers using them (tblPrinterDriver, tblPrinterDriverDevice).
+/// Each scan replaces the asset's earlier rows.
 /// </summary>
 public partial class DriverScanningManager
 {
@@ -93,6 +94,47 @@ public partial class DriverScanningManager
                 P("@AssetID", asset.AssetIdNumeric), P("@DeviceID", driver.DeviceId), P("@DeviceName", uni.DeviceName), P("@Description", uni.Description),
                 P("@Manufacturer", uni.Manufacturer), P("@DriverProviderName", uni.DriverProviderName), P("@DriverVersion", driver.DriverVersion), P("@DriverDate", driver.DriverDate),
                 P("@InfName", uni.InfName), P("@LastChanged", DateTime.Now));
+        }
+    }
+
+    /// <summary>The printer drivers (Win32_PrinterDriver) and, as the devices linked to them, the printers using each (Win32_Printer.DriverName,
+    /// saved to tblPrinterDriverDevice here).</summary>
+    public dynamic ScanPrinterDriverCompletelyAndSaveLinkedDevices(WmiScanningTarget target, IScanningAsset asset)
+    {
+        var drivers = Query(target, "SELECT Name, DriverPath, ConfigFile, Version, SupportedPlatform FROM Win32_PrinterDriver")
+            .Select(row => new PrinterDriver
+            {
+                PrinterDriverUni = new PrinterDriverUni { Name = Text(row, "Name"), SupportedPlatform = Text(row, "SupportedPlatform") },
+                DriverPath = Text(row, "DriverPath"), ConfigFile = Text(row, "ConfigFile"), Version = Text(row, "Version")
+            }).ToList();
+        foreach (var printer in Query(target, "SELECT Name, DriverName FROM Win32_Printer"))
+        {
+            // the driver's WMI name is "name,version,platform"; a printer names the driver by its name alone
+            if (drivers.Any(driver => driver.PrinterDriverUni.Name?.Split(',')[0] == Text(printer, "DriverName")))
+            {
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPrinterDriverDevice (AssetID, DriverName, PrinterName, LastChanged) VALUES (@AssetID, @DriverName, @PrinterName, @LastChanged)",
+                    P("@AssetID", asset.AssetIdNumeric), P("@DriverName", Text(printer, "DriverName")), P("@PrinterName", Text(printer, "Name")), P("@LastChanged", DateTime.Now));
+            }
+        }
+        return drivers;
+    }
+
+    public void RemoveOldPrinterDriversByAssetId(object assetId) => Remove("tblPrinterDriver", assetId);
+
+    public void RemoveOldPrinterDriverDeviceByAssetId(object assetId) => Remove("tblPrinterDriverDevice", assetId);
+
+    // the section's errors of the asset's earlier scans (tblerrors, CFGname PRINTERDRIVERS)
+    public void RemoveOldPrinterDriverScanErrors(object assetId) =>
+        DB.Instance.ExecuteNonQuery("DELETE FROM tblerrors WHERE AssetID = @AssetID AND CFGname = 'PRINTERDRIVERS'", DB.Instance.NewDBParameter("@AssetID", assetId));
+
+    public void SavePrinterDrivers(object drivers, IScanningAsset asset)
+    {
+        foreach (PrinterDriver driver in (IEnumerable<PrinterDriver>)drivers)
+        {
+            DB.Instance.ExecuteNonQuery("INSERT INTO tblPrinterDriver (AssetID, Name, SupportedPlatform, DriverPath, ConfigFile, Version, LastChanged) " +
+                "VALUES (@AssetID, @Name, @SupportedPlatform, @DriverPath, @ConfigFile, @Version, @LastChanged)",
+                P("@AssetID", asset.AssetIdNumeric), P("@Name", driver.PrinterDriverUni.Name), P("@SupportedPlatform", driver.PrinterDriverUni.SupportedPlatform),
+                P("@DriverPath", driver.DriverPath), P("@ConfigFile", driver.ConfigFile), P("@Version", driver.Version), P("@LastChanged", DateTime.Now));
         }
     }
 

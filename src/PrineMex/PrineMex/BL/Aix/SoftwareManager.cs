@@ -1,0 +1,82 @@
+using System.Data;
+using PrineMex.Domain.MsStore;
+using PrineMex.DL.Infrastructure;
+
+namespace PrineMex.BL.Aix;
+
+/// <summary>The Windows software rows of an asset (tblSoftware, by asset and tblSoftwareUni.SoftID) as the software scan reads and writes them.</summary>
+public partial class SoftwareManager
+{
+    internal static IDbConnection Connection(Miletra.EF.Toolkit.IDbContext context) =>
+        Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)context).Database);
+
+    private static IDbDataParameter P(string name, object value) => DB.Instance.NewDBParameter(name, value ?? DBNull.Value);
+
+    public IEnumerable<Software> GetWindowsSoftwareByAssetId(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        using var rows = DB.Instance.ExecuteDataset(Connection(dbContext),
+            "SELECT s.*, u.softwareName, u.SoftwarePublisher, u.OSType FROM tblSoftware s JOIN tblSoftwareUni u ON u.SoftID = s.softID WHERE s.AssetID = @AssetID",
+            P("@AssetID", assetIdNumeric));
+        return rows.Rows.Cast<DataRow>().Select(row => new Software
+        {
+            AssetId = assetIdNumeric, SoftwareUniId = Convert.ToInt32(row["softID"]), SoftwareVersion = row["softwareVersion"] as string,
+            InstallDate = row["Installdate"] as DateTime?, InstallLocation = row["InstallLocation"] as string, MsStore = Convert.ToBoolean(row["MsStore"]),
+            MSI = Convert.ToBoolean(row["MSI"]), CurrentUser = row["CurrentUser"] as bool? ?? (row["CurrentUser"] is DBNull ? null : Convert.ToBoolean(row["CurrentUser"])),
+            Is32Bit = row["Is32Bit"] is DBNull ? null : Convert.ToBoolean(row["Is32Bit"]), CatalogSoftwareId = row["CatalogSoftwareId"] as long?,
+            LastChanged = row["LastChanged"] as DateTime? ?? DateTime.MinValue,
+            SoftwareUni = new PrineMex.Domain.Softwares.SoftwareUni
+            {
+                Id = Convert.ToInt32(row["softID"]), SoftwareName = row["softwareName"] as string, SoftwarePublisher = row["SoftwarePublisher"] as string,
+                OSType = row["OSType"] is DBNull ? 0 : Convert.ToInt32(row["OSType"])
+            }
+        }).ToList();
+    }
+
+    public void BulkDeleteAndSaveWindowsSoftware(List<Software> softwareListToDelete, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        foreach (var software in softwareListToDelete)
+        {
+            DB.Instance.ExecuteNonQuery(Connection(dbContext), "DELETE FROM tblSoftware WHERE AssetID = @AssetID AND softID = @SoftID AND COALESCE(CurrentUser, 0) = @CurrentUser",
+                P("@AssetID", software.AssetId), P("@SoftID", software.SoftwareUniId), P("@CurrentUser", software.CurrentUser ?? false));
+        }
+    }
+
+    public void BulkInsertAndSaveWindowsSoftware(List<Software> softwareListToAdd, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        foreach (var software in softwareListToAdd)
+        {
+            DB.Instance.ExecuteNonQuery(Connection(dbContext), "INSERT INTO tblSoftware (AssetID, softID, softwareVersion, Installdate, InstallLocation, MsStore, MSI, CurrentUser, Is32Bit, CatalogSoftwareId, LastChanged) " +
+                "VALUES (@AssetID, @SoftID, @Version, @Installdate, @InstallLocation, @MsStore, @MSI, @CurrentUser, @Is32Bit, @CatalogSoftwareId, @LastChanged)", Values(software));
+        }
+    }
+
+    public void BulkUpdateAndSaveWindowsSoftware(List<Software> softwareListToUpdate, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        foreach (var software in softwareListToUpdate)
+        {
+            DB.Instance.ExecuteNonQuery(Connection(dbContext), "UPDATE tblSoftware SET softID = @SoftID, softwareVersion = @Version, Installdate = @Installdate, InstallLocation = @InstallLocation, " +
+                "MsStore = @MsStore, MSI = @MSI, Is32Bit = @Is32Bit, CatalogSoftwareId = @CatalogSoftwareId, LastChanged = @LastChanged " +
+                "WHERE AssetID = @AssetID AND softID = @SoftID AND COALESCE(CurrentUser, 0) = @CurrentUser", Values(software));
+        }
+    }
+
+    private static IDbDataParameter[] Values(Software software) =>
+    [
+        P("@AssetID", software.AssetId), P("@SoftID", software.SoftwareUniId), P("@Version", software.SoftwareVersion), P("@Installdate", software.InstallDate),
+        P("@InstallLocation", software.InstallLocation), P("@MsStore", software.MsStore), P("@MSI", software.MSI), P("@CurrentUser", software.CurrentUser ?? false),
+        P("@Is32Bit", software.Is32Bit), P("@CatalogSoftwareId", software.CatalogSoftwareId), P("@LastChanged", software.LastChanged)
+    ];
+}
+
+public partial class SoftwareUniManager
+{
+    /// <summary>Gives the scanned program the id of its name and publisher in tblSoftwareUni, adding them when new.</summary>
+    public void SetSoftwareUniId(Software softwareToScan, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var uni = softwareToScan.SoftwareUni;
+        softwareToScan.SoftwareUniId = DB.Instance.GetUniqueKey(SoftwareManager.Connection(dbContext), "tblSoftwareUni", "SoftID",
+            DB.Instance.NewDBParameter("@softwareName", uni.SoftwareName), DB.Instance.NewDBParameter("@SoftwarePublisher", uni.SoftwarePublisher ?? string.Empty),
+            DB.Instance.NewDBParameter("@OSType", uni.OSType));
+        uni.Id = softwareToScan.SoftwareUniId;
+    }
+}
