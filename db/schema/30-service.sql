@@ -441,3 +441,10 @@ CREATE TABLE IF NOT EXISTS tblFeature (AssetID INT NOT NULL, featuniid INT NOT N
 CREATE TABLE IF NOT EXISTS tblPrinterDriver (AssetID INT NOT NULL, Name VARCHAR(300) NULL, SupportedPlatform VARCHAR(100) NULL, DriverPath VARCHAR(500) NULL,
   ConfigFile VARCHAR(500) NULL, Version VARCHAR(50) NULL, LastChanged DATETIME NULL, KEY (AssetID));
 CREATE TABLE IF NOT EXISTS tblPrinterDriverDevice (AssetID INT NOT NULL, DriverName VARCHAR(300) NULL, PrinterName VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+-- custom scanning's results per asset: the files of tsysFiles (FileVersionScanner: found or not, version, size, dates; paths with
+-- %windir% etc. expanded) and the registry values of tsysRegistry (AssetRegistryScanner.LSRegistry: Regkey is root key\path)
+CREATE TABLE IF NOT EXISTS tblFileVersions (FileVersionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, FilePathfull VARCHAR(500) NULL,
+  Found TINYINT(1) NOT NULL DEFAULT 0, FileVersion VARCHAR(100) NULL, CompanyName VARCHAR(300) NULL, Filesize DECIMAL(18,0) NULL, CreationDate DATETIME NULL,
+  LastAccessed DATETIME NULL, LastModified DATETIME NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblRegistry (AssetID INT NOT NULL, Regkey VARCHAR(800) NOT NULL, Valuename VARCHAR(300) NOT NULL, Value VARCHAR(1000) NULL,
+  Lastchanged DATETIME NULL, KEY (AssetID));

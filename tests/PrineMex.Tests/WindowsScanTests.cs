@@ -40,7 +40,10 @@ public class WindowsScanTests
                 "INSERT INTO tsysUniqueIpCredentials (IpAddress, CredID, Priority) VALUES ('127.0.0.1', 1, 0), ('127.0.0.1', 2, 1);" +
                 // this scanning server as the start registers it; the computer is an asset already (without a licence no new one is made)
                 "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Lastseen) VALUES ('WORKGROUP\\\\WINLAB01\\\\', 'WINLAB01', -1, NOW() - INTERVAL 1 DAY);" +
-                $"INSERT INTO tsysASServers (ServerName, Version) VALUES ('{ThisServer}', '1.0.0.0')");
+                $"INSERT INTO tsysASServers (ServerName, Version) VALUES ('{ThisServer}', '1.0.0.0');" +
+                // custom scanning: two files (one the computer lacks) and two registry values (one it lacks)
+                "INSERT INTO tsysFiles (Filename) VALUES ('C:\\\\Windows\\\\System32\\\\notepad.exe'), ('C:\\\\Windows\\\\System32\\\\nolab.exe');" +
+                "INSERT INTO tsysRegistry (Rootkey, Regpath, Regvalue) VALUES ('HKEY_LOCAL_MACHINE', 'SOFTWARE\\\\Lab\\\\Agent', 'Version'), ('HKEY_LOCAL_MACHINE', 'SOFTWARE\\\\Lab\\\\Agent', 'Missing')");
         var services = new ServiceCollection();
         DiContainer.Initialize(services);
         DiContainer.SetServiceProvider(services.BuildServiceProvider());
@@ -96,6 +99,10 @@ public class WindowsScanTests
         // the error event; the information event is not kept (this server's EVinfo is off)
         Assert.Equal("Application\t1000\tApplication Error\tFaulting application name: labtool.exe",
             Sql(Db, "SELECT n.Logfile, n.Eventcode, s.Sourcename, m.Message FROM tblNtlog n JOIN tblNtlogSource s ON s.SourcenameID = n.SourcenameID JOIN tblNtlogMessage m ON m.MessageID = n.MessageID"));
+        // custom scanning: the file found (CIM_DataFile) and the one not, the registry value there (the missing one is left out)
+        Assert.Equal("c:/windows/system32/nolab.exe\t0\tNULL\tNULL\nc:/windows/system32/notepad.exe\t1\t10.0.19041.3570\t201216",
+            Sql(Db, "SELECT REPLACE(FilePathfull, '\\\\', '/'), Found, FileVersion, Filesize FROM tblFileVersions ORDER BY FilePathfull"));
+        Assert.Equal("HKEY_LOCAL_MACHINE/SOFTWARE/Lab/Agent\tVersion\t7.1.2", Sql(Db, "SELECT REPLACE(Regkey, '\\\\', '/'), Valuename, Value FROM tblRegistry"));
         // drivers are read with the first token credential only: the wrong one is refused, the section records it
         Assert.Equal("PNPSIGNEDDRIVERS\nSYSTEMDRIVERS", Sql(Db, "SELECT CFGname FROM tblerrors WHERE Errortext LIKE 'Access is denied%' ORDER BY CFGname"));
         // each section scanned is stamped; no cluster (the computer has no root\\MSCluster), no vPro AMT web interface

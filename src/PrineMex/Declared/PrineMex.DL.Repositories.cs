@@ -197,13 +197,6 @@ public partial class FeatureRepository : Miletra.EF.Toolkit.IRepository, global:
 {
 }
 
-public partial class FileVersionRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.Utilities.Wmi.IFileVersionRepository
-{
-    public void AddAndSave(PrineMex.Utilities.Wmi.FileVersion entry, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public System.Collections.Generic.ICollection<PrineMex.Utilities.Wmi.FileVersion> FindByAsNoTracking(System.Linq.Expressions.Expression<System.Func<PrineMex.Utilities.Wmi.FileVersion, bool>> predicate, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveAndSave(PrineMex.Utilities.Wmi.FileVersion version, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void UpdateAndSave(PrineMex.Utilities.Wmi.FileVersion entry, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
 
 public partial class AssetMacAddressRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IBL.Echo.IAssetMacAddressRepository
 {

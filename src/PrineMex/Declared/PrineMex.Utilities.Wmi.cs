@@ -5,7 +5,6 @@ public partial class FileVersion
 {
     public string CompanyName { get; set; }
     public object CreationDate { get; set; }
-    public PrineMex.Utilities.Wmi.FileVersion DeepClone() => throw new NotImplementedException();
     public string FilePathfull { get; set; }
     public System.Nullable<decimal> Filesize { get; set; }
     public string FileVersionString { get; set; }
@@ -14,7 +13,6 @@ public partial class FileVersion
     public object LastAccessed { get; set; }
     public System.DateTime LastChanged { get; set; }
     public object LastModified { get; set; }
-    public bool NonKeyValuesAreEqual(PrineMex.Utilities.Wmi.FileVersion oldData, PrineMex.Utilities.Wmi.FileVersion entry) => throw new NotImplementedException();
 }
 
 public partial interface IFileVersionRepository
