@@ -1056,14 +1056,7 @@ CREATE TABLE IF NOT EXISTS tblAWSSubnetIpv6CidrBlock (AWSSubnetId INT NOT NULL, 
 -- (Asset/Intune/SummarySections/IntuneDeviceActionResults.aspx); tblIntuneDevice and tblAirWatchDevice are 30-service.sql's
 CREATE TABLE IF NOT EXISTS tblIntuneDeviceActionResult (IntuneDeviceId INT NOT NULL, ActionName VARCHAR(100) NOT NULL, ActionState VARCHAR(50) NULL,
   StartDateTime DATETIME NULL, LastUpdatedDateTime DATETIME NULL, KEY (IntuneDeviceId));
--- The asset's drivers tab (Asset/Drivers.aspx): the system, signed Plug and Play and printer drivers a Windows scan found
-CREATE TABLE IF NOT EXISTS tblSystemDriver (AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, Caption VARCHAR(300) NULL, PathName VARCHAR(1000) NULL,
-  ServiceType VARCHAR(100) NULL, StartMode VARCHAR(50) NULL, State VARCHAR(50) NULL, KEY (AssetId));
-CREATE TABLE IF NOT EXISTS tblPnpSignedDriver (AssetId INT NOT NULL, DeviceName VARCHAR(300) NULL, DeviceClass VARCHAR(100) NULL, DeviceId VARCHAR(500) NULL,
-  Description VARCHAR(500) NULL, DriverProviderName VARCHAR(300) NULL, DriverVersion VARCHAR(100) NULL, FriendlyName VARCHAR(300) NULL,
-  HardwareId VARCHAR(500) NULL, Pdo VARCHAR(300) NULL, KEY (AssetId));
-CREATE TABLE IF NOT EXISTS tblPrinterDriver (AssetId INT NOT NULL, Name VARCHAR(300) NOT NULL, DriverPath VARCHAR(1000) NULL, DriverVersion VARCHAR(100) NULL,
-  HardwareId VARCHAR(500) NULL, PrintProcessor VARCHAR(100) NULL, Provider VARCHAR(300) NULL, Version VARCHAR(100) NULL, KEY (AssetId));
+-- The asset's drivers tab (Asset/Drivers.aspx) reads the system, signed Plug and Play and printer drivers a Windows scan found (30-service.sql's tables)
 -- The certificates of a Windows computer's local computer store (Asset/Config/Windows/LocalComputer.aspx reads Web50hwlocalcomputer: the key
 -- icon, then one column per field, archived)
 CREATE TABLE IF NOT EXISTS tblCertificate (CertificateID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, FriendlyName VARCHAR(300) NULL,

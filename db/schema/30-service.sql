@@ -649,3 +649,77 @@ CREATE TABLE IF NOT EXISTS tblNetwork (
   WINSPrimaryserver VARCHAR(100) NULL, WINSScopeID VARCHAR(300) NULL, WINSSecondaryserver VARCHAR(100) NULL, Lastchanged DATETIME NULL,
   PRIMARY KEY (AssetID, `Index`)
 );
+-- SVC-6: the Windows scan's extra sections. The .NET Framework versions of a computer (ComputerScanner.ScanDotNet, registry NDP keys);
+-- the failover clusters its nodes belong to (WindowsClusterNodeManager: by name and domain; nodes in tblWindowsClusterNode)
+CREATE TABLE IF NOT EXISTS tblDotNet (AssetID INT NOT NULL, Version VARCHAR(50) NOT NULL, ServicePack INT NULL, ReleaseNumber INT NULL, Lastchanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblWindowsCluster (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NOT NULL, Domain VARCHAR(300) NULL);
+-- the Intel vPro AMT web interface found on a computer (VproAmt.GetVproAMT: port 16992/16993, its version from the Server header)
+CREATE TABLE IF NOT EXISTS tblVproAMT (AssetID INT NOT NULL PRIMARY KEY, Version VARCHAR(100) NULL, Url VARCHAR(300) NULL, Lastchanged DATETIME NULL);
+-- the keyboards of a computer as the WMI scan keeps them (Win32_Keyboard; Layout: the layout identifier tblKeyboardLayout names)
+ALTER TABLE tblKeyboard ADD COLUMN IF NOT EXISTS ConfigManagerErrorCode INT NULL, ADD COLUMN IF NOT EXISTS ConfigManagerUserConfig TINYINT(1) NULL,
+  ADD COLUMN IF NOT EXISTS NumberOfFunctionKeys INT NULL;
+-- the drivers of a computer (DriverScanningManager, sections SYSTEMDRIVERS and PNPSIGNEDDRIVERS): system drivers, the PnP devices they serve, signed PnP drivers
+CREATE TABLE IF NOT EXISTS tblSystemDriver (
+  AssetID INT NOT NULL,
+  Name VARCHAR(300) NULL,
+  DisplayName VARCHAR(300) NULL,
+  Description VARCHAR(500) NULL,
+  PathName VARCHAR(500) NULL,
+  ServiceType VARCHAR(100) NULL,
+  StartMode VARCHAR(50) NULL,
+  State VARCHAR(50) NULL,
+  LastChanged DATETIME NULL,
+  Caption VARCHAR(300) NULL,
+  KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblSystemDriverPnpEntity (AssetID INT NOT NULL, Name VARCHAR(300) NULL, DeviceID VARCHAR(500) NULL, Service VARCHAR(300) NULL,
+  Manufacturer VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblPnpSignedDriver (
+  AssetID INT NOT NULL,
+  DeviceID VARCHAR(500) NULL,
+  DeviceName VARCHAR(300) NULL,
+  Description VARCHAR(500) NULL,
+  Manufacturer VARCHAR(300) NULL,
+  DriverProviderName VARCHAR(300) NULL,
+  DriverVersion VARCHAR(100) NULL,
+  DriverDate DATETIME NULL,
+  InfName VARCHAR(100) NULL,
+  LastChanged DATETIME NULL,
+  DeviceClass VARCHAR(100) NULL,
+  FriendlyName VARCHAR(300) NULL,
+  HardwareId VARCHAR(500) NULL,
+  Pdo VARCHAR(300) NULL,
+  KEY (AssetID)
+);
+-- Windows software (SoftwareScanner → SoftwareManager/SoftwareUniManager): the names with the OS type the scan gives them (1 for Windows programs),
+-- per asset where it lies, whether it is an MSI/MS Store/current-user/32-bit entry and its catalogue id; the optional features
+-- (Win32_OptionalFeature) the scan looks Internet Explorer up in
+ALTER TABLE tblSoftwareUni ADD COLUMN IF NOT EXISTS OSType INT NOT NULL DEFAULT 0;
+ALTER TABLE tblSoftware ADD COLUMN IF NOT EXISTS InstallLocation VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS MsStore TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS MSI TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS CurrentUser TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS Is32Bit TINYINT(1) NULL,
+  ADD COLUMN IF NOT EXISTS CatalogSoftwareId BIGINT NULL;
+CREATE TABLE IF NOT EXISTS tblFeatureUni (featuniid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, featureName VARCHAR(300) NOT NULL, featureCaption VARCHAR(300) NULL);
+CREATE TABLE IF NOT EXISTS tblFeature (AssetID INT NOT NULL, featuniid INT NOT NULL, Lastchanged DATETIME NULL, KEY (AssetID));
+-- ... its printer drivers (PRINTERDRIVERS) and the printers using each of them
+CREATE TABLE IF NOT EXISTS tblPrinterDriver (
+  AssetID INT NOT NULL,
+  Name VARCHAR(300) NULL,
+  SupportedPlatform VARCHAR(100) NULL,
+  DriverPath VARCHAR(500) NULL,
+  ConfigFile VARCHAR(500) NULL,
+  Version VARCHAR(50) NULL,
+  LastChanged DATETIME NULL,
+  DriverVersion VARCHAR(100) NULL,
+  HardwareId VARCHAR(500) NULL,
+  PrintProcessor VARCHAR(100) NULL,
+  Provider VARCHAR(300) NULL,
+  KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblPrinterDriverDevice (AssetID INT NOT NULL, DriverName VARCHAR(300) NULL, PrinterName VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+-- custom scanning's results per asset: the files of tsysFiles (FileVersionScanner: found or not, version, size, dates; paths with
+-- %windir% etc. expanded) and the registry values of tsysRegistry (AssetRegistryScanner.LSRegistry: Regkey is root key\path)
+CREATE TABLE IF NOT EXISTS tblFileVersions (FileVersionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, FilePathfull VARCHAR(500) NULL,
+  Found TINYINT(1) NOT NULL DEFAULT 0, FileVersion VARCHAR(100) NULL, CompanyName VARCHAR(300) NULL, Filesize DECIMAL(18,0) NULL, CreationDate DATETIME NULL,
+  LastAccessed DATETIME NULL, LastModified DATETIME NULL, LastChanged DATETIME NULL, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblRegistry (AssetID INT NOT NULL, Regkey VARCHAR(800) NOT NULL, Valuename VARCHAR(300) NOT NULL, Value VARCHAR(1000) NULL,
+  Lastchanged DATETIME NULL, KEY (AssetID));

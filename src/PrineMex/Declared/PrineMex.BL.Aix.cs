@@ -107,7 +107,14 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt) => throw new NotImplementedException();
+    // when each section (tsysLastscan.CFGcode) of the asset was last scanned
+    public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using var rows = db.ExecuteDataset(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(dbCxt.Database),
+            "SELECT CFGcode, Lasttime FROM tsysLastscan WHERE AssetID = @AssetID AND Lasttime IS NOT NULL", db.NewDBParameter("@AssetID", assetIdNumeric));
+        return rows.Rows.Cast<System.Data.DataRow>().ToDictionary(row => System.Convert.ToInt32(row["CFGcode"]), row => (dynamic)new PrineMex.Domain.SectionLastScan { LastScan = System.Convert.ToDateTime(row["Lasttime"]) });
+    }
     public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
@@ -405,25 +412,28 @@ public partial class SoftwareHistoryManager : PrineMex.IBL.DatabaseCleaning.ISof
 
 public partial class SoftwareManager : PrineMex.IBL.Softwares.ISoftwareManager
 {
-    public void BulkDeleteAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToDelete, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void BulkInsertAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToAdd, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void BulkUpdateAndSaveWindowsSoftware(System.Collections.Generic.List<PrineMex.Domain.MsStore.Software> softwareListToUpdate, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
     public int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<PrineMex.Domain.MsStore.Software> GetWindowsSoftwareByAssetId(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public PrineMex.Domain.MsStore.Software MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class SoftwareUniManager : PrineMex.IBL.Softwares.ISoftwareUniManager
 {
     public dynamic GetSoftwareUniId(object name, object arg1, int arg2, object arg3, object arg4) => throw new NotImplementedException();
-    public void SetSoftwareUniId(PrineMex.Domain.MsStore.Software softwareToScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class SqlServerManager : PrineMex.IBL.WindowsCluster.ISqlServerManager
 {
     public void SaveSqlServers(System.Collections.Generic.List<PrineMex.Domain.SQL_Server.SqlServer> sqlServers, object assetIdNumeric, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void ScanSqlServersOfAsset(object assetIdNumeric, object arg1, object omsWMI, object options, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
+    // SQL Server instances of the asset, where the licence allows SQL Server scanning (arg1); the licensed scan itself is not written yet
+    public void ScanSqlServersOfAsset(object assetIdNumeric, object arg1, object omsWMI, object options, PrineMex.DL.DatabaseContext databaseContext)
+    {
+        if (!(bool)arg1)
+        {
+            return;
+        }
+        throw new NotImplementedException();
+    }
 }
 
 public partial class SystemPackageManager : PrineMex.IBL.Deployment.ISystemPackageManager
