@@ -155,4 +155,21 @@ public class WindowsScanTests
         var (reached, _) = Probe("127.0.0.1", Windows(1, "lab wrong", "labadmin", "nope"), Windows(2, "lab admin", "labadmin", "Lab-Pass1"));
         Assert.True(reached);
     }
+
+    [Fact]
+    public void A_computer_that_answers_the_first_ping_is_scanned_one_that_neither_answers_nor_has_a_dns_name_is_not()
+    {
+        Assert.NotNull(Wiring);
+        var scanner = (ComputerScanner)DiContainer.GetInstance<PrineMex.Interfaces.IComputerScanning>();
+        var firstPing = typeof(ComputerScanner).GetMethod("FirstPingComputer", BindingFlags.NonPublic | BindingFlags.Instance)!;
+        bool Reached(string ip)
+        {
+            var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+            asset.IpAddress = ip;
+            asset.PingTimeoutSeconds = 1;
+            return (bool)firstPing.Invoke(scanner, [asset])!;
+        }
+        Assert.True(Reached("127.0.0.1"));
+        Assert.False(Reached("192.0.2.10"));   // TEST-NET: no echo, no reverse name
+    }
 }
