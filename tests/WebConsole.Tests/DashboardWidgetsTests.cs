@@ -169,7 +169,7 @@ public class DashboardWidgetsTests(DashboardWidgetsFixture fixture) : IClassFixt
                   "(1, 'Office', 'Microsoft'), (2, 'Teams', 'Microsoft'), (3, 'Firefox', 'Mozilla'), (4, 'tool', NULL); INSERT INTO tblSoftware (AssetID, softID) VALUES (1, 1), (2, 1), (1, 2), (1, 3), (2, 4)");
         Assert.Equal("Microsoft 3 Mozilla 1", await Text(browser, _site.Url("Widgets/PublisherOverview.aspx?id=14")));
         // Windows computers by chassis; one without enclosure data is not scanned
-        _site.Sql("DELETE FROM tblSystemEnclosure; INSERT INTO tblSystemEnclosure VALUES (1, 9), (4, 3)");
+        _site.Sql("DELETE FROM tblSystemEnclosure; INSERT INTO tblSystemEnclosure (AssetID, ChassisTypes) VALUES (1, 9), (4, 3)");
         Assert.Equal("Laptop : 1 Not scanned : 1", await Text(browser, _site.Url("Widgets/ChassisOverview.aspx?id=15")));
         _site.Sql("UPDATE tblAssets SET Assettype = 296 WHERE AssetID IN (5, 6)");
         Assert.Equal("2 OT assets", await Text(browser, _site.Url("Widgets/NumberOfOtAssets.aspx?id=16")));
