@@ -11,3 +11,7 @@ global using ConfigurationManager = System.Configuration.ConfigurationManager;
 global using DbDataAdapter = System.Data.Common.DbDataAdapter;
 // 128's ServiceCollectionExtensions names the log category records of Miletra.Logging.LogSections by the last namespace part.
 global using LogSections = Miletra.Logging.LogSections;
+// [SVC-4] 128's vCenter names are 165's scanning results (the scan's Esxi/VCenter are what 165's clients return).
+global using Esxi = Miletra.VCenterScanning.Domain.Esxi;
+global using VmwareNetwork = Miletra.VCenterScanning.Domain.VmwareNetwork;
+global using VmwareProductInfo = Miletra.VCenterScanning.Domain.VmwareProductInfo;

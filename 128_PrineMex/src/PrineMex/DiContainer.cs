@@ -310,6 +310,7 @@ public static class DiContainer
             // class's log4net logger under the given name, not a provider-created ILogger.
             e.AddSingleton<ILogger<Miletra.VCenterScanning.VCenterClient>>(
                 new ScanningLogAdapter<Miletra.VCenterScanning.VCenterClient>(log, "LogVCenterScanning"));
+            Miletra.VCenterScanning.Configuration.ConfigureVCenterClient<PrineMex.Utilities.IpAddresses.IpAddressDataProvider, PrineMex.Common.ArpLookup.ArpProvider>(e);
 
             // Both scanning extension calls take the same collection and logger;
             // DnsSdAssetEnricher is placed between them. Where the two calls register the same

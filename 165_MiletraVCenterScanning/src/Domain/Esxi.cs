@@ -9,6 +9,9 @@ namespace Miletra.VCenterScanning.Domain;
 [ExcludeFromCodeCoverage(Justification = "Not able to mock")]
 public class Esxi
 {
+    /// <summary>The asset the scanning service stores this host under (set before the save).</summary>
+    public int? AssetId { get; set; }
+
     public string? Hostname { get; set; }
 
     public string? Version { get; set; }

@@ -8,6 +8,9 @@ namespace Miletra.VCenterScanning.Domain;
 [ExcludeFromCodeCoverage(Justification = "Not able to mock")]
 public class VCenter
 {
+    /// <summary>The asset the scanning service stores this server under (set before the save).</summary>
+    public int? AssetId { get; set; }
+
     public List<DataCenter> Datacenters { get; set; } = new(0);
 
     public string? FullHostName { get; set; }

@@ -194,7 +194,6 @@ public partial class CreateLicenseTokenManager : PrineMex.IBL.Aix.ICreateLicense
 
 public partial class EsxiManager : PrineMex.IBL.Aix.IEsxiManager
 {
-    public int SaveOrUpdateData(object esxi, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class ExchangeManager : PrineMex.IBL.PerformanceCounters.IExchangeManager
@@ -450,7 +449,6 @@ public partial class ThreadListManager : PrineMex.IBL.IThreadListManager
 
 public partial class VCenterManager : PrineMex.IBL.Aix.IVCenterManager
 {
-    public int SaveOrUpdateData(object vCenter, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class VersionManager : PrineMex.IBL.Aix.IVersionManager

@@ -16,16 +16,6 @@ public partial class EmailAccount
     public dynamic ServerOutgoing { get; set; }
 }
 
-public partial class Esxi
-{
-    public string Hostname { get; set; }
-    public string Model { get; set; }
-    public System.Collections.Generic.List<PrineMex.Domain.vCenter.VmwareNetwork> NetworkDevices { get; set; }
-    public string Serial { get; set; }
-    public int? UpTime { get; set; }
-    public string Vendor { get; set; }
-}
-
 public partial class ExceptionExtension
 {
 }
@@ -88,17 +78,6 @@ public partial class StopWatchManager : PrineMex.Domain.vCenter.IStopWatchManage
 public static partial class SystemPermission
 {
     public static object EditConfiguration { get; set; }
-}
-
-public partial class VmwareNetwork
-{
-    public dynamic Mac { get; set; }
-}
-
-public partial class VmwareProductInfo
-{
-    public string FullName { get; set; }
-    public string Vendor { get; set; }
 }
 
 public partial class WebsiteAdGroup

@@ -58,7 +58,7 @@ public partial class Credential : global::PrineMex.Domain.SystemCredential, ICre
     private static readonly System.Collections.Generic.Dictionary<int, global::PrineMex.Utilities.Strings.CredentialType> types = new()
     {
         [1] = global::PrineMex.Utilities.Strings.CredentialType.Windows, [2] = global::PrineMex.Utilities.Strings.CredentialType.Snmp, [3] = global::PrineMex.Utilities.Strings.CredentialType.Ssh,
-        [4] = global::PrineMex.Utilities.Strings.CredentialType.VMware, [5] = global::PrineMex.Utilities.Strings.CredentialType.SnmpV3, [6] = global::PrineMex.Utilities.Strings.CredentialType.SshPkc,
+        [4] = global::PrineMex.Utilities.Strings.CredentialType.SnmpVM, [5] = global::PrineMex.Utilities.Strings.CredentialType.SnmpV3, [6] = global::PrineMex.Utilities.Strings.CredentialType.SshPkc,
     };
     private readonly int credtype;
 

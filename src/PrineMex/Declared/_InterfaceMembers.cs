@@ -452,7 +452,6 @@ namespace PrineMex.Utilities.IpAddresses
 {
     public partial class IpAddressDataProvider
     {
-        public string GetIpAddressForFqdnOrHostName(string @fqdn, string @assetName) => throw new NotImplementedException();
     }
 }
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.

@@ -48,8 +48,6 @@ namespace PrineMex.Domain.Scanning
         public static bool IsAssetAWindowsMachineViaWmi(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.DL.Infrastructure.DB arg3) => throw new NotImplementedException();
         public static string GetManufacturerByMac(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static object FormatMacAddress(string arg0) => throw new NotImplementedException();
-        public static void DiscoverEsxi(global::PrineMex.Domain.Scanning.IScanningAsset arg0, global::PrineMex.Utilities.Credentials.ICredential arg1, out global::System.Exception arg2) => throw new NotImplementedException();
-        public static void DiscoverVCenter(global::PrineMex.Domain.Scanning.IScanningAsset arg0, global::PrineMex.Utilities.Credentials.ICredential arg1, out global::System.Exception arg2) => throw new NotImplementedException();
         // the server's identification line ("SSH-2.0-OpenSSH_9.2p1 Debian-2"), which it sends first on connect
         public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) =>
             arg0.SSHServer = arg0.PortScanner.GetPortHeader(arg0.IpAddress, arg1, null)?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("SSH-")) ?? arg0.SSHServer;

@@ -121,3 +121,31 @@ public static partial class DeviceScanHelpers
         return string.Empty;
     }
 }
+
+// [SVC-4] The VMware scan's login (IpScanner.TryCredential): 165's ESXi and vCenter clients on the asset's address; a failed
+// login or scan comes back as the exception, whose message the scan's error report reads.
+public static partial class DeviceScanHelpers
+{
+    public static void DiscoverEsxi(IScanningAsset arg0, PrineMex.Utilities.Credentials.ICredential arg1, out Exception arg2) =>
+        arg2 = Discover(() => DiContainer.GetInstance<Miletra.VCenterScanning.IEsxiClient>()
+            .Scan(System.Net.IPAddress.Parse(arg0.IpAddress), arg1.Username, PrineMex.Utilities.Strings.MyStrings.SecureStringToString(arg1.Password)), esxi => arg0.Esxi = esxi);
+
+    public static void DiscoverVCenter(IScanningAsset arg0, PrineMex.Utilities.Credentials.ICredential arg1, out Exception arg2) =>
+        arg2 = Discover(() => DiContainer.GetInstance<Miletra.VCenterScanning.IVCenterClient>()
+            .Scan(System.Net.IPAddress.Parse(arg0.IpAddress), arg1.Username, PrineMex.Utilities.Strings.MyStrings.SecureStringToString(arg1.Password)), vCenter => arg0.VCenter = vCenter);
+
+    private static Exception Discover<T>(Func<Task<FluentResults.Result<T>>> scan, Action<T> apply)
+    {
+        try
+        {
+            var result = scan().GetAwaiter().GetResult();
+            if (result.IsFailed) return new Exception(string.Join("; ", result.Errors.Select(e => e.Message)));
+            apply(result.Value);
+            return null;
+        }
+        catch (Exception ex)
+        {
+            return ex;
+        }
+    }
+}

@@ -1,0 +1,154 @@
+using System.Data;
+using System.Net;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex;
+using PrineMex.Config;
+using PrineMex.Domain.Enums;
+using PrineMex.Domain.Scanning;
+using PrineMex.Utilities.BaseClasses;
+using PrineMex.Utilities.Credentials;
+using VCenter;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// The dispatch job's VMware scan (IpScanner.ScanIpAddress → ScanVMware for a server, then ProcessAsset's save) against the vCenter
+/// stand-in on https://127.0.0.1:443. Without a licence ScanIpAddress ends at its asset-creation check before any probe, so these tests
+/// begin behind it: they call ScanVMware and ProcessAsset as ScanIpAddress does after its probes, on the service's own DI wiring.
+/// </summary>
+[Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
+public class VmwareScanTests
+{
+    private const string Db = "miletra_svc4_test";
+    private static readonly object Wiring = Wire();
+
+    private static object Wire()
+    {
+        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
+        var config = Path.Combine(Path.GetTempPath(), $"prinemex-vmware-{Guid.NewGuid():N}.config");
+        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
+        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
+        var root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
+        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
+        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
+        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
+        var services = new ServiceCollection();
+        DiContainer.Initialize(services);
+        DiContainer.SetServiceProvider(services.BuildServiceProvider());
+        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
+        // the configuration file is read once per process: another in-process class may have named its own database first
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
+        // the licence cache the start builds (it finds no licence: the checks stay in force)
+        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
+        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+        return ServiceStart.ScanConfig;
+    }
+
+    private static (string, string) Refs(string type, params string[] ids)
+        => ("ArrayOfManagedObjectReference", string.Concat(ids.Select(id => $"<ManagedObjectReference type=\"{type}\" xsi:type=\"ManagedObjectReference\">{id}</ManagedObjectReference>")));
+
+    /// <summary>The stand-in vCenter with one data center holding one host, its CA trusted for the run.</summary>
+    private static async Task WithVCenter(Func<VCenterStub, Task> test)
+    {
+        var (ca, certificate) = LocalCa.Create(IPAddress.Loopback);
+        using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser)) { store.Open(OpenFlags.ReadWrite); store.Add(ca); }
+        var server = new VCenterStub(IPAddress.Loopback, certificate, "administrator@vsphere.local", "s3cret",
+            "<name>VMware vCenter Server</name><fullName>VMware vCenter Server 8.0.2</fullName><vendor>VMware, Inc.</vendor><apiType>VirtualCenter</apiType><apiVersion>8.0.2.0</apiVersion><build>22385739</build>",
+            [
+                new("Folder", "group-d1", new Dictionary<string, (string, string)> { ["name"] = ("xsd:string", "Datacenters"), ["childEntity"] = Refs("Datacenter", "datacenter-1") }),
+                new("Datacenter", "datacenter-1", new Dictionary<string, (string, string)> { ["name"] = ("xsd:string", "DC-Lab"), ["hostFolder"] = ("ManagedObjectReference", "Folder:group-h4") }),
+                new("Folder", "group-h4", new Dictionary<string, (string, string)>
+                {
+                    ["name"] = ("xsd:string", "host"), ["parent"] = ("ManagedObjectReference", "Datacenter:datacenter-1"), ["childEntity"] = Refs("ComputeResource", "domain-s7")
+                }),
+                new("HostSystem", "host-9", new Dictionary<string, (string, string)>
+                {
+                    ["summary"] = ("HostListSummary", "<host type=\"HostSystem\">host-9</host><config><name>esx01.lab.local</name></config>"),
+                    ["parent"] = ("ManagedObjectReference", "ComputeResource:domain-s7"),
+                }),
+            ],
+            new Dictionary<string, string> { ["VirtualCenter.FQDN"] = "vc01.lab.local." });
+        try
+        {
+            await test(server);
+        }
+        finally
+        {
+            await server.DisposeAsync();
+            using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.Remove(ca);
+        }
+    }
+
+    /// <summary>A server the IP scan found at 127.0.0.1 holding these VMware credentials (tsysCredentials rows, type 4).</summary>
+    private static ScanningAsset Server(params (int Id, string Password)[] credentials)
+    {
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.IpAddress = "127.0.0.1";
+        asset.AssetUnique = "vc01-asset";
+        asset.AssetType = AssetTypes.VmWareServer;
+        asset.ScannedBy = ScannedBy.IpScan;
+        var table = new DataTable();
+        foreach (var column in new[] { "CredID", "Credname", "Credtype", "Username", "Password", "Password2", "SSHKey", "ApiKey", "JsonKey" }) table.Columns.Add(column);
+        asset.Credentials.Add(credentials.Select(c => (ICredential)new Credential(table.Rows.Add(c.Id, "vc" + c.Id, 4, "administrator@vsphere.local", c.Password, null, null, null, null))).ToList());
+        return asset;
+    }
+
+    private static void ScanVMware(ScanningAsset asset)
+    {
+        var scan = typeof(IpScanner).GetMethod("ScanVMware", BindingFlags.NonPublic | BindingFlags.Static)!;
+        var context = new PrineMex.DL.Toolkit.DbContextFactory().Create();
+        scan.Invoke(null, [asset, ServiceStart.ScanConfig, asset, new Miletra.PassiveScanning.Domain.FingerPrintCollection(), context]);
+    }
+
+    [Fact]
+    public async Task A_vcenter_scan_logs_in_with_the_credential_that_works_and_saves_the_server_its_data_center_and_host()
+    {
+        Assert.NotNull(Wiring);
+        await WithVCenter(async server =>
+        {
+            // the server as an earlier scan stored it (a new asset is created only past the licence check)
+            Sql(Db, "DELETE FROM tblAssets WHERE AssetID = 60; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (60, 'vc01-asset', 'vmware', '127.0.0.1', 6)");
+            // the first credential's password is wrong: the scan goes on to the second
+            var asset = Server((1, "wrong"), (2, "s3cret"));
+            ScanVMware(asset);
+
+            Assert.Equal(2, asset.CredentialsTried.Count);
+            Assert.Equal("vc01", asset.AssetName);
+            Assert.Equal(("VMware, Inc.", "VMware vCenter Server 8.0.2"), (asset.Manufacturer, asset.OSVersion));
+            using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+            IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+                new Dictionary<AssetField, AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+
+            Assert.Equal("60", asset.AssetID);
+            Assert.Equal("60\tvc01.lab.local", Sql(Db, "SELECT AssetID, FullHostName FROM tblVmwareVcenters"));
+            Assert.Equal("VMware vCenter Server 8.0.2\t8.0.2.0", Sql(Db, "SELECT p.FullName, p.ApiVersion FROM tblVmwareProductInfo p JOIN tblVmwareVcenters v ON v.VcenterID = p.VcenterID"));
+            Assert.Equal("datacenter-1\tDC-Lab\thost-9", Sql(Db, "SELECT d.InternalKey, d.Name, h.InternalKey FROM tblVmwareDatacenters d JOIN tblVmwareInfo h ON h.DatacenterID = d.DatacenterID"));
+            Assert.Equal("", Sql(Db, $"SELECT Errortext FROM tblerrors WHERE AssetID = {asset.AssetID}"));
+            Assert.Equal("Logout", server.Calls.Last());
+        });
+    }
+
+    [Fact]
+    public async Task A_vcenter_that_refuses_every_credential_gives_a_bad_credential_error_naming_them()
+    {
+        Assert.NotNull(Wiring);
+        await WithVCenter(server =>
+        {
+            var asset = Server((3, "wrong"));
+            ScanVMware(asset);
+
+            Assert.Null(asset.VCenter);
+            var error = Assert.Single(asset.AssetErrors);
+            Assert.Equal((AssetErrorType.BadCredential, "Could not scan VCenter with credentials vc3 - administrator@vsphere.local"), (error.Errortype, error.ErrorText));
+            return Task.CompletedTask;
+        });
+    }
+}
