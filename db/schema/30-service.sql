@@ -241,7 +241,7 @@ CREATE TABLE IF NOT EXISTS tsysMacBlacklist (Pattern VARCHAR(17) NOT NULL PRIMAR
 CREATE TABLE IF NOT EXISTS tblEchoRelayConfig (
   ServerName VARCHAR(60) NOT NULL PRIMARY KEY, RelayKey CHAR(36) NULL, Enabled BIT NOT NULL DEFAULT 0,
   RequestValidation BIT NOT NULL DEFAULT 0, RequestOverride BIT NOT NULL DEFAULT 0, RequestDisable BIT NOT NULL DEFAULT 0,
-  OverrideAvailable BIT NOT NULL DEFAULT 0, LastDataSync DATETIME NULL
+  OverrideAvailable BIT NOT NULL DEFAULT 0, LastDataSync DATETIME NULL, AgentKey CHAR(36) NULL
 );
 -- config refresh (ScanConfiguration.Refresh): the tables the scan settings caches read
 -- translations of scanned values (TranslateManufacturer/Model/Serial/SystemSku): a value matching Regex becomes Name, the first match by ID wins
@@ -462,4 +462,18 @@ CREATE TABLE IF NOT EXISTS tblNetwork (
   IPSubnet VARCHAR(500) NULL, MACaddress VARCHAR(50) NULL, ServiceName VARCHAR(300) NULL, TcpipNetbiosOptions INT NULL, WINSEnableLMHostsLookup BIT NULL,
   WINSPrimaryserver VARCHAR(100) NULL, WINSScopeID VARCHAR(300) NULL, WINSSecondaryserver VARCHAR(100) NULL, Lastchanged DATETIME NULL,
   PRIMARY KEY (AssetID, `Index`)
+);
+
+-- AGENT (issue 33): the agents (LsAgent) linked to assets, by the agent key they send, and their groups (web console
+-- Scanning/Echo pages; the start creates the default group): an exclusive group keeps IP and WMI scans off its agents'
+-- assets, AllowPerformanceScanning 0 keeps performance scans off, ScanserverUpdate moves the asset to the server that
+-- took the agent's scan. Status: PrineMex.BL.Echo.Enums.EchoAssetStatus / EchoAssetGroupStatus (1 disabled)
+CREATE TABLE IF NOT EXISTS tblEchoGroups (
+  LsAgentGroupID CHAR(36) NOT NULL PRIMARY KEY, Name VARCHAR(150) NOT NULL, IsDefault BIT NOT NULL DEFAULT 0, Status INT NOT NULL DEFAULT 0,
+  AutoUpdate BIT NOT NULL DEFAULT 0, AllowPerformanceScanning BIT NOT NULL DEFAULT 1, IsExclusive BIT NOT NULL DEFAULT 0,
+  ScanserverUpdate BIT NOT NULL DEFAULT 0, ScheduleID INT NULL, ServerName VARCHAR(60) NULL
+);
+CREATE TABLE IF NOT EXISTS tblEchoAssets (
+  LsAgentAssetID CHAR(36) NOT NULL PRIMARY KEY, LsAgentGroupID CHAR(36) NOT NULL, AssetID INT NULL, ComputerUnique VARCHAR(300) NULL,
+  Status INT NOT NULL DEFAULT 0, Created DATETIME NULL, LastChanged DATETIME NULL, AssetType VARCHAR(50) NULL, Version VARCHAR(50) NULL, KEY (AssetID)
 );

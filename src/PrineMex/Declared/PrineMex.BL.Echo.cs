@@ -1,15 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.BL.Echo;
 
-public partial class EchoGroupManager : PrineMex.IBL.Echo.IEchoGroupManager
-{
-    public void CreateDefaultEchoGroup(PrineMex.DL.Infrastructure.AsServer asServer, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
-    public bool GetIsExclusive(string empty, object ipAddress, string empty2, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
-    public bool IsExclusiveToLsAgent(string assetUniqe, string ipAddress, string source, Miletra.EF.Toolkit.IDbContext ctx, out dynamic agentName, out dynamic agentId) => throw new NotImplementedException();
-    public bool IsPerformanceScanningNotAllowed(object assetUnique, object ipAddress, object mac, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public bool IsUpdateScanserverEnabled(object echoGroupID, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
-
 public partial class EchoRelayConfigManagerFactory : PrineMex.IBL.Echo.IEchoRelayConfigManagerFactory
 {
     public dynamic Create(object thisServer, object credentialEncryption) => new EchoRelayConfigManager();
@@ -22,13 +13,14 @@ public partial class EchoRelayConfigManager : PrineMex.IBL.Echo.IEchoRelayConfig
     {
         var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)context).Database);
         var db = PrineMex.DL.Infrastructure.DB.Instance;
-        var rows = db.ExecuteDataset(conn, "SELECT TOP 1 RelayKey, Enabled, RequestValidation, RequestOverride, RequestDisable, OverrideAvailable, LastDataSync FROM tblEchoRelayConfig WHERE @ServerName IS NULL OR ServerName = @ServerName",
+        var rows = db.ExecuteDataset(conn, "SELECT TOP 1 RelayKey, AgentKey, Enabled, RequestValidation, RequestOverride, RequestDisable, OverrideAvailable, LastDataSync FROM tblEchoRelayConfig WHERE @ServerName IS NULL OR ServerName = @ServerName",
             db.NewDBParameter("@ServerName", (object)serverName ?? System.DBNull.Value)).Rows;
         if (rows.Count == 0) return null;
         var row = rows[0];
         return new PrineMex.Domain.Echo.EchoRelayConfig
         {
             RelayKey = row["RelayKey"] is System.DBNull ? null : System.Guid.Parse(row["RelayKey"].ToString()),
+            AgentKey = row["AgentKey"] is System.DBNull ? null : System.Guid.Parse(row["AgentKey"].ToString()),
             Enabled = System.Convert.ToBoolean(row["Enabled"]),
             RequestValidation = System.Convert.ToBoolean(row["RequestValidation"]),
             RequestOverride = System.Convert.ToBoolean(row["RequestOverride"]),
@@ -37,7 +29,14 @@ public partial class EchoRelayConfigManager : PrineMex.IBL.Echo.IEchoRelayConfig
             LastDataSync = row["LastDataSync"] is System.DBNull ? null : row["LastDataSync"],
         };
     }
-    public void CreateEchoRelayConfig(System.Guid assetState, PrineMex.DL.Infrastructure.AsServer asServer, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
+    /// <summary>The installation's relay row, made at the first start: this installation's key (AssetState) as its relay key, off, no agent key until enabled.</summary>
+    public void CreateEchoRelayConfig(System.Guid assetState, PrineMex.DL.Infrastructure.AsServer asServer, PrineMex.DL.DatabaseContext context)
+    {
+        var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(context.Database);
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        db.ExecuteNonQuery(conn, "INSERT INTO tblEchoRelayConfig (ServerName, RelayKey) VALUES (@ServerName, @RelayKey)",
+            db.NewDBParameter("@ServerName", asServer.ServerName), db.NewDBParameter("@RelayKey", assetState.ToString()));
+    }
     public void RequestRelayValidation(Miletra.EF.Toolkit.IDbContext dbContext, bool arg1) => throw new NotImplementedException();
     public void UpdateRelayConfig(PrineMex.Domain.Echo.EchoRelayConfig echoRelayConfig, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void ExecuteRelayRequests(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();

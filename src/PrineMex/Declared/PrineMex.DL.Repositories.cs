@@ -182,17 +182,6 @@ public partial class AsServerRepository : Miletra.EF.Toolkit.IRepository, global
     public void UpdateMultipleConfigProperties(object asServerByServerName, System.Collections.Generic.Dictionary<string, object> arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
-public partial class EchoAssetRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Echo.IEchoAssetRepository
-{
-    public global::PrineMex.Domain.Echo.EchoAsset AddAndSave(object lsAgentAsset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public global::PrineMex.Domain.Echo.EchoAsset FindByAssetId(int assetId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public dynamic FindById(System.Guid assetKey, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveById(System.Guid echoAssetId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public global::PrineMex.Domain.Echo.EchoAsset UpdateAndSave(object existingEchoAsset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void UpdateAssetId(object echoAsset, int assetId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
-
 public partial class FeatureRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Features.IFeatureRepository
 {
     public dynamic GetByAssetIdAndFeatureName(object assetIdNumeric, string arg1, object context) => throw new NotImplementedException();
@@ -273,17 +262,6 @@ public partial class ChromeOsRepository : Miletra.EF.Toolkit.IRepository, global
     public void AddOrUpdateAndSave(PrineMex.Domain.ChromeOs.ChromeOs chromeOs, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
-public partial class EchoGroupRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Echo.IEchoGroupRepository
-{
-    public dynamic FindById(object echoGroupID, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public System.Guid GetDefaultGroupId(Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
-
-public partial class EchoRelayConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Echo.IEchoRelayConfigRepository
-{
-    public dynamic GetEchoRelayConfig(Miletra.EF.Toolkit.IDbContext dbContext, object arg1) => throw new NotImplementedException();
-}
-
 public partial class AssetCustomRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IAssetCustomRepository
 {
 }
@@ -356,4 +334,9 @@ public partial class WarrantyApiKeyRepository : Miletra.EF.Toolkit.IRepository, 
         db.OpenConn(conn);
         db.ExecuteNonQuery(conn, sql, db.NewDBParameter("@type", vendorType), db.NewDBParameter("@value", value), db.NewDBParameter("@error", error));
     }
+}
+
+public partial class EchoGroupRepository
+{
+    public dynamic FindById(object echoGroupID, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }

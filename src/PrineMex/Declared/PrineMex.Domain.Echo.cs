@@ -4,6 +4,7 @@ namespace PrineMex.Domain.Echo;
 
 public partial class EchoRelayConfig
 {
+    public System.Guid? AgentKey { get; set; }
     public bool Enabled { get; set; }
     public object LastDataSync { get; set; }
     public bool OverrideAvailable { get; set; }
