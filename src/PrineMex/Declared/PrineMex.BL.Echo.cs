@@ -54,6 +54,7 @@ public partial interface IEchoManager
 {
     global::PrineMex.Domain.Echo.EchoAsset LinkLsAgentAsset(global::PrineMex.Domain.Echo.LsScanInfo @echoAssetInfo, int @assetId, global::Miletra.EF.Toolkit.IDbContext @dbContext);
     void SaveLinuxOrMacScan(PrineMex.Domain.Echo.LsScanInfo scanInfo);
+    PrineMex.Domain.Mac.RequestVariable FillVariables(System.IO.Stream inputStream, string userHostAddress);
     void UpdateLsAgentAsset(global::PrineMex.Domain.Echo.EchoAsset @lsAgentAsset, global::Miletra.EF.Toolkit.IDbContext @dbContext);
 }
 

@@ -6,6 +6,3 @@ public partial class LsAgentConfigManager : Miletra.Scanning.Mac.ILsAgentConfigM
     public PrineMex.Domain.Mac.LsAgentConfig CreateConfig(object agentKey, System.Guid groupId, string version) => throw new NotImplementedException();
 }
 
-public partial class LsAgentManager : PrineMex.BL.LsAgent.ILsAgentManager
-{
-}

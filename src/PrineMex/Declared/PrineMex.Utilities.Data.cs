@@ -46,13 +46,6 @@ public partial class MacDisplayDataType
     public string Name { get; set; }
 }
 
-public partial class MultipartFormDataParser
-{
-    public MultipartFormDataParser(System.IO.Stream inputStream) { }
-    public global::System.Collections.Generic.List<dynamic> Files { get; set; }
-    public dynamic Parameters { get; set; }
-}
-
 public partial class PushAssetDataToCloudJob : PrineMex.Utilities.Jobs.JobDefinition
 {
     // Not yet written: registered, not scheduled.

@@ -397,13 +397,6 @@ namespace PrineMex.BL.HyperV
         public void ScanHyperVLogs(object @credentials, global::PrineMex.Domain.Asset @asset, global::System.DateTime @databaseDateTime, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
     }
 }
-namespace PrineMex.BL.LsAgent
-{
-    public partial class LsAgentManager
-    {
-        public (byte[] responseBody, string contentType, global::System.Net.HttpStatusCode httpStatusCode) HandleEchoRequest(global::System.IO.Stream @body, string @remoteIp) => throw new NotImplementedException();
-    }
-}
 namespace PrineMex.BL.Recognition
 {
     public partial class RecognitionManager
