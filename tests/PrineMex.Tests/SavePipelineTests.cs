@@ -20,7 +20,7 @@ public class SavePipelineTests
 {
     private const string Db = "miletra_test_inprocess";
     private const string Mac1 = "00:1B:21:3A:4F:01", Mac2 = "00:1B:21:3A:4F:02";
-    private static readonly object Wiring = Wire();
+    internal static readonly object Wiring = Wire();
 
     private static object Wire()
     {
