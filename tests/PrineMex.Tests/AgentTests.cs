@@ -99,4 +99,19 @@ public class AgentInProcessTests
         Assert.True(groups.IsPerformanceScanningNotAllowed("", "192.0.2.201", "", ctx));
         Assert.False(groups.IsPerformanceScanningNotAllowed("", "192.0.2.202", "", ctx));
     }
+
+    // the Windows agent scan's logged-on user (PushScanningService, past its licence check): one history row per logon time
+    [Fact]
+    public void The_logged_on_user_of_an_agent_scan_is_kept_once_per_logon()
+    {
+        Assert.NotNull(SavePipelineTests.Wiring);
+        Sql(InProcessDb, "DELETE FROM tblCPlogoninfo WHERE AssetID = 903");
+        var logons = DiContainer.GetInstance<PrineMex.ILogonManager>();
+        var db = DiContainer.GetInstance<PrineMex.Utilities.Data.IDB>();
+        using var conn = db.NewDbConnection();
+        db.OpenConn(conn);
+        foreach (var (user, at) in new[] { ("anna", "2026-12-01 08:00"), ("anna", "2026-12-01 08:00"), ("anna", "2026-12-02 08:00"), ("", "2026-12-03 08:00") })
+            logons.InsertLogonUserWithLogonTime(903, "192.0.2.203", "LAB", user, DateTime.Parse(at), conn, db);
+        Assert.Equal("LAB/anna\t2026-12-01 08:00:00\nLAB/anna\t2026-12-02 08:00:00", Sql(InProcessDb, "SELECT CONCAT(Domain, '/', Username), logontime FROM tblCPlogoninfo WHERE AssetID = 903 ORDER BY logontime"));
+    }
 }

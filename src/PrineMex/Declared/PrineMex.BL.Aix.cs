@@ -261,7 +261,14 @@ public partial class LocalInstallationNotificationManager : PrineMex.IBL.ILocalI
 public partial class LogonManager : PrineMex.ILogonManager
 {
     public void GetLastLogon(object asset, System.Data.IDbConnection conn, PrineMex.Utilities.Data.IDB database) => throw new NotImplementedException();
-    public void InsertLogonUserWithLogonTime(object assetIdNumeric, object ipAddress, object userDomain, object userName, object loggedOn, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB db) => throw new NotImplementedException();
+    /// <summary>The user an agent scan found logged on, with the logon time, in the asset's logon history (tblCPlogoninfo) once.</summary>
+    public void InsertLogonUserWithLogonTime(object assetIdNumeric, object ipAddress, object userDomain, object userName, object loggedOn, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB db)
+    {
+        if (string.IsNullOrWhiteSpace(userName as string)) return;
+        db.ExecuteNonQuery(sqlCon, "INSERT INTO tblCPlogoninfo (AssetID, Domain, Username, logontime) SELECT @AssetID, @Domain, @Username, @Logontime FROM DUAL " +
+            "WHERE NOT EXISTS (SELECT 1 FROM tblCPlogoninfo WHERE AssetID = @AssetID AND Domain = @Domain AND Username = @Username AND logontime = @Logontime)",
+            db.NewDBParameter("@AssetID", assetIdNumeric), db.NewDBParameter("@Domain", userDomain ?? ""), db.NewDBParameter("@Username", userName), db.NewDBParameter("@Logontime", loggedOn));
+    }
 }
 
 public partial class LsFallBackListManager : PrineMex.IBL.Credentials.ILsFallBackListManager
