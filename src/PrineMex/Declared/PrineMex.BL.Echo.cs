@@ -46,6 +46,7 @@ public partial class EchoRelayConfigManager : PrineMex.IBL.Echo.IEchoRelayConfig
 public partial interface IAgentScanQueueManager
 {
     int AmountOfScansInQueue { get; }
+    global::PrineMex.Utilities.Zipping.AgentQueueItem HandleNewLsPushScanFile(string assetUnique, string uncompressedData, System.DateTime scanDate);
     void QueueItemsFromDisk();
     bool TryDequeue(out global::PrineMex.Utilities.Zipping.AgentQueueItem @agentQueueItem);
 }
