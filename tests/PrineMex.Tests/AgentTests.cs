@@ -6,7 +6,7 @@ using static PrineMex.Tests.ServiceStartTests;
 
 namespace PrineMex.Tests;
 
-/// <summary>The agents' server side: agent scans from the agentqueue folder as the running service links them, POST /lsagent.</summary>
+/// <summary>The agents' server side: agent scans from the agentqueue folder as the running service links them, POST /lsagent and /push.</summary>
 public class AgentTests
 {
     private const string Db = "miletra_agent_jobs";
@@ -42,6 +42,12 @@ public class AgentTests
                 using var form = new MultipartFormDataContent { { new StringContent("Scan"), "Action" }, { new StringContent(Kept), "Asset" } };
                 Assert.Equal(HttpStatusCode.Forbidden, (await http.PostAsync($"https://127.0.0.1:{Port}/lsagent", form)).StatusCode);
                 Assert.Contains("Skipping LsAgent scan due to outdated unlimited asset license", log());
+                // a push scan is queued under the computer its XML names; without a licence its save stops before the XML is read
+                var push = await http.PostAsync($"https://127.0.0.1:{Port}/push", new StringContent("<?xml version=\"1.0\"?><MILETRA><SystemInfo value=\"PUSH-PC1\"/><IpAddress value=\"192.0.2.60\"/></MILETRA>"));
+                Assert.Equal("OK", await push.Content.ReadAsStringAsync());
+                Assert.Contains("LsPush scan of PUSH-PC1 from 127.0.0.1 queued", log());
+                await Task.Delay(2000);
+                Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tblAssets WHERE IPAddress = '192.0.2.60'"));
             }, prepare: dir =>
             {
                 QueueAgentScan(dir, Kept, "lnx1", "192.0.2.31", "02:11:22:33:44:55", "9.0");
