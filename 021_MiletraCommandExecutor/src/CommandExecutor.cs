@@ -24,7 +24,7 @@ public class CommandExecutor : ICommandExecutor
         using var cmd = GetCommand(exePath, arguments);
         
         // Both event handlers append to this one builder, so standard output and error lines are
-        // interleaved in arrival order.
+        // interleaved in arrival order; they run on different threads, so each append holds its lock.
         var result = new StringBuilder();
 
         cmd.OutputDataReceived += (_, args) =>
@@ -36,7 +36,7 @@ public class CommandExecutor : ICommandExecutor
                 return;
             }
 
-            result.AppendLine(args.Data);
+            lock (result) result.AppendLine(args.Data);
         };
         cmd.ErrorDataReceived += (_, args) =>
         {
@@ -45,7 +45,7 @@ public class CommandExecutor : ICommandExecutor
                 return;
             }
 
-            result.AppendLine(args.Data);
+            lock (result) result.AppendLine(args.Data);
         };
 
         // The handlers must be attached before Start and the reads begun after it, or early output
