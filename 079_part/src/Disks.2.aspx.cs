@@ -5,8 +5,9 @@ using LS;
 using LS.Models.Assets;
 using LS.Models.PerformanceCounters;
 using LS.WS;
+using Enums = LS.Enums;
 
-public partial class Asset_Performance_Disks : WSBasePage
+public partial class Asset_Performance_Disks
 {
     /// <summary>
     /// Builds the page in code instead of markup: the asset master page supplies the layout and the

@@ -6,8 +6,9 @@ using LS;
 using LS.Models.Assets;
 using LS.Models.PerformanceCounters;
 using LS.WS;
+using Enums = LS.Enums;
 
-public partial class Asset_Performance_Memory : WSBasePage
+public partial class Asset_Performance_Memory
 {
     /// <summary>
     /// Builds the page in code instead of markup: the asset master page supplies the layout and the

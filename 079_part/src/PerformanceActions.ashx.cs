@@ -15,9 +15,10 @@ public partial class Asset_Performance_PerformanceActions : PageBase
     /// <summary>
     /// Every request goes through this permission check.
     /// </summary>
-    protected void Page_Load(object sender, EventArgs e)
+    protected override void Page_Load(object sender, EventArgs e)
     {
         LS.User.Current().CheckRoleRedirect(Permission.CanSeeAssetPerformanceData);
+        base.Page_Load(sender, e);
        
     }
 

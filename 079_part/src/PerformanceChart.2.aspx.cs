@@ -6,7 +6,7 @@ using LS;
 using LS.WS;
 using Newtonsoft.Json;
 
-public partial class Asset_Performance_PerformanceChart : PerformanceBasePage
+public partial class Asset_Performance_PerformanceChart
 {
     /// <summary>
     /// Renders only the chart fragment for one metric, with no master page. Disks and Memory embed

@@ -1169,6 +1169,19 @@ CREATE TABLE IF NOT EXISTS tsysAssetRadarInterfaces (
   IpMachine VARCHAR(50) NULL, IpSubnet VARCHAR(50) NULL, IpStart VARCHAR(50) NULL, IpEnd VARCHAR(50) NULL, EnabledForAssetRadar TINYINT(1) NOT NULL DEFAULT 1,
   KEY (Servername)
 );
+-- the scanning queue's "Clear queue" (ScanningQueueActions.aspx): the server's scans go, as the service's own clear does
+-- (ScanProgress puts back those still running); and a console setting by name
+CREATE PROCEDURE IF NOT EXISTS miletra_DeleteScansFromScanServer(IN Servername VARCHAR(200), IN `TimeStamp` DATETIME, IN TargetedTypes VARCHAR(4000))
+  DELETE FROM tsysCurrentScans WHERE tsysCurrentScans.Scanserver = Servername;
+CREATE PROCEDURE IF NOT EXISTS miletra_WDGetSetting(IN SettingName VARCHAR(150))
+  SELECT s.SettingName, s.SettingValue FROM tsysSettings s WHERE s.SettingName = SettingName;
+-- the asset performance pages (Asset/Performance): each metric's chart name, unit and the hours its chart spans (MetricType:
+-- LS.Enums.PerformanceMetricType)
+CREATE TABLE IF NOT EXISTS tsysPerformanceMetrics (MetricType INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Unit VARCHAR(20) NOT NULL DEFAULT '',
+  ChartInterval INT NOT NULL DEFAULT 24);
+INSERT IGNORE INTO tsysPerformanceMetrics (MetricType, Name, Unit) VALUES (1, 'CPU', '%'), (2, 'Memory', '%'), (16, 'Network read', 'KB/s'),
+  (32, 'Network write', 'KB/s'), (64, 'Network total', 'KB/s'), (128, 'Disk IO', 'IO/s'), (256, 'Disk queue', ''),
+  (512, 'Disk read time', '%'), (1024, 'Disk write time', '%');
 
 -- WR-2: the user page's Entra ID tabs (User/Tabs/AzureAd: general, address, phones): the scanned user's fields and its groups
 ALTER TABLE tblAzureAdUser ADD COLUMN IF NOT EXISTS GivenName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Surname VARCHAR(300) NULL,

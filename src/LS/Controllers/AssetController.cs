@@ -27,6 +27,11 @@ namespace LS.Controllers
         /// <summary>The number of assets the licence counts (every asset, as the asset pages count them).</summary>
         public int GetLicensedAssetCount() => Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
 
+        // WR-13: the asset performance pages
+        /// <summary>The asset's type (tblAssets.Assettype; -1 Windows); 0 for no such asset.</summary>
+        public int GetAssetType(int assetId) =>
+            Convert.ToInt32(DB.ExecuteScalar("SELECT Assettype FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId)));
+
         public string GetAssetLink(int assetId)
         {
             var name = DB.ExecuteScalar("SELECT AssetName FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId));

@@ -21,5 +21,7 @@ namespace LS.Enums
         Priorities = Users + 1, Priority = Priorities,
         // WR-3b: the SCCM configuration page
         LicenseKey = License,
+        // WR-13: the asset performance pages
+        GetLicense = License,
     }
 }

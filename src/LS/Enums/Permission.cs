@@ -78,8 +78,8 @@ namespace LS.Enums
         ChangeConfiguration = Configuration, Templates = 4201, AddTemplates = Templates, ManageTeamSupport = 4202, ViewWindowAssetSensitiveInfo = 4203,
         ViewRemoteComputers = 4204, Undocumented_3 = 4205, CanManageProducts = 4206, AddUsers = 4207, AddModifyandDeleteUser = AddUsers,
         HelpdeskClient = 4208, ConfigHelpdesk = AdminAccess,
-        // WR-13: scanning pages
-        RoleScanning = ScanAssets,
+        // WR-13: scanning pages; the asset performance pages (Asset/Performance)
+        RoleScanning = ScanAssets, CanSeeAssetPerformanceData = 2400,
         // WR-2: asset configuration tabs, user tabs
         ViewInventory = ViewAssets, ReportViewer = Reports,
         // WR-2b: the Windows hardware tab (hardware.aspx)

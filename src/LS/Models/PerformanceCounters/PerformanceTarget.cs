@@ -25,7 +25,7 @@ namespace LS.Models.PerformanceCounters
         public string MetricsText
         {
             get => _metricsText ?? string.Join(", ", Enum.GetValues(typeof(PerformanceMetricType)).Cast<PerformanceMetricType>()
-                .Where(m => (Metrics & (long)m) != 0).Select(m => m.GetDescription()).OrderBy(x => x));
+                .Where(m => (Metrics & (long)m) != 0).Select(m => m.GetDescription()).Distinct().OrderBy(x => x));
             set => _metricsText = value;
         }
         private string _metricsText;

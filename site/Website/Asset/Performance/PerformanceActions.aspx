@@ -1,0 +1,1 @@
+<%@ Language="C#" AutoEventWireup="true" Inherits="Asset_Performance_PerformanceActions" EnableViewState="false" %>

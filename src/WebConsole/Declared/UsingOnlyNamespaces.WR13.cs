@@ -1,0 +1,14 @@
+// WR-13b: namespaces the asset performance pages (079 CPU, network, Disks, Memory, PerformanceChart .aspx.cs) name only in `using`
+// directives and use nothing from. Each gets a marker type so the directive binds; nothing calls them.
+namespace LS.Controllers.SNMP { internal static class UsingOnlyWr13 { } }
+namespace LS.Controllers.StorageDevice { internal static class UsingOnlyWr13 { } }
+namespace LS.Controllers.Telemetry { internal static class UsingOnlyWr13 { } }
+namespace LS.Controllers.Windows { internal static class UsingOnlyWr13 { } }
+namespace LS.LsExceptions { internal static class UsingOnlyWr13 { } }
+namespace LS.DAL.Sccm { internal static class UsingOnlyWr13 { } }
+namespace LS.DAL.Telemetry { internal static class UsingOnlyWr13 { } }
+namespace LS.IDAL.Telemetry { internal static class UsingOnlyWr13 { } }
+namespace LS.IDAL.HyperV { internal static class UsingOnlyWr13 { } }
+namespace LS.IDAL.VMwareWorkspaceOneUem { internal static class UsingOnlyWr13 { } }
+namespace LS.Models.Datagrid { internal static class UsingOnlyWr13 { } }
+namespace LS.Models.Platform { internal static class UsingOnlyWr13 { } }
