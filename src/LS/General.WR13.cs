@@ -2,7 +2,8 @@
 // (stored procedures in db/schema/20-web.sql), request values and settings.
 using System;
 using System.Data;
-using System.Data.SqlClient;
+using System.Data.Common;
+using Miletra.SqlServer;
 using System.Linq;
 using System.Web;
 
@@ -35,10 +36,10 @@ namespace LS
         /// <summary>A request value (query string or form), "" when absent.</summary>
         public static string SQLReq(string name) => HttpContext.Current?.Request[name] ?? "";
 
-        /// <summary>An open connection to the product database through SQL Server's own provider (System.Data.SqlClient).</summary>
-        public static SqlConnection LogLsSQLReadinFile()
+        /// <summary>An open connection to the product database, through the SQL Server stand-in (stubs/SqlServer) as LS.DB's.</summary>
+        public static DbConnection LogLsSQLReadinFile()
         {
-            var conn = new SqlConnection(DB.ConnectionString);
+            var conn = SqlServerDb.CreateConnection(DB.ConnectionString);
             conn.Open();
             return conn;
         }

@@ -15,6 +15,9 @@ namespace Miletra.SqlServer
         private readonly MySqlCommand _inner = new MySqlCommand();
         private readonly SqlServerParameterCollection _parameters = new SqlServerParameterCollection();
 
+        public SqlServerCommand() { }
+        public SqlServerCommand(string commandText, DbConnection connection) { CommandText = commandText; Connection = connection; }
+
         public override string CommandText { get => _inner.CommandText; set => _inner.CommandText = value; }
         public override int CommandTimeout { get => _inner.CommandTimeout; set => _inner.CommandTimeout = value; }
         public override CommandType CommandType { get => _inner.CommandType; set => _inner.CommandType = value; }
@@ -85,5 +88,7 @@ namespace Miletra.SqlServer
     /// <summary>A data adapter over <see cref="SqlServerCommand"/>s (Fill, FillSchema, Update one row at a time).</summary>
     public sealed class SqlServerDataAdapter : DbDataAdapter
     {
+        public SqlServerDataAdapter() { }
+        public SqlServerDataAdapter(DbCommand selectCommand) { SelectCommand = selectCommand; }
     }
 }
