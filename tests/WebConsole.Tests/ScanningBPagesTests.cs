@@ -4,7 +4,7 @@ using MySqlConnector;
 namespace WebConsole.Tests;
 
 /// <summary>Scanning B (WR-13): the scanning queue of a server (Scanning/ScanningQueue/Default.aspx) from the scanning
-/// service's tsysCurrentScans rows; the performance scanning targets (Scanning/PerformanceScanning) and their last scans; asset radar (Scanning/AssetRadar): a server's settings, all servers, a server's interfaces; the custom scanning add forms (CustomScanningActions).</summary>
+/// service's tsysCurrentScans rows and its clear queue action; the asset performance pages (Asset/Performance) on tblPerformanceCounters; the performance scanning targets (Scanning/PerformanceScanning) and their last scans; asset radar (Scanning/AssetRadar): a server's settings, all servers, a server's interfaces; the custom scanning add forms (CustomScanningActions).</summary>
 public class ScanningBFixture : IDisposable
 {
     public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr13", true);
@@ -24,6 +24,11 @@ public class ScanningBFixture : IDisposable
                  "INSERT INTO tsysAssetRadarInterfaces (Servername, Name, IpMachine, IpStart, IpEnd, EnabledForAssetRadar) VALUES " +
                  "('testserver', 'eth0', '192.168.1.10', '192.168.1.1', '192.168.1.254', 1), ('second', 'ens9', '10.9.0.2', '10.9.0.1', '10.9.0.254', 0), " +
                  "('second', 'lo', '127.0.0.1', '127.0.0.1', '127.0.0.1', 0)");
+        // an asset's performance scans: CPU (1) twice today and once 40 days ago, disk IO (128) of two disks
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (5, 'SRV-5', 'SRV-5', -1, NOW()); " +
+                 "INSERT INTO tblPerformanceCountersScan (Id, AssetId, ScanDateTime) VALUES (1, 5, NOW() - INTERVAL 2 HOUR), (2, 5, NOW() - INTERVAL 1 HOUR), (3, 5, NOW() - INTERVAL 40 DAY); " +
+                 "INSERT INTO tblPerformanceCounters (ScanId, MetricType, Identifier, Value) VALUES (1, 1, 'Total', 10), (2, 1, 'Total', 30), (3, 1, 'Total', 99), " +
+                 "(1, 128, 'C:', 5), (1, 128, 'D:', 7), (2, 128, 'C:', 9)");
     }
 
     public async Task<HttpClient> Admin()
@@ -151,5 +156,61 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
         Assert.Equal(0, Convert.ToInt32(fx.Scalar("SELECT Enabled FROM tsysRegistry WHERE Regvalue = 'Version'")));   // box left unticked
         Assert.True((bool)(await Post("frmaddTsysregistry", ("Rrootkey", "HKEY_NOPE"), ("txtRegpath", "x")))["Error"]!);
         Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT COUNT(*) FROM tsysRegistry")));
+    }
+
+    [Fact]
+    public async Task ClearQueueDeletesTheServersScansAndTheQueueAnswersItsCounts()
+    {
+        using var admin = await fx.Admin();
+        var url = fx.Site.Url("Scanning/ScanningQueue/ScanningQueueActions.aspx");
+        var cleared = await admin.PostAsync(url, new FormUrlEncodedContent(new Dictionary<string, string> { ["action"] = "clearQueue", ["serverName"] = "second", ["type"] = "6" }));
+        Assert.Equal(System.Net.HttpStatusCode.OK, cleared.StatusCode);
+        Assert.Equal(0, Convert.ToInt32(fx.Scalar("SELECT COUNT(*) FROM tsysCurrentScans WHERE Scanserver = 'second'")));
+        Assert.Equal(4, Convert.ToInt32(fx.Scalar("SELECT COUNT(*) FROM tsysCurrentScans WHERE Scanserver = 'testserver'")));
+        fx.Site.Sql("INSERT INTO tsysSettings (SettingName, SettingValue) VALUES ('AuClearScanQueue', 'True')");  // a clear under way
+        var json = JsonNode.Parse(await admin.GetStringAsync(url + "?serverName=testserver"))!.AsArray();
+        string Value(string name) => json.First(o => (string)o!["Name"]! == name)!["Value"]!.ToJsonString();
+        Assert.Equal("[[\"1\"]]", Value("ipscanquecount"));
+        Assert.Equal("\"1\"", Value("ClearQueue"));
+    }
+
+    [Fact]
+    public async Task AssetPerformancePagesChartTheScannedValues()
+    {
+        using var admin = await fx.Admin();
+        var cpu = await admin.GetStringAsync(fx.Site.Url("Asset/Performance/PerformanceChart.aspx?assetId=5&performanceMetricType=1"));
+        Assert.Contains("charts[1] = chart;", cpu);
+        Assert.Contains("{\"Identifier\":\"Total\",\"Scans\":[{", cpu);
+        Assert.DoesNotContain("99", cpu);                                     // 40 days old
+        Assert.Contains("<th style=\"padding-right: 4px\">Maximum</th><td>30</td>", cpu);
+        Assert.Contains("suggestedMaxY: 100", cpu);                           // a percentage
+        var disks = await admin.GetStringAsync(fx.Site.Url("Asset/Performance/PerformanceChart.aspx?assetId=5&performanceMetricType=128"));
+        Assert.Contains("<td>C:</td>\r\n                        <td>5</td>\r\n                        <td>9</td>", disks);
+        Assert.Contains("<td>D:</td>", disks);
+        Assert.Contains("Last scan attempt:", await admin.GetStringAsync(fx.Site.Url("Asset/Performance/LastScan.aspx?assetId=5&metric=3968")));
+        Assert.DoesNotContain("Last scan attempt:", await admin.GetStringAsync(fx.Site.Url("Asset/Performance/LastScan.aspx?assetId=5&metric=14")));
+
+        foreach (var page in new[] { "CPU", "Memory", "Disks", "Network" })
+        {
+            var html = await admin.GetStringAsync(fx.Site.Url($"Asset/Performance/{page}.aspx?AssetID=5"));
+            Assert.Contains("Asset/Performance/Network.aspx?AssetID=5\" class=\"" + (page == "Network" ? "selected" : "") + "\">Network</a>", html);
+            Assert.Contains(page + " </strong>", html);
+            Assert.DoesNotContain("initPerformanceChart", html);              // no licence: the feature notice, no charts
+        }
+    }
+
+    [Fact]
+    public async Task ChartIntervalIsStoredPerMetricAndBadRequestsFail()
+    {
+        using var admin = await fx.Admin();
+        async Task<JsonNode> Interval(string metric, string hours) => JsonNode.Parse(await (await admin.PostAsync(fx.Site.Url("Asset/Performance/PerformanceActions.aspx"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["action"] = "SetChartInterval", ["MetricType"] = metric, ["chartInterval"] = hours }))).Content.ReadAsStringAsync())!;
+        Assert.False((bool)(await Interval("2", "168"))["Error"]!);
+        Assert.Contains("var interval = 168;", await admin.GetStringAsync(fx.Site.Url("Asset/Performance/PerformanceChart.aspx?assetId=5&performanceMetricType=2")));
+        Assert.True((bool)(await Interval("2", "week"))["Error"]!);
+        Assert.Equal(168, Convert.ToInt32(fx.Scalar("SELECT ChartInterval FROM tsysPerformanceMetrics WHERE MetricType = 2")));
+        Assert.Equal(24, Convert.ToInt32(fx.Scalar("SELECT ChartInterval FROM tsysPerformanceMetrics WHERE MetricType = 1")));
+        var unknown = await admin.GetAsync(fx.Site.Url("Asset/Performance/PerformanceChart.aspx?assetId=5&performanceMetricType=3"));
+        Assert.Equal(System.Net.HttpStatusCode.InternalServerError, unknown.StatusCode);
     }
 }
