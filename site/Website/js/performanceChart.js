@@ -1,4 +1,4 @@
-// Stand-in for the console's performance chart script (js/performanceChart.js, not in the first commit), which the asset
+// Stand-in for the console's performance chart script (this file; the first commit does not hold it), which the asset
 // performance pages (Asset/Performance) load: initPerformanceChart draws a metric's scanned values as a line chart with Chart.js
 // and moment (both loaded by the main master), one line per series (a disk, an interface, "Total"), from startDate to endDate;
 // `charts` holds each page's charts by metric. An interval button (1H ... 1M) stores the metric's chart interval
