@@ -23,6 +23,8 @@ using LS.Extensions;
 using LS.Models;
 using LS.Models.PerformanceCounters;
 using LS.WS.Exclude;
+using Enums = LS.Enums;
+using Exceptions = LS.Exceptions;
 
 public partial class Scanning_PerformanceScanning_PerformanceActions : PageBase
 {

@@ -1181,7 +1181,10 @@ CREATE TABLE IF NOT EXISTS tsysPerformanceMetrics (MetricType INT NOT NULL PRIMA
   ChartInterval INT NOT NULL DEFAULT 24);
 INSERT IGNORE INTO tsysPerformanceMetrics (MetricType, Name, Unit) VALUES (1, 'CPU', '%'), (2, 'Memory', '%'), (16, 'Network read', 'KB/s'),
   (32, 'Network write', 'KB/s'), (64, 'Network total', 'KB/s'), (128, 'Disk IO', 'IO/s'), (256, 'Disk queue', ''),
-  (512, 'Disk read time', '%'), (1024, 'Disk write time', '%');
+  (512, 'Disk read time', '%'), (1024, 'Disk write time', '%'), (4096, 'CPU total', '%'), (8192, 'Network in bytes', 'KB/s');
+-- the console's configuration log (LS.Controllers.LoggingController): who changed which setting (Action: LS.Enums.LogAction)
+CREATE TABLE IF NOT EXISTS tsysConfigurationLog (LogId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, UserId INT NOT NULL, Date DATETIME NOT NULL,
+  Action INT NOT NULL, Description VARCHAR(4000) NULL);
 
 -- WR-2: the user page's Entra ID tabs (User/Tabs/AzureAd: general, address, phones): the scanned user's fields and its groups
 ALTER TABLE tblAzureAdUser ADD COLUMN IF NOT EXISTS GivenName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Surname VARCHAR(300) NULL,

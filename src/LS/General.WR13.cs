@@ -33,6 +33,30 @@ namespace LS
             return DB.ExecuteDataset("CALL " + procedure + "(" + string.Join(", ", parameters.Select(p => p.ParameterName)) + ")", parameters);
         }
 
+        /// <summary>Refuses a post another site's page sent: its Origin (else Referer) header names another host than this request's.</summary>
+        public static void ValidateCsrf()
+        {
+            var request = HttpContext.Current.Request;
+            var from = request.Headers["Origin"] ?? request.Headers["Referer"];
+            if (!string.IsNullOrEmpty(from) && from != "null"
+                && !(Uri.TryCreate(from, UriKind.Absolute, out var uri) && string.Equals(uri.Authority, request.Url.Authority, StringComparison.OrdinalIgnoreCase)))
+                throw new Exceptions.CustomException("The request came from another site.", from);
+        }
+
+        /// <summary>Scanning settings are locked while the installation moves to network discovery.</summary>
+        public static void ThrowIfMigratingToNetworkDiscovery()
+        {
+            if (new Controllers.ConfigController().GetIsMigratingToNetworkDiscovery())
+                throw new Exceptions.CustomException("Scanning settings can't be changed while the installation is migrating to network discovery.");
+        }
+
+        /// <summary>Refuses a name with the markup signs &lt; or &gt;.</summary>
+        public static void CheckForSpecialSigns(string value)
+        {
+            if (value != null && value.IndexOfAny(new[] { '<', '>' }) >= 0)
+                throw new Exceptions.CustomException("Special signs (< and >) are not allowed.");
+        }
+
         /// <summary>A request value (query string or form), "" when absent.</summary>
         public static string SQLReq(string name) => HttpContext.Current?.Request[name] ?? "";
 

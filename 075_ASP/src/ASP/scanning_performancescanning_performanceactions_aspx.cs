@@ -1,7 +1,6 @@
 namespace ASP {
     using System;
     using System.Data;
-    using System.Data.Entity;
     using System.Data.SqlClient;
     using System.Diagnostics;
     using System.Linq;
@@ -16,18 +15,11 @@ namespace ASP {
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
     using LS;
-    using LS.DataModel;
-    using LS.Entities;
     using LS.Enums;
     using LS.Extensions;
     using LS.Models;
     using LS.Models.Assets;
     using LS.Models.PerformanceCounters;
-    using LS.Models.Queries;
-    using LS.Models.Queries.InputItems;
-    using LINQtoCSV;
-    using MessagePack;
-    using MySql.Data.MySqlClient;
     using Newtonsoft.Json;
     
     

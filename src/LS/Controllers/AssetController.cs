@@ -32,6 +32,10 @@ namespace LS.Controllers
         public int GetAssetType(int assetId) =>
             Convert.ToInt32(DB.ExecuteScalar("SELECT Assettype FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId)));
 
+        /// <summary>The asset's name; "" for no such asset.</summary>
+        public string GetAssetName(int assetId) =>
+            Convert.ToString(DB.ExecuteScalar("SELECT AssetName FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId))) ?? "";
+
         public string GetAssetLink(int assetId)
         {
             var name = DB.ExecuteScalar("SELECT AssetName FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId));

@@ -9,5 +9,6 @@ namespace LS.Enums
         [Description("Report")] Report = 1,
         [Description("Asset group")] AssetGroup = 2,
         [Description("Asset selection")] AssetSelection = 3,
+        [Description("Asset selection")] Assets = AssetSelection,
     }
 }

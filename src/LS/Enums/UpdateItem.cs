@@ -4,5 +4,7 @@ namespace LS.Enums
     /// (UpdateController.Update stamps the column named after the item).</summary>
     public enum UpdateItem { LicenseFile, LicenseGroup, NewVersionCheck,
         // WR-11
-        TblAssetGroups, TsysIPLocations }
+        TblAssetGroups, TsysIPLocations,
+        // WR-13
+        TsysUpdatePerformanceCounterTargets }
 }

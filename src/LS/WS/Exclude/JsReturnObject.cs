@@ -18,6 +18,10 @@ namespace LS.WS.Exclude
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public Dictionary<string, Dictionary<string, object>> ReturnValues { get; set; }
 
+        /// <summary>An object a handler answers with (WR-13: the edited performance target).</summary>
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public object ReturnObject { get; set; }
+
         public string GetJson() => JsonConvert.SerializeObject(this);
     }
 }
