@@ -48,6 +48,8 @@ public class PageBase : NoViewStatePage
                     }
 
                     Response.Write(returnObject.GetJson());
+                    // The JSON is the whole answer: the page's markup (the form its Load action fills) is not rendered after it.
+                    Response.End();
                 }
             }
         }

@@ -213,4 +213,44 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
         var unknown = await admin.GetAsync(fx.Site.Url("Asset/Performance/PerformanceChart.aspx?assetId=5&performanceMetricType=3"));
         Assert.Equal(System.Net.HttpStatusCode.InternalServerError, unknown.StatusCode);
     }
+
+    [Fact]
+    public async Task PerformanceTargetActionsAddEditSwitchAndDeleteAndRefuseBadTargets()
+    {
+        using var admin = await fx.Admin();
+        var url = fx.Site.Url("Scanning/PerformanceScanning/PerformanceActions.aspx");
+        async Task<JsonNode> Post(params (string, string)[] form) => JsonNode.Parse(await (await admin.PostAsync(url,
+            new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync())!;
+        (string, string)[] Target(string name, string hours, string minutes, params (string, string)[] more) =>
+            new[] { ("Name", name), ("targetGroupType", "3"), ("assets", "5"), ("IntervalHours", hours), ("IntervalMin", minutes), ("performanceGroup1", "on"), ("performanceGroup128", "on") }.Concat(more).ToArray();
+
+        var form = await admin.GetStringAsync(url + "?action=AddPerformanceTarget&isLoad=true");
+        Assert.Contains(">Servers</option>", form);
+        Assert.Contains("name=\"performanceGroup1024\"", form);
+        var added = await Post(Target("Web servers", "2", "0", ("action", "AddPerformanceTarget")));
+        Assert.False((bool)added["Error"]!);
+        var id = (string)added["AddedRows"]![0]![0]!;
+        Assert.Equal("CPU, Disk IO", (string)added["AddedRows"]![0]![5]!);
+        Assert.Equal("1 asset(s)", (string)added["AddedRows"]![0]![4]!);
+        Assert.Equal(5, Convert.ToInt32(fx.Scalar($"SELECT AssetID FROM tsysPerformanceCounterTargetAssets WHERE PerformanceCounterTargetId = {id}")));
+        Assert.NotNull(fx.Scalar("SELECT TsysUpdatePerformanceCounterTargets FROM tsysupdate"));   // the scanning service reloads its targets
+
+        var edited = await Post(Target("Web servers 2", "0", "45", ("action", "EditPerformanceTarget"), ("Id", id)));
+        Assert.Equal("45 minute(s)", (string)edited["ReturnObject"]!["IntervalText"]!);
+        Assert.Contains("SRV-5", await admin.GetStringAsync(url + $"?action=EditPerformanceTarget&isLoad=true&TargetId={id}"));
+        await Post(("action", "ChkTblPerformanceTargets"), ("TargetId", id), ("Enabled", "0"));
+        Assert.Equal(0, Convert.ToInt32(fx.Scalar($"SELECT Enabled FROM tsysPerformanceCounterTargets WHERE PerformanceCounterTargetId = {id}")));
+
+        Assert.Equal("The interval must be at least 15 minutes.", (string)(await Post(Target("Fast", "0", "10", ("action", "AddPerformanceTarget"))))["Emsg"]!);
+        Assert.True((bool)(await Post(Target("Nobody", "1", "0", ("action", "AddPerformanceTarget"), ("assets", ""))))["Error"]!);
+        Assert.True((bool)(await Post(Target("a > b", "1", "0", ("action", "AddPerformanceTarget"))))["Error"]!);
+        Assert.True((bool)(await Post(("action", "TblPerformanceTargets"), ("TargetId", id), ("Value", "a < b")))["Error"]!);
+        Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT COUNT(*) FROM tsysPerformanceCounterTargets WHERE Name LIKE 'Web servers%'")));
+
+        fx.Site.Sql("UPDATE tsysASServers SET ConcurrentThreads = 8");   // 100 assets of 30 s on 8 threads: 375 s, more than a minute
+        Assert.Equal("0 days 0 hours 6 minutes 15 second(s)", (string)(await Post(("action", "CalculateScanTime"), ("assetcount", "100"), ("isChecked", "assetsRbtn"), ("hours", "0"), ("minutes", "1")))["ReturnObject"]!);
+        Assert.False((bool)(await Post(("action", "DeletePerformanceTarget"), ("TargetId", id)))["Error"]!);
+        Assert.Equal(0, Convert.ToInt32(fx.Scalar($"SELECT COUNT(*) FROM tsysPerformanceCounterTargetAssets WHERE PerformanceCounterTargetId = {id}")));
+        Assert.Equal(3, Convert.ToInt32(fx.Scalar("SELECT COUNT(*) FROM tsysConfigurationLog")));   // added, edited, deleted
+    }
 }

@@ -66,7 +66,7 @@ namespace ASP {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
             // When an activator is registered, the form is resolved from it so dependency
             // injection can supply it. Otherwise it is created directly.
-            if ((System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {
