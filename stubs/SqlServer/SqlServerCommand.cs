@@ -42,6 +42,21 @@ namespace Miletra.SqlServer
             base.Dispose(disposing);
         }
 
+        // A SQL Server procedure parameter with a default may be left out by the caller; MariaDB procedures have no defaults, so
+        // each parameter of the procedure the command does not name is passed as NULL.
+        private void AddLeftOutParameters()
+        {
+            using (var names = new MySqlCommand("SELECT PARAMETER_NAME FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE() " +
+                                                "AND SPECIFIC_NAME = @name AND PARAMETER_NAME IS NOT NULL", _inner.Connection, _inner.Transaction))
+            {
+                names.Parameters.AddWithValue("@name", CommandText);
+                var all = new List<string>();
+                using (var reader = names.ExecuteReader()) while (reader.Read()) all.Add(reader.GetString(0));
+                foreach (var name in all)
+                    if (_inner.Parameters.IndexOf(name) < 0 && _inner.Parameters.IndexOf("@" + name) < 0) _inner.Parameters.AddWithValue("@" + name, System.DBNull.Value);
+            }
+        }
+
         private MySqlCommand Bound()
         {
             _inner.Parameters.Clear();
@@ -52,6 +67,7 @@ namespace Miletra.SqlServer
                 if (p.DbType != DbType.Object) copy.DbType = p.DbType; // (SqlParameter's DbType is the one its SqlDbType means; Variant lets the value decide)
                 _inner.Parameters.Add(copy);
             }
+            if (CommandType == CommandType.StoredProcedure) AddLeftOutParameters();
             return _inner;
         }
     }
