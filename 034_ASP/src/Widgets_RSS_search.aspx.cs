@@ -1,5 +1,6 @@
 using LS;
 using LS.WS.Exclude;
+using Enums = LS.Enums; // the page's App_Code imports are lost
 using System;
 using System.Web.UI.HtmlControls;
 

@@ -1455,3 +1455,11 @@ CREATE PROCEDURE IF NOT EXISTS web50assetgroupoverview()
 CREATE PROCEDURE IF NOT EXISTS web50OSOverview()
   SELECT tsysOS.OSname AS Description, tsysOS.Image, COUNT(*) AS Total FROM tblAssets JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
   GROUP BY tsysOS.OSname, tsysOS.Image ORDER BY tsysOS.OSname;
+-- the last seen users widget (Widgets/LastUsers.aspx): the 30 users last logged on to an asset, most recent first, with their
+-- display name from Active Directory and the asset's icon
+CREATE PROCEDURE IF NOT EXISTS Web50LastSeenUsers()
+  SELECT tblAssets.Username AS username, tblAssets.Userdomain AS userdomain, IFNULL(NULLIF(tblADusers.Displayname, ''), tblAssets.Username) AS Displayname,
+         tblAssets.Lastseen AS lastseen, IFNULL(tsysOS.Image, tsysAssetTypes.AssetTypeIcon10) AS compimage, tblAssets.AssetID, tblAssets.AssetName
+  FROM tblAssets JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
+  LEFT JOIN tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain
+  WHERE IFNULL(tblAssets.Username, '') <> '' AND tblAssets.Lastseen IS NOT NULL ORDER BY tblAssets.Lastseen DESC LIMIT 30;
