@@ -31,6 +31,7 @@ public partial class Controls_bookmarks : LS.BaseControl
         save.ApplyStyleSheetSkin(this);
         save.CssClass = "widgetssavebutton";
         save.ID = "save";
+        save.Click += SaveSettings; // the button's OnClick, lost with the markup
         save.EnableViewState = false;
 
         WidgetForm = new HtmlForm();

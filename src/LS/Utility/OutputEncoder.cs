@@ -15,5 +15,17 @@ namespace LS.Utility
 
         /// <summary>The value when it is a CSS font-family list (names, spaces, commas, quotes), else "".</summary>
         public static string SafeCssFontFamily(string value) => value != null && FontFamily.IsMatch(value.Trim()) ? value.Trim() : "";
+
+        private static readonly Regex LinkScheme = new Regex(@"^\s*([a-zA-Z][a-zA-Z0-9+.-]*):");
+
+        /// <summary>The link when it names no scheme (a path) or http, https, ftp, mailto or file; else "" (javascript:, data: ...).</summary>
+        public static string SafeLinkUrl(string value)
+        {
+            var m = LinkScheme.Match(value ?? "");
+            return !m.Success || Regex.IsMatch(m.Groups[1].Value, "^(https?|ftp|mailto|file)$", RegexOptions.IgnoreCase) ? (value ?? "").Trim() : "";
+        }
+
+        /// <summary>The text with the five XML special characters escaped, for element content and attribute values.</summary>
+        public static string XmlEncode(string value) => System.Security.SecurityElement.Escape(value ?? "");
     }
 }
