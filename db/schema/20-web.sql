@@ -1463,3 +1463,5 @@ CREATE PROCEDURE IF NOT EXISTS Web50LastSeenUsers()
   FROM tblAssets JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
   LEFT JOIN tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain
   WHERE IFNULL(tblAssets.Username, '') <> '' AND tblAssets.Lastseen IS NOT NULL ORDER BY tblAssets.Lastseen DESC LIMIT 30;
+-- widget settings kept per user (the all reports widget: 'AllReportsWidget' or 'AllReportsWidget_<placed widget id>', JSON)
+CREATE TABLE IF NOT EXISTS orgProfiles (Widget VARCHAR(100) NOT NULL, Userid INT NOT NULL, Data TEXT NULL, PRIMARY KEY (Widget, Userid));

@@ -6,6 +6,7 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
+using System.Linq;
 using Miletra.SqlServer;
 
 namespace LS
@@ -51,6 +52,10 @@ namespace LS
                 return table;
             }
         }
+
+        /// <summary>The first field of the first row of <paramref name="sql"/>, whose values are named @0, @1, ... in order.</summary>
+        public static object GetField(string sql, params object[] values) =>
+            ExecuteScalar(sql, values.Select((v, i) => NewDBParameter("@" + i, v)).ToArray());
 
         public static object ExecuteScalar(string sql, params IDbDataParameter[] parameters)
         {

@@ -34,6 +34,7 @@ namespace LS
             application["personalfooter"] = Convert.ToBoolean(DB.ExecuteScalar("SELECT personalfooter FROM htblsettings"));
             LoadHelpdeskLook(application);
             CacheController.SetCacheItem(CacheItem.License, License.Load());
+            CacheController.SetCacheItem(CacheItem.Reports, DB.ExecuteDataset("SELECT Reportquery, Reporttitle FROM tsysreports ORDER BY Reporttitle")); // the all reports widget's list
             Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories(); // pages lock this cache item before they read it
             application["ApplicatonStarted"] = true;
         }

@@ -54,6 +54,7 @@ namespace LS
             }
         }
         public int PageId => UserId;
+        public int Id => UserId;
         /// <summary>First day of the week for the date pickers (0 = Sunday), as the server's culture has it.</summary>
         public int Firstdayofweek { get; private set; } = (int)System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek;
         /// <summary>Time format of the user's clock displays.</summary>

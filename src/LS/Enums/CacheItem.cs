@@ -21,5 +21,7 @@ namespace LS.Enums
         Priorities = Users + 1, Priority = Priorities,
         // WR-3b: the SCCM configuration page
         LicenseKey = License,
+        // WR-4: the reports (tsysreports: Reportquery, Reporttitle), read at the start (the all reports widget)
+        Reports = Priorities + 1,
     }
 }

@@ -3,3 +3,4 @@
 namespace LS.Repositories { internal static class UsingOnly { } }
 namespace LS.Services { internal static class UsingOnly { } }
 namespace LS.Services.Abstracts { internal static class UsingOnly { } }
+namespace LS.Models.WidgetReports { internal static class UsingOnly { } }
