@@ -6,6 +6,11 @@ namespace LS.Models.vCenter
     /// guests.</summary>
     public class Esxi
     {
+        // the vCenter overview widget: the host's guests, network devices and datastores; the name shown when it has no host name
+        public System.Collections.Generic.List<VirtualMachine> VirtualMachines { get; set; } = new System.Collections.Generic.List<VirtualMachine>();
+        public System.Collections.Generic.List<HostNetwork> Networks { get; set; } = new System.Collections.Generic.List<HostNetwork>();
+        public System.Collections.Generic.List<Datastore> Datastores { get; set; } = new System.Collections.Generic.List<Datastore>();
+        public string Uuid { get; set; }
         public int VmwareId { get; set; }
         public int AssetId { get; set; }
         public string Hostname { get; set; }

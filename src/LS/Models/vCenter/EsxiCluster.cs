@@ -3,6 +3,7 @@ namespace LS.Models.vCenter
     /// <summary>A cluster of ESXi hosts in a datacenter (tblVmwareEsxiClusters), with its datacenter's name.</summary>
     public class EsxiCluster
     {
+        public System.Collections.Generic.List<Esxi> Hosts { get; set; } = new System.Collections.Generic.List<Esxi>(); // the vCenter overview widget
         public int EsxiClusterID { get; set; }
         public int? DatacenterID { get; set; }
         public string DatacenterName { get; set; }
