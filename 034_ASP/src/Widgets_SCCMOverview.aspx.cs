@@ -1,4 +1,5 @@
 using LS;
+using Enums = LS.Enums; // the page's App_Code imports are lost
 using System;
 using System.Collections.Generic;
 using System.Web;
