@@ -6,7 +6,8 @@ namespace WebConsole.Tests;
 
 public class DashboardWidgetsAFixture : IDisposable
 {
-    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr4", true);
+    // the all reports widget lists the reports the console read at its start
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr4", true, "INSERT INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50wr4seed', 'Disks & volumes')");
     public void Dispose() => Site.Dispose();
 }
 
@@ -171,5 +172,96 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         Assert.Contains("<td  class=\"lock\">Domain overview</td>", page);
         Assert.Contains("<td axis=\"controlname\">Printers</td>", page);
         Assert.Contains("<td axis=\"path\" >printers.aspx</td>", page);
+    }
+
+    [Fact]
+    public async Task Last_users_widget_lists_the_users_last_seen_on_an_asset_with_their_directory_name()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblAssetCustom; DELETE FROM tblAssets; DELETE FROM tblADusers;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Assettype, Username, Userdomain, Lastseen) VALUES (1, 'PC-A', -1, 'jdoe', 'CORP', NOW() - INTERVAL 1 HOUR)," +
+                  " (2, 'PC-B', -1, 'asmith', 'CORP', NOW()), (3, 'PC-C', -1, NULL, NULL, NOW());" +
+                  "INSERT INTO tblADusers (Username, Userdomain, Displayname) VALUES ('jdoe', 'CORP', 'John Doe')");
+        // most recent first, each with when it was seen; an asset without a user is left out
+        Assert.Matches(@"^asmith [-\d]+ [:\d]+ PC-B John Doe [-\d]+ [:\d]+ PC-A$", await Text(browser, _site.Url("Widgets/LastUsers.aspx?id=55")));
+        var page = await browser.GetStringAsync(_site.Url("Widgets/LastUsers.aspx?id=55"));
+        Assert.Contains("Thumbnail.aspx?user=jdoe&domain=CORP&size=26&v=0", page);
+    }
+
+    [Fact]
+    public async Task Bookmarks_widget_saves_the_rows_posted_and_shows_them_with_unsafe_links_emptied()
+    {
+        using var browser = await Admin();
+        var url = _site.Url("Widgets/bookmarks.aspx?id=56");
+        var form = await browser.GetStringAsync(url);
+        var viewState = Regex.Match(form, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        // row 2 was deleted in the form; the list is sent back to the dashboard on one line
+        var saved = await Post(browser, url, ("__VIEWSTATE", viewState), ("nrBookmarks", "3"), ("title1", "Wiki"), ("link1", "https://wiki.example/"),
+            ("title3", "Bad & co"), ("link3", "javascript:alert(1)"), ("save", "Save Settings"));
+        Assert.Matches("append\\('<form[^\n]*bookmarks56[^\n]*Wiki</a>", saved);
+        Assert.Equal("<state><Bookmarks><bookmarks><bookmark><title>Wiki</title><link>https://wiki.example/</link></bookmark><bookmark><title>Bad &amp; co</title>" +
+                     "<link>javascript:alert(1)</link></bookmark></bookmarks></Bookmarks></state>", Scalar("SELECT statedata FROM widgetstate WHERE widgetid = 56"));
+        var page = await browser.GetStringAsync(url);
+        Assert.Contains("href=\"https://wiki.example/\">Wiki</a>", page);
+        Assert.Contains("href=\"\">Bad &amp; co</a>", page);
+        // mark-up in a row is refused before anything is saved
+        var refused = await browser.PostAsync(url, new FormUrlEncodedContent(new Dictionary<string, string> { ["__VIEWSTATE"] = viewState, ["nrBookmarks"] = "1", ["title1"] = "<b>x</b>", ["link1"] = "x", ["save"] = "Save" }));
+        Assert.Equal(HttpStatusCode.InternalServerError, refused.StatusCode);
+        Assert.Contains("<title>Wiki</title>", (string)Scalar("SELECT statedata FROM widgetstate WHERE widgetid = 56")!);
+        Assert.Contains("id=\"nrBookmarks\" name=\"nrBookmarks\" value=\"2\"", page);
+    }
+
+    [Fact]
+    public async Task All_reports_widget_lists_the_reports_with_the_height_of_its_settings()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM orgProfiles; INSERT INTO orgProfiles (Widget, Userid, Data) SELECT 'AllReportsWidget_58', userid, '{\"Height\":320}' FROM htblusers WHERE username = 'Unauthenticated'");
+        var text = await Text(browser, _site.Url("Widgets/AllReports.aspx?id=57"));
+        Assert.Contains("Search: Disks &amp; volumes Installed software config", text);
+        Assert.Contains("height: 150px", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=57")));
+        Assert.Contains("height: 320px", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=58")));
+        Assert.Contains("href=\"/Report/report.aspx?det=web50wr4seed&amp;title=Disks+%26+volumes\"", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=58")));
+    }
+
+    [Fact]
+    public async Task VCenter_widget_keeps_its_tree_behind_the_licence_and_saves_its_settings()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblVmwareVcenters; DELETE FROM tblVmwareDatacenters; DELETE FROM tblVmwareInfo; DELETE FROM tblAssets WHERE AssetID IN (20, 21);" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (20, 'vc01', -1), (21, 'esx01', -1); INSERT INTO tblVmwareVcenters (VcenterID, AssetID) VALUES (1, 20);" +
+                  "INSERT INTO tblVmwareDatacenters (DatacenterID, VcenterID, Name) VALUES (1, 1, 'DC-East'); INSERT INTO tblVmwareInfo (AssetID, DatacenterID) VALUES (21, 1)");
+        var url = _site.Url("Widgets/vCenterOverview.aspx?id=59");
+        var page = await browser.GetStringAsync(url);
+        Assert.Contains("class=\"licenseWarning\"", page); // this installation has no valid licence: no tree
+        Assert.DoesNotContain("DC-East", page);
+
+        await Post(browser, url, ("showguests", "on"), ("showstorages", "on"), ("vcenterheight", "300"));
+        page = await browser.GetStringAsync(url);
+        Assert.Contains("height: 300px;\" id=\"vcenters59\"", page);
+        // guests show only under hosts: with hosts off its box is cleared and disabled
+        Assert.Contains("name=\"showguests\"  id=\"showguests59\" disabled=\"disabled\"", page);
+        await Post(browser, url, ("showhosts", "on"), ("vcenterheight", "tall"));
+        Assert.Contains("height: auto;\" id=\"vcenters59\"", await browser.GetStringAsync(url));
+    }
+
+    [Fact]
+    public async Task SCCM_widget_counts_the_assets_sccm_reported_per_type()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblSccmAsset; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;");
+        Assert.Equal("No assets scanned through SCCM yet.", await Text(browser, _site.Url("Widgets/SCCMOverview.aspx?id=60")));
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (1, 'PC-A', -1), (2, 'PC-B', -1), (3, 'PRN', 1), (4, 'PC-C', -1);" +
+                  "INSERT INTO tblSccmAsset (AssetID) VALUES (1), (2), (3)");
+        Assert.Equal("Printer 1 Windows 2", await Text(browser, _site.Url("Widgets/SCCMOverview.aspx?id=60")));
+    }
+
+    [Fact]
+    public async Task Rss_search_answers_the_chosen_feed_and_refuses_an_empty_one()
+    {
+        using var browser = await Admin();
+        var url = _site.Url("Widgets/RSS/search.aspx");
+        var viewState = Regex.Match(await browser.GetStringAsync(url), "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        Assert.StartsWith("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[[\"https://feeds.example/news.rss\"]]", await Post(browser, url, ("__VIEWSTATE", viewState), ("selectedrss", "https://feeds.example/news.rss")));
+        Assert.StartsWith("{\"Error\":true", await Post(browser, url, ("__VIEWSTATE", viewState), ("selectedrss", "")));
     }
 }
