@@ -1,7 +1,10 @@
 using System;
 using System.Web;
 using System.Data;
+using LS;
 using LS.Models;
+using Enums = LS.Enums; // the page's App_Code imports are lost
+using Widgets = LS.Widgets;
 using LS.Repositories;
 using LS.Services;
 using LS.Services.Abstracts;

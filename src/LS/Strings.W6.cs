@@ -3,6 +3,8 @@ namespace LS
 {
     public static partial class Strings
     {
+        public static string Trim(string s) => (s ?? "").Trim(); // VB's Trim: the event summary widget's title
+
         public static string Mid(string s, int start) => s == null || start >= s.Length ? "" : s.Substring(System.Math.Max(start, 0));
 
         public static string Mid(string s, int start, int length) =>

@@ -264,4 +264,30 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         Assert.StartsWith("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[[\"https://feeds.example/news.rss\"]]", await Post(browser, url, ("__VIEWSTATE", viewState), ("selectedrss", "https://feeds.example/news.rss")));
         Assert.StartsWith("{\"Error\":true", await Post(browser, url, ("__VIEWSTATE", viewState), ("selectedrss", "")));
     }
+
+    [Fact]
+    public async Task Event_summary_widget_counts_recent_errors_per_source_for_the_chosen_domain_and_role()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblNtlog; DELETE FROM tblComputersystem; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain) VALUES (1, 'SRV', -1, 'CORP'), (2, 'PC', -1, 'CORP'), (3, 'LABSRV', -1, 'LAB');" +
+                  "INSERT INTO tblComputersystem (AssetID, Domainrole) VALUES (1, 3), (2, 1), (3, 3);" +
+                  "INSERT INTO tblNtlog (AssetID, Eventtype, Sourcename, SourcenameID, TimeGenerated) VALUES (1, 1, 'Disk', 5, NOW()), (1, 1, 'Disk', 5, NOW())," +
+                  " (1, 1, 'Old', 7, NOW() - INTERVAL 30 DAY), (1, 2, 'Warn', 8, NOW()), (2, 1, 'DCOM', 6, NOW()), (3, 1, 'Disk', 5, NOW())");
+        var url = _site.Url("Widgets/eventsummary.aspx?id=62");
+        var form = await browser.GetStringAsync(url);
+        Assert.Contains("<div class=\"Widget_noresults\">\n        <p></p>", form.Replace("\r", "")); // nothing chosen yet
+        var viewState = Regex.Match(form, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        async Task<string> Shown(string domain, string role, string days)
+        {
+            await Post(browser, url, ("__VIEWSTATE", viewState), ("txtdomain", domain), ("domainrole", role), ("days", days), ("txtLegendFontSize", "14"), ("save", "x"));
+            var text = await Text(browser, url);
+            return string.Join(" ", Regex.Matches(text, @"(\w+) &nbsp;\((\d+)\)").Select(m => m.Groups[1].Value + ":" + m.Groups[2].Value));
+        }
+        Assert.Equal("Disk:2", await Shown("CORP", "2", "7"));
+        Assert.Contains(".text(\" Event Summary Servers CORP (7 days)\")", await browser.GetStringAsync(url));
+        Assert.Equal("DCOM:1", await Shown("CORP", "3", "7"));
+        Assert.Equal("Disk:3 DCOM:1 Old:1", await Shown("", "0", "31"));
+        Assert.Equal("Disk:3 DCOM:1 Old:1", await Shown("CORP", "9", "7")); // an unknown role is not saved
+    }
 }

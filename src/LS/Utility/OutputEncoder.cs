@@ -16,6 +16,9 @@ namespace LS.Utility
         /// <summary>The value when it is a CSS font-family list (names, spaces, commas, quotes), else "".</summary>
         public static string SafeCssFontFamily(string value) => value != null && FontFamily.IsMatch(value.Trim()) ? value.Trim() : "";
 
+        /// <summary>The value when it is a plain number (a CSS length in the unit the page adds), else "".</summary>
+        public static string SafeCssLength(string value) => value != null && Regex.IsMatch(value.Trim(), @"^\d{1,4}(\.\d{1,2})?$") ? value.Trim() : "";
+
         private static readonly Regex LinkScheme = new Regex(@"^\s*([a-zA-Z][a-zA-Z0-9+.-]*):");
 
         /// <summary>The link when it names no scheme (a path) or http, https, ftp, mailto or file; else "" (javascript:, data: ...).</summary>
