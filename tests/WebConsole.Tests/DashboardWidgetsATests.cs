@@ -290,4 +290,27 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         Assert.Equal("Disk:3 DCOM:1 Old:1", await Shown("", "0", "31"));
         Assert.Equal("Disk:3 DCOM:1 Old:1", await Shown("CORP", "9", "7")); // an unknown role is not saved
     }
+
+    [Fact]
+    public async Task Event_filter_widget_lists_the_recent_events_matching_all_its_filters()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblNtlog; DELETE FROM tblNtlogSource; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (1, 'PC-A', -1), (2, 'PC-B', -1), (3, 'SRV', -1);" +
+                  "INSERT INTO tblNtlogSource (SourcenameID, Sourcename) VALUES (5, 'Disk'), (6, 'DCOM');" +
+                  "INSERT INTO tblNtlog (AssetID, Eventtype, Eventcode, Sourcename, SourcenameID, Message, TimeGenerated) VALUES (1, 1, 7, 'Disk', 5, 'bad block', NOW())," +
+                  " (1, 1, 7, 'Disk', 5, 'old block', NOW() - INTERVAL 30 DAY), (2, 2, 51, 'Disk', 5, 'slow', NOW()), (2, 1, 10016, 'DCOM', 6, 'denied', NOW()), (3, 1, 7, 'Disk', 5, 'srv block', NOW())");
+        var url = _site.Url("Widgets/eventfilter.aspx?id=65");
+        var viewState = Regex.Match(await browser.GetStringAsync(url), "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        // row 2 was deleted in the form, row 4 names no known field
+        await Post(browser, url, ("__VIEWSTATE", viewState), ("nrFilters", "4"), ("selec1", "5"), ("oper1", "1"), ("filter1", "5"), ("selec3", "1"), ("oper3", "3"),
+            ("filter3", "PC-%"), ("selec4", "99"), ("oper4", "1"), ("filter4", "x"), ("txttitle", "Disk events"), ("txtdays", "7"), ("txtheight", "200"), ("txttop", "10"), ("save", "x"));
+        var text = await Text(browser, url);
+        Assert.Equal(new[] { "PC-A - Disk 7 bad block", "PC-B - Disk 51 slow" }, Regex.Matches(text, @"PC-\w - \w+ [-\d]+ [:\d]+ \d+ [a-z ]+?(?= PC-|$)").Select(m => Regex.Replace(m.Value, @" [-\d]+ [:\d]+ ", " ")));
+        Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT ExtractValue(statedata, 'count(/state/filters/filter)') FROM widgetstate WHERE widgetid = 65")));
+        Assert.Contains(".text(\" Disk events\")", await browser.GetStringAsync(url));
+        // one row at most
+        await Post(browser, url, ("__VIEWSTATE", viewState), ("nrFilters", "0"), ("txttitle", ""), ("txtdays", "7"), ("txtheight", "200"), ("txttop", "1"), ("save", "x"));
+        Assert.Single(Regex.Matches(await browser.GetStringAsync(url), "class=\"eventheader\""));
+    }
 }
