@@ -1471,3 +1471,23 @@ CREATE PROCEDURE IF NOT EXISTS web50assetgroupoverview()
 CREATE PROCEDURE IF NOT EXISTS web50OSOverview()
   SELECT tsysOS.OSname AS Description, tsysOS.Image, COUNT(*) AS Total FROM tblAssets JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
   GROUP BY tsysOS.OSname, tsysOS.Image ORDER BY tsysOS.OSname;
+-- the last seen users widget (Widgets/LastUsers.aspx): the 30 users last logged on to an asset, most recent first, with their
+-- display name from Active Directory and the asset's icon
+CREATE PROCEDURE IF NOT EXISTS Web50LastSeenUsers()
+  SELECT tblAssets.Username AS username, tblAssets.Userdomain AS userdomain, IFNULL(NULLIF(tblADusers.Displayname, ''), tblAssets.Username) AS Displayname,
+         tblAssets.Lastseen AS lastseen, IFNULL(tsysOS.Image, tsysAssetTypes.AssetTypeIcon10) AS compimage, tblAssets.AssetID, tblAssets.AssetName
+  FROM tblAssets JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
+  LEFT JOIN tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain
+  WHERE IFNULL(tblAssets.Username, '') <> '' AND tblAssets.Lastseen IS NOT NULL ORDER BY tblAssets.Lastseen DESC LIMIT 30;
+-- widget settings kept per user (the all reports widget: 'AllReportsWidget' or 'AllReportsWidget_<placed widget id>', JSON)
+CREATE TABLE IF NOT EXISTS orgProfiles (Widget VARCHAR(100) NOT NULL, Userid INT NOT NULL, Data TEXT NULL, PRIMARY KEY (Widget, Userid));
+-- the catalogue rows of the last seen users, bookmarks, all reports, vCenter, SCCM, event summary and event filter widgets
+INSERT INTO tsysWidgets (Controlname, Icon, Url) SELECT w.Controlname, w.Icon, w.Url FROM (
+  SELECT 'Last seen users' AS Controlname, 'images/user-info24.png' AS Icon, 'Widgets/LastUsers.aspx' AS Url UNION ALL
+  SELECT 'Bookmarks', 'images/bookmark.png', 'Widgets/bookmarks.aspx' UNION ALL
+  SELECT 'All reports', 'images/reports-sm.png', 'Widgets/AllReports.aspx' UNION ALL
+  SELECT 'vCenter overview', 'images/VMware16.png', 'Widgets/vCenterOverview.aspx' UNION ALL
+  SELECT 'SCCM overview', 'images/sccm16.png', 'Widgets/SCCMOverview.aspx' UNION ALL
+  SELECT 'Event summary', 'images/everror.png', 'Widgets/eventsummary.aspx' UNION ALL
+  SELECT 'Event filter', 'images/everror.png', 'Widgets/eventfilter.aspx') w
+  WHERE NOT EXISTS (SELECT 1 FROM tsysWidgets t WHERE t.Url = w.Url);

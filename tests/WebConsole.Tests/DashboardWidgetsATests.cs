@@ -6,7 +6,8 @@ namespace WebConsole.Tests;
 
 public class DashboardWidgetsAFixture : IDisposable
 {
-    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr4", true);
+    // the all reports widget lists the reports the console read at its start
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr4", true, "INSERT INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50wr4seed', 'Disks & volumes')");
     public void Dispose() => Site.Dispose();
 }
 
@@ -171,5 +172,145 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         Assert.Contains("<td  class=\"lock\">Domain overview</td>", page);
         Assert.Contains("<td axis=\"controlname\">Printers</td>", page);
         Assert.Contains("<td axis=\"path\" >printers.aspx</td>", page);
+    }
+
+    [Fact]
+    public async Task Last_users_widget_lists_the_users_last_seen_on_an_asset_with_their_directory_name()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblAssetCustom; DELETE FROM tblAssets; DELETE FROM tblADusers;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Assettype, Username, Userdomain, Lastseen) VALUES (1, 'PC-A', -1, 'jdoe', 'CORP', NOW() - INTERVAL 1 HOUR)," +
+                  " (2, 'PC-B', -1, 'asmith', 'CORP', NOW()), (3, 'PC-C', -1, NULL, NULL, NOW());" +
+                  "INSERT INTO tblADusers (Username, Userdomain, Displayname) VALUES ('jdoe', 'CORP', 'John Doe')");
+        // most recent first, each with when it was seen; an asset without a user is left out
+        Assert.Matches(@"^asmith [-\d]+ [:\d]+ PC-B John Doe [-\d]+ [:\d]+ PC-A$", await Text(browser, _site.Url("Widgets/LastUsers.aspx?id=55")));
+        var page = await browser.GetStringAsync(_site.Url("Widgets/LastUsers.aspx?id=55"));
+        Assert.Contains("Thumbnail.aspx?user=jdoe&domain=CORP&size=26&v=0", page);
+    }
+
+    [Fact]
+    public async Task Bookmarks_widget_saves_the_rows_posted_and_shows_them_with_unsafe_links_emptied()
+    {
+        using var browser = await Admin();
+        var url = _site.Url("Widgets/bookmarks.aspx?id=56");
+        var form = await browser.GetStringAsync(url);
+        var viewState = Regex.Match(form, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        // row 2 was deleted in the form; the list is sent back to the dashboard on one line
+        var saved = await Post(browser, url, ("__VIEWSTATE", viewState), ("nrBookmarks", "3"), ("title1", "Wiki"), ("link1", "https://wiki.example/"),
+            ("title3", "Bad & co"), ("link3", "javascript:alert(1)"), ("save", "Save Settings"));
+        Assert.Matches("append\\('<form[^\n]*bookmarks56[^\n]*Wiki</a>", saved);
+        Assert.Equal("<state><Bookmarks><bookmarks><bookmark><title>Wiki</title><link>https://wiki.example/</link></bookmark><bookmark><title>Bad &amp; co</title>" +
+                     "<link>javascript:alert(1)</link></bookmark></bookmarks></Bookmarks></state>", Scalar("SELECT statedata FROM widgetstate WHERE widgetid = 56"));
+        var page = await browser.GetStringAsync(url);
+        Assert.Contains("href=\"https://wiki.example/\">Wiki</a>", page);
+        Assert.Contains("href=\"\">Bad &amp; co</a>", page);
+        // mark-up in a row is refused before anything is saved
+        var refused = await browser.PostAsync(url, new FormUrlEncodedContent(new Dictionary<string, string> { ["__VIEWSTATE"] = viewState, ["nrBookmarks"] = "1", ["title1"] = "<b>x</b>", ["link1"] = "x", ["save"] = "Save" }));
+        Assert.Equal(HttpStatusCode.InternalServerError, refused.StatusCode);
+        Assert.Contains("<title>Wiki</title>", (string)Scalar("SELECT statedata FROM widgetstate WHERE widgetid = 56")!);
+        Assert.Contains("id=\"nrBookmarks\" name=\"nrBookmarks\" value=\"2\"", page);
+    }
+
+    [Fact]
+    public async Task All_reports_widget_lists_the_reports_with_the_height_of_its_settings()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM orgProfiles; INSERT INTO orgProfiles (Widget, Userid, Data) SELECT 'AllReportsWidget_58', userid, '{\"Height\":320}' FROM htblusers WHERE username = 'Unauthenticated'");
+        var text = await Text(browser, _site.Url("Widgets/AllReports.aspx?id=57"));
+        Assert.Contains("Search: Disks &amp; volumes Installed software config", text);
+        Assert.Contains("height: 150px", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=57")));
+        Assert.Contains("height: 320px", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=58")));
+        Assert.Contains("href=\"/Report/report.aspx?det=web50wr4seed&amp;title=Disks+%26+volumes\"", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=58")));
+    }
+
+    [Fact]
+    public async Task VCenter_widget_keeps_its_tree_behind_the_licence_and_saves_its_settings()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblVmwareVcenters; DELETE FROM tblVmwareDatacenters; DELETE FROM tblVmwareInfo; DELETE FROM tblAssets WHERE AssetID IN (20, 21);" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (20, 'vc01', -1), (21, 'esx01', -1); INSERT INTO tblVmwareVcenters (VcenterID, AssetID) VALUES (1, 20);" +
+                  "INSERT INTO tblVmwareDatacenters (DatacenterID, VcenterID, Name) VALUES (1, 1, 'DC-East'); INSERT INTO tblVmwareInfo (AssetID, DatacenterID) VALUES (21, 1)");
+        var url = _site.Url("Widgets/vCenterOverview.aspx?id=59");
+        var page = await browser.GetStringAsync(url);
+        Assert.Contains("class=\"licenseWarning\"", page); // this installation has no valid licence: no tree
+        Assert.DoesNotContain("DC-East", page);
+
+        await Post(browser, url, ("showguests", "on"), ("showstorages", "on"), ("vcenterheight", "300"));
+        page = await browser.GetStringAsync(url);
+        Assert.Contains("height: 300px;\" id=\"vcenters59\"", page);
+        // guests show only under hosts: with hosts off its box is cleared and disabled
+        Assert.Contains("name=\"showguests\"  id=\"showguests59\" disabled=\"disabled\"", page);
+        await Post(browser, url, ("showhosts", "on"), ("vcenterheight", "tall"));
+        Assert.Contains("height: auto;\" id=\"vcenters59\"", await browser.GetStringAsync(url));
+    }
+
+    [Fact]
+    public async Task SCCM_widget_counts_the_assets_sccm_reported_per_type()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblSccmAsset; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;");
+        Assert.Equal("No assets scanned through SCCM yet.", await Text(browser, _site.Url("Widgets/SCCMOverview.aspx?id=60")));
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (1, 'PC-A', -1), (2, 'PC-B', -1), (3, 'PRN', 1), (4, 'PC-C', -1);" +
+                  "INSERT INTO tblSccmAsset (AssetID) VALUES (1), (2), (3)");
+        Assert.Equal("Printer 1 Windows 2", await Text(browser, _site.Url("Widgets/SCCMOverview.aspx?id=60")));
+    }
+
+    [Fact]
+    public async Task Rss_search_answers_the_chosen_feed_and_refuses_an_empty_one()
+    {
+        using var browser = await Admin();
+        var url = _site.Url("Widgets/RSS/search.aspx");
+        var viewState = Regex.Match(await browser.GetStringAsync(url), "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        Assert.StartsWith("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[[\"https://feeds.example/news.rss\"]]", await Post(browser, url, ("__VIEWSTATE", viewState), ("selectedrss", "https://feeds.example/news.rss")));
+        Assert.StartsWith("{\"Error\":true", await Post(browser, url, ("__VIEWSTATE", viewState), ("selectedrss", "")));
+    }
+
+    [Fact]
+    public async Task Event_summary_widget_counts_recent_errors_per_source_for_the_chosen_domain_and_role()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblNtlog; DELETE FROM tblComputersystem; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain) VALUES (1, 'SRV', -1, 'CORP'), (2, 'PC', -1, 'CORP'), (3, 'LABSRV', -1, 'LAB');" +
+                  "INSERT INTO tblComputersystem (AssetID, Domainrole) VALUES (1, 3), (2, 1), (3, 3);" +
+                  "INSERT INTO tblNtlog (AssetID, Eventtype, Sourcename, SourcenameID, TimeGenerated) VALUES (1, 1, 'Disk', 5, NOW()), (1, 1, 'Disk', 5, NOW())," +
+                  " (1, 1, 'Old', 7, NOW() - INTERVAL 30 DAY), (1, 2, 'Warn', 8, NOW()), (2, 1, 'DCOM', 6, NOW()), (3, 1, 'Disk', 5, NOW())");
+        var url = _site.Url("Widgets/eventsummary.aspx?id=62");
+        var form = await browser.GetStringAsync(url);
+        Assert.Contains("<div class=\"Widget_noresults\">\n        <p></p>", form.Replace("\r", "")); // nothing chosen yet
+        var viewState = Regex.Match(form, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        async Task<string> Shown(string domain, string role, string days)
+        {
+            await Post(browser, url, ("__VIEWSTATE", viewState), ("txtdomain", domain), ("domainrole", role), ("days", days), ("txtLegendFontSize", "14"), ("save", "x"));
+            var text = await Text(browser, url);
+            return string.Join(" ", Regex.Matches(text, @"(\w+) &nbsp;\((\d+)\)").Select(m => m.Groups[1].Value + ":" + m.Groups[2].Value));
+        }
+        Assert.Equal("Disk:2", await Shown("CORP", "2", "7"));
+        Assert.Contains(".text(\" Event Summary Servers CORP (7 days)\")", await browser.GetStringAsync(url));
+        Assert.Equal("DCOM:1", await Shown("CORP", "3", "7"));
+        Assert.Equal("Disk:3 DCOM:1 Old:1", await Shown("", "0", "31"));
+        Assert.Equal("Disk:3 DCOM:1 Old:1", await Shown("CORP", "9", "7")); // an unknown role is not saved
+    }
+
+    [Fact]
+    public async Task Event_filter_widget_lists_the_recent_events_matching_all_its_filters()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblNtlog; DELETE FROM tblNtlogSource; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (1, 'PC-A', -1), (2, 'PC-B', -1), (3, 'SRV', -1);" +
+                  "INSERT INTO tblNtlogSource (SourcenameID, Sourcename) VALUES (5, 'Disk'), (6, 'DCOM');" +
+                  "INSERT INTO tblNtlog (AssetID, Eventtype, Eventcode, Sourcename, SourcenameID, Message, TimeGenerated) VALUES (1, 1, 7, 'Disk', 5, 'bad block', NOW())," +
+                  " (1, 1, 7, 'Disk', 5, 'old block', NOW() - INTERVAL 30 DAY), (2, 2, 51, 'Disk', 5, 'slow', NOW()), (2, 1, 10016, 'DCOM', 6, 'denied', NOW()), (3, 1, 7, 'Disk', 5, 'srv block', NOW())");
+        var url = _site.Url("Widgets/eventfilter.aspx?id=65");
+        var viewState = Regex.Match(await browser.GetStringAsync(url), "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        // row 2 was deleted in the form, row 4 names no known field
+        await Post(browser, url, ("__VIEWSTATE", viewState), ("nrFilters", "4"), ("selec1", "5"), ("oper1", "1"), ("filter1", "5"), ("selec3", "1"), ("oper3", "3"),
+            ("filter3", "PC-%"), ("selec4", "99"), ("oper4", "1"), ("filter4", "x"), ("txttitle", "Disk events"), ("txtdays", "7"), ("txtheight", "200"), ("txttop", "10"), ("save", "x"));
+        var text = await Text(browser, url);
+        Assert.Equal(new[] { "PC-A - Disk 7 bad block", "PC-B - Disk 51 slow" }, Regex.Matches(text, @"PC-\w - \w+ [-\d]+ [:\d]+ \d+ [a-z ]+?(?= PC-|$)").Select(m => Regex.Replace(m.Value, @" [-\d]+ [:\d]+ ", " ")));
+        Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT ExtractValue(statedata, 'count(/state/filters/filter)') FROM widgetstate WHERE widgetid = 65")));
+        Assert.Contains(".text(\" Disk events\")", await browser.GetStringAsync(url));
+        // one row at most
+        await Post(browser, url, ("__VIEWSTATE", viewState), ("nrFilters", "0"), ("txttitle", ""), ("txtdays", "7"), ("txtheight", "200"), ("txttop", "1"), ("save", "x"));
+        Assert.Single(Regex.Matches(await browser.GetStringAsync(url), "class=\"eventheader\""));
     }
 }

@@ -23,5 +23,7 @@ namespace LS.Enums
         LicenseKey = License,
         // WR-13: the asset performance pages
         GetLicense = License,
+        // WR-4: the reports (tsysreports: Reportquery, Reporttitle), read at the start (the all reports widget)
+        Reports = Priorities + 1,
     }
 }
