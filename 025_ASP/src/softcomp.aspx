@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/asset.master" AutoEventWireup="true" CodeFile="softcomp.aspx.cs" Inherits="softcomp" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Page Language="C#" MasterPageFile="~/asset.master" AutoEventWireup="true" Inherits="softcomp" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <%@ Import Namespace="System.Linq" %>
 <%@ Import Namespace="LS" %>
 <%@ Import Namespace="LS.Web" %>

@@ -622,6 +622,20 @@ ALTER TABLE tblVmwareGuest ADD COLUMN IF NOT EXISTS HostID INT NULL, ADD COLUMN 
 -- WR-2b (web console): what a Linux asset's software tab (softlinux.aspx) shows of a package beside its name and version
 ALTER TABLE tblLinuxSoftware ADD COLUMN IF NOT EXISTS Description VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS Size VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS ApplicationId VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Path VARCHAR(1000) NULL;
+-- WR-2c (web console): what the Windows software tab (softcomp.aspx) reads of the software scan: the licence keys it recovered
+-- (SoftwareScanner, key AssetID+Product) and the reliability records (RELIABILITYRECORDS; a record names its event, source and product
+-- through tblReliabilityRecordUni), in which Windows reports each update it installed
+CREATE TABLE IF NOT EXISTS tblSerialnumber (
+  AssetID INT NOT NULL, Product VARCHAR(400) NOT NULL, ProductID VARCHAR(100) NULL, ProductKey VARCHAR(100) NULL, LastChanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblReliabilityRecordUni (
+  ReliabilityRecordUniId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EventIdentifier INT NOT NULL DEFAULT 0, ProductName VARCHAR(150) NULL,
+  SourceName VARCHAR(150) NULL, Hash VARCHAR(64) NOT NULL, KEY (Hash)
+);
+CREATE TABLE IF NOT EXISTS tblReliabilityRecord (
+  AssetId INT NOT NULL, ReliabilityRecordUniId INT NOT NULL, InsertionStrings VARCHAR(4000) NULL, Logfile VARCHAR(500) NULL, Message VARCHAR(4000) NULL,
+  RecordNumber INT NULL, TimeGenerated DATETIME NULL, `User` VARCHAR(150) NULL, LastChanged DATETIME NULL, KEY (AssetId)
+);
 -- SVC-1 (asset save pipeline; to the end of the file). The scan types whose last scan found each MAC of an asset (ScannedBy bits; IpScanner.SaveAssetMacAddresses,
 -- AssetMacAddressManager.MarkLastSeenByScanType) and whether it is a switch's virtual interface (IsSvi)
 ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsSvi BIT NOT NULL DEFAULT 0;

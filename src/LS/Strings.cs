@@ -16,6 +16,8 @@ namespace LS
             s == null || s.Length <= max ? s : s.Substring(0, max - keepEnd - 3) + "..." + s.Substring(s.Length - keepEnd);
         /// <summary>A name split before each capital that follows a small letter or digit (WR-2): "MemorySizeMb" → "Memory Size Mb".</summary>
         public static string CamelCaseSplit(this string s) => string.IsNullOrEmpty(s) ? s : System.Text.RegularExpressions.Regex.Replace(s, "(?<=[a-z0-9])(?=[A-Z])", " ");
+        /// <summary>Whether a value read from the database is DBNull, null or an empty text (WR-2c).</summary>
+        public static bool IsDBNullOrEmpty(object value) => value == null || value is System.DBNull || value.ToString().Length == 0;
         public static string UCaseFirst(string s) => string.IsNullOrEmpty(s) ? s : char.ToUpper(s[0]) + s.Substring(1);
 
         /// <summary>0-based position of <paramref name="find"/> in <paramref name="s"/>, -1 when absent.</summary>

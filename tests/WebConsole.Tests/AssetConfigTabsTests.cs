@@ -50,6 +50,21 @@ public class AssetConfigTabsFixture : IDisposable
         Site.Sql("INSERT INTO tblCitrixGuest (AssetId, NameLabel, PowerState, OsName) VALUES (23, 'web-01', 'Running', 'Debian 12')");
         Site.Sql("INSERT INTO tsysCitrixGuestExtraInfoTypes (InfoTypeId, Name, Icon16, IsDictionary) VALUES (1, 'Platform', 'platform16.png', 1), (2, 'Tags', 'tag16.png', 0)");
         Site.Sql("INSERT INTO tblCitrixGuestExtraInfo (GuestId, InfoTypeId, `Key`, Value) VALUES (1, 1, 'viridian', 'true')");
+        // WR-2c: the Windows computer's programs (a desktop program, a Store app, an antivirus program), licence key, antivirus product,
+        // feature and two reliability records of one update and one of no update; an ESXi host with its product info
+        Site.Sql("INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher, Approved) VALUES (601, '7-Zip 23.01', 'Igor Pavlov', 1), (602, 'Microsoft.WindowsCalculator', 'Microsoft', 0), (603, 'ESET Endpoint Antivirus', 'ESET', 1)");
+        Site.Sql("INSERT INTO tblSoftware (AssetID, softID, softwareVersion, Is32Bit, MsStore, MSI, LastChanged) VALUES (20, 601, '23.01', 0, 0, 1, NOW()), (20, 602, '11.2311', NULL, 1, 0, NOW()), (20, 603, '10.1', 1, 0, 1, NOW())");
+        Site.Sql("INSERT INTO tblSerialnumber (AssetID, Product, ProductID, ProductKey, LastChanged) VALUES (20, 'Microsoft Office Professional Plus 2019', '00405-10000-00000-AA000', 'XXXXX-XXXXX-XXXXX-XXXXX-T83GX', NOW())");
+        Site.Sql("INSERT INTO tblAntivirus (AssetID, DisplayName, LastChanged) VALUES (20, 'Windows Defender', NOW())");
+        Site.Sql("INSERT INTO tblFeatureUni (featuniid, featureName, featureCaption) VALUES (701, 'TelnetClient', 'Telnet Client')");
+        Site.Sql("INSERT INTO tblFeature (AssetID, featuniid, Lastchanged) VALUES (20, 701, NOW())");
+        Site.Sql("INSERT INTO tblReliabilityRecordUni (ReliabilityRecordUniId, EventIdentifier, ProductName, SourceName, Hash) VALUES " +
+                 "(801, 19, '2024-01 Cumulative Update for Windows 10 (KB5034122)', 'Microsoft-Windows-WindowsUpdateClient', 'h1'), (802, 1000, 'explorer.exe', 'Application Error', 'h2')");
+        Site.Sql("INSERT INTO tblReliabilityRecord (AssetId, ReliabilityRecordUniId, `User`, TimeGenerated) VALUES " +
+                 "(20, 801, 'NT AUTHORITY\\\\SYSTEM', '2024-01-10 03:00:00'), (20, 801, 'NT AUTHORITY\\\\SYSTEM', '2024-01-12 03:00:00'), (20, 802, 'CORP\\\\jdoe', '2024-01-11 09:00:00')");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (24, 'ESX-1', 'ESX-1', -1, NOW())");
+        Site.Sql("INSERT INTO tblVmwareInfo (VmwareID, AssetID, Hostname, Version) VALUES (31, 24, 'esx-1.corp.example', '8.0.2')");
+        Site.Sql("INSERT INTO tblVmwareProductInfo (HostID, Name, FullName) VALUES (31, 'VMware ESXi', 'VMware ESXi 8.0.2 build-22380479')");
     }
 
     public async Task<HttpClient> Admin()
@@ -227,5 +242,53 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
             Assert.Contains("You're missing out", page);
             Assert.DoesNotContain("viridian", page);
         }
+    }
+
+    [Fact]
+    public async Task WindowsSoftwareTabListsTheAssetsProgramsKeysAntivirusFeaturesAndUpdates()
+    {
+        using var admin = await fx.Admin();
+        string Tab(string query) => Text(admin.GetStringAsync(fx.Site.Url("softcomp.aspx?AssetID=20&" + query)).GetAwaiter().GetResult().Replace("&nbsp;", " "));
+        var all = Tab("maindet=software&filter=0");
+        Assert.Contains("7-Zip 23.01 23.01 64-bit Igor Pavlov", all);
+        Assert.Contains("Microsoft.WindowsCalculator", all);
+        // the tab's own link shows desktop programs, the filter's third value Store apps only
+        var desktop = Tab("maindet=software&filter=1");
+        Assert.Contains("ESET Endpoint Antivirus 10.1 32-bit", desktop);
+        Assert.DoesNotContain("Microsoft.WindowsCalculator", desktop);
+        var store = Tab("maindet=software&filter=2");
+        Assert.Contains("Microsoft.WindowsCalculator", store);
+        Assert.DoesNotContain("7-Zip", store);
+        Assert.Contains("Microsoft Office Professional Plus 2019 00405-10000-00000-AA000 XXXXX-XXXXX-XXXXX-XXXXX-T83GX", Tab("maindet=licenses"));
+        var antivirus = Tab("maindet=antivirus");
+        Assert.Contains("Windows Defender", antivirus);
+        Assert.Contains("ESET Endpoint Antivirus", antivirus);   // a program an antivirus pattern matches
+        Assert.DoesNotContain("7-Zip", antivirus);
+        Assert.Contains("Telnet Client TelnetClient", Tab("maindet=features"));
+        // an update installed twice shows its KB once, the newest first; a record of no update is left out
+        var updates = Tab("maindet=installedupdates");
+        Assert.Single(Regex.Matches(updates, "KB5034122 2024-01 Cumulative"));
+        Assert.Equal(2, Regex.Matches(updates, "Cumulative Update").Count);
+        Assert.DoesNotContain("explorer.exe", updates);
+        Assert.True(updates.IndexOf("2024-01-12", StringComparison.Ordinal) < updates.IndexOf("2024-01-10", StringComparison.Ordinal));
+        // no SQL Server data is kept, and the licence check stands: the feature notice and no instance
+        Assert.Contains("No SQL server information found", Tab("maindet=sqlserverinfo"));
+        // an asset without software
+        Assert.Contains("No information found", Text(await admin.GetStringAsync(fx.Site.Url("softcomp.aspx?AssetID=21&maindet=software"))));
+    }
+
+    [Fact]
+    public async Task EsxiHostPageStaysBehindTheLicenceCheck()
+    {
+        using var admin = await fx.Admin();
+        var response = await admin.GetAsync(fx.Site.Url("configvmwareserver.aspx?AssetID=24&subdet=Vmwareserver"));
+        var page = Text(await response.Content.ReadAsStringAsync());
+        Assert.Equal(200, (int)response.StatusCode);
+        Assert.Contains("Product info", page);
+        Assert.Contains("You're missing out", page);
+        Assert.DoesNotContain("esx-1.corp.example", page);
+        // no asset id: the asset master sends the browser to the asset-not-found page before the page parses it
+        var none = await admin.GetAsync(fx.Site.Url("configvmwareserver.aspx?subdet=Vmwareserver"));
+        Assert.Equal("/AssetNotFound.aspx", none.Headers.Location?.OriginalString);
     }
 }

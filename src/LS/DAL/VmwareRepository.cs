@@ -102,6 +102,12 @@ namespace LS.DAL
             DB.ExecuteDataset("SELECT * FROM tblVmwareDatacenters WHERE VcenterID = @vcenterId" + (orderByName ? " ORDER BY Name" : ""),
                 P("@vcenterId", vcenterId));
 
+        /// <summary>The product info an ESXi host (tblVmwareInfo.VmwareID) reports of itself.</summary>
+        public DataTable GetProductInfoByHostId(int hostId) =>
+            DB.ExecuteDataset("SELECT p.Id, IFNULL(p.VcenterID, 0) AS VCenterID, p.Name, p.FullName, p.Vendor, p.Version, p.Build, p.ApiType, p.ApiVersion," +
+                              " p.LicenseProductName, p.LicenseProductVersion, p.LocaleBuild, p.LocaleVersion, IFNULL(p.OsType, '') AS OsType, p.ProductLineId" +
+                              " FROM tblVmwareProductInfo p WHERE p.HostID = @hostId", P("@hostId", hostId));
+
         public DataTable GetProductInfoByVCenterAssetId(int assetId) =>
             DB.ExecuteDataset("SELECT p.Id, v.VcenterID AS VCenterID, p.Name, p.FullName, p.Vendor, p.Version, p.Build, p.ApiType, p.ApiVersion," +
                               " p.LicenseProductName, p.LicenseProductVersion, p.LocaleBuild, p.LocaleVersion, IFNULL(p.OsType, '') AS OsType, p.ProductLineId" +

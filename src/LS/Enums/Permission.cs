@@ -85,6 +85,8 @@ namespace LS.Enums
         // WR-2b: the Windows hardware tab (hardware.aspx)
         ViewHardwareConfiguration = ViewAssets, ConfigureScanOptions = ScanAssets, ViewBitLocker = 2200, ViewCertificate = 2201, ViewLAPS = 2202,
         ViewComputers = ViewAssets, OnlyFreeUser = ViewAssets, ReadOnly = ViewAssets,
+        // WR-2c: the Windows software tab (its licence keys tab), the ESXi host page
+        UserViewAssets = ViewAssets, ViewSoftwareModule = 2203, view_reports = Reports,
         // WR-7: helpdesk configuration A (090's names of the configuration pages' checks; 029's copies name Configuration and HelpdeskTemplates)
         CanChangeProductKey = Configuration, CanAccessHelpdeskSettings = ManageHelpDeskSettings,
         // WR-8: helpdesk configuration B (e-mail, ticket transfer)

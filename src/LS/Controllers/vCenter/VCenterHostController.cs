@@ -16,6 +16,10 @@ namespace LS.Controllers.vCenter
         /// <summary>The host of asset <paramref name="assetId"/>; null when the asset is no scanned host.</summary>
         public Esxi GetHostByAssetId(int assetId) => Utils.DataTableToList<Esxi>(_repository.GetHostByAssetId(assetId)).FirstOrDefault();
 
+        /// <summary>What host <paramref name="hostId"/> reports of its own product; null when the scan stored none.</summary>
+        public VmwareProductInfo GetProductInfoByHostId(int hostId) =>
+            Utils.DataTableToList<VmwareProductInfo>(_repository.GetProductInfoByHostId(hostId)).FirstOrDefault();
+
         public List<VirtualMachine> GetGuestsByHostId(int hostId, bool orderByName) =>
             Utils.DataTableToList<VirtualMachine>(_repository.GetGuestsByHostId(hostId, orderByName));
 

@@ -1,0 +1,1 @@
+../../025_ASP/src/softcomp.aspx
