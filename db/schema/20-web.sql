@@ -1249,6 +1249,28 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxCdrom(IN assetid INT, IN hostid INT)
   SELECT Vendor, Product, Path, Bus, BusType, Mount, Lastchanged FROM tblLinuxOpticalDrives WHERE tblLinuxOpticalDrives.AssetID = assetid;
 CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxVolumes(IN assetid INT, IN hostid INT)
   SELECT Label, Type, Size, Mounted, Path, MountPoint, Lastchanged FROM tblLinuxVolumes WHERE tblLinuxVolumes.AssetID = assetid ORDER BY MountPoint;
+-- WR-2c: the Linux/Unix hardware tab's SMBIOS sections (tables in 30-service.sql) and its network section
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxBios(IN assetid INT, IN hostid INT)
+  SELECT Vendor, Version, ReleaseDate, Address, RuntimeSize, RomSize, Lastchanged FROM tblLinuxBios WHERE tblLinuxBios.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxBaseboard(IN assetid INT, IN hostid INT)
+  SELECT Manufacturer, ProductName, Version, SerialNumber, LocationInChassis, Type, Lastchanged FROM tblLinuxBaseBoard WHERE tblLinuxBaseBoard.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxMemorycontroller(IN assetid INT, IN hostid INT)
+  SELECT SupportedInterleave, CurrentInterleave, MaxMemoryModuleSize, MaxTotalMemorySize, MemoryModuleVoltage, NumberOfSlots, SupportedSpeeds,
+         SupportedMemTypes, Lastchanged FROM tblLinuxMemoryController WHERE tblLinuxMemoryController.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxEnclosure(IN assetid INT, IN hostid INT)
+  SELECT Manufacturer, Type, Version, SerialNumber, AssetTag, `Lock`, SecurityStatus, Lastchanged FROM tblLinuxEnclosure WHERE tblLinuxEnclosure.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxMemorymodules(IN assetid INT, IN hostid INT)
+  SELECT Socket, BankConnections, CurrentSpeed, Type, InstalledSize, EnabledSize, ErrorStatus, Lastchanged FROM tblLinuxMemoryModules
+  WHERE tblLinuxMemoryModules.AssetID = assetid ORDER BY Socket;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxMemorydevices(IN assetid INT, IN hostid INT)
+  SELECT Locator, BankLocator, Size, Type, TypeDetail, Speed, FormFactor, TotalWidth, DataWidth, Manufacturer, SerialNumber, Lastchanged FROM tblLinuxMemoryDevices
+  WHERE tblLinuxMemoryDevices.AssetID = assetid ORDER BY Locator;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxProcessor(IN assetid INT, IN hostid INT)
+  SELECT Socket, Type, Family, Manufacturer, Version, Voltage, ExternalClock, MaxSpeed, CurrentSpeed, Status, Lastchanged FROM tblLinuxProcessors
+  WHERE tblLinuxProcessors.AssetID = assetid ORDER BY Socket;
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxNetwork(IN assetid INT, IN hostid INT)
+  SELECT Name, LinkEncap, Mac, Ipv4, Ipv6, Broadcast, Subnetmask, Scope, Gateway, Lastchanged FROM tblLinuxNetworkDetection
+  WHERE tblLinuxNetworkDetection.AssetID = assetid ORDER BY Name;
 -- WR-2b: the user page's Exchange tab (User/Tabs/Exchange/General.aspx?userId=…): an Exchange server's users, their licences,
 -- mailboxes (addresses comma-separated) and groups; the server's own properties the tab shows
 ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS AdminDisplayVersion VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS ExchangeVersion VARCHAR(100) NULL,

@@ -636,6 +636,40 @@ CREATE TABLE IF NOT EXISTS tblReliabilityRecord (
   AssetId INT NOT NULL, ReliabilityRecordUniId INT NOT NULL, InsertionStrings VARCHAR(4000) NULL, Logfile VARCHAR(500) NULL, Message VARCHAR(4000) NULL,
   RecordNumber INT NULL, TimeGenerated DATETIME NULL, `User` VARCHAR(150) NULL, LastChanged DATETIME NULL, KEY (AssetId)
 );
+-- WR-2c (web console): the Linux scan's SMBIOS sections (LinuxScanningRepository: SaveLinuxSmBiosItem/SaveLinuxEnumerableItems write a
+-- row per item, its dictionary's keys naming the columns; memory modules keyed by socket, memory devices by locator). The keys the
+-- agent sends are not in the first commit: the columns are the fields the Unix sensor (224) reads from dmidecode for the same sections
+CREATE TABLE IF NOT EXISTS tblLinuxBios (
+  AssetID INT NOT NULL, Vendor VARCHAR(150) NULL, Version VARCHAR(150) NULL, ReleaseDate VARCHAR(150) NULL, Address VARCHAR(150) NULL,
+  RuntimeSize VARCHAR(150) NULL, RomSize VARCHAR(150) NULL, ReleaseDateUtc DATETIME NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxBaseBoard (
+  AssetID INT NOT NULL, Manufacturer VARCHAR(150) NULL, ProductName VARCHAR(150) NULL, Version VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL,
+  LocationInChassis VARCHAR(150) NULL, Type VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxMemoryController (
+  AssetID INT NOT NULL, SupportedInterleave VARCHAR(150) NULL, CurrentInterleave VARCHAR(150) NULL, MaxMemoryModuleSize VARCHAR(150) NULL,
+  MaxTotalMemorySize VARCHAR(150) NULL, MemoryModuleVoltage VARCHAR(150) NULL, NumberOfSlots VARCHAR(150) NULL, SupportedSpeeds VARCHAR(300) NULL,
+  SupportedMemTypes VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxEnclosure (
+  AssetID INT NOT NULL, Manufacturer VARCHAR(150) NULL, Type VARCHAR(150) NULL, Version VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL,
+  AssetTag VARCHAR(150) NULL, `Lock` VARCHAR(150) NULL, SecurityStatus VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxMemoryModules (
+  AssetID INT NOT NULL, Socket VARCHAR(150) NULL, BankConnections VARCHAR(150) NULL, CurrentSpeed VARCHAR(150) NULL, Type VARCHAR(150) NULL,
+  InstalledSize VARCHAR(150) NULL, EnabledSize VARCHAR(150) NULL, ErrorStatus VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxMemoryDevices (
+  AssetID INT NOT NULL, Locator VARCHAR(150) NULL, BankLocator VARCHAR(150) NULL, Size VARCHAR(150) NULL, Type VARCHAR(150) NULL,
+  TypeDetail VARCHAR(150) NULL, Speed VARCHAR(150) NULL, FormFactor VARCHAR(150) NULL, TotalWidth VARCHAR(150) NULL, DataWidth VARCHAR(150) NULL,
+  `Set` VARCHAR(150) NULL, Manufacturer VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblLinuxProcessors (
+  AssetID INT NOT NULL, Socket VARCHAR(150) NULL, Type VARCHAR(150) NULL, Family VARCHAR(150) NULL, Manufacturer VARCHAR(150) NULL,
+  Id VARCHAR(150) NULL, Version VARCHAR(300) NULL, Voltage VARCHAR(150) NULL, ExternalClock VARCHAR(150) NULL, MaxSpeed VARCHAR(150) NULL,
+  CurrentSpeed VARCHAR(150) NULL, Status VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
 -- SVC-1 (asset save pipeline; to the end of the file). The scan types whose last scan found each MAC of an asset (ScannedBy bits; IpScanner.SaveAssetMacAddresses,
 -- AssetMacAddressManager.MarkLastSeenByScanType) and whether it is a switch's virtual interface (IsSvi)
 ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsSvi BIT NOT NULL DEFAULT 0;

@@ -62,6 +62,8 @@ public class AssetConfigTabsFixture : IDisposable
                  "(801, 19, '2024-01 Cumulative Update for Windows 10 (KB5034122)', 'Microsoft-Windows-WindowsUpdateClient', 'h1'), (802, 1000, 'explorer.exe', 'Application Error', 'h2')");
         Site.Sql("INSERT INTO tblReliabilityRecord (AssetId, ReliabilityRecordUniId, `User`, TimeGenerated) VALUES " +
                  "(20, 801, 'NT AUTHORITY\\\\SYSTEM', '2024-01-10 03:00:00'), (20, 801, 'NT AUTHORITY\\\\SYSTEM', '2024-01-12 03:00:00'), (20, 802, 'CORP\\\\jdoe', '2024-01-11 09:00:00')");
+        Site.Sql("INSERT INTO tblLinuxProcessors (AssetID, Socket, Family, Manufacturer, CurrentSpeed) VALUES (21, 'CPU0', 'Xeon', 'Intel(R) Corporation', '2400 MHz'), (21, 'CPU1', 'Xeon', 'Intel(R) Corporation', '2400 MHz')");
+        Site.Sql("INSERT INTO tblLinuxBios (AssetID, Vendor, Version, ReleaseDate) VALUES (21, 'SeaBIOS', '1.16.2-debian', '04/01/2014')");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (24, 'ESX-1', 'ESX-1', -1, NOW())");
         Site.Sql("INSERT INTO tblVmwareInfo (VmwareID, AssetID, Hostname, Version) VALUES (31, 24, 'esx-1.corp.example', '8.0.2')");
         Site.Sql("INSERT INTO tblVmwareProductInfo (HostID, Name, FullName) VALUES (31, 'VMware ESXi', 'VMware ESXi 8.0.2 build-22380479')");
@@ -290,5 +292,19 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         // no asset id: the asset master sends the browser to the asset-not-found page before the page parses it
         var none = await admin.GetAsync(fx.Site.Url("configvmwareserver.aspx?subdet=Vmwareserver"));
         Assert.Equal("/AssetNotFound.aspx", none.Headers.Location?.OriginalString);
+    }
+
+    [Fact]
+    public async Task LinuxHardwareTabShowsTheSmbiosSectionsTheScanSaves()
+    {
+        using var admin = await fx.Admin();
+        string Section(string subdet, int asset = 21) =>
+            Text(admin.GetStringAsync(fx.Site.Url($"hardwarelinux.aspx?AssetID={asset}&maindet=hardware&subdet={subdet}&long=0")).GetAwaiter().GetResult());
+        var processors = Section("Processor");
+        Assert.Contains("CPU0 Xeon Intel(R) Corporation", processors);
+        Assert.Contains("CPU1 Xeon Intel(R) Corporation", processors);
+        Assert.Contains("SeaBIOS 1.16.2-debian 04/01/2014", Section("Bios"));
+        Assert.Contains("No information found", Section("Memorydevices"));
+        Assert.Contains("No information found", Section("Bios", 20));
     }
 }
