@@ -64,6 +64,10 @@ public class AssetConfigTabsFixture : IDisposable
                  "(20, 801, 'NT AUTHORITY\\\\SYSTEM', '2024-01-10 03:00:00'), (20, 801, 'NT AUTHORITY\\\\SYSTEM', '2024-01-12 03:00:00'), (20, 802, 'CORP\\\\jdoe', '2024-01-11 09:00:00')");
         Site.Sql("INSERT INTO tblLinuxProcessors (AssetID, Socket, Family, Manufacturer, CurrentSpeed) VALUES (21, 'CPU0', 'Xeon', 'Intel(R) Corporation', '2400 MHz'), (21, 'CPU1', 'Xeon', 'Intel(R) Corporation', '2400 MHz')");
         Site.Sql("INSERT INTO tblLinuxBios (AssetID, Vendor, Version, ReleaseDate) VALUES (21, 'SeaBIOS', '1.16.2-debian', '04/01/2014')");
+        Site.Sql("INSERT INTO tsysPackages (PackageID, PackageName) VALUES (900, 'Install 7-Zip')");
+        Site.Sql("INSERT INTO tsysPackageLogs (AssetID, PackageID, TypeID, Success, Errorcode, Errormessage, LastStepID, Servername, Version, Executor, Added) VALUES " +
+                 "(20, 900, 1, 0, 1603, 'Step 2 failed: msiexec returned 1603', 2, 'SCANSRV', '1.0.2', 'admin', '2024-02-01 10:00:00'), " +
+                 "(20, 900, 1, 1, 0, 'Deployment finished', 3, 'SCANSRV', '1.0.2', 'schedule', '2024-02-02 10:00:00')");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (24, 'ESX-1', 'ESX-1', -1, NOW())");
         Site.Sql("INSERT INTO tblVmwareInfo (VmwareID, AssetID, Hostname, Version) VALUES (31, 24, 'esx-1.corp.example', '8.0.2')");
         Site.Sql("INSERT INTO tblVmwareProductInfo (HostID, Name, FullName) VALUES (31, 'VMware ESXi', 'VMware ESXi 8.0.2 build-22380479')");
@@ -306,5 +310,21 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         Assert.Contains("SeaBIOS 1.16.2-debian 04/01/2014", Section("Bios"));
         Assert.Contains("No information found", Section("Memorydevices"));
         Assert.Contains("No information found", Section("Bios", 20));
+    }
+
+    [Fact]
+    public async Task DeploymentsTabListsTheAssetsDeploymentLogNewestFirst()
+    {
+        using var admin = await fx.Admin();
+        var html = await admin.GetStringAsync(fx.Site.Url("AssetDeployments.aspx?assetid=20"));
+        var page = Text(html);
+        Assert.Contains("Install 7-Zip schedule Deployment finished 3 0 SCANSRV 1.0.2", page);
+        Assert.Contains("Install 7-Zip admin Step 2 failed: msiexec returned 1603 2 1603 SCANSRV", page);
+        Assert.True(page.IndexOf("Deployment finished", StringComparison.Ordinal) < page.IndexOf("Step 2 failed", StringComparison.Ordinal));
+        Assert.Single(Regex.Matches(html, "<tr class='rred'>"));   // the failed deployment's row
+        // an asset nothing was deployed to: the table has its header only
+        var none = await admin.GetStringAsync(fx.Site.Url("AssetDeployments.aspx?assetid=21"));
+        Assert.Contains("Deployer Version", none);
+        Assert.DoesNotContain("Install 7-Zip", none);
     }
 }
