@@ -8,7 +8,7 @@ using LS;
 using LS.Models.Powershell;
 using LS.Enums;
 
-public class Extradata : Page
+public partial class Extradata
 {
     protected override void FrameworkInitialize()
     {

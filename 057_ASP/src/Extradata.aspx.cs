@@ -13,7 +13,7 @@ using ASP;
 /// Extra data page. Page_Load does nothing and there is no permission check. The license is read
 /// from the cache when the page is constructed.
 /// </summary>
-public class Extradata : LS.NoViewStatePage, IRequiresSessionState
+public partial class Extradata : LS.NoViewStatePage, IRequiresSessionState
 {
 
     public License License = (License)CacheController.GetFromCache(CacheItem.License);

@@ -74,6 +74,11 @@ namespace LS
         /// <summary>Features beyond the basic ones are open to a valid licence that has not expired.</summary>
         public bool HasAccessToFeatures() => Status == LicenseStatus.Ok && Validto >= DateTime.Today;
 
+        /// <summary>Whether <paramref name="license"/>, else the site's cached licence, opens the features beyond the basic ones (WR-2c: the
+        /// asset OID tab asks the type); false when no licence is cached.</summary>
+        public static bool HasAccessToFeatures(License license = null) =>
+            (license ?? Controllers.CacheController.GetFromCache(Enums.CacheItem.License) as License)?.HasAccessToFeatures() == true;
+
         /// <summary>More assets are in use than the licence covers.</summary>
         public bool AboveAssetLimit(int assetCount) => assetCount > Assets;
 

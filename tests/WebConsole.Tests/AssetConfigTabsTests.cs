@@ -327,4 +327,19 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         Assert.Contains("Deployer Version", none);
         Assert.DoesNotContain("Install 7-Zip", none);
     }
+
+    [Fact]
+    public async Task ExtraDataAndOidTabsStayBehindTheLicenceCheck()
+    {
+        using var admin = await fx.Admin();
+        foreach (var tab in new[] { "Extradata.aspx?AssetID=20&maindet=1&subdet=Services", "assetOIDs.aspx?AssetID=20" })
+        {
+            var response = await admin.GetAsync(fx.Site.Url(tab));
+            var page = Text(await response.Content.ReadAsStringAsync());
+            Assert.Equal(200, (int)response.StatusCode);
+            Assert.Contains("WIN-20", page);
+            Assert.Contains("You're missing out", page);
+            Assert.DoesNotContain("No information found", page);   // what the tabs show past the check when nothing was read
+        }
+    }
 }

@@ -11,7 +11,6 @@ namespace ASP {
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using DD=System.Web.DynamicData;
-    using Master=Miletra.global_asax;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
     using Miletra;

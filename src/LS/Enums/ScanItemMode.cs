@@ -7,5 +7,7 @@ namespace LS.Enums
         Ignore = 1,
         // WR-2: as the scanning service names it
         Disabled = Ignore,
+        // WR-2c: as the extra data tab names it
+        DontScan = Ignore,
     }
 }

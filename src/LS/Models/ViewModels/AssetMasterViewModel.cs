@@ -17,8 +17,8 @@ namespace LS.Models.ViewModels
         /// <summary>The location asset this asset is placed in (AssetID, AssetName, RelationID), if any.</summary>
         public DataTable Location = new DataTable();
         public List<HyperVGuest> HyperVGuests;
-        public List<PowershellDefinition> PowershellDefinitions = new List<PowershellDefinition>();
-        public List<string> OidKeys = new List<string>();
+        public List<Powershell.PowershellDefinition> PowershellDefinitions = new List<Powershell.PowershellDefinition>();
+        public List<Oid.OIDKey> OidKeys = new List<Oid.OIDKey>();
         public LS.Models.Exchange.ExchangeServer ExchangeServerData;
         public Sccm.SccmAsset SccmAsset;
         public int SccmServerAssetId;

@@ -1,0 +1,10 @@
+namespace LS.Models.Oid
+{
+    /// <summary>An SNMP OID read from an asset: its key (the OID), the label the OID target gives it and the value the asset returned.</summary>
+    public class OIDKey
+    {
+        public string Key { get; set; }
+        public string Label { get; set; }
+        public string Data { get; set; }
+    }
+}
