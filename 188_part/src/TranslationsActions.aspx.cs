@@ -11,6 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using LS;
 using LS.Controllers;
 using LS.Enums;
+using CF = LS.CF;
 
 #endregion
 

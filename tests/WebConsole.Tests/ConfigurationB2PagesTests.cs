@@ -215,4 +215,17 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         Assert.Contains("axis=\"Displayname\">Cost centre</td>", page);
         Assert.Contains("axis=\"Vendor\">Dell</td>", page);
     }
+
+    [Fact]
+    public async Task Translations_list_the_languages_and_turn_one_off_but_not_the_default()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/Translations/TranslationsActions.aspx";
+        Assert.Contains("\"Error\":false", await Ok(await browser.PostAsync(_site.Url(actions + "?action=disable&id=1"), null)));
+        Assert.Contains("can't be disabled", await Ok(await browser.PostAsync(_site.Url(actions + "?action=disable&id=0"), null)));
+        Assert.Contains("Unknown language", await Ok(await browser.PostAsync(_site.Url(actions + "?action=enable&id=99"), null)));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Translations/Translations.aspx")));
+        Assert.Matches("data-languageid=\"1\">\\s*<td>Nederlands</td>\\s*<td>Dutch</td>\\s*<td><input type=\"checkbox\" class=\"languageEnabled\" /></td>", page);
+        Assert.Matches("data-languageid=\"0\">(?:(?!</tr>).)*disabled=\"disabled\"(?:(?!</tr>).)*<td>Default</td>", page.Replace("\n", " "));
+    }
 }
