@@ -864,6 +864,16 @@ CREATE PROCEDURE IF NOT EXISTS web50softwarelicenses()
              JOIN tblSoftware s ON s.softID = su.SoftID AND IFNULL(s.softwareVersion, '') LIKE IF(sub.softwareVersion = '', '%', sub.softwareVersion)
              GROUP BY sub.LicenseidID, su.softwareName, s.softwareVersion, su.SoftwarePublisher) m ON m.LicenseidID = l.LicenseidID
   ORDER BY l.softwareName, l.LicenseidID, m.softwareName, m.softwareVersion;
+-- WR-15: Windows (operating system) licences (Software/licenses/windowslicenses.aspx, LicenseActions.aspx ?action=getosinfo,
+-- getossoftware, addos): a licence is named after the operating system it was made for (OS: Caption and OtherTypeDescription of
+-- tblOperatingsystem, trimmed) and covers the operating systems of tblOssubLicenses
+CREATE TABLE IF NOT EXISTS tblOsLicenses (
+  OSLicenseidID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OS VARCHAR(300) NOT NULL, Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  LicenseContact VARCHAR(300) NOT NULL DEFAULT '', LicenseOwner VARCHAR(300) NOT NULL DEFAULT '', Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS tblOssubLicenses (
+  OSLicensesubid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OSLicenseidID INT NOT NULL, OS VARCHAR(300) NOT NULL, KEY (OSLicenseidID)
+);
 -- WR-15: the run mode a new deployment configuration starts with (1 system, 2 credentials, 3 logged-on user; the security options)
 ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS DeploymentRunMode INT NOT NULL DEFAULT 1;
 
@@ -888,6 +898,8 @@ CREATE TABLE IF NOT EXISTS tblOperatingsystem (
 ALTER TABLE tblOperatingsystem ADD COLUMN IF NOT EXISTS ServicePackMajorVersion INT NULL, ADD COLUMN IF NOT EXISTS WindowsDirectory VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS RegisteredUser VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Organization VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS SerialNumber VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS InstallDate DATETIME NULL, ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+-- WR-15: the edition Windows scans report beside the caption (R2); the Windows licence pages name an operating system by both
+ALTER TABLE tblOperatingsystem ADD COLUMN IF NOT EXISTS OtherTypeDescription VARCHAR(300) NULL;
 CREATE TABLE IF NOT EXISTS tblProcessor (
   AssetID INT NOT NULL, DeviceID VARCHAR(50) NOT NULL DEFAULT '', Caption VARCHAR(300) NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL,
   DataWidth INT NULL, L2CacheSize INT NULL, MaxClockSpeed INT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, DeviceID)

@@ -19,8 +19,10 @@ namespace Miletra.SqlServer
         private static readonly Regex CastMax = new Regex(@"\bAS\s+N?VARCHAR\s*\(\s*MAX\s*\)", RegexOptions.IgnoreCase);
         // CAST(x AS nvarchar(n)): MariaDB casts to CHAR(n)
         private static readonly Regex CastLength = new Regex(@"\bAS\s+N?VARCHAR\s*\(\s*(?<n>\d+)\s*\)", RegexOptions.IgnoreCase);
-        // T-SQL's string concatenation: parameters and string literals joined by + (at least one literal), e.g. @d + '\' + @u.
-        private static readonly Regex Concat = new Regex(@"(?<![\w.\]])(?:@\w+|\u0001\d+\u0002)(?:\s*\+\s*(?:@\w+|\u0001\d+\u0002))+");
+        // T-SQL's string concatenation: parameters, string literals, columns and COALESCE/ISNULL calls joined by + (at least one
+        // literal), e.g. @d + '\' + @u, COALESCE(Caption, '') + ' ' + COALESCE(OtherTypeDescription, '').
+        private const string ConcatTerm = @"(?:@\w+|\u0001\d+\u0002|(?:COALESCE|IFNULL)\s*\([^()]*\)|[A-Za-z_][\w.]*)";
+        private static readonly Regex Concat = new Regex(@"(?<![\w.\]@])" + ConcatTerm + @"(?:\s*\+\s*" + ConcatTerm + ")+", RegexOptions.IgnoreCase);
         // COL_LENGTH('[dbo.]table', 'column'): NULL when the column is missing; the byte length of a character column, else 1.
         private static readonly Regex ColLength = new Regex(@"\bCOL_LENGTH\s*\(\s*(?<t>\u0001\d+\u0002)\s*,\s*(?<c>\u0001\d+\u0002)\s*\)", RegexOptions.IgnoreCase);
         // MariaDB takes explicit values in an AUTO_INCREMENT column without a switch: SET IDENTITY_INSERT t ON|OFF does nothing (DO 0).

@@ -215,4 +215,34 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Contains("id=\"configTbl\"", page);
         Assert.Contains("id=\"navigationLeft\"", page);
     }
+
+    [Fact]
+    public async Task Windows_licences_are_made_from_the_scanned_operating_systems_extended_priced_and_listed()
+    {
+        _site.Sql("DELETE FROM tblOssubLicenses; DELETE FROM tblOsLicenses;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName) VALUES (9101, 'pc1'), (9102, 'srv1');" +
+                  "INSERT INTO tblAssetCustom (AssetID, State) VALUES (9101, 1), (9102, 1);" +
+                  "INSERT INTO tblOperatingsystem (AssetID, Caption, OtherTypeDescription) VALUES (9101, 'Windows 11 Pro', NULL), (9102, 'Windows Server 2022', 'R2')");
+        using var browser = await Admin();
+        const string actions = "Software/licenses/LicenseActions.aspx?action=";
+        async Task<JsonNode> Post(string action, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(actions + action), Form(fields))))!;
+
+        Assert.Contains("<td>Windows Server 2022 R2 </td>", await Read(await browser.GetAsync(_site.Url(actions + "addos&id=-1"))));   // caption + edition
+        var made = await Post("addos&id=-1", ("selected", "[\"Windows 11 Pro\",\"Windows Server 2022 R2\"]"));
+        Assert.Equal(2, made["AddedRows"]!.AsArray().Count);
+        Assert.Contains("already exists", (await Post("addos&id=-1", ("selected", "[\"Windows 11 Pro\"]")))["Emsg"]!.GetValue<string>());
+        Assert.True((await Post("addos&id=-1", ("selected", "[]")))["Error"]!.GetValue<bool>());
+        var pro = made["AddedRows"]![0]![1]!.GetValue<int>();
+        Assert.Equal("Windows 10 LTSC", (await Post("addnewos", ("addOS", " Windows 10 LTSC ")))["AddedRows"]![0]![0]!.GetValue<string>());
+        Assert.False((await Post($"addos&id={pro}", ("selected", "[\"Windows 10 LTSC\"]")))["Error"]!.GetValue<bool>());
+        Assert.True((await Post($"getosinfo&id={pro}", ("Priceperlicense", "abc")))["Error"]!.GetValue<bool>());
+        Assert.False((await Post($"getosinfo&id={pro}", ("Priceperlicense", "99.50"), ("LicenseOwner", "IT")))["Error"]!.GetValue<bool>());
+
+        Assert.Contains("value=\"99.50\"", await Read(await browser.GetAsync(_site.Url($"{actions}getosinfo&id={pro}"))));
+        Assert.Contains("axis=\"OS\">Windows 10 LTSC<", await Read(await browser.GetAsync(_site.Url($"{actions}getossoftware&id={pro}"))));
+        var page = await Read(await browser.GetAsync(_site.Url("Software/licenses/windowslicenses.aspx")));
+        Assert.Matches("<td axis=\"OS\">Windows 11 Pro</td>\\s*<td class=\"dummy\" axis=\"OSLicenseidID\">" + pro + "</td>", page);
+        Assert.Contains("<td axis=\"OS\">Windows Server 2022 R2</td>", page);
+    }
 }

@@ -11,7 +11,8 @@ namespace LS.CF
 {
     /// <summary>The software licence tracking actions (Software/licenses/LicenseActions.aspx?action=…&amp;id=licence): a licence's details
     /// (tblLicenses, its type from tsysLicenseTypes), the software it covers (tblLicensesSub: names and versions, '%' a wildcard),
-    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs, uploaded files). A post answers with the JSON the page's script reads
+    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs, uploaded files); a Windows licence's details (tblOsLicenses) and
+    /// the operating systems it covers (tblOssubLicenses). A post answers with the JSON the page's script reads
     /// and ends the page; a get fills what the page shows.</summary>
     public static class LicenseActions
     {
@@ -47,6 +48,12 @@ namespace LS.CF
                 case "getorders":
                     Dtresults = DB.ExecuteDataset("SELECT LicensesuborderID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey FROM tblLicensesSubOrders WHERE LicenseidID = @id ORDER BY Orderdate", licence);
                     break;
+                case "getosinfo":
+                    Dtresults = DB.ExecuteDataset("SELECT * FROM tblOsLicenses WHERE OSLicenseidID = @id", licence);
+                    break;
+                case "getossoftware":
+                    Dtresults = DB.ExecuteDataset("SELECT OSLicensesubid, OS FROM tblOssubLicenses WHERE OSLicenseidID = @id ORDER BY OS", licence);
+                    break;
                 case "getdocs":
                     Dtresults = DB.ExecuteDataset("SELECT Doclink, Docname, Comments FROM tblLicensesSubDocs WHERE LicenseidID = @id ORDER BY Docname", licence);
                     break;
@@ -75,6 +82,28 @@ namespace LS.CF
                     break;
                 case "addsoftware":
                     AddSoftware(request, id, ret);
+                    break;
+                case "getosinfo":
+                    if (!TryPrice(request.Form["Priceperlicense"], out var price)) { ret.Error = true; ret.Emsg = Tr.Do("The license price is not a valid amount"); break; }
+                    DB.ExecuteNonQuery("UPDATE tblOsLicenses SET LicenseContact = @contact, LicenseOwner = @owner, Comments = @comments, Priceperlicense = @price WHERE OSLicenseidID = @id",
+                        DB.NewDBParameter("@contact", request.Form["LicenseContact"] ?? ""), DB.NewDBParameter("@owner", request.Form["LicenseOwner"] ?? ""),
+                        DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""), DB.NewDBParameter("@price", price), DB.NewDBParameter("@id", id));
+                    break;
+                case "addos":
+                    AddOperatingSystems(request, id, ret);
+                    break;
+                case "addnewos":
+                    var os = (request.Form["addOS"] ?? "").Trim();
+                    if (os.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Enter an operating system"); break; }
+                    ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(os) });
+                    break;
+                case "delossoftware":
+                    DB.ExecuteNonQuery("DELETE FROM tblOssubLicenses WHERE OSLicensesubid = @sub", DB.NewDBParameter("@sub", Number(request.Form["OSLicensesubid"] ?? request.Form["row_id"])));
+                    break;
+                case "delosLicense":
+                    var osLicence = DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"]));
+                    DB.ExecuteNonQuery("DELETE FROM tblOssubLicenses WHERE OSLicenseidID = @id", osLicence);
+                    DB.ExecuteNonQuery("DELETE FROM tblOsLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
                     break;
                 case "addorder":
                     AddOrder(request, id, ret);
@@ -160,6 +189,36 @@ namespace LS.CF
                         ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(group.Key),
                             DB.ExecuteScalar("SELECT MAX(LicenseSubID) FROM tblLicensesSub WHERE LicenseidID = @id", DB.NewDBParameter("@id", licence)), HttpUtility.HtmlEncode(version) });
                 }
+            }
+        }
+
+        /// <summary>The add-OS dialog's post: the chosen operating systems (field "selected", a JSON list of names). With id=-1 (the
+        /// licence list's add) each one not licensed yet becomes a licence of its own, covering itself; else they join licence
+        /// <paramref name="id"/>.</summary>
+        private static void AddOperatingSystems(HttpRequest request, int id, JsReturnObject ret)
+        {
+            List<string> selected;
+            try { selected = JsonConvert.DeserializeObject<List<string>>(request.Form["selected"] ?? "") ?? new List<string>(); }
+            catch (JsonException) { selected = new List<string>(); }
+            selected = selected.Where(s => !string.IsNullOrWhiteSpace(s)).Select(s => HttpUtility.HtmlDecode(s).Trim()).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            if (selected.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("Select the operating systems to add"); return; }
+            if (id != -1 && Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblOsLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", id))) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("The license does not exist"); return; }
+            foreach (var os in selected)
+            {
+                var licence = id;
+                if (id == -1)
+                {
+                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblOsLicenses WHERE OS = @os", DB.NewDBParameter("@os", os))) > 0)
+                    { ret.Emsg += Tr.Do("A license for this operating system already exists") + ": " + HttpUtility.HtmlEncode(os) + "<br />"; continue; }
+                    DB.ExecuteNonQuery("INSERT INTO tblOsLicenses (OS) VALUES (@os)", DB.NewDBParameter("@os", os));
+                    licence = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(OSLicenseidID) FROM tblOsLicenses WHERE OS = @os", DB.NewDBParameter("@os", os)));
+                }
+                else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblOssubLicenses WHERE OSLicenseidID = @id AND OS = @os",
+                             DB.NewDBParameter("@id", licence), DB.NewDBParameter("@os", os))) > 0) continue;
+                DB.ExecuteNonQuery("INSERT INTO tblOssubLicenses (OSLicenseidID, OS) VALUES (@id, @os)", DB.NewDBParameter("@id", licence), DB.NewDBParameter("@os", os));
+                var sub = DB.ExecuteScalar("SELECT MAX(OSLicensesubid) FROM tblOssubLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", licence));
+                ret.AddedRows.Add(id == -1 ? new object[] { HttpUtility.HtmlEncode(os), licence } : new object[] { HttpUtility.HtmlEncode(os), sub });
             }
         }
 

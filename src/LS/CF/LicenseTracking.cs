@@ -2,12 +2,17 @@ using System.Data;
 
 namespace LS.CF
 {
-    /// <summary>The software licence tracking lists (Software/licenses): the licences kept in tblLicenses.</summary>
+    /// <summary>The software licence tracking lists (Software/licenses): the licences kept in tblLicenses, the Windows licences of tblOsLicenses.</summary>
     public static class LicenseTracking
     {
         public static void LoadSoftwareLicences(ref DataTable licences)
         {
             licences = DB.ExecuteDataset("SELECT LicenseidID, softwareName FROM tblLicenses ORDER BY softwareName");
+        }
+
+        public static void LoadWindowsLicences(ref DataTable licences)
+        {
+            licences = DB.ExecuteDataset("SELECT OSLicenseidID, OS FROM tblOsLicenses ORDER BY OS");
         }
     }
 }
