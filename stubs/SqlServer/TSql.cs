@@ -20,8 +20,8 @@ namespace Miletra.SqlServer
         // CAST(x AS nvarchar(n)): MariaDB casts to CHAR(n)
         private static readonly Regex CastLength = new Regex(@"\bAS\s+N?VARCHAR\s*\(\s*(?<n>\d+)\s*\)", RegexOptions.IgnoreCase);
         // T-SQL's string concatenation: parameters, string literals, columns and COALESCE/ISNULL calls joined by + (at least one
-        // literal), e.g. @d + '\' + @u, COALESCE(Caption, '') + ' ' + COALESCE(OtherTypeDescription, '').
-        private const string ConcatTerm = @"(?:@\w+|\u0001\d+\u0002|(?:COALESCE|IFNULL)\s*\([^()]*\)|[A-Za-z_][\w.]*)";
+        // literal), e.g. @d + '\' + @u, COALESCE(Caption, '') + ' ' + COALESCE(OtherTypeDescription, ''); a keyword (CASE … END) is no term.
+        private const string ConcatTerm = @"(?:@\w+|\u0001\d+\u0002|(?:COALESCE|IFNULL)\s*\([^()]*\)|(?!(?:END|THEN|ELSE|WHEN|AND|OR|NOT|LIKE|IN|IS|AS|ON|SELECT|WHERE|FROM|BY|NULL)\b)[A-Za-z_][\w.]*)";
         private static readonly Regex Concat = new Regex(@"(?<![\w.\]@])" + ConcatTerm + @"(?:\s*\+\s*" + ConcatTerm + ")+", RegexOptions.IgnoreCase);
         // COL_LENGTH('[dbo.]table', 'column'): NULL when the column is missing; the byte length of a character column, else 1.
         private static readonly Regex ColLength = new Regex(@"\bCOL_LENGTH\s*\(\s*(?<t>\u0001\d+\u0002)\s*,\s*(?<c>\u0001\d+\u0002)\s*\)", RegexOptions.IgnoreCase);
