@@ -17,6 +17,7 @@ using LS.Cache.Products.Inventory;
 using LS.Cache.Products.Shared;
 using LS.Cache.Products.Reports;
 using LS.Cache.Products.Alerts;
+using CF = LS.CF;
 
 /// <summary>
 /// This page holds the share credentials that the generated page renders; the fields are public

@@ -245,4 +245,32 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Matches("<td axis=\"OS\">Windows 11 Pro</td>\\s*<td class=\"dummy\" axis=\"OSLicenseidID\">" + pro + "</td>", page);
         Assert.Contains("<td axis=\"OS\">Windows Server 2022 R2</td>", page);
     }
+
+    [Fact]
+    public async Task Package_shares_are_saved_from_their_forms_without_a_new_password_and_shown_on_the_security_options()
+    {
+        _site.Sql("DELETE FROM tsysPackageShare; DELETE FROM tsysIPLocations");
+        using var browser = await Admin();
+        async Task<JsonNode> Post(string url, params (string, string)[] fields) => JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(url), Form(fields))))!;
+        Assert.False((await Post("configuration/Assetgroups/AssetgroupsActions.aspx?action=frmaddiprangelocation", ("IPLocation", "Office"), ("Realstart", "10.0.0.1"), ("Realend", "10.0.0.254")))["Error"]!.GetValue<bool>());
+        const string actions = "deployment/PackageShareActions.aspx?action=";
+
+        Assert.Contains("id=\"packageShareTxt\" name=\"share\"", await Read(await browser.GetAsync(_site.Url(actions + "editshare"))));
+        Assert.False((await Post(actions + "editshare", ("share", "//srv/packages"), ("name", "corp/deploy"), ("password", "")))["Error"]!.GetValue<bool>());
+        Assert.Contains("encryption is not available", (await Post(actions + "editshare", ("share", "//srv/other"), ("name", "corp/deploy"), ("password", "secret")))["Emsg"]!.GetValue<string>());
+        Assert.True((await Post(actions + "editshare", ("share", " "), ("name", "x")))["Error"]!.GetValue<bool>());
+        var office = await Read(await browser.GetAsync(_site.Url("deployment/packageshares.aspx")));
+        var id = System.Text.RegularExpressions.Regex.Match(office, "data-locationid=\"(\\d+)\"").Groups[1].Value;
+        Assert.False((await Post(actions + "editsharelocation&id=" + id, ("sharePackage", "//office/pkgs"), ("shareUsername", "office/deploy")))["Error"]!.GetValue<bool>());
+        Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url(actions + "editsharelocation&id=999999"))).StatusCode);
+        Assert.Contains("value=\"//office/pkgs\"", await Read(await browser.GetAsync(_site.Url(actions + "editsharelocation&id=" + id))));
+
+        _site.Sql("UPDATE tsysPackageShare SET SharePassword = 'stored'");                 // a password no server's key encrypted
+        Assert.False((await Post(actions + "editshare", ("share", "//srv/packages2"), ("name", "corp/deploy"), ("password", "*****")))["Error"]!.GetValue<bool>());
+        var page = await Read(await browser.GetAsync(_site.Url("deployment/packageshares.aspx")));
+        Assert.Contains("<td axis=\"DefaultPackageShare\">//srv/packages2</td>", page);
+        Assert.Contains("<td axis=\"PackageShare\">//office/pkgs</td><td axis=\"ShareUsername\">office/deploy</td>", page);
+        Assert.Contains("id=\"shareHashError\"", page);
+        Assert.Contains("<span id=\"deploymentRunMode\">System account</span>", page);
+    }
 }

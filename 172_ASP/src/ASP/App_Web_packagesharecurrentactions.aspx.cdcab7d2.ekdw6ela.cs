@@ -129,7 +129,6 @@ if (!PasswordEmpty) { Response.Write("*****"); }
                     ">\r\n    ");
         }
         
-        [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
         private void @__BuildControlTree(deployment_packageshareactions_aspx @__ctrl) {
@@ -192,7 +191,6 @@ parameterContainer.Controls[1].RenderControl(__w);
 }
         }
         
-        [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
         protected override void FrameworkInitialize() {
@@ -204,7 +202,6 @@ parameterContainer.Controls[1].RenderControl(__w);
             // (Mono has no Control.ValidateRequestMode; it validates request input only when ValidateInput is called)
         }
         
-        [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
         public override int GetTypeHashCode() {
@@ -212,7 +209,6 @@ parameterContainer.Controls[1].RenderControl(__w);
             return 2054755767;
         }
         
-        [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
         public override void ProcessRequest(global::System.Web.HttpContext context) {
