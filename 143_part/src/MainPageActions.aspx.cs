@@ -2,6 +2,7 @@ using System;
 using LS;
 using LS.Enums;
 using System.Web;
+using CF = LS.CF;
 using System.Data;
 
 public partial class configuration_MainPage_MainPageActions : NoViewStatePage

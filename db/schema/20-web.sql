@@ -1431,6 +1431,8 @@ ALTER TABLE htblticketstates ADD COLUMN IF NOT EXISTS resolved TINYINT(1) NOT NU
 CREATE TABLE IF NOT EXISTS htblfollowup (ticketid INT NOT NULL, agentid INT NOT NULL, followupdate DATE NULL, PRIMARY KEY (ticketid, agentid));
 -- a helpdesk news item's kind (1 error, 2 warning, 4 information, 5 no icon) and its text (the helpdesk news widget)
 ALTER TABLE htblnews ADD COLUMN IF NOT EXISTS type INT NOT NULL DEFAULT 4, ADD COLUMN IF NOT EXISTS text MEDIUMTEXT NULL;
+-- WR-9: the news page configuration (configuration/MainPage) orders the items (sort, new ones last) and names an item's title its description
+ALTER TABLE htblnews ADD COLUMN IF NOT EXISTS sort INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS description VARCHAR(300) AS (title) VIRTUAL;
 -- the widget catalogue's rows of these widgets (the start page places a widget from its row; Category 1 asset management, 2 helpdesk)
 INSERT IGNORE INTO tsysWidgets (ControlID, Controlname, Icon, Url, Category) VALUES
   (60, 'New ticket', 'images/starnew.png', 'Widgets/NewTicket.aspx', 2), (61, 'My tickets', 'images/report.png', 'Widgets/Tickets.aspx', 2),

@@ -173,4 +173,26 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
         Assert.Equal("Catalyst 9300", rows.GetProperty("aaData")[0].GetProperty("2").GetString());
         Assert.Contains(">IP camera</td>", await Ok(await browser.GetAsync(_site.Url("Configuration/AssetMapping/Default.aspx"))));
     }
+
+    [Fact]
+    public async Task News_page_items_are_added_refused_edited_moved_and_listed_in_their_order()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/MainPage/MainPageActions.aspx?action=";
+        async Task<string> Act(string action, params (string, string)[] fields) =>
+            await Ok(await Post(browser, actions + action, fields.ToDictionary(f => f.Item1, f => f.Item2)));
+        Assert.Contains("name=\"description\"", await Ok(await browser.GetAsync(_site.Url(actions + "addnews"))));
+        Assert.Contains("\"Error\":false", await Act("addnews", ("type", "2"), ("description", "Mail down"), ("enabled", "on")));
+        Assert.Contains("\"Error\":false", await Act("addnews", ("type", "4"), ("description", "New printer"), ("text", "3rd floor")));
+        Assert.Contains("Choose a type", await Act("addnews", ("type", "3"), ("description", "x")));
+        Assert.Contains("Please enter a description", await Act("addnews", ("type", "4"), ("description", " ")));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/MainPage/")));
+        var printer = Regex.Match(page, "data-newsid=\"(\\d+)\">\\s*<td>Information</td>").Groups[1].Value;
+        Assert.Contains("does not exist", await Act("editnews&id=999999", ("type", "1"), ("description", "x")));
+        await Act("editnews&id=" + printer, ("type", "1"), ("description", "Printer broken"), ("text", "3rd floor"), ("enabled", "on"));
+        await Act("sortnews&direction=up&id=" + printer);
+        Assert.Contains(">3rd floor</textarea>", await Ok(await browser.GetAsync(_site.Url(actions + "editnews&id=" + printer))));
+        page = Text(await Ok(await browser.GetAsync(_site.Url("configuration/MainPage/"))));
+        Assert.Contains("Error Printer broken Yes Up Down Edit Delete Warning Mail down Yes", page);
+    }
 }
