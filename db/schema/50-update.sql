@@ -83,6 +83,17 @@ CREATE TABLE IF NOT EXISTS tsysASServers (
   IgnoreNonWindowsForComputerPaths BIT NOT NULL DEFAULT 0, ScanSecurityGroups BIT NOT NULL DEFAULT 0, ScanDisabledAzureAdUsers BIT NOT NULL DEFAULT 0
 );
 
+-- WR-9 begin: the server options page (Configuration/ServerOptions) stores these settings of a server, which the scanning service
+-- reads from its server row: make rescanned non-active assets active (also after an indirect scan), renamed computer detection (also
+-- without a MAC address), the server that cleans IoMT data and after how many days, device recognition, AD groups cleanup
+ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS MAKEACTIVE BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS MAKEACTIVEINDIRECT BIT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS RenamedComputerDetection BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS RenamedComputerDetectionWithoutMac BIT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS IomtCleanup BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IomtCleanupDays INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS EnableAssetRecognition BIT NULL, ADD COLUMN IF NOT EXISTS RemoveNotFoundAdGroups BIT NOT NULL DEFAULT 0;
+-- when a serial number was set aside (the page lists it with the asset that carries it)
+ALTER TABLE tsysInvalidWarrantySerial ADD COLUMN IF NOT EXISTS Added DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP;
+-- WR-9 end
+
 CREATE TABLE IF NOT EXISTS tsysWebsiteInstall (
   WebsiteInstallId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   MachineName VARCHAR(60) NOT NULL,

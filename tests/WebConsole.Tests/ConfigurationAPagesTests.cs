@@ -195,4 +195,25 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
         page = Text(await Ok(await browser.GetAsync(_site.Url("configuration/MainPage/"))));
         Assert.Contains("Error Printer broken Yes Up Down Edit Delete Warning Mail down Yes", page);
     }
+
+    [Fact]
+    public async Task Server_options_store_the_servers_settings_from_the_posted_form_and_refuse_a_bad_number_or_a_new_proxy_password()
+    {
+        using var browser = await Admin();
+        const string url = "configuration/ServerOptions/Default.aspx?server=testserver";
+        var page = await Ok(await browser.GetAsync(_site.Url(url)));
+        Assert.Contains("Asset Cleanup Options", page);
+        var prefix = Regex.Match(page, "name=\"([^\"]*\\$)NACOMP\"").Groups[1].Value;
+        Dictionary<string, string> Form(params (string, string)[] fields) => fields.ToDictionary(f => prefix + f.Item1, f => f.Item2);
+        await Ok(await Post(browser, url, Form(("NACOMP", "on"), ("NACOMPDAYS", "30"), ("MAKEACTIVE", "on"), ("DELSCCMCOMPDAYS", "90"), ("proxyName", "proxy.local"), ("proxyPassword", "*****"))));
+        Assert.Equal(HttpStatusCode.BadRequest, (await Post(browser, url, Form(("NACOMPDAYS", "abc")))).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await Post(browser, url, Form(("NACOMPDAYS", "3"), ("proxyPassword", "secret")))).StatusCode);
+
+        page = await Ok(await browser.GetAsync(_site.Url(url)));
+        Assert.Matches("name=\"[^\"]*\\$NACOMP\" checked=\"checked\"", page);
+        Assert.Matches("name=\"[^\"]*\\$DELCOMP\" />", page);
+        Assert.Matches("value=\"30\"[^>]*name=\"[^\"]*\\$NACOMPDAYS\"", page);
+        Assert.Matches("value=\"90\"[^>]*name=\"[^\"]*\\$DELSCCMCOMPDAYS\"", page);
+        Assert.Matches("value=\"proxy.local\"[^>]*name=\"[^\"]*\\$proxyName\"", page);
+    }
 }

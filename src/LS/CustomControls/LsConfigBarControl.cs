@@ -9,6 +9,9 @@ namespace LS.CustomControls
         public string OnlineHelp { get; set; }
         /// <summary>Distance from the top in pixels (0 leaves the default), or true: the page's top bar (pages set either).</summary>
         public BarTop Top { get; set; }
+        /// <summary>An anchor before the bar that links on the page jump to (its id and style).</summary>
+        public string GotoId { get; set; }
+        public string GotoStyle { get; set; }
 
         public struct BarTop
         {
@@ -21,7 +24,8 @@ namespace LS.CustomControls
         public override string ToString()
         {
             var style = (Top > 0 ? "top: " + Top.Pixels + "px;" : "") + (CustomStyle ?? "");
-            return "<div class=\"configbar" + (Top.AtTop ? " top" : "") + "\"" + (string.IsNullOrEmpty(ID) ? "" : " id=\"" + HttpUtility.HtmlAttributeEncode(ID) + "\"") +
+            return (string.IsNullOrEmpty(GotoId) ? "" : "<a id=\"" + HttpUtility.HtmlAttributeEncode(GotoId) + "\" style=\"" + HttpUtility.HtmlAttributeEncode(GotoStyle ?? "") + "\"></a>") +
+                   "<div class=\"configbar" + (Top.AtTop ? " top" : "") + "\"" + (string.IsNullOrEmpty(ID) ? "" : " id=\"" + HttpUtility.HtmlAttributeEncode(ID) + "\"") +
                    (style.Length > 0 ? " style=\"" + HttpUtility.HtmlAttributeEncode(style) + "\"" : "") +
                    (string.IsNullOrEmpty(CypressAttribute) ? "" : " data-cy=\"" + HttpUtility.HtmlAttributeEncode(CypressAttribute) + "\"") +
                    "><span class=\"configbartitle\">" + HttpUtility.HtmlEncode(Title) + "</span>" +

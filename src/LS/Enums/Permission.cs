@@ -52,6 +52,7 @@ namespace LS.Enums
         ConfigureSite = Configuration,
         // WR-9: licence overview, database pages, privacy options, web users
         Management = 1400, SQLQuery = 1401, UseMiletraSqlDatabase = 1402, Data_Administrator = 1403, Configuration_WebUsers = 1404,
+        Security = 2500, // WR-9 server options
         // WR-11
         ViewServerLog = 1300, ConfigServerLog = 1301, ManageSystem = 1302, EditScanningSetup = 1303, ChangeSettings = 1304, ApiKeyAdministrator = 1305,
         AutoUpdateActions = 1306, ConfigurationAssetpages = 1307, Administration = Configuration,

@@ -5,5 +5,9 @@ namespace LS.Models
     {
         public string ServerName { get; set; }
         public bool Is64bit { get; set; }
+        // WR-9 server options: the server that cleans IoMT data, recognises devices without credentials, tracks warranty
+        public bool IomtCleanup { get; set; }
+        public bool? EnableAssetRecognition { get; set; }
+        public bool EnableWarrantyScanning { get; set; }
     }
 }

@@ -29,6 +29,18 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock RestrictWebsiteAccess = new StaticInfoBlock(105);
         public static readonly StaticInfoBlock CustomImages = new StaticInfoBlock(106);
         public static readonly StaticInfoBlock LoginPopupMessage = new StaticInfoBlock(107);
+        // WR-9: the server options page
+        public static readonly StaticInfoBlock CleanupActions = new StaticInfoBlock(108);
+        public static readonly StaticInfoBlock AssetCleanupInCloud = new StaticInfoBlock(109);
+        public static readonly StaticInfoBlock UserCleanupInCloud = new StaticInfoBlock(110);
+        public static readonly StaticInfoBlock IomtCleanup = new StaticInfoBlock(111);
+        public static readonly StaticInfoBlock AssetRecognition = new StaticInfoBlock(112);
+        public static readonly StaticInfoBlock WarrantyTracking = new StaticInfoBlock(113);
+        public static readonly StaticInfoBlock LifecycleData = new StaticInfoBlock(114);
+        public static readonly StaticInfoBlock EventlogScanning = new StaticInfoBlock(115);
+        public static readonly StaticInfoBlock ProxySettings = new StaticInfoBlock(116);
+        public static readonly StaticInfoBlock RestartRequired = new StaticInfoBlock(117);
+        public static readonly StaticInfoBlock FallbackScanning = new StaticInfoBlock(118);
         // WR-11
         public static readonly StaticInfoBlock ExtendedDisplayScanning = new StaticInfoBlock(1101);
         public static readonly StaticInfoBlock AssetGroups = new StaticInfoBlock(1102);
