@@ -874,6 +874,28 @@ CREATE TABLE IF NOT EXISTS tblOsLicenses (
 CREATE TABLE IF NOT EXISTS tblOssubLicenses (
   OSLicensesubid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OSLicenseidID INT NOT NULL, OS VARCHAR(300) NOT NULL, KEY (OSLicenseidID)
 );
+-- a Windows licence's orders (LicenseActions.aspx?action=addorder&to=os, getosorders)
+CREATE TABLE IF NOT EXISTS tblOssubLicensesOrders (
+  OSLicensesuborderid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OSLicenseidID INT NOT NULL, Orderdate DATETIME NOT NULL, Nrlicenses INT NOT NULL,
+  Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0, Ordernumber VARCHAR(300) NOT NULL DEFAULT '', Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  Licensekey VARCHAR(500) NOT NULL DEFAULT '', KEY (OSLicenseidID)
+);
+-- the Windows licence compliance report (licensecalcOS.aspx): per licence each covered operating system with the active assets
+-- running it (an empty row when none), the assets in use, the licences ordered, how many are missing and what they would cost
+CREATE PROCEDURE IF NOT EXISTS web50OSlicenses()
+  SELECT l.OSLicenseidID AS OSlicenseidid, l.OS AS license, IFNULL(u.inuse, 0) AS `number in use`, IFNULL(o.nrlicenses, 0) AS nrlicenses,
+         l.Priceperlicense, IFNULL(u.inuse, 0) - IFNULL(o.nrlicenses, 0) AS missing,
+         CASE WHEN IFNULL(u.inuse, 0) > IFNULL(o.nrlicenses, 0) THEN (IFNULL(u.inuse, 0) - IFNULL(o.nrlicenses, 0)) * l.Priceperlicense END AS price,
+         l.LicenseOwner, l.LicenseContact, IFNULL(m.OS, '') AS OS, m.subtotal
+  FROM tblOsLicenses l
+  LEFT JOIN (SELECT OSLicenseidID, SUM(Nrlicenses) AS nrlicenses FROM tblOssubLicensesOrders GROUP BY OSLicenseidID) o ON o.OSLicenseidID = l.OSLicenseidID
+  LEFT JOIN (SELECT sub.OSLicenseidID, sub.OS, COUNT(DISTINCT os.AssetID) AS subtotal FROM tblOssubLicenses sub
+             JOIN tblOperatingsystem os ON TRIM(CONCAT(IFNULL(os.Caption, ''), ' ', IFNULL(os.OtherTypeDescription, ''))) = sub.OS
+             JOIN tblAssetCustom c ON c.AssetID = os.AssetID AND c.State = 1 GROUP BY sub.OSLicenseidID, sub.OS) m ON m.OSLicenseidID = l.OSLicenseidID
+  LEFT JOIN (SELECT sub.OSLicenseidID, COUNT(DISTINCT os.AssetID) AS inuse FROM tblOssubLicenses sub
+             JOIN tblOperatingsystem os ON TRIM(CONCAT(IFNULL(os.Caption, ''), ' ', IFNULL(os.OtherTypeDescription, ''))) = sub.OS
+             JOIN tblAssetCustom c ON c.AssetID = os.AssetID AND c.State = 1 GROUP BY sub.OSLicenseidID) u ON u.OSLicenseidID = l.OSLicenseidID
+  ORDER BY l.OS, l.OSLicenseidID, m.OS;
 -- WR-15: the run mode a new deployment configuration starts with (1 system, 2 credentials, 3 logged-on user; the security options)
 ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS DeploymentRunMode INT NOT NULL DEFAULT 1;
 

@@ -244,6 +244,12 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         var page = await Read(await browser.GetAsync(_site.Url("Software/licenses/windowslicenses.aspx")));
         Assert.Matches("<td axis=\"OS\">Windows 11 Pro</td>\\s*<td class=\"dummy\" axis=\"OSLicenseidID\">" + pro + "</td>", page);
         Assert.Contains("<td axis=\"OS\">Windows Server 2022 R2</td>", page);
+
+        Assert.False((await Post($"addorder&to=os&id={pro}", ("Orderdate", "2026-01-10"), ("Nrlicenses", "1"), ("Priceperlicense", "99.50")))["Error"]!.GetValue<bool>());
+        Assert.Contains("axis=\"Nrlicenses\" class=\"digits\">1<", await Read(await browser.GetAsync(_site.Url($"{actions}getosorders&id={pro}"))));
+        var report = System.Text.RegularExpressions.Regex.Replace(await Read(await browser.GetAsync(_site.Url("Software/licenses/licensecalcOS.aspx"))), "<[^>]+>|&nbsp;|\\s+", " ");
+        Assert.Matches(@"Windows 11 Pro\s+1\s+1\s+\S+\s+0\s", report);                     // one in use, one ordered, none missing
+        Assert.Matches(@"Windows Server 2022 R2\s+1\s+0\s+\S+\s+1\s", report);             // one in use, none ordered
     }
 
     [Fact]

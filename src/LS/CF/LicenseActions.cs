@@ -51,6 +51,9 @@ namespace LS.CF
                 case "getosinfo":
                     Dtresults = DB.ExecuteDataset("SELECT * FROM tblOsLicenses WHERE OSLicenseidID = @id", licence);
                     break;
+                case "getosorders":
+                    Dtresults = DB.ExecuteDataset("SELECT OSLicensesuborderid, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey FROM tblOssubLicensesOrders WHERE OSLicenseidID = @id ORDER BY Orderdate", licence);
+                    break;
                 case "getossoftware":
                     Dtresults = DB.ExecuteDataset("SELECT OSLicensesubid, OS FROM tblOssubLicenses WHERE OSLicenseidID = @id ORDER BY OS", licence);
                     break;
@@ -97,12 +100,16 @@ namespace LS.CF
                     if (os.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Enter an operating system"); break; }
                     ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(os) });
                     break;
+                case "delosorder":
+                    DB.ExecuteNonQuery("DELETE FROM tblOssubLicensesOrders WHERE OSLicensesuborderid = @order", DB.NewDBParameter("@order", Number(request.Form["OSLicensesuborderid"] ?? request.Form["row_id"])));
+                    break;
                 case "delossoftware":
                     DB.ExecuteNonQuery("DELETE FROM tblOssubLicenses WHERE OSLicensesubid = @sub", DB.NewDBParameter("@sub", Number(request.Form["OSLicensesubid"] ?? request.Form["row_id"])));
                     break;
                 case "delosLicense":
                     var osLicence = DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"]));
                     DB.ExecuteNonQuery("DELETE FROM tblOssubLicenses WHERE OSLicenseidID = @id", osLicence);
+                    DB.ExecuteNonQuery("DELETE FROM tblOssubLicensesOrders WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
                     DB.ExecuteNonQuery("DELETE FROM tblOsLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
                     break;
                 case "addorder":
@@ -222,17 +229,20 @@ namespace LS.CF
             }
         }
 
-        /// <summary>The add-order dialog's post: a whole number of licences above 0, a price of 0 or more and an order date.</summary>
+        /// <summary>The add-order dialog's post: a whole number of licences above 0, a price of 0 or more and an order date; with to=os an order
+        /// of Windows licence <paramref name="id"/>.</summary>
         private static void AddOrder(HttpRequest request, int id, JsReturnObject ret)
         {
             if (!int.TryParse(request.Form["Nrlicenses"], out var count) || count <= 0) { ret.Error = true; ret.Emsg = Tr.Do("The number of licenses must be a whole number above 0"); return; }
             if (!TryPrice(request.Form["Priceperlicense"], out var price)) { ret.Error = true; ret.Emsg = Tr.Do("The license price is not a valid amount"); return; }
             if (!TryDate(request.Form["Orderdate"], out var date)) { ret.Error = true; ret.Emsg = Tr.Do("The order date is not a valid date"); return; }
-            DB.ExecuteNonQuery("INSERT INTO tblLicensesSubOrders (LicenseidID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey) " +
+            var os = request["to"] == "os";   // a Windows licence's order (the OS orders tab)
+            DB.ExecuteNonQuery("INSERT INTO " + (os ? "tblOssubLicensesOrders (OSLicenseidID" : "tblLicensesSubOrders (LicenseidID") + ", Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey) " +
                 "VALUES (@id, @date, @count, @price, @number, @comments, @key)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@date", date),
                 DB.NewDBParameter("@count", count), DB.NewDBParameter("@price", price), DB.NewDBParameter("@number", request.Form["Ordernumber"] ?? ""),
                 DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""), DB.NewDBParameter("@key", request.Form["Licensekey"] ?? ""));
-            var order = DB.ExecuteScalar("SELECT MAX(LicensesuborderID) FROM tblLicensesSubOrders WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
+            var order = DB.ExecuteScalar(os ? "SELECT MAX(OSLicensesuborderid) FROM tblOssubLicensesOrders WHERE OSLicenseidID = @id"
+                : "SELECT MAX(LicensesuborderID) FROM tblLicensesSubOrders WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
             ret.AddedRows.Add(new object[] { date.ToString(User.Current().DateFormat), count, price.ToString("0.00", CultureInfo.CurrentCulture),
                 HttpUtility.HtmlEncode(request.Form["Ordernumber"] ?? ""), HttpUtility.HtmlEncode(request.Form["Comments"] ?? ""), HttpUtility.HtmlEncode(request.Form["Licensekey"] ?? ""), order });
         }
