@@ -864,6 +864,38 @@ CREATE PROCEDURE IF NOT EXISTS web50softwarelicenses()
              JOIN tblSoftware s ON s.softID = su.SoftID AND IFNULL(s.softwareVersion, '') LIKE IF(sub.softwareVersion = '', '%', sub.softwareVersion)
              GROUP BY sub.LicenseidID, su.softwareName, s.softwareVersion, su.SoftwarePublisher) m ON m.LicenseidID = l.LicenseidID
   ORDER BY l.softwareName, l.LicenseidID, m.softwareName, m.softwareVersion;
+-- WR-15: Windows (operating system) licences (Software/licenses/windowslicenses.aspx, LicenseActions.aspx ?action=getosinfo,
+-- getossoftware, addos): a licence is named after the operating system it was made for (OS: Caption and OtherTypeDescription of
+-- tblOperatingsystem, trimmed) and covers the operating systems of tblOssubLicenses
+CREATE TABLE IF NOT EXISTS tblOsLicenses (
+  OSLicenseidID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OS VARCHAR(300) NOT NULL, Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  LicenseContact VARCHAR(300) NOT NULL DEFAULT '', LicenseOwner VARCHAR(300) NOT NULL DEFAULT '', Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS tblOssubLicenses (
+  OSLicensesubid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OSLicenseidID INT NOT NULL, OS VARCHAR(300) NOT NULL, KEY (OSLicenseidID)
+);
+-- a Windows licence's orders (LicenseActions.aspx?action=addorder&to=os, getosorders)
+CREATE TABLE IF NOT EXISTS tblOssubLicensesOrders (
+  OSLicensesuborderid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OSLicenseidID INT NOT NULL, Orderdate DATETIME NOT NULL, Nrlicenses INT NOT NULL,
+  Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0, Ordernumber VARCHAR(300) NOT NULL DEFAULT '', Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  Licensekey VARCHAR(500) NOT NULL DEFAULT '', KEY (OSLicenseidID)
+);
+-- the Windows licence compliance report (licensecalcOS.aspx): per licence each covered operating system with the active assets
+-- running it (an empty row when none), the assets in use, the licences ordered, how many are missing and what they would cost
+CREATE PROCEDURE IF NOT EXISTS web50OSlicenses()
+  SELECT l.OSLicenseidID AS OSlicenseidid, l.OS AS license, IFNULL(u.inuse, 0) AS `number in use`, IFNULL(o.nrlicenses, 0) AS nrlicenses,
+         l.Priceperlicense, IFNULL(u.inuse, 0) - IFNULL(o.nrlicenses, 0) AS missing,
+         CASE WHEN IFNULL(u.inuse, 0) > IFNULL(o.nrlicenses, 0) THEN (IFNULL(u.inuse, 0) - IFNULL(o.nrlicenses, 0)) * l.Priceperlicense END AS price,
+         l.LicenseOwner, l.LicenseContact, IFNULL(m.OS, '') AS OS, m.subtotal
+  FROM tblOsLicenses l
+  LEFT JOIN (SELECT OSLicenseidID, SUM(Nrlicenses) AS nrlicenses FROM tblOssubLicensesOrders GROUP BY OSLicenseidID) o ON o.OSLicenseidID = l.OSLicenseidID
+  LEFT JOIN (SELECT sub.OSLicenseidID, sub.OS, COUNT(DISTINCT os.AssetID) AS subtotal FROM tblOssubLicenses sub
+             JOIN tblOperatingsystem os ON TRIM(CONCAT(IFNULL(os.Caption, ''), ' ', IFNULL(os.OtherTypeDescription, ''))) = sub.OS
+             JOIN tblAssetCustom c ON c.AssetID = os.AssetID AND c.State = 1 GROUP BY sub.OSLicenseidID, sub.OS) m ON m.OSLicenseidID = l.OSLicenseidID
+  LEFT JOIN (SELECT sub.OSLicenseidID, COUNT(DISTINCT os.AssetID) AS inuse FROM tblOssubLicenses sub
+             JOIN tblOperatingsystem os ON TRIM(CONCAT(IFNULL(os.Caption, ''), ' ', IFNULL(os.OtherTypeDescription, ''))) = sub.OS
+             JOIN tblAssetCustom c ON c.AssetID = os.AssetID AND c.State = 1 GROUP BY sub.OSLicenseidID) u ON u.OSLicenseidID = l.OSLicenseidID
+  ORDER BY l.OS, l.OSLicenseidID, m.OS;
 -- WR-15: the run mode a new deployment configuration starts with (1 system, 2 credentials, 3 logged-on user; the security options)
 ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS DeploymentRunMode INT NOT NULL DEFAULT 1;
 
@@ -888,6 +920,8 @@ CREATE TABLE IF NOT EXISTS tblOperatingsystem (
 ALTER TABLE tblOperatingsystem ADD COLUMN IF NOT EXISTS ServicePackMajorVersion INT NULL, ADD COLUMN IF NOT EXISTS WindowsDirectory VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS RegisteredUser VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Organization VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS SerialNumber VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS InstallDate DATETIME NULL, ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+-- WR-15: the edition Windows scans report beside the caption (R2); the Windows licence pages name an operating system by both
+ALTER TABLE tblOperatingsystem ADD COLUMN IF NOT EXISTS OtherTypeDescription VARCHAR(300) NULL;
 CREATE TABLE IF NOT EXISTS tblProcessor (
   AssetID INT NOT NULL, DeviceID VARCHAR(50) NOT NULL DEFAULT '', Caption VARCHAR(300) NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL,
   DataWidth INT NULL, L2CacheSize INT NULL, MaxClockSpeed INT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, DeviceID)
@@ -1457,6 +1491,8 @@ ALTER TABLE htblticketstates ADD COLUMN IF NOT EXISTS resolved TINYINT(1) NOT NU
 CREATE TABLE IF NOT EXISTS htblfollowup (ticketid INT NOT NULL, agentid INT NOT NULL, followupdate DATE NULL, PRIMARY KEY (ticketid, agentid));
 -- a helpdesk news item's kind (1 error, 2 warning, 4 information, 5 no icon) and its text (the helpdesk news widget)
 ALTER TABLE htblnews ADD COLUMN IF NOT EXISTS type INT NOT NULL DEFAULT 4, ADD COLUMN IF NOT EXISTS text MEDIUMTEXT NULL;
+-- WR-9: the news page configuration (configuration/MainPage) orders the items (sort, new ones last) and names an item's title its description
+ALTER TABLE htblnews ADD COLUMN IF NOT EXISTS sort INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS description VARCHAR(300) AS (title) VIRTUAL;
 -- the widget catalogue's rows of these widgets (the start page places a widget from its row; Category 1 asset management, 2 helpdesk)
 INSERT IGNORE INTO tsysWidgets (ControlID, Controlname, Icon, Url, Category) VALUES
   (60, 'New ticket', 'images/starnew.png', 'Widgets/NewTicket.aspx', 2), (61, 'My tickets', 'images/report.png', 'Widgets/Tickets.aspx', 2),

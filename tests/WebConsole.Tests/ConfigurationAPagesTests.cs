@@ -173,4 +173,47 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
         Assert.Equal("Catalyst 9300", rows.GetProperty("aaData")[0].GetProperty("2").GetString());
         Assert.Contains(">IP camera</td>", await Ok(await browser.GetAsync(_site.Url("Configuration/AssetMapping/Default.aspx"))));
     }
+
+    [Fact]
+    public async Task News_page_items_are_added_refused_edited_moved_and_listed_in_their_order()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/MainPage/MainPageActions.aspx?action=";
+        async Task<string> Act(string action, params (string, string)[] fields) =>
+            await Ok(await Post(browser, actions + action, fields.ToDictionary(f => f.Item1, f => f.Item2)));
+        Assert.Contains("name=\"description\"", await Ok(await browser.GetAsync(_site.Url(actions + "addnews"))));
+        Assert.Contains("\"Error\":false", await Act("addnews", ("type", "2"), ("description", "Mail down"), ("enabled", "on")));
+        Assert.Contains("\"Error\":false", await Act("addnews", ("type", "4"), ("description", "New printer"), ("text", "3rd floor")));
+        Assert.Contains("Choose a type", await Act("addnews", ("type", "3"), ("description", "x")));
+        Assert.Contains("Please enter a description", await Act("addnews", ("type", "4"), ("description", " ")));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/MainPage/")));
+        var printer = Regex.Match(page, "data-newsid=\"(\\d+)\">\\s*<td>Information</td>").Groups[1].Value;
+        Assert.Contains("does not exist", await Act("editnews&id=999999", ("type", "1"), ("description", "x")));
+        await Act("editnews&id=" + printer, ("type", "1"), ("description", "Printer broken"), ("text", "3rd floor"), ("enabled", "on"));
+        await Act("sortnews&direction=up&id=" + printer);
+        Assert.Contains(">3rd floor</textarea>", await Ok(await browser.GetAsync(_site.Url(actions + "editnews&id=" + printer))));
+        page = Text(await Ok(await browser.GetAsync(_site.Url("configuration/MainPage/"))));
+        Assert.Contains("Error Printer broken Yes Up Down Edit Delete Warning Mail down Yes", page);
+    }
+
+    [Fact]
+    public async Task Server_options_store_the_servers_settings_from_the_posted_form_and_refuse_a_bad_number_or_a_new_proxy_password()
+    {
+        using var browser = await Admin();
+        const string url = "configuration/ServerOptions/Default.aspx?server=testserver";
+        var page = await Ok(await browser.GetAsync(_site.Url(url)));
+        Assert.Contains("Asset Cleanup Options", page);
+        var prefix = Regex.Match(page, "name=\"([^\"]*\\$)NACOMP\"").Groups[1].Value;
+        Dictionary<string, string> Form(params (string, string)[] fields) => fields.ToDictionary(f => prefix + f.Item1, f => f.Item2);
+        await Ok(await Post(browser, url, Form(("NACOMP", "on"), ("NACOMPDAYS", "30"), ("MAKEACTIVE", "on"), ("DELSCCMCOMPDAYS", "90"), ("proxyName", "proxy.local"), ("proxyPassword", "*****"))));
+        Assert.Equal(HttpStatusCode.BadRequest, (await Post(browser, url, Form(("NACOMPDAYS", "abc")))).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await Post(browser, url, Form(("NACOMPDAYS", "3"), ("proxyPassword", "secret")))).StatusCode);
+
+        page = await Ok(await browser.GetAsync(_site.Url(url)));
+        Assert.Matches("name=\"[^\"]*\\$NACOMP\" checked=\"checked\"", page);
+        Assert.Matches("name=\"[^\"]*\\$DELCOMP\" />", page);
+        Assert.Matches("value=\"30\"[^>]*name=\"[^\"]*\\$NACOMPDAYS\"", page);
+        Assert.Matches("value=\"90\"[^>]*name=\"[^\"]*\\$DELSCCMCOMPDAYS\"", page);
+        Assert.Matches("value=\"proxy.local\"[^>]*name=\"[^\"]*\\$proxyName\"", page);
+    }
 }

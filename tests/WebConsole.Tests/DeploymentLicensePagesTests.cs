@@ -215,4 +215,68 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Contains("id=\"configTbl\"", page);
         Assert.Contains("id=\"navigationLeft\"", page);
     }
+
+    [Fact]
+    public async Task Windows_licences_are_made_from_the_scanned_operating_systems_extended_priced_and_listed()
+    {
+        _site.Sql("DELETE FROM tblOssubLicenses; DELETE FROM tblOsLicenses;" +
+                  "INSERT INTO tblAssets (AssetID, AssetName) VALUES (9101, 'pc1'), (9102, 'srv1');" +
+                  "INSERT INTO tblAssetCustom (AssetID, State) VALUES (9101, 1), (9102, 1);" +
+                  "INSERT INTO tblOperatingsystem (AssetID, Caption, OtherTypeDescription) VALUES (9101, 'Windows 11 Pro', NULL), (9102, 'Windows Server 2022', 'R2')");
+        using var browser = await Admin();
+        const string actions = "Software/licenses/LicenseActions.aspx?action=";
+        async Task<JsonNode> Post(string action, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(actions + action), Form(fields))))!;
+
+        Assert.Contains("<td>Windows Server 2022 R2 </td>", await Read(await browser.GetAsync(_site.Url(actions + "addos&id=-1"))));   // caption + edition
+        var made = await Post("addos&id=-1", ("selected", "[\"Windows 11 Pro\",\"Windows Server 2022 R2\"]"));
+        Assert.Equal(2, made["AddedRows"]!.AsArray().Count);
+        Assert.Contains("already exists", (await Post("addos&id=-1", ("selected", "[\"Windows 11 Pro\"]")))["Emsg"]!.GetValue<string>());
+        Assert.True((await Post("addos&id=-1", ("selected", "[]")))["Error"]!.GetValue<bool>());
+        var pro = made["AddedRows"]![0]![1]!.GetValue<int>();
+        Assert.Equal("Windows 10 LTSC", (await Post("addnewos", ("addOS", " Windows 10 LTSC ")))["AddedRows"]![0]![0]!.GetValue<string>());
+        Assert.False((await Post($"addos&id={pro}", ("selected", "[\"Windows 10 LTSC\"]")))["Error"]!.GetValue<bool>());
+        Assert.True((await Post($"getosinfo&id={pro}", ("Priceperlicense", "abc")))["Error"]!.GetValue<bool>());
+        Assert.False((await Post($"getosinfo&id={pro}", ("Priceperlicense", "99.50"), ("LicenseOwner", "IT")))["Error"]!.GetValue<bool>());
+
+        Assert.Contains("value=\"99.50\"", await Read(await browser.GetAsync(_site.Url($"{actions}getosinfo&id={pro}"))));
+        Assert.Contains("axis=\"OS\">Windows 10 LTSC<", await Read(await browser.GetAsync(_site.Url($"{actions}getossoftware&id={pro}"))));
+        var page = await Read(await browser.GetAsync(_site.Url("Software/licenses/windowslicenses.aspx")));
+        Assert.Matches("<td axis=\"OS\">Windows 11 Pro</td>\\s*<td class=\"dummy\" axis=\"OSLicenseidID\">" + pro + "</td>", page);
+        Assert.Contains("<td axis=\"OS\">Windows Server 2022 R2</td>", page);
+
+        Assert.False((await Post($"addorder&to=os&id={pro}", ("Orderdate", "2026-01-10"), ("Nrlicenses", "1"), ("Priceperlicense", "99.50")))["Error"]!.GetValue<bool>());
+        Assert.Contains("axis=\"Nrlicenses\" class=\"digits\">1<", await Read(await browser.GetAsync(_site.Url($"{actions}getosorders&id={pro}"))));
+        var report = System.Text.RegularExpressions.Regex.Replace(await Read(await browser.GetAsync(_site.Url("Software/licenses/licensecalcOS.aspx"))), "<[^>]+>|&nbsp;|\\s+", " ");
+        Assert.Matches(@"Windows 11 Pro\s+1\s+1\s+\S+\s+0\s", report);                     // one in use, one ordered, none missing
+        Assert.Matches(@"Windows Server 2022 R2\s+1\s+0\s+\S+\s+1\s", report);             // one in use, none ordered
+    }
+
+    [Fact]
+    public async Task Package_shares_are_saved_from_their_forms_without_a_new_password_and_shown_on_the_security_options()
+    {
+        _site.Sql("DELETE FROM tsysPackageShare; DELETE FROM tsysIPLocations");
+        using var browser = await Admin();
+        async Task<JsonNode> Post(string url, params (string, string)[] fields) => JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(url), Form(fields))))!;
+        Assert.False((await Post("configuration/Assetgroups/AssetgroupsActions.aspx?action=frmaddiprangelocation", ("IPLocation", "Office"), ("Realstart", "10.0.0.1"), ("Realend", "10.0.0.254")))["Error"]!.GetValue<bool>());
+        const string actions = "deployment/PackageShareActions.aspx?action=";
+
+        Assert.Contains("id=\"packageShareTxt\" name=\"share\"", await Read(await browser.GetAsync(_site.Url(actions + "editshare"))));
+        Assert.False((await Post(actions + "editshare", ("share", "//srv/packages"), ("name", "corp/deploy"), ("password", "")))["Error"]!.GetValue<bool>());
+        Assert.Contains("encryption is not available", (await Post(actions + "editshare", ("share", "//srv/other"), ("name", "corp/deploy"), ("password", "secret")))["Emsg"]!.GetValue<string>());
+        Assert.True((await Post(actions + "editshare", ("share", " "), ("name", "x")))["Error"]!.GetValue<bool>());
+        var office = await Read(await browser.GetAsync(_site.Url("deployment/packageshares.aspx")));
+        var id = System.Text.RegularExpressions.Regex.Match(office, "data-locationid=\"(\\d+)\"").Groups[1].Value;
+        Assert.False((await Post(actions + "editsharelocation&id=" + id, ("sharePackage", "//office/pkgs"), ("shareUsername", "office/deploy")))["Error"]!.GetValue<bool>());
+        Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url(actions + "editsharelocation&id=999999"))).StatusCode);
+        Assert.Contains("value=\"//office/pkgs\"", await Read(await browser.GetAsync(_site.Url(actions + "editsharelocation&id=" + id))));
+
+        _site.Sql("UPDATE tsysPackageShare SET SharePassword = 'stored'");                 // a password no server's key encrypted
+        Assert.False((await Post(actions + "editshare", ("share", "//srv/packages2"), ("name", "corp/deploy"), ("password", "*****")))["Error"]!.GetValue<bool>());
+        var page = await Read(await browser.GetAsync(_site.Url("deployment/packageshares.aspx")));
+        Assert.Contains("<td axis=\"DefaultPackageShare\">//srv/packages2</td>", page);
+        Assert.Contains("<td axis=\"PackageShare\">//office/pkgs</td><td axis=\"ShareUsername\">office/deploy</td>", page);
+        Assert.Contains("id=\"shareHashError\"", page);
+        Assert.Contains("<span id=\"deploymentRunMode\">System account</span>", page);
+    }
 }

@@ -11,7 +11,8 @@ namespace LS.CF
 {
     /// <summary>The software licence tracking actions (Software/licenses/LicenseActions.aspx?action=…&amp;id=licence): a licence's details
     /// (tblLicenses, its type from tsysLicenseTypes), the software it covers (tblLicensesSub: names and versions, '%' a wildcard),
-    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs, uploaded files). A post answers with the JSON the page's script reads
+    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs, uploaded files); a Windows licence's details (tblOsLicenses) and
+    /// the operating systems it covers (tblOssubLicenses). A post answers with the JSON the page's script reads
     /// and ends the page; a get fills what the page shows.</summary>
     public static class LicenseActions
     {
@@ -47,6 +48,15 @@ namespace LS.CF
                 case "getorders":
                     Dtresults = DB.ExecuteDataset("SELECT LicensesuborderID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey FROM tblLicensesSubOrders WHERE LicenseidID = @id ORDER BY Orderdate", licence);
                     break;
+                case "getosinfo":
+                    Dtresults = DB.ExecuteDataset("SELECT * FROM tblOsLicenses WHERE OSLicenseidID = @id", licence);
+                    break;
+                case "getosorders":
+                    Dtresults = DB.ExecuteDataset("SELECT OSLicensesuborderid, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey FROM tblOssubLicensesOrders WHERE OSLicenseidID = @id ORDER BY Orderdate", licence);
+                    break;
+                case "getossoftware":
+                    Dtresults = DB.ExecuteDataset("SELECT OSLicensesubid, OS FROM tblOssubLicenses WHERE OSLicenseidID = @id ORDER BY OS", licence);
+                    break;
                 case "getdocs":
                     Dtresults = DB.ExecuteDataset("SELECT Doclink, Docname, Comments FROM tblLicensesSubDocs WHERE LicenseidID = @id ORDER BY Docname", licence);
                     break;
@@ -75,6 +85,32 @@ namespace LS.CF
                     break;
                 case "addsoftware":
                     AddSoftware(request, id, ret);
+                    break;
+                case "getosinfo":
+                    if (!TryPrice(request.Form["Priceperlicense"], out var price)) { ret.Error = true; ret.Emsg = Tr.Do("The license price is not a valid amount"); break; }
+                    DB.ExecuteNonQuery("UPDATE tblOsLicenses SET LicenseContact = @contact, LicenseOwner = @owner, Comments = @comments, Priceperlicense = @price WHERE OSLicenseidID = @id",
+                        DB.NewDBParameter("@contact", request.Form["LicenseContact"] ?? ""), DB.NewDBParameter("@owner", request.Form["LicenseOwner"] ?? ""),
+                        DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""), DB.NewDBParameter("@price", price), DB.NewDBParameter("@id", id));
+                    break;
+                case "addos":
+                    AddOperatingSystems(request, id, ret);
+                    break;
+                case "addnewos":
+                    var os = (request.Form["addOS"] ?? "").Trim();
+                    if (os.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Enter an operating system"); break; }
+                    ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(os) });
+                    break;
+                case "delosorder":
+                    DB.ExecuteNonQuery("DELETE FROM tblOssubLicensesOrders WHERE OSLicensesuborderid = @order", DB.NewDBParameter("@order", Number(request.Form["OSLicensesuborderid"] ?? request.Form["row_id"])));
+                    break;
+                case "delossoftware":
+                    DB.ExecuteNonQuery("DELETE FROM tblOssubLicenses WHERE OSLicensesubid = @sub", DB.NewDBParameter("@sub", Number(request.Form["OSLicensesubid"] ?? request.Form["row_id"])));
+                    break;
+                case "delosLicense":
+                    var osLicence = DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"]));
+                    DB.ExecuteNonQuery("DELETE FROM tblOssubLicenses WHERE OSLicenseidID = @id", osLicence);
+                    DB.ExecuteNonQuery("DELETE FROM tblOssubLicensesOrders WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
+                    DB.ExecuteNonQuery("DELETE FROM tblOsLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
                     break;
                 case "addorder":
                     AddOrder(request, id, ret);
@@ -163,17 +199,50 @@ namespace LS.CF
             }
         }
 
-        /// <summary>The add-order dialog's post: a whole number of licences above 0, a price of 0 or more and an order date.</summary>
+        /// <summary>The add-OS dialog's post: the chosen operating systems (field "selected", a JSON list of names). With id=-1 (the
+        /// licence list's add) each one not licensed yet becomes a licence of its own, covering itself; else they join licence
+        /// <paramref name="id"/>.</summary>
+        private static void AddOperatingSystems(HttpRequest request, int id, JsReturnObject ret)
+        {
+            List<string> selected;
+            try { selected = JsonConvert.DeserializeObject<List<string>>(request.Form["selected"] ?? "") ?? new List<string>(); }
+            catch (JsonException) { selected = new List<string>(); }
+            selected = selected.Where(s => !string.IsNullOrWhiteSpace(s)).Select(s => HttpUtility.HtmlDecode(s).Trim()).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            if (selected.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("Select the operating systems to add"); return; }
+            if (id != -1 && Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblOsLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", id))) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("The license does not exist"); return; }
+            foreach (var os in selected)
+            {
+                var licence = id;
+                if (id == -1)
+                {
+                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblOsLicenses WHERE OS = @os", DB.NewDBParameter("@os", os))) > 0)
+                    { ret.Emsg += Tr.Do("A license for this operating system already exists") + ": " + HttpUtility.HtmlEncode(os) + "<br />"; continue; }
+                    DB.ExecuteNonQuery("INSERT INTO tblOsLicenses (OS) VALUES (@os)", DB.NewDBParameter("@os", os));
+                    licence = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(OSLicenseidID) FROM tblOsLicenses WHERE OS = @os", DB.NewDBParameter("@os", os)));
+                }
+                else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblOssubLicenses WHERE OSLicenseidID = @id AND OS = @os",
+                             DB.NewDBParameter("@id", licence), DB.NewDBParameter("@os", os))) > 0) continue;
+                DB.ExecuteNonQuery("INSERT INTO tblOssubLicenses (OSLicenseidID, OS) VALUES (@id, @os)", DB.NewDBParameter("@id", licence), DB.NewDBParameter("@os", os));
+                var sub = DB.ExecuteScalar("SELECT MAX(OSLicensesubid) FROM tblOssubLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", licence));
+                ret.AddedRows.Add(id == -1 ? new object[] { HttpUtility.HtmlEncode(os), licence } : new object[] { HttpUtility.HtmlEncode(os), sub });
+            }
+        }
+
+        /// <summary>The add-order dialog's post: a whole number of licences above 0, a price of 0 or more and an order date; with to=os an order
+        /// of Windows licence <paramref name="id"/>.</summary>
         private static void AddOrder(HttpRequest request, int id, JsReturnObject ret)
         {
             if (!int.TryParse(request.Form["Nrlicenses"], out var count) || count <= 0) { ret.Error = true; ret.Emsg = Tr.Do("The number of licenses must be a whole number above 0"); return; }
             if (!TryPrice(request.Form["Priceperlicense"], out var price)) { ret.Error = true; ret.Emsg = Tr.Do("The license price is not a valid amount"); return; }
             if (!TryDate(request.Form["Orderdate"], out var date)) { ret.Error = true; ret.Emsg = Tr.Do("The order date is not a valid date"); return; }
-            DB.ExecuteNonQuery("INSERT INTO tblLicensesSubOrders (LicenseidID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey) " +
+            var os = request["to"] == "os";   // a Windows licence's order (the OS orders tab)
+            DB.ExecuteNonQuery("INSERT INTO " + (os ? "tblOssubLicensesOrders (OSLicenseidID" : "tblLicensesSubOrders (LicenseidID") + ", Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey) " +
                 "VALUES (@id, @date, @count, @price, @number, @comments, @key)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@date", date),
                 DB.NewDBParameter("@count", count), DB.NewDBParameter("@price", price), DB.NewDBParameter("@number", request.Form["Ordernumber"] ?? ""),
                 DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""), DB.NewDBParameter("@key", request.Form["Licensekey"] ?? ""));
-            var order = DB.ExecuteScalar("SELECT MAX(LicensesuborderID) FROM tblLicensesSubOrders WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
+            var order = DB.ExecuteScalar(os ? "SELECT MAX(OSLicensesuborderid) FROM tblOssubLicensesOrders WHERE OSLicenseidID = @id"
+                : "SELECT MAX(LicensesuborderID) FROM tblLicensesSubOrders WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
             ret.AddedRows.Add(new object[] { date.ToString(User.Current().DateFormat), count, price.ToString("0.00", CultureInfo.CurrentCulture),
                 HttpUtility.HtmlEncode(request.Form["Ordernumber"] ?? ""), HttpUtility.HtmlEncode(request.Form["Comments"] ?? ""), HttpUtility.HtmlEncode(request.Form["Licensekey"] ?? ""), order });
         }
