@@ -90,7 +90,7 @@ internal sealed class ServerConfigSync
                         
                         // Defaults for a new registration; these numbers are written into the
                         // inserted row.
-                        scanConfig.ListenPort = 9524;
+                        scanConfig.ListenPort = ConfigurationReader.GetNullableIntSetting("ApiListenPort") is > 0 and <= 65535 and var apiPort ? apiPort : 9524;
                         scanConfig.ComputerThreads = 15;
                         scanConfig.IpScanThreads = 50;
                         scanConfig.MaxDeploymentThreads = 12;
@@ -171,7 +171,8 @@ internal sealed class ServerConfigSync
 
         try
         {
-            scanningNode.ListenPort = Convert.ToInt32(row["Listenport"]);
+            // the port the API listens on (SqlConfigurationProvider): the appSetting ApiListenPort, else the row's
+            scanningNode.ListenPort = ConfigurationReader.GetNullableIntSetting("ApiListenPort") is > 0 and <= 65535 and var apiPort ? apiPort : Convert.ToInt32(row["Listenport"]);
         }
         catch
         {

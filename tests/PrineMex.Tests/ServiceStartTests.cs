@@ -88,6 +88,8 @@ public class ServiceStartTests
     {
         Assert.Contains("Connected to database", log());
         Assert.Contains("Service started successfully", log());
+        // the start reports the port of the appSetting ApiListenPort, the one the API answers on
+        Assert.Contains($"Port {Port}, ", log());
         Assert.Contains("Job added: ServiceStatusJob", await ServiceJobsTests.Eventually(log, "Job added: ServiceStatusJob"));
         // this server's TLS configuration enables RC4 and removes DES: only RC4 is warned about
         Assert.Contains("Weak cipher enabled on this server: RC4-SHA", log());
@@ -144,6 +146,17 @@ public class ServiceStartTests
             // -23 and -25 are the built-in conditions: an older value is raised to the service's 1.0.0.0, a newer one stays
             Assert.Equal("-25\t9.0.0.0\n-23\t1.0.0.0\n-22\t0.9.0.0", Sql(Db + "_conditions", "SELECT ConditionID, Value FROM tsysPackageStepConditions ORDER BY ConditionID"));
             return Task.CompletedTask;
+        });
+
+    [Fact]
+    public Task The_config_refresh_reloads_every_cache_it_names() => RunService(Db + "_refresh", 19710,
+        "UPDATE tsysupdate SET DeploymentWizardRunCaches = NOW(), MetricsCloudSettings = NOW() - INTERVAL 1 HOUR, IomtDeduplicationRules = NOW()", async (_, log) =>
+        {
+            await ServiceJobsTests.Eventually(log, "Job added: ConfigRefreshJob");
+            Sql(Db + "_refresh", "UPDATE tsysupdate SET DeploymentWizardRunCaches = NOW(), MetricsCloudSettings = NOW() - INTERVAL 1 HOUR, IomtDeduplicationRules = NOW()");
+            // the start's refresh and the job's (each 10 s) after the change times moved
+            await Task.Delay(12000);
+            Assert.DoesNotContain("Error while refreshing config", log());
         });
 
     [Fact]

@@ -130,11 +130,6 @@ public partial interface IHeap<T1, T2>
     System.Collections.Generic.KeyValuePair<T1, T2>? Pop();
 }
 
-public partial class InitialNetworkInterfacesCache
-{
-    public InitialNetworkInterfacesCache(Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.IDL.AzureAd.ISystemInitialNetworkInterfaceRepository arg1, PrineMex.Config.ScanConfiguration arg2) { }
-}
-
 public partial class IntuneScanningTarget
 {
 }
@@ -295,10 +290,6 @@ public partial class RelationsCache<T1, T2>
 
     // the CredIDs mapped to a key, in priority order
     public System.Collections.Generic.List<T2> GetData(T1 key) => key != null && data.TryGetValue(key, out var ids) ? ids : new();
-}
-
-public partial class RemoteConfigurationCache
-{
 }
 
 public partial class SccmScanningTarget
@@ -698,10 +689,6 @@ public partial class TsysIntuneScanningTargetCredentialCache : global::PrineMex.
 public partial class TsysIntuneV2ScanningTargetCredentialCache : global::PrineMex.Domain.Helper.RelationsCache<int, int>
 {
     public TsysIntuneV2ScanningTargetCredentialCache() : base("tsysIntuneV2ScanningTargetCredentials", "ScanningTargetId") { }
-}
-
-public partial class TsysIomtDeduplicationCache
-{
 }
 
 // tsysIPExclude: the IP addresses and ranges ("192.168.1.1-192.168.1.25", web console scanning exclusions) this scanning server does not scan
