@@ -756,3 +756,14 @@ CREATE TABLE IF NOT EXISTS tblEchoAssets (
   LsAgentAssetID CHAR(36) NOT NULL PRIMARY KEY, LsAgentGroupID CHAR(36) NOT NULL, AssetID INT NULL, ComputerUnique VARCHAR(300) NULL,
   Status INT NOT NULL DEFAULT 0, Created DATETIME NULL, LastChanged DATETIME NULL, AssetType VARCHAR(50) NULL, Version VARCHAR(50) NULL, KEY (AssetID)
 );
+-- SVC-10 begin: the cleanup job's retention over the Hyper-V and cluster logs (when read), the radar devices (which server's radar saw them),
+-- and the macOS details of an asset (MacRepository.InsertMacOsInfo, removed with the asset)
+ALTER TABLE tblWindowsClusterLog ADD COLUMN IF NOT EXISTS TimeGenerated DATETIME NULL;
+ALTER TABLE tblHyperVLog ADD COLUMN IF NOT EXISTS TimeGenerated DATETIME NULL;
+ALTER TABLE tblAssetRadarDevice ADD COLUMN IF NOT EXISTS Scanserver VARCHAR(300) NULL;
+CREATE TABLE IF NOT EXISTS tblMacOSInfo (
+  DeviceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, SystemVersion VARCHAR(300) NULL, KernelVersion VARCHAR(300) NULL,
+  BootVolume VARCHAR(300) NULL, BootMode VARCHAR(100) NULL, ComputerName VARCHAR(300) NULL, UserName VARCHAR(300) NULL,
+  SecureVirtualMemory VARCHAR(100) NULL, SixtyFourBitKernelAndExts VARCHAR(100) NULL, lastchanged DATETIME NULL, KEY (AssetID)
+);
+-- SVC-10 end

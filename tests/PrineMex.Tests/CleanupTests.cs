@@ -33,4 +33,31 @@ public class CleanupTests
             Assert.Equal("Success", await ServiceJobsTests.Eventually(() => Sql(Db + "_inactive", "SELECT AssetRadar FROM tsysCleanupConfiguration"), "Success"));
             Assert.Equal("1\t2\n2\t1\n3\t1", Sql(Db + "_inactive", "SELECT AssetID, State FROM tblAssetCustom ORDER BY AssetID"));
         });
+
+    [Fact]
+    public Task Cleanup_removes_this_servers_hyperv_and_cluster_logs_radar_devices_and_long_unseen_guests_past_their_days() => RunService(Db + "_logs", 19711,
+        $"INSERT INTO tsysASServers (ServerName, Version, DELCOMP, DELCOMPDAYS, DelHyperVLogsDays, DelWindowsClusterLogsDays, DelAssetRadarLogDays) VALUES ('{ThisServer}', '1.0.0.0', 1, 30, 10, 10, 10);" +
+        "INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Scanserver, Lastseen) VALUES " +
+        $"(1, 'host', 'host', '{ThisServer}', NOW()), (2, 'guest-old', 'guest-old', '{ThisServer}', NOW() - INTERVAL 60 DAY), (3, 'guest-recent', 'guest-recent', '{ThisServer}', NOW() - INTERVAL 1 DAY), (4, 'other-host', 'other-host', 'other', NOW());" +
+        "INSERT INTO tblAssetCustom (AssetID) VALUES (1), (2), (3), (4);" +
+        "INSERT INTO tblHyperVGuest (HyperVGuestID, AssetID, GuestAssetId) VALUES (1, 1, 2), (2, 1, 3);" +
+        "INSERT INTO tblHyperVLog (Id, HyperVHostScannedId, TimeGenerated) VALUES (1, 1, NOW() - INTERVAL 20 DAY), (2, 1, NOW() - INTERVAL 2 DAY), (3, 4, NOW() - INTERVAL 20 DAY), (4, 2, NOW());" +
+        "INSERT INTO tblWindowsCluster (Id, Name) VALUES (1, 'c1'), (2, 'c2');" +
+        "INSERT INTO tblWindowsClusterNode (WindowsClusterId, AssetId, WindowsClusterNodeId) VALUES (1, 1, 1), (2, 2, 2);" +
+        "INSERT INTO tblWindowsClusterLog (Id, WindowsClusterNodeScannedId, TimeGenerated) VALUES (1, 1, NOW() - INTERVAL 20 DAY), (2, 1, NOW() - INTERVAL 2 DAY), (3, 2, NOW());" +
+        $"INSERT INTO tblAssetRadarDevice (Id, Scanserver, LastSeen) VALUES (1, '{ThisServer}', NOW() - INTERVAL 20 DAY), (2, '{ThisServer}', NOW()), (3, 'other', NOW() - INTERVAL 20 DAY)", async (_, _) =>
+        {
+            var db = Db + "_logs";
+            Assert.Equal("Success\tSuccess\tSuccess\tSuccess", await ServiceJobsTests.Eventually(() => Sql(db,
+                "SELECT RemoveHyperVLogs, RemoveWindowsClusterLogs, DeleteAssetRadarLogs, RemoveMachinesNotSeenForLong FROM tsysCleanupConfiguration"), "Success\tSuccess\tSuccess\tSuccess"));
+            // the guest asset not seen for 30 days goes with its guest row, cluster node, logs and its then unused cluster
+            Assert.Equal("1\n3\n4", Sql(db, "SELECT AssetID FROM tblAssets ORDER BY AssetID"));
+            Assert.Equal("2", Sql(db, "SELECT HyperVGuestID FROM tblHyperVGuest"));
+            Assert.Equal("1\t1", Sql(db, "SELECT c.Id, n.AssetId FROM tblWindowsCluster c JOIN tblWindowsClusterNode n ON n.WindowsClusterId = c.Id"));
+            Assert.Equal("1", Sql(db, "SELECT COUNT(*) FROM tblWindowsCluster"));
+            // logs older than 10 days of this server's hosts and nodes go, other servers' stay
+            Assert.Equal("2\n3", Sql(db, "SELECT Id FROM tblHyperVLog ORDER BY Id"));
+            Assert.Equal("2", Sql(db, "SELECT Id FROM tblWindowsClusterLog ORDER BY Id"));
+            Assert.Equal("2\n3", Sql(db, "SELECT Id FROM tblAssetRadarDevice ORDER BY Id"));
+        });
 }

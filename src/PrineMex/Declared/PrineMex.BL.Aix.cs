@@ -117,7 +117,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     }
     public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSave(PrineMex.Domain.Asset asset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSaveBulk(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public void UpdateAssetCustomsBulk(System.Collections.Generic.List<PrineMex.Domain.AssetCustom> assetCustomsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
@@ -126,11 +125,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
 public partial class AssetNetworkManager : PrineMex.IBL.DriverScanning.IAssetNetworkManager
 {
     public string GetMacAddress(object assetId, object ipAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
-
-public partial class AssetRadarManager : global::PrineMex.IBL.Recognition.IAssetRadarManager
-{
-    public void CleanOlderDevices(int days, string thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
 public partial class AssetServiceManager : PrineMex.IBL.Aix.IAssetServiceManager

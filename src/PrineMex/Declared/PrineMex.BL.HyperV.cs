@@ -4,18 +4,12 @@ namespace PrineMex.BL.HyperV;
 public partial class HyperVGuestManager : PrineMex.IBL.HyperV.IHyperVGuestManager
 {
     public System.Nullable<int> GetGuestAssetIdByInstanceId(object systemName, Miletra.EF.Toolkit.IDbContext transverseDisposable) => throw new NotImplementedException();
-    public System.Collections.Generic.IEnumerable<PrineMex.Domain.AzureAd.HyperVGuest> GetHyperVGuestByGuestAssetId(System.Collections.Generic.List<int> assetIds, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public bool IsGuestAssetLinkedToDifferentInstance(object id, object instanceId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveByHyperVGuestId(int value, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void UpdateGuestAssetId(object assetIdNumeric, int assetIdOfGuestWithSameMac, PrineMex.DL.DatabaseContext dbCxt) => throw new NotImplementedException();
 }
 
 public partial class HyperVLogManager : PrineMex.IBL.HyperV.IHyperVLogManager
 {
     public bool AssetIsHyperVLogScannable(PrineMex.Domain.Asset asset, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public void CleanupHyperVLogForHyperVGuestId(int value, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveAllAndSave(object thisServer, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveAndCleanupHyperVLogForAssetIds(System.Collections.Generic.List<int> assetIds, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveOlderThanAndSave(int days, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void SaveHyperVLogsOfAsset(PrineMex.Domain.HyperV.HyperVLogScanResult hyperVLogs, object assetIdNumeric, System.DateTime startDate, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }

@@ -68,7 +68,12 @@ public partial class SystemUpdateRepository : PrineMex.IDL.ISystemUpdateReposito
 public partial class LinuxSystemRepository : PrineMex.IDL.Linux.ILinuxSystemRepository, Miletra.EF.Toolkit.IRepository
 {
     void PrineMex.IDL.Linux.ILinuxSystemRepository.AddOrUpdateAndSave(PrineMex.Domain.Mac.LinuxSystem @linuxSystem, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    void PrineMex.IDL.Linux.ILinuxSystemRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
+    // the asset's tblLinuxSystem row
+    void PrineMex.IDL.Linux.ILinuxSystemRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(@context);
+        db.ExecuteNonQuery(conn, "DELETE FROM tblLinuxSystem WHERE AssetID = @AssetID", db.NewDBParameter("@AssetID", @assetId));
+    }
     bool PrineMex.IDL.Linux.ILinuxSystemRepository.Any(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.LinuxSystem, bool>> @arg0) => throw new NotImplementedException();
     PrineMex.Domain.Mac.LinuxSystem PrineMex.IDL.Linux.ILinuxSystemRepository.FirstOrDefault(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.LinuxSystem, bool>> @arg0, Miletra.EF.Toolkit.IDbContext @arg1) => throw new NotImplementedException();
 }
@@ -82,7 +87,12 @@ public partial class DeviceFingerPrintRepository : PrineMex.IDL.Mac.IDeviceFinge
 public partial class MacOsInfoRepository : PrineMex.IDL.Mac.IMacOsInfoRepository, Miletra.EF.Toolkit.IRepository
 {
     void PrineMex.IDL.Mac.IMacOsInfoRepository.AddOrUpdateAndSave(PrineMex.Domain.Mac.MacOsInfo @macOsInfo, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    void PrineMex.IDL.Mac.IMacOsInfoRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
+    // the asset's tblMacOSInfo row
+    void PrineMex.IDL.Mac.IMacOsInfoRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(@context);
+        db.ExecuteNonQuery(conn, "DELETE FROM tblMacOSInfo WHERE AssetID = @AssetID", db.NewDBParameter("@AssetID", @assetId));
+    }
     bool PrineMex.IDL.Mac.IMacOsInfoRepository.Any(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.MacOsInfo, bool>> @arg0) => throw new NotImplementedException();
     PrineMex.Domain.Mac.MacOsInfo PrineMex.IDL.Mac.IMacOsInfoRepository.FirstOrDefault(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.MacOsInfo, bool>> @arg0, Miletra.EF.Toolkit.IDbContext @arg1) => throw new NotImplementedException();
 }

@@ -1,12 +1,4 @@
 // Methods 128 calls on the declared classes, typed from their arguments and use; bodies not yet written throw NotImplementedException.
-namespace PrineMex.DL.Repositories.Azure
-{
-    partial class AzureNetworkInterfaceRepository
-    {
-        public void UnlinkVirtualMachineInterfaces(global::System.Collections.Generic.IEnumerable<int> arg0) => throw new NotImplementedException();
-        public void UnlinkResourceGroupInterfaces(global::System.Collections.Generic.IEnumerable<int> arg0) => throw new NotImplementedException();
-    }
-}
 namespace PrineMex.Domain.Helper
 {
     partial class TsysAsSitesCache

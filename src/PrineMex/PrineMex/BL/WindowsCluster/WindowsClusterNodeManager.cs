@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Management;
+using Miletra.EF.Toolkit;
+using PrineMex.BL.MacAddress;
 using PrineMex.Domain.WindowsCluster;
 using PrineMex.Utilities.Wmi;
 
@@ -66,5 +71,40 @@ public partial class WindowsClusterNodeManager
             db.ExecuteNonQuery(connection, "INSERT INTO tblWindowsClusterNode (WindowsClusterId, AssetId) VALUES (@ClusterId, @AssetId)",
                 db.NewDBParameter("@ClusterId", cluster.Id), db.NewDBParameter("@AssetId", assetIdNumeric));
         }
+    }
+
+    /// <summary>The cluster nodes (tblWindowsClusterNode: a cluster and the asset that is one of its nodes).</summary>
+    public List<WindowsClusterNode> GetAll(IDbContext dbContext)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(dbContext);
+        using var rows = db.ExecuteDataset(conn, "SELECT WindowsClusterId, AssetId FROM tblWindowsClusterNode");
+        return rows.Rows.Cast<DataRow>().Select(r => new WindowsClusterNode { WindowsClusterId = Convert.ToInt32(r["WindowsClusterId"]), AssetId = Convert.ToInt32(r["AssetId"]) }).ToList();
+    }
+
+    /// <summary>The WindowsClusterNodeIds of the assets' node rows (the cluster logs point at them).</summary>
+    public dynamic GetWindowsClusterNodeIdsByAssetIds(List<int> assetIds)
+    {
+        if (assetIds.Count == 0) return new List<int>();
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using var conn = db.NewDbConnection();
+        db.OpenConn(conn);
+        using var rows = db.ExecuteDataset(conn, "SELECT WindowsClusterNodeId FROM tblWindowsClusterNode WHERE AssetId IN (" + string.Join(",", assetIds.Select((_, i) => "@Id" + i)) + ")",
+            assetIds.Select((id, i) => db.NewDBParameter("@Id" + i, id)).ToArray());
+        return rows.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["WindowsClusterNodeId"])).ToList();
+    }
+
+    /// <summary>The assets stop being nodes: a node row is the pair of a cluster and its asset, so the pairs go.</summary>
+    public void UnlinkWindowsClusterNodesByAssetIds(List<int> assetIds, IDbContext dbContext)
+    {
+        if (assetIds.Count == 0) return;
+        var (db, conn) = AssetMacAddressManager.Open(dbContext);
+        db.ExecuteNonQuery(conn, "DELETE FROM tblWindowsClusterNode WHERE AssetId IN (" + string.Join(",", assetIds.Select((_, i) => "@Id" + i)) + ")",
+            assetIds.Select((id, i) => db.NewDBParameter("@Id" + i, id)).ToArray());
+    }
+
+    public void RemoveByWindowsClusterIdAndSave(object id, IDbContext dbContext)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(dbContext);
+        db.ExecuteNonQuery(conn, "DELETE FROM tblWindowsClusterNode WHERE WindowsClusterId = @Id", db.NewDBParameter("@Id", id));
     }
 }
