@@ -766,4 +766,7 @@ CREATE TABLE IF NOT EXISTS tblMacOSInfo (
   BootVolume VARCHAR(300) NULL, BootMode VARCHAR(100) NULL, ComputerName VARCHAR(300) NULL, UserName VARCHAR(300) NULL,
   SecureVirtualMemory VARCHAR(100) NULL, SixtyFourBitKernelAndExts VARCHAR(100) NULL, lastchanged DATETIME NULL, KEY (AssetID)
 );
+-- the recognition data the cleanup ages out: when a recognition changed, and the assets queued for recognition (tsysRecognitionQueue)
+ALTER TABLE tblDeviceRecognition ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tsysRecognitionQueue (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, Queued DATETIME NULL, KEY (AssetID));
 -- SVC-10 end

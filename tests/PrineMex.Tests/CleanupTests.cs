@@ -60,4 +60,26 @@ public class CleanupTests
             Assert.Equal("2", Sql(db, "SELECT Id FROM tblWindowsClusterLog ORDER BY Id"));
             Assert.Equal("2\n3", Sql(db, "SELECT Id FROM tblAssetRadarDevice ORDER BY Id"));
         });
+
+    [Fact]
+    public Task Cleanup_removes_old_unlinked_recognition_data_and_the_version_notices_once_servers_agree() => RunService(Db + "_recognition", 19712,
+        $"INSERT INTO tsysASServers (ServerName, Version) VALUES ('{ThisServer}', '1.0.0.0');" +
+        "INSERT INTO tblAssets (AssetID, AssetName, Mac) VALUES (1, 'pc', 'AA');" +
+        "INSERT INTO tblDeviceFingerPrint (Id, MacAddress, AssetId, Lastseen) VALUES (1, 'AA', 1, NOW() - INTERVAL 30 DAY), (2, 'BB', 99, NOW() - INTERVAL 30 DAY), (3, 'CC', 99, NOW());" +
+        $"INSERT INTO tblDeviceFingerPrintData (MacAddress, Protocol, Lastchanged) VALUES ('BB', 0, NOW() - INTERVAL 30 DAY), ('AA', {(int)Miletra.PassiveScanning.Domain.CaptureProtocol.Http}, NOW() - INTERVAL 30 DAY), ('AA', 0, NOW() - INTERVAL 30 DAY);" +
+        "INSERT INTO tblDeviceRecognition (Id, MacAddress, Lastchanged) VALUES (1, 'AA', NOW() - INTERVAL 30 DAY), (2, 'DD', NOW() - INTERVAL 30 DAY), (3, 'CC', NULL);" +
+        "INSERT INTO tsysRecognitionQueue (Id, AssetID, Queued) VALUES (1, 1, NOW() - INTERVAL 30 DAY), (2, 99, NOW() - INTERVAL 30 DAY), (3, 98, NOW());" +
+        "INSERT INTO tsysInstallationNotifications (NotificationType, Title) VALUES (2, 'version mismatch'), (1, 'sync server down')", async (_, _) =>
+        {
+            var db = Db + "_recognition";
+            Assert.Equal("Success\tSuccess", await ServiceJobsTests.Eventually(() => Sql(db,
+                "SELECT RemoveOldRecognitionData, RemoveOldLocalInstallationNotifications FROM tsysCleanupConfiguration"), "Success\tSuccess"));
+            // older than 14 days and linked to no asset (nor fingerprint) go; the HTTP user agents go by age alone
+            Assert.Equal("1\n3", Sql(db, "SELECT Id FROM tblDeviceFingerPrint ORDER BY Id"));
+            Assert.Equal("AA\t0", Sql(db, "SELECT MacAddress, Protocol FROM tblDeviceFingerPrintData"));
+            Assert.Equal("1\n3", Sql(db, "SELECT Id FROM tblDeviceRecognition ORDER BY Id"));
+            Assert.Equal("1\n3", Sql(db, "SELECT Id FROM tsysRecognitionQueue ORDER BY Id"));
+            // the one server runs one version: its mismatch notice is settled
+            Assert.Equal("sync server down", Sql(db, "SELECT Title FROM tsysInstallationNotifications"));
+        });
 }

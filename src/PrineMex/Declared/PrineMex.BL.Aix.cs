@@ -255,7 +255,14 @@ public partial class LocalInstallationNotificationManager : PrineMex.IBL.ILocalI
     public void AddAndSave(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
     public void AddAndSaveNonExistingHighMemoryUsageNotification(string msg, string desc, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void DeleteLocalInstallationNotification(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
-    public void DeleteLocalInstallationNotifications(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    // the scanning servers' version-mismatch notifications (tsysInstallationNotifications, NotificationType 2) once every registered server
+    // runs one version: the update they link to is done
+    public void DeleteLocalInstallationNotifications(Miletra.EF.Toolkit.IDbContext context)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(context);
+        db.ExecuteNonQuery(conn, "DELETE FROM tsysInstallationNotifications WHERE NotificationType = @VersionMismatch AND (SELECT COUNT(DISTINCT Version) FROM tsysASServers) <= 1",
+            db.NewDBParameter("@VersionMismatch", 2));
+    }
 }
 
 public partial class LogonManager : PrineMex.ILogonManager

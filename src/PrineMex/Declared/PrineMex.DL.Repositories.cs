@@ -78,12 +78,6 @@ public partial class LinuxSystemRepository : PrineMex.IDL.Linux.ILinuxSystemRepo
     PrineMex.Domain.Mac.LinuxSystem PrineMex.IDL.Linux.ILinuxSystemRepository.FirstOrDefault(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.LinuxSystem, bool>> @arg0, Miletra.EF.Toolkit.IDbContext @arg1) => throw new NotImplementedException();
 }
 
-public partial class DeviceFingerPrintRepository : PrineMex.IDL.Mac.IDeviceFingerPrintRepository, Miletra.EF.Toolkit.IRepository
-{
-    int PrineMex.IDL.Mac.IDeviceFingerPrintRepository.RemoveOldHua(Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    int PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked.RemoveOldAndUnlinked(System.DateTime @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
-}
-
 public partial class MacOsInfoRepository : PrineMex.IDL.Mac.IMacOsInfoRepository, Miletra.EF.Toolkit.IRepository
 {
     void PrineMex.IDL.Mac.IMacOsInfoRepository.AddOrUpdateAndSave(PrineMex.Domain.Mac.MacOsInfo @macOsInfo, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
@@ -105,17 +99,6 @@ public partial class PerformanceCountersScanRepository : PrineMex.IDL.Performanc
 public partial class PerformanceCounterTargetScanRepository : PrineMex.IDL.PerformanceCounters.IPerformanceCounterTargetScanRepository, Miletra.EF.Toolkit.IRepository
 {
     void PrineMex.IDL.PerformanceCounters.IPerformanceCounterTargetScanRepository.AddOrUpdateAndSave(PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan @performanceCounterTargetScan, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-}
-
-public partial class DeviceRecognitionRepository : PrineMex.IDL.Recognition.IDeviceRecognitionRepository, Miletra.EF.Toolkit.IRepository
-{
-    System.Collections.Generic.IList<PrineMex.IDL.Recognition.DeviceRecognition> PrineMex.IDL.Recognition.IDeviceRecognitionRepository.FindByMacAddresses(object @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
-    int PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked.RemoveOldAndUnlinked(System.DateTime @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
-}
-
-public partial class SystemRecognitionQueueRepository : PrineMex.IDL.Recognition.ISystemRecognitionQueueRepository, Miletra.EF.Toolkit.IRepository
-{
-    int PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked.RemoveOldAndUnlinked(System.DateTime @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
 }
 
 public partial class AwsScanningRegionRepository : PrineMex.IDL.Scanning.IAwsScanningRegionRepository, Miletra.EF.Toolkit.IRepository
