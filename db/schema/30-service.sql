@@ -769,4 +769,6 @@ CREATE TABLE IF NOT EXISTS tblMacOSInfo (
 -- the recognition data the cleanup ages out: when a recognition changed, and the assets queued for recognition (tsysRecognitionQueue)
 ALTER TABLE tblDeviceRecognition ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
 CREATE TABLE IF NOT EXISTS tsysRecognitionQueue (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, Queued DATETIME NULL, KEY (AssetID));
+-- the change times the recognition settings stamp (SystemUpdateRepository.UpdateCacheItems: servers, negotiated terms)
+ALTER TABLE tsysupdate ADD COLUMN IF NOT EXISTS LecServers DATETIME NULL, ADD COLUMN IF NOT EXISTS LecNarrow DATETIME NULL;
 -- SVC-10 end

@@ -163,3 +163,6 @@ CREATE TABLE IF NOT EXISTS tsysAutoUpdateService (
 -- WR-1: the host name the QR code dialogs put in the codes' links (empty: the console's own address), read from the
 -- configuration row by its key ('LSW')
 ALTER TABLE TsysConfig ADD COLUMN IF NOT EXISTS Qrcodehostname VARCHAR(300) NOT NULL DEFAULT '';
+-- SVC-10 begin: whether a scanning server sends its devices for recognition (AsServerRepository, NegotiatedTermsManager, PrefillRecognition)
+ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS EnableAssetRecognition BIT NOT NULL DEFAULT 0;
+-- SVC-10 end

@@ -162,17 +162,21 @@ public partial class SystemConfigRepository : Miletra.EF.Toolkit.IRepository, gl
         };
     }
     public void SetBlockInOnPrem(int value, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public void SetInstallStatus(object arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void UpdateAndSave(object config, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
-
-public partial class AsServerRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IBL.Recognition.IAsServerRepository
-{
-    public System.Collections.Generic.List<global::PrineMex.DL.Infrastructure.AsServer> FindBy(System.Linq.Expressions.Expression<System.Func<global::PrineMex.DL.Infrastructure.AsServer, bool>> arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public global::PrineMex.DL.Infrastructure.AsServer GetAsServerByServerName(object thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public bool HasAnyServerAssetRecognitionEnabled(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public void UpdateAndSave(global::PrineMex.DL.Infrastructure.AsServer server, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void UpdateMultipleConfigProperties(object asServerByServerName, System.Collections.Generic.Dictionary<string, object> arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void SetInstallStatus(object arg0, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(dbContext);
+        db.ExecuteNonQuery(conn, "UPDATE tsysconfig SET InstallStatus = @InstallStatus", db.NewDBParameter("@InstallStatus", System.Convert.ToInt32(arg0)));
+    }
+    /// <summary>Writes back the columns GetConfig reads.</summary>
+    public void UpdateAndSave(object config, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var row = (PrineMex.LECServiceAgent.BL.Jobs.SystemConfig)config;
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(dbContext);
+        db.ExecuteNonQuery(conn, "UPDATE tsysconfig SET AssetState = @AssetState, InstallStatus = @InstallStatus, WebsiteAccess = @WebsiteAccess, NegotiatedTerms = @NegotiatedTerms",
+            db.NewDBParameter("@AssetState", (object)row.AssetState ?? System.DBNull.Value), db.NewDBParameter("@InstallStatus", (int)row.InstallStatus),
+            db.NewDBParameter("@WebsiteAccess", (object)row.WebsiteAccess ?? System.DBNull.Value),
+            db.NewDBParameter("@NegotiatedTerms", row.NegotiatedTerms.HasValue ? (int)row.NegotiatedTerms.Value : System.DBNull.Value));
+    }
 }
 
 public partial class FeatureRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Features.IFeatureRepository
