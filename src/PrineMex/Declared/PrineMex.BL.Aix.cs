@@ -117,7 +117,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     }
     public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public void RemoveBy(int key, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSave(PrineMex.Domain.Asset asset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSaveBulk(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public void UpdateAssetCustomsBulk(System.Collections.Generic.List<PrineMex.Domain.AssetCustom> assetCustomsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
@@ -126,11 +125,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
 public partial class AssetNetworkManager : PrineMex.IBL.DriverScanning.IAssetNetworkManager
 {
     public string GetMacAddress(object assetId, object ipAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
-
-public partial class AssetRadarManager : global::PrineMex.IBL.Recognition.IAssetRadarManager
-{
-    public void CleanOlderDevices(int days, string thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
 public partial class AssetServiceManager : PrineMex.IBL.Aix.IAssetServiceManager
@@ -261,7 +255,14 @@ public partial class LocalInstallationNotificationManager : PrineMex.IBL.ILocalI
     public void AddAndSave(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
     public void AddAndSaveNonExistingHighMemoryUsageNotification(string msg, string desc, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void DeleteLocalInstallationNotification(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
-    public void DeleteLocalInstallationNotifications(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    // the scanning servers' version-mismatch notifications (tsysInstallationNotifications, NotificationType 2) once every registered server
+    // runs one version: the update they link to is done
+    public void DeleteLocalInstallationNotifications(Miletra.EF.Toolkit.IDbContext context)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(context);
+        db.ExecuteNonQuery(conn, "DELETE FROM tsysInstallationNotifications WHERE NotificationType = @VersionMismatch AND (SELECT COUNT(DISTINCT Version) FROM tsysASServers) <= 1",
+            db.NewDBParameter("@VersionMismatch", 2));
+    }
 }
 
 public partial class LogonManager : PrineMex.ILogonManager

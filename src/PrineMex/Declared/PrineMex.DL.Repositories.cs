@@ -68,21 +68,25 @@ public partial class SystemUpdateRepository : PrineMex.IDL.ISystemUpdateReposito
 public partial class LinuxSystemRepository : PrineMex.IDL.Linux.ILinuxSystemRepository, Miletra.EF.Toolkit.IRepository
 {
     void PrineMex.IDL.Linux.ILinuxSystemRepository.AddOrUpdateAndSave(PrineMex.Domain.Mac.LinuxSystem @linuxSystem, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    void PrineMex.IDL.Linux.ILinuxSystemRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
+    // the asset's tblLinuxSystem row
+    void PrineMex.IDL.Linux.ILinuxSystemRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(@context);
+        db.ExecuteNonQuery(conn, "DELETE FROM tblLinuxSystem WHERE AssetID = @AssetID", db.NewDBParameter("@AssetID", @assetId));
+    }
     bool PrineMex.IDL.Linux.ILinuxSystemRepository.Any(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.LinuxSystem, bool>> @arg0) => throw new NotImplementedException();
     PrineMex.Domain.Mac.LinuxSystem PrineMex.IDL.Linux.ILinuxSystemRepository.FirstOrDefault(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.LinuxSystem, bool>> @arg0, Miletra.EF.Toolkit.IDbContext @arg1) => throw new NotImplementedException();
-}
-
-public partial class DeviceFingerPrintRepository : PrineMex.IDL.Mac.IDeviceFingerPrintRepository, Miletra.EF.Toolkit.IRepository
-{
-    int PrineMex.IDL.Mac.IDeviceFingerPrintRepository.RemoveOldHua(Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    int PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked.RemoveOldAndUnlinked(System.DateTime @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
 }
 
 public partial class MacOsInfoRepository : PrineMex.IDL.Mac.IMacOsInfoRepository, Miletra.EF.Toolkit.IRepository
 {
     void PrineMex.IDL.Mac.IMacOsInfoRepository.AddOrUpdateAndSave(PrineMex.Domain.Mac.MacOsInfo @macOsInfo, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    void PrineMex.IDL.Mac.IMacOsInfoRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
+    // the asset's tblMacOSInfo row
+    void PrineMex.IDL.Mac.IMacOsInfoRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(@context);
+        db.ExecuteNonQuery(conn, "DELETE FROM tblMacOSInfo WHERE AssetID = @AssetID", db.NewDBParameter("@AssetID", @assetId));
+    }
     bool PrineMex.IDL.Mac.IMacOsInfoRepository.Any(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.MacOsInfo, bool>> @arg0) => throw new NotImplementedException();
     PrineMex.Domain.Mac.MacOsInfo PrineMex.IDL.Mac.IMacOsInfoRepository.FirstOrDefault(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.MacOsInfo, bool>> @arg0, Miletra.EF.Toolkit.IDbContext @arg1) => throw new NotImplementedException();
 }
@@ -95,17 +99,6 @@ public partial class PerformanceCountersScanRepository : PrineMex.IDL.Performanc
 public partial class PerformanceCounterTargetScanRepository : PrineMex.IDL.PerformanceCounters.IPerformanceCounterTargetScanRepository, Miletra.EF.Toolkit.IRepository
 {
     void PrineMex.IDL.PerformanceCounters.IPerformanceCounterTargetScanRepository.AddOrUpdateAndSave(PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan @performanceCounterTargetScan, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-}
-
-public partial class DeviceRecognitionRepository : PrineMex.IDL.Recognition.IDeviceRecognitionRepository, Miletra.EF.Toolkit.IRepository
-{
-    System.Collections.Generic.IList<PrineMex.IDL.Recognition.DeviceRecognition> PrineMex.IDL.Recognition.IDeviceRecognitionRepository.FindByMacAddresses(object @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
-    int PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked.RemoveOldAndUnlinked(System.DateTime @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
-}
-
-public partial class SystemRecognitionQueueRepository : PrineMex.IDL.Recognition.ISystemRecognitionQueueRepository, Miletra.EF.Toolkit.IRepository
-{
-    int PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked.RemoveOldAndUnlinked(System.DateTime @arg0, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
 }
 
 public partial class AwsScanningRegionRepository : PrineMex.IDL.Scanning.IAwsScanningRegionRepository, Miletra.EF.Toolkit.IRepository
@@ -169,17 +162,21 @@ public partial class SystemConfigRepository : Miletra.EF.Toolkit.IRepository, gl
         };
     }
     public void SetBlockInOnPrem(int value, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public void SetInstallStatus(object arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void UpdateAndSave(object config, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
-
-public partial class AsServerRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IBL.Recognition.IAsServerRepository
-{
-    public System.Collections.Generic.List<global::PrineMex.DL.Infrastructure.AsServer> FindBy(System.Linq.Expressions.Expression<System.Func<global::PrineMex.DL.Infrastructure.AsServer, bool>> arg0, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public global::PrineMex.DL.Infrastructure.AsServer GetAsServerByServerName(object thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public bool HasAnyServerAssetRecognitionEnabled(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public void UpdateAndSave(global::PrineMex.DL.Infrastructure.AsServer server, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void UpdateMultipleConfigProperties(object asServerByServerName, System.Collections.Generic.Dictionary<string, object> arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
+    public void SetInstallStatus(object arg0, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(dbContext);
+        db.ExecuteNonQuery(conn, "UPDATE tsysconfig SET InstallStatus = @InstallStatus", db.NewDBParameter("@InstallStatus", System.Convert.ToInt32(arg0)));
+    }
+    /// <summary>Writes back the columns GetConfig reads.</summary>
+    public void UpdateAndSave(object config, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var row = (PrineMex.LECServiceAgent.BL.Jobs.SystemConfig)config;
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(dbContext);
+        db.ExecuteNonQuery(conn, "UPDATE tsysconfig SET AssetState = @AssetState, InstallStatus = @InstallStatus, WebsiteAccess = @WebsiteAccess, NegotiatedTerms = @NegotiatedTerms",
+            db.NewDBParameter("@AssetState", (object)row.AssetState ?? System.DBNull.Value), db.NewDBParameter("@InstallStatus", (int)row.InstallStatus),
+            db.NewDBParameter("@WebsiteAccess", (object)row.WebsiteAccess ?? System.DBNull.Value),
+            db.NewDBParameter("@NegotiatedTerms", row.NegotiatedTerms.HasValue ? (int)row.NegotiatedTerms.Value : System.DBNull.Value));
+    }
 }
 
 public partial class FeatureRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Features.IFeatureRepository
