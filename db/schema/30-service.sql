@@ -756,3 +756,10 @@ CREATE TABLE IF NOT EXISTS tblEchoAssets (
   LsAgentAssetID CHAR(36) NOT NULL PRIMARY KEY, LsAgentGroupID CHAR(36) NOT NULL, AssetID INT NULL, ComputerUnique VARCHAR(300) NULL,
   Status INT NOT NULL DEFAULT 0, Created DATETIME NULL, LastChanged DATETIME NULL, AssetType VARCHAR(50) NULL, Version VARCHAR(50) NULL, KEY (AssetID)
 );
+-- device recognition's OS step (ScannedAssetRecognitionManager): the OS release it gives a Linux, macOS or Chrome OS asset, and the
+-- OS catalog it names a Windows version from (the last word of the OS's full name)
+CREATE TABLE IF NOT EXISTS tblMacOSInfo (AssetID INT NOT NULL PRIMARY KEY, SystemVersion VARCHAR(300) NULL, Lastchanged DATETIME NULL);
+ALTER TABLE tblChromeOs ADD COLUMN IF NOT EXISTS Model VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblCatalogOs (Id INT NOT NULL PRIMARY KEY, FullName VARCHAR(300) NULL);
+-- SVC-1: the scan types that found an asset, a bit mask (ScannedBy) as the scanner and the asset page read it
+ALTER TABLE tblAssets MODIFY COLUMN ScannedBy INT NULL;

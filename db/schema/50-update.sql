@@ -163,3 +163,8 @@ CREATE TABLE IF NOT EXISTS tsysAutoUpdateService (
 -- WR-1: the host name the QR code dialogs put in the codes' links (empty: the console's own address), read from the
 -- configuration row by its key ('LSW')
 ALTER TABLE TsysConfig ADD COLUMN IF NOT EXISTS Qrcodehostname VARCHAR(300) NOT NULL DEFAULT '';
+-- SVC-1 begin
+-- SVC-1: the Windows scan's renamed computer check (ComputerScanner.CheckRenamedComputer), with or without the MAC compared
+ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS renamedComputerDetection BIT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS RenamedComputerDetectionWithoutMac BIT NOT NULL DEFAULT 0;
+-- SVC-1 end

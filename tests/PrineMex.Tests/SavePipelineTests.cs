@@ -12,8 +12,7 @@ namespace PrineMex.Tests;
 /// <summary>
 /// The save at the end of the dispatch job's IP scan (IpScanner.ScanIpAddress → ProcessAsset with what the probes captured). Without a
 /// licence ScanIpAddress ends at its asset-creation check before any probe, so these tests begin behind it: they hand a scanned device
-/// to ProcessAsset as ScanIpAddress does after its probes, on the service's own DI wiring. (The recognition steps around it stop at
-/// ScannedAssetRecognitionManager, whose constructor the first commit lacks; ScanIpAddress catches that.)
+/// to ProcessAsset as ScanIpAddress does after its probes, on the service's own DI wiring, with the recognition steps around it.
 /// </summary>
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class SavePipelineTests
@@ -60,8 +59,42 @@ public class SavePipelineTests
         captured.AddOrUpdate(Miletra.PassiveScanning.Domain.CaptureProtocol.NetbiosData, "{\"Name\":\"DEV50\"}");
         using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
         PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        // ScanIpAddress's end for a device that is no Windows computer: recognition's fields, the save, the device's fingerprint
+        PrineMex.IpScanning.Protocols.RecognitionSender.ReplaceFieldsFromRecognition(asset, sources);
         IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false, sources, captured);
+        PrineMex.IpScanning.Protocols.RecognitionSender.SendToRecognition(asset);
         return asset;
+    }
+
+    [Fact]
+    public void Recognition_of_a_scanned_device_gives_it_its_type_model_and_os_and_the_device_a_fingerprint()
+    {
+        Assert.NotNull(Wiring);
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType, Mac) VALUES (70, '192.0.2.70\\\\1', 'dev70', '192.0.2.70', 0, '00:1B:21:3A:4F:70');" +
+                "INSERT INTO tblAssetCustom (AssetID) VALUES (70);" +
+                $"INSERT INTO tblDeviceRecognition (MacAddress, Type, Brand, Model, Serial, OsName, OsVersion) VALUES ('00:1B:21:3A:4F:70', {(int)AssetTypes.Printer}, 'Labprint', 'LP-200', 'LP2-0042', 'Linux', '5.10')");
+        var asset = Save("192.0.2.70", AssetTypes.Unknown, "00:1B:21:3A:4F:70");
+
+        Assert.Equal(AssetTypes.Printer, asset.AssetType);
+        Assert.Equal($"{(int)AssetTypes.Printer}\tLinux\t5.10", Sql(Db, "SELECT AssetType, OScode, Version FROM tblAssets WHERE AssetID = 70"));
+        Assert.Equal("Labprint\tLP-200\tLP2-0042", Sql(Db, "SELECT Manufacturer, Model, Serialnumber FROM tblAssetCustom WHERE AssetID = 70"));
+        Assert.Equal("Linux 5.10", Sql(Db, "SELECT OSRelease FROM tblLinuxSystem WHERE AssetID = 70"));
+        Assert.Equal("70\t192.0.2.70", Sql(Db, "SELECT AssetId, IPAddress FROM tblDeviceFingerPrint WHERE MacAddress = '00:1B:21:3A:4F:70'"));
+    }
+
+    [Fact]
+    public void Recognition_keeps_a_locked_model_a_type_the_scan_placed_and_an_os_it_cannot_map()
+    {
+        Assert.NotNull(Wiring);
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType, Mac) VALUES (71, '192.0.2.71\\\\1', 'sw71', '192.0.2.71', 0, '00:1B:21:3A:4F:71');" +
+                "INSERT INTO tblAssetCustom (AssetID, Model, ModelLock) VALUES (71, 'Own model', 1);" +
+                $"INSERT INTO tblDeviceRecognition (MacAddress, Type, Brand, Model, OsName) VALUES ('00:1B:21:3A:4F:71', {(int)AssetTypes.Printer}, 'Labprint', 'LP-200', 'Plan 9')");
+        var asset = Save("192.0.2.71", AssetTypes.Switch, "00:1B:21:3A:4F:71");
+
+        // a switch is a device: recognition's manufacturer replaces the scan's, the locked model stays; the type is the scan's
+        Assert.Equal(AssetTypes.Switch, asset.AssetType);
+        Assert.Equal("Labprint\tOwn model", Sql(Db, "SELECT Manufacturer, Model FROM tblAssetCustom WHERE AssetID = 71"));
+        Assert.Equal("NULL", Sql(Db, "SELECT OScode FROM tblAssets WHERE AssetID = 71"));
     }
 
     [Fact]
@@ -77,9 +110,9 @@ public class SavePipelineTests
         // both MACs saved for the asset, found by this scan (IP scan and software detection bits); the Windows asset's row of the second
         // MAC gets the same bits beside its own
         const int found = (int)(ScannedBy.IpScan | ScannedBy.SoftwareDetectionScan);
-        Assert.Equal($"50\t{Mac1}\t{found}\n50\t{Mac2}\t{found}\n51\t{Mac2}\t{found | (int)ScannedBy.Windows}", Sql(Db, "SELECT AssetID, Mac, FoundByLastScanTypeBitmask FROM tblAssetMacAddress ORDER BY AssetID, Mac"));
+        Assert.Equal($"50\t{Mac1}\t{found}\n50\t{Mac2}\t{found}\n51\t{Mac2}\t{found | (int)ScannedBy.Windows}", Sql(Db, "SELECT AssetID, Mac, FoundByLastScanTypeBitmask FROM tblAssetMacAddress WHERE AssetID IN (50, 51) ORDER BY AssetID, Mac"));
         // what the scan captured, for the device's fingerprint (its own MAC)
-        Assert.Equal($"{Mac1}\t{(int)Miletra.PassiveScanning.Domain.CaptureProtocol.NetbiosData}\t{{\"Name\":\"DEV50\"}}", Sql(Db, "SELECT MacAddress, Protocol, Data FROM tblDeviceFingerPrintData"));
+        Assert.Equal($"{Mac1}\t{(int)Miletra.PassiveScanning.Domain.CaptureProtocol.NetbiosData}\t{{\"Name\":\"DEV50\"}}", Sql(Db, "SELECT MacAddress, Protocol, Data FROM tblDeviceFingerPrintData WHERE MacAddress = '00:1B:21:3A:4F:01'"));
     }
 
     [Fact]

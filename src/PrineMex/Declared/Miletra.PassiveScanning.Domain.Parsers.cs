@@ -44,14 +44,6 @@ public partial class AssetChangeTracker : PrineMex.IBL.AssetChangeLog.IAssetChan
     public bool IsAssetFieldUpdatedBySource(int assetId, PrineMex.Domain.Enums.AssetField field, PrineMex.Domain.Enums.AssetChangeSource x) => KeepsChangeLogs ? throw new NotImplementedException() : false;
 }
 
-public partial class AssetMerger : PrineMex.IDL.Keyboard.IAssetMerger
-{
-    public void AddMergeLoggingAndComment(PrineMex.Domain.Scanning.IScanningAsset remove, PrineMex.Domain.Scanning.IScanningAsset keep, System.Data.IDbConnection conn, object arg3) => throw new NotImplementedException();
-    public void LogWindowsAssetsToMerge(object e, System.Data.DataRow arg1) => throw new NotImplementedException();
-    public void MergeAssets(int id, object assetIdNumeric, System.Data.IDbConnection conn, string arg3) => throw new NotImplementedException();
-    public void MergeAssets(object assetIdNumeric, object arg1, System.Data.IDbConnection conn) => throw new NotImplementedException();
-}
-
 public partial class AssetRadarDevicesContainer : Miletra.PassiveScanning.Domain.Parsers.IAssetRadarDevicesContainer
 {
 }

@@ -67,10 +67,6 @@ public partial class SystemUpdateRepository : PrineMex.IDL.ISystemUpdateReposito
 
 public partial class LinuxSystemRepository : PrineMex.IDL.Linux.ILinuxSystemRepository, Miletra.EF.Toolkit.IRepository
 {
-    void PrineMex.IDL.Linux.ILinuxSystemRepository.AddOrUpdateAndSave(PrineMex.Domain.Mac.LinuxSystem @linuxSystem, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    void PrineMex.IDL.Linux.ILinuxSystemRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
-    bool PrineMex.IDL.Linux.ILinuxSystemRepository.Any(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.LinuxSystem, bool>> @arg0) => throw new NotImplementedException();
-    PrineMex.Domain.Mac.LinuxSystem PrineMex.IDL.Linux.ILinuxSystemRepository.FirstOrDefault(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.LinuxSystem, bool>> @arg0, Miletra.EF.Toolkit.IDbContext @arg1) => throw new NotImplementedException();
 }
 
 public partial class DeviceFingerPrintRepository : PrineMex.IDL.Mac.IDeviceFingerPrintRepository, Miletra.EF.Toolkit.IRepository
@@ -81,10 +77,6 @@ public partial class DeviceFingerPrintRepository : PrineMex.IDL.Mac.IDeviceFinge
 
 public partial class MacOsInfoRepository : PrineMex.IDL.Mac.IMacOsInfoRepository, Miletra.EF.Toolkit.IRepository
 {
-    void PrineMex.IDL.Mac.IMacOsInfoRepository.AddOrUpdateAndSave(PrineMex.Domain.Mac.MacOsInfo @macOsInfo, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    void PrineMex.IDL.Mac.IMacOsInfoRepository.DeleteByAssetId(int @assetId, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
-    bool PrineMex.IDL.Mac.IMacOsInfoRepository.Any(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.MacOsInfo, bool>> @arg0) => throw new NotImplementedException();
-    PrineMex.Domain.Mac.MacOsInfo PrineMex.IDL.Mac.IMacOsInfoRepository.FirstOrDefault(System.Linq.Expressions.Expression<System.Func<PrineMex.Domain.Mac.MacOsInfo, bool>> @arg0, Miletra.EF.Toolkit.IDbContext @arg1) => throw new NotImplementedException();
 }
 
 public partial class PerformanceCountersScanRepository : PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository, Miletra.EF.Toolkit.IRepository
@@ -251,7 +243,6 @@ public partial class WindowsOsRepository : Miletra.EF.Toolkit.IRepository, globa
 
 public partial class ChromeOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ChromeOs.IChromeOsRepository
 {
-    public void AddOrUpdateAndSave(PrineMex.Domain.ChromeOs.ChromeOs chromeOs, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class AssetCustomRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IAssetCustomRepository
@@ -295,7 +286,6 @@ public partial class SystemScanQueueRepository : Miletra.EF.Toolkit.IRepository,
 
 public partial class CatalogOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Mac.ICatalogOsRepository
 {
-    public string FindById(object value, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class AssetRadarDeviceRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Recognition.IAssetRadarDeviceRepository

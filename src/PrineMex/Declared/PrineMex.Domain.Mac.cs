@@ -146,11 +146,11 @@ public partial interface IRecognitionData
     string MacAddress { get; set; }
     string Model { get; set; }
     string OsBuild { get; set; }
-    dynamic OsId { get; set; }
+    int? OsId { get; set; }
     string OsName { get; set; }
     string OsVersion { get; set; }
     string Serial { get; set; }
-    dynamic Type { get; set; }
+    PrineMex.Utilities.BaseClasses.AssetTypes Type { get; set; }
 }
 
 public static partial class LinuxScanMapper

@@ -3,7 +3,7 @@ namespace PrineMex.IDL.Mac;
 
 public partial interface ICatalogOsRepository
 {
-    string FindById(object value, Miletra.EF.Toolkit.IDbContext dbContext);
+    PrineMex.DL.Repositories.CatalogOs FindById(object value, Miletra.EF.Toolkit.IDbContext dbContext);
 }
 
 public partial interface IDeviceFingerPrintRepository : PrineMex.IDL.Recognition.ICanRemoveOldAndUnlinked

@@ -23,7 +23,7 @@ using PrineMex.Utilities.BaseClasses;
 
 namespace PrineMex.Recognition
 {
-	public class ScannedAssetRecognitionManager : IScannedAssetRecognitionManager
+	public partial class ScannedAssetRecognitionManager : IScannedAssetRecognitionManager
 	{
 		private enum OsFamily
 		{

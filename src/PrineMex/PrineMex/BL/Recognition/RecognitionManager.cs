@@ -16,11 +16,11 @@ namespace PrineMex.IDL.Recognition
         public string Brand { get; set; }
         public string Model { get; set; }
         public string OsBuild { get; set; }
-        public dynamic OsId { get; set; }
+        public int? OsId { get; set; }
         public string OsName { get; set; }
         public string OsVersion { get; set; }
         public string Serial { get; set; }
-        public dynamic Type { get; set; }
+        public PrineMex.Utilities.BaseClasses.AssetTypes Type { get; set; }
     }
 }
 
