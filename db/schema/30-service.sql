@@ -763,3 +763,6 @@ ALTER TABLE tblChromeOs ADD COLUMN IF NOT EXISTS Model VARCHAR(300) NULL, ADD CO
 CREATE TABLE IF NOT EXISTS tblCatalogOs (Id INT NOT NULL PRIMARY KEY, FullName VARCHAR(300) NULL);
 -- SVC-1: the scan types that found an asset, a bit mask (ScannedBy) as the scanner and the asset page read it
 ALTER TABLE tblAssets MODIFY COLUMN ScannedBy INT NULL;
+-- SVC-1: a change log row per field a save changed: the field (AssetField), the source that set it (AssetChangeSource), before and after
+ALTER TABLE tblAssetChangeLog ADD COLUMN IF NOT EXISTS Field VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS Source VARCHAR(50) NULL,
+  ADD COLUMN IF NOT EXISTS OldValue VARCHAR(500) NULL, ADD COLUMN IF NOT EXISTS NewValue VARCHAR(500) NULL;

@@ -1,49 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace Miletra.PassiveScanning.Domain.Parsers;
 
-public partial class AssetChangeTracker : PrineMex.IBL.AssetChangeLog.IAssetChangeTracker
-{
-    // asset change logs feed recognition: kept only when the licence allows it and this server recognises assets (as
-    // CreateAssetChangeLog decides); what a log holds then the repo does not tell. Otherwise the row is just saved.
-    private static bool KeepsChangeLogs => global::ServiceStart.ScanConfig.LicenseCache.License.HasAccessToFeatures() && global::ServiceStart.ScanConfig.TsysAsServersCache.ThisServer.EnableAssetRecognition;
-    public void AddChangeLogForChangedAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Action saveAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
-    {
-        if (KeepsChangeLogs) throw new NotImplementedException();
-        saveAction();
-    }
-    public void AddChangeLogForChangedAsset(object id, object recognition, System.Action arg2, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges)
-    {
-        if (KeepsChangeLogs) throw new NotImplementedException();
-        arg2();
-    }
-    // the computer scan's rows before it (it saved them itself): only logs of the changes are left to add
-    public void AddChangeLogForChangedAsset(PrineMex.Domain.Asset asset, PrineMex.Domain.AssetCustom assetCustom)
-    {
-        if (KeepsChangeLogs) throw new NotImplementedException();
-    }
-    public void AddChangeLogForChangedAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Action updateChangesAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
-    {
-        if (KeepsChangeLogs) throw new NotImplementedException();
-        updateChangesAction();
-    }
-    public void AddChangeLogForChangedAssetCustom(object id, object recognition, System.Func<PrineMex.Domain.AssetCustom> dbAction, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> fieldChanges)
-    {
-        if (KeepsChangeLogs) throw new NotImplementedException();
-        dbAction();
-    }
-    public void AddChangeLogForNewAsset(System.Data.DataRow dr, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
-    {
-        if (KeepsChangeLogs) throw new NotImplementedException();
-    }
-    public void AddChangeLogForNewAssetCustom(System.Data.DataRow row, object assetIdNumeric, object softwareDetectionScan, System.Collections.Generic.Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource> changeSourceTypes)
-    {
-        if (KeepsChangeLogs) throw new NotImplementedException();
-    }
-    public void CreateChangeLogsForExistingAsset(PrineMex.Domain.Asset item2, object arg1, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    // where no change logs are kept no log tells which source last set a field
-    public bool IsAssetFieldUpdatedBySource(int assetId, PrineMex.Domain.Enums.AssetField field, PrineMex.Domain.Enums.AssetChangeSource x) => KeepsChangeLogs ? throw new NotImplementedException() : false;
-}
-
 public partial class AssetRadarDevicesContainer : Miletra.PassiveScanning.Domain.Parsers.IAssetRadarDevicesContainer
 {
 }

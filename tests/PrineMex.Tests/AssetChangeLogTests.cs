@@ -1,0 +1,46 @@
+using System.Reflection;
+using Miletra.PassiveScanning.Domain.Parsers;
+using PrineMex;
+using PrineMex.Domain.Enums;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// The asset change log (AssetChangeTracker): logs are kept only where the licence allows recognition, so without a licence each
+/// AddChangeLog* call just saves. This test begins behind that check: it runs the tracker's work past it (as AddChangeLogForChangedAsset
+/// does for recognition's OS change, ScannedAssetRecognitionManager.UpdateOs) with the service's own asset repository save.
+/// </summary>
+[Collection("PrineMex in-process")]
+public class AssetChangeLogTests
+{
+    private const string Db = "miletra_test_inprocess";
+
+    private static object? Past(string method, params object?[] arguments) =>
+        typeof(AssetChangeTracker).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, arguments);
+
+    [Fact]
+    public void A_change_by_recognition_is_logged_per_field_with_its_values_and_read_back_as_set_by_recognition()
+    {
+        Assert.NotNull(SavePipelineTests.Wiring);
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, AssetType, OScode) VALUES (100, 'log100', 'log100', 0, 'Linux 5.4')");
+        var repository = DiContainer.GetInstance<PrineMex.IDL.IAssetRepository>();
+        var fields = typeof(AssetChangeTracker).GetField("AssetFields", BindingFlags.NonPublic | BindingFlags.Static)!.GetValue(null);
+        var changes = new Dictionary<AssetField, AssetChangeSource> { [AssetField.OS_NAME] = AssetChangeSource.Recognition, [AssetField.OS_VERSION] = AssetChangeSource.Recognition };
+        void Save(string os, string version)
+        {
+            var asset = repository.GetAssetByAssetUnique("log100");
+            (asset.OScode, asset.Version) = (os, version);
+            Past("TrackSaved", "tblAssets", fields, 100, AssetChangeSource.Recognition, (Action)(() => repository.UpdateAndSave(asset)), changes);
+        }
+        Save("Linux 5.10", "5.10");
+        Save("Linux 5.10", "5.10"); // nothing changed: nothing logged
+
+        Assert.Equal("OS_NAME\tRecognition\tLinux 5.4\tLinux 5.10\nOS_VERSION\tRecognition\tNULL\t5.10",
+            Sql(Db, "SELECT Field, Source, OldValue, NewValue FROM tblAssetChangeLog WHERE AssetId = 100 ORDER BY Field"));
+        // which source set a field last, as recognition asks before it replaces a value; a field never logged was set by none
+        Assert.Equal((true, false, false), ((bool)Past("LastSourceIs", 100, AssetField.OS_NAME, AssetChangeSource.Recognition)!,
+            (bool)Past("LastSourceIs", 100, AssetField.OS_NAME, AssetChangeSource.Scan)!, (bool)Past("LastSourceIs", 100, AssetField.MODEL, AssetChangeSource.Recognition)!));
+    }
+}
