@@ -825,3 +825,12 @@ CREATE TABLE IF NOT EXISTS tsysRecognitionQueue (Id INT NOT NULL AUTO_INCREMENT 
 -- the change times the recognition settings stamp (SystemUpdateRepository.UpdateCacheItems: servers, negotiated terms)
 ALTER TABLE tsysupdate ADD COLUMN IF NOT EXISTS LecServers DATETIME NULL, ADD COLUMN IF NOT EXISTS LecNarrow DATETIME NULL;
 -- SVC-10 end
+-- device recognition's OS step (ScannedAssetRecognitionManager): the OS release it gives a Linux, macOS or Chrome OS asset, and the
+-- OS catalog it names a Windows version from (the last word of the OS's full name)
+ALTER TABLE tblChromeOs ADD COLUMN IF NOT EXISTS Model VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+CREATE TABLE IF NOT EXISTS tblCatalogOs (Id INT NOT NULL PRIMARY KEY, FullName VARCHAR(300) NULL);
+-- SVC-1: the scan types that found an asset, a bit mask (ScannedBy) as the scanner and the asset page read it
+ALTER TABLE tblAssets MODIFY COLUMN ScannedBy INT NULL;
+-- SVC-1: a change log row per field a save changed: the field (AssetField), the source that set it (AssetChangeSource), before and after
+ALTER TABLE tblAssetChangeLog ADD COLUMN IF NOT EXISTS Field VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS Source VARCHAR(50) NULL,
+  ADD COLUMN IF NOT EXISTS OldValue VARCHAR(500) NULL, ADD COLUMN IF NOT EXISTS NewValue VARCHAR(500) NULL;

@@ -177,3 +177,8 @@ ALTER TABLE TsysConfig ADD COLUMN IF NOT EXISTS Qrcodehostname VARCHAR(300) NOT 
 -- SVC-10 begin: whether a scanning server sends its devices for recognition (AsServerRepository, NegotiatedTermsManager, PrefillRecognition)
 ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS EnableAssetRecognition BIT NOT NULL DEFAULT 0;
 -- SVC-10 end
+-- SVC-1 begin
+-- SVC-1: the Windows scan's renamed computer check (ComputerScanner.CheckRenamedComputer), with or without the MAC compared
+ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS renamedComputerDetection BIT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS RenamedComputerDetectionWithoutMac BIT NOT NULL DEFAULT 0;
+-- SVC-1 end
