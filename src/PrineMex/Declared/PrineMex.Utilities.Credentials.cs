@@ -84,7 +84,8 @@ public partial class Credential : global::PrineMex.Domain.SystemCredential, ICre
     public global::PrineMex.Utilities.Strings.CredentialType CredentialType { get; set; }
     public string DisplayName { get; set; }
     public int Flags { get; set; }
-    public string GetSudo(System.Collections.Generic.List<ICredential> credentials) => throw new NotImplementedException();
+    // the password sudo asks on the host: the credential's second password when one is stored, else its login password
+    public string GetSudo(System.Collections.Generic.List<ICredential> credentials) => string.IsNullOrEmpty((string)Password2) ? Password : (string)Password2;
     public dynamic Id { get; set; }
     public bool IsGlobal { get; set; }
     System.Security.SecureString ICredential.JsonKey { get; set; }

@@ -73,22 +73,7 @@ public partial class PerformanceCountersScan
     public object ScanDateTime { get; set; }
 }
 
-public partial class RebexLogger
-{
-    public RebexLogger(object scanningAsset, PrineMex.Logging.LogSection sSH) { }
-}
-
 public enum SshCredentialSubType { Key, UserPass }
-
-public partial class SshDataSource
-{
-    public SshDataSource(string sudo, dynamic userName, dynamic serverName, PrineMex.Ssh ssh) { }
-}
-
-public partial class SshHelper
-{
-    public dynamic CreateNewSsh() => throw new NotImplementedException();
-}
 
 // tsysIPScanRanges: the IP ranges of this scanning server
 public partial class TsysIPScanRangesCache : PrineMex.Domain.Helper.TsysServerRowsCache<PrineMex.IBL.Helper.TsysIPScanRangesCachedRow>

@@ -137,23 +137,6 @@ public partial class TResult
     public object Folder { get; set; }
 }
 
-public partial class Ssh : System.IDisposable
-{
-    public void Connect(object ipAddress, int port) => throw new NotImplementedException();
-    public void Disconnect() => throw new NotImplementedException();
-    public void Dispose() { }
-    public dynamic GetConnectionState() => throw new NotImplementedException();
-    public void Login(object username, string password) => throw new NotImplementedException();
-    public void Login(string username, Rebex.Net.SshPrivateKey password) => throw new NotImplementedException();
-    public PrineMex.Utilities.Strings.RebexLogger LogWriter { get; set; }
-    public string RunCommand(string arg0) => throw new NotImplementedException();
-    public dynamic ServerName { get; set; }
-    public dynamic Session { get; set; }
-    public dynamic Settings { get; set; }
-    public int Timeout { get; set; }
-    public dynamic UserName { get; set; }
-}
-
 public partial class ScanningLogAdapter<T>
 {
     // The numeric order is the threshold order IsLevelAllowed compares against: most severe first.

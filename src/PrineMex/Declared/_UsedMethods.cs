@@ -43,8 +43,6 @@ namespace PrineMex.Domain.Scanning
             arg1 = info?.VersionMaj.ToString() ?? string.Empty;
             arg2 = info?.VersionMin.ToString() ?? string.Empty;
         }
-        public static void MitigateOrInitializeSshAssetByProbeIfApplicable(global::PrineMex.Domain.Scanning.ScanningAsset arg0, int arg1) => throw new NotImplementedException();
-        public static void ProbeSshByFingerprintAndLookupCredentials(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, object arg2) => throw new NotImplementedException();
         public static bool IsAssetAWindowsMachineViaWmi(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.DL.Infrastructure.DB arg3) => throw new NotImplementedException();
         public static string GetManufacturerByMac(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         public static object FormatMacAddress(string arg0) => throw new NotImplementedException();

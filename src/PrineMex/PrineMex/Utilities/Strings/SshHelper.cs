@@ -1,0 +1,6 @@
+namespace PrineMex.Utilities.Strings;
+
+public class SshHelper
+{
+    public Rebex.Net.Ssh CreateNewSsh() => new();
+}
