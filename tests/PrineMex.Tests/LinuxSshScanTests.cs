@@ -18,12 +18,37 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")]
 public class LinuxSshScanTests
 {
-    private const string Db = "miletra_test_inprocess";
+    private const string Db = "miletra_svc3_test";
+    private static readonly object Wiring = Wire();
+
+    public LinuxSshScanTests() => Assert.NotNull(Wiring);
+
+    // as VmwareScanTests: the service's wiring on a database of this class
+    private static object Wire()
+    {
+        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
+        var config = Path.Combine(Path.GetTempPath(), $"prinemex-linux-{Guid.NewGuid():N}.config");
+        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
+        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
+        var root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
+        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
+        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
+        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
+        var services = new Microsoft.Extensions.DependencyInjection.ServiceCollection();
+        DiContainer.Initialize(services);
+        DiContainer.SetServiceProvider(Microsoft.Extensions.DependencyInjection.ServiceCollectionContainerBuilderExtensions.BuildServiceProvider(services));
+        ServiceStart.ScanConfig = DiContainer.GetInstance<PrineMex.Config.ScanConfiguration>();
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
+        // the licence cache the start builds (it finds no licence: the checks stay in force)
+        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
+        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+        return ServiceStart.ScanConfig;
+    }
 
     /// <summary>The computer at 127.0.0.1 with one SSH credential (a tsysCredentials row of the SSH type, 3) of this password.</summary>
     private static ScanningAsset ScanSsh(int credId, string password)
     {
-        Assert.NotNull(SavePipelineTests.Wiring);
         Sql(Db, $"DELETE FROM tsysCredentials WHERE CredID = {credId}; INSERT INTO tsysCredentials (CredID, Credname, Credtype, Username, Password) VALUES ({credId}, 'ssh{credId}', 3, 'sensortest', '{password}')");
         var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
         asset.IpAddress = "127.0.0.1";
@@ -52,12 +77,25 @@ public class LinuxSshScanTests
     }
 
     [Fact]
-    public void A_scan_of_127_0_0_1_logs_in()
+    public void A_scan_of_127_0_0_1_logs_in_and_saves_the_system_packages_disks_and_interfaces()
     {
+        // the computer as an earlier scan stored it (a new asset is created only past the licence check)
+        Sql(Db, $"DELETE FROM tblAssets WHERE AssetID = 70; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (70, 'linux-asset', 'linux', '127.0.0.1', {(int)AssetTypes.Linux})");
         var asset = ScanSsh(71, "sensortest");
-
         Assert.True(asset.SSH);
         Assert.Empty(asset.AssetErrors);
-        Assert.Equal(Environment.MachineName, asset.Hostname);
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+            new Dictionary<AssetField, AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+
+        Assert.Equal("70", asset.AssetID);
+        var os = File.ReadLines("/etc/os-release").First(l => l.StartsWith("ID=")).Substring(3).Trim('"');
+        Assert.StartsWith($"{Environment.MachineName}\tLinux\t{os} ", Sql(Db, "SELECT NetworkNodeHostname, KernelName, OSRelease FROM tblLinuxSystem WHERE AssetID = 70"));
+        Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxSoftware l JOIN tblSoftwareUni u ON u.SoftID = l.SoftwareUniID WHERE l.AssetID = 70 AND u.softwareName = 'openssh-server'"));
+        Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxHardDisks WHERE AssetID = 70 AND MountedOn = '/'"));
+        Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxNetworkDetection WHERE AssetID = 70 AND Name = 'lo' AND Ipv4 LIKE '127.0.0.1%'"));
+        Assert.Matches(@"^[1-9]\d*\t[1-9]\d*\t\S", Sql(Db, "SELECT Memory, NrProcessors, Processor FROM tblAssets WHERE AssetID = 70"));
+        Assert.Equal("", Sql(Db, "SELECT Errortext FROM tblerrors WHERE AssetID = 70"));
     }
 }

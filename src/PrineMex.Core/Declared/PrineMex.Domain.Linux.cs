@@ -32,6 +32,13 @@ public partial class LinuxGroup
 
 public partial class LinuxHardDisk
 {
+    public string Filesystem { get; set; }
+    public string Type { get; set; }
+    public string Size { get; set; }
+    public string Used { get; set; }
+    public string Available { get; set; }
+    public string Percentage { get; set; }
+    public string MountedOn { get; set; }
 }
 
 public partial class LinuxLogicalVolume
@@ -52,6 +59,15 @@ public partial class LinuxMemoryModule
 
 public partial class LinuxNetworkDetection
 {
+    public string Name { get; set; }
+    public string Mac { get; set; }
+    public string Mask { get; set; }
+    public string Broadcast { get; set; }
+    public string Gateway { get; set; }
+    public string Ip4 { get; set; }
+    public string Ip6 { get; set; }
+    public string LinkEncap { get; set; }
+    public string Scope { get; set; }
 }
 
 public partial class LinuxOpticalDrive
@@ -68,6 +84,8 @@ public partial class LinuxPhysicalHardDisk
 
 public partial class LinuxPhysicalProcessor
 {
+    public string ModelName { get; set; }
+    public int Sockets { get; set; }
 }
 
 public partial class LinuxPhysicalVolume
@@ -80,6 +98,12 @@ public partial class LinuxProcessor
 
 public partial class LinuxSoftware
 {
+    public string Name { get; set; }
+    public string Version { get; set; }
+    public string Release { get; set; }
+    public string Architecture { get; set; }
+    public string InstallDate { get; set; }
+    public string Description { get; set; }
 }
 
 public partial class LinuxSoundCard

@@ -425,7 +425,6 @@ public partial class SoftwareManager : PrineMex.IBL.Softwares.ISoftwareManager
 
 public partial class SoftwareUniManager : PrineMex.IBL.Softwares.ISoftwareUniManager
 {
-    public dynamic GetSoftwareUniId(object name, object arg1, int arg2, object arg3, object arg4) => throw new NotImplementedException();
 }
 
 public partial class SqlServerManager : PrineMex.IBL.WindowsCluster.ISqlServerManager

@@ -172,9 +172,14 @@ public static partial class LinuxScanMapper
     }
 }
 
+// the newer layout of a Linux scan (an SSH scan's, a newer agent's): the sections as the Linux commands (140) give them
 public partial class LinuxScanResult
 {
     public LinuxSystemInfo System { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxPhysicalProcessor> PhysicalProcessors { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxHardDisk> HardDisks { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxNetworkDetection> NetworkDetection { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxSoftware> Software { get; set; }
 }
 
 public partial class LinuxSMBiosInfoConverter : Newtonsoft.Json.JsonConverter

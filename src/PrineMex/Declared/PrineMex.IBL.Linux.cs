@@ -8,5 +8,10 @@ public partial interface ILinuxScanningManager
 
 public partial class SystemParser : Miletra.PassiveScanning.Domain.Parsers.ISystemParser
 {
-    public static string ParseVersionFromOsRelease(string osRelease) => throw new NotImplementedException();
+    // the first version number in an OS release text ("debian 12 12.8" gives "12", "Ubuntu 22.04.4 LTS" "22.04.4"); null when it holds none
+    public static string ParseVersionFromOsRelease(string osRelease)
+    {
+        var match = System.Text.RegularExpressions.Regex.Match(osRelease ?? string.Empty, @"\d+(\.\d+)*", System.Text.RegularExpressions.RegexOptions.None, System.TimeSpan.FromSeconds(1));
+        return match.Success ? match.Value : null;
+    }
 }

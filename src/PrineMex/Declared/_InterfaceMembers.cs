@@ -95,12 +95,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class HardDiskCommands
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfTk(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfk(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfl(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfPk(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithDfg(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxHardDisk> GetHardDisksWithBdf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk> GetPhysicalHardDisksWithLsblk(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
     }
 }
@@ -139,18 +133,10 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class NetworkDetectionCommands
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithSbinIpA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithSbinIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithUsrSbinIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::PrineMex.Domain.Linux.LinuxNetworkDetection GetNetworkInterfaceWithIfconfigAndInterfaceName(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @interfaceName) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithNetstatIe(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithNetstatNi(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetMacInfoWithLanscanAI(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetMacInfoWithUsrSbinArp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @ip) => throw new NotImplementedException();
-        public string GetMacAddressWithSbinIfconfigAGrepOE(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetMacAddressWithSbinIfconfigAGrepE(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetMacAddressWithNetstatIaGrepE(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetMacAddressWithUsrSbinArpAndIp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @deviceIpAddress) => throw new NotImplementedException();
         public bool GetAndMapDefaultGatewayWithIpRoute(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> @networkDetections) => throw new NotImplementedException();
         public bool GetAndMapDefaultGatewayWithNetstatRn(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> @networkDetections) => throw new NotImplementedException();
@@ -167,7 +153,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithUdevadm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetMountPointForDevice(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @devicePath) => throw new NotImplementedException();
         public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<string> GetOpticalDriveNamesWithHalFindByProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetVendorWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
         public string GetProductWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
         public string GetPathWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
@@ -189,14 +174,11 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class ProcessorCommands
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithLscpu(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithCatProcCpuinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithSystctlHwNcpuHwModel(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetAixPhysicalProcessorsWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public int? GetAixSmtThreadsWithLsattr(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetPhysicalProcessorModelNameWithPsrinfoPv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetPhysicalProcessorModelNameWithUsrSbinPsrinfoPv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxProcessor> GetProcessorWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
@@ -217,11 +199,7 @@ namespace Miletra.PassiveScanning.Domain.Parsers
     {
         public string GetSmbiosData(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodepath, global::PrineMex.Domain.Linux.Enums.DmiType @type, bool @useSudo) => throw new NotImplementedException();
         public string GetSmbiosPathWithCommandVSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
-        public string GetSmbiosPathWithUsrSbinSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetSmbiosPathWithSbinSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetDmidecodePathWithCommandVDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
-        public string GetDmidecodePathWithUsrSbinDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetDmidecodePathWithSbinDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public void CheckSmbiosPath(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosCommandPath, string @parameterForCheck, bool @useSudo) => throw new NotImplementedException();
     }
 }
@@ -229,18 +207,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class SoftwareCommands
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithDpkgQuery(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithDpkg(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithRpm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithPkgSpaceInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithPkgUnderscoreInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithEquery(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithPkgInfoIl(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithLslpp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithSwlist(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithPacman(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithFlatpak(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoftware> GetSoftwareWithSnap(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
@@ -250,7 +216,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoundCard> GetSoundCardsWithLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoundCard> GetSoundCardsWithLshw(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<string> GetSoundCardNamesWithHalFindByProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetParentWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @soundCardName) => throw new NotImplementedException();
         public string GetCardWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @parentName) => throw new NotImplementedException();
         public string GetVendorWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @parentName) => throw new NotImplementedException();
@@ -260,48 +225,26 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class SystemCommands
     {
-        public string GetNetworkNodeHostnameWithUnameN(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetKernelNameWithUnameS(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetKernelReleaseWithUnameR(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetKernelVersionWithUnameV(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetMachineHardwareNameWithUnameM(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetProcessorTypeWithUnameP(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetHardwarePlatformWithUnameI(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetOperatingSystemWithUnameO(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetVersionWithCatEtcVersion(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetOsReleaseWithCatEtcRelease(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @versionFromCatEtcVersion) => throw new NotImplementedException();
-        public string GetOsReleaseWithCatEtcRedhatRelease(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetOsReleaseWithHostnamectl(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @versionFromCatEtcVersion) => throw new NotImplementedException();
-        public string GetOsReleaseWithOslevelR(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSystemUdiFromHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetPcManufacturerWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
         public string GetModelWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
         public string GetModelWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetModelWithPrtdiagV(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrSbinPrtdiagV(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
         public string GetSerialWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetSerialWithUsrSbinEeprom(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetSerialWithLshal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithDmidecodeSysSerialNumber(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodeCommandPath) => throw new NotImplementedException();
-        public string GetTotalMemoryWithCatProcMeminfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetTotalMemoryWithSystctlHwPhysmem(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetTotalMemoryWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetTotalMemoryWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetTotalMemoryWithXlInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetTotalMemoryWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetFirmwareWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetFirmwareWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
         public global::PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
-        public string GetHostnameWithHostname(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public long GetUptimeWithCatProcUptime(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public long GetUptimeWithUptime(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public bool IsSudoAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public bool IsSudoUsable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
     }
@@ -329,7 +272,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalVolume> GetPhysicalVolumesWithPvs(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxVolumeGroup> GetVolumeGroupsWithVgs(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<string> GetVolumeNamesWithHalFindByProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetTypeWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
         public string GetSizeWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
         public string GetMountedWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();

@@ -79,4 +79,13 @@ public partial class SoftwareUniManager
             DB.Instance.NewDBParameter("@OSType", uni.OSType));
         uni.Id = softwareToScan.SoftwareUniId;
     }
+
+    /// <summary>The id of a software name (by publisher and OS type) in tblSoftwareUni, added when new: a Linux package's name.</summary>
+    public dynamic GetSoftwareUniId(object name, object arg1, int arg2, object arg3, object arg4)
+    {
+        using var connection = DB.Instance.NewDbConnection();
+        DB.Instance.OpenConn(connection);
+        return DB.Instance.GetUniqueKey(connection, "tblSoftwareUni", "SoftID", DB.Instance.NewDBParameter("@softwareName", name),
+            DB.Instance.NewDBParameter("@SoftwarePublisher", arg1 ?? string.Empty), DB.Instance.NewDBParameter("@OSType", arg2));
+    }
 }

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
+using Miletra.IScanning.Linux.Commands;
+using PrineMex.Domain.Mac;
 using PrineMex.IpScanning;
 using PrineMex.Logging;
 using PrineMex.Utilities;
@@ -93,8 +95,40 @@ public static partial class DeviceScanHelpers
         asset.AssetErrors.Add(new AssetError { Errortype = AssetErrorType.AuthFail, ErrorText = "Could not login via SSH with credentials " + tried });
     }
 
-    /// <summary>The Linux scan of a host logged in over SSH (unwritten yet).</summary>
+    /// <summary>
+    /// The Linux scan of a host logged in over SSH: the system (uname, OS release, memory), processors, disks, network
+    /// interfaces and packages, each read with the Linux commands (140) and their fallbacks, as the asset's Linux result.
+    /// </summary>
     internal static void ScanLinuxOverSsh(ScanningAsset asset, PrineMex.Utilities.DataSource.IDataSource dataSource)
     {
+        var system = DiContainer.GetInstance<ISystemCommands>();
+        var processorCommands = DiContainer.GetInstance<IProcessorCommands>();
+        var software = DiContainer.GetInstance<ISoftwareCommands>();
+        var hardDisks = DiContainer.GetInstance<IHardDiskCommands>();
+        var version = system.GetVersionWithCatEtcVersion(dataSource);
+        var processors = processorCommands.GetPhysicalProcessorsWithLscpu(dataSource) ?? processorCommands.GetPhysicalProcessorsWithCatProcCpuinfo(dataSource);
+        asset.LinuxScanResult = new LinuxScanResult
+        {
+            System = new LinuxSystemInfo
+            {
+                NetworkNodeHostname = system.GetNetworkNodeHostnameWithUnameN(dataSource),
+                KernelName = system.GetKernelNameWithUnameS(dataSource),
+                KernelRelease = system.GetKernelReleaseWithUnameR(dataSource),
+                KernelVersion = system.GetKernelVersionWithUnameV(dataSource),
+                MachineHardwareName = system.GetMachineHardwareNameWithUnameM(dataSource),
+                ProcessorType = system.GetProcessorTypeWithUnameP(dataSource),
+                HardwarePlatform = system.GetHardwarePlatformWithUnameI(dataSource),
+                OperatingSystem = system.GetOperatingSystemWithUnameO(dataSource),
+                OsRelease = system.GetOsReleaseWithHostnamectl(dataSource, version) ?? system.GetOsReleaseWithCatEtcRelease(dataSource, version),
+                TotalMemory = system.GetTotalMemoryWithCatProcMeminfo(dataSource),
+                CpuName = processors?.FirstOrDefault()?.ModelName,
+                CpuCount = processors?.Sum(p => Math.Max(1, p.Sockets)) ?? 0,
+            },
+            PhysicalProcessors = processors,
+            HardDisks = hardDisks.GetHardDisksWithDfTk(dataSource) ?? hardDisks.GetHardDisksWithDfk(dataSource),
+            NetworkDetection = DiContainer.GetInstance<INetworkDetectionCommands>().GetNetworkInterfacesWithSbinIpA(dataSource),
+            Software = software.GetSoftwareWithDpkgQuery(dataSource) ?? software.GetSoftwareWithRpm(dataSource),
+        };
+        Logger.LogSection(LogSection.Sshscan, LogLevel.Info, asset, $"Linux scan over SSH: {asset.LinuxScanResult.System.OsRelease}, {asset.LinuxScanResult.Software?.Count ?? 0} packages");
     }
 }

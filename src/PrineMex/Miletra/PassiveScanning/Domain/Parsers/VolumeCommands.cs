@@ -1,0 +1,13 @@
+extern alias sensor;
+using System.Collections.Generic;
+using Miletra.Discovery.Model.Proto.Sensor.Unix;
+using PrineMex.Domain.Linux;
+using PrineMex.Utilities.DataSource;
+
+namespace Miletra.PassiveScanning.Domain.Parsers;
+
+// the VolumeCommands members that have a same-named command in 224: they run it (UnixCommandRunner)
+public partial class VolumeCommands
+{
+    public global::System.Collections.Generic.List<string> GetVolumeNamesWithHalFindByProperty(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Volumes.VolumeNamesWithHalFindByPropertyCommand, List<string>>(dataSource);
+}
