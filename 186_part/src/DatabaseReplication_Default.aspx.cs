@@ -2,6 +2,7 @@ using System;
 using System.Web.UI;
 using System.Data;
 using LS;
+using CF = LS.CF;
 public partial class configuration_DatabaseReplication_Default : NoViewStatePage
 {
     public DataTable RemoteServers = new DataTable();

@@ -1549,3 +1549,10 @@ INSERT INTO tsysWidgets (Controlname, Icon, Url) SELECT w.Controlname, w.Icon, w
   SELECT 'Event summary', 'images/everror.png', 'Widgets/eventsummary.aspx' UNION ALL
   SELECT 'Event filter', 'images/everror.png', 'Widgets/eventfilter.aspx') w
   WHERE NOT EXISTS (SELECT 1 FROM tsysWidgets t WHERE t.Url = w.Url);
+-- WR-11: the remote databases of the replication page (configuration/DatabaseReplication): address and port, the password as the
+-- form posts it, a description, a schedule of tsysDeploymentSchedules (the console's time schedules), enabled, a scan asked for
+-- (RunNow) and the last scan; no job in the repo reads them yet
+CREATE TABLE IF NOT EXISTS tsysRemoteDatabases (
+  RemoteDatabaseID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, IPDNS VARCHAR(255) NOT NULL, Port INT NOT NULL, Password VARCHAR(500) NOT NULL DEFAULT '',
+  Description VARCHAR(500) NOT NULL DEFAULT '', ScheduleID INT NULL, Enabled TINYINT(1) NOT NULL DEFAULT 1, RunNow TINYINT(1) NOT NULL DEFAULT 0, LastScan DATETIME NULL
+);
