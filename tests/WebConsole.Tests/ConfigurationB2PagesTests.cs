@@ -228,4 +228,36 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         Assert.Matches("data-languageid=\"1\">\\s*<td>Nederlands</td>\\s*<td>Dutch</td>\\s*<td><input type=\"checkbox\" class=\"languageEnabled\" /></td>", page);
         Assert.Matches("data-languageid=\"0\">(?:(?!</tr>).)*disabled=\"disabled\"(?:(?!</tr>).)*<td>Default</td>", page.Replace("\n", " "));
     }
+    [Fact]
+    public async Task Remote_databases_are_added_edited_queued_switched_and_deleted_a_bad_port_or_missing_password_is_refused()
+    {
+        using var browser = await Admin();
+        foreach (var (name, mode) in new[] { ("Nightly", "Daily"), ("Weekends", "Weekly") })
+            Assert.Contains("\"Error\":false", await Ok(await Post(browser, "deployment/ScheduleActions.aspx?action=addSchedule",
+                ("name", name), ("startTime", "2026-12-20 02:00:00"), ("executionMode", mode), ("repeatWeekDays", "1,7"))));
+        const string actions = "configuration/DatabaseReplication/RemoteDatabaseActions.aspx";
+        Assert.Contains("<option value=\"2\">Weekends</option>", await Ok(await browser.GetAsync(_site.Url(actions + "?action=addRemoteDatabase"))));
+        var first = await Ok(await Post(browser, actions + "?action=addRemoteDatabase", ("IPDNS", "db1.example.test"), ("port", "3306"), ("password", "s3cret"),
+            ("description", "Branch office"), ("schedule", "1"), ("enabled", "true")));
+        Assert.Contains("\"db1.example.test\",\"3306\",\"Branch office\",\"Nightly\"", first);
+        Assert.Contains("\"Error\":false", await Ok(await Post(browser, actions + "?action=addRemoteDatabase", ("IPDNS", "db2.example.test"), ("port", "1433"),
+            ("password", "other"), ("description", "Lab"), ("schedule", "2"))));
+        Assert.Contains("Enter a port from 1 to 65535.", await Ok(await Post(browser, actions + "?action=addRemoteDatabase", ("IPDNS", "db3"), ("port", "70000"), ("password", "x"), ("schedule", "1"))));
+        Assert.Contains("Enter the password", await Ok(await Post(browser, actions + "?action=addRemoteDatabase", ("IPDNS", "db3"), ("port", "5432"), ("password", ""), ("schedule", "1"))));
+
+        Assert.Contains("value=\"*****\"", await Ok(await browser.GetAsync(_site.Url(actions + "?action=editRemoteDatabase&ID=1"))));
+        Assert.Contains("\"db1.example.test\",\"3307\",\"Moved\"", await Ok(await Post(browser, actions + "?action=editRemoteDatabase&ID=1", ("IPDNS", "db1.example.test"),
+            ("port", "3307"), ("password", "*****"), ("description", "Moved"), ("schedule", "2"), ("enabled", "true"))));
+        await Ok(await Post(browser, actions + "?action=scannow&id=1"));
+        await Ok(await Post(browser, actions, ("ID", "1"), ("Enabled", "0"), ("action", "CHKactDatabaseReplication")));
+        Assert.Contains("\"Error\":false", await Ok(await Post(browser, actions, ("ID", "2"), ("action", "actDelRemoteDatabase"))));
+        Assert.Contains("was not found", await Ok(await Post(browser, actions, ("ID", "2"), ("action", "actDelRemoteDatabase"))));
+
+        var page = (await Ok(await browser.GetAsync(_site.Url("configuration/DatabaseReplication/")))).Replace("\n", " ");
+        Assert.Matches("In scanning queue</span>(?:(?!</tr>).)*name=\"chkEnabled\" />(?:(?!</tr>).)*db1\\.example\\.test(?:(?!</tr>).)*>Moved</td>\\s*<td[^>]*>Weekends", page);
+        Assert.DoesNotContain("db2.example.test", page);
+        using var conn = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Database={_site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        Assert.Equal("s3cret", new MySqlConnector.MySqlCommand("SELECT Password FROM tsysRemoteDatabases WHERE RemoteDatabaseID = 1", conn).ExecuteScalar());
+    }
 }
