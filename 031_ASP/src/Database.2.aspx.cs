@@ -3,7 +3,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 
-public partial class configuration_LinkWithCloudSite_Database : System.Web.UI.Page
+public partial class configuration_LinkWithCloudSite_Database : LS.NoViewStatePage
 {
     protected override void OnInit(EventArgs e)
     {

@@ -3,7 +3,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 
-public partial class configuration_LinkWithCloudSite_Status : System.Web.UI.Page
+public partial class configuration_LinkWithCloudSite_Status : LS.NoViewStatePage
 {
     private const string CloudSiteLabel = "Cloud site";
 

@@ -9,6 +9,8 @@
 //                                newer ({version, fileName, url, sha256, fileSize, installerSha256, installerFileSize}),
 //                                else {} ; GET /api/update/files/{fileName} serves the package
 //   POST /api/update/progress    an update's progress {componentId, status}; POST /api/event/phonehome a phone-home event
+//   POST /api/platform/miletra-version  sets the version the platform asks of syncing servers {version};
+//   GET  /api/platform/miletra-version  the web console asks it: {version}, 404 while none is set
 //   GET  /received               what came in, oldest first (JSON)
 // Address: --urls (default http://127.0.0.1:5290).
 using System.Collections.Concurrent;
@@ -91,6 +93,10 @@ app.MapGet("/api/update/files/{fileName}", (string fileName) =>
 });
 app.MapPost("/api/update/progress", (JsonObject progress) => { received.Enqueue(new { kind = "update-progress", progress }); return Results.Ok(new { }); });
 app.MapPost("/api/event/phonehome", (PhoneHomeRequest request) => { received.Enqueue(new { kind = "phonehome", request }); return Results.Ok(new PhoneHomeReply()); });
+
+string platformVersion = null;
+app.MapPost("/api/platform/miletra-version", (JsonObject v) => { platformVersion = (string)v["version"]; return Results.Ok(new { }); });
+app.MapGet("/api/platform/miletra-version", () => platformVersion is null ? Results.NotFound() : Results.Ok(new { version = platformVersion }));
 
 app.MapGet("/received", () => received.ToArray());
 app.Run();

@@ -21,6 +21,9 @@ namespace LS.Controllers
         /// <summary>The installation is linked with a cloud site.</summary>
         public bool GetHasCloudConfiguration() => GetConfigurations().Count > 0;
 
+        /// <summary>The installation's link with any cloud site, active or not; null when there is none.</summary>
+        public CloudConfiguration GetConfiguration() => GetConfiguration("", false);
+
         /// <summary>The installation's link with the cloud site named (any site when empty); with activeOnly only an active link; null when there is none.</summary>
         public CloudConfiguration GetConfiguration(string siteName, bool activeOnly) =>
             GetConfigurations().FirstOrDefault(c => (string.IsNullOrEmpty(siteName) || string.Equals(c.SiteName, siteName, StringComparison.OrdinalIgnoreCase))

@@ -11,7 +11,7 @@ namespace LS.DAL
         public List<CloudConfiguration> GetConfigurations()
         {
             var list = new List<CloudConfiguration>();
-            foreach (DataRow r in DB.ExecuteDataset("SELECT CloudConfigurationId, Region, SiteName, Status, FeedbackMessage FROM tsysCloudConfiguration ORDER BY CloudConfigurationId").Rows)
+            foreach (DataRow r in DB.ExecuteDataset("SELECT CloudConfigurationId, Region, SiteName, Status, FeedbackMessage, InstallationName, InstallationDescription, ScanningServerName FROM tsysCloudConfiguration ORDER BY CloudConfigurationId").Rows)
                 list.Add(new CloudConfiguration
                 {
                     CloudConfigurationId = Convert.ToInt32(r["CloudConfigurationId"]),
@@ -19,6 +19,9 @@ namespace LS.DAL
                     SiteName = r["SiteName"] as string,
                     Status = (CloudConfigurationStatus)Convert.ToInt32(r["Status"]),
                     FeedbackMessage = r["FeedbackMessage"] as string ?? "",
+                    InstallationName = r["InstallationName"] as string ?? "",
+                    InstallationDescription = r["InstallationDescription"] as string ?? "",
+                    ScanningServerName = r["ScanningServerName"] as string ?? "",
                 });
             return list;
         }

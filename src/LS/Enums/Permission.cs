@@ -97,5 +97,7 @@ namespace LS.Enums
         ManageAccountsAndGroups = 1805, User = 1806,
         // WR-4: dashboard widgets
         Overview = ViewAssets, _WidgetColorControl = DashboardAccess, Enduser = Webinventory, InventoryReports = Reports,
+        // WR-14: the cloud link pages
+        ManageSiteSettings = 2900,
     }
 }

@@ -9,5 +9,8 @@ namespace LS.Models
         public bool IomtCleanup { get; set; }
         public bool? EnableAssetRecognition { get; set; }
         public bool EnableWarrantyScanning { get; set; }
+        // WR-14 cloud link pages: the service's version and its last poll of the database
+        public string Version { get; set; }
+        public System.DateTime ServiceLastPolled { get; set; }
     }
 }

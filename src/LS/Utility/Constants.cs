@@ -5,6 +5,10 @@ namespace LS.Utility
         /// <summary>Menu texts of the cloud link in the top bar.</summary>
         public const string CloudPlatformMenuItem = "Link to Cloud";
         public const string CloudPlatformMenuOverviewItem = "Cloud overview";
+        /// <summary>WR-14: the cloud platform as the cloud link pages name it.</summary>
+        public const string CloudPlatformNoun = "Cloud";
+        public const string CloudPlatformSyncAndParticularNoun = "sync with the Cloud";
+        public const string CloudPlatformSyncedAndParticularNoun = "synced with the Cloud";
             /// <summary>Link schemes besides "://" links that a hyperlink custom field may start with.</summary>
         public static readonly string[] UrlProtocols = { "mailto:", "tel:", "callto:", "sip:", "file:", "\\\\" };
 }

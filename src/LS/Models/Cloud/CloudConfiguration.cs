@@ -10,5 +10,9 @@ namespace LS.Models.Cloud
         public string ClientName { get => SiteName; set => SiteName = value; }
         public CloudConfigurationStatus Status { get; set; }
         public string FeedbackMessage { get; set; }
+        // WR-14: this installation as the cloud site lists it, and the scanning server that syncs it
+        public string InstallationName { get; set; }
+        public string InstallationDescription { get; set; }
+        public string ScanningServerName { get; set; }
     }
 }
