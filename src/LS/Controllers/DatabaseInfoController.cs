@@ -8,7 +8,7 @@ namespace LS.Controllers
     public class DatabaseInfoController
     {
         /// <summary>The database instance: server host and database name.</summary>
-        public string GetDatabaseServerName() => Convert.ToString(DB.ExecuteScalar("SELECT CONCAT(@@hostname, '\\\\', DATABASE())"));
+        public string GetDatabaseServerName() => Convert.ToString(DB.ExecuteScalar("SELECT CONCAT_WS(CHAR(92), @@hostname, DATABASE())"));
 
         /// <summary>The size used; cached: read from the 30-second cache of the database's size.</summary>
         public DatabaseSizeInfo GetDatabaseSizeInfo(bool cached)
