@@ -11,6 +11,11 @@
 //   POST /api/update/progress    an update's progress {componentId, status}; POST /api/event/phonehome a phone-home event
 //   POST /api/platform/miletra-version  sets the version the platform asks of syncing servers {version};
 //   GET  /api/platform/miletra-version  the web console asks it: {version}, 404 while none is set
+//   POST /api/linking-codes      a cloud site hands out a linking code {siteName, region?} -> {code}
+//   POST /api/installation/linking-code/test  {code}: the site it links to {siteName, region}, 404 for a code unknown or used
+//   POST /api/installation/link  {code, installationName, scanningServer}: links the installation (the code is used up)
+//                                -> {siteName, region, installationName}; 404 as above
+//   POST /api/installation/unlink {siteName, installationName, keepData}: the installation leaves the site
 //   GET  /received               what came in, oldest first (JSON)
 // Address: --urls (default http://127.0.0.1:5290).
 using System.Collections.Concurrent;
@@ -97,6 +102,23 @@ app.MapPost("/api/event/phonehome", (PhoneHomeRequest request) => { received.Enq
 string platformVersion = null;
 app.MapPost("/api/platform/miletra-version", (JsonObject v) => { platformVersion = (string)v["version"]; return Results.Ok(new { }); });
 app.MapGet("/api/platform/miletra-version", () => platformVersion is null ? Results.NotFound() : Results.Ok(new { version = platformVersion }));
+
+var linkingCodes = new ConcurrentDictionary<string, (string Site, string Region)>();
+app.MapPost("/api/linking-codes", (JsonObject site) =>
+{
+    var code = Convert.ToHexString(RandomNumberGenerator.GetBytes(12));
+    linkingCodes[code] = ((string)site["siteName"]!, (string)site["region"] ?? "");
+    return Results.Ok(new { code });
+});
+app.MapPost("/api/installation/linking-code/test", (JsonObject q) =>
+    linkingCodes.TryGetValue((string)q["code"] ?? "", out var site) ? Results.Ok(new { siteName = site.Site, region = site.Region }) : Results.NotFound());
+app.MapPost("/api/installation/link", (JsonObject q) =>
+{
+    if (!linkingCodes.TryRemove((string)q["code"] ?? "", out var site)) return Results.NotFound();
+    received.Enqueue(new { kind = "link", siteName = site.Site, request = q });
+    return Results.Ok(new { siteName = site.Site, region = site.Region, installationName = (string)q["installationName"] });
+});
+app.MapPost("/api/installation/unlink", (JsonObject q) => { received.Enqueue(new { kind = "unlink", request = q }); return Results.Ok(new { }); });
 
 app.MapGet("/received", () => received.ToArray());
 app.Run();

@@ -13,6 +13,8 @@ namespace LS.Enums
         HDCustomFields = HDTICKETSTATES + 1, TicketTypes = HDTICKETTYPES, TicketStates = HDTICKETSTATES, Teams = HDCustomFields + 1, Users, Team = Teams,
         // WR-15
         LSLicense = License,
+        // WR-14: the cloud link actions
+        LicenseInfo = License,
         // WR-2b: the user page's Exchange tab
         LA = License,
         // WR-1

@@ -9,6 +9,9 @@ namespace LS.Utility
         public const string CloudPlatformNoun = "Cloud";
         public const string CloudPlatformSyncAndParticularNoun = "sync with the Cloud";
         public const string CloudPlatformSyncedAndParticularNoun = "synced with the Cloud";
+        public const string CloudPlatformSiteAndParticularNoun = "the Cloud site";
+        public const string CloudPlatformSiteLinkAndNonParticularNoun = "link with a Cloud site";
+        public const string CloudPlatformSiteUnlinkVerbAndParticularNoun = "unlink from the Cloud site";
             /// <summary>Link schemes besides "://" links that a hyperlink custom field may start with.</summary>
         public static readonly string[] UrlProtocols = { "mailto:", "tel:", "callto:", "sip:", "file:", "\\\\" };
 }
