@@ -20,7 +20,8 @@ public sealed class ConsoleSite : IDisposable
 
     public ConsoleSite() : this("miletra_test_webconsole", true) { }
 
-    public ConsoleSite(string database, bool scanServerRegistered, string seedSql = null)
+    /// <param name="appSettings">appSettings added at the end of the site's web.config (so they win over its own) (WR-14: the cloud service's address, a feature toggle).</param>
+    public ConsoleSite(string database, bool scanServerRegistered, string seedSql = null, IDictionary<string, string> appSettings = null)
     {
         Database = database;
         Run("mysql", $"-uroot -e \"DROP DATABASE IF EXISTS {database}\"");
@@ -30,7 +31,8 @@ public sealed class ConsoleSite : IDisposable
 
         CopyDir(Path.Combine(Repo, "site"), Root);
         var webConfig = Path.Combine(Root, "Website", "web.config");
-        File.WriteAllText(webConfig, File.ReadAllText(webConfig).Replace("Database=miletra;", $"Database={database};"));
+        File.WriteAllText(webConfig, File.ReadAllText(webConfig).Replace("Database=miletra;", $"Database={database};").Replace("</appSettings>",
+            string.Concat((appSettings ?? new Dictionary<string, string>()).Select(a => $"<add key=\"{a.Key}\" value=\"{a.Value}\" />")) + "</appSettings>"));
 
         var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "stubs/WebHost/bin/Debug/net48/WebHost.exe")}\" \"{Path.Combine(Root, "IISexpress", "iisexpress.config")}\" --port {Port}")
         { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };

@@ -93,6 +93,16 @@ public class FirstRunCloudPagesTests(FirstRunCloudPagesFixture fixture) : IClass
     }
 
     [Fact]
+    public async Task LinkingCodeStaysBehindTheLicenceCheck()
+    {
+        // no licence key and the toggle LinkToCloudNoKey off: the cloud link page's actions refuse before any cloud call
+        var browser = await AdminBrowser();
+        var answer = await (await browser.PostAsync(_site.Url("configuration/LinkWithCloudSite/LinkWithCloudSiteActions.aspx?action=testlinkingcode"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["code"] = "ANYCODE" }))).Content.ReadAsStringAsync();
+        Assert.Contains("A valid licence key is needed", answer);
+    }
+
+    [Fact]
     public async Task ScanPollerCountsTheScansAndTheQueue()
     {
         var browser = await AdminBrowser();
