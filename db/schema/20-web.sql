@@ -328,7 +328,8 @@ CREATE TABLE IF NOT EXISTS tsysCloudConfiguration (
   CloudConfigurationId INT NOT NULL PRIMARY KEY, Region VARCHAR(255) NOT NULL DEFAULT '', SiteName VARCHAR(255) NULL,
   Status INT NOT NULL DEFAULT 0, FeedbackMessage VARCHAR(4000) NULL,
   -- WR-14 cloud link pages: this installation as the cloud site lists it, the scanning server that syncs it
-  InstallationName VARCHAR(255) NULL, InstallationDescription VARCHAR(4000) NULL, ScanningServerName VARCHAR(60) NULL
+  InstallationName VARCHAR(255) NULL, InstallationDescription VARCHAR(4000) NULL, ScanningServerName VARCHAR(60) NULL,
+  IsInitialPush BIT NOT NULL DEFAULT 0, IsDeleting BIT NOT NULL DEFAULT 0
 );
 -- installation notifications the scanning servers raise (NotificationType = LS.ScanServerNotifications, Category and
 -- Criticality = LS.Enums.Notification.*)

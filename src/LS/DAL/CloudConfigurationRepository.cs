@@ -11,7 +11,7 @@ namespace LS.DAL
         public List<CloudConfiguration> GetConfigurations()
         {
             var list = new List<CloudConfiguration>();
-            foreach (DataRow r in DB.ExecuteDataset("SELECT CloudConfigurationId, Region, SiteName, Status, FeedbackMessage, InstallationName, InstallationDescription, ScanningServerName FROM tsysCloudConfiguration ORDER BY CloudConfigurationId").Rows)
+            foreach (DataRow r in DB.ExecuteDataset("SELECT CloudConfigurationId, Region, SiteName, Status, FeedbackMessage, InstallationName, InstallationDescription, ScanningServerName, IsInitialPush, IsDeleting FROM tsysCloudConfiguration ORDER BY CloudConfigurationId").Rows)
                 list.Add(new CloudConfiguration
                 {
                     CloudConfigurationId = Convert.ToInt32(r["CloudConfigurationId"]),
@@ -22,6 +22,8 @@ namespace LS.DAL
                     InstallationName = r["InstallationName"] as string ?? "",
                     InstallationDescription = r["InstallationDescription"] as string ?? "",
                     ScanningServerName = r["ScanningServerName"] as string ?? "",
+                    IsInitialPush = Convert.ToBoolean(r["IsInitialPush"]),
+                    IsDeleting = Convert.ToBoolean(r["IsDeleting"]),
                 });
             return list;
         }

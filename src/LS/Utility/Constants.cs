@@ -12,6 +12,11 @@ namespace LS.Utility
         public const string CloudPlatformSiteAndParticularNoun = "the Cloud site";
         public const string CloudPlatformSiteLinkAndNonParticularNoun = "link with a Cloud site";
         public const string CloudPlatformSiteUnlinkVerbAndParticularNoun = "unlink from the Cloud site";
+        public const string CloudComponent = "Cloud";
+        public const string CloudPlatformPageTitle = "Link to Cloud";
+        public const string CloudPlatformPageLinkButton = "Link to Cloud";
+        public const string CloudPlatformPageUnlinkTitle = "Unlink from Cloud";
+        public const string ProductName = "Miletra Cloud";
             /// <summary>Link schemes besides "://" links that a hyperlink custom field may start with.</summary>
         public static readonly string[] UrlProtocols = { "mailto:", "tel:", "callto:", "sip:", "file:", "\\\\" };
 }

@@ -14,5 +14,8 @@ namespace LS.Models.Cloud
         public string InstallationName { get; set; }
         public string InstallationDescription { get; set; }
         public string ScanningServerName { get; set; }
+        /// <summary>The sync server is pushing all of the installation's data for the first time / the link is being removed.</summary>
+        public bool IsInitialPush { get; set; }
+        public bool IsDeleting { get; set; }
     }
 }
