@@ -97,10 +97,17 @@ public class CloudLinkPagesTests(CloudLinkPagesFixture fixture) : IClassFixture<
 
             var database = await browser.GetStringAsync(_site.Url("configuration/LinkWithCloudSite/Database.aspx"));
             Assert.Matches(@"<td>[^<]+\\miletra_test_webconsole_wr14b</td>.*MB  </div></td><td>2</td>", database);
+
+            // the link page runs them all
+            var page = await browser.GetStringAsync(_site.Url("configuration/LinkWithCloudSite/Default.aspx"));
+            foreach (var part in new[] { "Site &lt;One&gt;</a>", "id=\"tblscanservers\"", "id=\"syncdatabase\"", "id=\"changesyncserverV2\"" })
+                Assert.Contains(part, page);
+            Assert.DoesNotContain("id=\"CheckPrerequisitesForm\"", page);
         }
         finally { _site.Sql("DELETE FROM tsysCloudConfiguration"); }
 
-        // not linked: the link's pages show nothing
+        // not linked: the link page offers the prerequisite checks, the link's pages show nothing
+        Assert.Contains("id=\"CheckPrerequisitesForm\"", await browser.GetStringAsync(_site.Url("configuration/LinkWithCloudSite/Default.aspx")));
         Assert.Equal("", (await browser.GetStringAsync(_site.Url("configuration/LinkWithCloudSite/InstallationStatus.aspx"))).Trim());
         Assert.DoesNotContain("tblscanservers", await browser.GetStringAsync(_site.Url("configuration/LinkWithCloudSite/ScanserversV2.aspx")));
     }

@@ -95,11 +95,13 @@ public class FirstRunCloudPagesTests(FirstRunCloudPagesFixture fixture) : IClass
     [Fact]
     public async Task LinkingCodeStaysBehindTheLicenceCheck()
     {
-        // no licence key and the toggle LinkToCloudNoKey off: the cloud link page's actions refuse before any cloud call
+        // no licence key and the toggle LinkToCloudNoKey off: the link actions refuse before any cloud call, the link page locks its form
         var browser = await AdminBrowser();
         var answer = await (await browser.PostAsync(_site.Url("configuration/LinkWithCloudSite/LinkWithCloudSiteActions.aspx?action=testlinkingcode"),
             new FormUrlEncodedContent(new Dictionary<string, string> { ["code"] = "ANYCODE" }))).Content.ReadAsStringAsync();
         Assert.Contains("A valid licence key is needed", answer);
+        var page = await browser.GetStringAsync(_site.Url("configuration/LinkWithCloudSite/Default.aspx"));
+        Assert.Matches("id=\"syncInfoText\"\\s+class=\"disabledbutton\"", page);
     }
 
     [Fact]
