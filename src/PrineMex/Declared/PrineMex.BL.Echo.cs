@@ -62,4 +62,6 @@ public partial interface IEchoManager
 public partial interface IPushScanning
 {
     void ProcessScanXml(string @scanXml, global::PrineMex.Domain.Echo.LsScanInfo @lsScanInfo, string @lspushXmlFilePath = "");
+    void GetScanFallBackFile();
+    void ScanFallBack();
 }

@@ -110,11 +110,12 @@ public partial class FileImportJob : PrineMex.Utilities.Jobs.JobDefinition
     public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
 }
 
-public partial class GetScanFallBackFileJob : PrineMex.Utilities.Jobs.JobDefinition
+// Fetches the scan files lspush left on the computers whose WMI scan fell back to it into the import folder
+// (PushScanningService.GetScanFallBackFile, which makes a pass at most once a minute by database time); every 15 seconds, like
+// QueueAgentScansFromDiskJob, which takes scan files from disk too.
+public partial class GetScanFallBackFileJob(PrineMex.BL.Echo.IPushScanning pushScanning) : PrineMex.Utilities.Jobs.JobDefinition(System.TimeSpan.FromSeconds(15))
 {
-    // Not yet written: registered, not scheduled.
-    public GetScanFallBackFileJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => pushScanning.GetScanFallBackFile();
 }
 
 public partial class InstallationDataAndScanServerStatusJob : PrineMex.Utilities.Jobs.JobDefinition
@@ -138,11 +139,67 @@ public partial class IntuneV2ScanningJob : PrineMex.Utilities.Jobs.JobDefinition
     public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
 }
 
-public partial class LdapConfigurationTestJob : PrineMex.Utilities.Jobs.JobDefinition
+// Tests the LDAP(S) configurations that target this server while their status is pending (tsysLdapConfigurationServers
+// LdapStatus/LdapsStatus 0: a new or changed configuration, or the test button of the scanning methods page): each protocol
+// with a port binds to the domain's controller (tsysDomainControllers, else the DNS name) on it as the ADSI schedule binds,
+// with the domain's ADSI credentials, then as the service's own account, and checks that the DNS domain has the configured
+// NetBIOS name; the result is 1 (ok) or 2 (error, with its text), a protocol without a port (disabled) is not tested. The
+// built-in "All domains" entry (no DNS or NetBIOS name) shows no status and is not tested. Every 10 seconds from the start,
+// like AdsiScheduleJob, which takes up the rows the web console marks to scan now.
+public partial class LdapConfigurationTestJob(PrineMex.BL.IScanConfig scanConfig, PrineMex.Utilities.Data.IDB db, PrineMex.Interfaces.IActiveDirectory activeDirectory,
+    PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator ldapConnectionCreator) : PrineMex.Utilities.Jobs.JobDefinition(System.TimeSpan.FromSeconds(10), awaitStart: true)
 {
-    // Not yet written: registered, not scheduled.
-    public LdapConfigurationTestJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e)
+    {
+        using var conn = db.NewDbConnection();
+        try
+        {
+            db.OpenConn(conn);
+            using var pending = db.ExecuteDataset(conn, "SELECT c.LdapId, c.Dns, c.Netbios, c.LdapPort, c.LdapsPort, s.LdapStatus, s.LdapsStatus FROM tsysLdapConfigurations c " +
+                "JOIN tsysLdapConfigurationServers s ON s.LdapId = c.LdapId WHERE s.ServerName = @server AND (s.LdapStatus = 0 OR s.LdapsStatus = 0) " +
+                "AND (COALESCE(c.Dns, '') <> '' OR COALESCE(c.Netbios, '') <> '')", db.NewDBParameter("@server", scanConfig.ThisServer));
+            foreach (System.Data.DataRow row in pending.Rows)
+            {
+                var (dns, netbios) = (PrineMex.Utilities.Utils.FixDbNull<string>(row["Dns"]) ?? "", PrineMex.Utilities.Utils.FixDbNull<string>(row["Netbios"]) ?? "");
+                foreach (var (secure, port, status) in new[] { (false, row["LdapPort"], row["LdapStatus"]), (true, row["LdapsPort"], row["LdapsStatus"]) })
+                {
+                    if (System.Convert.ToInt32(status) != 0) continue;
+                    var error = port is System.DBNull ? null : Test(dns, netbios, System.Convert.ToInt32(port), secure);
+                    var protocol = secure ? "Ldaps" : "Ldap";
+                    db.ExecuteNonQuery(conn, $"UPDATE tsysLdapConfigurationServers SET {protocol}Status = @status, {protocol}Error = @error, LastStatusCheck = " +
+                        scanConfig.SqlRepository.GetCurrentDateSql + " WHERE LdapId = @id AND ServerName = @server",
+                        db.NewDBParameter("@status", error == null ? 1 : 2), db.NewDBParameter("@error", (object)error ?? System.DBNull.Value),
+                        db.NewDBParameter("@id", row["LdapId"]), db.NewDBParameter("@server", scanConfig.ThisServer));
+                    PrineMex.Logging.Logger.LogSection(PrineMex.Logging.LogSection.ActiveDirectory, PrineMex.Logging.LogLevel.Info,
+                        $"{protocol.ToUpperInvariant()} configuration {dns} ({netbios}) tested: {error ?? "ok"}");
+                }
+            }
+        }
+        catch (System.Exception ex)
+        {
+            PrineMex.Logging.Logger.DBG(ex, "Error while testing the LDAP configurations");
+        }
+        finally
+        {
+            db.CloseConn(conn);
+        }
+    }
+
+    /// <summary>The error of one protocol's bind and NetBIOS check, null when both succeed.</summary>
+    private string Test(string dns, string netbios, int port, bool secure)
+    {
+        var domainController = scanConfig.TsysDomainControllers.GetData(netbios);
+        var server = global::PrineMex.ActiveDirectory.ChooseDomainController(domainController != null, domainController, dns) + ":" + port;
+        var domain = new PrineMex.Utilities.BaseClasses.Domain { DnsName = dns, NetbiosName = netbios, ADSIName = global::PrineMex.ActiveDirectory.ConvertDnsToAdsi(dns).ToLower() };
+        var credentials = scanConfig.CredentialManager.GetAllCredentialsForDomain(netbios).Get(PrineMex.Utilities.Credentials.CredentialFamily.ADSI);
+        string error = "", message = "";
+        var networkCredential = new System.Net.NetworkCredential();
+        using var connection = new PrineMex.BL.ActiveDirectory.LsLdapConnection(ldapConnectionCreator, domain, netbios, server, credentials, [], scanConfig,
+            PrineMex.Logging.LogSection.ActiveDirectory, PrineMex.Utilities.ScanningErrorType.None, ref error, ref networkCredential, ref message, secure);
+        if (connection.Connection == null) return string.IsNullOrEmpty(error) ? "Could not connect to " + server : error;
+        return activeDirectory.ValidateNetbiosForDomainByDns(connection.Connection, dns, netbios, ref error, PrineMex.Logging.LogSection.ActiveDirectory, networkCredential)
+            ? null : string.IsNullOrEmpty(error) ? "The NetBIOS name " + netbios + " does not match " + dns : error;
+    }
 }
 
 public partial class LecGetSiteInstallationsJob : PrineMex.Utilities.Jobs.JobDefinition
@@ -159,11 +216,11 @@ public partial class LecMessageHandlerJob : PrineMex.Utilities.Jobs.JobDefinitio
     public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
 }
 
-public partial class LsFallBackJob : PrineMex.Utilities.Jobs.JobDefinition
+// Gives up the lspush fallbacks whose scan has not come in 20 minutes after the push (PushScanningService.ScanFallBack: the asset
+// leaves the fallback list and the process table); every minute, the step of the fallback file pass.
+public partial class LsFallBackJob(PrineMex.BL.Echo.IPushScanning pushScanning) : PrineMex.Utilities.Jobs.JobDefinition(System.TimeSpan.FromMinutes(1))
 {
-    // Not yet written: registered, not scheduled.
-    public LsFallBackJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => pushScanning.ScanFallBack();
 }
 
 public partial class MailProcessingJob : PrineMex.Utilities.Jobs.JobDefinition
