@@ -14,7 +14,7 @@ public class ActiveDirectoryTests
     private const string Db = "miletra_test_ad";
     private const int Port = 9587;
 
-    private static void KinitServiceAccount()
+    internal static void KinitServiceAccount()
     {
         var cache = Path.Combine(Path.GetTempPath(), "miletra-test-ad-krb5cc");
         using var kinit = Process.Start(new ProcessStartInfo("kinit", ["-c", cache, "aduser"]) { RedirectStandardInput = true, RedirectStandardOutput = true })!;
@@ -48,6 +48,27 @@ public class ActiveDirectoryTests
                 Assert.Contains("does not match NetBIOS domain MILETRA",
                     await Eventually(() => Sql(Db, "SELECT ErrorText FROM tsysLogSchedule WHERE LastScanned IS NOT NULL"), "MILETRA", 90));
                 Assert.DoesNotContain("NotImplementedException", log().Split('\n').Where(l => l.Contains("[AD]") || l.Contains("ADSI") || l.Contains("adsi")));
+            });
+    }
+
+    // the scanning methods page's LDAP(S) configurations of this server, pending (0) as a new or changed one or its Test button leaves them
+    [Fact]
+    public Task The_ldap_configuration_test_binds_each_pending_protocol_and_checks_the_netbios_name()
+    {
+        KinitServiceAccount();
+        return RunService(Db + "_ldaptest", Port + 1,
+            $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1'), ('{ThisServer}', 'WRONGNB', '127.0.0.1');" +
+            "INSERT INTO tsysLdapConfigurations (LdapId, Description, Dns, Netbios, LdapPort, LdapsPort) VALUES " +
+            "(10, 'lab', 'miletra.test', 'MILETRA', 389, 636), (11, 'wrong', 'miletra.test', 'WRONGNB', 389, NULL), (12, 'elsewhere', 'miletra.test', 'MILETRA', 389, NULL);" +
+            $"INSERT INTO tsysLdapConfigurationServers (LdapId, ServerName) VALUES (10, '{ThisServer}'), (11, '{ThisServer}'), (12, 'other')", async (_, _) =>
+            {
+                const string rows = "SELECT s.LdapId, LdapStatus, COALESCE(LdapError, '-'), LdapsStatus, COALESCE(LdapsError, '-'), LastStatusCheck IS NOT NULL " +
+                                    "FROM tsysLdapConfigurationServers s JOIN tsysLdapConfigurations c ON c.LdapId = s.LdapId WHERE c.Description <> '' ORDER BY s.LdapId";
+                var tested = await Eventually(() => Sql(Db + "_ldaptest", rows), "\n11\t2");
+                // LDAP binds with the service account's ticket; nothing listens for LDAPS on 636; a disabled protocol is not tested
+                Assert.Matches(@"^10\t1\t-\t2\t[^\t]+\t1\n11\t2\t[^\t]*MILETRA[^\t]*\t1\t-\t1\n12\t0\t-\t0\t-\t0$", tested);
+                // the "All domains" entry this server got at its start shows no status and stays untested
+                Assert.Equal("0\t0", Sql(Db + "_ldaptest", "SELECT LdapStatus, LdapsStatus FROM tsysLdapConfigurationServers s JOIN tsysLdapConfigurations c ON c.LdapId = s.LdapId WHERE c.Dns IS NULL"));
             });
     }
 }

@@ -171,7 +171,7 @@ public partial class LdapConfigurationTestJob(PrineMex.BL.IScanConfig scanConfig
                         db.NewDBParameter("@status", error == null ? 1 : 2), db.NewDBParameter("@error", (object)error ?? System.DBNull.Value),
                         db.NewDBParameter("@id", row["LdapId"]), db.NewDBParameter("@server", scanConfig.ThisServer));
                     PrineMex.Logging.Logger.LogSection(PrineMex.Logging.LogSection.ActiveDirectory, PrineMex.Logging.LogLevel.Info,
-                        $"{protocol.ToUpperInvariant()} configuration {dns} ({netbios}) tested: {error ?? "ok"}");
+                        $"{protocol.ToUpperInvariant()} configuration {dns} ({netbios}) " + (port is System.DBNull ? "disabled, not tested" : $"tested: {error ?? "ok"}"));
                 }
             }
         }

@@ -441,7 +441,7 @@ namespace PrineMex.BL.Aix
 {
     partial class LsFallBackListManager
     {
-        public object LockLsFallBackList { get; set; }
+        public object LockLsFallBackList { get; set; } = new();
     }
 }
 namespace PrineMex.BL.Aix
