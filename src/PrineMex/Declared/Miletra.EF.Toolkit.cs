@@ -13,8 +13,14 @@ internal static partial class GeneratedExtensions
         var key = table + "." + keyColumn.Trim();
         value.ExecuteNonQuery(db, $"DELETE FROM {table} WHERE {key} IN (SELECT {key} FROM {table}{string.Concat(joins.Select(j => j.ToSql(table)))} WHERE {condition})");
     }
-    public static int ExecuteInsertBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2) => throw new NotImplementedException();
-    public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, bool arg2) => throw new NotImplementedException();
+    // the key the insert generated
+    public static int ExecuteInsertBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, System.Data.IDbDataParameter arg2)
+    {
+        var id = 0;
+        value.ExecuteInsert(conn, arg1, ref id, arg2);
+        return id;
+    }
+    public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, bool arg2) => value.ExecuteScalar(conn, arg1);
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => value.ExecuteScalar(conn, arg1);
     public static int FixDbNullInt(this object value) => PrineMex.Utilities.Utils.FixDbNullInt(value);
     public static global::PrineMex.LECServiceAgent.Domain.MultiregionConfig GetConfig(this global::PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager value) => throw new NotImplementedException();
@@ -22,7 +28,13 @@ internal static partial class GeneratedExtensions
     public static PrineMex.Utilities.License.LecDigitalLicense GetDigitalLicense(this global::PrineMex.LECServiceAgent.Interfaces.ISA.IEnterpriseServiceAgent value, global::PrineMex.LECServiceAgent.Interfaces.ISA.IGraphQLClient graphQLClient, object cloudConfiguration) => throw new NotImplementedException();
     public static string GetFirst(this System.Collections.Generic.IEnumerable<dynamic> value) => (string)value.FirstOrDefault();
     public static string GetSnmpString(this object value) => throw new NotImplementedException();
-    public static int GetUniqueKeyBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, string arg2, System.Data.IDbDataParameter arg3) => throw new NotImplementedException();
+    // the key (first column) of the row the select finds, else of the row the insert adds; both take the one parameter
+    public static int GetUniqueKeyBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, string arg2, System.Data.IDbDataParameter arg3)
+    {
+        var found = value.ExecuteScalar(conn, arg1, value.NewDBParameter(arg3.ParameterName, arg3.Value));
+        if (found != null && found != System.DBNull.Value) return System.Convert.ToInt32(found);
+        return value.ExecuteInsertBreakingNetwork(conn, arg2, value.NewDBParameter(arg3.ParameterName, arg3.Value));
+    }
     public static bool HasAccessToFeatures(this bool value) => throw new NotImplementedException();
     public static void InitAsset(this ComputerScanner value, object e, System.Data.IDbConnection i) => throw new NotImplementedException();
     // a protocol banner as one line: control characters (CR/LF/tab...) and runs of blanks become one space, ends trimmed

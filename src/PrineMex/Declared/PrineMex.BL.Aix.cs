@@ -6,27 +6,6 @@ public partial class AdComputerManager : PrineMex.IBL.ActiveDirectory.IAdCompute
     public int AddNonWindowsComputer(string ipAddress, object macAddress, string computerName, string netbios, object context) => throw new NotImplementedException();
 }
 
-public partial class AdGroupManager : PrineMex.IBL.ActiveDirectory.IAdGroupManager
-{
-    // the stored AD groups with their AD object (tblADGroups is the group subtype of tblADObjects)
-    public System.Collections.Generic.List<PrineMex.AdCleanup.AdGroup> GetAllIncludingAdObjects(PrineMex.DL.DatabaseContext context) =>
-        Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.SqlQueryRaw<PrineMex.AdCleanup.AdObject>(context.Database,
-            "SELECT tblADObjects.ADObjectID AS Id, tblADObjects.Domain, tblADObjects.sAMAccountName AS SamAccountName FROM tblADGroups INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADGroups.ADObjectID")
-        .AsEnumerable().Select(o => new PrineMex.AdCleanup.AdGroup { AdObject = o }).ToList();
-    public void Remove(PrineMex.AdCleanup.AdGroup adGroup, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
-}
-
-public partial class AdUserManager : PrineMex.IBL.ActiveDirectory.IAdUserManager
-{
-    // the stored AD users, but for those of the domains given as unavailable (lower case)
-    public System.Collections.Generic.List<PrineMex.AdCleanup.AdUser> GetAll(PrineMex.DL.DatabaseContext context, System.Collections.Generic.List<string> unavailableDomains) =>
-        Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.SqlQueryRaw<PrineMex.AdCleanup.AdUser>(context.Database, "SELECT Username, Userdomain FROM tblADusers")
-        .AsEnumerable().Where(u => u.Userdomain == null || !unavailableDomains.Contains(u.Userdomain.ToLower())).ToList();
-    // the domains of the AD users the service has stored
-    public System.Collections.Generic.IEnumerable<string> GetAllUserDomains(Miletra.EF.Toolkit.IDbContext context) =>
-        Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.SqlQueryRaw<string>(((Microsoft.EntityFrameworkCore.DbContext)context).Database, "SELECT DISTINCT Userdomain AS Value FROM tblADusers").ToList();
-}
-
 public partial class AixManager : PrineMex.IBL.Aix.IAixManager
 {
     public void SaveAixData(object e, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
@@ -144,10 +123,6 @@ public partial class AssetTypeExcludeManager : PrineMex.IBL.Aix.IAssetTypeExclud
 }
 
 public partial class AssetTypeManager : PrineMex.IBL.Aix.IAssetTypeManager
-{
-}
-
-public partial class AssetUserRelationManager : Miletra.EF.Toolkit.IAssetUserRelationManager
 {
 }
 

@@ -8,7 +8,9 @@ public partial interface ILapsCredentialManager
 
 public partial class PrivacyManager : PrineMex.IBL.Privacy.IPrivacyManager
 {
-    public bool AllowsMetrics(System.Data.IDbConnection conn) => throw new NotImplementedException();
+    // the privacy option "metrics may be gathered" (tsysconfig.senddata, as the web console's privacy options write it)
+    public bool AllowsMetrics(System.Data.IDbConnection conn) =>
+        System.Convert.ToBoolean(PrineMex.DL.Infrastructure.DB.Instance.ExecuteScalar(conn, "SELECT senddata FROM tsysconfig"));
     // an install the service has seen before keeps the web server type it has; what a new smart install gets is not in the repo
     public void FixWebServerTypeForSmartInstall(bool isNewInstall, System.Data.IDbConnection conn)
     {

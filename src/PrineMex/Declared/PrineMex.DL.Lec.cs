@@ -7,7 +7,6 @@ public partial class AMQDefinitionRepository : PrineMex.IDL.Aix.IAMQDefinitionRe
 
 public partial class AssetRepository : PrineMex.IDL.IAssetRepository, Miletra.EF.Toolkit.IRepository
 {
-    bool PrineMex.IDL.IAssetRepository.DoAnyLsAgentWindowsAssetsExist(Miletra.EF.Toolkit.IDbContext @arg0) => throw new NotImplementedException();
     System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetByIdsAndScanServer(System.Collections.Generic.List<int> @arg0, object @thisServer, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
     System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetsFromGroup(object @assetGroupId, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
     System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetsWithDeviceRecognition(Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
@@ -17,13 +16,6 @@ public partial class AssetRepository : PrineMex.IDL.IAssetRepository, Miletra.EF
 public partial class DynamicGroupRepository : PrineMex.IDL.IDynamicGroupRepository
 {
     public System.Data.DataTable Querybuilder(object assetGroupId, object thisServer, System.Data.IDbConnection dbConnection, int arg3, bool arg4, bool arg5) => throw new NotImplementedException();
-}
-
-public partial class WebTabControlRepository : PrineMex.IDL.Lec.IWebTabControlRepository
-{
-    public System.Collections.Generic.List<PrineMex.Domain.vCenter.WebTabControl> GetIFrameControls(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
-    public void RemoveIFrameControlById(object id, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
-    public void UpdateIFrameControl(PrineMex.Domain.vCenter.WebTabControl item2, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
 }
 
 public partial class WebTabRepository : PrineMex.IDL.Aix.IWebTabRepository

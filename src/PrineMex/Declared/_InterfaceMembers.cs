@@ -467,20 +467,6 @@ namespace PrineMex.LECServiceAgent.BL
     }
 }
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
-namespace PrineMex.BL.Aix
-{
-    partial class AdUserManager
-    {
-        public void RemoveBy(string @key, string @adDomainName, global::PrineMex.DL.DatabaseContext @context) => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.BL.Aix
-{
-    partial class AssetUserRelationManager
-    {
-        public void RemoveBy(string @key, string @adDomainName, global::PrineMex.DL.DatabaseContext @context) => throw new NotImplementedException();
-    }
-}
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.
 // Interface members the declared classes implement; bodies not yet written throw NotImplementedException.

@@ -55,6 +55,13 @@ public partial class AssetRepository
             .Where(ip => ToNumber(ip) is { } number && number >= first && number <= last).ToList();
     }
 
+    /// <summary>Whether any Windows asset (type -1, as the cleanup's SQL numbers it) is linked to an LsAgent (tblEchoAssets).</summary>
+    bool PrineMex.IDL.IAssetRepository.DoAnyLsAgentWindowsAssetsExist(IDbContext arg0)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(arg0);
+        return db.ExecuteScalar(conn, "SELECT 1 FROM tblEchoAssets e JOIN tblAssets a ON a.AssetID = e.AssetID WHERE a.Assettype = -1 LIMIT 1") != null;
+    }
+
     private static uint? ToNumber(string ip) =>
         IPAddress.TryParse(ip, out var address) && address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
             ? System.Buffers.Binary.BinaryPrimitives.ReadUInt32BigEndian(address.GetAddressBytes()) : null;
