@@ -170,4 +170,29 @@ public class ServiceStartTests
             using var file = new FileStream(Path.Combine(dir, "LsAgent.exe_Error.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             Assert.Contains("Service started successfully", new StreamReader(file).ReadToEnd());
         });
+
+    private static Action<string> AppSettings(string settings) => dir =>
+    {
+        var config = Path.Combine(dir, "PrineMex.dll.config");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("<appSettings>", "<appSettings>" + settings));
+    };
+
+    [Fact]
+    public Task The_start_applies_a_one_shot_auto_update_setting_and_caches_the_extended_display_catalog() => RunService(Db + "_autoupdate", 19783,
+        "INSERT INTO tsysAutoUpdateConfig (AutoUpdateId, AutoUpdateType, LastChanged, Days) VALUES (1, 2, '2026-01-01', '0101010');" +
+        "INSERT INTO tblExtendedDisplayUni (SizeInInch) VALUES (24), (27)", async (_, log) =>
+        {
+            // DisableAutoUpdate turns the first row's auto update off (its days stay) and is then cleared in the program's settings
+            Assert.Equal("0\t0101010\t1", Sql(Db + "_autoupdate", "SELECT AutoUpdateType, Days, LastChanged > '2026-01-01' FROM tsysAutoUpdateConfig"));
+            Assert.Contains("2 rows successfully loaded into extended display cache", await ServiceJobsTests.Eventually(log, "extended display cache"));
+        }, prepare: AppSettings("<add key=\"FeatureToggle.AutoUpdate\" value=\"1\" /><add key=\"FeatureToggle.ProductivityDisplays\" value=\"1\" />" +
+            "<add key=\"DisableAutoUpdate\" value=\"1\" />"),
+        inProgramDir: dir => Assert.Contains("<add key=\"DisableAutoUpdate\" value=\"0\" />", File.ReadAllText(Path.Combine(dir, "PrineMex.dll.config"))));
+
+    [Fact]
+    public Task Enabling_auto_update_at_start_makes_the_settings_row_the_console_would_when_there_is_none() => RunService(Db + "_autoupdate_new", 19784, null, (_, _) =>
+        {
+            Assert.Equal("1\t1\t0000000", Sql(Db + "_autoupdate_new", "SELECT AutoUpdateId, AutoUpdateType, Days FROM tsysAutoUpdateConfig"));
+            return Task.CompletedTask;
+        }, prepare: AppSettings("<add key=\"FeatureToggle.AutoUpdate\" value=\"1\" /><add key=\"EnableAutoUpdate\" value=\"1\" />"));
 }

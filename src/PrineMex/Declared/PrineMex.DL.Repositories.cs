@@ -178,11 +178,6 @@ public partial class MacApplicationRepository : Miletra.EF.Toolkit.IRepository, 
     public dynamic GetByAssetIdWithSoftwareUnis(int assetId, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
-public partial class AutoUpdateConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.AutoUpdate.IAutoUpdateConfigRepository
-{
-    public void UpdateType(int arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
-}
-
 public partial class CloudSiteInstallationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.ICloudSiteInstallationRepository
 {
     public bool GetHasOtInstall(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
