@@ -824,6 +824,9 @@ ALTER TABLE tblDeviceRecognition ADD COLUMN IF NOT EXISTS Lastchanged DATETIME N
 CREATE TABLE IF NOT EXISTS tsysRecognitionQueue (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, Queued DATETIME NULL, KEY (AssetID));
 -- the change times the recognition settings stamp (SystemUpdateRepository.UpdateCacheItems: servers, negotiated terms)
 ALTER TABLE tsysupdate ADD COLUMN IF NOT EXISTS LecServers DATETIME NULL, ADD COLUMN IF NOT EXISTS LecNarrow DATETIME NULL;
+-- the upgrade's installation notifications (LocalInstallationNotificationManager.AddAndSave): link titles, whether a user may dismiss it, the permission to see it
+ALTER TABLE tsysInstallationNotifications ADD COLUMN IF NOT EXISTS CustomKbUrlTitle VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS IsDismissable BIT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS PermissionId INT NULL;
 -- SVC-10 end
 -- device recognition's OS step (ScannedAssetRecognitionManager): the OS release it gives a Linux, macOS or Chrome OS asset, and the
 -- OS catalog it names a Windows version from (the last word of the OS's full name)

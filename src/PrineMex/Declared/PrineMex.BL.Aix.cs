@@ -227,9 +227,26 @@ public partial class LicenseTokenManager : PrineMex.IBL.Aix.ILicenseTokenManager
 
 public partial class LocalInstallationNotificationManager : PrineMex.IBL.ILocalInstallationNotificationManager
 {
-    public void AddAndSave(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    // a notification of the installation (tsysInstallationNotifications, shown in the web console's menu); without a context on its own connection
+    public void AddAndSave(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using var own = arg1 == null ? db.NewDbConnection() : null;
+        var conn = own ?? PrineMex.BL.MacAddress.AssetMacAddressManager.Open(arg1).Item2;
+        db.ExecuteNonQuery(conn, "INSERT INTO tsysInstallationNotifications (Category, Criticality, Title, Description, Icon, KbUrl, CustomKbUrlTitle, IsDismissable, PermissionId) " +
+            "VALUES (@Category, @Criticality, @Title, @Description, @Icon, @KbUrl, @CustomKbUrlTitle, @IsDismissable, @PermissionId)",
+            db.NewDBParameter("@Category", System.Convert.ToInt32(arg0.Category)), db.NewDBParameter("@Criticality", System.Convert.ToInt32(arg0.Criticality)),
+            db.NewDBParameter("@Title", arg0.Title), db.NewDBParameter("@Description", arg0.Description), db.NewDBParameter("@Icon", arg0.Icon),
+            db.NewDBParameter("@KbUrl", arg0.KbUrl), db.NewDBParameter("@CustomKbUrlTitle", arg0.CustomKbUrlTitle), db.NewDBParameter("@IsDismissable", arg0.IsDismissable),
+            db.NewDBParameter("@PermissionId", arg0.PermissionId));
+    }
     public void AddAndSaveNonExistingHighMemoryUsageNotification(string msg, string desc, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void DeleteLocalInstallationNotification(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    // the notification (by its title) goes
+    public void DeleteLocalInstallationNotification(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(arg1);
+        db.ExecuteNonQuery(conn, "DELETE FROM tsysInstallationNotifications WHERE Title = @Title", db.NewDBParameter("@Title", arg0.Title));
+    }
     // the scanning servers' version-mismatch notifications (tsysInstallationNotifications, NotificationType 2) once every registered server
     // runs one version: the update they link to is done
     public void DeleteLocalInstallationNotifications(Miletra.EF.Toolkit.IDbContext context)
