@@ -43,4 +43,19 @@ public class AssetChangeLogTests
         Assert.Equal((true, false, false), ((bool)Past("LastSourceIs", 100, AssetField.OS_NAME, AssetChangeSource.Recognition)!,
             (bool)Past("LastSourceIs", 100, AssetField.OS_NAME, AssetChangeSource.Scan)!, (bool)Past("LastSourceIs", 100, AssetField.MODEL, AssetChangeSource.Recognition)!));
     }
+
+    [Fact]
+    public void The_upgrade_logs_what_recognition_gave_the_assets_it_recognised_as_set_by_recognition()
+    {
+        // behind the licence and recognition-server checks of CreateAssetChangeLog.Execute: the work it then runs
+        Assert.NotNull(SavePipelineTests.Wiring);
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, AssetType, OScode, Mac) VALUES " +
+            "(110, 'rec110', 'rec110', 0, 'Debian 12', '02:00:00:00:01:10'), (111, 'rec111', 'rec111', 0, 'Windows 11', '02:00:00:00:01:11'), (112, 'norec', 'norec', 0, 'Debian 12', '02:00:00:00:01:12');" +
+            "INSERT INTO tblDeviceRecognition (MacAddress, Type, OsName) VALUES ('02:00:00:00:01:10', 0, 'Debian 12'), ('02:00:00:00:01:11', 0, 'Windows 10')");
+        DiContainer.GetInstance<PrineMex.UpgradeActions.ICreateAssetChangeLog>().CreateAssetChangeLogForExistingAssets();
+
+        // each field the recognition gave (its value still the asset's) is logged as recognition's; an asset without recognition gets none
+        Assert.Equal("110\tASSET_TYPE\tRecognition\t0\n110\tOS_NAME\tRecognition\tDebian 12\n111\tASSET_TYPE\tRecognition\t0",
+            Sql(Db, "SELECT AssetId, Field, Source, NewValue FROM tblAssetChangeLog WHERE AssetId BETWEEN 110 AND 112 ORDER BY AssetId, Field"));
+    }
 }

@@ -62,6 +62,17 @@ public partial class AssetRepository
         return db.ExecuteScalar(conn, "SELECT 1 FROM tblEchoAssets e JOIN tblAssets a ON a.AssetID = e.AssetID WHERE a.Assettype = -1 LIMIT 1") != null;
     }
 
+    /// <summary>The assets whose MAC has a device recognition (tblDeviceRecognition), for their first change logs at the upgrade.</summary>
+    List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetsWithDeviceRecognition(IDbContext context)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(context);
+        using var rows = db.ExecuteDataset(conn, "SELECT * FROM tblAssets WHERE Mac IN (SELECT MacAddress FROM tblDeviceRecognition) ORDER BY AssetID");
+        var assets = PrineMex.Utilities.Utils.DataTableToList<PrineMex.Domain.Asset>(rows);
+        for (var i = 0; i < assets.Count; i++)
+            assets[i].Id = System.Convert.ToInt32(rows.Rows[i]["AssetID"]);
+        return assets;
+    }
+
     private static uint? ToNumber(string ip) =>
         IPAddress.TryParse(ip, out var address) && address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
             ? System.Buffers.Binary.BinaryPrimitives.ReadUInt32BigEndian(address.GetAddressBytes()) : null;
