@@ -1,0 +1,42 @@
+using System.Reflection;
+using PrineMex;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// The SQL Server upgrade (UpgradeManager) stops on MariaDB at its schema version query, as its own catch has it; its steps past that
+/// point run here on their own, as the upgrade runs them after each script of an existing installation.
+/// </summary>
+[Collection("PrineMex in-process")]
+public class UpgradeTests
+{
+    private const string Db = "miletra_test_inprocess";
+
+    private static string State(string url, string urls) =>
+        $"<state><url>{url}</url><height>300</height><title>news</title><daily>0</daily><urls>{urls}</urls></state>";
+
+    [Fact]
+    public void The_upgrade_takes_the_products_own_addresses_out_of_the_dashboards_web_site_widgets()
+    {
+        Assert.NotNull(SavePipelineTests.Wiring);
+        Sql(Db, "INSERT INTO tsysTabControls (ID, TabID, ControlID) VALUES (901, 1, 6), (902, 1, 6), (903, 1, 6), (904, 1, 6), (905, 1, 6), (906, 1, 1);" +
+            "INSERT INTO widgetstate (widgetid, statedata) VALUES " +
+            $"(901, '{State("https://www.miletra.example/news", "https://www.miletra.example/a;https://other.example/b")}'), " +
+            $"(902, '{State("https://www.miletra.example/news", "https://www.miletra.example/a")}'), " +
+            $"(903, '{State("https://intranet.example/", "https://www.miletra.example/a;https://other.example/c")}'), " +
+            $"(904, '{State("https://intranet.example/", "https://other.example/d")}'), " +
+            "(905, 'no xml: miletra.example'), (906, 'a note on miletra.example')");
+        using var conn = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        typeof(global::UpgradeManager).GetMethod("UpdateDatabaseOnExistingInstallations", BindingFlags.NonPublic | BindingFlags.Static, [typeof(System.Data.IDbConnection)])!
+            .Invoke(null, [conn]);
+
+        // the product's URLs leave the list; where the main URL was one, the first URL left takes its place, and a widget with
+        // none left goes with its state; a state that is no XML, a widget without the product's URLs and other widgets stay
+        Assert.Equal("901\thttps://other.example/b\t;\n903\thttps://intranet.example/\t;https://other.example/c\n904\thttps://intranet.example/\thttps://other.example/d",
+            Sql(Db, "SELECT widgetid, ExtractValue(statedata, '/state/url'), ExtractValue(statedata, '/state/urls') FROM widgetstate WHERE widgetid BETWEEN 901 AND 904 ORDER BY widgetid"));
+        Assert.Equal("no xml: miletra.example\na note on miletra.example", Sql(Db, "SELECT statedata FROM widgetstate WHERE widgetid > 904 ORDER BY widgetid"));
+        Assert.Equal("901\n903\n904\n905\n906", Sql(Db, "SELECT ID FROM tsysTabControls WHERE ID > 900 ORDER BY ID"));
+    }
+}
