@@ -6,27 +6,6 @@ public partial class AdComputerManager : PrineMex.IBL.ActiveDirectory.IAdCompute
     public int AddNonWindowsComputer(string ipAddress, object macAddress, string computerName, string netbios, object context) => throw new NotImplementedException();
 }
 
-public partial class AdGroupManager : PrineMex.IBL.ActiveDirectory.IAdGroupManager
-{
-    // the stored AD groups with their AD object (tblADGroups is the group subtype of tblADObjects)
-    public System.Collections.Generic.List<PrineMex.AdCleanup.AdGroup> GetAllIncludingAdObjects(PrineMex.DL.DatabaseContext context) =>
-        Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.SqlQueryRaw<PrineMex.AdCleanup.AdObject>(context.Database,
-            "SELECT tblADObjects.ADObjectID AS Id, tblADObjects.Domain, tblADObjects.sAMAccountName AS SamAccountName FROM tblADGroups INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADGroups.ADObjectID")
-        .AsEnumerable().Select(o => new PrineMex.AdCleanup.AdGroup { AdObject = o }).ToList();
-    public void Remove(PrineMex.AdCleanup.AdGroup adGroup, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
-}
-
-public partial class AdUserManager : PrineMex.IBL.ActiveDirectory.IAdUserManager
-{
-    // the stored AD users, but for those of the domains given as unavailable (lower case)
-    public System.Collections.Generic.List<PrineMex.AdCleanup.AdUser> GetAll(PrineMex.DL.DatabaseContext context, System.Collections.Generic.List<string> unavailableDomains) =>
-        Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.SqlQueryRaw<PrineMex.AdCleanup.AdUser>(context.Database, "SELECT Username, Userdomain FROM tblADusers")
-        .AsEnumerable().Where(u => u.Userdomain == null || !unavailableDomains.Contains(u.Userdomain.ToLower())).ToList();
-    // the domains of the AD users the service has stored
-    public System.Collections.Generic.IEnumerable<string> GetAllUserDomains(Miletra.EF.Toolkit.IDbContext context) =>
-        Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.SqlQueryRaw<string>(((Microsoft.EntityFrameworkCore.DbContext)context).Database, "SELECT DISTINCT Userdomain AS Value FROM tblADusers").ToList();
-}
-
 public partial class AixManager : PrineMex.IBL.Aix.IAixManager
 {
     public void SaveAixData(object e, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
@@ -147,10 +126,6 @@ public partial class AssetTypeManager : PrineMex.IBL.Aix.IAssetTypeManager
 {
 }
 
-public partial class AssetUserRelationManager : Miletra.EF.Toolkit.IAssetUserRelationManager
-{
-}
-
 public partial class AzureScanningManager : PrineMex.IBL.Azure.IAzureScanningManager
 {
 }
@@ -252,9 +227,26 @@ public partial class LicenseTokenManager : PrineMex.IBL.Aix.ILicenseTokenManager
 
 public partial class LocalInstallationNotificationManager : PrineMex.IBL.ILocalInstallationNotificationManager
 {
-    public void AddAndSave(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    // a notification of the installation (tsysInstallationNotifications, shown in the web console's menu); without a context on its own connection
+    public void AddAndSave(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using var own = arg1 == null ? db.NewDbConnection() : null;
+        var conn = own ?? PrineMex.BL.MacAddress.AssetMacAddressManager.Open(arg1).Item2;
+        db.ExecuteNonQuery(conn, "INSERT INTO tsysInstallationNotifications (Category, Criticality, Title, Description, Icon, KbUrl, CustomKbUrlTitle, IsDismissable, PermissionId) " +
+            "VALUES (@Category, @Criticality, @Title, @Description, @Icon, @KbUrl, @CustomKbUrlTitle, @IsDismissable, @PermissionId)",
+            db.NewDBParameter("@Category", System.Convert.ToInt32(arg0.Category)), db.NewDBParameter("@Criticality", System.Convert.ToInt32(arg0.Criticality)),
+            db.NewDBParameter("@Title", arg0.Title), db.NewDBParameter("@Description", arg0.Description), db.NewDBParameter("@Icon", arg0.Icon),
+            db.NewDBParameter("@KbUrl", arg0.KbUrl), db.NewDBParameter("@CustomKbUrlTitle", arg0.CustomKbUrlTitle), db.NewDBParameter("@IsDismissable", arg0.IsDismissable),
+            db.NewDBParameter("@PermissionId", arg0.PermissionId));
+    }
     public void AddAndSaveNonExistingHighMemoryUsageNotification(string msg, string desc, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void DeleteLocalInstallationNotification(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
+    // the notification (by its title) goes
+    public void DeleteLocalInstallationNotification(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(arg1);
+        db.ExecuteNonQuery(conn, "DELETE FROM tsysInstallationNotifications WHERE Title = @Title", db.NewDBParameter("@Title", arg0.Title));
+    }
     // the scanning servers' version-mismatch notifications (tsysInstallationNotifications, NotificationType 2) once every registered server
     // runs one version: the update they link to is done
     public void DeleteLocalInstallationNotifications(Miletra.EF.Toolkit.IDbContext context)
