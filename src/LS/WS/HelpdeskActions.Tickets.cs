@@ -115,8 +115,9 @@ namespace LS.WS
         }
 
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
-        /// (a ticket from the new ticket form: tsubject, tdescription as its first note, ttype, tpriority, sourceselect, the assets assetsconcerning names, for the
-        /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number). Other actions
+        /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
+        /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
+        /// subscribeself (ticks: ids joined by '|'), and the Save of the team and priority dialogs (POST). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -127,6 +128,19 @@ namespace LS.WS
             {
                 case "savenewticket":
                     SaveNewTicket(ret, request.Form);
+                    break;
+                case "unassign":
+                    Unassign(ret, int.TryParse(request["id"], out var unassignId) ? unassignId : 0);
+                    break;
+                case "subscribeself":
+                    SubscribeSelf(ret, TicketIds(request.Form["ticks"]));
+                    break;
+                // the dialogs' Save (StandardDialog): the form's fields and the chosen tickets as AssetIDS; a GET renders the form
+                case "changeteams" when request.HttpMethod == "POST":
+                    ChangeTeams(ret, DialogTickets(request), int.TryParse(request.Form["teamid"], out var teamId) ? teamId : 0, int.TryParse(request.Form["subscr"], out var subscr) ? subscr : 0);
+                    break;
+                case "changepriorities" when request.HttpMethod == "POST":
+                    ChangePriorities(ret, DialogTickets(request), int.TryParse(request.Form["priority"], out var priorityId) ? priorityId : 0);
                     break;
                 default:
                     return;
@@ -149,13 +163,15 @@ namespace LS.WS
             { ret.Error = true; ret.Emsg = Tr.Do("This ticket type does not exist"); return; }
             var from = user.IsAgent() && int.TryParse(form["clientconcerning"], out var client) && client > 0 ? client : user.UserId;
             int? Int(string v) => int.TryParse(v, out var i) && i > 0 ? i : (int?)null;
+            var priority = Int(form["tpriority"]) ?? Int(DB.ExecuteScalar("SELECT defaultpriority FROM htblsettings")?.ToString()); // the form preselects the default
             DB.ExecuteNonQuery("INSERT INTO htblticket (subject, date, fromuserid, agentid, tickettypeid, ticketstateid, priorityid, sourceid) VALUES " +
                                "(@subject, NOW(), @from, @agent, @type, (SELECT MIN(ticketstateid) FROM htblticketstates WHERE isdefault = 1), @priority, @source)",
                 DB.NewDBParameter("@subject", subject), DB.NewDBParameter("@from", from), DB.NewDBParameter("@agent", user.IsAgent() ? Int(form["agentassign"]) : null),
-                DB.NewDBParameter("@type", type), DB.NewDBParameter("@priority", Int(form["tpriority"])), DB.NewDBParameter("@source", Int(form["sourceselect"])));
+                DB.NewDBParameter("@type", type), DB.NewDBParameter("@priority", priority), DB.NewDBParameter("@source", Int(form["sourceselect"])));
             var ticketId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ticketid) FROM htblticket WHERE fromuserid = @from AND subject = @subject",
                 DB.NewDBParameter("@from", from), DB.NewDBParameter("@subject", subject)));
-            DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 1)",
+            // the description is the ticket's note of type 3 (the duplicate and description history dialogs read it so)
+            DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 3)",
                 DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@userid", user.UserId), DB.NewDBParameter("@note", description));
             // the assets the form picked (assetsconcerning: asset ids separated by ';')
             foreach (var asset in (form["assetsconcerning"] ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Distinct())

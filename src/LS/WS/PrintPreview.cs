@@ -28,7 +28,7 @@ namespace LS.WS
                 "SELECT htblticket.ticketid, htblticket.subject, htblticket.date, htblticket.fromuserid, IFNULL(htblticket.agentid, 0) AS agentid, htblticket.tickettypeid," +
                 " htblticket.ticketstateid, 0 AS teamid, '' AS teamcolor, fromuser.username AS fromusername, IFNULL(fromuser.email, '') AS fromemail, IFNULL(agent.name, '') AS agentname," +
                 " IFNULL(agent.email, '') AS agentemail, IFNULL(htblsource.name, '') AS sourcename, IFNULL(htblsource.icon, '') AS sourceicon, htblticket.spam," +
-                " (SELECT note FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid ORDER BY noteid LIMIT 1) AS description" +
+                " (SELECT note FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid AND htblnotes.notetype = 3 ORDER BY noteid LIMIT 1) AS description" +
                 " FROM htblticket LEFT JOIN htblusers fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblusers agent ON agent.userid = htblticket.agentid" +
                 " LEFT JOIN htblsource ON htblsource.sourceid = htblticket.sourceid WHERE htblticket.ticketid = @tid", id);
             if (ticketdetails.Rows.Count == 0) { HttpContext.Current.Response.Redirect(General.PathPrefix() + "helpdesk/Tickets.aspx?notAllowed=true"); return; }

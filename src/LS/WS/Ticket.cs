@@ -33,7 +33,7 @@ namespace LS.WS
                 " htblticket.spam, htblticket.priorityid, fromuser.name AS fromname, fromuser.username AS fromusername, fromuser.userdomain AS fromuserdomain," +
                 " fromuser.email AS fromemail, agent.name AS agentname, htblsource.icon AS sourceicon," +
                 " (SELECT MAX(date) FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid) AS lastnote," +
-                " (SELECT note FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid ORDER BY noteid LIMIT 1) AS firstnote" +
+                " (SELECT note FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid AND htblnotes.notetype = 3 ORDER BY noteid LIMIT 1) AS firstnote" +
                 " FROM htblticket LEFT JOIN htblusers fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblusers agent ON agent.userid = htblticket.agentid" +
                 " LEFT JOIN htblsource ON htblsource.sourceid = htblticket.sourceid WHERE htblticket.ticketid = @tid", id);
             ticketdetails = new DataTable();

@@ -1,0 +1,93 @@
+// What the ticket page's and ticket list's menus and the helpdesk actions' dialogs save (073 helpdesk_helpdeskactions_aspx renders
+// the dialogs; HelpdeskActions.Load answers their posts): unassigning, subscribing oneself, a ticket's team and priority.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using LS.Enums;
+using LS.WS.Exclude;
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        /// <summary>Ticket ids joined by '|' (the list's checked tickets, or the ticket page's one).</summary>
+        private static List<int> TicketIds(string ids) =>
+            (ids ?? "").Split(new[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(i => int.TryParse(i, out var id) ? id : 0).Where(i => i > 0).Distinct().ToList();
+
+        /// <summary>The tickets a dialog was opened for: the keys of the AssetIDS object StandardDialog posts, else ?tid / ?id.</summary>
+        private static List<int> DialogTickets(HttpRequest request)
+        {
+            var json = request.Form["AssetIDS"];
+            if (!string.IsNullOrWhiteSpace(json) && Newtonsoft.Json.Linq.JToken.Parse(json) is Newtonsoft.Json.Linq.JObject o)
+                return TicketIds(string.Join("|", o.Properties().Select(p => p.Name)));
+            return TicketIds(request["tid"] ?? request["id"]);
+        }
+
+        /// <summary>False with the error set when the user may not see one of the tickets (or there are none).</summary>
+        private static bool MayEdit(JsReturnObject ret, List<int> ticketIds)
+        {
+            if (ticketIds.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("No ticket selected"); return false; }
+            foreach (var id in ticketIds)
+                if (!Controllers.Helpdesk.TicketController.HasTicketAccess(id) || !Controllers.Helpdesk.TicketController.HasEditRights(id))
+                { ret.Error = true; ret.Emsg = Tr.Do("You do not have access to this ticket") + " #" + id; return false; }
+            return true;
+        }
+
+        /// <summary>The ticket is no one's: its agent is cleared; another agent's ticket needs the right to assign tickets.</summary>
+        private static void Unassign(JsReturnObject ret, int ticketId)
+        {
+            var ids = new List<int> { ticketId }.Where(i => i > 0).ToList();
+            if (!MayEdit(ret, ids)) return;
+            var agent = DB.ExecuteScalar("SELECT agentid FROM htblticket WHERE ticketid = @id", DB.NewDBParameter("@id", ticketId));
+            var user = User.Current();
+            if (agent is int a && a != user.AgentId && !user.IsInRole(Permission.CanAssignAndTransferTickets))
+            { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to unassign another agent's ticket"); return; }
+            DB.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @id", DB.NewDBParameter("@id", ticketId));
+        }
+
+        /// <summary>The agent subscribes to each ticket as secondary agent (subscription type 1, the team dialog's default).</summary>
+        private static void SubscribeSelf(JsReturnObject ret, List<int> ticketIds)
+        {
+            var user = User.Current();
+            if (!user.IsAgent() || !user.IsInRole(Permission.SubscribeToTickets)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to subscribe to tickets"); return; }
+            if (!MayEdit(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+                DB.ExecuteNonQuery("INSERT IGNORE INTO htblticketsubscribers (ticketid, agentid, type) VALUES (@tid, @agent, 1)",
+                    DB.NewDBParameter("@tid", id), DB.NewDBParameter("@agent", user.AgentId));
+        }
+
+        /// <summary>The tickets' team becomes teamid; with the right to, the agent subscribes with the type the dialog chose
+        /// (subscr, 0: not). AddedRows[0]: the team's name and colour.</summary>
+        private static void ChangeTeams(JsReturnObject ret, List<int> ticketIds, int teamId, int subscr)
+        {
+            var user = User.Current();
+            var team = DB.ExecuteDataset("SELECT teamname, color FROM htblteams WHERE teamid = @id", DB.NewDBParameter("@id", teamId));
+            if (team.Rows.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("This team does not exist"); return; }
+            if (!user.IsInRole(Permission.ChangeTicketTeam)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the team of tickets"); return; }
+            if (!MayEdit(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+            {
+                var tid = DB.NewDBParameter("@tid", id);
+                DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @tid", tid);
+                DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@tid, @team)", DB.NewDBParameter("@tid", id), DB.NewDBParameter("@team", teamId));
+                if (subscr > 0 && user.IsInRole(Permission.Undocumented_3))
+                    DB.ExecuteNonQuery("INSERT IGNORE INTO htblticketsubscribers (ticketid, agentid, type) VALUES (@tid, @agent, @type)",
+                        DB.NewDBParameter("@tid", id), DB.NewDBParameter("@agent", user.AgentId), DB.NewDBParameter("@type", subscr));
+            }
+            ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(team.Rows[0]["teamname"].ToString()), team.Rows[0]["color"].ToString() });
+        }
+
+        /// <summary>The tickets' priority becomes priority. AddedRows[0]: its name and colour.</summary>
+        private static void ChangePriorities(JsReturnObject ret, List<int> ticketIds, int priorityId)
+        {
+            var priority = DB.ExecuteDataset("SELECT priorityname, color FROM htblpriorities WHERE priorityid = @id", DB.NewDBParameter("@id", priorityId));
+            if (priority.Rows.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("This priority does not exist"); return; }
+            if (!User.Current().IsInRole(Permission.ChangeTicketPriority)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the priority of tickets"); return; }
+            if (!MayEdit(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+                DB.ExecuteNonQuery("UPDATE htblticket SET priorityid = @priority WHERE ticketid = @tid", DB.NewDBParameter("@priority", priorityId), DB.NewDBParameter("@tid", id));
+            ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(priority.Rows[0]["priorityname"].ToString()), priority.Rows[0]["color"].ToString() });
+        }
+    }
+}
