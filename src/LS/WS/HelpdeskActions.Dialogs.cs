@@ -1,5 +1,6 @@
 // What the ticket page's and ticket list's menus and the helpdesk actions' dialogs save (073 helpdesk_helpdeskactions_aspx renders
-// the dialogs; HelpdeskActions.Load answers their posts): unassigning, subscribing oneself, a ticket's team and priority.
+// the dialogs; HelpdeskActions.Load answers their posts): unassigning, subscribing oneself, a ticket's team and priority, the
+// text templates of the template picker.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,6 +89,42 @@ namespace LS.WS
             foreach (var id in ticketIds)
                 DB.ExecuteNonQuery("UPDATE htblticket SET priorityid = @priority WHERE ticketid = @tid", DB.NewDBParameter("@priority", priorityId), DB.NewDBParameter("@tid", id));
             ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(priority.Rows[0]["priorityname"].ToString()), priority.Rows[0]["color"].ToString() });
+        }
+
+        /// <summary>The template picker's add and edit links: agents who may add templates, or users who may change the configuration.</summary>
+        private static bool MayEditTemplates(JsReturnObject ret)
+        {
+            var user = User.Current();
+            if (user.IsAgent() && user.IsInRole(Permission.AddTemplates) || user.IsInRole(Permission.ChangeConfiguration)) return true;
+            ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change templates");
+            return false;
+        }
+
+        /// <summary>A new template (templateId 0) or the template's new name, text and category. The text is the text field's own
+        /// content (the script's encoded copy is made by a script the first commit lacks); attachments are not kept. AddedRows[0]:
+        /// the id, the name and the category.</summary>
+        private static void SaveTemplate(JsReturnObject ret, int templateId, string name, string text, string category)
+        {
+            if (!MayEditTemplates(ret)) return;
+            name = (name ?? "").Trim();
+            if (name == "") { ret.Error = true; ret.ErrorType = "known"; ret.Emsg = Tr.Do("Please fill in a name"); return; }
+            int.TryParse(category, out var categoryId);
+            var ps = new[] { DB.NewDBParameter("@name", name), DB.NewDBParameter("@text", text ?? ""), DB.NewDBParameter("@cat", categoryId), DB.NewDBParameter("@id", templateId) };
+            if (templateId == 0)
+            {
+                DB.ExecuteNonQuery("INSERT INTO htbltemplates (name, text, categoryid) VALUES (@name, @text, @cat)", ps);
+                templateId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(templateid) FROM htbltemplates WHERE name = @name", DB.NewDBParameter("@name", name)));
+            }
+            else if (DB.ExecuteNonQuery("UPDATE htbltemplates SET name = @name, text = @text, categoryid = @cat WHERE templateid = @id", ps) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("This template does not exist"); return; }
+            ret.AddedRows.Add(new object[] { templateId, HttpUtility.HtmlEncode(name), categoryId });
+        }
+
+        private static void DeleteTemplate(JsReturnObject ret, int templateId)
+        {
+            if (!MayEditTemplates(ret)) return;
+            if (DB.ExecuteNonQuery("DELETE FROM htbltemplates WHERE templateid = @id", DB.NewDBParameter("@id", templateId)) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("This template does not exist"); }
         }
     }
 }

@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), and the Save of the team and priority dialogs (POST). Other actions
+        /// subscribeself (ticks: ids joined by '|'), the Save of the team, priority and template dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -141,6 +141,15 @@ namespace LS.WS
                     break;
                 case "changepriorities" when request.HttpMethod == "POST":
                     ChangePriorities(ret, DialogTickets(request), int.TryParse(request.Form["priority"], out var priorityId) ? priorityId : 0);
+                    break;
+                case "addnewtemplate" when request.HttpMethod == "POST":
+                    SaveTemplate(ret, 0, request.Form["name"], request.Unvalidated.Form["text"], request.Form["category"]);
+                    break;
+                case "edittemplate" when request.HttpMethod == "POST":
+                    SaveTemplate(ret, int.TryParse(request["id"], out var templateId) ? templateId : -1, request.Form["name"], request.Unvalidated.Form["templatetext"], request.Form["templatecategory"]);
+                    break;
+                case "deltemplate":
+                    DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);
                     break;
                 default:
                     return;
