@@ -58,6 +58,66 @@ namespace LS.WS
                     DB.NewDBParameter("@tid", id), DB.NewDBParameter("@agent", user.AgentId));
         }
 
+        /// <summary>The tickets go to the agent (agentid; oneself needs the right to assign to oneself, another agent the right to assign
+        /// tickets). With that right the assigning agent subscribes with type subscr and the ticket's former agent with type subscr2
+        /// (0: not), as the dialog's two subscription tables chose.</summary>
+        private static void AssignTickets(JsReturnObject ret, List<int> ticketIds, int agentId, int subscr, int subscr2)
+        {
+            var user = User.Current();
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblagents WHERE agentid = @id AND active = 1", DB.NewDBParameter("@id", agentId))) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("Please select an agent"); return; }
+            var mayTransfer = user.IsInRole(Permission.CanAssignAndTransferTickets);
+            if (!(mayTransfer || agentId == user.AgentId && user.IsInRole(Permission.TicketSetSelf)))
+            { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to assign tickets"); return; }
+            if (!MayEdit(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+            {
+                var former = DB.ExecuteScalar("SELECT agentid FROM htblticket WHERE ticketid = @id", DB.NewDBParameter("@id", id));
+                DB.ExecuteNonQuery("UPDATE htblticket SET agentid = @agent WHERE ticketid = @id", DB.NewDBParameter("@agent", agentId), DB.NewDBParameter("@id", id));
+                void Subscribe(int agent, int type) =>
+                    DB.ExecuteNonQuery("INSERT IGNORE INTO htblticketsubscribers (ticketid, agentid, type) VALUES (@tid, @agent, @type)",
+                        DB.NewDBParameter("@tid", id), DB.NewDBParameter("@agent", agent), DB.NewDBParameter("@type", type));
+                if (!mayTransfer) continue;
+                if (subscr > 0 && agentId != user.AgentId) Subscribe(user.AgentId, subscr);
+                if (subscr2 > 0 && former is int f && f != agentId && f != user.AgentId) Subscribe(f, subscr2);
+            }
+        }
+
+        /// <summary>The tickets' type becomes typeid; with adjustteam, a team leader of the tickets or an agent who may change teams
+        /// gives them the type's team (htbltickettypes.teamid) as well. The answer's ReturnValues: TypeName, TypeIcon, AdjustTeam
+        /// ("1" when the team changed), TeamName, TeamColor.</summary>
+        private static string ChangeTypes(JsReturnObject ret, List<int> ticketIds, int typeId, bool adjustTeam)
+        {
+            var user = User.Current();
+            var type = DB.ExecuteDataset("SELECT htbltickettypes.typename, htbltickettypes.icon, htbltickettypes.teamid, htblteams.teamname, htblteams.color FROM htbltickettypes" +
+                                         " LEFT JOIN htblteams ON htblteams.teamid = htbltickettypes.teamid WHERE htbltickettypes.tickettypeid = @id", DB.NewDBParameter("@id", typeId));
+            if (type.Rows.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("This ticket type does not exist"); return null; }
+            if (!user.IsInRole(Permission.ChangeTicketType)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the type of tickets"); return null; }
+            if (!MayEdit(ret, ticketIds)) return null;
+            var t = type.Rows[0];
+            var teamId = t["teamname"] == DBNull.Value ? 0 : Convert.ToInt32(t["teamid"]);
+            var adjusted = false;
+            foreach (var id in ticketIds)
+            {
+                DB.ExecuteNonQuery("UPDATE htblticket SET tickettypeid = @type WHERE ticketid = @tid", DB.NewDBParameter("@type", typeId), DB.NewDBParameter("@tid", id));
+                var leader = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblagentteam JOIN htblticketteam ON htblticketteam.teamid = htblagentteam.teamid" +
+                                                              " WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @agent AND htblticketteam.ticketid = @tid",
+                    DB.NewDBParameter("@agent", user.AgentId), DB.NewDBParameter("@tid", id))) > 0;
+                if (!adjustTeam || teamId == 0 || !(leader || user.IsInRole(Permission.AllowChangeTicketTeam))) continue;
+                DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @tid", DB.NewDBParameter("@tid", id));
+                DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@tid, @team)", DB.NewDBParameter("@tid", id), DB.NewDBParameter("@team", teamId));
+                adjusted = true;
+            }
+            return Newtonsoft.Json.JsonConvert.SerializeObject(new
+            {
+                ret.Error, ret.Emsg, ret.AddedRows, ReturnValues = new
+                {
+                    TypeName = HttpUtility.HtmlEncode(t["typename"].ToString()), TypeIcon = t["icon"].ToString(), AdjustTeam = adjusted ? "1" : "0",
+                    TeamName = adjusted ? HttpUtility.HtmlEncode(t["teamname"].ToString()) : "", TeamColor = adjusted ? t["color"].ToString() : "",
+                },
+            });
+        }
+
         /// <summary>The tickets' team becomes teamid; with the right to, the agent subscribes with the type the dialog chose
         /// (subscr, 0: not). AddedRows[0]: the team's name and colour.</summary>
         private static void ChangeTeams(JsReturnObject ret, List<int> ticketIds, int teamId, int subscr)

@@ -117,13 +117,14 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), the Save of the team, priority and template dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), the Save of the assign, type, team, priority and template dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
             var context = HttpContext.Current;
             var request = context.Request;
             var ret = new JsReturnObject();
+            string answer = null; // an answer with named values (ReturnValues) the script reads
             switch (request["action"])
             {
                 case "savenewticket":
@@ -138,6 +139,13 @@ namespace LS.WS
                 // the dialogs' Save (StandardDialog): the form's fields and the chosen tickets as AssetIDS; a GET renders the form
                 case "changeteams" when request.HttpMethod == "POST":
                     ChangeTeams(ret, DialogTickets(request), int.TryParse(request.Form["teamid"], out var teamId) ? teamId : 0, int.TryParse(request.Form["subscr"], out var subscr) ? subscr : 0);
+                    break;
+                case "assigntickets" when request.HttpMethod == "POST":
+                    int Field(string name) => int.TryParse(request.Form[name], out var v) ? v : 0;
+                    AssignTickets(ret, DialogTickets(request), Field("agentid"), Field("subscr"), Field("subscr2"));
+                    break;
+                case "changetypes" when request.HttpMethod == "POST":
+                    answer = ChangeTypes(ret, DialogTickets(request), int.TryParse(request.Form["typeid"], out var typeId) ? typeId : 0, request.Form["adjustteam"] != null);
                     break;
                 case "changepriorities" when request.HttpMethod == "POST":
                     ChangePriorities(ret, DialogTickets(request), int.TryParse(request.Form["priority"], out var priorityId) ? priorityId : 0);
@@ -154,7 +162,7 @@ namespace LS.WS
                 default:
                     return;
             }
-            strdata = ret.GetJson();
+            strdata = answer ?? ret.GetJson();
             context.Response.ContentType = "text/plain";
             context.Response.Write(strdata);
             context.Response.End();
