@@ -24,6 +24,26 @@ public class HelpdeskDialogsFixture : IDisposable
         Site.Sql("INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid) VALUES (1, 1), (2, 2)");
         Site.Sql("INSERT INTO htblticketcustomfield (ticketid, fieldid, data) VALUES (1, 1, 'SN-123'), (1, 2, 'B-77')");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (7, 'PC-07', -1), (8, 'PC-08', -1)");
+        // for the dialogs' saves: two teams (the Change type's is Network), a second agent, the default priority Urgent, and
+        // tickets 10-13 (12 is Ann's)
+        Site.Sql("INSERT INTO htblteams (teamid, teamname, color) VALUES (1, 'Desk', '#123456'), (2, 'Network', '#654321')");
+        Site.Sql("UPDATE htbltickettypes SET teamid = 2 WHERE tickettypeid = 2");
+        Site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (60, 'asmith', 'CORP', 'Ann Smith')");
+        Site.Sql("INSERT INTO htblagents (userid, active) VALUES (60, 1)");
+        Site.Sql("UPDATE htblsettings SET defaultpriority = 2");
+        Site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid, priorityid, agentid) VALUES (10, 'VPN drops', 50, 1, 2, 1, NULL), " +
+                 "(11, 'Mail slow', 50, 1, 2, 1, NULL), (12, 'Badge broken', 50, 1, 2, 1, 60), (13, 'Monitor flickers', 50, 1, 2, 1, NULL)");
+    }
+
+    /// <summary>The rows a query gives: columns joined by ',', rows by ';'.</summary>
+    public string Rows(string sql)
+    {
+        using var conn = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port=3306;Database={Site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        using var reader = new MySqlConnector.MySqlCommand(sql, conn).ExecuteReader();
+        var rows = new List<string>();
+        while (reader.Read()) rows.Add(string.Join(",", Enumerable.Range(0, reader.FieldCount).Select(reader.GetValue)));
+        return string.Join(";", rows);
     }
 
     public void Dispose() => Site.Dispose();
@@ -145,5 +165,106 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.True(answer.StatusCode == HttpStatusCode.OK, html);
         Assert.Contains("id=\"importBtn\"", html);
         Assert.Contains("Knowledgebase/KnowledgebasePageActions.aspx?action=importarticles", html);
+    }
+
+    private async Task<string> Save(HttpClient browser, string query, string tickets, params (string, string)[] fields)
+    {
+        var form = fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)).ToList();
+        if (tickets != null) form.Add(new("AssetIDS", tickets)); // what StandardDialog posts: the chosen tickets as a JSON object's keys
+        var answer = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?" + query), new FormUrlEncodedContent(form));
+        return await answer.Content.ReadAsStringAsync();
+    }
+
+    private string Rows(string sql) => fixture.Rows(sql);
+
+    [Fact]
+    public async Task A_new_tickets_description_and_default_priority_are_what_the_duplicate_dialog_and_the_ticket_page_read()
+    {
+        using var browser = await SignedIn();
+        var saved = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"), new MultipartFormDataContent
+        {
+            { new StringContent("Scanner offline"), "tsubject" }, { new StringContent("since Monday"), "tdescription" },
+        });
+        var ticket = Regex.Match(await saved.Content.ReadAsStringAsync(), "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+
+        var duplicate = await Dialog(browser, "action=duplicateticket&id=" + ticket);
+        Assert.Contains("since Monday", duplicate);
+        Assert.Matches("<option value=\"2\"[^>]*\\s+selected=\"selected\">\\s*Urgent</option>", duplicate);
+        var page = await browser.GetStringAsync(_site.Url("helpdesk/ticket.aspx?tid=" + ticket));
+        Assert.Single(Regex.Matches(page, "since Monday")); // the description, not again as a note
+    }
+
+    [Fact]
+    public async Task The_team_and_priority_dialogs_save_for_each_chosen_ticket_and_refuse_an_unknown_one()
+    {
+        using var browser = await SignedIn();
+        Assert.Contains("\"AddedRows\":[[\"Network\",\"#654321\"]]", await Save(browser, "action=changeteams", "{\"10\":10,\"11\":11}", ("teamid", "2"), ("subscr", "0")));
+        Assert.Equal("10,2;11,2", Rows("SELECT ticketid, teamid FROM htblticketteam WHERE ticketid IN (10, 11) ORDER BY ticketid"));
+        Assert.Contains("\"AddedRows\":[[\"Urgent\",\"#ff0000\"]]", await Save(browser, "action=changepriorities", "{\"10\":10,\"11\":11}", ("priority", "2")));
+        Assert.Equal("10,2;11,2", Rows("SELECT ticketid, priorityid FROM htblticket WHERE ticketid IN (10, 11) ORDER BY ticketid"));
+
+        Assert.Contains("\"Error\":true", await Save(browser, "action=changeteams&tid=10", "{\"10\":\"\"}", ("teamid", "99")));
+        Assert.Contains("\"Error\":true", await Save(browser, "action=changepriorities&tid=10", "{\"10\":\"\"}", ("priority", "")));
+        Assert.Equal("2", Rows("SELECT teamid FROM htblticketteam WHERE ticketid = 10"));
+        Assert.Contains("id=\"selectteam\"", await Dialog(browser, "action=changeteams&tid=10")); // a GET still renders the form
+    }
+
+    [Fact]
+    public async Task The_type_dialog_gives_the_types_team_when_asked_and_answers_the_names_the_page_shows()
+    {
+        using var browser = await SignedIn();
+        var json = await Save(browser, "action=changetypes", "{\"13\":13}", ("typeid", "2"), ("adjustteam", "on"));
+        Assert.Contains("\"ReturnValues\":{\"TypeName\":\"Change\",\"TypeIcon\":\"change.png\",\"AdjustTeam\":\"1\",\"TeamName\":\"Network\",\"TeamColor\":\"#654321\"}", json);
+        Assert.Equal("2,2", Rows("SELECT tickettypeid, teamid FROM htblticket JOIN htblticketteam USING (ticketid) WHERE ticketid = 13"));
+        Assert.Contains("\"AdjustTeam\":\"0\"", await Save(browser, "action=changetypes&tid=13", "{\"13\":\"\"}", ("typeid", "1")));
+        Assert.Contains("This ticket type does not exist", await Save(browser, "action=changetypes&tid=13", "{\"13\":\"\"}", ("typeid", "")));
+        Assert.Equal("1", Rows("SELECT tickettypeid FROM htblticket WHERE ticketid = 13"));
+    }
+
+    [Fact]
+    public async Task Assigning_tickets_subscribes_the_assigning_and_the_former_agent_as_chosen_and_needs_an_agent()
+    {
+        using var browser = await SignedIn();
+        Assert.Contains("\"Error\":true", await Save(browser, "action=assigntickets", "{\"12\":12}", ("agentid", ""), ("subscr", "0")));
+        Assert.Contains("\"Error\":false", await Save(browser, "action=assigntickets&me=1&id=12", "{\"12\":12}", ("agentid", "1"), ("subscr", "0"), ("subscr2", "3")));
+        Assert.Equal("1", Rows("SELECT agentid FROM htblticket WHERE ticketid = 12"));
+        Assert.Equal("60,3", Rows("SELECT agentid, type FROM htblticketsubscribers WHERE ticketid = 12")); // Ann, the former agent, may view it
+
+        Assert.Contains("\"Error\":false", await Save(browser, "action=assigntickets", "{\"12\":12}", ("agentid", "60"), ("subscr", "2"), ("subscr2", "0")));
+        Assert.Equal("60", Rows("SELECT agentid FROM htblticket WHERE ticketid = 12"));
+        Assert.Equal("1,2;60,3", Rows("SELECT agentid, type FROM htblticketsubscribers WHERE ticketid = 12 ORDER BY agentid"));
+    }
+
+    [Fact]
+    public async Task Unassigning_and_subscribing_oneself_change_the_tickets_rows()
+    {
+        using var browser = await SignedIn();
+        Assert.Contains("\"Error\":false", await Save(browser, "action=subscribeself", null, ("ticks", "10|11")));
+        Assert.Equal("10,1,1;11,1,1", Rows("SELECT ticketid, agentid, type FROM htblticketsubscribers WHERE ticketid IN (10, 11) ORDER BY ticketid"));
+        Assert.Contains("No ticket selected", await Save(browser, "action=subscribeself", null, ("ticks", "")));
+
+        _site.Sql("UPDATE htblticket SET agentid = 1 WHERE ticketid = 11");
+        Assert.Contains("\"Error\":false", await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=unassign&id=11")));
+        Assert.Equal("", Rows("SELECT agentid FROM htblticket WHERE ticketid = 11 AND agentid IS NOT NULL"));
+        Assert.Contains("You do not have access to this ticket #999", await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=unassign&id=999")));
+    }
+
+    [Fact]
+    public async Task The_template_picker_adds_edits_and_deletes_templates_and_refuses_a_nameless_or_missing_one()
+    {
+        using var browser = await SignedIn();
+        var first = Regex.Match(await Save(browser, "action=addnewtemplate", null, ("name", "Disk full"), ("text", "<p>Clean <b>up</b></p>"), ("category", "1")), "\\[\\[(\\d+),\"Disk full\",1\\]\\]");
+        var second = Regex.Match(await Save(browser, "action=addnewtemplate", null, ("name", "New laptop"), ("text", "Ordered"), ("category", "2")), "\\[\\[(\\d+),\"New laptop\",2\\]\\]");
+        Assert.True(first.Success && second.Success);
+        Assert.Contains("Please fill in a name", await Save(browser, "action=addnewtemplate", null, ("name", " "), ("text", "x"), ("category", "1")));
+
+        var id = first.Groups[1].Value;
+        Assert.Contains("\"Disk full again\"", await Save(browser, "action=edittemplate&id=" + id, null, ("name", "Disk full again"), ("templatetext", "Clean up more"), ("templatecategory", "2")));
+        Assert.Equal("Disk full again,Clean up more,2", Rows("SELECT name, text, categoryid FROM htbltemplates WHERE templateid = " + id));
+        Assert.Contains("Disk full again", await Dialog(browser, "action=selecttemplate"));
+
+        Assert.Contains("\"Error\":false", await Save(browser, "action=deltemplate&tempid=" + second.Groups[1].Value, null));
+        Assert.Contains("This template does not exist", await Save(browser, "action=deltemplate&tempid=" + second.Groups[1].Value, null));
+        Assert.Equal("", Rows("SELECT name FROM htbltemplates WHERE name = 'New laptop'"));
     }
 }
