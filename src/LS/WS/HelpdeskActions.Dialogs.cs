@@ -12,7 +12,7 @@ namespace LS.WS
 {
     public static partial class HelpdeskActions
     {
-        /// <summary>Ticket ids joined by '|' (the list's checked tickets, or the ticket page's one).</summary>
+        /// <summary>Ids joined by '|' or ',' (the list's checked tickets, the ticket page's one, a dialog's checked users or files).</summary>
         private static List<int> TicketIds(string ids) =>
             (ids ?? "").Split(new[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(i => int.TryParse(i, out var id) ? id : 0).Where(i => i > 0).Distinct().ToList();
 
@@ -116,6 +116,38 @@ namespace LS.WS
                     TeamName = adjusted ? HttpUtility.HtmlEncode(t["teamname"].ToString()) : "", TeamColor = adjusted ? t["color"].ToString() : "",
                 },
             });
+        }
+
+        /// <summary>A copy of ticket sourceId as the duplicate dialog sets it: subject, description (duplicatedescription, the copy's
+        /// description note), the user clientforcopydata, type, state, priority, team, agentforcopy (0: none), the CC users dupccusers
+        /// and the source's attachments dupattach keeps (ids joined by ','), on the copy's description. Emsg: the copy's number.</summary>
+        private static void DuplicateTicket(JsReturnObject ret, int sourceId, System.Collections.Specialized.NameValueCollection form, string description)
+        {
+            var user = User.Current();
+            if (!user.IsAgent() || !user.IsInRole(Permission.CreateTicket) || !Controllers.Helpdesk.TicketController.HasTicketAccess(sourceId))
+            { ret.Error = true; ret.Emsg = Tr.Do("You do not have access to this ticket"); return; }
+            var subject = (form["subject"] ?? "").Trim();
+            if (subject == "") { ret.Error = true; ret.ErrorType = "known"; ret.Emsg = Tr.Do("Please fill in a subject"); return; }
+            int? Int(string name) => int.TryParse(form[name], out var i) && i > 0 ? i : (int?)null;
+            var from = Int("clientforcopydata");
+            DB.ExecuteNonQuery("INSERT INTO htblticket (subject, date, fromuserid, agentid, tickettypeid, ticketstateid, priorityid, sourceid) " +
+                               "SELECT @subject, NOW(), @from, @agent, @type, @state, @priority, sourceid FROM htblticket WHERE ticketid = @source",
+                DB.NewDBParameter("@subject", subject), DB.NewDBParameter("@from", from), DB.NewDBParameter("@agent", Int("agentforcopy")), DB.NewDBParameter("@type", Int("type")),
+                DB.NewDBParameter("@state", Int("state")), DB.NewDBParameter("@priority", Int("priority")), DB.NewDBParameter("@source", sourceId));
+            var ticketId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ticketid) FROM htblticket WHERE subject = @subject", DB.NewDBParameter("@subject", subject)));
+            var tid = DB.NewDBParameter("@tid", ticketId);
+            if (Int("team") is int team)
+                DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@tid, @team)", tid, DB.NewDBParameter("@team", team));
+            DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 3)",
+                DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@userid", user.UserId), DB.NewDBParameter("@note", description ?? ""));
+            var noteId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(noteid) FROM htblnotes WHERE ticketid = @tid", DB.NewDBParameter("@tid", ticketId)));
+            foreach (var cc in TicketIds(form["dupccusers"]))
+                DB.ExecuteNonQuery("INSERT IGNORE INTO htblticketuserrelation (ticketid, userid) VALUES (@tid, @uid)", DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@uid", cc));
+            foreach (var attachment in TicketIds(form["dupattach"]))
+                DB.ExecuteNonQuery("INSERT INTO htblattachements (noteid, fileid, filename, contentid) SELECT @note, htblattachements.fileid, htblattachements.filename, htblattachements.contentid" +
+                                   " FROM htblattachements JOIN htblnotes ON htblnotes.noteid = htblattachements.noteid WHERE htblattachements.attachmentid = @aid AND htblnotes.ticketid = @source",
+                    DB.NewDBParameter("@note", noteId), DB.NewDBParameter("@aid", attachment), DB.NewDBParameter("@source", sourceId));
+            ret.Emsg = ticketId.ToString();
         }
 
         /// <summary>The tickets' team becomes teamid; with the right to, the agent subscribes with the type the dialog chose

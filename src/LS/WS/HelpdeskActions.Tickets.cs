@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), the Save of the assign, type, team, priority and template dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), the Save of the assign, type, team, priority, duplicate and template dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -146,6 +146,9 @@ namespace LS.WS
                     break;
                 case "changetypes" when request.HttpMethod == "POST":
                     answer = ChangeTypes(ret, DialogTickets(request), int.TryParse(request.Form["typeid"], out var typeId) ? typeId : 0, request.Form["adjustteam"] != null);
+                    break;
+                case "duplicateticket" when request.HttpMethod == "POST":
+                    DuplicateTicket(ret, int.TryParse(request["id"], out var sourceId) ? sourceId : 0, request.Form, request.Unvalidated.Form["duplicatedescription"]);
                     break;
                 case "changepriorities" when request.HttpMethod == "POST":
                     ChangePriorities(ret, DialogTickets(request), int.TryParse(request.Form["priority"], out var priorityId) ? priorityId : 0);
