@@ -33,6 +33,10 @@ public class HelpdeskDialogsFixture : IDisposable
         Site.Sql("UPDATE htblsettings SET defaultpriority = 2");
         Site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid, priorityid, agentid) VALUES (10, 'VPN drops', 50, 1, 2, 1, NULL), " +
                  "(11, 'Mail slow', 50, 1, 2, 1, NULL), (12, 'Badge broken', 50, 1, 2, 1, 60), (13, 'Monitor flickers', 50, 1, 2, 1, NULL)");
+        // ticket 10's description note with two files, and its CC user
+        Site.Sql("INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype) VALUES (100, 10, 50, 'VPN drops every hour', 3), (101, 1, 50, 'jams', 3)");
+        Site.Sql("INSERT INTO htblattachements (attachmentid, noteid, fileid, filename) VALUES (5, 100, 900, 'vpn.log'), (6, 100, 901, 'error.png'), (7, 101, 902, 'printer.txt')");
+        Site.Sql("INSERT INTO htblticketuserrelation (ticketid, userid) VALUES (10, 60)");
     }
 
     /// <summary>The rows a query gives: columns joined by ',', rows by ';'.</summary>
@@ -192,6 +196,24 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Matches("<option value=\"2\"[^>]*\\s+selected=\"selected\">\\s*Urgent</option>", duplicate);
         var page = await browser.GetStringAsync(_site.Url("helpdesk/ticket.aspx?tid=" + ticket));
         Assert.Single(Regex.Matches(page, "since Monday")); // the description, not again as a note
+    }
+
+    [Fact]
+    public async Task The_duplicate_dialog_copies_the_ticket_with_the_cc_users_and_files_kept_and_needs_a_subject()
+    {
+        using var browser = await SignedIn();
+        Assert.Contains("data-uid=\"60\"", await Dialog(browser, "action=duplicateticket&id=10"));
+        (string, string)[] Copy(string subject) => new[]
+        {
+            ("subject", subject), ("duplicatedescription", "<p>VPN drops on floor 2</p>"), ("clientforcopydata", "50"), ("type", "2"), ("state", "2"),
+            ("priority", "2"), ("team", "1"), ("agentforcopy", "60"), ("dupccusers", "60"), ("dupattach", "5,7"), // 7 is another ticket's file
+        };
+        var copy = Regex.Match(await Save(browser, "action=duplicateticket&id=10", null, Copy("VPN drops (floor 2)")), "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        Assert.Equal("VPN drops (floor 2),50,60,2,2,2,1", Rows("SELECT subject, fromuserid, agentid, tickettypeid, ticketstateid, priorityid, teamid FROM htblticket JOIN htblticketteam USING (ticketid) WHERE ticketid = " + copy));
+        Assert.Equal("3,<p>VPN drops on floor 2</p>,vpn.log", Rows("SELECT notetype, note, filename FROM htblnotes JOIN htblattachements USING (noteid) WHERE ticketid = " + copy));
+        Assert.Equal("60", Rows("SELECT userid FROM htblticketuserrelation WHERE ticketid = " + copy));
+
+        Assert.Contains("Please fill in a subject", await Save(browser, "action=duplicateticket&id=10", null, Copy(" ")));
     }
 
     [Fact]
