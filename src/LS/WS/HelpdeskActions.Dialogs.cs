@@ -150,6 +150,60 @@ namespace LS.WS
             ret.Emsg = ticketId.ToString();
         }
 
+        /// <summary>A ticket's description: the text of its note of type 3.</summary>
+        private static string Description(int ticketId) =>
+            Convert.ToString(DB.ExecuteScalar("SELECT note FROM htblnotes WHERE ticketid = @id AND notetype = 3 ORDER BY noteid LIMIT 1", DB.NewDBParameter("@id", ticketId)));
+
+        private static int? NoteTicket(int noteId) =>
+            DB.ExecuteScalar("SELECT ticketid FROM htblnotes WHERE noteid = @id", DB.NewDBParameter("@id", noteId)) is int t ? t : (int?)null;
+
+        /// <summary>The edit dialog's new subject and description (text); the former ones are kept where the subject and
+        /// description history dialogs read them (htbloldticketsubjects; htbloldticketdata, the subject and description before).</summary>
+        private static void EditDescription(JsReturnObject ret, int ticketId, string subject, string text)
+        {
+            var user = User.Current();
+            if (!Controllers.Helpdesk.TicketController.HasTicketAccess(ticketId) || !user.IsInRole(Permission.EditTicketContents))
+            { ret.Error = true; ret.Emsg = Tr.Do("You do not have access to this ticket"); return; }
+            subject = (subject ?? "").Trim();
+            if (subject == "") { ret.Error = true; ret.ErrorType = "known"; ret.Emsg = Tr.Do("Please fill in a subject"); return; }
+            var oldSubject = Convert.ToString(DB.ExecuteScalar("SELECT subject FROM htblticket WHERE ticketid = @tid", DB.NewDBParameter("@tid", ticketId)));
+            var oldText = Description(ticketId);
+            if (text != null && text != oldText) // a type without description shows no description field
+            {
+                DB.ExecuteNonQuery("INSERT INTO htbloldticketdata (ticketid, userid, subject, description, changed) VALUES (@tid, @uid, @subject, @old, NOW())",
+                    DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@uid", user.UserId), DB.NewDBParameter("@subject", oldSubject), DB.NewDBParameter("@old", oldText));
+                if (DB.ExecuteNonQuery("UPDATE htblnotes SET note = @note WHERE ticketid = @tid AND notetype = 3", DB.NewDBParameter("@note", text), DB.NewDBParameter("@tid", ticketId)) == 0)
+                    DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @uid, NOW(), @note, 3)",
+                        DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@uid", user.UserId), DB.NewDBParameter("@note", text));
+            }
+            if (oldSubject == subject) return;
+            DB.ExecuteNonQuery("INSERT INTO htbloldticketsubjects (ticketid, userid, subject, changed) VALUES (@tid, @uid, @old, NOW())",
+                DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@uid", user.UserId), DB.NewDBParameter("@old", oldSubject));
+            DB.ExecuteNonQuery("UPDATE htblticket SET subject = @subject WHERE ticketid = @tid", DB.NewDBParameter("@subject", subject), DB.NewDBParameter("@tid", ticketId));
+        }
+
+        /// <summary>A note's new text, by its writer or an agent who may edit the ticket; AddedRows[0]: the text.</summary>
+        private static void EditNote(JsReturnObject ret, int noteId, string text)
+        {
+            var user = User.Current();
+            var writer = DB.ExecuteScalar("SELECT userid FROM htblnotes WHERE noteid = @id", DB.NewDBParameter("@id", noteId));
+            if (!(NoteTicket(noteId) is int ticketId) || !Controllers.Helpdesk.TicketController.HasTicketAccess(ticketId) ||
+                !(Controllers.Helpdesk.TicketController.HasEditRights(ticketId) || writer is int w && w == user.UserId))
+            { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to edit this note"); return; }
+            SaveNoteText(noteId, text ?? "", user);
+            ret.AddedRows.Add(new object[] { text ?? "" });
+        }
+
+        /// <summary>The note's text becomes text; a changed text's former version joins htblnotehistory.</summary>
+        private static void SaveNoteText(int noteId, string text, User user)
+        {
+            var old = Convert.ToString(DB.ExecuteScalar("SELECT note FROM htblnotes WHERE noteid = @id", DB.NewDBParameter("@id", noteId)));
+            if (old == text) return;
+            DB.ExecuteNonQuery("INSERT INTO htblnotehistory (noteid, userid, note, date) VALUES (@id, @uid, @old, NOW())",
+                DB.NewDBParameter("@id", noteId), DB.NewDBParameter("@uid", user.UserId), DB.NewDBParameter("@old", old));
+            DB.ExecuteNonQuery("UPDATE htblnotes SET note = @note WHERE noteid = @id", DB.NewDBParameter("@note", text), DB.NewDBParameter("@id", noteId));
+        }
+
         /// <summary>The tickets' team becomes teamid; with the right to, the agent subscribes with the type the dialog chose
         /// (subscr, 0: not). AddedRows[0]: the team's name and colour.</summary>
         private static void ChangeTeams(JsReturnObject ret, List<int> ticketIds, int teamId, int subscr)

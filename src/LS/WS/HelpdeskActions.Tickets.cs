@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), the Save of the assign, type, team, priority, duplicate and template dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), the Save of the assign, type, team, priority, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -150,6 +150,19 @@ namespace LS.WS
                 case "duplicateticket" when request.HttpMethod == "POST":
                     DuplicateTicket(ret, int.TryParse(request["id"], out var sourceId) ? sourceId : 0, request.Form, request.Unvalidated.Form["duplicatedescription"]);
                     break;
+                case "editdescription" when request.HttpMethod == "POST":
+                    EditDescription(ret, int.TryParse(request["id"], out var editId) ? editId : 0, request.Form["subject"], request.Unvalidated.Form["text"]);
+                    break;
+                case "editnote" when request.HttpMethod == "POST":
+                    EditNote(ret, int.TryParse(request["id"], out var noteId) ? noteId : 0, request.Unvalidated.Form["text"]);
+                    break;
+                case "editdescription": // the edit dialogs show the text as it stands
+                    strdata = int.TryParse(request["id"], out var descriptionOf) && Controllers.Helpdesk.TicketController.HasTicketAccess(descriptionOf) ? Description(descriptionOf) : "";
+                    return;
+                case "editnote":
+                    strdata = int.TryParse(request["id"], out var note) && NoteTicket(note) is int ticketOfNote && Controllers.Helpdesk.TicketController.HasTicketAccess(ticketOfNote)
+                        ? Convert.ToString(DB.ExecuteScalar("SELECT note FROM htblnotes WHERE noteid = @id", DB.NewDBParameter("@id", note))) : "";
+                    return;
                 case "changepriorities" when request.HttpMethod == "POST":
                     ChangePriorities(ret, DialogTickets(request), int.TryParse(request.Form["priority"], out var priorityId) ? priorityId : 0);
                     break;
