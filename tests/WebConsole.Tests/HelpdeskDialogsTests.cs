@@ -37,6 +37,7 @@ public class HelpdeskDialogsFixture : IDisposable
         Site.Sql("INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype) VALUES (100, 10, 50, 'VPN drops every hour', 3), (101, 1, 50, 'jams', 3)");
         Site.Sql("INSERT INTO htblattachements (attachmentid, noteid, fileid, filename) VALUES (5, 100, 900, 'vpn.log'), (6, 100, 901, 'error.png'), (7, 101, 902, 'printer.txt')");
         Site.Sql("INSERT INTO htblticketuserrelation (ticketid, userid) VALUES (10, 60)");
+        Site.Sql("INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype) VALUES (102, 13, 50, 'Flickers when cold', 3), (103, 13, 50, 'Still flickering', 1)");
     }
 
     /// <summary>The rows a query gives: columns joined by ',', rows by ';'.</summary>
@@ -214,6 +215,24 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Equal("60", Rows("SELECT userid FROM htblticketuserrelation WHERE ticketid = " + copy));
 
         Assert.Contains("Please fill in a subject", await Save(browser, "action=duplicateticket&id=10", null, Copy(" ")));
+    }
+
+    [Fact]
+    public async Task The_description_and_note_dialogs_show_the_text_save_it_and_keep_the_former_one_for_the_history()
+    {
+        using var browser = await SignedIn();
+        Assert.Contains(">Flickers when cold</textarea>", await Dialog(browser, "action=editdescription&id=13"));
+        Assert.Contains("\"Error\":false", await Save(browser, "action=editdescription&id=13", null, ("subject", "Monitor flickers at dawn"), ("text", "<p>Flickers when cold</p>")));
+        Assert.Contains("Please fill in a subject", await Save(browser, "action=editdescription&id=13", null, ("subject", " "), ("text", "x")));
+        Assert.Equal("Monitor flickers at dawn,<p>Flickers when cold</p>", Rows("SELECT subject, note FROM htblticket JOIN htblnotes USING (ticketid) WHERE ticketid = 13 AND notetype = 3"));
+        Assert.Equal("Monitor flickers,Flickers when cold", Rows("SELECT subject, description FROM htbloldticketdata WHERE ticketid = 13"));
+        Assert.Contains("Monitor flickers", await Dialog(browser, "action=editsubjecthistory&id=13"));
+
+        Assert.Contains(">Still flickering</textarea>", await Dialog(browser, "action=editnote&id=103"));
+        Assert.Contains("\"AddedRows\":[[\"<b>Fixed</b>\"]]", await Save(browser, "action=editnote&id=103", null, ("id", "103"), ("text", "<b>Fixed</b>")));
+        Assert.Equal("Still flickering", Rows("SELECT note FROM htblnotehistory WHERE noteid = 103"));
+        Assert.Contains("Still flickering", await Dialog(browser, "action=editnotehistory&id=103"));
+        Assert.Contains("\"Error\":true", await Save(browser, "action=editnote&id=999", null, ("id", "999"), ("text", "x")));
     }
 
     [Fact]
