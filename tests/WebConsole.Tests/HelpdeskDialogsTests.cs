@@ -239,6 +239,8 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
     public async Task The_team_and_priority_dialogs_save_for_each_chosen_ticket_and_refuse_an_unknown_one()
     {
         using var browser = await SignedIn();
+        Assert.Contains("\"Error\":false", await Save(browser, "action=maychangeteam", null, ("ids", "10|11"))); // asked before the dialog opens
+        Assert.Contains("\"Error\":true", await Save(browser, "action=maychangeteam", null, ("ids", "999")));
         Assert.Contains("\"AddedRows\":[[\"Network\",\"#654321\"]]", await Save(browser, "action=changeteams", "{\"10\":10,\"11\":11}", ("teamid", "2"), ("subscr", "0")));
         Assert.Equal("10,2;11,2", Rows("SELECT ticketid, teamid FROM htblticketteam WHERE ticketid IN (10, 11) ORDER BY ticketid"));
         Assert.Contains("\"AddedRows\":[[\"Urgent\",\"#ff0000\"]]", await Save(browser, "action=changepriorities", "{\"10\":10,\"11\":11}", ("priority", "2")));

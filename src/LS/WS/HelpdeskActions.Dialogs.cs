@@ -204,15 +204,27 @@ namespace LS.WS
             DB.ExecuteNonQuery("UPDATE htblnotes SET note = @note WHERE noteid = @id", DB.NewDBParameter("@note", text), DB.NewDBParameter("@id", noteId));
         }
 
-        /// <summary>The tickets' team becomes teamid; with the right to, the agent subscribes with the type the dialog chose
+        /// <summary>No error when the user may change the team of all the tickets: with the right to, or as a leader of each one's team.</summary>
+        private static void MayChangeTeam(JsReturnObject ret, List<int> ticketIds)
+        {
+            var user = User.Current();
+            if (!MayEdit(ret, ticketIds) || user.IsInRole(Permission.ChangeTicketTeam)) return;
+            foreach (var id in ticketIds)
+                if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblagentteam JOIN htblticketteam ON htblticketteam.teamid = htblagentteam.teamid" +
+                                                     " WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @agent AND htblticketteam.ticketid = @tid",
+                        DB.NewDBParameter("@agent", user.AgentId), DB.NewDBParameter("@tid", id))) == 0)
+                { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the team of tickets") + " #" + id; return; }
+        }
+
+        /// <summary>The tickets' team becomes teamid (with the right to or as their teams' leader); with the right to, the agent subscribes with the type the dialog chose
         /// (subscr, 0: not). AddedRows[0]: the team's name and colour.</summary>
         private static void ChangeTeams(JsReturnObject ret, List<int> ticketIds, int teamId, int subscr)
         {
             var user = User.Current();
             var team = DB.ExecuteDataset("SELECT teamname, color FROM htblteams WHERE teamid = @id", DB.NewDBParameter("@id", teamId));
             if (team.Rows.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("This team does not exist"); return; }
-            if (!user.IsInRole(Permission.ChangeTicketTeam)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the team of tickets"); return; }
-            if (!MayEdit(ret, ticketIds)) return;
+            MayChangeTeam(ret, ticketIds);
+            if (ret.Error) return;
             foreach (var id in ticketIds)
             {
                 var tid = DB.NewDBParameter("@tid", id);

@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), the Save of the assign, type, team, priority, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), the Save of the assign, type, team, priority, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -135,6 +135,9 @@ namespace LS.WS
                     break;
                 case "subscribeself":
                     SubscribeSelf(ret, TicketIds(request.Form["ticks"]));
+                    break;
+                case "maychangeteam": // asked before the team dialog opens
+                    MayChangeTeam(ret, TicketIds(request.Form["ids"]));
                     break;
                 // the dialogs' Save (StandardDialog): the form's fields and the chosen tickets as AssetIDS; a GET renders the form
                 case "changeteams" when request.HttpMethod == "POST":
