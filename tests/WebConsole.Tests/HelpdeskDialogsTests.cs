@@ -293,6 +293,15 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
     }
 
     [Fact]
+    public async Task Changing_a_tickets_user_takes_a_helpdesk_user_that_exists()
+    {
+        using var browser = await SignedIn();
+        Assert.Contains("\"Error\":false", await Save(browser, "action=changeuser&tid=11&uid=60", null));
+        Assert.Contains("This user does not exist", await Save(browser, "action=changeuser&tid=11&uid=999", null));
+        Assert.Equal("60", Rows("SELECT fromuserid FROM htblticket WHERE ticketid = 11"));
+    }
+
+    [Fact]
     public async Task The_template_picker_adds_edits_and_deletes_templates_and_refuses_a_nameless_or_missing_one()
     {
         using var browser = await SignedIn();

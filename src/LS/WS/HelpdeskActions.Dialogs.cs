@@ -204,6 +204,16 @@ namespace LS.WS
             DB.ExecuteNonQuery("UPDATE htblnotes SET note = @note WHERE noteid = @id", DB.NewDBParameter("@note", text), DB.NewDBParameter("@id", noteId));
         }
 
+        /// <summary>The ticket's user (fromuserid) becomes the helpdesk user uid; agents with the right to edit a ticket's users.</summary>
+        private static void ChangeUser(JsReturnObject ret, int ticketId, int userId)
+        {
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblusers WHERE userid = @id", DB.NewDBParameter("@id", userId))) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("This user does not exist"); return; }
+            if (!User.Current().IsInRole(Permission.EditTicketUsers)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the user of tickets"); return; }
+            if (!MayEdit(ret, new List<int> { ticketId })) return;
+            DB.ExecuteNonQuery("UPDATE htblticket SET fromuserid = @uid WHERE ticketid = @tid", DB.NewDBParameter("@uid", userId), DB.NewDBParameter("@tid", ticketId));
+        }
+
         /// <summary>No error when the user may change the team of all the tickets: with the right to, or as a leader of each one's team.</summary>
         private static void MayChangeTeam(JsReturnObject ret, List<int> ticketIds)
         {

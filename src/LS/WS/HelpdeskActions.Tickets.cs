@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), the Save of the assign, type, team, priority, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -135,6 +135,9 @@ namespace LS.WS
                     break;
                 case "subscribeself":
                     SubscribeSelf(ret, TicketIds(request.Form["ticks"]));
+                    break;
+                case "changeuser": // the user picked in the ticket page's user dialog
+                    ChangeUser(ret, int.TryParse(request["tid"], out var userTicket) ? userTicket : 0, int.TryParse(request["uid"], out var userId) ? userId : 0);
                     break;
                 case "maychangeteam": // asked before the team dialog opens
                     MayChangeTeam(ret, TicketIds(request.Form["ids"]));
