@@ -279,12 +279,15 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
     }
 
     [Fact]
-    public async Task Unassigning_and_subscribing_oneself_change_the_tickets_rows()
+    public async Task Unassigning_and_subscribing_oneself_or_others_change_the_tickets_rows()
     {
         using var browser = await SignedIn();
         Assert.Contains("\"Error\":false", await Save(browser, "action=subscribeself", null, ("ticks", "10|11")));
         Assert.Equal("10,1,1;11,1,1", Rows("SELECT ticketid, agentid, type FROM htblticketsubscribers WHERE ticketid IN (10, 11) ORDER BY ticketid"));
         Assert.Contains("No ticket selected", await Save(browser, "action=subscribeself", null, ("ticks", "")));
+        Assert.Contains("\"Error\":false", await Save(browser, "action=addsubscription&type=3&id=10|11", null, ("agentid", "60")));
+        Assert.Contains("Please select an agent", await Save(browser, "action=addsubscription&type=3&id=10", null, ("agentid", "")));
+        Assert.Equal("10,60,3;11,60,3", Rows("SELECT ticketid, agentid, type FROM htblticketsubscribers WHERE ticketid IN (10, 11) AND agentid = 60 ORDER BY ticketid"));
 
         _site.Sql("UPDATE htblticket SET agentid = 1 WHERE ticketid = 11");
         Assert.Contains("\"Error\":false", await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=unassign&id=11")));

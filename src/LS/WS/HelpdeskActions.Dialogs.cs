@@ -226,6 +226,19 @@ namespace LS.WS
                 { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the team of tickets") + " #" + id; return; }
         }
 
+        /// <summary>The agents the subscription dialog chose (agentid: ids joined by ',') subscribe to the tickets (?id) with the
+        /// menu's type (1 secondary agent, 2 limited to internal notes, 3 view only).</summary>
+        private static void AddSubscription(JsReturnObject ret, List<int> ticketIds, List<int> agentIds, int type)
+        {
+            if (type < 1 || type > 3 || agentIds.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please select an agent"); return; }
+            if (!User.Current().IsInRole(Permission.SubscribeOthers)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to subscribe other agents"); return; }
+            if (!MayEdit(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+                foreach (var agent in agentIds)
+                    DB.ExecuteNonQuery("INSERT INTO htblticketsubscribers (ticketid, agentid, type) SELECT @tid, agentid, @type FROM htblagents WHERE agentid = @agent AND active = 1" +
+                                       " ON DUPLICATE KEY UPDATE type = @type", DB.NewDBParameter("@tid", id), DB.NewDBParameter("@agent", agent), DB.NewDBParameter("@type", type));
+        }
+
         /// <summary>The tickets' team becomes teamid (with the right to or as their teams' leader); with the right to, the agent subscribes with the type the dialog chose
         /// (subscr, 0: not). AddedRows[0]: the team's name and colour.</summary>
         private static void ChangeTeams(JsReturnObject ret, List<int> ticketIds, int teamId, int subscr)

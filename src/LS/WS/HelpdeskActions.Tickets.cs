@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -169,6 +169,9 @@ namespace LS.WS
                     strdata = int.TryParse(request["id"], out var note) && NoteTicket(note) is int ticketOfNote && Controllers.Helpdesk.TicketController.HasTicketAccess(ticketOfNote)
                         ? Convert.ToString(DB.ExecuteScalar("SELECT note FROM htblnotes WHERE noteid = @id", DB.NewDBParameter("@id", note))) : "";
                     return;
+                case "addsubscription" when request.HttpMethod == "POST":
+                    AddSubscription(ret, TicketIds(request["id"]), TicketIds(request.Form["agentid"]), int.TryParse(request["type"], out var subscriptionType) ? subscriptionType : 0);
+                    break;
                 case "changepriorities" when request.HttpMethod == "POST":
                     ChangePriorities(ret, DialogTickets(request), int.TryParse(request.Form["priority"], out var priorityId) ? priorityId : 0);
                     break;
