@@ -243,6 +243,7 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Contains("\"Error\":true", await Save(browser, "action=maychangeteam", null, ("ids", "999")));
         Assert.Contains("\"AddedRows\":[[\"Network\",\"#654321\"]]", await Save(browser, "action=changeteams", "{\"10\":10,\"11\":11}", ("teamid", "2"), ("subscr", "0")));
         Assert.Equal("10,2;11,2", Rows("SELECT ticketid, teamid FROM htblticketteam WHERE ticketid IN (10, 11) ORDER BY ticketid"));
+        Assert.Contains("class=\"Cteam\" style=\"color: #654321;\">Network</span>", await browser.GetStringAsync(_site.Url("helpdesk/ticket.aspx?tid=10")));
         Assert.Contains("\"AddedRows\":[[\"Urgent\",\"#ff0000\"]]", await Save(browser, "action=changepriorities", "{\"10\":10,\"11\":11}", ("priority", "2")));
         Assert.Equal("10,2;11,2", Rows("SELECT ticketid, priorityid FROM htblticket WHERE ticketid IN (10, 11) ORDER BY ticketid"));
 

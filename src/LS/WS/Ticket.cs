@@ -33,7 +33,9 @@ namespace LS.WS
                 " htblticket.spam, htblticket.priorityid, fromuser.name AS fromname, fromuser.username AS fromusername, fromuser.userdomain AS fromuserdomain," +
                 " fromuser.email AS fromemail, agent.name AS agentname, htblsource.icon AS sourceicon," +
                 " (SELECT MAX(date) FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid) AS lastnote," +
-                " (SELECT note FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid AND htblnotes.notetype = 3 ORDER BY noteid LIMIT 1) AS firstnote" +
+                " (SELECT note FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid AND htblnotes.notetype = 3 ORDER BY noteid LIMIT 1) AS firstnote," +
+                " (SELECT teamid FROM htblticketteam WHERE htblticketteam.ticketid = htblticket.ticketid LIMIT 1) AS teamid," +
+                " (SELECT htblteams.color FROM htblticketteam JOIN htblteams ON htblteams.teamid = htblticketteam.teamid WHERE htblticketteam.ticketid = htblticket.ticketid LIMIT 1) AS teamcolor" +
                 " FROM htblticket LEFT JOIN htblusers fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblusers agent ON agent.userid = htblticket.agentid" +
                 " LEFT JOIN htblsource ON htblsource.sourceid = htblticket.sourceid WHERE htblticket.ticketid = @tid", id);
             ticketdetails = new DataTable();
@@ -55,7 +57,7 @@ namespace LS.WS
                 string S(object o) => o == DBNull.Value ? "" : o.ToString();
                 var from = I(r["fromuserid"]);
                 ticketdetails.Rows.Add(tid, S(r["subject"]), r["date"], r["lastnote"] == DBNull.Value ? r["date"] : r["lastnote"], from, from, from, I(r["agentid"]),
-                    I(r["tickettypeid"]), I(r["ticketstateid"]), I(r["priorityid"]), "", 0, "", "", S(r["fromname"]) != "" ? S(r["fromname"]) : S(r["fromusername"]),
+                    I(r["tickettypeid"]), I(r["ticketstateid"]), I(r["priorityid"]), "", r["teamid"], S(r["teamcolor"]), "", S(r["fromname"]) != "" ? S(r["fromname"]) : S(r["fromusername"]),
                     S(r["fromusername"]), S(r["fromuserdomain"]), S(r["fromemail"]), S(r["fromname"]), S(r["agentname"]), S(r["sourceicon"]), S(r["firstnote"]), "", "",
                     "", "", "", user.IsAgent() ? 2 : 1, false, false, false, false);
                 spam = Convert.ToBoolean(r["spam"]);
