@@ -115,23 +115,79 @@ namespace LS.WS
         }
 
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
-        /// (a ticket from the new ticket form: tsubject, tdescription as its first note, ttype, tpriority, sourceselect, the assets assetsconcerning names, for the
-        /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number). Other actions
+        /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
+        /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
             var context = HttpContext.Current;
             var request = context.Request;
             var ret = new JsReturnObject();
+            string answer = null; // an answer with named values (ReturnValues) the script reads
             switch (request["action"])
             {
                 case "savenewticket":
                     SaveNewTicket(ret, request.Form);
                     break;
+                case "unassign":
+                    Unassign(ret, int.TryParse(request["id"], out var unassignId) ? unassignId : 0);
+                    break;
+                case "subscribeself":
+                    SubscribeSelf(ret, TicketIds(request.Form["ticks"]));
+                    break;
+                case "changeuser": // the user picked in the ticket page's user dialog
+                    ChangeUser(ret, int.TryParse(request["tid"], out var userTicket) ? userTicket : 0, int.TryParse(request["uid"], out var userId) ? userId : 0);
+                    break;
+                case "maychangeteam": // asked before the team dialog opens
+                    MayChangeTeam(ret, TicketIds(request.Form["ids"]));
+                    break;
+                // the dialogs' Save (StandardDialog): the form's fields and the chosen tickets as AssetIDS; a GET renders the form
+                case "changeteams" when request.HttpMethod == "POST":
+                    ChangeTeams(ret, DialogTickets(request), int.TryParse(request.Form["teamid"], out var teamId) ? teamId : 0, int.TryParse(request.Form["subscr"], out var subscr) ? subscr : 0);
+                    break;
+                case "assigntickets" when request.HttpMethod == "POST":
+                    int Field(string name) => int.TryParse(request.Form[name], out var v) ? v : 0;
+                    AssignTickets(ret, DialogTickets(request), Field("agentid"), Field("subscr"), Field("subscr2"));
+                    break;
+                case "changetypes" when request.HttpMethod == "POST":
+                    answer = ChangeTypes(ret, DialogTickets(request), int.TryParse(request.Form["typeid"], out var typeId) ? typeId : 0, request.Form["adjustteam"] != null);
+                    break;
+                case "duplicateticket" when request.HttpMethod == "POST":
+                    DuplicateTicket(ret, int.TryParse(request["id"], out var sourceId) ? sourceId : 0, request.Form, request.Unvalidated.Form["duplicatedescription"]);
+                    break;
+                case "editdescription" when request.HttpMethod == "POST":
+                    EditDescription(ret, int.TryParse(request["id"], out var editId) ? editId : 0, request.Form["subject"], request.Unvalidated.Form["text"]);
+                    break;
+                case "editnote" when request.HttpMethod == "POST":
+                    EditNote(ret, int.TryParse(request["id"], out var noteId) ? noteId : 0, request.Unvalidated.Form["text"]);
+                    break;
+                case "editdescription": // the edit dialogs show the text as it stands
+                    strdata = int.TryParse(request["id"], out var descriptionOf) && Controllers.Helpdesk.TicketController.HasTicketAccess(descriptionOf) ? Description(descriptionOf) : "";
+                    return;
+                case "editnote":
+                    strdata = int.TryParse(request["id"], out var note) && NoteTicket(note) is int ticketOfNote && Controllers.Helpdesk.TicketController.HasTicketAccess(ticketOfNote)
+                        ? Convert.ToString(DB.ExecuteScalar("SELECT note FROM htblnotes WHERE noteid = @id", DB.NewDBParameter("@id", note))) : "";
+                    return;
+                case "addsubscription" when request.HttpMethod == "POST":
+                    AddSubscription(ret, TicketIds(request["id"]), TicketIds(request.Form["agentid"]), int.TryParse(request["type"], out var subscriptionType) ? subscriptionType : 0);
+                    break;
+                case "changepriorities" when request.HttpMethod == "POST":
+                    ChangePriorities(ret, DialogTickets(request), int.TryParse(request.Form["priority"], out var priorityId) ? priorityId : 0);
+                    break;
+                case "addnewtemplate" when request.HttpMethod == "POST":
+                    SaveTemplate(ret, 0, request.Form["name"], request.Unvalidated.Form["text"], request.Form["category"]);
+                    break;
+                case "edittemplate" when request.HttpMethod == "POST":
+                    SaveTemplate(ret, int.TryParse(request["id"], out var templateId) ? templateId : -1, request.Form["name"], request.Unvalidated.Form["templatetext"], request.Form["templatecategory"]);
+                    break;
+                case "deltemplate":
+                    DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);
+                    break;
                 default:
                     return;
             }
-            strdata = ret.GetJson();
+            strdata = answer ?? ret.GetJson();
             context.Response.ContentType = "text/plain";
             context.Response.Write(strdata);
             context.Response.End();
@@ -149,13 +205,15 @@ namespace LS.WS
             { ret.Error = true; ret.Emsg = Tr.Do("This ticket type does not exist"); return; }
             var from = user.IsAgent() && int.TryParse(form["clientconcerning"], out var client) && client > 0 ? client : user.UserId;
             int? Int(string v) => int.TryParse(v, out var i) && i > 0 ? i : (int?)null;
+            var priority = Int(form["tpriority"]) ?? Int(DB.ExecuteScalar("SELECT defaultpriority FROM htblsettings")?.ToString()); // the form preselects the default
             DB.ExecuteNonQuery("INSERT INTO htblticket (subject, date, fromuserid, agentid, tickettypeid, ticketstateid, priorityid, sourceid) VALUES " +
                                "(@subject, NOW(), @from, @agent, @type, (SELECT MIN(ticketstateid) FROM htblticketstates WHERE isdefault = 1), @priority, @source)",
                 DB.NewDBParameter("@subject", subject), DB.NewDBParameter("@from", from), DB.NewDBParameter("@agent", user.IsAgent() ? Int(form["agentassign"]) : null),
-                DB.NewDBParameter("@type", type), DB.NewDBParameter("@priority", Int(form["tpriority"])), DB.NewDBParameter("@source", Int(form["sourceselect"])));
+                DB.NewDBParameter("@type", type), DB.NewDBParameter("@priority", priority), DB.NewDBParameter("@source", Int(form["sourceselect"])));
             var ticketId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ticketid) FROM htblticket WHERE fromuserid = @from AND subject = @subject",
                 DB.NewDBParameter("@from", from), DB.NewDBParameter("@subject", subject)));
-            DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 1)",
+            // the description is the ticket's note of type 3 (the duplicate and description history dialogs read it so)
+            DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 3)",
                 DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@userid", user.UserId), DB.NewDBParameter("@note", description));
             // the assets the form picked (assetsconcerning: asset ids separated by ';')
             foreach (var asset in (form["assetsconcerning"] ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Distinct())
