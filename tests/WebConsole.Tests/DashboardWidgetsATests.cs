@@ -313,4 +313,42 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         await Post(browser, url, ("__VIEWSTATE", viewState), ("nrFilters", "0"), ("txttitle", ""), ("txtdays", "7"), ("txtheight", "200"), ("txttop", "1"), ("save", "x"));
         Assert.Single(Regex.Matches(await browser.GetStringAsync(url), "class=\"eventheader\""));
     }
+
+    [Fact]
+    public async Task Azure_widget_shows_the_scanned_resources_per_subscription_and_saves_which_levels_show()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblAzureResourceGroup; DELETE FROM tblAzureVirtualMachine; DELETE FROM tblAzureNetworkInterface; DELETE FROM tblAzureDisk;" +
+                  "DELETE FROM tblAzureVirtualMachineExtension; DELETE FROM tblAzureNetwork; DELETE FROM tblAzureSubnet; DELETE FROM tblAzureNetworkSecurityGroup;" +
+                  "DELETE FROM tblAzureSecurityRule; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;");
+        var url = _site.Url("Widgets/AzureOverview.aspx?id=66");
+        Assert.Contains("No Azure resources scanned yet.", await Text(browser, url));
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (30, 'rg-web', -1), (31, 'vm-web01', -1), (32, 'rg-data', -1);" +
+                  "INSERT INTO tblAzureResourceGroup (Id, AssetId, Name, SubscriptionId) VALUES (1, 30, 'rg-web', 'sub-1'), (2, 32, 'rg-data', 'sub-1');" +
+                  "INSERT INTO tblAzureVirtualMachine (Id, AssetId, AzureResourceGroupId) VALUES (1, 31, 1);" +
+                  "INSERT INTO tblAzureNetworkInterface (AzureVirtualMachineId, Name) VALUES (1, 'nic-web01');" +
+                  "INSERT INTO tblAzureDisk (AzureVirtualMachineId, Name, Lun) VALUES (1, 'data-web01', 0); INSERT INTO tblAzureDisk (AzureResourceGroupId, Name) VALUES (2, 'backup-disk');" +
+                  "INSERT INTO tblAzureVirtualMachineExtension (AzureVirtualMachineId, Name) VALUES (1, 'MonitorAgent');" +
+                  "INSERT INTO tblAzureNetwork (Id, AzureResourceGroupId, Name) VALUES (1, 1, 'vnet-web'); INSERT INTO tblAzureSubnet (AzureNetworkId, Name) VALUES (1, 'default');" +
+                  "INSERT INTO tblAzureNetworkSecurityGroup (Id, AzureResourceGroupId, Name) VALUES (1, 2, 'nsg-data'); INSERT INTO tblAzureSecurityRule (AzureNetworkSecurityGroupId, Name) VALUES (1, 'allow-sql')");
+        var text = await Text(browser, url);
+        Assert.Contains("Subscriptions (1) sub-1 Resource Groups (2) rg-data Disks (1) backup-disk Network Security Groups (1) nsg-data Security Rules (1) allow-sql " +
+                        "rg-web Virtual Machines (1) vm-web01 Network Interfaces (1) nic-web01 Disks (1) data-web01 Extensions (1) MonitorAgent Virtual Networks (1) vnet-web Subnets (1) default", text);
+        Assert.Contains("asset.aspx?AssetID=31", await browser.GetStringAsync(url));
+
+        // virtual machines and subnets off, collapsed, 250 px high
+        await Post(browser, url, ("showSubscriptions", "on"), ("showResourceGroups", "on"), ("showNetworks", "on"), ("showResourceGroupDisks", "on"), ("height", "250"));
+        var page = await browser.GetStringAsync(url);
+        text = await Text(browser, url);
+        Assert.Contains("rg-web Virtual Networks (1) vnet-web", text);
+        Assert.DoesNotContain("vm-web01", text);
+        Assert.DoesNotContain("Subnets (1)", text);
+        Assert.Contains("height: 250px;", page);
+        Assert.Contains("name=\"showVirtualMachines\" id=\"showVirtualMachines66\" />", page); // unchecked in the settings
+        // a height of 100 or less is saved as auto
+        await Post(browser, url, ("showSubscriptions", "on"), ("height", "80"));
+        page = await browser.GetStringAsync(url);
+        Assert.Contains("height: auto;", page);
+        Assert.DoesNotContain("rg-web", await Text(browser, url));
+    }
 }

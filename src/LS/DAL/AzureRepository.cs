@@ -12,6 +12,9 @@ namespace LS.DAL
             DB.ExecuteDataset("SELECT " + ResourceGroupColumns + " FROM tblAzureResourceGroup WHERE tblAzureResourceGroup.AssetId = @assetid",
                 DB.NewDBParameter("@assetid", assetId));
 
+        public DataTable GetResourceGroups() =>
+            DB.ExecuteDataset("SELECT " + ResourceGroupColumns + " FROM tblAzureResourceGroup ORDER BY tblAzureResourceGroup.SubscriptionId, tblAzureResourceGroup.Name");
+
         public DataTable GetResourceGroupById(int id) =>
             DB.ExecuteDataset("SELECT " + ResourceGroupColumns + " FROM tblAzureResourceGroup WHERE tblAzureResourceGroup.Id = @id", DB.NewDBParameter("@id", id));
 

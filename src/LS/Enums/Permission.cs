@@ -96,7 +96,7 @@ namespace LS.Enums
         Tickets = 1800, WorkOnTasks = 1801, Events = 1802, HelpDesk = Helpdesk, _ManageHelpdeskApplications = 1803, MiletraMaintenance = 1804,
         ManageAccountsAndGroups = 1805, User = 1806,
         // WR-4: dashboard widgets
-        Overview = ViewAssets, _WidgetColorControl = DashboardAccess, Enduser = Webinventory, InventoryReports = Reports,
+        Overview = ViewAssets, _WidgetColorControl = DashboardAccess, Enduser = Webinventory, InventoryReports = Reports, WidgetCreation = DashboardAccess,
         // WR-14: the cloud link pages
         ManageSiteSettings = 2900,
     }

@@ -73,6 +73,30 @@ namespace LS.Controllers.Azure
             return groups;
         }
 
+        /// <summary>All resource groups, each with its virtual machines (their network interfaces, data disks and extensions),
+        /// networks with subnets, disks and network security groups with rules: the overview widget's tree.</summary>
+        public List<ResourceGroup> GetResourceGroupsWithSubData()
+        {
+            var groups = new List<ResourceGroup>();
+            foreach (DataRow r in _repository0.GetResourceGroups().Rows)
+            {
+                var group = ToResourceGroup(r);
+                group.VirtualMachines = GetAzureVMsByResourceGroup(group.Id);
+                foreach (var vm in group.VirtualMachines)
+                {
+                    vm.ResourceGroupId = group.Id;
+                    vm.NetworkInterfaces = GetNetworkInterfacesByVmId(vm.Id);
+                    vm.DataDisks = GetDataDisksByVmId(vm.Id);
+                    vm.Extensions = GetExtensionsByVmId(vm.Id);
+                }
+                group.Networks = GetNetworksByResourceGroup(group.Id);
+                group.Disks = GetDisksByResourceGroup(group.Id);
+                group.NetworkSecurityGroups = GetNetworkSecurityGroupsByResourceGroup(group.Id);
+                groups.Add(group);
+            }
+            return groups;
+        }
+
         private List<NetworkInterface> WithIpConfigurations(DataTable rows)
         {
             var interfaces = Utils.DataTableToList<NetworkInterface>(rows);
@@ -80,10 +104,10 @@ namespace LS.Controllers.Azure
             return interfaces;
         }
 
-        private static ResourceGroup ToResourceGroup(DataTable rows)
+        private static ResourceGroup ToResourceGroup(DataTable rows) => rows.Rows.Count == 0 ? null : ToResourceGroup(rows.Rows[0]);
+
+        private static ResourceGroup ToResourceGroup(DataRow r)
         {
-            if (rows.Rows.Count == 0) return null;
-            var r = rows.Rows[0];
             return new ResourceGroup
             {
                 Id = Utils.FixDbNull<int>(r["Id"]), AssetId = Utils.FixDbNull<int>(r["AssetId"]), Name = Utils.FixDbNull<string>(r["Name"]),

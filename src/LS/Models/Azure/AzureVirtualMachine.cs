@@ -22,5 +22,11 @@ namespace LS.Models.Azure
         public string OsName { get; set; }
         public int? NumberOfCores { get; set; }
         public long? MemoryInMb { get; set; }
+
+        // the overview widget's tree below the machine
+        public int ResourceGroupId { get; set; }
+        public List<NetworkInterface> NetworkInterfaces { get; set; } = new List<NetworkInterface>();
+        public List<DataDisk> DataDisks { get; set; } = new List<DataDisk>();
+        public List<VirtualMachineExtension> Extensions { get; set; } = new List<VirtualMachineExtension>();
     }
 }

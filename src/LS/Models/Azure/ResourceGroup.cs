@@ -14,6 +14,11 @@ namespace LS.Models.Azure
         /// <summary>The tags as stored: a JSON object of name and value.</summary>
         public string Tags { get; set; }
         public Dictionary<string, string> TagsCollection => ParseTags(Tags);
+        // the overview widget's tree below the group
+        public List<AzureVirtualMachine> VirtualMachines { get; set; } = new List<AzureVirtualMachine>();
+        public List<Network> Networks { get; set; } = new List<Network>();
+        public List<Disk> Disks { get; set; } = new List<Disk>();
+        public List<NetworkSecurityGroup> NetworkSecurityGroups { get; set; } = new List<NetworkSecurityGroup>();
 
         internal static Dictionary<string, string> ParseTags(string json) =>
             string.IsNullOrWhiteSpace(json) ? new Dictionary<string, string>() : JsonConvert.DeserializeObject<Dictionary<string, string>>(json);
