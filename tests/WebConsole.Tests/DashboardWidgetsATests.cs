@@ -351,4 +351,15 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         Assert.Contains("height: auto;", page);
         Assert.DoesNotContain("rg-web", await Text(browser, url));
     }
+
+    [Fact]
+    public async Task Chrome_os_widget_keeps_its_organizational_units_behind_the_licence()
+    {
+        using var browser = await Admin();
+        _site.Sql("DELETE FROM tblChromeOs; DELETE FROM tblAssetCustom; DELETE FROM tblAssets; INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (40, 'CB-1', -1);" +
+                  "INSERT INTO tblChromeOs (AssetID, OrgUnitPath) VALUES (40, '/Sales/EU')");
+        var page = await browser.GetStringAsync(_site.Url("Widgets/ChromeOsOUOverview.aspx?id=67"));
+        Assert.Contains("class=\"licenseWarning\"", page); // this installation has no valid licence: no units
+        Assert.DoesNotContain("Sales", page);
+    }
 }

@@ -9,6 +9,10 @@ namespace LS.DAL
                               "INNER JOIN tblAssets ON tblAssets.AssetID = tblChromeOs.AssetID WHERE LOWER(tblChromeOs.AnnotatedUser) = LOWER(@email) ORDER BY tblAssets.Lastseen DESC",
                 DB.NewDBParameter("@email", email));
 
+        /// <summary>Each organizational unit path with the number of devices in it.</summary>
+        public DataTable GetChromeOsOuCounts() =>
+            DB.ExecuteDataset("SELECT IFNULL(OrgUnitPath, '') AS OrgUnitPath, COUNT(*) AS Total FROM tblChromeOs GROUP BY IFNULL(OrgUnitPath, '') ORDER BY OrgUnitPath");
+
         public DataTable GetChromeOsByAssetId(int assetId) =>
             DB.ExecuteDataset("SELECT * FROM tblChromeOs WHERE AssetID = @assetid", DB.NewDBParameter("@assetid", assetId));
 

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using LS.DAL;
 using LS.Models.ChromeOs;
+using LS.Models.WidgetBuilder;
 
 namespace LS.Controllers.ChromeOs
 {
@@ -28,6 +31,33 @@ namespace LS.Controllers.ChromeOs
                 LastEnrollmentTime = Utils.FixDbNull<DateTime?>(r["LastEnrollmentTime"]), LastSync = Utils.FixDbNull<DateTime?>(r["LastSync"]),
                 SupportEndDate = Utils.FixDbNull<DateTime?>(r["SupportEndDate"]),
             };
+        }
+
+        /// <summary>The organizational units of the scanned devices as the overview widget's tree: one node per unit of a path
+        /// ("/Sales/EU": Sales, beneath it EU), its text the unit's name with the number of devices in it and the units below it.</summary>
+        public List<DisplayPrintItem> GetChromeOsOuListForWidget()
+        {
+            var root = new DisplayPrintItem();
+            var totals = new Dictionary<DisplayPrintItem, int>();
+            foreach (DataRow r in _repository.GetChromeOsOuCounts().Rows)
+            {
+                var node = root;
+                var total = Convert.ToInt32(r["Total"]);
+                foreach (var unit in new[] { "/" }.Concat(((string)r["OrgUnitPath"]).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries)))
+                {
+                    var child = node.Children.FirstOrDefault(c => c.Name == unit);
+                    if (child == null)
+                    {
+                        child = new DisplayPrintItem { Name = unit, IconPath = "ou.png", Show = true, IsToggleOpen = node == root };
+                        totals[child] = 0;
+                        node.Children.Add(child);
+                    }
+                    totals[child] += total;
+                    node = child;
+                }
+            }
+            foreach (var node in totals.Keys) node.Text = string.Format("{0} ({1})", node.Name, totals[node]);
+            return root.Children;
         }
 
         /// <summary>The device's last user; null when none is recorded.</summary>
