@@ -321,7 +321,13 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         _site.Sql("DELETE FROM tblAzureResourceGroup; DELETE FROM tblAzureVirtualMachine; DELETE FROM tblAzureNetworkInterface; DELETE FROM tblAzureDisk;" +
                   "DELETE FROM tblAzureVirtualMachineExtension; DELETE FROM tblAzureNetwork; DELETE FROM tblAzureSubnet; DELETE FROM tblAzureNetworkSecurityGroup;" +
                   "DELETE FROM tblAzureSecurityRule; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;");
-        var url = _site.Url("Widgets/AzureOverview.aspx?id=66");
+        // placed on a dashboard tab from its catalogue row, as the start page does
+        var tab = System.Text.Json.JsonDocument.Parse(await Post(browser, _site.Url("AddTabs.aspx"), ("txtTabs", "Azure"))).RootElement.GetProperty("Emsg").GetString();
+        var widget = Scalar("SELECT ControlID FROM tsysWidgets WHERE Url = 'Widgets/AzureOverview.aspx'")!.ToString()!;
+        var placed = (await Post(browser, _site.Url("WidgetHandler.ashx"), ("MethodName", "GetWidgets"), ("ID", widget), ("column", "1"), ("tabID", tab!))).Split('|');
+        Assert.Equal("/Widgets/AzureOverview.aspx", placed[4]);
+        var id = placed[0];
+        var url = _site.Url("Widgets/AzureOverview.aspx?id=" + id);
         Assert.Contains("No Azure resources scanned yet.", await Text(browser, url));
         _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (30, 'rg-web', -1), (31, 'vm-web01', -1), (32, 'rg-data', -1);" +
                   "INSERT INTO tblAzureResourceGroup (Id, AssetId, Name, SubscriptionId) VALUES (1, 30, 'rg-web', 'sub-1'), (2, 32, 'rg-data', 'sub-1');" +
@@ -344,7 +350,7 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         Assert.DoesNotContain("vm-web01", text);
         Assert.DoesNotContain("Subnets (1)", text);
         Assert.Contains("height: 250px;", page);
-        Assert.Contains("name=\"showVirtualMachines\" id=\"showVirtualMachines66\" />", page); // unchecked in the settings
+        Assert.Contains("name=\"showVirtualMachines\" id=\"showVirtualMachines" + id + "\" />", page); // unchecked in the settings
         // a height of 100 or less is saved as auto
         await Post(browser, url, ("showSubscriptions", "on"), ("height", "80"));
         page = await browser.GetStringAsync(url);
