@@ -687,7 +687,7 @@ CREATE TABLE IF NOT EXISTS tblLinuxHardDisks (
   AssetID INT NOT NULL, Filesystem VARCHAR(300) NULL, Size VARCHAR(50) NULL, Used VARCHAR(50) NULL, Available VARCHAR(50) NULL,
   Percentage VARCHAR(10) NULL, MountedOn VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID)
 );
-CREATE PROCEDURE IF NOT EXISTS web50hwlinuxDiskpartition(IN comp INT)
+CREATE PROCEDURE IF NOT EXISTS web50hwlinuxDiskpartition(IN comp INT, IN hostid INT)
   SELECT Filesystem AS filesystem, Size, Available, Used AS used, Percentage AS percentage, MountedOn AS mountedon FROM tblLinuxHardDisks
   WHERE AssetID = comp ORDER BY MountedOn;
 -- W3: warranty the manufacturer's warranty service returned for an asset (LastWarrantySuccess: when it last answered), and its services

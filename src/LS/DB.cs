@@ -128,12 +128,15 @@ namespace LS
 
         private static object Narrow(long l) => l >= int.MinValue && l <= int.MaxValue ? (object)(int)l : throw new OverflowException("Value " + l + " does not fit the Int32 column.");
     
-        /// <summary>Runs a stored procedure (<paramref name="isProcedure"/>: its parameters passed in order) or SQL text, returning its rows.</summary>
+        /// <summary>Runs a stored procedure (<paramref name="isProcedure"/>: its parameters passed in order, those left out NULL) or SQL text, returning its rows.</summary>
         public static DataTable ExecuteObject(string sqlOrProcedure, bool isProcedure, params IDbDataParameter[] parameters)
         {
             if (!isProcedure) return ExecuteDataset(sqlOrProcedure, parameters);
             var names = new System.Collections.Generic.List<string>();
             foreach (var p in parameters ?? new IDbDataParameter[0]) names.Add(p.ParameterName.StartsWith("@") ? p.ParameterName : "@" + p.ParameterName);
+            // a trailing parameter the caller leaves out takes its default, NULL, as SQL Server's defaulted procedure parameters do
+            var declared = Convert.ToInt32(ExecuteScalar("SELECT COUNT(*) FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE() AND SPECIFIC_NAME = @proc AND ROUTINE_TYPE = 'PROCEDURE'", NewDBParameter("@proc", sqlOrProcedure)));
+            while (names.Count < declared) names.Add("NULL");
             return ExecuteDataset("CALL " + sqlOrProcedure + "(" + string.Join(", ", names) + ")", parameters);
         }
 

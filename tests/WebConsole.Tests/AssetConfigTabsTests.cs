@@ -71,6 +71,9 @@ public class AssetConfigTabsFixture : IDisposable
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (24, 'ESX-1', 'ESX-1', -1, NOW())");
         Site.Sql("INSERT INTO tblVmwareInfo (VmwareID, AssetID, Hostname, Version) VALUES (31, 24, 'esx-1.corp.example', '8.0.2')");
         Site.Sql("INSERT INTO tblVmwareProductInfo (HostID, Name, FullName) VALUES (31, 'VMware ESXi', 'VMware ESXi 8.0.2 build-22380479')");
+        // WR-2d: the Linux computer's file systems as its scan saves them
+        Site.Sql("INSERT INTO tblLinuxHardDisks (AssetID, Filesystem, Size, Used, Available, Percentage, MountedOn) VALUES " +
+                 "(21, '/dev/sda1', '51200', '20480', '30720', '40%', '/'), (21, '/dev/sdb1', '102400', '10240', '92160', '10%', '/srv')");
     }
 
     public async Task<HttpClient> Admin()
@@ -341,5 +344,17 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
             Assert.Contains("You're missing out", page);
             Assert.DoesNotContain("No information found", page);   // what the tabs show past the check when nothing was read
         }
+    }
+
+    [Fact]
+    public async Task LinuxPartitionsSectionAndSshVolumesReadTheSameProcedureWithTheirOwnParameters()
+    {
+        using var admin = await fx.Admin();
+        // the tab passes the asset and the host, the asset summary's volumes only the asset
+        var partitions = Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=21&maindet=disk&subdet=Diskpartition&long=0")));
+        Assert.Contains("/dev/sda1 50 GB 30 GB 20 GB 40% /", partitions);
+        Assert.Contains("/dev/sdb1 100 GB 90 GB 10 GB 10% /srv", partitions);
+        Assert.Contains("/srv", await admin.GetStringAsync(fx.Site.Url("Asset/Summary/SshVolumes.aspx?AssetID=21&type=11&passed=1")));
+        Assert.Contains("No information found", Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=20&maindet=disk&subdet=Diskpartition&long=0"))));
     }
 }
