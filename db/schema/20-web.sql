@@ -1318,6 +1318,9 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxMemorydevices(IN assetid INT, IN host
 CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxProcessor(IN assetid INT, IN hostid INT)
   SELECT Socket, Type, Family, Manufacturer, Version, Voltage, ExternalClock, MaxSpeed, CurrentSpeed, Status, Lastchanged FROM tblLinuxProcessors
   WHERE tblLinuxProcessors.AssetID = assetid ORDER BY Socket;
+-- WR-2d: the physical processors, as the Linux save keeps them on the asset (model name, count)
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxPhysicalProcessor(IN assetid INT, IN hostid INT)
+  SELECT Processor, NrProcessors FROM tblAssets WHERE tblAssets.AssetID = assetid AND (Processor IS NOT NULL OR NrProcessors IS NOT NULL);
 CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxNetwork(IN assetid INT, IN hostid INT)
   SELECT Name, LinkEncap, Mac, Ipv4, Ipv6, Broadcast, Subnetmask, Scope, Gateway, Lastchanged FROM tblLinuxNetworkDetection
   WHERE tblLinuxNetworkDetection.AssetID = assetid ORDER BY Name;

@@ -71,7 +71,8 @@ public class AssetConfigTabsFixture : IDisposable
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (24, 'ESX-1', 'ESX-1', -1, NOW())");
         Site.Sql("INSERT INTO tblVmwareInfo (VmwareID, AssetID, Hostname, Version) VALUES (31, 24, 'esx-1.corp.example', '8.0.2')");
         Site.Sql("INSERT INTO tblVmwareProductInfo (HostID, Name, FullName) VALUES (31, 'VMware ESXi', 'VMware ESXi 8.0.2 build-22380479')");
-        // WR-2d: the Linux computer's file systems as its scan saves them
+        // WR-2d: the Linux computer's file systems and physical processors as its scan saves them
+        Site.Sql("UPDATE tblAssets SET Processor = 'Intel(R) Xeon(R) Silver 4210R CPU @ 2.40GHz', NrProcessors = 2 WHERE AssetID = 21");
         Site.Sql("INSERT INTO tblLinuxHardDisks (AssetID, Filesystem, Size, Used, Available, Percentage, MountedOn) VALUES " +
                  "(21, '/dev/sda1', '51200', '20480', '30720', '40%', '/'), (21, '/dev/sdb1', '102400', '10240', '92160', '10%', '/srv')");
     }
@@ -356,5 +357,16 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         Assert.Contains("/dev/sdb1 100 GB 90 GB 10 GB 10% /srv", partitions);
         Assert.Contains("/srv", await admin.GetStringAsync(fx.Site.Url("Asset/Summary/SshVolumes.aspx?AssetID=21&type=11&passed=1")));
         Assert.Contains("No information found", Text(await admin.GetStringAsync(fx.Site.Url("hardwarelinux.aspx?AssetID=20&maindet=disk&subdet=Diskpartition&long=0"))));
+    }
+
+    [Fact]
+    public async Task LinuxPhysicalProcessorSectionShowsTheModelAndCountTheScanKeepsOnTheAsset()
+    {
+        using var admin = await fx.Admin();
+        var url = "hardwarelinux.aspx?AssetID={0}&maindet=hardware&cfgname=LinuxProcessor&subdet=PhysicalProcessor&long=1";
+        var section = Text(await admin.GetStringAsync(fx.Site.Url(string.Format(url, 21))));
+        Assert.Contains("Processor:&nbsp; Intel(R) Xeon(R) Silver 4210R CPU @ 2.40GHz", section);
+        Assert.Contains("NrProcessors:&nbsp; 2", section);
+        Assert.Contains("No information found", Text(await admin.GetStringAsync(fx.Site.Url(string.Format(url, 20))))); // the Windows computer has none
     }
 }
