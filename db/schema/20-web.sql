@@ -690,7 +690,7 @@ CREATE TABLE IF NOT EXISTS tblLinuxHardDisks (
   AssetID INT NOT NULL, Filesystem VARCHAR(300) NULL, Size VARCHAR(50) NULL, Used VARCHAR(50) NULL, Available VARCHAR(50) NULL,
   Percentage VARCHAR(10) NULL, MountedOn VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID)
 );
-CREATE PROCEDURE IF NOT EXISTS web50hwlinuxDiskpartition(IN comp INT)
+CREATE PROCEDURE IF NOT EXISTS web50hwlinuxDiskpartition(IN comp INT, IN hostid INT)
   SELECT Filesystem AS filesystem, Size, Available, Used AS used, Percentage AS percentage, MountedOn AS mountedon FROM tblLinuxHardDisks
   WHERE AssetID = comp ORDER BY MountedOn;
 -- W3: warranty the manufacturer's warranty service returned for an asset (LastWarrantySuccess: when it last answered), and its services
@@ -1321,6 +1321,9 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxMemorydevices(IN assetid INT, IN host
 CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxProcessor(IN assetid INT, IN hostid INT)
   SELECT Socket, Type, Family, Manufacturer, Version, Voltage, ExternalClock, MaxSpeed, CurrentSpeed, Status, Lastchanged FROM tblLinuxProcessors
   WHERE tblLinuxProcessors.AssetID = assetid ORDER BY Socket;
+-- WR-2d: the physical processors, as the Linux save keeps them on the asset (model name, count)
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxPhysicalProcessor(IN assetid INT, IN hostid INT)
+  SELECT Processor, NrProcessors FROM tblAssets WHERE tblAssets.AssetID = assetid AND (Processor IS NOT NULL OR NrProcessors IS NOT NULL);
 CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxNetwork(IN assetid INT, IN hostid INT)
   SELECT Name, LinkEncap, Mac, Ipv4, Ipv6, Broadcast, Subnetmask, Scope, Gateway, Lastchanged FROM tblLinuxNetworkDetection
   WHERE tblLinuxNetworkDetection.AssetID = assetid ORDER BY Name;
