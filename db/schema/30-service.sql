@@ -834,3 +834,10 @@ ALTER TABLE tblAssets MODIFY COLUMN ScannedBy INT NULL;
 -- SVC-1: a change log row per field a save changed: the field (AssetField), the source that set it (AssetChangeSource), before and after
 ALTER TABLE tblAssetChangeLog ADD COLUMN IF NOT EXISTS Field VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS Source VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS OldValue VARCHAR(500) NULL, ADD COLUMN IF NOT EXISTS NewValue VARCHAR(500) NULL;
+-- SVC-4: the Xen Management API scan's save (CitrixManager): a pool's uuid and last try, its hosts (pool, uuid, name, address, master),
+-- the pool a guest belongs to
+ALTER TABLE tblCitrixPool ADD COLUMN IF NOT EXISTS Uuid VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Lasttried DATETIME NULL;
+ALTER TABLE tblCitrixHost ADD COLUMN IF NOT EXISTS PoolId INT NULL, ADD COLUMN IF NOT EXISTS Uuid VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Name VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS Hostname VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Address VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS IsMaster TINYINT(1) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+ALTER TABLE tblCitrixGuest ADD COLUMN IF NOT EXISTS PoolId INT NULL;

@@ -61,11 +61,6 @@ public partial class ChromeOsServiceAgent : Miletra.PassiveScanning.Domain.Parse
 {
 }
 
-public partial class CitrixClient : PrineMex.IBL.Citrix.ICitrixClient
-{
-    public PrineMex.Domain.Lan.CitrixPool ScanCitrix(string ipAddress, string username, string password, PrineMex.LECServiceAgent.BL.IMacAddressBlackListFilter macAddressBlackListFilter, System.DateTime startDateTime, out PrineMex.Enums.CitrixConnectionResult result) => throw new NotImplementedException();
-}
-
 public partial class ClientProxySettingsProvider : Miletra.PassiveScanning.Domain.Parsers.IClientProxySettingsProvider
 {
 }
