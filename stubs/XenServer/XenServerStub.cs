@@ -19,13 +19,17 @@ public sealed class XenServerStub : IDisposable
     private readonly Task _loop;
 
     /// <param name="records">Per XenAPI class (e.g. "VM", "pool"), the records by opaque reference.</param>
-    public XenServerStub(string user, string password, IReadOnlyDictionary<string, Dictionary<string, JsonObject>> records)
+    /// <param name="port">The port to listen on (e.g. 80, XenServer's plain HTTP port); 0 picks a free one.</param>
+    public XenServerStub(string user, string password, IReadOnlyDictionary<string, Dictionary<string, JsonObject>> records, int port = 0)
     {
         (_user, _password, _records) = (user, password, records);
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        if (port == 0)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+        }
         Endpoint = new Uri($"http://127.0.0.1:{port}/jsonrpc");
         _listener.Prefixes.Add($"http://127.0.0.1:{port}/jsonrpc/");
         _listener.Start();

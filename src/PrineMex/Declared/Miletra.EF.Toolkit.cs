@@ -18,7 +18,8 @@ internal static partial class GeneratedExtensions
     public static dynamic ExecuteScalarBreakingNetwork(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string arg1, ref int retryCount, bool arg3) => value.ExecuteScalar(conn, arg1);
     public static int FixDbNullInt(this object value) => PrineMex.Utilities.Utils.FixDbNullInt(value);
     public static global::PrineMex.LECServiceAgent.Domain.MultiregionConfig GetConfig(this global::PrineMex.LECServiceAgent.Interfaces.IBL.IMultiregionManager value) => throw new NotImplementedException();
-    public static System.DateTime GetDBDate(this PrineMex.DL.Infrastructure.DB value) => throw new NotImplementedException();
+    // the database server's clock (scan times are compared with the rows' GETDATE() stamps)
+    public static System.DateTime GetDBDate(this PrineMex.DL.Infrastructure.DB value) => System.Convert.ToDateTime(value.ExecuteScalar("SELECT GETDATE()"));
     public static PrineMex.Utilities.License.LecDigitalLicense GetDigitalLicense(this global::PrineMex.LECServiceAgent.Interfaces.ISA.IEnterpriseServiceAgent value, global::PrineMex.LECServiceAgent.Interfaces.ISA.IGraphQLClient graphQLClient, object cloudConfiguration) => throw new NotImplementedException();
     public static string GetFirst(this System.Collections.Generic.IEnumerable<dynamic> value) => (string)value.FirstOrDefault();
     public static string GetSnmpString(this object value) => throw new NotImplementedException();

@@ -48,7 +48,8 @@ public partial class KeyRing
 // a stored scanning credential (a tsysCredentials row; secrets as stored); it is also the SystemCredential the Windows families are cast to
 public partial class Credential : global::PrineMex.Domain.SystemCredential, ICredential
 {
-    // tsysCredentials.Credtype as the service names them (ScanConfiguration: 1 Windows, 2 SNMP, 3 SSH, 4 VMware, 5 SNMPv3; 6 holds an SSH key)
+    // tsysCredentials.Credtype as the service names them (ScanConfiguration: 1 Windows, 2 SNMP, 3 SSH, 4 VMware, 5 SNMPv3; 6 holds an SSH key;
+    // 8 Citrix, as the console numbers it, for the Xen Management API scan)
     private static readonly System.Collections.Generic.Dictionary<int, CredentialFamily[]> families = new()
     {
         [1] = new[] { CredentialFamily.Windows, CredentialFamily.ActiveDirectory, CredentialFamily.ADSI, CredentialFamily.Wmi, CredentialFamily.OperatingSystem, CredentialFamily.CredFamily_System, CredentialFamily.Token, CredentialFamily.Local },
@@ -59,6 +60,7 @@ public partial class Credential : global::PrineMex.Domain.SystemCredential, ICre
     {
         [1] = global::PrineMex.Utilities.Strings.CredentialType.Windows, [2] = global::PrineMex.Utilities.Strings.CredentialType.Snmp, [3] = global::PrineMex.Utilities.Strings.CredentialType.Ssh,
         [4] = global::PrineMex.Utilities.Strings.CredentialType.SnmpVM, [5] = global::PrineMex.Utilities.Strings.CredentialType.SnmpV3, [6] = global::PrineMex.Utilities.Strings.CredentialType.SshPkc,
+        [8] = global::PrineMex.Utilities.Strings.CredentialType.Citrix,
     };
     private readonly int credtype;
 
