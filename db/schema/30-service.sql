@@ -841,3 +841,7 @@ ALTER TABLE tblCitrixHost ADD COLUMN IF NOT EXISTS PoolId INT NULL, ADD COLUMN I
   ADD COLUMN IF NOT EXISTS Hostname VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Address VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS IsMaster TINYINT(1) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
 ALTER TABLE tblCitrixGuest ADD COLUMN IF NOT EXISTS PoolId INT NULL;
+-- SVC-4: a Hyper-V guest's network adapters as the host's scan keeps them (HypervScanning.UpdateAsset, by tblHyperVGuest row)
+CREATE TABLE IF NOT EXISTS tblHyperVGuestNetwork (
+  HyperVGuestNetworkID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HyperVGuestID INT NOT NULL, MacAddress VARCHAR(50) NULL, lastchanged DATETIME NULL, KEY (HyperVGuestID)
+);

@@ -73,7 +73,6 @@ public partial class AssetJournalManager : PrineMex.IBL.Aix.IAssetJournalManager
 
 public partial class AssetManager : PrineMex.IBL.IAssetManager
 {
-    public PrineMex.Domain.Asset AddAndSaveHyperV(Miletra.EF.Toolkit.IDbContext transverseDisposable, PrineMex.Domain.Asset assetToAddHyperV, string arg2, string arg3) => throw new NotImplementedException();
     public bool ApplyMacVendorToAsset(PrineMex.Domain.Asset asset, object macAddress) => throw new NotImplementedException();
     public System.Collections.Generic.List<PrineMex.Domain.Asset> BuildAssetsForBulkInsert(System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> entries, Miletra.EF.Toolkit.IDbContext ctx, PrineMex.Domain.Enums.ScannedBy deviceDiscovery) => throw new NotImplementedException();
     public void BulkInsertAssets(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
@@ -88,7 +87,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
         return PrineMex.Utilities.Utils.DataTableToList<T>(rows).FirstOrDefault();
     }
     public PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public object GetAssetByMacAddress(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     /// <summary>The assets asset radar found (LastAssetRadarScan set) that this scanning server holds and that were last seen
     /// (by any scan, else by the radar) before the date; only the given types, all types when none are given.</summary>
     public System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetRadarAssetsNotLastSeen(System.DateTime lastseenDateFilter, System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.AssetTypes> assetTypes, string thisServer, Miletra.EF.Toolkit.IDbContext context)
@@ -106,7 +104,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public dynamic GetHyperVGuestAssetByMac(object hypervGuestNicAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     // when each section (tsysLastscan.CFGcode) of the asset was last scanned
     public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt)
     {
@@ -117,7 +114,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     }
     public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public void UpdateAndSave(PrineMex.Domain.Asset asset, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSaveBulk(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public void UpdateAssetCustomsBulk(System.Collections.Generic.List<PrineMex.Domain.AssetCustom> assetCustomsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
 }

@@ -3,9 +3,6 @@ namespace PrineMex.BL.HyperV;
 
 public partial class HyperVGuestManager : PrineMex.IBL.HyperV.IHyperVGuestManager
 {
-    public System.Nullable<int> GetGuestAssetIdByInstanceId(object systemName, Miletra.EF.Toolkit.IDbContext transverseDisposable) => throw new NotImplementedException();
-    public bool IsGuestAssetLinkedToDifferentInstance(object id, object instanceId, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void UpdateGuestAssetId(object assetIdNumeric, int assetIdOfGuestWithSameMac, PrineMex.DL.DatabaseContext dbCxt) => throw new NotImplementedException();
 }
 
 public partial class HyperVLogManager : PrineMex.IBL.HyperV.IHyperVLogManager

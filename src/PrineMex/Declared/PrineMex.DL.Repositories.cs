@@ -238,14 +238,10 @@ public partial class AssetCustomRepository : Miletra.EF.Toolkit.IRepository, glo
 
 public partial class IndirectScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.IIndirectScanRepository
 {
-    public void AddOrUpdateAndSave(int guestAssetId, object hyperV, PrineMex.DL.DatabaseContext databaseContext) => throw new NotImplementedException();
 }
 
 public partial class LastScanRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.ILastScanRepository
 {
-    public void AddAndSave(PrineMex.Domain.LastScan newLastScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public dynamic GetLastScanByAssetIdAndCode(int assetId, object hypScantime, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void RemoveAndSave(object existingLastScan, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
 public partial class CloudConfigurationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.ICloudConfigurationRepository

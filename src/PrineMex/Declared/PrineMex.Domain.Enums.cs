@@ -47,7 +47,8 @@ public enum ScannedBy
 
 public static partial class WaitTimeType
 {
-    public static dynamic HypScantime { get; set; }
+    // the Hyper-V scan's time (tsysLastscan.CFGcode 85, as HypervScanning.SaveLastScans writes it)
+    public static dynamic HypScantime { get; set; } = 85;
 }
 
 public enum SystemUpdate { MigrateToNetworkDiscovery, TsysWarrantyApiKey, LecServers, LecNarrow, LicenseChange, CloudConfiguration }

@@ -310,8 +310,6 @@ namespace PrineMex.BL.Aix
 {
     public partial class AssetManager
     {
-        public global::PrineMex.Domain.Asset GetAsset(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-        public global::PrineMex.Domain.Asset GetAssetByAssetUnique(string @assetUnique, global::Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
         public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => GetLastScannedTimes((object)@assetIdNumeric, (global::PrineMex.DL.DatabaseContext)@dbCxt);
         public void InsertAssetMacAddressesBulk(object @enrichedMacs, global::Miletra.EF.Toolkit.IDbContext @ctx) => throw new NotImplementedException();
     }

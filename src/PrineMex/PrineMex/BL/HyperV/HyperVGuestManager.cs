@@ -25,4 +25,30 @@ public partial class HyperVGuestManager
         var (db, conn) = AssetMacAddressManager.Open(dbContext);
         db.ExecuteNonQuery(conn, "DELETE FROM tblHyperVGuest WHERE HyperVGuestID = @Id", db.NewDBParameter("@Id", value));
     }
+
+    // [SVC-4] the Hyper-V scan's guest links
+    /// <summary>The asset a guest of this instance id was linked to by an earlier scan (of any host), or null.</summary>
+    public int? GetGuestAssetIdByInstanceId(object systemName, IDbContext transverseDisposable)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(transverseDisposable);
+        var id = db.ExecuteScalar(conn, "SELECT TOP 1 GuestAssetId FROM tblHyperVGuest WHERE InstanceID = @InstanceID AND GuestAssetId IS NOT NULL ORDER BY lastchanged DESC",
+            db.NewDBParameter("@InstanceID", Convert.ToString(systemName)));
+        return id == null || id == DBNull.Value ? null : Convert.ToInt32(id);
+    }
+
+    /// <summary>Whether the asset is already the guest of another virtual machine (another instance id).</summary>
+    public bool IsGuestAssetLinkedToDifferentInstance(object id, object instanceId, IDbContext dbContext)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(dbContext);
+        return Convert.ToInt32(db.ExecuteScalar(conn, "SELECT COUNT(*) FROM tblHyperVGuest WHERE GuestAssetId = @AssetID AND InstanceID IS NOT NULL AND InstanceID <> @InstanceID",
+            db.NewDBParameter("@AssetID", id), db.NewDBParameter("@InstanceID", Convert.ToString(instanceId) ?? string.Empty))) > 0;
+    }
+
+    /// <summary>After a Windows scan merged its asset into the guest's asset, the guest rows that named the merged asset name the kept one.</summary>
+    public void UpdateGuestAssetId(object assetIdNumeric, int assetIdOfGuestWithSameMac, PrineMex.DL.DatabaseContext dbCxt)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(dbCxt);
+        db.ExecuteNonQuery(conn, "UPDATE tblHyperVGuest SET GuestAssetId = @Kept WHERE GuestAssetId = @Merged",
+            db.NewDBParameter("@Kept", assetIdOfGuestWithSameMac), db.NewDBParameter("@Merged", assetIdNumeric));
+    }
 }
