@@ -6,7 +6,7 @@ public partial class Asset
     public System.Collections.Generic.List<PrineMex.Domain.AssetCustom> AssetCustom { get; set; }
     public global::System.Collections.Generic.List<dynamic> AssetMacAddresses { get; set; } = new(); // its rows, as the callers add to a new asset's
     public string AssetName { get; set; }
-    public dynamic AssetNameLock { get; set; }
+    public bool? AssetNameLock { get; set; }
     public static dynamic AssetOperatingSystem { get; set; }
     public global::PrineMex.Utilities.BaseClasses.AssetTypes Assettype { get; set; }
     public bool AssetTypeLock { get; set; }

@@ -1,0 +1,80 @@
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex;
+using PrineMex.Config;
+using PrineMex.Domain.HyperV;
+using PrineMex.Domain.Scanning;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// The Windows scan's Hyper-V step saves a host's virtual machines (HypervScanning.UpdateAsset, also the agent queue's save of an
+/// agent's Hyper-V section). Its WMI reads (root\virtualization\v2 on the host) come before it; these tests begin at the save, with the
+/// machines as those reads give them, on the service's own DI wiring.
+/// </summary>
+[Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
+public class HyperVGuestSaveTests
+{
+    private const string Db = "miletra_svc4b_hyperv_test";
+    private static readonly object Wiring = Wire();
+
+    private static object Wire()
+    {
+        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
+        var config = Path.Combine(Path.GetTempPath(), $"prinemex-hyperv-{Guid.NewGuid():N}.config");
+        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
+        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
+        var root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
+        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
+        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
+        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
+        var services = new ServiceCollection();
+        DiContainer.Initialize(services);
+        DiContainer.SetServiceProvider(services.BuildServiceProvider());
+        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
+        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
+        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+        return ServiceStart.ScanConfig;
+    }
+
+    private static void Save(params HyperVVmInfo[] vms)
+    {
+        var host = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        host.AssetID = "80";
+        host.AssetUnique = "HV01";
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        DiContainer.GetInstance<PrineMex.Interfaces.IHypervScanning>().UpdateAsset(host, connection, vms.ToList(), DateTime.Now.AddSeconds(-3));
+    }
+
+    private static HyperVVmInfo Vm(string name, string instanceId, string mac) =>
+        new() { Name = name, SystemName = instanceId, Enabledstate = 2, Healthstate = 5, TotalMemory = "4096", MacAddresses = [mac] };
+
+    [Fact]
+    public void A_hosts_virtual_machines_become_guest_assets_once_and_a_rescan_keeps_them()
+    {
+        Assert.NotNull(Wiring);
+        Sql(Db, "DELETE FROM tblAssets; DELETE FROM tblAssetCustom; DELETE FROM tblHyperVGuest; DELETE FROM tblIndirectScan; DELETE FROM tsysLastscan; DELETE FROM tblAssetMacAddress; " +
+                "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype) VALUES (80, 'HV01', 'HV01', -1)");
+        Save(Vm("web", "6C1D9A40-0001", "00:15:5D:0A:0B:0C"), Vm("db", "6C1D9A40-0002", "00:15:5D:0A:0B:0D"));
+
+        var guests = Sql(Db, "SELECT g.Name, g.InstanceID, g.Memory, a.AssetUnique, a.Mac, c.Manufacturer, c.Model FROM tblHyperVGuest g JOIN tblAssets a ON a.AssetID = g.GuestAssetId " +
+                             "JOIN tblAssetCustom c ON c.AssetID = a.AssetID WHERE g.AssetID = 80 ORDER BY g.Name");
+        Assert.Equal("db\t6C1D9A40-0002\t4096\t00:15:5D:0A:0B:0D\t00:15:5D:0A:0B:0D\tMicrosoft Corporation\tVirtual Machine\n" +
+                     "web\t6C1D9A40-0001\t4096\t00:15:5D:0A:0B:0C\t00:15:5D:0A:0B:0C\tMicrosoft Corporation\tVirtual Machine", guests);
+        Assert.Equal("2", Sql(Db, "SELECT COUNT(*) FROM tblIndirectScan i JOIN tblHyperVGuest g ON g.GuestAssetId = i.AssetId"));
+        // the host and both guests get the Hyper-V scan's time
+        Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tsysLastscan WHERE CFGcode = 85"));
+        var assets = Sql(Db, "SELECT GROUP_CONCAT(GuestAssetId ORDER BY Name) FROM tblHyperVGuest");
+
+        // the rescan finds each machine's asset by its instance id, though web's adapter changed
+        Save(Vm("web", "6C1D9A40-0001", "00:15:5D:0A:0B:0E"), Vm("db", "6C1D9A40-0002", "00:15:5D:0A:0B:0D"));
+        Assert.Equal(assets, Sql(Db, "SELECT GROUP_CONCAT(GuestAssetId ORDER BY Name) FROM tblHyperVGuest"));
+        Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblAssets"));
+        Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tsysLastscan WHERE CFGcode = 85"));
+        Assert.Equal("00:15:5D:0A:0B:0E", Sql(Db, "SELECT a.Mac FROM tblAssets a JOIN tblHyperVGuest g ON g.GuestAssetId = a.AssetID WHERE g.Name = 'web'"));
+    }
+}
