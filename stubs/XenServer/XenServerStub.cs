@@ -15,14 +15,17 @@ public sealed class XenServerStub : IDisposable
     private readonly HttpListener _listener = new();
     private readonly string _user, _password;
     private readonly IReadOnlyDictionary<string, Dictionary<string, JsonObject>> _records;
+    private readonly string? _masterAddress;
     private readonly HashSet<string> _sessions = [];
     private readonly Task _loop;
 
     /// <param name="records">Per XenAPI class (e.g. "VM", "pool"), the records by opaque reference.</param>
     /// <param name="port">The port to listen on (e.g. 80, XenServer's plain HTTP port); 0 picks a free one.</param>
-    public XenServerStub(string user, string password, IReadOnlyDictionary<string, Dictionary<string, JsonObject>> records, int port = 0)
+    /// <param name="masterAddress">Set for a pool member that is not the master: a login with the right user and password is refused
+    /// with HOST_IS_SLAVE and the master's address, as XAPI does.</param>
+    public XenServerStub(string user, string password, IReadOnlyDictionary<string, Dictionary<string, JsonObject>> records, int port = 0, string? masterAddress = null)
     {
-        (_user, _password, _records) = (user, password, records);
+        (_user, _password, _records, _masterAddress) = (user, password, records, masterAddress);
         if (port == 0)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -80,6 +83,8 @@ public sealed class XenServerStub : IDisposable
         {
             if (parameters.Length < 2 || parameters[0] != _user || parameters[1] != _password)
                 return (null, ["SESSION_AUTHENTICATION_FAILED", parameters.FirstOrDefault() ?? "", "Authentication failure"]);
+            if (_masterAddress != null)
+                return (null, ["HOST_IS_SLAVE", _masterAddress]);
             var session = "OpaqueRef:" + Guid.NewGuid();
             lock (_sessions) _sessions.Add(session);
             return (session, null);

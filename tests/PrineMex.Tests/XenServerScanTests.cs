@@ -55,7 +55,9 @@ public class XenServerScanTests
     }
 
     /// <summary>A pool of two hosts (xen01 the master at 127.0.0.1) running the given virtual machines, plus a template and dom0.</summary>
-    private static XenServerStub Pool(params (string Ref, string Uuid, string Name, string Mac)[] vms)
+    private static XenServerStub Pool(params (string Ref, string Uuid, string Name, string Mac)[] vms) => Pool(null, vms);
+
+    private static XenServerStub Pool(string? masterAddress, params (string Ref, string Uuid, string Name, string Mac)[] vms)
     {
         var vmRecords = new Dictionary<string, JsonObject>
         {
@@ -88,7 +90,7 @@ public class XenServerScanTests
             ["VM"] = vmRecords,
             ["VIF"] = vifs,
             ["VM_guest_metrics"] = vms.ToDictionary(vm => "OpaqueRef:gm-" + vm.Uuid, vm => new JsonObject { ["uuid"] = "gm" + vm.Uuid, ["os_version"] = new JsonObject { ["name"] = "Debian GNU/Linux 12" } }),
-        }, port: 80);
+        }, port: 80, masterAddress: masterAddress);
     }
 
     /// <summary>The master host as the IP scan found it at 127.0.0.1 (asset 70), holding these Citrix credentials (tsysCredentials type 8).</summary>
@@ -156,5 +158,21 @@ public class XenServerScanTests
 
         Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tblCitrixPool"));
         Assert.Equal($"{(int)AssetErrorType.BadCredential}\tCould not scan XenServer with credentials xen3, xen4", Sql(Db, "SELECT ErrorType, Errortext FROM tblerrors WHERE AssetID = 70"));
+    }
+
+    [Fact]
+    public void A_pool_member_that_is_not_the_master_is_left_to_its_masters_scan()
+    {
+        Assert.NotNull(Wiring);
+        Reset();
+        using (var server = Pool("127.0.0.9"))
+        {
+            var asset = Master((5, "xen-pass"), (6, "other"));
+            DiContainer.GetInstance<ICitrixScanning>().ScanXenserver(asset, asset.Credentials);
+            // the member's answer ends the credential loop: the second credential is not tried
+            Assert.Single(server.Calls);
+        }
+
+        Assert.Equal("0\t0", Sql(Db, "SELECT (SELECT COUNT(*) FROM tblCitrixPool), (SELECT COUNT(*) FROM tblerrors)"));
     }
 }
