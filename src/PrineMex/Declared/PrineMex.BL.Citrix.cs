@@ -1,10 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.BL.Citrix;
 
-public partial class CitrixManager : PrineMex.IBL.Citrix.ICitrixManager
-{
-}
-
 public partial class CitrixSessionFactory : PrineMex.IBL.Citrix.ICitrixSessionFactory
 {
 }

@@ -14,7 +14,7 @@ using PrineMex.Utilities.BaseClasses;
 
 namespace PrineMex.BL.Citrix;
 
-public partial class CitrixManager
+public partial class CitrixManager : PrineMex.IBL.Citrix.ICitrixManager
 {
     internal const int PoolAssetType = 71;
     internal const int GuestAssetType = 72;
