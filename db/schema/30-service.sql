@@ -834,3 +834,48 @@ ALTER TABLE tblAssets MODIFY COLUMN ScannedBy INT NULL;
 -- SVC-1: a change log row per field a save changed: the field (AssetField), the source that set it (AssetChangeSource), before and after
 ALTER TABLE tblAssetChangeLog ADD COLUMN IF NOT EXISTS Field VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS Source VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS OldValue VARCHAR(500) NULL, ADD COLUMN IF NOT EXISTS NewValue VARCHAR(500) NULL;
+-- SVC-3: a Mac's applications as MacRepository saves them (MacApplicationRepository): the software each points at (tblSoftwareUni
+-- of OSType 2, Mac, SoftwareUniRepository), its path, description, runtime, catalog entry and when the scan last changed it
+ALTER TABLE tblMacApplications ADD COLUMN IF NOT EXISTS SoftwareUniID INT NULL, ADD COLUMN IF NOT EXISTS Description VARCHAR(1000) NULL,
+  ADD COLUMN IF NOT EXISTS Path VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS RuntimeEnvironment VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS Has64BitIntelCode TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS CatalogSoftwareId BIGINT NULL,
+  ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL, ADD INDEX IF NOT EXISTS IX_tblMacApplications_AssetID (AssetID);
+ALTER TABLE tblSoftwareUni ADD COLUMN IF NOT EXISTS Added DATETIME NULL, ADD COLUMN IF NOT EXISTS ApplicationId VARCHAR(300) NULL;
+-- SVC-3: the other sections of a Mac scan as MacRepository.SaveMacInfo writes them (each row compared without its first column;
+-- lastchanged when a scan changed it); the partitions and network rows the web console reads get the columns the service writes
+ALTER TABLE tblMacPartitions ADD COLUMN IF NOT EXISTS Filesystem VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Used VARCHAR(100) NULL,
+  ADD COLUMN IF NOT EXISTS Available VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Percentage VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS MountedOn VARCHAR(300) NULL;
+ALTER TABLE tblMacNetwork ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+ALTER TABLE tblMacUserLogon ADD COLUMN IF NOT EXISTS IpAddress VARCHAR(100) NULL;
+CREATE TABLE IF NOT EXISTS tblMacHwOverview (
+  MacHwOverviewID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, MachineName VARCHAR(300) NULL, MachineModel VARCHAR(300) NULL,
+  CPUType VARCHAR(300) NULL, NrOfCPUs INT NULL, CPUSpeed VARCHAR(100) NULL, L2CachePerCPU VARCHAR(100) NULL, Memory VARCHAR(100) NULL,
+  BusSpeed VARCHAR(100) NULL, BootROMVersion VARCHAR(300) NULL, SerialNumber VARCHAR(300) NULL, Packages INT NULL, PlatformUUID VARCHAR(100) NULL,
+  SMCVersionSystem VARCHAR(100) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacMemory (
+  MacMemoryID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Name VARCHAR(300) NULL, Size VARCHAR(100) NULL, Speed VARCHAR(100) NULL,
+  Type VARCHAR(100) NULL, Status VARCHAR(100) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacDisplays (
+  MacDisplayID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Name VARCHAR(300) NULL, DeviceType VARCHAR(100) NULL,
+  DisplayType VARCHAR(100) NULL, BuiltIn VARCHAR(10) NULL, Depth VARCHAR(100) NULL, Main VARCHAR(10) NULL, Mirror VARCHAR(100) NULL,
+  Online VARCHAR(10) NULL, Resolution VARCHAR(100) NULL, CoreImage VARCHAR(100) NULL, QuartzExtreme VARCHAR(100) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacModems (
+  MacModemID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Model VARCHAR(300) NULL, InterfaceType VARCHAR(100) NULL,
+  Modulation VARCHAR(100) NULL, HwVersion VARCHAR(100) NULL, DriverInfo VARCHAR(300) NULL, CountryInfo VARCHAR(100) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacFireWires (
+  MacFireWireID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Name VARCHAR(300) NULL, MaxSpeed VARCHAR(100) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacNetworkVolumes (
+  MacNetworkVolumeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Name VARCHAR(300) NULL, AutoMounted VARCHAR(10) NULL,
+  MountedFrom VARCHAR(300) NULL, MountPoint VARCHAR(300) NULL, Type VARCHAR(100) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+CREATE TABLE IF NOT EXISTS tblMacDiscBurning (
+  MacDiscBurningID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Name VARCHAR(300) NULL, Firmware VARCHAR(100) NULL,
+  Interconnect VARCHAR(100) NULL, BurnSupport VARCHAR(100) NULL, BurnUnderrunProtection VARCHAR(10) NULL, Cache VARCHAR(100) NULL,
+  CDWrite VARCHAR(300) NULL, DVDWrite VARCHAR(300) NULL, Media VARCHAR(256) NULL, ReadDVD VARCHAR(10) NULL, WriteStrategies VARCHAR(300) NULL,
+  Lastchanged DATETIME NULL, KEY (AssetID)
+);

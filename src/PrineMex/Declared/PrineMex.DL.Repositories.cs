@@ -170,14 +170,6 @@ public partial class AssetMacAddressRepository : Miletra.EF.Toolkit.IRepository,
 {
 }
 
-public partial class MacApplicationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.Domain.Mac.IMacApplicationRepository
-{
-    public void BulkDeleteAndSave(System.Collections.Generic.IEnumerable<PrineMex.Domain.Mac.MacApplication> macApplicationsToDelete, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public void BulkInsertAndSave(System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> macApplicationsToInsert, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public void BulkUpdateAndSave(System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> macApplicationsToUpdate, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public dynamic GetByAssetIdWithSoftwareUnis(int assetId, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-}
-
 public partial class AutoUpdateConfigRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.AutoUpdate.IAutoUpdateConfigRepository
 {
     public void UpdateType(int arg0, Miletra.EF.Toolkit.IDbContext arg1) => throw new NotImplementedException();
@@ -278,12 +270,6 @@ public partial class CatalogOsRepository : Miletra.EF.Toolkit.IRepository, globa
 public partial class AssetRadarDeviceRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Recognition.IAssetRadarDeviceRepository
 {
     public System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> GetAssetRadarDevicesNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-}
-
-public partial class SoftwareUniRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Softwares.ISoftwareUniRepository
-{
-    public void BulkInsertAndSave(System.Collections.Generic.List<PrineMex.Domain.Softwares.SoftwareUni> softwareListInInventory, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-    public dynamic GetSoftwareUnisByOsType(object mac, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
 public partial class WarrantyApiKeyRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Warranty.IWarrantyApiKeyRepository

@@ -137,7 +137,7 @@ public partial interface IMacApplicationRepository
     void BulkDeleteAndSave(System.Collections.Generic.IEnumerable<PrineMex.Domain.Mac.MacApplication> macApplicationsToDelete, Miletra.EF.Toolkit.IDbContext context);
     void BulkInsertAndSave(System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> macApplicationsToInsert, Miletra.EF.Toolkit.IDbContext context);
     void BulkUpdateAndSave(System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> macApplicationsToUpdate, Miletra.EF.Toolkit.IDbContext context);
-    dynamic GetByAssetIdWithSoftwareUnis(int assetId, Miletra.EF.Toolkit.IDbContext context);
+    System.Collections.Generic.List<PrineMex.Domain.Mac.MacApplication> GetByAssetIdWithSoftwareUnis(int assetId, Miletra.EF.Toolkit.IDbContext context);
 }
 
 public partial interface IRecognitionData
@@ -212,12 +212,6 @@ public partial class MacApplication
     public PrineMex.Domain.Softwares.SoftwareUni SoftwareUni { get; set; }
     public object SoftwareUniId { get; set; }
     public string Version { get; set; }
-}
-
-public partial class MacApplicationComparer : System.Collections.Generic.IEqualityComparer<MacApplication>
-{
-    public bool Equals(MacApplication x, MacApplication y) => throw new NotImplementedException();
-    public int GetHashCode(MacApplication obj) => throw new NotImplementedException();
 }
 
 public partial class MacDiscBurning
@@ -379,7 +373,8 @@ public partial class MacOsDetails
 
 public enum OperatingSystemFamily { Windows, Mac, Linux }
 
-public enum OsType { Mac, None }
+// tblSoftwareUni.OSType: 0 (the column's default) none given, 1 Windows (SoftwareScanner), 2 Mac
+public enum OsType { None = 0, Mac = 2 }
 
 public enum RequestAction { Invalid, None }
 
@@ -412,8 +407,3 @@ public partial class SMBiosItemConverter : Newtonsoft.Json.JsonConverter
     public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
 }
 
-public partial class SoftwareUniComparer : System.Collections.Generic.IEqualityComparer<PrineMex.Domain.Softwares.SoftwareUni>
-{
-    public bool Equals(PrineMex.Domain.Softwares.SoftwareUni x, PrineMex.Domain.Softwares.SoftwareUni y) => throw new NotImplementedException();
-    public int GetHashCode(PrineMex.Domain.Softwares.SoftwareUni obj) => throw new NotImplementedException();
-}

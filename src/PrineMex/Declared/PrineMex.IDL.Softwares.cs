@@ -4,5 +4,5 @@ namespace PrineMex.IDL.Softwares;
 public partial interface ISoftwareUniRepository
 {
     void BulkInsertAndSave(System.Collections.Generic.List<PrineMex.Domain.Softwares.SoftwareUni> softwareListInInventory, Miletra.EF.Toolkit.IDbContext context);
-    dynamic GetSoftwareUnisByOsType(object mac, Miletra.EF.Toolkit.IDbContext context);
+    System.Collections.Generic.List<PrineMex.Domain.Softwares.SoftwareUni> GetSoftwareUnisByOsType(PrineMex.Domain.Mac.OsType osType, Miletra.EF.Toolkit.IDbContext context);
 }
