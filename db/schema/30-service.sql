@@ -879,3 +879,5 @@ CREATE TABLE IF NOT EXISTS tblMacDiscBurning (
   CDWrite VARCHAR(300) NULL, DVDWrite VARCHAR(300) NULL, Media VARCHAR(256) NULL, ReadDVD VARCHAR(10) NULL, WriteStrategies VARCHAR(300) NULL,
   Lastchanged DATETIME NULL, KEY (AssetID)
 );
+-- SVC-3: when the rescan queue's performance scan of an asset last got its counters (AssetRescanService.UpdateLastSeen, ComputerScanner)
+ALTER TABLE tblAssets ADD COLUMN IF NOT EXISTS LastPerformanceScan DATETIME NULL;

@@ -98,4 +98,34 @@ public class LinuxSshScanTests
         Assert.Matches(@"^[1-9]\d*\t[1-9]\d*\t\S", Sql(Db, "SELECT Memory, NrProcessors, Processor FROM tblAssets WHERE AssetID = 70"));
         Assert.Equal("", Sql(Db, "SELECT Errortext FROM tblerrors WHERE AssetID = 70"));
     }
+
+    /// <summary>
+    /// The rescan queue's performance scan of a Linux computer over SSH (AssetRescanService.PerformLinuxPerformanceScan →
+    /// PerformanceCountersManager.Scan/Save). ScanAssetById returns at its licence check first, so this begins behind it, with
+    /// the asset as ScanAssetById loads it and the counters a target asks for (CPU, memory, network read).
+    /// </summary>
+    [Fact]
+    public void A_performance_scan_over_ssh_saves_the_counters_asked_for_and_the_last_performance_scan()
+    {
+        Sql(Db, $"DELETE FROM tblAssets WHERE AssetID = 73; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (73, 'linux-perf', 'linux', '127.0.0.1', {(int)AssetTypes.Linux})");
+        Sql(Db, "DELETE FROM tsysCredentials WHERE CredID = 74; INSERT INTO tsysCredentials (CredID, Credname, Credtype, Username, Password) VALUES (74, 'ssh74', 3, 'sensortest', 'sensortest')");
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.AssetID = "73";
+        asset.AssetUnique = "linux-perf";
+        asset.IpAddress = "127.0.0.1";
+        asset.PerformanceMetrics = PerformanceMetrics.Cpu | PerformanceMetrics.Memory | PerformanceMetrics.NetworkRead;
+        asset.Credentials.Add([new Credential(PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset("SELECT * FROM tsysCredentials WHERE CredID = 74").Rows[0])]);
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+
+        typeof(AssetRescanService).GetMethod("PerformLinuxPerformanceScan", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, [asset, connection]);
+
+        var counters = Sql(Db, "SELECT c.MetricType, c.Identifier, c.Value FROM tblPerformanceCounters c JOIN tblPerformanceCountersScan s ON s.Id = c.ScanId WHERE s.AssetId = 73 ORDER BY c.MetricType, c.Identifier")
+            .Split('\n').Select(l => l.Split('\t')).ToList();
+        Assert.Equal(["1", "2", "16"], counters.Select(c => c[0]).Distinct());
+        Assert.All(counters.Where(c => c[0] != "16"), c => Assert.Equal("Total", c[1]));
+        Assert.InRange(double.Parse(counters.Single(c => c[0] == "2")[2], System.Globalization.CultureInfo.InvariantCulture), 0.01, 100);
+        Assert.Contains(counters, c => c[0] == "16" && c[1] == "lo");
+        Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblAssets WHERE AssetID = 73 AND LastPerformanceScan IS NOT NULL AND Lastseen = LastPerformanceScan"));
+    }
 }

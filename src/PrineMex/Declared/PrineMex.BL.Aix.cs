@@ -321,9 +321,6 @@ public partial class OperatingSystemManager : PrineMex.IBL.DriverScanning.IOpera
 
 public partial class PerformanceCountersManager : PrineMex.IBL.PerformanceCounters.IPerformanceCountersManager
 {
-    public void Save(PrineMex.Utilities.Strings.PerformanceCountersScan countersScan) => throw new NotImplementedException();
-    public void Save(object scan, System.Data.IDbConnection sqlConnection) => throw new NotImplementedException();
-    public PrineMex.Utilities.Strings.PerformanceCountersScan Scan(PrineMex.Utilities.Strings.SshDataSource assetSSH, object performanceMetrics) => throw new NotImplementedException();
     public PrineMex.Utilities.Strings.PerformanceCountersScan Scan(System.Management.ManagementScope scope, PrineMex.Utilities.BaseClasses.PerformanceMetrics performanceMetrics) => throw new NotImplementedException();
 }
 

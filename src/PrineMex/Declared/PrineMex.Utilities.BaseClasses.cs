@@ -110,7 +110,14 @@ public partial class IpAddressToScan
     public string IPToPing { get; set; }
 }
 
-public enum PerformanceMetrics { All }
+// the counters a performance scan reads, as flags: the numbers of the web console's LS.Enums.PerformanceMetricType, the stored
+// tsysPerformanceCounterTargets.Metrics; All is the target's default (4095)
+[System.Flags]
+public enum PerformanceMetrics : long
+{
+    Cpu = 1, Memory = 2, NetworkRead = 16, NetworkWrite = 32, NetworkTotal = 64, DiskIo = 128, DiskQueue = 256, DiskReadTime = 512, DiskWriteTime = 1024,
+    All = 4095
+}
 
 public partial class ArpTableEntry
 {

@@ -69,7 +69,7 @@ public static partial class StringHelpers
 public partial class PerformanceCountersScan
 {
     public object AssetId { get; set; }
-    public dynamic Metrics { get; set; }
+    public System.Collections.Generic.List<PerformanceCounterValue> Metrics { get; set; }
     public object ScanDateTime { get; set; }
 }
 
@@ -84,3 +84,11 @@ public partial class TsysIPScanRangesCache : PrineMex.Domain.Helper.TsysServerRo
 public enum CredentialType { Snmp, SnmpV3, Citrix, Linux, SnmpLanman, SnmpVM, Ssh, SshPkc, Windows, VMware }
 
 public enum CustomSnmpByOidResponse { Retry, Success, Error }
+
+/// <summary>One value of a performance scan: the metric (PerformanceMetrics), its instance, the value (tblPerformanceCounters).</summary>
+public partial class PerformanceCounterValue
+{
+    public int MetricType { get; set; }
+    public string Identifier { get; set; }
+    public double Value { get; set; }
+}
