@@ -834,3 +834,5 @@ ALTER TABLE tblAssets MODIFY COLUMN ScannedBy INT NULL;
 -- SVC-1: a change log row per field a save changed: the field (AssetField), the source that set it (AssetChangeSource), before and after
 ALTER TABLE tblAssetChangeLog ADD COLUMN IF NOT EXISTS Field VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS Source VARCHAR(50) NULL,
   ADD COLUMN IF NOT EXISTS OldValue VARCHAR(500) NULL, ADD COLUMN IF NOT EXISTS NewValue VARCHAR(500) NULL;
+-- SVC-9: the key a discovery hub sent with its link request; it seals the link status this server answers and the hub's state
+ALTER TABLE tsysHubLinks ADD COLUMN IF NOT EXISTS LinkKey VARCHAR(200) NULL;

@@ -16,17 +16,6 @@ public static partial class Configuration
     }
 }
 
-public partial class LinkManager : PrineMex.IBL.NetworkDiscovery.ILinkManager
-{
-    public Task<dynamic> EncryptResponse(object linkStatusResponse) => throw new NotImplementedException();
-    public PrineMex.Domain.OT.HubLink GetHubLink(System.Guid hubId) => throw new NotImplementedException();
-    public Task LinkingRequest(PrineMex.Domain.OT.LinkingRequest linkingRequest) => throw new NotImplementedException();
-    public Task<dynamic> LinkStatusRequest(PrineMex.Domain.OT.LinkStatusRequest linkStatusRequest) => throw new NotImplementedException();
-    public void ProcessOtHubStatus(PrineMex.Domain.OT.DataPackage otHubStatusPackage) => throw new NotImplementedException();
-    public void UnlinkRequest(object hubId) => throw new NotImplementedException();
-    public void UpdateLastSync(object hubId) => throw new NotImplementedException();
-}
-
 public partial class ScanDataManager : PrineMex.IBL.NetworkDiscovery.IScanDataManager
 {
     public FluentResults.Result ProcessData(byte[] data, long originalSize, string installationType) => throw new NotImplementedException();
