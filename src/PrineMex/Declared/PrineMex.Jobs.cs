@@ -19,11 +19,3 @@ public partial interface IScanFileManager
     void ProcessScans(object value, object arg1);
 }
 
-public partial class RelayAuthGuard : PrineMex.Jobs.IRelayAuthGuard
-{
-    public static System.Nullable<System.TimeSpan> DataJobStartupDelay { get; set; }
-    public int EnrolmentCount { get; set; }
-    public void HandleRejection(PrineMex.Utilities.License.RelayAuthRejectedException rejection, int enrolmentCountBefore, PrineMex.Domain.Echo.EchoRelayConfig echoRelayConfig, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-    public void HandleSuccess(PrineMex.Domain.Echo.EchoRelayConfig echoRelayConfig) => throw new NotImplementedException();
-    public bool MayCallRelay() => throw new NotImplementedException();
-}
