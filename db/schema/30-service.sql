@@ -895,3 +895,5 @@ CREATE TABLE IF NOT EXISTS tblMacDiscBurning (
 );
 -- SVC-3: when the rescan queue's performance scan of an asset last got its counters (AssetRescanService.UpdateLastSeen, ComputerScanner)
 ALTER TABLE tblAssets ADD COLUMN IF NOT EXISTS LastPerformanceScan DATETIME NULL;
+-- SVC-9: the key a discovery hub sent with its link request; it seals the link status this server answers and the hub's state
+ALTER TABLE tsysHubLinks ADD COLUMN IF NOT EXISTS LinkKey VARCHAR(200) NULL;
