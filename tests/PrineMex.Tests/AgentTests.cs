@@ -60,6 +60,8 @@ public class AgentTests
 [Collection("PrineMex in-process")]
 public class AgentInProcessTests
 {
+    public AgentInProcessTests() { Assert.NotNull(SavePipelineTests.Wiring); SavePipelineTests.Use("miletra_test_inprocess"); }
+
     private const string InProcessDb = "miletra_test_inprocess";
 
     private static Stream Form(params (string name, string value)[] fields)

@@ -15,6 +15,8 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")]
 public class AssetChangeLogTests
 {
+    public AssetChangeLogTests() { Assert.NotNull(SavePipelineTests.Wiring); SavePipelineTests.Use(Db); }
+
     private const string Db = "miletra_test_inprocess";
 
     private static object? Past(string method, params object?[] arguments) =>

@@ -14,6 +14,8 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")]
 public class AssetMergerTests
 {
+    public AssetMergerTests() { Assert.NotNull(SavePipelineTests.Wiring); SavePipelineTests.Use(Db); }
+
     private const string Db = "miletra_test_inprocess";
 
     private static ScanningAsset Check(string unique, string name, string serial, string model, string mac)

@@ -13,6 +13,8 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")]
 public class FallbackJobsTests
 {
+    public FallbackJobsTests() { Assert.NotNull(SavePipelineTests.Wiring); SavePipelineTests.Use("miletra_test_inprocess"); }
+
     [Fact]
     public void A_pushed_computers_scan_file_is_fetched_into_the_import_folder_and_a_fallback_without_a_scan_is_given_up_after_20_minutes()
     {

@@ -16,6 +16,8 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class HyperVGuestSaveTests
 {
+    public HyperVGuestSaveTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
+
     private const string Db = "miletra_svc4b_hyperv_test";
     private static readonly object Wiring = Wire();
 

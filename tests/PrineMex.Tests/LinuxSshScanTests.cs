@@ -21,7 +21,7 @@ public class LinuxSshScanTests
     private const string Db = "miletra_svc3_test";
     private static readonly object Wiring = Wire();
 
-    public LinuxSshScanTests() => Assert.NotNull(Wiring);
+    public LinuxSshScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
     // as VmwareScanTests: the service's wiring on a database of this class
     private static object Wire()

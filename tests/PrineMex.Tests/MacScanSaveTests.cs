@@ -21,7 +21,7 @@ public class MacScanSaveTests
     private const string Db = "miletra_svc3b_test";
     private static readonly object Wiring = Wire();
 
-    public MacScanSaveTests() => Assert.NotNull(Wiring);
+    public MacScanSaveTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
     // as LinuxSshScanTests: the service's wiring on a database of this class
     private static object Wire()

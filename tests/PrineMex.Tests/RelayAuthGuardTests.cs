@@ -10,6 +10,8 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")]
 public class RelayAuthGuardTests
 {
+    public RelayAuthGuardTests() { Assert.NotNull(SavePipelineTests.Wiring); SavePipelineTests.Use(Db); }
+
     private const string Db = "miletra_test_inprocess";
     private const string RelayKey = "99999999-0000-0000-0000-000000000009";
 

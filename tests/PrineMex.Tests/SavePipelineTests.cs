@@ -21,6 +21,23 @@ public class SavePipelineTests
     private const string Mac1 = "00:1B:21:3A:4F:01", Mac2 = "00:1B:21:3A:4F:02";
     internal static readonly object Wiring = Wire();
 
+    public SavePipelineTests() { Assert.NotNull(Wiring); Use(Db); }
+
+    /// <summary>Points the service's static database and configuration at a test class's own database again: the in-process
+    /// classes run one after another in one process, and each one's wiring pointed them at its own.</summary>
+    internal static void Use(string db)
+    {
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString =
+            PrineMex.DL.Infrastructure.DB.EnrichConnectionString($"Data Source=127.0.0.1,3306;Initial Catalog={db};User ID=miletra;Password=miletra");
+        // the configuration caches reload only what tsysupdate says changed since they last read it
+        var stamps = Sql(db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++switches} SECOND')) FROM information_schema.COLUMNS " +
+                             "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'tsysupdate' AND DATA_TYPE = 'datetime'");
+        Sql(db, $"UPDATE tsysupdate SET {stamps}");
+        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+    }
+
+    private static int switches;
+
     private static object Wire()
     {
         var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
@@ -36,7 +53,7 @@ public class SavePipelineTests
         DiContainer.Initialize(services);
         DiContainer.SetServiceProvider(services.BuildServiceProvider());
         ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ServiceStart.ScanConfig.ConnectionString);
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
         // the licence cache the start builds (it finds no licence: the checks stay in force)
         ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());

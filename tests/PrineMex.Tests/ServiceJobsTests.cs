@@ -96,7 +96,7 @@ public class ServiceJobsTests
     [Fact]
     public Task Agent_scans_from_the_agentqueue_folder_update_the_asset_with_their_mac() => RunService(Db + "_agent", Port + 17,
         "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES " +
-        "(7, 'dev7', 'dev7', '192.0.2.99', '02:11:22:33:44:55', 59), (9, 'WIN9', 'win9', '192.0.2.9', '02:11:22:33:44:66', 1), (11, 'old11', 'old11', '192.0.2.41', NULL, 87);" +
+        "(7, 'dev7', 'dev7', '192.0.2.99', '02:11:22:33:44:55', 59), (9, 'WIN9', 'win9', '192.0.2.9', '02:11:22:33:44:66', -1), (11, 'old11', 'old11', '192.0.2.41', NULL, 87);" +
         "INSERT INTO tblerrors (AssetID, CFGname, Errortext) VALUES (7, 'old', 'from an earlier scan'), (9, 'old', 'kept')", async (_, log) =>
         {
             Assert.Equal("lnx1\t192.0.2.31\t87", await Eventually(Db + "_agent", "SELECT AssetName, IPAddress, AssetType FROM tblAssets WHERE AssetID = 7", "lnx1"));
@@ -109,7 +109,7 @@ public class ServiceJobsTests
             Assert.Equal("9", Sql(Db + "_agent", "SELECT GROUP_CONCAT(AssetID) FROM tblerrors"));
             // the scan with the Windows asset's MAC is skipped, the Windows one and an unknown source create nothing
             Assert.Contains("Skipping unknown device, found similar Windows asset", await Eventually(log, "found similar Windows asset"));
-            Assert.Equal("win9\t192.0.2.9\t1", Sql(Db + "_agent", "SELECT AssetName, IPAddress, AssetType FROM tblAssets WHERE AssetID = 9"));
+            Assert.Equal("win9\t192.0.2.9\t-1", Sql(Db + "_agent", "SELECT AssetName, IPAddress, AssetType FROM tblAssets WHERE AssetID = 9"));
             Assert.Equal("3", Sql(Db + "_agent", "SELECT COUNT(*) FROM tblAssets"));
             Assert.Contains("Could not parse file", log());
             Assert.False(File.Exists(log().Split("Could not parse file ")[1].Split(' ')[0]));

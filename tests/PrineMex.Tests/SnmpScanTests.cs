@@ -17,8 +17,10 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class SnmpScanTests
 {
+    public SnmpScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
+
     // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
-    private const string Db = "miletra_test_inprocess";
+    private const string Db = "miletra_test_snmp";
     private const string Printer = "127.0.0.31", Ups = "127.0.0.32";
     private static readonly object Wiring = Wire();
 
@@ -35,7 +37,7 @@ public class SnmpScanTests
         DiContainer.SetServiceProvider(services.BuildServiceProvider());
         ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
         // the database connection the start sets up from that connection string
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ServiceStart.ScanConfig.ConnectionString);
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
         return ServiceStart.ScanConfig;
     }
 

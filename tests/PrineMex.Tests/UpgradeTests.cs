@@ -12,6 +12,8 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")]
 public class UpgradeTests
 {
+    public UpgradeTests() { Assert.NotNull(SavePipelineTests.Wiring); SavePipelineTests.Use(Db); }
+
     private const string Db = "miletra_test_inprocess";
 
     private static string State(string url, string urls) =>

@@ -20,8 +20,10 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class WindowsScanTests
 {
+    public WindowsScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
+
     // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
-    private const string Db = "miletra_test_inprocess";
+    private const string Db = "miletra_test_windows";
     private static readonly object Wiring = Wire();
     private static Exception? Error;
 
@@ -51,7 +53,7 @@ public class WindowsScanTests
         ServiceStart.ScanConfig.ThisServer = ThisServer;
         // the start's licence cache: no licence is found, the checks behind it stay in force
         ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ServiceStart.ScanConfig.ConnectionString);
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
         // the start's seeding of the scan sections (TsysWaittime), then the configuration refresh that reads them
         using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection()) DiContainer.GetInstance<IAssetCleanup>().ClearStaleData(connection);
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());

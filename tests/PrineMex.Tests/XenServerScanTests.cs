@@ -23,6 +23,8 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class XenServerScanTests
 {
+    public XenServerScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
+
     private const string Db = "miletra_svc4b_xen_test";
     private static readonly object Wiring = Wire();
 
