@@ -19,28 +19,7 @@ public class HyperVGuestSaveTests
     public HyperVGuestSaveTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
     private const string Db = "miletra_svc4b_hyperv_test";
-    private static readonly object Wiring = Wire();
-
-    private static object Wire()
-    {
-        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
-        var config = Path.Combine(Path.GetTempPath(), $"prinemex-hyperv-{Guid.NewGuid():N}.config");
-        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
-        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
-        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
-        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
-        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
-        var services = new ServiceCollection();
-        DiContainer.Initialize(services);
-        DiContainer.SetServiceProvider(services.BuildServiceProvider());
-        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
-        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
-        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-        return ServiceStart.ScanConfig;
-    }
+    private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
 
     private static void Save(params HyperVVmInfo[] vms)
     {

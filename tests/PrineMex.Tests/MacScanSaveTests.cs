@@ -19,33 +19,11 @@ namespace PrineMex.Tests;
 public class MacScanSaveTests
 {
     private const string Db = "miletra_svc3b_test";
-    private static readonly object Wiring = Wire();
+    private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
 
     public MacScanSaveTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
     // as LinuxSshScanTests: the service's wiring on a database of this class
-    private static object Wire()
-    {
-        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
-        var config = Path.Combine(Path.GetTempPath(), $"prinemex-mac-{Guid.NewGuid():N}.config");
-        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
-        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
-        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
-        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
-        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
-        var services = new Microsoft.Extensions.DependencyInjection.ServiceCollection();
-        DiContainer.Initialize(services);
-        DiContainer.SetServiceProvider(Microsoft.Extensions.DependencyInjection.ServiceCollectionContainerBuilderExtensions.BuildServiceProvider(services));
-        ServiceStart.ScanConfig = DiContainer.GetInstance<PrineMex.Config.ScanConfiguration>();
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
-        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
-        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-        // the database time the start hands the savers
-        PrineMex.Utilities.DateSources.DateTimeServiceHelper.SetInstance(DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-        return ServiceStart.ScanConfig;
-    }
 
     private static MacApplication App(string name, string path, string version, string description = null) =>
         new() { SoftwareUni = new SoftwareUni { SoftwareName = name, SoftwarePublisher = "Vendor of " + name }, Path = path, Version = version, Description = description };

@@ -38,6 +38,20 @@ public class SavePipelineTests
 
     private static int switches;
 
+    /// <summary>A test class's own database, made as the start makes one, with this server registered, on the service's wiring.</summary>
+    internal static object WireOwn(string db)
+    {
+        Assert.NotNull(Wiring);
+        var root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
+        Sql("mysql", $"DROP DATABASE IF EXISTS {db}");
+        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), db])) p.WaitForExit();
+        Sql(db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
+        // the database time the start hands the savers
+        PrineMex.Utilities.DateSources.DateTimeServiceHelper.SetInstance(DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+        return Wiring;
+    }
+
     private static object Wire()
     {
         var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";

@@ -30,30 +30,14 @@ public class XenServerScanTests
 
     private static object Wire()
     {
-        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
-        var config = Path.Combine(Path.GetTempPath(), $"prinemex-xen-{Guid.NewGuid():N}.config");
-        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
-        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
+        Assert.NotNull(SavePipelineTests.Wiring);
         // the configuration file is read once per process: the port goes into the one in use
         var inUse = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
         inUse.AppSettings.Settings.Remove("XenApiPort");
         inUse.AppSettings.Settings.Add("XenApiPort", "80");
         inUse.Save();
         ConfigurationManager.RefreshSection("appSettings");
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
-        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
-        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
-        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
-        var services = new ServiceCollection();
-        DiContainer.Initialize(services);
-        DiContainer.SetServiceProvider(services.BuildServiceProvider());
-        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
-        // the licence cache the start builds (it finds no licence: the checks stay in force)
-        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
-        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-        return ServiceStart.ScanConfig;
+        return SavePipelineTests.WireOwn(Db);
     }
 
     /// <summary>A pool of two hosts (xen01 the master at 127.0.0.1) running the given virtual machines, plus a template and dom0.</summary>
