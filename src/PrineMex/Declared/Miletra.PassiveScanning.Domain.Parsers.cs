@@ -53,10 +53,6 @@ public partial class CdpParser : Miletra.PassiveScanning.Domain.Parsers.ICdpPars
 {
 }
 
-public partial class CertificateScanner : Miletra.PassiveScanning.Domain.Parsers.ICertificateScanner
-{
-}
-
 public partial class ChromeOsServiceAgent : Miletra.PassiveScanning.Domain.Parsers.IChromeOsServiceAgent
 {
 }
@@ -116,10 +112,6 @@ public partial class DhcpHostnameResolver : PrineMex.IBL.Aix.IDhcpHostnameResolv
 }
 
 public partial class DnsOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IDnsOrchestrator
-{
-}
-
-public partial class DriverScanner : Miletra.PassiveScanning.Domain.Parsers.IDriverScanner
 {
 }
 
@@ -1062,6 +1054,3 @@ public partial class WindowsClusterLogClient : Miletra.PassiveScanning.Domain.Pa
 {
 }
 
-public partial class X509StoreFactory
-{
-}

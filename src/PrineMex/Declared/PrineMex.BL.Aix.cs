@@ -271,12 +271,6 @@ public partial class LsFallBackListManager : PrineMex.IBL.Credentials.ILsFallBac
     public System.Collections.Generic.Dictionary<string, PrineMex.IBL.FallBackClass> LsFallBackProcessList { get; set; } = new();
 }
 
-public partial class MsStoreScanningManager : Miletra.IScanning.MsStore.IMsStoreScanningManager
-{
-    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.MsStore.MsStorePackageState> GetPackageStates(System.Management.ManagementScope arg0, System.Management.ConnectionOptions arg1, System.Collections.Generic.List<string> arg2, System.Action<string> arg3) => throw new NotImplementedException();
-    public PrineMex.Domain.MsStore.MsStoreScanOutcome ScanMsStoreApps(System.Management.ManagementScope omsWMI, System.Management.ConnectionOptions options, string loggedOnUserSID, System.Action<string> arg3) => throw new NotImplementedException();
-}
-
 public partial class MuiCacheManager : Miletra.Scanning.Helper.IMuiCacheManager
 {
     // the shell's MUI cache ("@file,-id" -> text), read once; a system without a registry (Registry.CurrentUser

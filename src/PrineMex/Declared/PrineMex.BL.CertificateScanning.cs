@@ -8,6 +8,3 @@ public partial class CertificateScanningManager : PrineMex.IBL.CertificateScanni
     public dynamic ScanCertificates(PrineMex.Domain.Scanning.IScanningAsset asset, PrineMex.Utilities.Credentials.ICredential credential) => throw new NotImplementedException();
 }
 
-public partial class CertificateScanningService : PrineMex.IBL.CertificateScanning.ICertificateScanningService
-{
-}

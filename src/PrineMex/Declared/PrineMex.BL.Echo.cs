@@ -47,6 +47,7 @@ public partial interface IAgentScanQueueManager
 {
     int AmountOfScansInQueue { get; }
     global::PrineMex.Utilities.Zipping.AgentQueueItem HandleNewLsPushScanFile(string assetUnique, string uncompressedData, System.DateTime scanDate);
+    void HandleNewLsAgentScanFile(byte[] compressedData, System.Guid assetId, PrineMex.LsAgentScanSource lsAgentScanSource, System.DateTime scanDate);
     void QueueItemsFromDisk();
     bool TryDequeue(out global::PrineMex.Utilities.Zipping.AgentQueueItem @agentQueueItem);
 }
@@ -56,6 +57,8 @@ public partial interface IEchoManager
     global::PrineMex.Domain.Echo.EchoAsset LinkLsAgentAsset(global::PrineMex.Domain.Echo.LsScanInfo @echoAssetInfo, int @assetId, global::Miletra.EF.Toolkit.IDbContext @dbContext);
     void SaveLinuxOrMacScan(PrineMex.Domain.Echo.LsScanInfo scanInfo);
     PrineMex.Domain.Mac.RequestVariable FillVariables(System.IO.Stream inputStream, string userHostAddress);
+    PrineMex.Domain.Mac.LsAgentConfig GetEchoConfig(System.Guid assetKey, PrineMex.Domain.Mac.OperatingSystemFamily operatingSystem);
+    byte[] GetInstallerFile(PrineMex.Domain.Mac.OperatingSystemFamily operatingSystem);
     void UpdateLsAgentAsset(global::PrineMex.Domain.Echo.EchoAsset @lsAgentAsset, global::Miletra.EF.Toolkit.IDbContext @dbContext);
 }
 

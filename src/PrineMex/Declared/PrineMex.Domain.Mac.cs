@@ -155,7 +155,18 @@ public partial interface IRecognitionData
 
 public static partial class LinuxScanMapper
 {
-    public static global::PrineMex.Domain.Scanning.ScanningAsset MapLinuxScanResultToAsset(PrineMex.Domain.Mac.LinuxScanResult scanner, global::PrineMex.Domain.Scanning.ScanningAsset asset) => throw new NotImplementedException();
+    // a newer agent's layout: kept on the asset for LinuxScanningManager.SaveLinuxInfo; name, maker, serial, IP and MAC as the older one's
+    public static global::PrineMex.Domain.Scanning.ScanningAsset MapLinuxScanResultToAsset(PrineMex.Domain.Mac.LinuxScanResult scanner, global::PrineMex.Domain.Scanning.ScanningAsset asset)
+    {
+        asset.LinuxScanResult = scanner;
+        asset.Hostname = scanner.System?.NetworkNodeHostname;
+        asset.Manufacturer = scanner.System?.Manufacturer;
+        asset.SerialNumber = scanner.System?.Serial;
+        var nic = scanner.NetworkDetection?.FirstOrDefault(n => !string.IsNullOrWhiteSpace(n.Ip4) && !n.Ip4.StartsWith("127."));
+        asset.IpAddress = nic?.Ip4;
+        asset.Mac = nic?.Mac;
+        return asset;
+    }
     // the older agents' layout: kept on the asset for LinuxScanningRepository.SaveLinuxInfo; name, maker and serial from
     // the system section, IP and MAC from the first detected interface with an IPv4 address other than loopback
     public static global::PrineMex.Domain.Scanning.ScanningAsset MapLinuxScanResultToAsset(PrineMex.Domain.Mac.DeprecatedLinuxScanResult scanner, PrineMex.Domain.Scanning.IScanningAsset asset)
@@ -192,10 +203,6 @@ public partial class LinuxSMBiosInfoConverter : Newtonsoft.Json.JsonConverter
 }
 
 public partial class LinuxSystem
-{
-}
-
-public partial class LsAgentConfig
 {
 }
 
@@ -376,7 +383,8 @@ public enum OperatingSystemFamily { Windows, Mac, Linux }
 // tblSoftwareUni.OSType: 0 (the column's default) none given, 1 Windows (SoftwareScanner), 2 Mac
 public enum OsType { None = 0, Mac = 2 }
 
-public enum RequestAction { Invalid, None }
+// what an agent asks of /lsagent (LsAgentManager): its configuration, to hand in a scan (answered with the configuration), the installer
+public enum RequestAction { Invalid, None, Config, Scan, Update }
 
 public enum RequestFile { ScanFile }
 

@@ -123,7 +123,8 @@ public partial interface IWarrantyScanning
     void SaveWarrantyTry(int assetId);
 }
 
-public enum LsAgentScanSource { Unknown, ThroughRelayServerService, FileImport, Relay, LsAgentRelay, LsAgentScanProfileAsset }
+// Direct: an agent's scan handed in to this server's /lsagent
+public enum LsAgentScanSource { Unknown, ThroughRelayServerService, FileImport, Relay, LsAgentRelay, LsAgentScanProfileAsset, Direct }
 
 public static partial class SimpleUtils
 {

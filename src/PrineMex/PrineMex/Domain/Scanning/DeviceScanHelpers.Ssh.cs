@@ -96,18 +96,15 @@ public static partial class DeviceScanHelpers
     }
 
     /// <summary>
-    /// The Linux scan of a host logged in over SSH: the system (uname, OS release, memory), processors, disks, network
-    /// interfaces and packages, each read with the Linux commands (140) and their fallbacks, as the asset's Linux result.
+    /// The Linux scan of a host (logged in over SSH, or the agent's own machine): the system (uname, OS release, memory), processors,
+    /// disks, network interfaces and packages, each read with the Linux commands (140) and their fallbacks.
     /// </summary>
-    internal static void ScanLinuxOverSsh(ScanningAsset asset, PrineMex.Utilities.DataSource.IDataSource dataSource)
+    public static LinuxScanResult ScanLinux(PrineMex.Utilities.DataSource.IDataSource dataSource, ISystemCommands system, IProcessorCommands processorCommands,
+        ISoftwareCommands software, IHardDiskCommands hardDisks, INetworkDetectionCommands networkDetection)
     {
-        var system = DiContainer.GetInstance<ISystemCommands>();
-        var processorCommands = DiContainer.GetInstance<IProcessorCommands>();
-        var software = DiContainer.GetInstance<ISoftwareCommands>();
-        var hardDisks = DiContainer.GetInstance<IHardDiskCommands>();
         var version = system.GetVersionWithCatEtcVersion(dataSource);
         var processors = processorCommands.GetPhysicalProcessorsWithLscpu(dataSource) ?? processorCommands.GetPhysicalProcessorsWithCatProcCpuinfo(dataSource);
-        asset.LinuxScanResult = new LinuxScanResult
+        return new LinuxScanResult
         {
             System = new LinuxSystemInfo
             {
@@ -126,9 +123,16 @@ public static partial class DeviceScanHelpers
             },
             PhysicalProcessors = processors,
             HardDisks = hardDisks.GetHardDisksWithDfTk(dataSource) ?? hardDisks.GetHardDisksWithDfk(dataSource),
-            NetworkDetection = DiContainer.GetInstance<INetworkDetectionCommands>().GetNetworkInterfacesWithSbinIpA(dataSource),
+            NetworkDetection = networkDetection.GetNetworkInterfacesWithSbinIpA(dataSource),
             Software = software.GetSoftwareWithDpkgQuery(dataSource) ?? software.GetSoftwareWithRpm(dataSource),
         };
+    }
+
+    /// <summary>The Linux scan of a host logged in over SSH, as the asset's Linux result.</summary>
+    internal static void ScanLinuxOverSsh(ScanningAsset asset, PrineMex.Utilities.DataSource.IDataSource dataSource)
+    {
+        asset.LinuxScanResult = ScanLinux(dataSource, DiContainer.GetInstance<ISystemCommands>(), DiContainer.GetInstance<IProcessorCommands>(),
+            DiContainer.GetInstance<ISoftwareCommands>(), DiContainer.GetInstance<IHardDiskCommands>(), DiContainer.GetInstance<INetworkDetectionCommands>());
         Logger.LogSection(LogSection.Sshscan, LogLevel.Info, asset, $"Linux scan over SSH: {asset.LinuxScanResult.System.OsRelease}, {asset.LinuxScanResult.Software?.Count ?? 0} packages");
     }
 }
