@@ -53,6 +53,15 @@ public static class Logger
 
     public static bool IsInDebugMode { get; set; }
 
+    /// <summary>Logging's start in a program that configures log4net itself (the agent, from its Log4Net.config): when nothing
+    /// configured it (the file missing), the log goes to the console.</summary>
+    public static void Initialize()
+    {
+        var repository = LogManager.GetRepository(typeof(Logger).Assembly);
+        if (!repository.Configured)
+            log4net.Config.BasicConfigurator.Configure(repository);
+    }
+
     public static bool ShouldBeLogged(LogSection section, LogLevel level) => IsInDebugMode || level >= LogLevel.Verbose;
 
     public static void LogSection(LogSection logSection, LogLevel logLevel, string message) => LogSection(logSection, logLevel, new object[] { message });
