@@ -29,6 +29,8 @@ public class SavePipelineTests
     {
         PrineMex.DL.Infrastructure.DB.Instance.ConnectionString =
             PrineMex.DL.Infrastructure.DB.EnrichConnectionString($"Data Source=127.0.0.1,3306;Initial Catalog={db};User ID=miletra;Password=miletra");
+        // the savers that open their own connection (EchoManager) take the configuration's
+        ServiceStart.ScanConfig.ConnectionString = PrineMex.DL.Infrastructure.DB.Instance.ConnectionString;
         // the configuration caches reload only what tsysupdate says changed since they last read it
         var stamps = Sql(db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++switches} SECOND')) FROM information_schema.COLUMNS " +
                              "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'tsysupdate' AND DATA_TYPE = 'datetime'");
