@@ -1564,3 +1564,11 @@ CREATE TABLE IF NOT EXISTS tsysRemoteDatabases (
   RemoteDatabaseID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, IPDNS VARCHAR(255) NOT NULL, Port INT NOT NULL, Password VARCHAR(500) NOT NULL DEFAULT '',
   Description VARCHAR(500) NOT NULL DEFAULT '', ScheduleID INT NULL, Enabled TINYINT(1) NOT NULL DEFAULT 1, RunNow TINYINT(1) NOT NULL DEFAULT 0, LastScan DATETIME NULL
 );
+-- WR-9 server options actions: a warranty API key's scan schedule (tsysWarrantyApiKey.ScheduleId, added in 50-update.sql where that
+-- service table exists): recurring every Waittime hours, or on the weekdays Day1 (Monday) .. Day7 at DayNtime (the time of day counts)
+CREATE TABLE IF NOT EXISTS tsysScanSchedule (
+  ScheduleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Recurring BIT NOT NULL DEFAULT 0, Waittime INT NOT NULL DEFAULT 24,
+  Day1 BIT NOT NULL DEFAULT 0, Day2 BIT NOT NULL DEFAULT 0, Day3 BIT NOT NULL DEFAULT 0, Day4 BIT NOT NULL DEFAULT 0, Day5 BIT NOT NULL DEFAULT 0,
+  Day6 BIT NOT NULL DEFAULT 0, Day7 BIT NOT NULL DEFAULT 0, Day1time DATETIME NULL, Day2time DATETIME NULL, Day3time DATETIME NULL,
+  Day4time DATETIME NULL, Day5time DATETIME NULL, Day6time DATETIME NULL, Day7time DATETIME NULL
+);

@@ -92,6 +92,11 @@ ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS MAKEACTIVE BIT NOT NULL DEFAU
   ADD COLUMN IF NOT EXISTS EnableAssetRecognition BIT NULL, ADD COLUMN IF NOT EXISTS RemoveNotFoundAdGroups BIT NOT NULL DEFAULT 0;
 -- when a serial number was set aside (the page lists it with the asset that carries it)
 ALTER TABLE tsysInvalidWarrantySerial ADD COLUMN IF NOT EXISTS Added DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP;
+-- the schedule a warranty key is scanned on (tsysScanSchedule, 20-web.sql); none: every day
+ALTER TABLE tsysWarrantyApiKey ADD COLUMN IF NOT EXISTS ScheduleId INT NULL;
+-- the vendors whose warranty API the service's jobs call (DellWarrantyJob, HpWarrantyJob find their row by Type); the page edits these rows
+INSERT INTO tsysWarrantyApiKey (Type) SELECT v.Type FROM (SELECT 'DELL' AS Type UNION ALL SELECT 'HP') v
+  WHERE NOT EXISTS (SELECT 1 FROM tsysWarrantyApiKey k WHERE k.Type = v.Type);
 -- WR-9 end
 
 CREATE TABLE IF NOT EXISTS tsysWebsiteInstall (

@@ -41,12 +41,7 @@ namespace LS.CF
             HasCloudConfiguration = new CloudConfigurationController(new CloudConfigurationRepository()).GetHasCloudConfiguration();
             MigrateToNetworkDiscovery = !(DB.ExecuteScalar("SELECT MigrateToNetworkDiscovery FROM TsysConfig") is DBNull);
             BlockInOnPrem = Enums.BlockInOnPrem.None;
-            WarrantyApiKeys = DB.ExecuteDataset("SELECT * FROM tsysWarrantyApiKey ORDER BY Type").Rows.Cast<DataRow>().Select(r => new WarrantyApiKey
-            {
-                WarrantyApiKeyId = Convert.ToInt32(r["WarrantyApiKeyId"]), Type = (string)r["Type"], Key = r["Key"] as string, Secret = r["Secret"] as string,
-                ScanInterval = r["ScanInterval"] as int?, LastChanged = r["LastChanged"] as DateTime?, LastScan = r["LastScan"] as DateTime?,
-                Status = r["Status"] as string, Error = r["Error"] is DBNull ? (bool?)null : Convert.ToBoolean(r["Error"]), Triggered = Convert.ToBoolean(r["Triggered"]),
-            }).ToList();
+            WarrantyApiKeys = Controllers.Warranty.WarrantyApiKeyController.GetAll();
             InvalidWarrantySerials = DB.ExecuteDataset("SELECT s.InvalidWarrantySerialId, s.Serialnumber, s.Message, s.Added, MIN(a.AssetID) AS AssetID, MIN(a.AssetName) AS AssetName " +
                 "FROM tsysInvalidWarrantySerial s LEFT JOIN tblAssetCustom c ON c.Serialnumber = s.Serialnumber LEFT JOIN tblAssets a ON a.AssetID = c.AssetID " +
                 "GROUP BY s.InvalidWarrantySerialId, s.Serialnumber, s.Message, s.Added ORDER BY s.Serialnumber").Rows.Cast<DataRow>().Select(r => new InvalidWarrantySerial

@@ -10,7 +10,8 @@ namespace LS.Models.Warranty
         public string Key { get; set; }
         public string Secret { get; set; }
         public int? ScanInterval { get; set; }
-        /// <summary>The schedule the key is scanned on; no schedule is kept for warranty keys here, so it stays null.</summary>
+        /// <summary>The schedule the key is scanned on (tsysScanSchedule); null until one is saved.</summary>
+        public int? ScheduleId { get; set; }
         public ScanSchedule Schedule { get; set; }
         public DateTime? LastChanged { get; set; }
         public DateTime? LastScan { get; set; }
