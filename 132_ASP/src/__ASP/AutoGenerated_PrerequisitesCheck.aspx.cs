@@ -83,7 +83,7 @@ namespace ASP {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl;
             // The form follows the same rule, so a registered activator must be able to provide
             // HtmlForm.
-            if ((global::System.Web.HttpRuntime.WebObjectActivator != null)) {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
                 @__ctrl = ((System.Web.UI.HtmlControls.HtmlForm)(global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm))));
             }
             else {

@@ -9,6 +9,8 @@ namespace LS.Models
         public int Number { get; }
         public string Name { get; }
         public string ErrorMessage { get; }
+        /// <summary>The text shown instead when the check finds the scanning service down (none: the check's own text).</summary>
+        public string AlternateErrorMessage { get; set; }
 
         public PrerequisiteObject(int number, string name, string errorMessage)
         {
