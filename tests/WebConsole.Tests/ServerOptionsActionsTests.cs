@@ -15,7 +15,7 @@ public class ServerOptionsActionsFixture : IDisposable
 
 /// <summary>The server options page's actions (WR-9, 102 ServerOptionsActions) as its scripts and dialogs post them, logged in as the
 /// built-in admin: the warranty tracking and IoMT cleanup server, the warranty API keys and their schedules, ignored serials, the
-/// proxy password hash test.</summary>
+/// proxy password hash test; and its prerequisites dialog (WR-14, 132 Prerequisites/PrerequisitesCheck).</summary>
 public class ServerOptionsActionsTests(ServerOptionsActionsFixture fixture) : IClassFixture<ServerOptionsActionsFixture>
 {
     private const string Actions = "configuration/ServerOptions/ServerOptionsActions.aspx";
@@ -146,5 +146,26 @@ public class ServerOptionsActionsTests(ServerOptionsActionsFixture fixture) : IC
                   "UPDATE tsysASServers SET ProxyPassword = 'encrypted', ProxyPasswordKeyHash = 7, EncryptionKeyHash = 7 WHERE ServerName = 'second'");
         Assert.Equal("0", (await Post(browser, test + "testserver")).GetProperty("Emsg").GetString());
         Assert.Equal("1", (await Post(browser, test + "second")).GetProperty("Emsg").GetString());
+    }
+
+    [Fact]
+    public async Task Prerequisites_dialog_moves_device_recognition_to_one_server_after_the_opt_in_and_refuses_the_checks_and_unknown_servers()
+    {
+        using var browser = await Admin();
+        const string check = "Prerequisites/PrerequisitesCheck.aspx";
+        var dialog = await Get(browser, check + "?action=checkprerequisites&servername=testserver&type=0");
+        Assert.Contains("id=\"preCheckPane\"", dialog);
+        Assert.Contains("<b>Checking connection to the Miletra API</b>", dialog);
+        Assert.False((await Post(browser, check + "?action=checkprerequisites&servername=testserver&type=0")).GetProperty("Error").GetBoolean());
+        dialog = await Get(browser, check + "?action=checkprerequisites&servername=second&type=0");
+        Assert.Contains("to <b>second</b> (currently done by <b>testserver</b>)", dialog);
+        Assert.DoesNotContain("id=\"preCheckPane\"", dialog);
+        Assert.False((await Post(browser, check + "?action=checkprerequisites&servername=second&type=0")).GetProperty("Error").GetBoolean());
+        Assert.Equal("second", Scalar("SELECT GROUP_CONCAT(ServerName) FROM tsysASServers WHERE EnableAssetRecognition = 1"));
+        Assert.False((await Post(browser, check, ("type", "0"), ("servername", "second"), ("action", "disable"))).GetProperty("Error").GetBoolean());
+        Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM tsysASServers WHERE EnableAssetRecognition = 1"));
+        Refused(await Post(browser, check, ("type", "0"), ("servername", "nosuch"), ("action", "disable")), "not registered");
+        Refused(await Post(browser, check + "?action=start", ("servername", "second"), ("type", "0")), "not available");
+        Assert.Contains("<b>Checking Internet connection</b>", await Get(browser, check + "?action=checkprerequisites&servername=second&type=1"));
     }
 }
