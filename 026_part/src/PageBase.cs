@@ -18,7 +18,8 @@ public class PageBase : NoViewStatePage
         // declares the handlers. A handler declared only on a deeper base is not found.
         Type type = GetType().BaseType;
 
-        if (type != null)
+        // a request without an action (a page shown, not one of its actions) has no handler to look for
+        if (type != null && !string.IsNullOrEmpty(actionName))
         {
             if (!string.IsNullOrWhiteSpace(Request["isLoad"]) && Boolean.Parse(Request["isLoad"]))
             {

@@ -99,5 +99,7 @@ namespace LS.Enums
         Overview = ViewAssets, _WidgetColorControl = DashboardAccess, Enduser = Webinventory, InventoryReports = Reports, WidgetCreation = DashboardAccess,
         // WR-14: the cloud link pages
         ManageSiteSettings = 2900,
+        // WR-12: the scanning reports page (report list actions: adding and editing reports)
+        ManageReports = Reporting_AddEdit,
     }
 }

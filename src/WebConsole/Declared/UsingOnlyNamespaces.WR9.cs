@@ -1,4 +1,4 @@
-// WR-9: namespaces that the configuration A pages (102 ServerOptions Default and ServerOptionsActions, 005 Options, 143 MainPage)
+// WR-9: namespaces that the configuration A pages (102 ServerOptions Default and ServerOptionsActions, 005 Options, 143 MainPage) and 053 Scanning/report.aspx.cs
 // name only in `using` directives and use nothing from. Each gets a marker type so the directive binds; nothing calls them.
 namespace Miletra.Core.Properties { internal static class UsingOnlyWr9 { } }
 namespace Miletra.Extensions { internal static class UsingOnlyWr9 { } }
@@ -23,3 +23,4 @@ namespace LS.Support { internal static class UsingOnlyWr9 { } }
 namespace LS.Models.Scans { internal static class UsingOnlyWr9 { } }
 namespace LS.Models.Warranty.WarrantyApi { internal static class UsingOnlyWr9 { } }
 namespace LS.Controls.Dataview { internal static class UsingOnlyWr9 { } }
+namespace LS.Controllers.AssetRadar { internal static class UsingOnlyWr9 { } }

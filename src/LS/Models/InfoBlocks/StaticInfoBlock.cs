@@ -41,6 +41,8 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock ProxySettings = new StaticInfoBlock(116);
         public static readonly StaticInfoBlock RestartRequired = new StaticInfoBlock(117);
         public static readonly StaticInfoBlock FallbackScanning = new StaticInfoBlock(118);
+        // WR-12: the scanning reports' Asset Radar logs while credential-free device recognition is off
+        public static readonly StaticInfoBlock CdrIsDisabled = new StaticInfoBlock(119);
         // WR-11
         public static readonly StaticInfoBlock ExtendedDisplayScanning = new StaticInfoBlock(1101);
         public static readonly StaticInfoBlock AssetGroups = new StaticInfoBlock(1102);
