@@ -110,6 +110,7 @@ public class ServerOptionsActionsTests(ServerOptionsActionsFixture fixture) : IC
         Refused(await Post(browser, edit + hp, ("Key", "new-key"), ("Secret", ""), ("ScanInterval", "5"), ("chRecurring", "on"), ("txtRecurr", "12")), "encryption");
         Refused(await Post(browser, edit + hp, ("Key", ""), ("Secret", ""), ("ScanInterval", "5"), ("chMon", "on"), ("txtMon", "8h"), ("txtRecurr", "12")), "Not a time");
         Refused(await Post(browser, edit + hp, ("Key", ""), ("Secret", ""), ("ScanInterval", "5"), ("txtRecurr", "12")), "Choose the days");
+        Refused(await Post(browser, edit + hp, ("Key", ""), ("Secret", ""), ("ScanInterval", "5"), ("chRecurring", "on"), ("txtRecurr", "0")), "Recurring every");
         Assert.Equal(14, Convert.ToInt32(Scalar($"SELECT ScanInterval FROM tsysWarrantyApiKey WHERE WarrantyApiKeyId = {hp}")));
 
         // a key the service stored (encrypted) is kept when the form posts it back unchanged, and can be scanned now or cleared

@@ -133,11 +133,9 @@ namespace LS.CF
                 throw new ActionRefused("A new key or secret can't be stored: its encryption is not available in this installation.");
             if (!int.TryParse(form["ScanInterval"], out var interval) || interval < 1) throw new ActionRefused("The scan interval must be a number of days of at least 1.");
             var schedule = new ScanSchedule { ScheduleId = key.ScheduleId, Recurring = form["chRecurring"] != null };
-            if (schedule.Recurring)
-            {
-                if (!int.TryParse(form["txtRecurr"], out var hours) || hours < 1) throw new ActionRefused("Recurring every must be a number of hours of at least 1.");
-                schedule.Waittime = hours;
-            }
+            var hoursGiven = int.TryParse(form["txtRecurr"], out var hours) && hours >= 1;
+            if (schedule.Recurring && !hoursGiven) throw new ActionRefused("Recurring every must be a number of hours of at least 1.");
+            schedule.Waittime = hoursGiven ? hours : 24;
             var days = new[] { "Mon", "Tue", "Wed", "Thu", "Fri", "Sat", "Sun" };
             var on = new bool[7];
             var times = new DateTime[7];
