@@ -94,9 +94,6 @@ ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS MAKEACTIVE BIT NOT NULL DEFAU
 ALTER TABLE tsysInvalidWarrantySerial ADD COLUMN IF NOT EXISTS Added DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP;
 -- the schedule a warranty key is scanned on (tsysScanSchedule, 20-web.sql); none: every day
 ALTER TABLE tsysWarrantyApiKey ADD COLUMN IF NOT EXISTS ScheduleId INT NULL;
--- the vendors whose warranty API the service's jobs call (DellWarrantyJob, HpWarrantyJob find their row by Type); the page edits these rows
-INSERT INTO tsysWarrantyApiKey (Type) SELECT v.Type FROM (SELECT 'DELL' AS Type UNION ALL SELECT 'HP') v
-  WHERE NOT EXISTS (SELECT 1 FROM tsysWarrantyApiKey k WHERE k.Type = v.Type);
 -- WR-9 end
 
 CREATE TABLE IF NOT EXISTS tsysWebsiteInstall (

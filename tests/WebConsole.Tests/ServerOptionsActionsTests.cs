@@ -6,9 +6,10 @@ namespace WebConsole.Tests;
 
 public class ServerOptionsActionsFixture : IDisposable
 {
-    // two scanning servers (the tracking and cleaning server moves between them; 'second' has never polled: down) and two serials set aside
+    // two scanning servers (the tracking and cleaning server moves between them; 'second' has never polled: down), two serials set
+    // aside and the warranty API rows of the two vendors the service's jobs name (nothing in the first commit creates them)
     public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr9_actions", true,
-        "INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '2.0'); " +
+        "INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '2.0'); INSERT INTO tsysWarrantyApiKey (Type) VALUES ('DELL'), ('HP'); " +
         "INSERT INTO tsysInvalidWarrantySerial (Serialnumber, Message) VALUES ('SN-1', 'No warranty found'), ('SN-2', 'No warranty found')");
     public void Dispose() => Site.Dispose();
 }
