@@ -155,4 +155,16 @@ public class ServiceJobsTests
             // each Dell asset with a serial sent counts a try; the HP asset and the one without a serial none
             Assert.Equal("1\n2", Sql(Db + "_warranty", "SELECT AssetId FROM tblWarranty WHERE LastWarrantyTry IS NOT NULL ORDER BY AssetId"));
         });
+    [Fact]
+    public Task Warranty_api_keys_are_scanned_when_their_schedule_is_due() => RunService(Db + "_warrantyschedule", Port + 22,
+        $"INSERT INTO tsysASServers (ServerName, EnableWarrantyScanning) VALUES ('{ThisServer}', 1);" +
+        "INSERT INTO tsysScanSchedule (ScheduleId, Recurring, Waittime) VALUES (1, 1, 24);" +
+        // Dell has no schedule (once a day) and was last scanned yesterday; HP recurs every 24 hours and ran an hour ago
+        "INSERT INTO tsysWarrantyApiKey (Type, `Key`, KeyHash, Secret, SecretHash, Fallback, LastScan, ScheduleId) VALUES " +
+        "('DELL', 'k', 1, 's', 1, 0, NOW() - INTERVAL 1 DAY, NULL), ('HP', 'k', 1, 's', 1, 0, NOW() - INTERVAL 1 HOUR, 1)", async (_, log) =>
+        {
+            await Eventually(Db + "_warrantyschedule", "SELECT Status FROM tsysWarrantyApiKey WHERE Type = 'DELL'", "No usable");
+            await Task.Delay(3000);
+            Assert.Equal("", Sql(Db + "_warrantyschedule", "SELECT COALESCE(Status, '') FROM tsysWarrantyApiKey WHERE Type = 'HP'"));
+        });
 }

@@ -382,6 +382,9 @@ public partial class TsysASServersCachedRow : PrineMex.IBL.DatabaseCache.ITsysAS
             var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
             property.SetValue(server, type.IsEnum ? Enum.ToObject(type, row[property.Name]) : Convert.ChangeType(row[property.Name], type));
         }
+        // the table stores the proxy password's key hash as ProxyPasswordKeyHash (ScanConfiguration writes it so)
+        if (row.Table.Columns.Contains("ProxyPasswordKeyHash") && row["ProxyPasswordKeyHash"] != DBNull.Value)
+            server.ProxyPasswordEncryptionKeyHash = Convert.ToInt32(row["ProxyPasswordKeyHash"]);
         return server;
     }
 
@@ -912,7 +915,7 @@ public partial class TsysWaitTimeCache() : TsysRowsCache<PrineMex.Domain.Scanned
 }
 
 // tsysWarrantyApiKey: the warranty API key, schedule state and request count of each vendor
-public partial class TsysWarrantyApiKeyCache() : TsysRowsCache<PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow>("SELECT Type, `Key`, KeyHash, Secret, SecretHash, ScanInterval, LastScan, Requests, Triggered, Fallback FROM tsysWarrantyApiKey", r => new PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow
+public partial class TsysWarrantyApiKeyCache() : TsysRowsCache<PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow>("SELECT Type, `Key`, KeyHash, Secret, SecretHash, ScanInterval, LastScan, Requests, Triggered, Fallback, ScheduleId FROM tsysWarrantyApiKey", r => new PrineMex.IDL.Warranty.TsysWarrantyApiKeyCachedRow
 {
     Type = (string)r["Type"],
     Key = PrineMex.Utilities.Utils.FixDbNull<string>(r["Key"]),
@@ -924,6 +927,7 @@ public partial class TsysWarrantyApiKeyCache() : TsysRowsCache<PrineMex.IDL.Warr
     Requests = PrineMex.Utilities.Utils.FixDbNull<int?>(r["Requests"]),
     Triggered = System.Convert.ToBoolean(r["Triggered"]),
     Fallback = System.Convert.ToBoolean(r["Fallback"]),
+    Schedule = PrineMex.IDL.Warranty.WarrantyApiKeySchedule.From(r),
 })
 {
 }
