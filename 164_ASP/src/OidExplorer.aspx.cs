@@ -1,4 +1,5 @@
 using LS;
+using Enums = LS.Enums; // the LS namespace the code names by its last part
 using LS.Controllers;
 using System;
 using System.Web;

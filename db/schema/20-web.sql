@@ -1564,3 +1564,18 @@ CREATE TABLE IF NOT EXISTS tsysRemoteDatabases (
   RemoteDatabaseID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, IPDNS VARCHAR(255) NOT NULL, Port INT NOT NULL, Password VARCHAR(500) NOT NULL DEFAULT '',
   Description VARCHAR(500) NOT NULL DEFAULT '', ScheduleID INT NULL, Enabled TINYINT(1) NOT NULL DEFAULT 1, RunNow TINYINT(1) NOT NULL DEFAULT 0, LastScan DATETIME NULL
 );
+-- WR-13: custom OID scanning (Scanning/CustomOidScanning, 164): the targets whose assets the scanning service's SNMP scan
+-- (OidManager) asks for their mapped OIDs; a target is an asset (Target = AssetID), asset type (AssetType), asset group or
+-- dynamic group (AssetGroupID), IP range (IprangeID) or report (Reportquery), narrowed by Manufacturer/Model when set;
+-- DeleteOnRescan: the target's values read before are removed when the asset is rescanned
+CREATE TABLE IF NOT EXISTS tsysOidTargetTypes (TargetTypeID INT NOT NULL PRIMARY KEY, Name VARCHAR(100) NOT NULL, Icon VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysOidTargetTypes VALUES (1, 'Asset', 'block.png'), (2, 'Asset type', 'assets.png'), (3, 'Asset group', 'assetgroup.png'),
+  (4, 'Dynamic asset group', 'group.png'), (5, 'IP range', 'ips.png'), (6, 'Report', 'report.png');
+CREATE TABLE IF NOT EXISTS tsysOidTargets (
+  TargetID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TargetTypeID INT NOT NULL, Target VARCHAR(300) NOT NULL, Manufacturer VARCHAR(150) NOT NULL DEFAULT '',
+  Model VARCHAR(150) NOT NULL DEFAULT '', Enabled BIT NOT NULL DEFAULT 1, DeleteOnRescan BIT NOT NULL DEFAULT 0, Description VARCHAR(500) NOT NULL DEFAULT '',
+  LastChanged DATETIME NULL
+);
+-- a target's OID mappings: the OID asked for and the label its value is shown under
+CREATE TABLE IF NOT EXISTS tsysOidKeys (OIDKeyID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TargetID INT NOT NULL, Label VARCHAR(150) NOT NULL DEFAULT '',
+  OIDKey VARCHAR(300) NOT NULL, KEY (TargetID));

@@ -17,7 +17,6 @@ namespace ASP {
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
             BuildControlTree();
-            ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
         }
 
         private void BuildControlTree() {

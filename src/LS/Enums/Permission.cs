@@ -81,6 +81,8 @@ namespace LS.Enums
         HelpdeskClient = 4208, ConfigHelpdesk = AdminAccess,
         // WR-13: scanning pages; the asset performance pages (Asset/Performance)
         RoleScanning = ScanAssets, CanSeeAssetPerformanceData = 2400,
+        // WR-13: custom OID scanning (a scanning setting), the agent (LsAgent) groups and relay pages
+        EditSetting = EditScanningSetup, MANAGE_ECHO = EditScanningSetup,
         // WR-2: asset configuration tabs, user tabs
         ViewInventory = ViewAssets, ReportViewer = Reports,
         // WR-2b: the Windows hardware tab (hardware.aspx)

@@ -17,6 +17,17 @@ namespace LS.Widgets
             return sb.ToString();
         }
 
+        /// <summary>The tree of <paramref name="items"/> (WR-13: the MIB browser's nodes); <paramref name="level"/> is the depth of the first
+        /// items, each level indented as the nested blocks are.</summary>
+        public string RenderDisplayPrintItems(List<DisplayPrintItem> items, int level)
+        {
+            var sb = new StringBuilder();
+            for (var i = 0; i < level; i++) sb.Append("<div style=\"padding-left: 12px;\">");
+            sb.Append(PrintDisplayItems(items));
+            for (var i = 0; i < level; i++) sb.Append("</div>");
+            return sb.ToString();
+        }
+
         public string PrintConfigurationItems(List<ConfigurationPrintItem> items, int tabControlId)
         {
             var sb = new StringBuilder();

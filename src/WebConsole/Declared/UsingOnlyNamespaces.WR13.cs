@@ -12,3 +12,9 @@ namespace LS.IDAL.HyperV { internal static class UsingOnlyWr13 { } }
 namespace LS.IDAL.VMwareWorkspaceOneUem { internal static class UsingOnlyWr13 { } }
 namespace LS.Models.Datagrid { internal static class UsingOnlyWr13 { } }
 namespace LS.Models.Platform { internal static class UsingOnlyWr13 { } }
+// WR-13: namespaces the custom OID scanning pages (164 CustomOidScanningActions.aspx.cs, Targets.aspx.cs) name only in `using` directives.
+namespace LS.Targeting { internal static class UsingOnlyWr13 { } }
+namespace LS.Factories { internal static class UsingOnlyWr13 { } }
+namespace LS.Models.ViewModels.Action { internal static class UsingOnlyWr13 { } }
+namespace LS.Models.ViewModels.UI.SearchCriteria { internal static class UsingOnlyWr13 { } }
+namespace StandaloneLSApp.OldCSharpCode { internal static class UsingOnlyWr13 { } }

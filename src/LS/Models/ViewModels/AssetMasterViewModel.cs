@@ -18,7 +18,7 @@ namespace LS.Models.ViewModels
         public DataTable Location = new DataTable();
         public List<HyperVGuest> HyperVGuests;
         public List<Powershell.PowershellDefinition> PowershellDefinitions = new List<Powershell.PowershellDefinition>();
-        public List<Oid.OIDKey> OidKeys = new List<Oid.OIDKey>();
+        public List<LS.Models.Oid.OIDKey> OidKeys = new List<LS.Models.Oid.OIDKey>();
         public LS.Models.Exchange.ExchangeServer ExchangeServerData;
         public Sccm.SccmAsset SccmAsset;
         public int SccmServerAssetId;
