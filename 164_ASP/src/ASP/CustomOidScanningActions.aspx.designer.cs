@@ -32,9 +32,6 @@ namespace ASP {
         }
 
         private static HtmlForm CreateForm() {
-            if (HttpRuntime.WebObjectActivator != null) {
-                return (HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(HtmlForm));
-            }
             return new HtmlForm();
         }
 
