@@ -1579,3 +1579,7 @@ CREATE TABLE IF NOT EXISTS tsysOidTargets (
 -- a target's OID mappings: the OID asked for and the label its value is shown under
 CREATE TABLE IF NOT EXISTS tsysOidKeys (OIDKeyID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TargetID INT NOT NULL, Label VARCHAR(150) NOT NULL DEFAULT '',
   OIDKey VARCHAR(300) NOT NULL, KEY (TargetID));
+-- WR-13: the scanning servers an agent (LsAgent) group's agents send their scans to besides the group's own (tblEchoGroups.ServerName,
+-- 30-service.sql), in SortOrder (the agent group page, Scanning/Echo)
+CREATE TABLE IF NOT EXISTS tblEchoGroupUrls (LsAgentGroupID CHAR(36) NOT NULL, ServerName VARCHAR(60) NOT NULL, SortOrder INT NOT NULL DEFAULT 2,
+  PRIMARY KEY (LsAgentGroupID, ServerName));

@@ -17,6 +17,8 @@ namespace LS.Controllers
         public bool IsFirstRun() => _repository.IsFirstRun();
 
         /// <summary>The installation is being moved to network discovery (TsysConfig.MigrateToNetworkDiscovery is set): scanning settings are locked.</summary>
+        public System.Collections.Generic.Dictionary<string, object> GetConfig(string[] columns) => _repository.GetConfig(columns);
+
         public bool GetIsMigratingToNetworkDiscovery() => _repository.IsMigratingToNetworkDiscovery();
     }
 }

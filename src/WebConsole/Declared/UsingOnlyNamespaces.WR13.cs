@@ -18,3 +18,7 @@ namespace LS.Factories { internal static class UsingOnlyWr13 { } }
 namespace LS.Models.ViewModels.Action { internal static class UsingOnlyWr13 { } }
 namespace LS.Models.ViewModels.UI.SearchCriteria { internal static class UsingOnlyWr13 { } }
 namespace StandaloneLSApp.OldCSharpCode { internal static class UsingOnlyWr13 { } }
+// WR-13: namespaces the agent pages (080 EchoActions.aspx.cs, EchoAssets.aspx.cs) name only in `using` directives.
+namespace LS.Models.ValueTypes { internal static class UsingOnlyWr13 { } }
+namespace LS.Models.DataContracts { internal static class UsingOnlyWr13 { } }
+namespace LS.Models.Other { internal static class UsingOnlyWr13 { } }

@@ -57,6 +57,13 @@ namespace LS.Models.InfoBlocks
         // WR-8: the helpdesk's demo data (helpdesk master, calendar, helpdesk users page), the helpdesk e-mail accounts
         public static readonly StaticInfoBlock DemoHeldeskData = new StaticInfoBlock(2000);
         public static readonly StaticInfoBlock EmailAccounts = new StaticInfoBlock(2001);
+        // WR-13: the agent (LsAgent) group configuration
+        public static readonly StaticInfoBlock LsAgentDefaultGroup = new StaticInfoBlock(1300);
+        public static readonly StaticInfoBlock LsAgentSchedule = new StaticInfoBlock(1301);
+        public static readonly StaticInfoBlock LsAgentExclusive = new StaticInfoBlock(1302);
+        public static readonly StaticInfoBlock LsAgentAllowPerformanceScanning = new StaticInfoBlock(1303);
+        public static readonly StaticInfoBlock LsAgentScanserverUpdate = new StaticInfoBlock(1304);
+        public static readonly StaticInfoBlock LsAgentAutoUpdate = new StaticInfoBlock(1305);
         // WR-4: the widget configuration
         public static readonly StaticInfoBlock CustomWidgets = new StaticInfoBlock(1700);
         /// <summary>The type= value InfoBlock.aspx takes for a static block.</summary>
