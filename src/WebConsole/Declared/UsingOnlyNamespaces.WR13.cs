@@ -22,3 +22,5 @@ namespace StandaloneLSApp.OldCSharpCode { internal static class UsingOnlyWr13 { 
 namespace LS.Models.ValueTypes { internal static class UsingOnlyWr13 { } }
 namespace LS.Models.DataContracts { internal static class UsingOnlyWr13 { } }
 namespace LS.Models.Other { internal static class UsingOnlyWr13 { } }
+// WR-13: a namespace the agents list (200 Assets.aspx.cs, Echo.master.cs) names only in `using` directives.
+namespace Lsinclude { internal static class UsingOnlyWr13 { } }
