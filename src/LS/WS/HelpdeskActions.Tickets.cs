@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -180,6 +180,9 @@ namespace LS.WS
                     break;
                 case "edittemplate" when request.HttpMethod == "POST":
                     SaveTemplate(ret, int.TryParse(request["id"], out var templateId) ? templateId : -1, request.Form["name"], request.Unvalidated.Form["templatetext"], request.Form["templatecategory"]);
+                    break;
+                case "savefrmticket" when request.HttpMethod == "POST":
+                    answer = SaveTicketForm(ret, int.TryParse(request["id"], out var editTicket) ? editTicket : 0, request.Form);
                     break;
                 case "deltemplate":
                     DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);

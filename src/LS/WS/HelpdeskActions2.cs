@@ -121,7 +121,7 @@ namespace LS.WS
             context.Response.End();
         }
 
-        private static void ChangeStates(JsReturnObject ret, List<int> ticketIds, int stateId)
+        internal static void ChangeStates(JsReturnObject ret, List<int> ticketIds, int stateId)
         {
             var user = User.Current();
             var state = DB.ExecuteDataset("SELECT statename FROM htblticketstates WHERE ticketstateid = @id", DB.NewDBParameter("@id", stateId));
