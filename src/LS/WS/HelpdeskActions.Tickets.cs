@@ -215,6 +215,9 @@ namespace LS.WS
                 DB.NewDBParameter("@type", type), DB.NewDBParameter("@priority", priority), DB.NewDBParameter("@source", Int(form["sourceselect"])));
             var ticketId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ticketid) FROM htblticket WHERE fromuserid = @from AND subject = @subject",
                 DB.NewDBParameter("@from", from), DB.NewDBParameter("@subject", subject)));
+            // the type's team (htbltickettypes.teamid, the ticket content page's default team of the type) is the new ticket's team
+            DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) SELECT @tid, teamid FROM htbltickettypes WHERE tickettypeid = @type AND teamid IS NOT NULL",
+                DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@type", type));
             // the description is the ticket's note of type 3 (the duplicate and description history dialogs read it so)
             DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 3)",
                 DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@userid", user.UserId), DB.NewDBParameter("@note", description));
