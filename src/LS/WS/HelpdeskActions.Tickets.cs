@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment) and time worked (settimeworked) posts. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -183,6 +183,27 @@ namespace LS.WS
                     break;
                 case "savefrmticket" when request.HttpMethod == "POST":
                     answer = SaveTicketForm(ret, int.TryParse(request["id"], out var editTicket) ? editTicket : 0, request.Form);
+                    break;
+                case "addassettoticket" when request.HttpMethod == "POST":
+                    AddAssetToTicket(ret, int.TryParse(request["tid"], out var assetTicket) ? assetTicket : 0, int.TryParse(request["id"], out var assetId) ? assetId : 0);
+                    break;
+                case "addccclient" when request.HttpMethod == "POST":
+                    AddCcUsers(ret, int.TryParse(request.Form["ticketid"] ?? request["tid"], out var ccTicket) ? ccTicket : 0, request.Form["clientid"]);
+                    break;
+                case "removeccclient" when request.HttpMethod == "POST":
+                    RemoveCcUsers(ret, int.TryParse(request["tid"], out var removeTicket) ? removeTicket : 0, TicketIds(request.Form["clients"]));
+                    break;
+                case "deleteccuser" when request.HttpMethod == "POST":
+                    RemoveCcUsers(ret, int.TryParse(request["tid"], out var ccUserTicket) ? ccUserTicket : 0, TicketIds(request["uid"]));
+                    break;
+                case "deletesingleattachment" when request.HttpMethod == "POST":
+                    DeleteAttachment(ret, int.TryParse(request["attachmentid"], out var single) ? single : 0, null);
+                    break;
+                case "deleteattachment" when request.HttpMethod == "POST":
+                    DeleteAttachment(ret, int.TryParse(request["attachmentid"], out var attachment) ? attachment : 0, int.TryParse(request["fileid"], out var file) ? file : -1);
+                    break;
+                case "settimeworked" when request.HttpMethod == "POST":
+                    SetTimeWorked(ret, int.TryParse(request["id"], out var workedTicket) ? workedTicket : 0, int.TryParse(request["nid"], out var workedNote) ? workedNote : 0, request);
                     break;
                 case "deltemplate":
                     DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);

@@ -1,0 +1,78 @@
+// What the ticket page's side panels post to helpdesk/HelpdeskActions.aspx (179 ticket.js): an asset linked to the ticket
+// (addassettoticket), its CC users (the add and remove dialogs addccclient/removeccclient, a CC user's delete link deleteccuser),
+// a note's attachment removed from that note or from all notes of the ticket (deletesingleattachment, deleteattachment) and a
+// note's time worked (settimeworked).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using LS.WS.Exclude;
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        /// <summary>Links asset ?id to ticket ?tid (htblticketasset); Emsg "alreadyadded" when it already is.</summary>
+        private static void AddAssetToTicket(JsReturnObject ret, int ticketId, int assetId)
+        {
+            if (!MayEdit(ret, new List<int> { ticketId }.Where(i => i > 0).ToList())) return;
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", assetId))) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("This asset does not exist"); return; }
+            var added = DB.ExecuteNonQuery("INSERT IGNORE INTO htblticketasset (ticketid, assetid) VALUES (@tid, @aid)", DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@aid", assetId));
+            if (added == 0) ret.Emsg = "alreadyadded";
+        }
+
+        /// <summary>The helpdesk users picked in the add CC dialog (clientid: ids joined by ',') become CC users of the ticket (ticketid);
+        /// Active Directory users not yet in the helpdesk (adclientid) are not imported here.</summary>
+        private static void AddCcUsers(JsReturnObject ret, int ticketId, string userIds)
+        {
+            var users = TicketIds(userIds);
+            if (users.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please select a user"); return; }
+            if (!MayEdit(ret, new List<int> { ticketId }.Where(i => i > 0).ToList())) return;
+            foreach (var user in users)
+                DB.ExecuteNonQuery("INSERT IGNORE INTO htblticketuserrelation (ticketid, userid) SELECT @tid, userid FROM htblusers WHERE userid = @uid",
+                    DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@uid", user));
+        }
+
+        /// <summary>The CC users of the ticket no longer CC'd (the remove dialog's clients, or a CC user's delete link).</summary>
+        private static void RemoveCcUsers(JsReturnObject ret, int ticketId, List<int> userIds)
+        {
+            if (userIds.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please select a user"); return; }
+            if (!MayEdit(ret, new List<int> { ticketId }.Where(i => i > 0).ToList())) return;
+            foreach (var user in userIds)
+                DB.ExecuteNonQuery("DELETE FROM htblticketuserrelation WHERE ticketid = @tid AND userid = @uid", DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@uid", user));
+        }
+
+        /// <summary>An attachment removed from its note (single), or its file (fileid) from every note of the attachment's ticket.</summary>
+        private static void DeleteAttachment(JsReturnObject ret, int attachmentId, int? fileId)
+        {
+            var ticket = DB.ExecuteScalar("SELECT htblnotes.ticketid FROM htblattachements JOIN htblnotes ON htblnotes.noteid = htblattachements.noteid WHERE htblattachements.attachmentid = @id",
+                DB.NewDBParameter("@id", attachmentId));
+            if (!(ticket is int ticketId)) { ret.Error = true; ret.Emsg = Tr.Do("This attachment does not exist"); return; }
+            if (!MayEdit(ret, new List<int> { ticketId })) return;
+            if (fileId == null)
+                DB.ExecuteNonQuery("DELETE FROM htblattachements WHERE attachmentid = @id", DB.NewDBParameter("@id", attachmentId));
+            else
+                DB.ExecuteNonQuery("DELETE FROM htblattachements WHERE fileid = @file AND noteid IN (SELECT noteid FROM htblnotes WHERE ticketid = @tid)",
+                    DB.NewDBParameter("@file", fileId), DB.NewDBParameter("@tid", ticketId));
+        }
+
+        /// <summary>The time worked on note ?nid of ticket ?id (htblnotes.timeworked, in minutes) from the dialog's days, hours and minutes, or
+        /// none (remove=remove1). AddedRows[0]: the time as the note shows it.</summary>
+        private static void SetTimeWorked(JsReturnObject ret, int ticketId, int noteId, HttpRequest request)
+        {
+            if (!MayEdit(ret, new List<int> { ticketId }.Where(i => i > 0).ToList())) return;
+            if (!(NoteTicket(noteId) is int noteTicket) || noteTicket != ticketId) { ret.Error = true; ret.Emsg = Tr.Do("This note does not exist"); return; }
+            var minutes = 0;
+            if (request.Form["remove"] != "remove1")
+            {
+                if (!int.TryParse(request.Form["days"], out var d) || !int.TryParse(request.Form["hours"], out var h) || !int.TryParse(request.Form["minutes"], out var m) || d < 0 || h < 0 || m < 0)
+                { ret.Error = true; ret.Emsg = Tr.Do("Please enter a number"); return; }
+                minutes = d * 1440 + h * 60 + m;
+            }
+            DB.ExecuteNonQuery("UPDATE htblnotes SET timeworked = @minutes WHERE noteid = @id", DB.NewDBParameter("@minutes", minutes), DB.NewDBParameter("@id", noteId));
+            var span = TimeSpan.FromMinutes(minutes);
+            ret.AddedRows.Add(new object[] { minutes == 0 ? "" : (span.Days > 0 ? span.Days + "d " : "") + span.Hours + "h " + span.Minutes + "m" });
+        }
+    }
+}
