@@ -356,4 +356,43 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Equal("This custom field does not exist #77", (string)(await PostForm(browser, "action=savefrmticket&id=" + b, ("customfields", "77"), ("c_77", "x")))["Emsg"]!);
         Assert.StartsWith("You do not have access to this ticket", (string)(await PostForm(browser, "action=savefrmticket&id=999"))["Emsg"]!);
     }
+
+    /// <summary>The ticket page's side panels: assets linked, CC users added and removed, an attachment removed from its note or from every
+    /// note of the ticket, a note's time worked.</summary>
+    [Fact]
+    public async Task The_ticket_pages_assets_cc_users_attachments_and_time_worked_are_saved()
+    {
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        var t = Regex.Match(await (await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"),
+            new MultipartFormDataContent { { new StringContent("Dock dead"), "tsubject" } })).Content.ReadAsStringAsync(), "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        fixture.Site.Sql($"INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype) VALUES (200, {t}, 50, 'photo', 1), (201, {t}, 50, 'again', 1); " +
+                         "INSERT INTO htblattachements (attachmentid, noteid, fileid, filename) VALUES (20, 200, 950, 'dock.jpg'), (21, 201, 950, 'dock.jpg'), (22, 201, 951, 'log.txt')");
+        string Emsg(System.Text.Json.Nodes.JsonNode answer) => (string)answer["Emsg"]!;
+
+        Assert.Equal("", Emsg(await PostForm(browser, $"action=addassettoticket&tid={t}&id=7")));
+        await PostForm(browser, $"action=addassettoticket&tid={t}&id=8");
+        Assert.Equal("alreadyadded", Emsg(await PostForm(browser, $"action=addassettoticket&tid={t}&id=7")));
+        Assert.Equal("This asset does not exist", Emsg(await PostForm(browser, $"action=addassettoticket&tid={t}&id=99")));
+        Assert.Equal("7;8", fixture.Rows($"SELECT assetid FROM htblticketasset WHERE ticketid = {t} ORDER BY assetid"));
+
+        await PostForm(browser, $"action=addccclient&tid={t}", ("ticketid", t), ("clientid", "50,60"), ("adclientid", ""));
+        Assert.Equal("Please select a user", Emsg(await PostForm(browser, $"action=addccclient&tid={t}", ("ticketid", t), ("clientid", ""))));
+        Assert.Equal("50;60", fixture.Rows($"SELECT userid FROM htblticketuserrelation WHERE ticketid = {t} ORDER BY userid"));
+        await PostForm(browser, $"action=removeccclient&tid={t}", ("clients", "50"));
+        await PostForm(browser, $"action=deleteccuser&tid={t}&uid=60");
+        Assert.Equal("", fixture.Rows($"SELECT userid FROM htblticketuserrelation WHERE ticketid = {t}"));
+
+        await PostForm(browser, "action=deletesingleattachment&attachmentid=22");
+        await PostForm(browser, "action=deleteattachment&attachmentid=20&fileid=950");                    // from both notes
+        Assert.Equal("", fixture.Rows("SELECT attachmentid FROM htblattachements WHERE attachmentid IN (20, 21, 22)"));
+        Assert.Equal("This attachment does not exist", Emsg(await PostForm(browser, "action=deletesingleattachment&attachmentid=22")));
+
+        var worked = await PostForm(browser, $"action=settimeworked&id={t}&nid=201", ("remove", "remove2"), ("days", "1"), ("hours", "2"), ("minutes", "30"));
+        Assert.Equal("1d 2h 30m", (string)worked["AddedRows"]![0]![0]!);
+        Assert.Equal("1590", fixture.Rows("SELECT timeworked FROM htblnotes WHERE noteid = 201"));         // minutes, as the form reads them back
+        Assert.Contains("Remove time worked", await browser.GetStringAsync(_site.Url($"helpdesk/HelpdeskActions.aspx?action=settimeworked&id={t}&nid=201")));
+        Assert.Equal("Please enter a number", Emsg(await PostForm(browser, $"action=settimeworked&id={t}&nid=201", ("days", "x"), ("hours", "0"), ("minutes", "0"))));
+        Assert.Equal("This note does not exist", Emsg(await PostForm(browser, $"action=settimeworked&id={t}&nid=100", ("days", "0"), ("hours", "1"), ("minutes", "0"))));
+    }
 }
