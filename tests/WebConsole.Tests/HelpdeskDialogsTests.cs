@@ -358,9 +358,9 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
     }
 
     /// <summary>The ticket page's side panels: assets linked, CC users added and removed, an attachment removed from its note or from every
-    /// note of the ticket, a note's time worked.</summary>
+    /// note of the ticket, a note's time worked, the agent's follow-ups.</summary>
     [Fact]
-    public async Task The_ticket_pages_assets_cc_users_attachments_and_time_worked_are_saved()
+    public async Task The_ticket_pages_assets_cc_users_attachments_time_worked_and_follow_ups_are_saved()
     {
         using var browser = _site.Browser();
         Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
@@ -394,5 +394,16 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Contains("Remove time worked", await browser.GetStringAsync(_site.Url($"helpdesk/HelpdeskActions.aspx?action=settimeworked&id={t}&nid=201")));
         Assert.Equal("Please enter a number", Emsg(await PostForm(browser, $"action=settimeworked&id={t}&nid=201", ("days", "x"), ("hours", "0"), ("minutes", "0"))));
         Assert.Equal("This note does not exist", Emsg(await PostForm(browser, $"action=settimeworked&id={t}&nid=100", ("days", "0"), ("hours", "1"), ("minutes", "0"))));
+
+        // the agent's follow-ups, which the follow-ups widget reads: in 7 days, a custom 3 days, the list's dateless ones, removed
+        await PostForm(browser, $"action=addfollowup&id={t}&length=7");
+        Assert.Equal("7", fixture.Rows($"SELECT DATEDIFF(followupdate, CURDATE()) FROM htblfollowup WHERE ticketid = {t}"));
+        await PostForm(browser, $"action=addcustomfollowup&id={t}", ("custfol", "3"));
+        Assert.Equal("3", fixture.Rows($"SELECT DATEDIFF(followupdate, CURDATE()) FROM htblfollowup WHERE ticketid = {t}"));
+        Assert.Equal("Please enter a number of days", Emsg(await PostForm(browser, $"action=addcustomfollowup&id={t}", ("custfol", "x"))));
+        await PostForm(browser, "action=addmultifollowup&length=-1", ("ticks", $"{t}|13"));
+        Assert.Equal($"13,;{t},", fixture.Rows($"SELECT ticketid, IFNULL(followupdate, '') FROM htblfollowup WHERE ticketid IN ({t}, 13) ORDER BY ticketid = {t}, ticketid"));
+        await PostForm(browser, $"action=addmultifollowup&length=-3", ("ticks", $"{t}|13"));
+        Assert.Equal("", fixture.Rows($"SELECT ticketid FROM htblfollowup WHERE ticketid IN ({t}, 13)"));
     }
 }

@@ -1,7 +1,7 @@
 // What the ticket page's side panels post to helpdesk/HelpdeskActions.aspx (179 ticket.js): an asset linked to the ticket
 // (addassettoticket), its CC users (the add and remove dialogs addccclient/removeccclient, a CC user's delete link deleteccuser),
 // a note's attachment removed from that note or from all notes of the ticket (deletesingleattachment, deleteattachment) and a
-// note's time worked (settimeworked).
+// note's time worked (settimeworked); the agent's follow-ups of tickets (addfollowup and the others).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,6 +73,32 @@ namespace LS.WS
             DB.ExecuteNonQuery("UPDATE htblnotes SET timeworked = @minutes WHERE noteid = @id", DB.NewDBParameter("@minutes", minutes), DB.NewDBParameter("@id", noteId));
             var span = TimeSpan.FromMinutes(minutes);
             ret.AddedRows.Add(new object[] { minutes == 0 ? "" : (span.Days > 0 ? span.Days + "d " : "") + span.Hours + "h " + span.Minutes + "m" });
+        }
+    }
+}
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        /// <summary>The agent's follow-up of each ticket (htblfollowup, which the follow-ups widget reads): in <paramref name="days"/> days
+        /// (0 today; the menu's 7, 15, 30 or the custom dialog's custfol), -1 without a date, -3 removed.</summary>
+        private static void SetFollowUp(JsReturnObject ret, List<int> ticketIds, int days)
+        {
+            var user = User.Current();
+            if (!user.IsAgent() || !user.IsInRole(Enums.Permission.EditFollowUps)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to edit follow ups"); return; }
+            if (days < -3 || days == -2) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a number of days"); return; }
+            if (ticketIds.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("No ticket selected"); return; }
+            foreach (var id in ticketIds)
+                if (!Controllers.Helpdesk.TicketController.HasTicketAccess(id)) { ret.Error = true; ret.Emsg = Tr.Do("You do not have access to this ticket") + " #" + id; return; }
+            foreach (var id in ticketIds)
+            {
+                if (days == -3)
+                    DB.ExecuteNonQuery("DELETE FROM htblfollowup WHERE ticketid = @tid AND agentid = @agent", DB.NewDBParameter("@tid", id), DB.NewDBParameter("@agent", user.AgentId));
+                else
+                    DB.ExecuteNonQuery("REPLACE INTO htblfollowup (ticketid, agentid, followupdate) VALUES (@tid, @agent, @date)", DB.NewDBParameter("@tid", id),
+                        DB.NewDBParameter("@agent", user.AgentId), DB.NewDBParameter("@date", days < 0 ? (object)null : DateTime.Today.AddDays(days)));
+            }
         }
     }
 }

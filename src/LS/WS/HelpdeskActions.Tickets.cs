@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment) and time worked (settimeworked) posts. Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) and follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup) posts. Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -204,6 +204,18 @@ namespace LS.WS
                     break;
                 case "settimeworked" when request.HttpMethod == "POST":
                     SetTimeWorked(ret, int.TryParse(request["id"], out var workedTicket) ? workedTicket : 0, int.TryParse(request["nid"], out var workedNote) ? workedNote : 0, request);
+                    break;
+                case "addfollowup" when request.HttpMethod == "POST":
+                    SetFollowUp(ret, TicketIds(request["id"]), int.TryParse(request["length"], out var length) ? length : -2);
+                    break;
+                case "addmultifollowup" when request.HttpMethod == "POST":
+                    SetFollowUp(ret, TicketIds(request.Form["ticks"]), int.TryParse(request["length"], out var multiLength) ? multiLength : -2);
+                    break;
+                case "addcustomfollowup" when request.HttpMethod == "POST":
+                    SetFollowUp(ret, TicketIds(request["id"]), int.TryParse(request.Form["custfol"], out var custom) && custom >= 0 ? custom : -2);
+                    break;
+                case "addmulticustomfollowup" when request.HttpMethod == "POST":
+                    SetFollowUp(ret, DialogTickets(request), int.TryParse(request.Form["custfol"], out var multiCustom) && multiCustom >= 0 ? multiCustom : -2);
                     break;
                 case "deltemplate":
                     DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);
