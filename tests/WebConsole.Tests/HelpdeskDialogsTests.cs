@@ -406,4 +406,27 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         await PostForm(browser, $"action=addmultifollowup&length=-3", ("ticks", $"{t}|13"));
         Assert.Equal("", fixture.Rows($"SELECT ticketid FROM htblfollowup WHERE ticketid IN ({t}, 13)"));
     }
+
+    /// <summary>The ticket list's spam, remove-my-subscriptions and delete actions, and the ticket page's "not spam".</summary>
+    [Fact]
+    public async Task Tickets_are_marked_as_spam_unsubscribed_and_deleted()
+    {
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        async Task<string> NewTicket(string subject) => Regex.Match(await (await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"),
+            new MultipartFormDataContent { { new StringContent(subject), "tsubject" }, { new StringContent("first words"), "tdescription" } })).Content.ReadAsStringAsync(), "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        string a = await NewTicket("Win a prize"), b = await NewTicket("Cheap pills");
+        await PostForm(browser, "action=spamtickets", ("ids", a + "|" + b));
+        await PostForm(browser, "action=despamify&tid=" + b);
+        Assert.Equal($"{a},1;{b},0", fixture.Rows($"SELECT ticketid, spam + 0 FROM htblticket WHERE ticketid IN ({a}, {b}) ORDER BY ticketid"));
+
+        await PostForm(browser, $"action=subscribeself", ("ticks", a + "|" + b));
+        await PostForm(browser, "action=removesubscriptions", ("ids", a + "|" + b));
+        Assert.Equal("", fixture.Rows($"SELECT agentid FROM htblticketsubscribers WHERE ticketid IN ({a}, {b})"));
+        Assert.Equal("No ticket selected", (string)(await PostForm(browser, "action=removesubscriptions", ("ids", "")))["Emsg"]!);
+
+        Assert.Equal("2", (string)(await PostForm(browser, "action=deletetickets", ("ids", a + "|" + b)))["Emsg"]!);
+        Assert.Equal("", fixture.Rows($"SELECT ticketid FROM htblticket WHERE ticketid IN ({a}, {b}) UNION SELECT ticketid FROM htblnotes WHERE ticketid IN ({a}, {b})"));
+        Assert.StartsWith("You do not have access to this ticket", (string)(await PostForm(browser, "action=deletetickets", ("ids", a)))["Emsg"]!);
+    }
 }

@@ -1,7 +1,8 @@
 // What the ticket page's side panels post to helpdesk/HelpdeskActions.aspx (179 ticket.js): an asset linked to the ticket
 // (addassettoticket), its CC users (the add and remove dialogs addccclient/removeccclient, a CC user's delete link deleteccuser),
 // a note's attachment removed from that note or from all notes of the ticket (deletesingleattachment, deleteattachment) and a
-// note's time worked (settimeworked); the agent's follow-ups of tickets (addfollowup and the others).
+// note's time worked (settimeworked); the agent's follow-ups of tickets (addfollowup and the others); the list's and ticket
+// page's spam, delete and remove-my-subscriptions actions.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -99,6 +100,46 @@ namespace LS.WS
                     DB.ExecuteNonQuery("REPLACE INTO htblfollowup (ticketid, agentid, followupdate) VALUES (@tid, @agent, @date)", DB.NewDBParameter("@tid", id),
                         DB.NewDBParameter("@agent", user.AgentId), DB.NewDBParameter("@date", days < 0 ? (object)null : DateTime.Today.AddDays(days)));
             }
+        }
+    }
+}
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        /// <summary>The ticket list's and ticket page's spam actions: the tickets marked as spam (the list leaves them out) or back.</summary>
+        private static void SetSpam(JsReturnObject ret, List<int> ticketIds, bool spam)
+        {
+            if (!User.Current().IsAgent() || !User.Current().IsInRole(Enums.Permission.IgnoreTickets)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to mark tickets as spam"); return; }
+            if (!MayEdit(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+                DB.ExecuteNonQuery("UPDATE htblticket SET spam = @spam WHERE ticketid = @id", DB.NewDBParameter("@spam", spam), DB.NewDBParameter("@id", id));
+        }
+
+        /// <summary>The tickets deleted with what hangs on them (notes with their attachments and history, former subjects and descriptions, teams, assets, CC users, subscribers, custom
+        /// field values, follow-ups); Emsg the number deleted.</summary>
+        private static void DeleteTickets(JsReturnObject ret, List<int> ticketIds)
+        {
+            if (!User.Current().IsAgent() || !User.Current().IsInRole(Enums.Permission.DeleteTickets)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to delete tickets"); return; }
+            if (!MayEdit(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+            {
+                var tid = DB.NewDBParameter("@tid", id);
+                DB.ExecuteNonQuery("DELETE FROM htblattachements WHERE noteid IN (SELECT noteid FROM htblnotes WHERE ticketid = @tid)", tid);
+                DB.ExecuteNonQuery("DELETE FROM htblnotehistory WHERE noteid IN (SELECT noteid FROM htblnotes WHERE ticketid = @tid)", DB.NewDBParameter("@tid", id));
+                foreach (var table in new[] { "htbloldticketsubjects", "htbloldticketdata", "htblnotes", "htblticketteam", "htblticketasset", "htblticketuserrelation", "htblticketsubscribers", "htblticketcustomfield", "htblfollowup", "htblticket" })
+                    DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE ticketid = @tid", DB.NewDBParameter("@tid", id));
+            }
+            ret.Emsg = ticketIds.Count.ToString();
+        }
+
+        /// <summary>The signed-in agent's subscriptions to the tickets removed.</summary>
+        private static void RemoveSubscriptions(JsReturnObject ret, List<int> ticketIds)
+        {
+            if (ticketIds.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("No ticket selected"); return; }
+            foreach (var id in ticketIds)
+                DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE ticketid = @tid AND agentid = @agent", DB.NewDBParameter("@tid", id), DB.NewDBParameter("@agent", User.Current().AgentId));
         }
     }
 }
