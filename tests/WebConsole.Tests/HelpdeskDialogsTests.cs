@@ -407,7 +407,7 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Equal("", fixture.Rows($"SELECT ticketid FROM htblfollowup WHERE ticketid IN ({t}, 13)"));
     }
 
-    /// <summary>The ticket list's spam, remove-my-subscriptions and delete actions, and the ticket page's "not spam".</summary>
+    /// <summary>The ticket list's spam, remove-my-subscriptions, unassign and delete actions, and the ticket page's "not spam".</summary>
     [Fact]
     public async Task Tickets_are_marked_as_spam_unsubscribed_and_deleted()
     {
@@ -424,6 +424,11 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         await PostForm(browser, "action=removesubscriptions", ("ids", a + "|" + b));
         Assert.Equal("", fixture.Rows($"SELECT agentid FROM htblticketsubscribers WHERE ticketid IN ({a}, {b})"));
         Assert.Equal("No ticket selected", (string)(await PostForm(browser, "action=removesubscriptions", ("ids", "")))["Emsg"]!);
+
+        fixture.Site.Sql($"UPDATE htblticket SET agentid = 60 WHERE ticketid IN ({a}, {b})");                   // Ann's tickets
+        await PostForm(browser, "action=unassignall", ("ticks", a + "|" + b));
+        Assert.Equal(",", fixture.Rows($"SELECT GROUP_CONCAT(IFNULL(agentid, '')) FROM htblticket WHERE ticketid IN ({a}, {b})"));
+        Assert.Equal("No ticket selected", (string)(await PostForm(browser, "action=unassignall", ("ticks", "")))["Emsg"]!);
 
         Assert.Equal("2", (string)(await PostForm(browser, "action=deletetickets", ("ids", a + "|" + b)))["Emsg"]!);
         Assert.Equal("", fixture.Rows($"SELECT ticketid FROM htblticket WHERE ticketid IN ({a}, {b}) UNION SELECT ticketid FROM htblnotes WHERE ticketid IN ({a}, {b})"));
