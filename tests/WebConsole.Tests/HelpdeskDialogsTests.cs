@@ -434,4 +434,19 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Equal("", fixture.Rows($"SELECT ticketid FROM htblticket WHERE ticketid IN ({a}, {b}) UNION SELECT ticketid FROM htblnotes WHERE ticketid IN ({a}, {b})"));
         Assert.StartsWith("You do not have access to this ticket", (string)(await PostForm(browser, "action=deletetickets", ("ids", a)))["Emsg"]!);
     }
+
+    /// <summary>The user settings page's "Change personal signature" dialog: saved as the agent's footer, which the dialog shows again;
+    /// refused while the helpdesk does not let agents set their own.</summary>
+    [Fact]
+    public async Task The_personal_signature_is_saved_when_agents_may_set_their_own()
+    {
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        Assert.False((bool)(await PostForm(browser, "action=changefooter", ("footertext", "<p>Kind regards, <b>Desk</b></p>")))["Error"]!);
+        Assert.Contains("Kind regards, &lt;b&gt;Desk&lt;/b&gt;", await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=changefooter")));
+        fixture.Site.Sql("UPDATE htblsettings SET personalfooter = 0");
+        try { Assert.Equal("You are not allowed to change your signature", (string)(await PostForm(browser, "action=changefooter", ("footertext", "x")))["Emsg"]!); }
+        finally { fixture.Site.Sql("UPDATE htblsettings SET personalfooter = 1"); }
+        Assert.Equal("<p>Kind regards, <b>Desk</b></p>", fixture.Rows("SELECT footer FROM htblagents JOIN htblusers ON htblusers.userid = htblagents.userid WHERE username = 'Unauthenticated'"));
+    }
 }

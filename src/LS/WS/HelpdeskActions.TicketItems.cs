@@ -143,3 +143,19 @@ namespace LS.WS
         }
     }
 }
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        /// <summary>The agent's personal e-mail signature (htblagents.footer) from the user settings page's dialog (footertext, HTML),
+        /// when the helpdesk lets agents set their own (htblsettings.personalfooter).</summary>
+        private static void ChangeFooter(JsReturnObject ret, string footer)
+        {
+            var user = User.Current();
+            if (!user.IsAgent() || !Convert.ToBoolean(DB.ExecuteScalar("SELECT personalfooter FROM htblsettings")))
+            { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change your signature"); return; }
+            DB.ExecuteNonQuery("UPDATE htblagents SET footer = @footer WHERE agentid = @agent", DB.NewDBParameter("@footer", footer ?? ""), DB.NewDBParameter("@agent", user.AgentId));
+        }
+    }
+}
