@@ -323,4 +323,130 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Contains("This template does not exist", await Save(browser, "action=deltemplate&tempid=" + second.Groups[1].Value, null));
         Assert.Equal("", Rows("SELECT name FROM htbltemplates WHERE name = 'New laptop'"));
     }
+
+    private async Task<System.Text.Json.Nodes.JsonNode> PostForm(HttpClient browser, string query, params (string, string)[] form) =>
+        System.Text.Json.Nodes.JsonNode.Parse(await (await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?" + query),
+            new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync())!;
+
+    /// <summary>The ticket page's "Edit Ticket" dialog (savefrmticket): the form of a ticket the new ticket form made (with its type's
+    /// team), and its Save: type, state, priority, team, agent, subscribers and custom fields.</summary>
+    [Fact]
+    public async Task The_edit_ticket_form_saves_what_changed_and_refuses_what_does_not_exist()
+    {
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        async Task<string> NewTicket(string subject) => Regex.Match(await (await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"),
+            new MultipartFormDataContent { { new StringContent(subject), "tsubject" }, { new StringContent("2"), "ttype" } })).Content.ReadAsStringAsync(), "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        string a = await NewTicket("Switch down"), b = await NewTicket("Cable cut");
+        Assert.Equal("2", fixture.Rows("SELECT teamid FROM htblticketteam WHERE ticketid = " + a));          // the Change type's team
+
+        var form = await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savefrmticket&id=" + a));
+        Assert.Contains("name=\"editfrmsubscribers\"", form);
+        var saved = await PostForm(browser, "action=savefrmticket&id=" + a, ("tid", a), ("ttype", "1"), ("state", "2"), ("priority", "1"), ("team", "1"), ("agent", "60"),
+            ("editfrmsubscribers", "60|3"), ("editfrmsubscribersremove", ""), ("customfields", "1"), ("c_1", "SN-555"), ("deletedCustomFields", ""));
+        Assert.False((bool)saved["Error"]!);
+        Assert.False((bool)saved["ReturnValues"]!["DeleteNotification"]!);
+        var closed = await PostForm(browser, "action=savefrmticket&id=" + b + "&closing=1", ("tid", b), ("state", "1"), ("agent", "-2"), ("customfields", "1"), ("c_1", "SN-777"));
+        Assert.True((bool)closed["ReturnValues"]!["DeleteNotification"]!);
+        Assert.Equal($"{a},1,2,1,60,1,SN-555;{b},2,1,2,,2,SN-777", fixture.Rows("SELECT t.ticketid, t.tickettypeid, t.ticketstateid, t.priorityid, t.agentid, tt.teamid, cf.data " +
+            "FROM htblticket t JOIN htblticketteam tt ON tt.ticketid = t.ticketid JOIN htblticketcustomfield cf ON cf.ticketid = t.ticketid WHERE t.ticketid IN (" + a + ", " + b + ") ORDER BY t.ticketid"));
+        Assert.Equal("60,3", fixture.Rows("SELECT agentid, type FROM htblticketsubscribers WHERE ticketid = " + a));
+
+        Assert.Equal("This priority does not exist", (string)(await PostForm(browser, "action=savefrmticket&id=" + b, ("priority", "9")))["Emsg"]!);
+        Assert.Equal("This custom field does not exist #77", (string)(await PostForm(browser, "action=savefrmticket&id=" + b, ("customfields", "77"), ("c_77", "x")))["Emsg"]!);
+        Assert.StartsWith("You do not have access to this ticket", (string)(await PostForm(browser, "action=savefrmticket&id=999"))["Emsg"]!);
+    }
+
+    /// <summary>The ticket page's side panels: assets linked, CC users added and removed, an attachment removed from its note or from every
+    /// note of the ticket, a note's time worked, the agent's follow-ups.</summary>
+    [Fact]
+    public async Task The_ticket_pages_assets_cc_users_attachments_time_worked_and_follow_ups_are_saved()
+    {
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        var t = Regex.Match(await (await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"),
+            new MultipartFormDataContent { { new StringContent("Dock dead"), "tsubject" } })).Content.ReadAsStringAsync(), "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        fixture.Site.Sql($"INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype) VALUES (200, {t}, 50, 'photo', 1), (201, {t}, 50, 'again', 1); " +
+                         "INSERT INTO htblattachements (attachmentid, noteid, fileid, filename) VALUES (20, 200, 950, 'dock.jpg'), (21, 201, 950, 'dock.jpg'), (22, 201, 951, 'log.txt')");
+        string Emsg(System.Text.Json.Nodes.JsonNode answer) => (string)answer["Emsg"]!;
+
+        Assert.Equal("", Emsg(await PostForm(browser, $"action=addassettoticket&tid={t}&id=7")));
+        await PostForm(browser, $"action=addassettoticket&tid={t}&id=8");
+        Assert.Equal("alreadyadded", Emsg(await PostForm(browser, $"action=addassettoticket&tid={t}&id=7")));
+        Assert.Equal("This asset does not exist", Emsg(await PostForm(browser, $"action=addassettoticket&tid={t}&id=99")));
+        Assert.Equal("7;8", fixture.Rows($"SELECT assetid FROM htblticketasset WHERE ticketid = {t} ORDER BY assetid"));
+
+        await PostForm(browser, $"action=addccclient&tid={t}", ("ticketid", t), ("clientid", "50,60"), ("adclientid", ""));
+        Assert.Equal("Please select a user", Emsg(await PostForm(browser, $"action=addccclient&tid={t}", ("ticketid", t), ("clientid", ""))));
+        Assert.Equal("50;60", fixture.Rows($"SELECT userid FROM htblticketuserrelation WHERE ticketid = {t} ORDER BY userid"));
+        await PostForm(browser, $"action=removeccclient&tid={t}", ("clients", "50"));
+        await PostForm(browser, $"action=deleteccuser&tid={t}&uid=60");
+        Assert.Equal("", fixture.Rows($"SELECT userid FROM htblticketuserrelation WHERE ticketid = {t}"));
+
+        await PostForm(browser, "action=deletesingleattachment&attachmentid=22");
+        await PostForm(browser, "action=deleteattachment&attachmentid=20&fileid=950");                    // from both notes
+        Assert.Equal("", fixture.Rows("SELECT attachmentid FROM htblattachements WHERE attachmentid IN (20, 21, 22)"));
+        Assert.Equal("This attachment does not exist", Emsg(await PostForm(browser, "action=deletesingleattachment&attachmentid=22")));
+
+        var worked = await PostForm(browser, $"action=settimeworked&id={t}&nid=201", ("remove", "remove2"), ("days", "1"), ("hours", "2"), ("minutes", "30"));
+        Assert.Equal("1d 2h 30m", (string)worked["AddedRows"]![0]![0]!);
+        Assert.Equal("1590", fixture.Rows("SELECT timeworked FROM htblnotes WHERE noteid = 201"));         // minutes, as the form reads them back
+        Assert.Contains("Remove time worked", await browser.GetStringAsync(_site.Url($"helpdesk/HelpdeskActions.aspx?action=settimeworked&id={t}&nid=201")));
+        Assert.Equal("Please enter a number", Emsg(await PostForm(browser, $"action=settimeworked&id={t}&nid=201", ("days", "x"), ("hours", "0"), ("minutes", "0"))));
+        Assert.Equal("This note does not exist", Emsg(await PostForm(browser, $"action=settimeworked&id={t}&nid=100", ("days", "0"), ("hours", "1"), ("minutes", "0"))));
+
+        // the agent's follow-ups, which the follow-ups widget reads: in 7 days, a custom 3 days, the list's dateless ones, removed
+        await PostForm(browser, $"action=addfollowup&id={t}&length=7");
+        Assert.Equal("7", fixture.Rows($"SELECT DATEDIFF(followupdate, CURDATE()) FROM htblfollowup WHERE ticketid = {t}"));
+        await PostForm(browser, $"action=addcustomfollowup&id={t}", ("custfol", "3"));
+        Assert.Equal("3", fixture.Rows($"SELECT DATEDIFF(followupdate, CURDATE()) FROM htblfollowup WHERE ticketid = {t}"));
+        Assert.Equal("Please enter a number of days", Emsg(await PostForm(browser, $"action=addcustomfollowup&id={t}", ("custfol", "x"))));
+        await PostForm(browser, "action=addmultifollowup&length=-1", ("ticks", $"{t}|13"));
+        Assert.Equal($"13,;{t},", fixture.Rows($"SELECT ticketid, IFNULL(followupdate, '') FROM htblfollowup WHERE ticketid IN ({t}, 13) ORDER BY ticketid = {t}, ticketid"));
+        await PostForm(browser, $"action=addmultifollowup&length=-3", ("ticks", $"{t}|13"));
+        Assert.Equal("", fixture.Rows($"SELECT ticketid FROM htblfollowup WHERE ticketid IN ({t}, 13)"));
+    }
+
+    /// <summary>The ticket list's spam, remove-my-subscriptions, unassign and delete actions, and the ticket page's "not spam".</summary>
+    [Fact]
+    public async Task Tickets_are_marked_as_spam_unsubscribed_and_deleted()
+    {
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        async Task<string> NewTicket(string subject) => Regex.Match(await (await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"),
+            new MultipartFormDataContent { { new StringContent(subject), "tsubject" }, { new StringContent("first words"), "tdescription" } })).Content.ReadAsStringAsync(), "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        string a = await NewTicket("Win a prize"), b = await NewTicket("Cheap pills");
+        await PostForm(browser, "action=spamtickets", ("ids", a + "|" + b));
+        await PostForm(browser, "action=despamify&tid=" + b);
+        Assert.Equal($"{a},1;{b},0", fixture.Rows($"SELECT ticketid, spam + 0 FROM htblticket WHERE ticketid IN ({a}, {b}) ORDER BY ticketid"));
+
+        await PostForm(browser, $"action=subscribeself", ("ticks", a + "|" + b));
+        await PostForm(browser, "action=removesubscriptions", ("ids", a + "|" + b));
+        Assert.Equal("", fixture.Rows($"SELECT agentid FROM htblticketsubscribers WHERE ticketid IN ({a}, {b})"));
+        Assert.Equal("No ticket selected", (string)(await PostForm(browser, "action=removesubscriptions", ("ids", "")))["Emsg"]!);
+
+        fixture.Site.Sql($"UPDATE htblticket SET agentid = 60 WHERE ticketid IN ({a}, {b})");                   // Ann's tickets
+        await PostForm(browser, "action=unassignall", ("ticks", a + "|" + b));
+        Assert.Equal(",", fixture.Rows($"SELECT GROUP_CONCAT(IFNULL(agentid, '')) FROM htblticket WHERE ticketid IN ({a}, {b})"));
+        Assert.Equal("No ticket selected", (string)(await PostForm(browser, "action=unassignall", ("ticks", "")))["Emsg"]!);
+
+        Assert.Equal("2", (string)(await PostForm(browser, "action=deletetickets", ("ids", a + "|" + b)))["Emsg"]!);
+        Assert.Equal("", fixture.Rows($"SELECT ticketid FROM htblticket WHERE ticketid IN ({a}, {b}) UNION SELECT ticketid FROM htblnotes WHERE ticketid IN ({a}, {b})"));
+        Assert.StartsWith("You do not have access to this ticket", (string)(await PostForm(browser, "action=deletetickets", ("ids", a)))["Emsg"]!);
+    }
+
+    /// <summary>The user settings page's "Change personal signature" dialog: saved as the agent's footer, which the dialog shows again;
+    /// refused while the helpdesk does not let agents set their own.</summary>
+    [Fact]
+    public async Task The_personal_signature_is_saved_when_agents_may_set_their_own()
+    {
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Redirect, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        Assert.False((bool)(await PostForm(browser, "action=changefooter", ("footertext", "<p>Kind regards, <b>Desk</b></p>")))["Error"]!);
+        Assert.Contains("Kind regards, &lt;b&gt;Desk&lt;/b&gt;", await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=changefooter")));
+        fixture.Site.Sql("UPDATE htblsettings SET personalfooter = 0");
+        try { Assert.Equal("You are not allowed to change your signature", (string)(await PostForm(browser, "action=changefooter", ("footertext", "x")))["Emsg"]!); }
+        finally { fixture.Site.Sql("UPDATE htblsettings SET personalfooter = 1"); }
+        Assert.Equal("<p>Kind regards, <b>Desk</b></p>", fixture.Rows("SELECT footer FROM htblagents JOIN htblusers ON htblusers.userid = htblagents.userid WHERE username = 'Unauthenticated'"));
+    }
 }

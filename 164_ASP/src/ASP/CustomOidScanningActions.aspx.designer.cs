@@ -17,7 +17,6 @@ namespace ASP {
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
             BuildControlTree();
-            ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
         }
 
         private void BuildControlTree() {
@@ -33,9 +32,6 @@ namespace ASP {
         }
 
         private static HtmlForm CreateForm() {
-            if (HttpRuntime.WebObjectActivator != null) {
-                return (HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(HtmlForm));
-            }
             return new HtmlForm();
         }
 

@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note and template dialogs (POST), deltemplate. Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, and the user settings page's signature (changefooter). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -181,6 +181,61 @@ namespace LS.WS
                 case "edittemplate" when request.HttpMethod == "POST":
                     SaveTemplate(ret, int.TryParse(request["id"], out var templateId) ? templateId : -1, request.Form["name"], request.Unvalidated.Form["templatetext"], request.Form["templatecategory"]);
                     break;
+                case "savefrmticket" when request.HttpMethod == "POST":
+                    answer = SaveTicketForm(ret, int.TryParse(request["id"], out var editTicket) ? editTicket : 0, request.Form);
+                    break;
+                case "addassettoticket" when request.HttpMethod == "POST":
+                    AddAssetToTicket(ret, int.TryParse(request["tid"], out var assetTicket) ? assetTicket : 0, int.TryParse(request["id"], out var assetId) ? assetId : 0);
+                    break;
+                case "addccclient" when request.HttpMethod == "POST":
+                    AddCcUsers(ret, int.TryParse(request.Form["ticketid"] ?? request["tid"], out var ccTicket) ? ccTicket : 0, request.Form["clientid"]);
+                    break;
+                case "removeccclient" when request.HttpMethod == "POST":
+                    RemoveCcUsers(ret, int.TryParse(request["tid"], out var removeTicket) ? removeTicket : 0, TicketIds(request.Form["clients"]));
+                    break;
+                case "deleteccuser" when request.HttpMethod == "POST":
+                    RemoveCcUsers(ret, int.TryParse(request["tid"], out var ccUserTicket) ? ccUserTicket : 0, TicketIds(request["uid"]));
+                    break;
+                case "deletesingleattachment" when request.HttpMethod == "POST":
+                    DeleteAttachment(ret, int.TryParse(request["attachmentid"], out var single) ? single : 0, null);
+                    break;
+                case "deleteattachment" when request.HttpMethod == "POST":
+                    DeleteAttachment(ret, int.TryParse(request["attachmentid"], out var attachment) ? attachment : 0, int.TryParse(request["fileid"], out var file) ? file : -1);
+                    break;
+                case "settimeworked" when request.HttpMethod == "POST":
+                    SetTimeWorked(ret, int.TryParse(request["id"], out var workedTicket) ? workedTicket : 0, int.TryParse(request["nid"], out var workedNote) ? workedNote : 0, request);
+                    break;
+                case "addfollowup" when request.HttpMethod == "POST":
+                    SetFollowUp(ret, TicketIds(request["id"]), int.TryParse(request["length"], out var length) ? length : -2);
+                    break;
+                case "addmultifollowup" when request.HttpMethod == "POST":
+                    SetFollowUp(ret, TicketIds(request.Form["ticks"]), int.TryParse(request["length"], out var multiLength) ? multiLength : -2);
+                    break;
+                case "addcustomfollowup" when request.HttpMethod == "POST":
+                    SetFollowUp(ret, TicketIds(request["id"]), int.TryParse(request.Form["custfol"], out var custom) && custom >= 0 ? custom : -2);
+                    break;
+                case "addmulticustomfollowup" when request.HttpMethod == "POST":
+                    SetFollowUp(ret, DialogTickets(request), int.TryParse(request.Form["custfol"], out var multiCustom) && multiCustom >= 0 ? multiCustom : -2);
+                    break;
+                case "spamtickets" when request.HttpMethod == "POST":
+                    SetSpam(ret, TicketIds(request.Form["ids"]), true);
+                    break;
+                case "despamify" when request.HttpMethod == "POST":
+                    SetSpam(ret, TicketIds(request["tid"]), false);
+                    break;
+                case "deletetickets" when request.HttpMethod == "POST":
+                    DeleteTickets(ret, TicketIds(request.Form["ids"]));
+                    break;
+                case "removesubscriptions" when request.HttpMethod == "POST":
+                    RemoveSubscriptions(ret, TicketIds(request.Form["ids"]));
+                    break;
+                case "unassignall" when request.HttpMethod == "POST": // the list's unassign of the checked tickets
+                    var unassigned = TicketIds(request.Form["ticks"]);
+                    if (MayEdit(ret, unassigned)) foreach (var ticket in unassigned) if (!ret.Error) Unassign(ret, ticket);
+                    break;
+                case "changefooter" when request.HttpMethod == "POST":
+                    ChangeFooter(ret, request.Unvalidated.Form["footertext"]);
+                    break;
                 case "deltemplate":
                     DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);
                     break;
@@ -212,6 +267,9 @@ namespace LS.WS
                 DB.NewDBParameter("@type", type), DB.NewDBParameter("@priority", priority), DB.NewDBParameter("@source", Int(form["sourceselect"])));
             var ticketId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ticketid) FROM htblticket WHERE fromuserid = @from AND subject = @subject",
                 DB.NewDBParameter("@from", from), DB.NewDBParameter("@subject", subject)));
+            // the type's team (htbltickettypes.teamid, the ticket content page's default team of the type) is the new ticket's team
+            DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) SELECT @tid, teamid FROM htbltickettypes WHERE tickettypeid = @type AND teamid IS NOT NULL",
+                DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@type", type));
             // the description is the ticket's note of type 3 (the duplicate and description history dialogs read it so)
             DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, date, note, notetype) VALUES (@tid, @userid, NOW(), @note, 3)",
                 DB.NewDBParameter("@tid", ticketId), DB.NewDBParameter("@userid", user.UserId), DB.NewDBParameter("@note", description));
