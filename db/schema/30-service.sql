@@ -444,6 +444,10 @@ CREATE TABLE IF NOT EXISTS tsysSystemSkuTranslation (ID INT NOT NULL AUTO_INCREM
 -- console's asset mapping page keeps (a scanned model takes precedence over them where AllowOverwrite is set)
 CREATE TABLE IF NOT EXISTS tsysOidLookup (OID VARCHAR(300) NOT NULL PRIMARY KEY, ItemType INT NOT NULL, Model VARCHAR(300) NOT NULL DEFAULT '',
   Manufacturer VARCHAR(300) NOT NULL DEFAULT '', AllowOverwrite TINYINT(1) NOT NULL DEFAULT 0);
+-- the values the SNMP scan's custom OID pass (OidManager) read for an asset, one per OID mapping of the custom OID scanning
+-- targets (tsysOidKeys, 20-web.sql) that apply to it; the asset page's OID tab shows them with the mapping's label and OID
+CREATE TABLE IF NOT EXISTS tblOIDData (AssetID INT NOT NULL, OIDKeyID INT NOT NULL, Data TEXT NULL, LastChanged DATETIME NULL,
+  PRIMARY KEY (AssetID, OIDKeyID));
 -- AD scanning per scanning server (web console scanning targets, preferred domain controllers, exclusions): the rows of ServerName
 -- ActiveScanner: the domains it scans actively; the scan stamps LastScanned and ErrorText, clears ScanNow; tsysASSites: a domain's site filter
 CREATE TABLE IF NOT EXISTS tsysASDomains (

@@ -70,6 +70,10 @@ namespace LS.WS
             viewModel.Location = DB.ExecuteDataset("SELECT location.AssetID, location.AssetName, tblAssets.AssetID AS RelationID FROM tblAssets " +
                                                    "JOIN tblAssets location ON location.AssetID = tblAssets.LocationAssetId AND location.Assettype = 66 WHERE tblAssets.AssetID = @assetId",
                 DB.NewDBParameter("@assetId", assetId));
+            // the OID tab (assetOIDs.aspx): the values the scanning service's custom OID pass read for the asset (tblOIDData)
+            foreach (DataRow r in DB.ExecuteDataset("SELECT k.OIDKeyID, k.Label, k.OIDKey, d.Data FROM tblOIDData d JOIN tsysOidKeys k ON k.OIDKeyID = d.OIDKeyID " +
+                                                    "WHERE d.AssetID = @assetId ORDER BY k.Label, k.OIDKey", DB.NewDBParameter("@assetId", assetId)).Rows)
+                viewModel.OidKeys.Add(new Models.Oid.OIDKey { OIDKeyID = Convert.ToInt32(r["OIDKeyID"]), Label = r["Label"] as string ?? "", Key = r["OIDKey"].ToString(), Data = r["Data"] as string });
             // WR-2: an Exchange server's data (AssetExchange.aspx)
             var exchange = DB.ExecuteDataset("SELECT ServerId, Edition, Version, Site, ServerRole, LastScanned, GroupCount, CalCount, UserCount, MailboxCount, DeviceCount, " +
                                              "AdminDisplayVersion, ExchangeVersion, ProductId, DataPath, WhenCreatedUTC " +

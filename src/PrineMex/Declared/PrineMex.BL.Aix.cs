@@ -291,11 +291,6 @@ public partial class MultiregionManager : global::PrineMex.LECServiceAgent.Inter
 {
 }
 
-public partial class OidManager : PrineMex.BL.SNMP.IOidManager
-{
-    public PrineMex.Utilities.Strings.CustomSnmpByOidResponse Process(object assetIdNumeric, object snmpAssetType, object snmpManufacturer, object snmpModel, int arg4, PrineMex.Logging.SnmpProvider snmp, object ipAddress, string thisServer, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-}
-
 public partial class OperatingSystemManager : PrineMex.IBL.DriverScanning.IOperatingSystemManager
 {
     public System.Collections.Generic.List<PrineMex.Domain.AssetOperatingSystem> GetOperatingSystemsForAsset(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
