@@ -9,7 +9,6 @@ public partial class AssetRepository : PrineMex.IDL.IAssetRepository, Miletra.EF
 {
     System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetByIdsAndScanServer(System.Collections.Generic.List<int> @arg0, object @thisServer, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
     System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetsFromGroup(object @assetGroupId, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    object PrineMex.IDL.IAssetRepository.GetAssetWithAssetCustom(object @assetIdNumeric, Miletra.EF.Toolkit.IDbContext @context) => throw new NotImplementedException();
 }
 
 public partial class DynamicGroupRepository : PrineMex.IDL.IDynamicGroupRepository

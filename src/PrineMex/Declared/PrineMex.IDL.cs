@@ -14,7 +14,7 @@ public partial interface IAssetRepository
     global::System.Collections.Generic.List<global::PrineMex.Domain.Asset> GetAssetByIdsAndScanServer(System.Collections.Generic.List<int> arg0, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext);
     global::System.Collections.Generic.List<global::PrineMex.Domain.Asset> GetAssetsFromGroup(object assetGroupId, Miletra.EF.Toolkit.IDbContext dbContext);
     System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetsWithDeviceRecognition(Miletra.EF.Toolkit.IDbContext context);
-    dynamic GetAssetWithAssetCustom(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext context);
+    PrineMex.Domain.Asset GetAssetWithAssetCustom(object assetIdNumeric, Miletra.EF.Toolkit.IDbContext context);
     System.Collections.Generic.IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(object ipAddress, object ipAddress1, Miletra.EF.Toolkit.IDbContext dbContext);
     void UpdateAndSave(PrineMex.Domain.Asset myDeviceAsset);
 }

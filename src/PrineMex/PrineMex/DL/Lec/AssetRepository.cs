@@ -21,6 +21,26 @@ public partial class AssetRepository
         return asset;
     }
 
+    /// <summary>The asset's type and its lock with its tblAssetCustom row (manufacturer, model and their locks); null when no such asset.</summary>
+    PrineMex.Domain.Asset PrineMex.IDL.IAssetRepository.GetAssetWithAssetCustom(object assetIdNumeric, IDbContext context)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(context);
+        using var rows = db.ExecuteDataset(conn, "SELECT a.AssetID, a.Assettype, a.AssetTypeLock, c.AssetID AS CustomID, c.Manufacturer, c.ManufacturerLock, c.Model, c.ModelLock " +
+                                                 "FROM tblAssets a LEFT JOIN tblAssetCustom c ON c.AssetID = a.AssetID WHERE a.AssetID = @AssetID", db.NewDBParameter("@AssetID", assetIdNumeric));
+        if (rows.Rows.Count == 0) return null;
+        var row = rows.Rows[0];
+        bool? Flag(string column) => row[column] is System.DBNull ? null : System.Convert.ToBoolean(row[column]);
+        return new PrineMex.Domain.Asset
+        {
+            Id = System.Convert.ToInt32(row["AssetID"]), Assettype = (PrineMex.Utilities.BaseClasses.AssetTypes)System.Convert.ToInt32(row["Assettype"]),
+            AssetTypeLock = Flag("AssetTypeLock") == true,
+            AssetCustom = row["CustomID"] is System.DBNull ? new List<PrineMex.Domain.AssetCustom>() : new List<PrineMex.Domain.AssetCustom>
+            {
+                new() { Manufacturer = row["Manufacturer"] as string, ManufacturerLock = Flag("ManufacturerLock"), Model = row["Model"] as string, ModelLock = Flag("ModelLock") }
+            }
+        };
+    }
+
     /// <summary>Writes the asset's properties back to the tblAssets columns of their names.</summary>
     void PrineMex.IDL.IAssetRepository.UpdateAndSave(PrineMex.Domain.Asset myDeviceAsset)
     {
