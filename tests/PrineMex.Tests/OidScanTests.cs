@@ -22,14 +22,15 @@ public class OidScanTests
 
     public OidScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
-    private static CustomSnmpByOidResponse ScanCustomOids(int assetId, string community)
+    private static CustomSnmpByOidResponse ScanCustomOids(int assetId, string community, string ip = Printer)
     {
         var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
         asset.AssetIdNumeric = assetId;
-        asset.IpAddress = Printer;
+        asset.IpAddress = ip;
         asset.AssetType = AssetTypes.Printer;
+        ServiceStart.ScanConfig.ThisServer = ThisServer; // as the start sets it
         var scanner = DiContainer.GetInstance<ICredentialScanner>();
-        var snmp = new PrineMex.SnmpScanning.SnmpV1V2Provider(SnmpSharpNet.SnmpVersion.Ver2, Printer, community, 1000, 161);
+        var snmp = new PrineMex.SnmpScanning.SnmpV1V2Provider(SnmpSharpNet.SnmpVersion.Ver2, ip, community, 1000, 161);
         return (CustomSnmpByOidResponse)scanner.GetType().GetMethod("ScanCustomSnmpByOid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!
             .Invoke(scanner, [asset, snmp, null])!;
     }
@@ -47,11 +48,16 @@ public class OidScanTests
                 $"INSERT INTO tsysOidTargets (TargetID, TargetTypeID, Target, Manufacturer, Enabled) VALUES (11, 1, '501', '', 1), (12, 2, '{printer}', 'HP', 1), " +
                 $"(13, 2, '{printer}', 'Canon', 1), (14, 1, '501', '', 0);" +
                 "INSERT INTO tsysOidKeys (TargetID, Label, OIDKey) VALUES (11, 'Location', '1.3.6.1.2.1.1.6.0'), (11, 'Missing', '1.3.6.1.4.1.99999.1.0'), " +
-                "(12, 'Serial', '1.3.6.1.2.1.43.5.1.1.17.1'), (13, 'Canon name', '1.3.6.1.2.1.1.5.0'), (14, 'Off', '1.3.6.1.2.1.1.4.0')");
+                "(12, 'Serial', '1.3.6.1.2.1.43.5.1.1.17.1'), (13, 'Canon name', '1.3.6.1.2.1.1.5.0'), (14, 'Off', '1.3.6.1.2.1.1.4.0');" +
+                // a group it is in, this server's IP range holding its address, another server's range
+                "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) VALUES (501, 7);" +
+                $"INSERT INTO tsysIPScanRanges (IprangeID, Servername, Ipstart, Ipend) VALUES (31, '{ThisServer}', '127.0.0.30', '127.0.0.31'), (32, 'other', '127.0.0.1', '127.0.0.99');" +
+                "INSERT INTO tsysOidTargets (TargetID, TargetTypeID, Target) VALUES (15, 3, '7'), (16, 5, '31'), (17, 5, '32');" +
+                "INSERT INTO tsysOidKeys (TargetID, Label, OIDKey) VALUES (15, 'Contact', '1.3.6.1.2.1.1.4.0'), (16, 'Name', '1.3.6.1.2.1.1.5.0'), (17, 'Other range', '1.3.6.1.2.1.1.1.0')");
 
         Assert.Equal(CustomSnmpByOidResponse.Success, ScanCustomOids(501, "public"));
 
-        Assert.Equal("Location\tLab printer\nSerial\tPHBQB12345", Values(501));
+        Assert.Equal("Contact\tlab@example.test\nLocation\tLab printer\nName\tlabprinter\nSerial\tPHBQB12345", Values(501));
     }
 
     [Fact]
@@ -65,7 +71,7 @@ public class OidScanTests
         Assert.Equal(CustomSnmpByOidResponse.Retry, ScanCustomOids(502, "wrong"));
         Assert.Equal("Location\tOld room", Values(502));
 
-        // an asset no target applies to: nothing to read with any credential
-        Assert.Equal(CustomSnmpByOidResponse.Error, ScanCustomOids(503, "public"));
+        // an asset no target applies to (outside this server's ranges): nothing to read with any credential
+        Assert.Equal(CustomSnmpByOidResponse.Error, ScanCustomOids(503, "public", "127.0.0.32"));
     }
 }
