@@ -196,7 +196,11 @@ CREATE TABLE IF NOT EXISTS htblsettings (
   allowattachments TINYINT(1) NOT NULL DEFAULT 1, allowselectotheruser TINYINT(1) NOT NULL DEFAULT 0, defaultpriority INT NOT NULL DEFAULT 0, defaultsourceid INT NOT NULL DEFAULT 0,
   showagentnotes TINYINT(1) NOT NULL DEFAULT 1,
   kbsort INT NOT NULL DEFAULT 1, kbattachmentstop TINYINT(1) NOT NULL DEFAULT 0, maxkbarticles INT NOT NULL DEFAULT 5, showkbembeddedimages TINYINT(1) NOT NULL DEFAULT 1,
-  personalfooter TINYINT(1) NOT NULL DEFAULT 1 -- agents may set their own mail signature (usersettings.aspx "Change signature")
+  personalfooter TINYINT(1) NOT NULL DEFAULT 1, -- agents may set their own mail signature (usersettings.aspx "Change signature")
+  selectunrelated TINYINT(1) NOT NULL DEFAULT 1, -- the new-ticket asset picker lists assets of every relation type (0: only htblshownclientrelations')
+  -- the auto-assign settings an agent's user configuration dialog shows (assigntype 1 manual, 2 default agent, 3 round robin)
+  autoassign TINYINT(1) NOT NULL DEFAULT 0, assigntocreator TINYINT(1) NOT NULL DEFAULT 0, assigntoeditor TINYINT(1) NOT NULL DEFAULT 0,
+  assigntype INT NOT NULL DEFAULT 1
 );
 INSERT INTO htblsettings (shortcuts) SELECT 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM htblsettings);
 

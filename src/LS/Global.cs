@@ -16,7 +16,7 @@ namespace LS
         /// <summary>Fills the application values the pages read (version, banner, HTTPS settings, helpdesk settings) and the licence.</summary>
         /// <summary>The helpdesk settings the pages read from the application (hdsetup); read again when a setting changes (WR-8).</summary>
         public static void LoadHelpdeskSetup(HttpApplicationState application) =>
-            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser, kbsort, kbattachmentstop, maxkbarticles, showkbembeddedimages FROM htblsettings");
+            application["hdsetup"] = DB.ExecuteDataset("SELECT disablehelpdesk, kbenabled, kbagentonly, showpriority, allowselectotheruser, kbsort, kbattachmentstop, maxkbarticles, showkbembeddedimages, selectunrelated, autoassign, assigntocreator, assigntoeditor, assigntype FROM htblsettings");
 
         public static void Application_Start(object sender, EventArgs e)
         {

@@ -24,6 +24,8 @@ public class HelpdeskDialogsFixture : IDisposable
         Site.Sql("INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid) VALUES (1, 1), (2, 2)");
         Site.Sql("INSERT INTO htblticketcustomfield (ticketid, fieldid, data) VALUES (1, 1, 'SN-123'), (1, 2, 'B-77')");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (7, 'PC-07', -1), (8, 'PC-08', -1)");
+        Site.Sql("INSERT INTO tsysAssetRelationTypes (RelationTypeID, Name, ReverseName) VALUES (90, 'Owner', 'Owned by')");
+        Site.Sql("INSERT INTO tblAssetUserRelations (AssetID, Type, Username, Userdomain) VALUES (7, 90, 'jdoe', 'CORP')");
         // for the dialogs' saves: two teams (the Change type's is Network), a second agent, the default priority Urgent, and
         // tickets 10-13 (12 is Ann's)
         Site.Sql("INSERT INTO htblteams (teamid, teamname, color) VALUES (1, 'Desk', '#123456'), (2, 'Network', '#654321')");
@@ -127,6 +129,8 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
     public async Task The_assets_picked_on_the_new_ticket_form_are_linked_and_listed_on_the_ticket_page()
     {
         using var browser = await SignedIn();
+        // the picker offers the requester's related assets
+        Assert.Matches(@"Owned by</span>(?s:.)*?PC-07</span>", await Dialog(browser, "action=addassetnewticket&cid=50"));
         var saved = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=savenewticket"), new MultipartFormDataContent
         {
             { new StringContent("Two PCs slow"), "tsubject" }, { new StringContent("since the update"), "tdescription" }, { new StringContent("7;8"), "assetsconcerning" },
@@ -141,6 +145,14 @@ public class HelpdeskDialogsTests(HelpdeskDialogsFixture fixture) : IClassFixtur
         Assert.Contains("Asset.aspx?AssetID=7\">PC-07</a>", html);
         Assert.Contains("Asset.aspx?AssetID=8\">PC-08</a>", html);
         Assert.Contains("images/windows10.png", html); // each asset's type icon
+    }
+
+    [Fact]
+    public async Task An_agents_user_configuration_shows_the_helpdesks_auto_assign_settings()
+    {
+        using var browser = await SignedIn();
+        var text = Regex.Replace(await Dialog(browser, "action=userconfig"), @"<[^>]*>|\s+", " ");
+        Assert.Matches(@"Auto-assign enabled: .*Assign to owner: .*Assign to editor: .*Assign type: +Manual", text);
     }
 
     [Fact]
