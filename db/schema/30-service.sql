@@ -901,3 +901,6 @@ CREATE TABLE IF NOT EXISTS tblMacDiscBurning (
 ALTER TABLE tblAssets ADD COLUMN IF NOT EXISTS LastPerformanceScan DATETIME NULL;
 -- SVC-9: the key a discovery hub sent with its link request; it seals the link status this server answers and the hub's state
 ALTER TABLE tsysHubLinks ADD COLUMN IF NOT EXISTS LinkKey VARCHAR(200) NULL;
+-- SVC-7: the AD scan keeps a directory object's extra attribute values by its tblADObjects id (AdPropertyManager); Username/Userdomain
+-- are that object's sAMAccountName/Domain, which the user page joins to tblADusers
+ALTER TABLE tblADUserProperties ADD COLUMN IF NOT EXISTS AdObjectId INT NULL, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
