@@ -27,7 +27,7 @@ internal sealed class ADComputer : ADObject
         new AdField("location", "Location", 500),
         new AdField("OU", "OU", 500),
         new AdField("assetId", "assetId", 0),
-        new AdField("enabled", "IsEnabled", 0),
+        new AdField("enabled", "Enabled", 0),
         new AdField("objectGUID", "ObjectGUID", 0)
     };
 

@@ -137,11 +137,19 @@ public sealed class DB : IDB
     public int GetUniqueKey(IDbConnection conn, string table, string idColumn, params IDbDataParameter[] parameters)
     {
         string Col(IDbDataParameter p) => p.ParameterName.TrimStart('@');
+        var id = 0;
+        // 128's callers pass the SELECT that finds the row's id and the INSERT that adds it in place of table and id column
+        if (table.TrimStart().StartsWith("SELECT ", StringComparison.OrdinalIgnoreCase))
+        {
+            var hit = ExecuteScalar(conn, table, Clone(parameters));
+            if (hit != null && hit != DBNull.Value) return Convert.ToInt32(hit);
+            ExecuteInsert(conn, idColumn, ref id, Clone(parameters));
+            return id;
+        }
         var where = string.Join(" AND ", parameters.Select(p => $"{Col(p)} = {p.ParameterName}"));
         var found = ExecuteScalar(conn, $"SELECT {idColumn} FROM {table} WHERE {where}", Clone(parameters));
         if (found != null && found != DBNull.Value) return Convert.ToInt32(found);
         var insert = $"INSERT INTO {table} ({string.Join(", ", parameters.Select(Col))}) VALUES ({string.Join(", ", parameters.Select(p => p.ParameterName))})";
-        var id = 0;
         ExecuteInsert(conn, insert, ref id, Clone(parameters));
         return id;
     }
