@@ -54,13 +54,15 @@ public class AdPropertySaveTests
         // the user page's query (LS.DAL.ActiveDirectoryRepository.GetProperties): by the user's Username/Userdomain in tblADusers
         const string userPage = "SELECT p.TypeId, p.Value FROM tblADUserProperties p JOIN tblADusers u ON u.Username = p.Username AND u.Userdomain = p.Userdomain " +
                                 "WHERE u.Username = 'carol' AND u.Userdomain = 'MILETRA' ORDER BY p.TypeId, p.Value";
+        // the properties as AdPropertyManager.GetProperties maps the entry's attributes; the web reads them as LS.Enums.AdPropertyType
+        AdProperty P(string attribute, string value) => new() { TypeId = AdPropertyManager.TypeIds[attribute], Value = value };
         var first = new DateTime(2026, 12, 1, 8, 0, 0);
-        var id = Save(Scanned<AdUser>(user, [new() { TypeId = 1, Value = "+31 10 555 0101" }, new() { TypeId = 3, Value = "+31 6 555 0102" }, new() { TypeId = 102, Value = "cost-42" }]), first);
+        var id = Save(Scanned<AdUser>(user, [P("telephoneNumber", "+31 10 555 0101"), P("mobile", "+31 6 555 0102"), P("extensionAttribute2", "cost-42")]), first);
         Assert.True(id > 0);
         Assert.Equal("1\t+31 10 555 0101\n3\t+31 6 555 0102\n102\tcost-42", Sql(Db, userPage));
 
         // next scan: the phone changed (case-only differences are no change), the mobile is gone, the extension attribute stays
-        Save(Scanned<AdUser>(user, [new() { TypeId = 1, Value = "+31 10 555 0199" }, new() { TypeId = 102, Value = "COST-42" }]), first.AddDays(1));
+        Save(Scanned<AdUser>(user, [P("telephoneNumber", "+31 10 555 0199"), P("extensionAttribute2", "COST-42")]), first.AddDays(1));
         Assert.Equal("1\t+31 10 555 0199\n102\tcost-42", Sql(Db, userPage));
         Assert.Equal($"1\t{first.AddDays(1):yyyy-MM-dd HH:mm:ss}\n102\t{first:yyyy-MM-dd HH:mm:ss}",
             Sql(Db, $"SELECT TypeId, LastChanged FROM tblADUserProperties WHERE AdObjectId = {id} ORDER BY TypeId"));
