@@ -141,11 +141,12 @@ public class ServiceStartTests
     public Task The_start_raises_the_built_in_deployment_conditions_to_its_version_while_the_package_is_unedited() => RunService(Db + "_conditions", Port + 25,
         "INSERT INTO tsysPackages (PackageID, PackageName, ChangedBy) VALUES (-18, 'built-in', 'Miletra');" +
         "INSERT INTO tsysPackageSteps (PackageStepID, PackageID, StepNr, StepType) VALUES (-30, -18, 1, 5);" +
-        "INSERT INTO tsysPackageStepConditions (ConditionID, PackageStepID, ConditionTypeID, Value) VALUES (-25, -30, 4, '9.0.0.0'), (-23, -30, 4, '0.9.0.0'), (-22, -30, 4, '0.9.0.0')", (_, log) =>
+        "INSERT INTO tsysPackageStepConditions (ConditionID, PackageStepID, ConditionTypeID, Value) VALUES (-25, -30, 4, '9.0.0.0'), (-23, -30, 4, '0.9.0.0'), (-22, -30, 4, '0.9.0.0')", async (_, log) =>
         {
             // -23 and -25 are the built-in conditions: an older value is raised to the service's 1.0.0.0, a newer one stays
-            Assert.Equal("-25\t9.0.0.0\n-23\t1.0.0.0\n-22\t0.9.0.0", Sql(Db + "_conditions", "SELECT ConditionID, Value FROM tsysPackageStepConditions ORDER BY ConditionID"));
-            return Task.CompletedTask;
+            // (the start's database update may finish after the API answers)
+            Assert.Equal("-25\t9.0.0.0\n-23\t1.0.0.0\n-22\t0.9.0.0", await ServiceJobsTests.Eventually(
+                () => Sql(Db + "_conditions", "SELECT ConditionID, Value FROM tsysPackageStepConditions ORDER BY ConditionID"), "-23\t1.0.0.0"));
         });
 
     [Fact]
