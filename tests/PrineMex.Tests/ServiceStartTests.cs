@@ -145,8 +145,9 @@ public class ServiceStartTests
         {
             // -23 and -25 are the built-in conditions: an older value is raised to the service's 1.0.0.0, a newer one stays
             // (the start's database update may finish after the API answers)
-            Assert.Equal("-25\t9.0.0.0\n-23\t1.0.0.0\n-22\t0.9.0.0", await ServiceJobsTests.Eventually(
-                () => Sql(Db + "_conditions", "SELECT ConditionID, Value FROM tsysPackageStepConditions ORDER BY ConditionID"), "-23\t1.0.0.0"));
+            var conditions = await ServiceJobsTests.Eventually(
+                () => Sql(Db + "_conditions", "SELECT ConditionID, Value FROM tsysPackageStepConditions ORDER BY ConditionID"), "-23\t1.0.0.0");
+            Assert.True(conditions == "-25\t9.0.0.0\n-23\t1.0.0.0\n-22\t0.9.0.0", conditions + "\n" + log());
         });
 
     [Fact]
