@@ -120,18 +120,21 @@ public class AgentRoundTests
         Assert.Equal(HttpStatusCode.NoContent, manager.HandleEchoRequest(Form(("Action", "Update"), ("Asset", key), ("OperatingSystem", "Windows")), "127.0.0.1").httpStatusCode);
     }
 
-    // the next scan by the group's schedule: Once, Interval from its start, Daily, Weekly (Sunday = bit 0) and Monthly at its time of day
+    // the next scan by the group's schedule, run as the deployment schedules are: Once, Interval from its start, Daily, Weekly
+    // (Sunday = bit 0) and Monthly at its time of day
     [Fact]
     public void The_next_scan_follows_the_groups_schedule()
     {
         var now = new DateTime(2026, 3, 4, 12, 0, 0); // a Wednesday
         var start = new DateTime(2026, 1, 1, 8, 30, 0);
-        Assert.Null(LsAgentConfigManager.NextRun(start, "Once", 0, 0, 0, now));
-        Assert.Equal(new DateTime(2026, 3, 5), LsAgentConfigManager.NextRun(new DateTime(2026, 3, 5), "Once", 0, 0, 0, now));
-        Assert.Equal(new DateTime(2026, 3, 4, 14, 30, 0), LsAgentConfigManager.NextRun(start, "Interval", TimeSpan.FromHours(3).Ticks, 0, 0, now));
-        Assert.Equal(new DateTime(2026, 3, 5, 8, 30, 0), LsAgentConfigManager.NextRun(start, "Daily", 0, 0, 0, now));
-        Assert.Equal(new DateTime(2026, 3, 9, 8, 30, 0), LsAgentConfigManager.NextRun(start, "Weekly", 0, 1 << (int)DayOfWeek.Monday, 0, now));
-        Assert.Equal(new DateTime(2026, 4, 1, 8, 30, 0), LsAgentConfigManager.NextRun(start, "Monthly", 0, 0, 1 | 1 << 1, now));
+        DateTime Next(DateTime from, string mode, long interval = 0, int weekDays = 0, int monthDays = 0) => PrineMex.Utilities.DeploymentScheduler.NextExecution(
+            new PrineMex.Domain.Deployment.DeploymentPackage { StartTime = from, ScheduleExecutionMode = mode, Interval = interval, WeekDays = weekDays, MonthDays = monthDays }, now);
+        Assert.Equal(DateTime.MaxValue, Next(start, "Once"));
+        Assert.Equal(new DateTime(2026, 3, 5), Next(new DateTime(2026, 3, 5), "Once"));
+        Assert.Equal(new DateTime(2026, 3, 4, 14, 30, 0), Next(start, "Interval", TimeSpan.FromHours(3).Ticks));
+        Assert.Equal(new DateTime(2026, 3, 5, 8, 30, 0), Next(start, "Daily"));
+        Assert.Equal(new DateTime(2026, 3, 9, 8, 30, 0), Next(start, "Weekly", weekDays: 1 << (int)DayOfWeek.Monday));
+        Assert.Equal(new DateTime(2026, 4, 1, 8, 30, 0), Next(start, "Monthly", monthDays: 1 | 1 << 1));
     }
 
     // an offered installer runs only when its signature holds: off Windows none can be checked, so none runs and it is not kept

@@ -138,7 +138,7 @@ public class ServiceStartTests
         });
 
     [Fact]
-    public Task The_start_raises_the_built_in_deployment_conditions_to_its_version_while_the_package_is_unedited() => RunService(Db + "_conditions", Port + 25,
+    public Task The_start_raises_the_built_in_deployment_conditions_to_its_version_while_the_package_is_unedited() => RunService(Db + "_conditions", 19713,
         "INSERT INTO tsysPackages (PackageID, PackageName, ChangedBy) VALUES (-18, 'built-in', 'Miletra');" +
         "INSERT INTO tsysPackageSteps (PackageStepID, PackageID, StepNr, StepType) VALUES (-30, -18, 1, 5);" +
         "INSERT INTO tsysPackageStepConditions (ConditionID, PackageStepID, ConditionTypeID, Value) VALUES (-25, -30, 4, '9.0.0.0'), (-23, -30, 4, '0.9.0.0'), (-22, -30, 4, '0.9.0.0')", async (_, log) =>

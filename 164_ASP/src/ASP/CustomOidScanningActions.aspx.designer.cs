@@ -32,6 +32,9 @@ namespace ASP {
         }
 
         private static HtmlForm CreateForm() {
+            if (false) { // Mono has no HttpRuntime.WebObjectActivator
+                return (HtmlForm)HttpRuntime.WebObjectActivator.GetService(typeof(HtmlForm));
+            }
             return new HtmlForm();
         }
 

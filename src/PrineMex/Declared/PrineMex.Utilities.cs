@@ -175,7 +175,7 @@ public static partial class DeploymentScheduler
     // the first run after 'after' (DateTime.MaxValue: none), as the web console's schedules describe it: Once at StartTime;
     // Interval from StartTime every Interval; Daily, Weekly (WeekDays bit n-1 = day n, Sunday 1) and Monthly (MonthDays bit
     // n-1 = day n of the month) at StartTime's time of day and, with an Interval, again every Interval until the day ends
-    private static System.DateTime NextExecution(PrineMex.Domain.Deployment.DeploymentPackage schedule, System.DateTime after)
+    internal static System.DateTime NextExecution(PrineMex.Domain.Deployment.DeploymentPackage schedule, System.DateTime after)
     {
         if (schedule.ScheduleExecutionMode == "Interval" && schedule.Interval > 0 && after >= schedule.StartTime)
             return schedule.StartTime.AddTicks(((after - schedule.StartTime).Ticks / schedule.Interval + 1) * schedule.Interval);
