@@ -904,3 +904,10 @@ ALTER TABLE tsysHubLinks ADD COLUMN IF NOT EXISTS LinkKey VARCHAR(200) NULL;
 -- SVC-7: the AD scan keeps a directory object's extra attribute values by its tblADObjects id (AdPropertyManager); Username/Userdomain
 -- are that object's sAMAccountName/Domain, which the user page joins to tblADusers
 ALTER TABLE tblADUserProperties ADD COLUMN IF NOT EXISTS AdObjectId INT NULL, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
+-- SVC-10: the software history the scan's tracker keeps per asset (HistoryTracker.SaveSoftwareHistory: Action 1 added, 2 removed),
+-- which the asset's history page reads by Trackercode, the cleanup's DELHIST removes by age and DuplicateCleanupJob rids of repeats
+CREATE TABLE IF NOT EXISTS tblSoftwareHist (
+  Trackercode INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, softid INT NOT NULL, softwareVersion VARCHAR(100) NULL,
+  Installdate DATETIME NULL, Action INT NOT NULL, CurrentUser TINYINT(1) NULL, MSI TINYINT(1) NOT NULL DEFAULT 0, MsStore TINYINT(1) NOT NULL DEFAULT 0,
+  Is32Bit TINYINT(1) NULL, lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID)
+);

@@ -60,6 +60,40 @@ public partial class SoftwareManager
         }
     }
 
+    /// <summary>
+    /// Removes the extra tblSoftware rows of one program (name, user scope) on an asset, as the scan keys them, keeping the one
+    /// changed last; handles at most <paramref name="maxAmountOfIdsToGet"/> assets and returns the number of rows removed.
+    /// </summary>
+    public int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet)
+    {
+        var connection = Connection(dbContext);
+        DB.Instance.OpenConn(connection);
+        using var duplicates = DB.Instance.ExecuteDataset(connection,
+            "SELECT d.AssetID, d.softID, d.CurrentUser, d.Amount FROM (SELECT AssetID, softID, COALESCE(CurrentUser, 0) AS CurrentUser, COUNT(*) AS Amount " +
+            "FROM tblSoftware GROUP BY AssetID, softID, COALESCE(CurrentUser, 0) HAVING COUNT(*) > 1) d " +
+            "JOIN (SELECT DISTINCT AssetID FROM (SELECT AssetID FROM tblSoftware GROUP BY AssetID, softID, COALESCE(CurrentUser, 0) HAVING COUNT(*) > 1) a " +
+            "ORDER BY AssetID LIMIT @Max) assets ON assets.AssetID = d.AssetID", P("@Max", maxAmountOfIdsToGet));
+        return duplicates.Rows.Cast<DataRow>().Sum(row => DB.Instance.ExecuteNonQuery(connection,
+            "DELETE FROM tblSoftware WHERE AssetID = @AssetID AND softID = @SoftID AND COALESCE(CurrentUser, 0) = @CurrentUser ORDER BY LastChanged LIMIT @Extra",
+            P("@AssetID", row["AssetID"]), P("@SoftID", row["softID"]), P("@CurrentUser", row["CurrentUser"]), P("@Extra", Convert.ToInt32(row["Amount"]) - 1)));
+    }
+
+    /// <summary>
+    /// Removes the extra tblMacApplications rows of one application (software, path) on a Mac, as the Mac scan keys them, keeping
+    /// the last one added; handles at most <paramref name="maxAmountOfIdsToGet"/> assets and returns the number of rows removed.
+    /// </summary>
+    public int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet)
+    {
+        var connection = Connection(dbContext);
+        DB.Instance.OpenConn(connection);
+        using var assets = DB.Instance.ExecuteDataset(connection,
+            "SELECT DISTINCT AssetID FROM (SELECT AssetID FROM tblMacApplications GROUP BY AssetID, SoftwareUniID, Path HAVING COUNT(*) > 1) d ORDER BY AssetID LIMIT @Max",
+            P("@Max", maxAmountOfIdsToGet));
+        return assets.Rows.Cast<DataRow>().Sum(row => DB.Instance.ExecuteNonQuery(connection,
+            "DELETE a FROM tblMacApplications a JOIN tblMacApplications k ON k.AssetID = a.AssetID AND k.SoftwareUniID <=> a.SoftwareUniID AND k.Path <=> a.Path " +
+            "AND k.AppID > a.AppID WHERE a.AssetID = @AssetID", P("@AssetID", row["AssetID"])));
+    }
+
     private static IDbDataParameter[] Values(Software software) =>
     [
         P("@AssetID", software.AssetId), P("@SoftID", software.SoftwareUniId), P("@Version", software.SoftwareVersion), P("@Installdate", software.InstallDate),
