@@ -9,5 +9,10 @@ public partial class RegistryManager : PrineMex.Utilities.IRegistryManager
     public string GetAssetStateFromRegistry() =>
         OperatingSystem.IsWindows() ? Microsoft.Win32.Registry.GetValue(MiletraUninstallKey, "Inno Setup CodeFile: AssetState", null)?.ToString() : null;
     public bool IsSmartInstall() => throw new NotImplementedException();
-    public void WriteAssetStateToRegistry(string arg0) => throw new NotImplementedException();
+    // the database's asset state back into the installer's value (read above; none off Windows)
+    public void WriteAssetStateToRegistry(string arg0)
+    {
+        if (OperatingSystem.IsWindows())
+            Microsoft.Win32.Registry.SetValue(MiletraUninstallKey, "Inno Setup CodeFile: AssetState", arg0);
+    }
 }
