@@ -184,3 +184,5 @@ ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS EnableAssetRecognition BIT NO
 ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS renamedComputerDetection BIT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS RenamedComputerDetectionWithoutMac BIT NOT NULL DEFAULT 0;
 -- SVC-1 end
+-- SVC-10: the server options' "Clean up software unique records" (saved under the checkbox's ID); the cleanup's uni table step reads it
+ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS CleanSoftwareUnis BIT NOT NULL DEFAULT 0;

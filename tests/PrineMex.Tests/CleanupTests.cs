@@ -82,4 +82,19 @@ public class CleanupTests
             // the one server runs one version: its mismatch notice is settled
             Assert.Equal("sync server down", Sql(db, "SELECT Title FROM tsysInstallationNotifications"));
         });
+
+    [Fact]
+    public Task Uni_table_cleanup_removes_unrated_software_names_no_asset_has_and_whose_history_ended_before_its_days() => RunService(Db + "_unis", 19785,
+        $"INSERT INTO tsysASServers (ServerName, Version, UniTableCleanupDays, CleanSoftwareUnis) VALUES ('{ThisServer}', '1.0.0.0', 30, 1);" +
+        "INSERT INTO tblSoftwareUni (SoftID, softwareName, Approved, Added) VALUES (1, 'windows', 0, NULL), (2, 'mac', 0, NULL), (3, 'linux', 0, NULL), " +
+        "(4, 'removed long ago', 0, NULL), (5, 'removed lately', 0, NULL), (6, 'approved', 1, NULL), (7, 'never used, old', 0, NOW() - INTERVAL 60 DAY), (8, 'new', 0, NOW());" +
+        "INSERT INTO tblSoftware (AssetID, softID) VALUES (1, 1); INSERT INTO tblMacApplications (AssetID, Name, SoftwareUniID) VALUES (2, 'mac', 2);" +
+        "INSERT INTO tblLinuxSoftware (AssetID, SoftwareUniID) VALUES (3, 3);" +
+        "INSERT INTO tblSoftwareHist (AssetID, softid, Action, lastchanged) VALUES (1, 4, 2, NOW() - INTERVAL 60 DAY), (1, 5, 1, NOW() - INTERVAL 60 DAY), " +
+        "(1, 5, 2, NOW() - INTERVAL 2 DAY), (1, 6, 2, NOW() - INTERVAL 60 DAY)", async (_, _) =>
+        {
+            var db = Db + "_unis";
+            Assert.Equal("Success", await ServiceJobsTests.Eventually(() => Sql(db, "SELECT UniTableHistory FROM tsysCleanupConfiguration"), "Success"));
+            Assert.Equal("1\n2\n3\n5\n6\n8", Sql(db, "SELECT SoftID FROM tblSoftwareUni ORDER BY SoftID"));
+        });
 }

@@ -73,8 +73,3 @@ public partial class TblAssetGroupsCache
 public partial class TsysMacBlacklistCache() : PrineMex.Domain.Helper.TsysRowsCache<string>("SELECT Pattern FROM tsysMacBlacklist", r => (string)r["Pattern"])
 {
 }
-
-public partial class UniTableManager : PrineMex.IBL.AzureAd.IUniTableManager
-{
-    public void CleanUpUniTables(int days, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
-}
