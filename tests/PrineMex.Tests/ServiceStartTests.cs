@@ -100,6 +100,9 @@ public class ServiceStartTests
         Assert.Equal($"{ThisServer}\tNULL\tNULL\t389\t636", Sql(Db, "SELECT s.ServerName, c.Dns, c.Netbios, c.LdapPort, c.LdapsPort FROM tsysLdapConfigurations c JOIN tsysLdapConfigurationServers s ON s.LdapId = c.LdapId").ToLowerInvariant().Replace("null", "NULL"));
         // a fresh install has no version to upgrade from: the upgrade actions are only marked as done for this version
         Assert.Equal("1.0.0.0", Sql(Db, "SELECT UpgradeActionsVersion FROM TsysConfig"));
+        // the empty action path and default package share are set to this server's installation share
+        Assert.Equal($"//{ThisServer}/miletra$/actions/\t//{ThisServer}/miletra$/packageshare",
+            Sql(Db, "SELECT REPLACE(ActionPath, '\\\\', '/'), REPLACE(DefaultPackageShare, '\\\\', '/') FROM TsysConfig").ToLowerInvariant());
         // the API's version rule on the running service: 1.2 is refused
         using var newer = new HttpRequestMessage(HttpMethod.Get, $"https://127.0.0.1:{Port}/cache");
         newer.Headers.Add("api-version", "1.2");
