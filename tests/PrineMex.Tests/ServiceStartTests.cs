@@ -103,6 +103,8 @@ public class ServiceStartTests
         // the empty action path and default package share are set to this server's installation share
         Assert.Equal($"//{ThisServer}/miletra$/actions/\t//{ThisServer}/miletra$/packageshare",
             Sql(Db, "SELECT REPLACE(ActionPath, '\\\\', '/'), REPLACE(DefaultPackageShare, '\\\\', '/') FROM TsysConfig").ToLowerInvariant());
+        // this machine's interfaces are listed for the asset radar, before the first run switched on but for the loopback
+        Assert.Equal("lo\t127.0.0.1\t0", Sql(Db, "SELECT Name, IpMachine, EnabledForAssetRadar FROM tsysAssetRadarInterfaces WHERE Name = 'lo'"));
         // the API's version rule on the running service: 1.2 is refused
         using var newer = new HttpRequestMessage(HttpMethod.Get, $"https://127.0.0.1:{Port}/cache");
         newer.Headers.Add("api-version", "1.2");

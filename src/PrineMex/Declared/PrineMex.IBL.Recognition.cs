@@ -13,6 +13,7 @@ public partial interface IAsServerRepository
 public partial interface IAssetRadarManager
 {
     void CleanOlderDevices(int days, string thisServer, Miletra.EF.Toolkit.IDbContext context);
+    void SyncInterfaces(System.Data.IDbConnection conn, bool firstRunDone);
 }
 
 public partial interface INegotiatedTermsManager
