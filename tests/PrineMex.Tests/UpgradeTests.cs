@@ -41,4 +41,28 @@ public class UpgradeTests
         Assert.Equal("no xml: miletra.example\na note on miletra.example", Sql(Db, "SELECT statedata FROM widgetstate WHERE widgetid > 904 ORDER BY widgetid"));
         Assert.Equal("901\n903\n904\n905\n906", Sql(Db, "SELECT ID FROM tsysTabControls WHERE ID > 900 ORDER BY ID"));
     }
+
+    [Fact]
+    public void After_script_1000_the_ot_notice_is_raised_only_without_a_cloud_link_or_a_linked_ot_hub()
+    {
+        Assert.NotNull(SavePipelineTests.Wiring);
+        var upgrade = PrineMex.DiContainer.GetInstance<global::UpgradeManager>();
+        var followUps = typeof(global::UpgradeManager).GetMethod("RunExtraUpgradeScripts", BindingFlags.NonPublic | BindingFlags.Instance)!;
+        string Notices() => Sql(Db, "SELECT Title FROM tsysInstallationNotifications WHERE Title LIKE 'OT assets%' ORDER BY Title");
+        using var conn = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        conn.Open();
+        Sql(Db, "DELETE FROM tsysInstallationNotifications; DELETE FROM tsysCloudConfiguration; DELETE FROM tsysHubLinks;" +
+                "INSERT INTO tsysInstallationNotifications (Title) VALUES ('OT assets in Miletra Cloud');" +
+                $"INSERT INTO tsysHubLinks (HubId, HubName, ServerName, ApprovalStatus) VALUES (UUID(), 'waiting', '{ThisServer}', 2)");
+
+        // the cloud-only notice goes; a hub still waiting for approval is no OT installation
+        followUps.Invoke(upgrade, [new List<int> { 1000 }, false, conn]);
+        Assert.Equal("OT assets", Notices());
+
+        // with an approved OT hub link the notice is not raised again
+        Sql(Db, "DELETE FROM tsysInstallationNotifications; UPDATE tsysHubLinks SET ApprovalStatus = 0");
+        followUps.Invoke(upgrade, [new List<int> { 1000 }, false, conn]);
+        Assert.Equal("", Notices());
+        Sql(Db, "DELETE FROM tsysHubLinks");
+    }
 }

@@ -172,7 +172,12 @@ public partial class AssetMacAddressRepository : Miletra.EF.Toolkit.IRepository,
 
 public partial class CloudSiteInstallationRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.ICloudSiteInstallationRepository
 {
-    public bool GetHasOtInstall(Miletra.EF.Toolkit.IDbContext arg0) => throw new NotImplementedException();
+    // an OT installation linked to this one: a discovery (OT) hub whose link is approved (tsysHubLinks.ApprovalStatus 0, as the hub link page shows it)
+    public bool GetHasOtInstall(Miletra.EF.Toolkit.IDbContext arg0)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(arg0);
+        return System.Convert.ToInt32(db.ExecuteScalar(conn, "SELECT COUNT(*) FROM tsysHubLinks WHERE ApprovalStatus = 0")) > 0;
+    }
 }
 
 public partial class EmailAccountRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IEmailAccountRepository
