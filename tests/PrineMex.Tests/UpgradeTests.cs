@@ -65,4 +65,22 @@ public class UpgradeTests
         Assert.Equal("", Notices());
         Sql(Db, "DELETE FROM tsysHubLinks");
     }
+
+    [Fact]
+    public void The_recognition_prefill_takes_the_assets_and_radar_devices_whose_mac_no_fingerprint_holds()
+    {
+        // the prefill (an upgrade action) runs only with a licence giving the features; it begins here at what it reads
+        Assert.NotNull(SavePipelineTests.Wiring);
+        Sql(Db, "DELETE FROM tblDeviceFingerPrint; DELETE FROM tblAssetRadarDevice;" +
+                "INSERT INTO tblAssets (AssetID, AssetName, Mac) VALUES (801, 'new', 'AA:00:00:00:00:01'), (802, 'known by mac', 'AA:00:00:00:00:02'), " +
+                "(803, 'known by asset', 'AA:00:00:00:00:03'), (804, 'no mac', '');" +
+                "INSERT INTO tblDeviceFingerPrint (MacAddress, AssetId) VALUES ('AA:00:00:00:00:02', NULL), ('BB:00:00:00:00:09', 803), ('AA:00:00:00:00:05', NULL);" +
+                "INSERT INTO tblAssetRadarDevice (Id, MacAddress) VALUES (1, 'AA:00:00:00:00:05'), (2, 'AA:00:00:00:00:06'), (3, NULL)");
+        using var context = new PrineMex.DL.DatabaseContext();
+        var assets = PrineMex.DiContainer.GetInstance<PrineMex.IBL.IAssetManager>().GetAssetsNotYetAddedToRecognition(context);
+        Assert.Equal([801], assets.Where(a => a.Id > 800).Select(a => a.Id));
+        var devices = PrineMex.DiContainer.GetInstance<PrineMex.IDL.Recognition.IAssetRadarDeviceRepository>().GetAssetRadarDevicesNotYetAddedToRecognition(context);
+        Assert.Equal(["AA:00:00:00:00:06"], devices.Select(d => d.MacAddress));
+        Sql(Db, "DELETE FROM tblAssets WHERE AssetID > 800; DELETE FROM tblDeviceFingerPrint; DELETE FROM tblAssetRadarDevice");
+    }
 }

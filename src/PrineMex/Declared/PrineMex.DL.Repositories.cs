@@ -265,7 +265,6 @@ public partial class CatalogOsRepository : Miletra.EF.Toolkit.IRepository, globa
 
 public partial class AssetRadarDeviceRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Recognition.IAssetRadarDeviceRepository
 {
-    public System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> GetAssetRadarDevicesNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
 }
 
 public partial class WarrantyApiKeyRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Warranty.IWarrantyApiKeyRepository

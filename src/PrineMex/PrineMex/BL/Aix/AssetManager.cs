@@ -8,6 +8,18 @@ namespace PrineMex.BL.Aix;
 
 public partial class AssetManager
 {
+    /// <summary>The assets with a MAC address that no recognition fingerprint (tblDeviceFingerPrint) holds, by MAC or asset, yet.</summary>
+    public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(IDbContext context)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(context);
+        using var rows = db.ExecuteDataset(conn, "SELECT * FROM tblAssets a WHERE IFNULL(a.Mac, '') <> '' " +
+                                                 "AND NOT EXISTS (SELECT 1 FROM tblDeviceFingerPrint f WHERE f.MacAddress = a.Mac OR f.AssetId = a.AssetID) ORDER BY a.AssetID");
+        var assets = PrineMex.Utilities.Utils.DataTableToList<PrineMex.Domain.Asset>(rows);
+        for (var i = 0; i < assets.Count; i++)
+            assets[i].Id = Convert.ToInt32(rows.Rows[i]["AssetID"]);
+        return assets;
+    }
+
     /// <summary>Deletes the asset's tblAssets row.</summary>
     public void RemoveBy(int key, IDbContext dbContext)
     {
