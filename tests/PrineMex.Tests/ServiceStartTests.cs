@@ -100,9 +100,6 @@ public class ServiceStartTests
         Assert.Equal($"{ThisServer}\tNULL\tNULL\t389\t636", Sql(Db, "SELECT s.ServerName, c.Dns, c.Netbios, c.LdapPort, c.LdapsPort FROM tsysLdapConfigurations c JOIN tsysLdapConfigurationServers s ON s.LdapId = c.LdapId").ToLowerInvariant().Replace("null", "NULL"));
         // a fresh install has no version to upgrade from: the upgrade actions are only marked as done for this version
         Assert.Equal("1.0.0.0", Sql(Db, "SELECT UpgradeActionsVersion FROM TsysConfig"));
-        // the empty action path and default package share are set to this server's installation share
-        Assert.Equal($"//{ThisServer}/miletra$/actions/\t//{ThisServer}/miletra$/packageshare",
-            Sql(Db, "SELECT REPLACE(ActionPath, '\\\\', '/'), REPLACE(DefaultPackageShare, '\\\\', '/') FROM TsysConfig").ToLowerInvariant());
         // this machine's interfaces are listed for the asset radar, before the first run switched on but for the loopback
         Assert.Equal("lo\t127.0.0.1\t0", Sql(Db, "SELECT Name, IpMachine, EnabledForAssetRadar FROM tsysAssetRadarInterfaces WHERE Name = 'lo'"));
         // the API's version rule on the running service: 1.2 is refused

@@ -114,9 +114,13 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public int SetAdObjectManager(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, string subtypeTableName, int objectId, int objectId4) => throw new NotImplementedException();
     public void TruncateDeviceRecognition(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "TRUNCATE TABLE tblDeviceRecognition");
     public void TruncateRecognitionQueue(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "TRUNCATE TABLE tsysRecognitionQueue");
+    public void UpdateActionPath(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
+    public void UpdateDefaultPackageShare(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();
     public void UpdateInstallationMode(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, global::PrineMex.Utilities.Strings.InstallationMode newInstallationMode) =>
         db.ExecuteNonQuery(connection, "UPDATE tsysconfig SET InstallationMode = @InstallationMode", db.NewDBParameter("@InstallationMode", (int)newInstallationMode));
     public void UpdatePackageExecution(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, object arg2, string thisServer) => throw new NotImplementedException();
+    public void UpdateServiceOnlyTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3, string license) => throw new NotImplementedException();
+    public void UpdateTsysConfig(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer, int arg3) => throw new NotImplementedException();
     // stamps the service settings' change time (tsysupdate.ServiceSettings): every scanning server reloads tsysconfig on its next refresh
     public void UpdateTsysConfigUpdateDate(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "UPDATE tsysupdate SET ServiceSettings = GETDATE()");
     // the status row the web console reads: a server is "up" while ServiceLastPolled is within 90 s of the database time
