@@ -100,6 +100,8 @@ public class ServiceStartTests
         Assert.Equal($"{ThisServer}\tNULL\tNULL\t389\t636", Sql(Db, "SELECT s.ServerName, c.Dns, c.Netbios, c.LdapPort, c.LdapsPort FROM tsysLdapConfigurations c JOIN tsysLdapConfigurationServers s ON s.LdapId = c.LdapId").ToLowerInvariant().Replace("null", "NULL"));
         // a fresh install has no version to upgrade from: the upgrade actions are only marked as done for this version
         Assert.Equal("1.0.0.0", Sql(Db, "SELECT UpgradeActionsVersion FROM TsysConfig"));
+        // this machine's interfaces are listed for the asset radar, before the first run switched on but for the loopback
+        Assert.Equal("lo\t127.0.0.1\t0", Sql(Db, "SELECT Name, IpMachine, EnabledForAssetRadar FROM tsysAssetRadarInterfaces WHERE Name = 'lo'"));
         // the API's version rule on the running service: 1.2 is refused
         using var newer = new HttpRequestMessage(HttpMethod.Get, $"https://127.0.0.1:{Port}/cache");
         newer.Headers.Add("api-version", "1.2");

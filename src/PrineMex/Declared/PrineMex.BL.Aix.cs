@@ -82,7 +82,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
-    public System.Collections.Generic.IList<PrineMex.Domain.Asset> GetAssetsNotYetAddedToRecognition(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     // when each section (tsysLastscan.CFGcode) of the asset was last scanned
     public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt)
     {
@@ -386,15 +385,8 @@ public partial class ShareUniManager : PrineMex.IBL.Aix.IShareUniManager
 {
 }
 
-public partial class SoftwareHistoryManager : PrineMex.IBL.DatabaseCleaning.ISoftwareHistoryManager
-{
-    public int CleanUpSoftwareHistoryDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
-}
-
 public partial class SoftwareManager : PrineMex.IBL.Softwares.ISoftwareManager
 {
-    public int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
-    public int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
     public PrineMex.Domain.MsStore.Software MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 
