@@ -1,10 +1,12 @@
 using PrineMex;
+using PrineMex.LECServiceAgent.BL.Jobs;
 using Xunit;
 using static PrineMex.Tests.ServiceStartTests;
 
 namespace PrineMex.Tests;
 
-/// <summary>The start's sync of this machine's network interfaces into the asset radar's list (IAssetRadarManager.SyncInterfaces).</summary>
+/// <summary>The sync of this machine's network interfaces into the asset radar's list (IAssetRadarManager.SyncInterfaces) the start
+/// runs first and SyncNetworkInterfacesJob after it.</summary>
 [Collection("PrineMex in-process")]
 public class AssetRadarInterfaceSyncTests
 {
@@ -20,12 +22,14 @@ public class AssetRadarInterfaceSyncTests
                 $"('{ThisServer}', 'lo', '10.9.9.9', 1), ('{ThisServer}', 'gone0', '10.1.1.1', 1), ('other', 'gone0', '10.1.1.1', 1)");
         using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
         PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
-        // this server's name, as the start sets it
+        // this server's name, as the start sets it, and its first run done, as the config refresh reads tsysconfig
         var before = ServiceStart.ScanConfig.ThisServer;
         ServiceStart.ScanConfig.ThisServer = ThisServer;
+        Sql(Db, "UPDATE tsysconfig SET FirstRun = 0");
+        ServiceStart.ScanConfig.TsysConfig.Update(connection);
         try
         {
-            DiContainer.GetInstance<PrineMex.IBL.Recognition.IAssetRadarManager>().SyncInterfaces(connection, true);
+            DiContainer.GetInstance<SyncNetworkInterfacesJob>().Execute(new());
         }
         finally
         {

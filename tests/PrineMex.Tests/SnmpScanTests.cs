@@ -77,6 +77,8 @@ public class SnmpScanTests
         var asset = Scan(Printer, "labprinter.test", Community(71, "wrong"), Community(72, "public"));
 
         Assert.Equal("1.3.6.1.4.1.11.2.3.9.1", asset.ObjectID);
+        // the vendor of the sysObjectID's enterprise number (11) in the IANA registry; no manufacturer translation matches it
+        Assert.Equal("Hewlett-Packard", asset.Manufacturer);
         Assert.Equal(AssetTypes.Printer, asset.AssetType);
         Assert.Equal("labprinter", asset.Hostname);
         Assert.Equal("HP LaserJet M404dn", asset.MyPrinterInfo.PrinterName);
@@ -97,7 +99,10 @@ public class SnmpScanTests
 
         Assert.NotNull(asset.UpsSnmpInfo);
         Assert.Equal("LP-1500", asset.Model);
-        Assert.Equal("Lab Power", asset.Manufacturer);
+        // the vendor the registry names for the sysObjectID's part 6 (33 of 1.3.6.1.2.1.33) comes first; the UPS MIB's manufacturer
+        // ("Lab Power") only fills an empty one
+        Assert.True(Miletra.Lookups.EnterpriseNumbers.Lookup.TryGetEnterprise(33, out var vendor));
+        Assert.Equal(vendor, asset.Manufacturer);
         // the row IpScanner.SaveUpsSnmpInfo writes: battery voltage in volts (the UPS MIB gives 0.1 V), current 0, no seconds on battery
         var table = new DataTable();
         using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection())

@@ -357,11 +357,16 @@ public partial class SyncEchoConfigurationJob : PrineMex.Utilities.Jobs.JobDefin
     public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
 }
 
-public partial class SyncNetworkInterfacesJob : PrineMex.Utilities.Jobs.JobDefinition
+// The later syncs of this machine's network interfaces into the asset radar's list after the start's first one
+// (ServiceStart.SyncInitialInterfaces), with the first run's state as the start reads it; hourly, the interval it is registered with.
+public partial class SyncNetworkInterfacesJob(PrineMex.IBL.Recognition.IAssetRadarManager assetRadarManager) : PrineMex.Utilities.Jobs.JobDefinition(System.TimeSpan.FromHours(1))
 {
-    // Not yet written: registered, not scheduled.
-    public SyncNetworkInterfacesJob() : base(System.TimeSpan.FromHours(1), enabled: false) { }
-    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e) => throw new NotImplementedException();
+    public override void Execute(PrineMex.Utilities.Jobs.JobExecutionResultEventArgs e)
+    {
+        using var conn = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(conn);
+        assetRadarManager.SyncInterfaces(conn, !(ServiceStart.ScanConfig.TsysConfig?.Config?.FirstRun ?? true));
+    }
 }
 
 public partial class SystemConfig : PrineMex.ISA.ISystemConfig
