@@ -159,6 +159,30 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
     }
 
     [Fact]
+    public async Task ScannedItemIntervalsAreListedAndTheirTablePostsStored()
+    {
+        fx.Site.Sql("INSERT INTO TsysWaittime (CFGCode, CFGname, Waitdays, Mode, Trackchanges) VALUES (201, 'OS', 3, 0, 1), (202, 'HARDDISK', 1, 1, 0), (203, 'OptionalFeature', 7, 0, 1)");
+        using var admin = await fx.Admin();
+        var page = (await admin.GetStringAsync(fx.Site.Url("Scanning/Itemwaittime/"))).Replace("\n", " ");
+        Assert.Matches(">HARDDISK</td>\\s*<td id=\"Waitdays\">1</td>\\s*<td><select title=\"Mode\"><option value=\"0\">Scan</option><option value=\"1\" selected", page);
+        Assert.Matches(">OS</td>(?:(?!</tr>).)*title=\"Trackchanges\" checked=\"checked\" />", page);
+        Assert.Matches(">OptionalFeature</td>(?:(?!</tr>).)*title=\"Trackchanges\" disabled=\"disabled\" />", page);   // never tracked
+
+        var url = fx.Site.Url("Scanning/Itemwaittime/ItemwaitTimeActions.aspx");
+        async Task<string> Post(params (string, string)[] form) => await (await admin.PostAsync(url,
+            new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
+        Assert.Equal("14", await Post(("action", "actWaittime"), ("CFGCode", "202"), ("value", "14"), ("originalvalue", "1")));
+        Assert.Contains("\"Error\":false", await Post(("action", "SELECTactWaittime"), ("CFGCode", "202"), ("Mode", "0")));
+        Assert.Contains("\"Error\":false", await Post(("action", "CHKactWaittime"), ("CFGCode", "201"), ("Trackchanges", "0")));
+        Assert.Equal("14 0 0", fx.Scalar("SELECT CONCAT_WS(' ', h.Waitdays, h.Mode, o.Trackchanges) FROM TsysWaittime h, TsysWaittime o WHERE h.CFGCode = 202 AND o.CFGCode = 201"));
+        Assert.NotNull(fx.Scalar("SELECT TsysWaitTime FROM tsysupdate"));   // the scanning service reloads the items
+        Assert.Contains("whole number of days", await Post(("action", "actWaittime"), ("CFGCode", "202"), ("value", "-2")));
+        Assert.Contains("Unknown scan mode", await Post(("action", "SELECTactWaittime"), ("CFGCode", "202"), ("Mode", "5")));
+        Assert.Contains("was not found", await Post(("action", "actWaittime"), ("CFGCode", "999"), ("value", "2")));
+        Assert.Equal(14, Convert.ToInt32(fx.Scalar("SELECT Waitdays FROM TsysWaittime WHERE CFGCode = 202")));
+    }
+
+    [Fact]
     public async Task ClearQueueDeletesTheServersScansAndTheQueueAnswersItsCounts()
     {
         using var admin = await fx.Admin();

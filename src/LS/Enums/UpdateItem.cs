@@ -6,5 +6,5 @@ namespace LS.Enums
         // WR-11
         TblAssetGroups, TsysIPLocations,
         // WR-13
-        TsysUpdatePerformanceCounterTargets }
+        TsysUpdatePerformanceCounterTargets, TsysWaitTime }
 }
