@@ -4,7 +4,7 @@ using MySqlConnector;
 namespace WebConsole.Tests;
 
 /// <summary>Scanning B (WR-13): the scanning queue of a server (Scanning/ScanningQueue/Default.aspx) from the scanning
-/// service's tsysCurrentScans rows and its clear queue action; the asset performance pages (Asset/Performance) on tblPerformanceCounters; the performance scanning targets (Scanning/PerformanceScanning) and their last scans; asset radar (Scanning/AssetRadar): a server's settings, all servers, a server's interfaces; the custom scanning add forms (CustomScanningActions).</summary>
+/// service's tsysCurrentScans rows and its clear queue action; the asset performance pages (Asset/Performance) on tblPerformanceCounters; the performance scanning targets (Scanning/PerformanceScanning) and their last scans; asset radar (Scanning/AssetRadar): a server's settings, all servers, a server's interfaces; the custom scanning add forms (CustomScanningActions); the scanned item intervals (Scanning/Itemwaittime).</summary>
 public class ScanningBFixture : IDisposable
 {
     public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr13", true);
