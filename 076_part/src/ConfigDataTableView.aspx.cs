@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LS;
+using Enums = LS.Enums;
 using LS.Controllers;
 using LS.Controllers.HyperV;
 using LS.DAL.HyperV;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using LS;
+using Enums = LS.Enums;
 using System;
 using LS.Controllers;
 using LS.Controllers.WindowsCluster;

@@ -1,5 +1,6 @@
 using System;
 using LS;
+using Enums = LS.Enums;
 using LS.Controllers;
 using LS.Controllers.WindowsCluster;
 using LS.DAL.Windows;

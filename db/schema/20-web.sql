@@ -1595,3 +1595,52 @@ CREATE TABLE IF NOT EXISTS tsysOidKeys (OIDKeyID INT NOT NULL AUTO_INCREMENT PRI
 -- 30-service.sql), in SortOrder (the agent group page, Scanning/Echo)
 CREATE TABLE IF NOT EXISTS tblEchoGroupUrls (LsAgentGroupID CHAR(36) NOT NULL, ServerName VARCHAR(60) NOT NULL, SortOrder INT NOT NULL DEFAULT 2,
   PRIMARY KEY (LsAgentGroupID, ServerName));
+-- WR-3 (W5): what SCCM reports of an asset (Asset/SCCM/SummarySections/GeneralSccmInfo, sccmsoftware, sccmnetworkadapterinfo) and the
+-- sites of a site server with their assets (SccmSites, SccmSiteDetails)
+ALTER TABLE tblSccmAsset ADD COLUMN IF NOT EXISTS SccmSiteId INT NULL, ADD COLUMN IF NOT EXISTS ResourceId INT NULL, ADD COLUMN IF NOT EXISTS Name VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS BiosSerialNumber VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS CpuManufacturer VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS CsdVersion VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS FullDomainName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS IpAddress VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS NormSpeed INT NULL,
+  ADD COLUMN IF NOT EXISTS NumberOfCores INT NULL, ADD COLUMN IF NOT EXISTS NumberOfProcessors INT NULL, ADD COLUMN IF NOT EXISTS OperatingSystemNameandVersion VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS OsCaption VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsManufacturer VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsName VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS OsSerialNumber VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS OsVersion VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS PcManufacturer VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS PcModel VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS ResourceDomainORWorkgroup VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS TotalPhysicalMemory BIGINT NULL;
+CREATE TABLE IF NOT EXISTS tblSccmSite (SccmSiteId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SccmServerId INT NOT NULL, Name VARCHAR(300) NULL, Code VARCHAR(10) NULL,
+  BuildNumber VARCHAR(50) NULL, Status VARCHAR(100) NULL, Version VARCHAR(100) NULL, KEY (SccmServerId));
+CREATE TABLE IF NOT EXISTS tblSccmSoftware (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SccmAssetId INT NOT NULL, Name VARCHAR(300) NULL, Publisher VARCHAR(300) NULL,
+  Version VARCHAR(100) NULL, FOREIGN KEY (SccmAssetId) REFERENCES tblSccmAsset (SccmAssetId) ON DELETE CASCADE);
+CREATE TABLE IF NOT EXISTS tblSccmNetworkAdapter (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SccmAssetId INT NOT NULL, Name VARCHAR(300) NULL, MacAddress VARCHAR(50) NULL,
+  IpAddress VARCHAR(300) NULL, DefaultIpGateway VARCHAR(300) NULL, DhcpEnabled TINYINT(1) NOT NULL DEFAULT 0,
+  FOREIGN KEY (SccmAssetId) REFERENCES tblSccmAsset (SccmAssetId) ON DELETE CASCADE);
+-- WR-3 (W5): the Hyper-V event log read from a host (HyperVHostScannedId: the host's AssetID) and a Windows cluster's event log read
+-- through one of its nodes (WindowsClusterNodeScannedId), with the event's text in tblNtlogMessage (30-service.sql, which names these
+-- tables with their keys only and prunes them by TimeGenerated); the reports Asset/HyperVLog and Asset/WindowsCluster embed
+CREATE TABLE IF NOT EXISTS tblHyperVLog (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HyperVHostScannedId INT NULL, EventMessageId INT NULL, Logfile VARCHAR(300) NULL, Eventtype INT NULL,
+  Eventcode INT NULL, Sourcename VARCHAR(300) NULL, TimeGenerated DATETIME NULL, KEY (EventMessageId), KEY (HyperVHostScannedId)
+);
+CREATE TABLE IF NOT EXISTS tblWindowsClusterLog (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, WindowsClusterNodeScannedId INT NULL, EventMessageId INT NULL, Logfile VARCHAR(300) NULL, Eventtype INT NULL,
+  Eventcode INT NULL, Sourcename VARCHAR(300) NULL, TimeGenerated DATETIME NULL, KEY (EventMessageId), KEY (WindowsClusterNodeScannedId)
+);
+-- a host's Hyper-V log; a guest's: the rows read from the guest's own asset (a guest can be a host itself), as the scanning service's
+-- cleanup takes them (HyperVLogManager, WindowsClusterLogManager); a cluster's log, the rows read through any of its nodes
+CREATE PROCEDURE IF NOT EXISTS web50GetHyperVLogByAssetId(IN AssetId INT)
+  SELECT l.TimeGenerated AS `Time`, l.Eventtype AS `Type`, l.Eventcode AS `Event code`, l.Sourcename AS `Source`, l.Logfile AS `Log file`, m.Message
+  FROM tblHyperVLog l LEFT JOIN tblNtlogMessage m ON m.MessageID = l.EventMessageId WHERE l.HyperVHostScannedId = AssetId ORDER BY l.TimeGenerated DESC;
+CREATE PROCEDURE IF NOT EXISTS web50GetHyperVLogByHyperVGuestId(IN HyperVGuestId INT)
+  SELECT l.TimeGenerated AS `Time`, l.Eventtype AS `Type`, l.Eventcode AS `Event code`, l.Sourcename AS `Source`, l.Logfile AS `Log file`, m.Message
+  FROM tblHyperVLog l JOIN tblHyperVGuest g ON g.GuestAssetId = l.HyperVHostScannedId LEFT JOIN tblNtlogMessage m ON m.MessageID = l.EventMessageId
+  WHERE g.HyperVGuestID = HyperVGuestId ORDER BY l.TimeGenerated DESC;
+CREATE PROCEDURE IF NOT EXISTS web50HyperVGetWindowsClusterLogByHyperVGuestId(IN HyperVGuestId INT)
+  SELECT l.TimeGenerated AS `Time`, l.Eventtype AS `Type`, l.Eventcode AS `Event code`, l.Sourcename AS `Source`, l.Logfile AS `Log file`, m.Message
+  FROM tblWindowsClusterLog l JOIN tblWindowsClusterNode n ON n.WindowsClusterNodeId = l.WindowsClusterNodeScannedId
+  JOIN tblHyperVGuest g ON g.GuestAssetId = n.AssetId LEFT JOIN tblNtlogMessage m ON m.MessageID = l.EventMessageId
+  WHERE g.HyperVGuestID = HyperVGuestId ORDER BY l.TimeGenerated DESC;
+CREATE PROCEDURE IF NOT EXISTS web50GetWindowsClusterLogByWindowsClusterId(IN WindowsClusterId INT)
+  SELECT l.TimeGenerated AS `Time`, a.AssetName AS `Read through`, l.Eventtype AS `Type`, l.Eventcode AS `Event code`, l.Sourcename AS `Source`,
+         l.Logfile AS `Log file`, m.Message
+  FROM tblWindowsClusterLog l JOIN tblWindowsClusterNode n ON n.WindowsClusterNodeId = l.WindowsClusterNodeScannedId
+  LEFT JOIN tblAssets a ON a.AssetID = n.AssetId LEFT JOIN tblNtlogMessage m ON m.MessageID = l.EventMessageId
+  WHERE n.WindowsClusterId = WindowsClusterId ORDER BY l.TimeGenerated DESC;
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50GetHyperVLogByAssetId', 'Hyper-V log'), ('web50GetHyperVLogByHyperVGuestId', 'Hyper-V log'),
+  ('web50HyperVGetWindowsClusterLogByHyperVGuestId', 'Windows cluster log'), ('web50GetWindowsClusterLogByWindowsClusterId', 'Windows cluster log');

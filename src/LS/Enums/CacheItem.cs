@@ -23,6 +23,8 @@ namespace LS.Enums
         Priorities = Users + 1, Priority = Priorities,
         // WR-3b: the SCCM configuration page
         LicenseKey = License,
+        // WR-3 (W5): the Windows cluster page
+        CurrentLicence = License,
         // WR-13: the asset performance pages
         GetLicense = License,
         // WR-4: the reports (tsysreports: Reportquery, Reporttitle), read at the start (the all reports widget)

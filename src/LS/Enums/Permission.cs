@@ -69,6 +69,8 @@ namespace LS.Enums
         // WR-3b: the asset's drivers tab (Asset/Drivers.aspx): seeing it, and the link that turns a driver scan on; the SCCM pages
         RemoteControl = 2300, ServiceCompile = 2301,
         Audit = ViewAssets, ApplicationAdmin = IsAdmin,
+        // WR-3 (W5): the Windows cluster and Hyper-V log pages
+        AssetFieldView = ViewAssets, Asset = ViewAssets,
         // WR-12
         Manage_Scanning = ScanAssets,
         // WR-6: helpdesk actions' dialogs

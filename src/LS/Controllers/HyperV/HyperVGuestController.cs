@@ -8,5 +8,9 @@ namespace LS.Controllers.HyperV
         private readonly LS.DAL.HyperV.HyperVLogRepository _repository2;
 
         public HyperVGuestController(LS.DAL.HyperV.HyperVGuestRepository repository0, LS.DAL.Windows.WindowsClusterLogRepository repository1, LS.DAL.HyperV.HyperVLogRepository repository2) { _repository0 = repository0; _repository1 = repository1; _repository2 = repository2; }
+
+        /// <summary>The Hyper-V guests whose own asset is <paramref name="assetId"/> (the guest's Hyper-V and cluster log sections).</summary>
+        public System.Collections.Generic.List<LS.Models.HyperV.HyperVGuest> GetHyperVGuestsByGuestAssetId(int assetId) =>
+            Utils.DataTableToList<LS.Models.HyperV.HyperVGuest>(_repository0.GetHyperVGuestsByGuestAssetId(assetId));
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace LS.Models.Sccm
 {
     /// <summary>An SCCM site server the console knows as an asset (tblSccmServer): the SCCM configuration menu offers its sites.</summary>
@@ -5,5 +7,6 @@ namespace LS.Models.Sccm
     {
         public int SccmServerId { get; set; }
         public int AssetId { get; set; }
+        public List<SccmSite> SccmSites { get; set; } = new List<SccmSite>();
     }
 }
