@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using LS;
+using Enums = LS.Enums;
 using LS.Controllers;
 using LS.Controllers.ChromeOs;
 using LS.DAL;
@@ -48,7 +49,7 @@ public partial class Asset_ChromeOs_ChromeOsConfig : NoViewStatePage
         }
         else
         {
-            SectionPath = General.PathPrefix() + "Asset/ChromeOs/ConfigListView.aspx?subdet=" + SectionName + "&AssetID=" + AssetId + "&ChromeOsId=" + ChromeOsId;
+            SectionPath = General.PathPrefix() + "Asset/ChromeOs/ConfigDataTableView.aspx?subdet=" + SectionName + "&AssetID=" + AssetId + "&ChromeOsId=" + ChromeOsId;
         }
 
         // Unknown sections leave ImagePath null and SectionName as given.

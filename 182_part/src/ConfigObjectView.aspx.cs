@@ -3,9 +3,10 @@ using System.Reflection;
 using System.Web;
 using System.Web.UI;
 using LS;
+using Enums = LS.Enums;
 using LS.Models.ChromeOs;
 
-public partial class Asset_ChromeOs_ConfigDataTableRowView : System.Web.UI.Page
+public partial class Asset_ChromeOs_ConfigDataTableRowView // its other half (ConfigDataTableRowView.aspx.cs) names the base class
 {
     /// <summary>
     /// Writes one table row holding a name/value table of the public properties of Data, skipping

@@ -1,4 +1,5 @@
 using LS;
+using Enums = LS.Enums;
 using LS.Controllers;
 using LS.DAL;
 using System;

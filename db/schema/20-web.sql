@@ -1595,3 +1595,18 @@ CREATE TABLE IF NOT EXISTS tsysOidKeys (OIDKeyID INT NOT NULL AUTO_INCREMENT PRI
 -- 30-service.sql), in SortOrder (the agent group page, Scanning/Echo)
 CREATE TABLE IF NOT EXISTS tblEchoGroupUrls (LsAgentGroupID CHAR(36) NOT NULL, ServerName VARCHAR(60) NOT NULL, SortOrder INT NOT NULL DEFAULT 2,
   PRIMARY KEY (LsAgentGroupID, ServerName));
+-- WR-3 (W4): the asset's Intune applications (Asset/Intune/IntuneApplications.aspx; 30-service.sql names the table with its key only and
+-- joins it to the devices by tblIntuneDeviceApplication), the applications Workspace ONE UEM reports per device
+-- (Asset/VMwareWorkspaceOneUEM/VMwareWorkspaceOneUEMApplications.aspx, size in KB) and a Chrome OS device's volumes, TPM and active
+-- time per day (Asset/ChromeOs/ConfigDataTableView.aspx, sizes in bytes, active time in milliseconds)
+CREATE TABLE IF NOT EXISTS tblIntuneApplication (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DisplayName VARCHAR(300) NULL, Version VARCHAR(100) NULL,
+  SizeInByte BIGINT NULL);
+CREATE TABLE IF NOT EXISTS tblAirWatchApplication (AirWatchApplicationId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AirWatchDeviceId INT NOT NULL,
+  Name VARCHAR(300) NULL, Version VARCHAR(100) NULL, BuildVersion VARCHAR(100) NULL, Status VARCHAR(100) NULL, Size BIGINT NOT NULL DEFAULT 0,
+  ApplicationIdentifier VARCHAR(300) NULL, Type VARCHAR(100) NULL, IsManaged TINYINT(1) NOT NULL DEFAULT 0, KEY (AirWatchDeviceId));
+CREATE TABLE IF NOT EXISTS tblChromeOsVolumes (ChromeOsId INT NOT NULL, VolumeId VARCHAR(300) NOT NULL, StorageFree BIGINT NULL, StorageTotal BIGINT NULL,
+  KEY (ChromeOsId));
+CREATE TABLE IF NOT EXISTS tblChromeOsTpm (ChromeOsId INT NOT NULL, Family VARCHAR(100) NULL, FirmwareVersion VARCHAR(100) NULL,
+  ManufacturerCode VARCHAR(100) NULL, SpecLevel VARCHAR(100) NULL, ModelNumber VARCHAR(100) NULL, VendorSpecific VARCHAR(300) NULL, KEY (ChromeOsId));
+CREATE TABLE IF NOT EXISTS tblChromeOsActiveTimeRanges (ChromeOsId INT NOT NULL, `Date` DATE NOT NULL, ActiveTime BIGINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (ChromeOsId, `Date`));

@@ -65,6 +65,7 @@ CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
   AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   AssetId INT NULL,
   AirWatchUserId INT NULL,
+  AirWatchOrganizationGroupId INT NULL, -- the device details page (WR-3) and the cleanup of unlinked organization groups
   OsName VARCHAR(100) NULL,
   OsVersion VARCHAR(100) NULL,
   CodeName VARCHAR(100) NULL,
@@ -81,6 +82,7 @@ CREATE TABLE IF NOT EXISTS tblIntuneDevice (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   AssetId INT NULL,
   IntuneContainerId INT NULL,
+  DeviceName VARCHAR(300) NULL, -- the device details page (WR-3)
   OsName VARCHAR(100) NULL,
   OsVersion VARCHAR(100) NULL,
   CodeName VARCHAR(100) NULL,

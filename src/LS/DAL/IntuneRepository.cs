@@ -12,5 +12,14 @@ namespace LS.DAL
         public DataTable GetDeviceActionResultsByAssetId(int assetId) =>
             DB.ExecuteDataset("SELECT r.* FROM tblIntuneDeviceActionResult r JOIN tblIntuneDevice d ON d.Id = r.IntuneDeviceId WHERE d.AssetId = @assetId" +
                               " ORDER BY r.LastUpdatedDateTime DESC", DB.NewDBParameter("@assetId", assetId));
+
+        // WR-3 (W4): the asset's Intune applications and device details
+        public DataTable GetApplicationsByAssetId(int assetId) =>
+            DB.ExecuteDataset("SELECT DISTINCT a.Id, a.DisplayName, a.Version, a.SizeInByte FROM tblIntuneApplication a " +
+                              "JOIN tblIntuneDeviceApplication da ON da.IntuneApplicationId = a.Id JOIN tblIntuneDevice d ON d.Id = da.IntuneDeviceId " +
+                              "WHERE d.AssetId = @assetId ORDER BY a.DisplayName, a.Version", DB.NewDBParameter("@assetId", assetId));
+
+        public DataTable GetDevicesByAssetId(int assetId) =>
+            DB.ExecuteDataset("SELECT * FROM tblIntuneDevice WHERE AssetId = @assetId ORDER BY Id", DB.NewDBParameter("@assetId", assetId));
     }
 }

@@ -25,6 +25,8 @@ namespace LS.Enums
         LicenseKey = License,
         // WR-13: the asset performance pages
         GetLicense = License,
+        // WR-3 (W4): the Intune applications and device details pages
+        LSO = License,
         // WR-4: the reports (tsysreports: Reportquery, Reporttitle), read at the start (the all reports widget)
         Reports = Priorities + 1,
     }

@@ -68,6 +68,8 @@ namespace LS.Enums
         DeviceReadAccess = ViewAssets, EditCredentials = Manage_scanningcredentials, Connect = ViewAssets, AssetBasics = ViewAssets, AssetsRead = ViewAssets, AssetView = ViewAssets, AssetList = ViewAssets,
         // WR-3b: the asset's drivers tab (Asset/Drivers.aspx): seeing it, and the link that turns a driver scan on; the SCCM pages
         RemoteControl = 2300, ServiceCompile = 2301,
+        // WR-3 (W4): the Intune, Workspace ONE and Chrome OS pages, Asset/AwsConfig.aspx; a Chrome OS device's active time ranges
+        Asset = ViewAssets, AssetsReadOnly = ViewAssets, Monitor = ViewAssets, Asset_DetailChromeOsBook = 2302,
         Audit = ViewAssets, ApplicationAdmin = IsAdmin,
         // WR-12
         Manage_Scanning = ScanAssets,

@@ -5,3 +5,7 @@ namespace LS.DataGrid { internal static class UsingOnlyWr3 { } }
 namespace LS.Models.Info7 { internal static class UsingOnlyWr3 { } }
 namespace LS.Models.User { internal static class UsingOnlyWr3 { } }
 namespace LS.Models.Enums { internal static class UsingOnlyWr3 { } }
+// and the Workspace ONE UEM applications and device details pages (095)
+namespace LS.Models.Agent { internal static class UsingOnlyWr3 { } }
+namespace LS.Models.Groups { internal static class UsingOnlyWr3 { } }
+namespace LS.Models.License { internal static class UsingOnlyWr3 { } }

@@ -30,6 +30,7 @@ namespace LS.Controllers.ChromeOs
                 OsVersion = S("OsVersion"), PlatformVersion = S("PlatformVersion"), Status = S("Status"), WillAutoRenew = Utils.FixDbNull<bool?>(r["WillAutoRenew"]),
                 LastEnrollmentTime = Utils.FixDbNull<DateTime?>(r["LastEnrollmentTime"]), LastSync = Utils.FixDbNull<DateTime?>(r["LastSync"]),
                 SupportEndDate = Utils.FixDbNull<DateTime?>(r["SupportEndDate"]),
+                Username = S("Username"), Userdomain = S("Userdomain"), Displayname = S("Displayname"),
             };
         }
 
@@ -59,6 +60,16 @@ namespace LS.Controllers.ChromeOs
             foreach (var node in totals.Keys) node.Text = string.Format("{0} ({1})", node.Name, totals[node]);
             return root.Children;
         }
+
+        // WR-3 (W4): the device's sections on its configuration page (Asset/ChromeOs/ConfigDataTableView.aspx)
+        public List<ChromeOsVolume> GetChromeOsVolumes(int chromeOsId) => Utils.DataTableToList<ChromeOsVolume>(_repository.GetChromeOsVolumes(chromeOsId));
+
+        public List<ChromeOsTpm> GetChromeOsTpms(int chromeOsId) => Utils.DataTableToList<ChromeOsTpm>(_repository.GetChromeOsTpms(chromeOsId));
+
+        public List<ChromeOsRecentUser> GetChromeOsRecentUsers(int chromeOsId) => Utils.DataTableToList<ChromeOsRecentUser>(_repository.GetChromeOsRecentUsers(chromeOsId));
+
+        public List<ChromeOsActiveTimeRange> GetChromeOsActiveTimeRanges(int chromeOsId) =>
+            Utils.DataTableToList<ChromeOsActiveTimeRange>(_repository.GetChromeOsActiveTimeRanges(chromeOsId));
 
         /// <summary>The device's last user; null when none is recorded.</summary>
         public ChromeOsRecentUser GetChromeOsLastUser(int chromeOsId)

@@ -17,5 +17,14 @@ namespace LS.Controllers.Intune
         /// <summary>The remote actions run on the devices of asset <paramref name="assetId"/>, latest first.</summary>
         public List<IntuneDeviceActionResult> GetDeviceActionResultsForDeviceByAssetId(int assetId) =>
             Utils.DataTableToList<IntuneDeviceActionResult>(_repository0.GetDeviceActionResultsByAssetId(assetId));
+
+        // WR-3 (W4): the asset's Intune pages (Asset/Intune/IntuneApplications.aspx, IntuneDeviceDetails.aspx)
+        /// <summary>The applications installed on the devices of asset <paramref name="assetId"/>, by name and version.</summary>
+        public List<IntuneApplication> GetApplicationsForDeviceByAssetId(int assetId) =>
+            Utils.DataTableToList<IntuneApplication>(_repository0.GetApplicationsByAssetId(assetId));
+
+        /// <summary>The Intune devices that are asset <paramref name="assetId"/> (one per Intune tenant that manages it).</summary>
+        public List<IntuneDevice> GetIntuneDevicesForAssetId(int assetId) =>
+            Utils.DataTableToList<IntuneDevice>(_repository0.GetDevicesByAssetId(assetId));
     }
 }

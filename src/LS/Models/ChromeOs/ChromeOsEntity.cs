@@ -22,5 +22,9 @@ namespace LS.Models.ChromeOs
         public DateTime? LastEnrollmentTime { get; set; }
         public DateTime? LastSync { get; set; }
         public DateTime? SupportEndDate { get; set; }
+        /// <summary>The Active Directory user whose e-mail or UPN the annotated user is (the device's property view links it); null when none.</summary>
+        public string Username { get; set; }
+        public string Userdomain { get; set; }
+        public string Displayname { get; set; }
     }
 }

@@ -7,5 +7,7 @@ namespace LS.Models.ChromeOs
         public string Username { get; set; }
         public string Userdomain { get; set; }
         public string Displayname { get; set; }
+        /// <summary>The user as the device's recent users list shows it: the e-mail address the device reported.</summary>
+        public string User => Email;
     }
 }

@@ -7,6 +7,8 @@ namespace LS.Models.Intune
     {
         public int Id { get; set; }
         public int? AssetId { get; set; }
+        /// <summary>The device's name in Intune (the device details page names its tabs by it).</summary>
+        public string DeviceName { get; set; }
         public string OsName { get; set; }
         public string OsVersion { get; set; }
         public string CodeName { get; set; }

@@ -7,6 +7,8 @@ namespace LS.Models.VMwareWorkspaceOneUem
     {
         public int AirWatchDeviceId { get; set; }
         public int? AssetId { get; set; }
+        /// <summary>The organization group the device is enrolled in (the device details page links its devices report).</summary>
+        public int? AirWatchOrganizationGroupId { get; set; }
         public string OsName { get; set; }
         public string OsVersion { get; set; }
         public string CodeName { get; set; }
