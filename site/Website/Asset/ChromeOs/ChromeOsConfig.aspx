@@ -9,7 +9,7 @@
             <% } %>
         </td>
     </tr>
-    <tr id="<%: LS.Strings.CamelCase(SectionName).Replace(" ", "").ToLower() %>ToolbarRow">
+    <tr>
         <td class="mhead lijntje" style="height: 19px">
             <% if (ImagePath != null) { %><img src="<%: ImagePath %>" align="absbottom" /><% } %>
             &nbsp;<%: SectionName %>
