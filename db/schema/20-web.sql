@@ -1612,16 +1612,8 @@ CREATE TABLE IF NOT EXISTS tblSccmNetworkAdapter (Id INT NOT NULL AUTO_INCREMENT
   IpAddress VARCHAR(300) NULL, DefaultIpGateway VARCHAR(300) NULL, DhcpEnabled TINYINT(1) NOT NULL DEFAULT 0,
   FOREIGN KEY (SccmAssetId) REFERENCES tblSccmAsset (SccmAssetId) ON DELETE CASCADE);
 -- WR-3 (W5): the Hyper-V event log read from a host (HyperVHostScannedId: the host's AssetID) and a Windows cluster's event log read
--- through one of its nodes (WindowsClusterNodeScannedId), with the event's text in tblNtlogMessage (30-service.sql, which names these
--- tables with their keys only and prunes them by TimeGenerated); the reports Asset/HyperVLog and Asset/WindowsCluster embed
-CREATE TABLE IF NOT EXISTS tblHyperVLog (
-  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HyperVHostScannedId INT NULL, EventMessageId INT NULL, Logfile VARCHAR(300) NULL, Eventtype INT NULL,
-  Eventcode INT NULL, Sourcename VARCHAR(300) NULL, TimeGenerated DATETIME NULL, KEY (EventMessageId), KEY (HyperVHostScannedId)
-);
-CREATE TABLE IF NOT EXISTS tblWindowsClusterLog (
-  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, WindowsClusterNodeScannedId INT NULL, EventMessageId INT NULL, Logfile VARCHAR(300) NULL, Eventtype INT NULL,
-  Eventcode INT NULL, Sourcename VARCHAR(300) NULL, TimeGenerated DATETIME NULL, KEY (EventMessageId), KEY (WindowsClusterNodeScannedId)
-);
+-- through one of its nodes (WindowsClusterNodeScannedId), with the event's text in tblNtlogMessage (tables in 30-service.sql, which
+-- prunes them by TimeGenerated); the reports Asset/HyperVLog and Asset/WindowsCluster embed
 -- a host's Hyper-V log; a guest's: the rows read from the guest's own asset (a guest can be a host itself), as the scanning service's
 -- cleanup takes them (HyperVLogManager, WindowsClusterLogManager); a cluster's log, the rows read through any of its nodes
 CREATE PROCEDURE IF NOT EXISTS web50GetHyperVLogByAssetId(IN AssetId INT)
@@ -1644,3 +1636,16 @@ CREATE PROCEDURE IF NOT EXISTS web50GetWindowsClusterLogByWindowsClusterId(IN Wi
   WHERE n.WindowsClusterId = WindowsClusterId ORDER BY l.TimeGenerated DESC;
 INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50GetHyperVLogByAssetId', 'Hyper-V log'), ('web50GetHyperVLogByHyperVGuestId', 'Hyper-V log'),
   ('web50HyperVGetWindowsClusterLogByHyperVGuestId', 'Windows cluster log'), ('web50GetWindowsClusterLogByWindowsClusterId', 'Windows cluster log');
+-- WR-3 (W4): (the asset's Intune applications, Asset/Intune/IntuneApplications.aspx, are in 30-service.sql's tblIntuneApplication,
+-- joined to the devices by tblIntuneDeviceApplication) the applications Workspace ONE UEM reports per device
+-- (Asset/VMwareWorkspaceOneUEM/VMwareWorkspaceOneUEMApplications.aspx, size in KB) and a Chrome OS device's volumes, TPM and active
+-- time per day (Asset/ChromeOs/ConfigDataTableView.aspx, sizes in bytes, active time in milliseconds)
+CREATE TABLE IF NOT EXISTS tblAirWatchApplication (AirWatchApplicationId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AirWatchDeviceId INT NOT NULL,
+  Name VARCHAR(300) NULL, Version VARCHAR(100) NULL, BuildVersion VARCHAR(100) NULL, Status VARCHAR(100) NULL, Size BIGINT NOT NULL DEFAULT 0,
+  ApplicationIdentifier VARCHAR(300) NULL, Type VARCHAR(100) NULL, IsManaged TINYINT(1) NOT NULL DEFAULT 0, KEY (AirWatchDeviceId));
+CREATE TABLE IF NOT EXISTS tblChromeOsVolumes (ChromeOsId INT NOT NULL, VolumeId VARCHAR(300) NOT NULL, StorageFree BIGINT NULL, StorageTotal BIGINT NULL,
+  KEY (ChromeOsId));
+CREATE TABLE IF NOT EXISTS tblChromeOsTpm (ChromeOsId INT NOT NULL, Family VARCHAR(100) NULL, FirmwareVersion VARCHAR(100) NULL,
+  ManufacturerCode VARCHAR(100) NULL, SpecLevel VARCHAR(100) NULL, ModelNumber VARCHAR(100) NULL, VendorSpecific VARCHAR(300) NULL, KEY (ChromeOsId));
+CREATE TABLE IF NOT EXISTS tblChromeOsActiveTimeRanges (ChromeOsId INT NOT NULL, `Date` DATE NOT NULL, ActiveTime BIGINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (ChromeOsId, `Date`));

@@ -53,10 +53,12 @@ CREATE TABLE IF NOT EXISTS tblNtlogFile (LogfileID INT NOT NULL AUTO_INCREMENT P
 CREATE TABLE IF NOT EXISTS tblNtlogSource (SourcenameID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Sourcename VARCHAR(300) NOT NULL, KEY (Sourcename));
 CREATE TABLE IF NOT EXISTS tblNtlogUser (LoguserID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Loguser VARCHAR(300) NOT NULL, KEY (Loguser));
 CREATE TABLE IF NOT EXISTS tblWindowsClusterLog (
-  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, WindowsClusterNodeScannedId INT NULL, EventMessageId INT NULL, KEY (EventMessageId)
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, WindowsClusterNodeScannedId INT NULL, EventMessageId INT NULL, Logfile VARCHAR(300) NULL, Eventtype INT NULL,
+  Eventcode INT NULL, Sourcename VARCHAR(300) NULL, TimeGenerated DATETIME NULL, KEY (EventMessageId), KEY (WindowsClusterNodeScannedId)
 );
 CREATE TABLE IF NOT EXISTS tblHyperVLog (
-  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HyperVHostScannedId INT NULL, EventMessageId INT NULL, KEY (EventMessageId)
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HyperVHostScannedId INT NULL, EventMessageId INT NULL, Logfile VARCHAR(300) NULL, Eventtype INT NULL,
+  Eventcode INT NULL, Sourcename VARCHAR(300) NULL, TimeGenerated DATETIME NULL, KEY (EventMessageId), KEY (HyperVHostScannedId)
 );
 
 -- CleanupService.CleanUp (daily, from the start): the rows it ages out and the tables its asset selection joins
@@ -65,6 +67,7 @@ CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
   AirWatchDeviceId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   AssetId INT NULL,
   AirWatchUserId INT NULL,
+  AirWatchOrganizationGroupId INT NULL, -- the device details page (WR-3) and the cleanup of unlinked organization groups
   OsName VARCHAR(100) NULL,
   OsVersion VARCHAR(100) NULL,
   CodeName VARCHAR(100) NULL,
@@ -81,6 +84,7 @@ CREATE TABLE IF NOT EXISTS tblIntuneDevice (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   AssetId INT NULL,
   IntuneContainerId INT NULL,
+  DeviceName VARCHAR(300) NULL, -- the device details page (WR-3)
   OsName VARCHAR(100) NULL,
   OsVersion VARCHAR(100) NULL,
   CodeName VARCHAR(100) NULL,
@@ -94,7 +98,8 @@ CREATE TABLE IF NOT EXISTS tblIntuneDevice (
   LastSyncDateTime DATETIME NULL,
   KEY (AssetId)
 );
-CREATE TABLE IF NOT EXISTS tblIntuneApplication (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+CREATE TABLE IF NOT EXISTS tblIntuneApplication (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DisplayName VARCHAR(300) NULL, Version VARCHAR(100) NULL,
+  SizeInByte BIGINT NULL);
 CREATE TABLE IF NOT EXISTS tblIntuneDeviceApplication (IntuneDeviceId INT NOT NULL, IntuneApplicationId INT NOT NULL, PRIMARY KEY (IntuneDeviceId, IntuneApplicationId));
 CREATE TABLE IF NOT EXISTS tblAzureResourceGroup (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NULL, KEY (AssetId),
   Name VARCHAR(300) NULL, SubscriptionId VARCHAR(100) NULL, Region VARCHAR(100) NULL, Tags VARCHAR(4000) NULL); -- the asset page's Azure section (WR-3): tags as a JSON object
