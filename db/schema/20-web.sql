@@ -1595,3 +1595,9 @@ CREATE TABLE IF NOT EXISTS tsysOidKeys (OIDKeyID INT NOT NULL AUTO_INCREMENT PRI
 -- 30-service.sql), in SortOrder (the agent group page, Scanning/Echo)
 CREATE TABLE IF NOT EXISTS tblEchoGroupUrls (LsAgentGroupID CHAR(36) NOT NULL, ServerName VARCHAR(60) NOT NULL, SortOrder INT NOT NULL DEFAULT 2,
   PRIMARY KEY (LsAgentGroupID, ServerName));
+-- WR-3 (W3): an asset's scan errors as Asset/asset_errors.aspx lists them, with the time each was written (the scanning service's inserts
+-- name AssetID, CFGname, Errortext, ErrorType; 30-service.sql's CREATE TABLE IF NOT EXISTS then finds this table)
+CREATE TABLE IF NOT EXISTS tblerrors (
+  ErrorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, CFGname VARCHAR(150) NULL, Errortext VARCHAR(4000) NULL,
+  ErrorType INT NULL, LastChanged DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID)
+);

@@ -1,0 +1,61 @@
+using System.Text.RegularExpressions;
+
+namespace WebConsole.Tests;
+
+/// <summary>Pages no link of the built console reaches (web-remaining.md §6): the asset pages of W3 (scan errors, the asset page's
+/// feature notice, the browser extension notice, the scan times) and the root pages of W1, on assets of their own.</summary>
+public class NotReachedPagesFixture : IDisposable
+{
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_notreached", true);
+
+    public NotReachedPagesFixture()
+    {
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain, IPAddress, OScode, Firstseen, Lastseen, Lasttried) VALUES " +
+                 "(1, 'WS-ONE', 'WS-ONE', -1, 'CORP', '127.0.0.1', '10.0.19045', '2026-11-01 08:00:00', '2026-12-18 09:00:00', '2026-12-18 09:00:00'), " +
+                 "(2, 'SW-CORE', 'SW-CORE', 2, NULL, '127.0.0.2', NULL, '2026-11-02 08:00:00', NULL, NULL)");
+        Site.Sql("INSERT INTO tblAssetCustom (AssetID, Manufacturer) VALUES (1, 'Dell Inc.'), (2, 'Cisco')");
+        Site.Sql("INSERT INTO tblerrors (AssetID, CFGname, Errortext, ErrorType, LastChanged) VALUES (1, 'Printers', 'RPC server <unavailable>', 0, '2026-12-18 09:01:00'), " +
+                 "(1, '', 'Enable remote registry for faster scans', 13, '2026-12-18 09:02:00'), (2, 'SNMP', 'No answer', 0, '2026-12-18 09:03:00')");
+    }
+
+    public async Task<HttpClient> Admin()
+    {
+        var browser = Site.Browser();
+        await ConsoleSite.PostLogin(browser, Site.Url("login.aspx"), "", "", "defaultuser");
+        return browser;
+    }
+
+    public void Dispose() => Site.Dispose();
+}
+
+public class NotReachedPagesTests(NotReachedPagesFixture fx) : IClassFixture<NotReachedPagesFixture>
+{
+    private static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]*>", " "), @"\s+", " ");
+
+    private async Task<string> Get(HttpClient browser, string path)
+    {
+        var response = await browser.GetAsync(fx.Site.Url(path));
+        var body = await response.Content.ReadAsStringAsync();
+        Assert.True(200 == (int)response.StatusCode, path + ": " + body);
+        return body;
+    }
+
+    [Fact]
+    public async Task AssetPagesListTheScanErrorsAndTheNoticesOfTheAssetPage()
+    {
+        using var admin = await fx.Admin();
+        var errors = await Get(admin, "Asset/asset_errors.aspx?assetid=1");
+        var text = Text(errors);
+        Assert.Contains("Scan error Enable remote registry for faster scans", text);   // newest first
+        Assert.Contains("Printers RPC server &lt;unavailable&gt;", text);
+        Assert.DoesNotContain("No answer", text);
+        Assert.Contains("images/lightbulb.png", errors);
+
+        Assert.Contains("<span id=\"assetname\">WS-ONE</span>", errors);                 // on the asset master
+
+        // a switch gets the feature notice of the asset page; a Windows computer with no host type or MAC none
+        Assert.Contains("because of your license type", await Get(admin, "Asset/AssetPageFeatureError.aspx?assettype=2&manufacturer=Cisco&hosttypeid=&mac="));
+        Assert.Equal("", (await Get(admin, "Asset/AssetPageFeatureError.aspx?assettype=-1&manufacturer=Dell&hosttypeid=&mac=")).Trim());
+        Assert.Contains("web browser configuration issue", await Get(admin, "Asset/ConfigureBrowserExtension.aspx"));
+    }
+}
