@@ -11,9 +11,6 @@ public partial class CredentialCheck
         this.EnableEventValidation = false;
         InitializeCulture();
         this.SetRenderMethodDelegate(RenderCredentialCheck);
-        // With request validation off, CheckWebsiteAccess receives input that has not been
-        // screened.
-        this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
     }
 
     /// <summary>

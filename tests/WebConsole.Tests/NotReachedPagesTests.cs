@@ -58,4 +58,19 @@ public class NotReachedPagesTests(NotReachedPagesFixture fx) : IClassFixture<Not
         Assert.Equal("", (await Get(admin, "Asset/AssetPageFeatureError.aspx?assettype=-1&manufacturer=Dell&hosttypeid=&mac=")).Trim());
         Assert.Contains("web browser configuration issue", await Get(admin, "Asset/ConfigureBrowserExtension.aspx"));
     }
+
+    [Fact]
+    public async Task RootPagesCheckAWindowsAccount()
+    {
+        using var admin = await fx.Admin();
+        // the first run's check answers "2" whatever the account (the first run does not stop on it) with the account as written
+        var firstRun = await (await admin.PostAsync(fx.Site.Url("CredentialCheck.aspx?type=firstrun"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["Username"] = "CORP\\jdoe", ["Password"] = "secret" }))).Content.ReadAsStringAsync();
+        Assert.Contains("\"Emsg\":\"2\"", firstRun);
+        Assert.Contains("[\"CORP\\\\jdoe\"]]", firstRun);
+        // a password no domain accepts
+        var check = await (await admin.PostAsync(fx.Site.Url("CredentialCheck.aspx"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["Username"] = "CORP\\jdoe", ["Password"] = "wrong" }))).Content.ReadAsStringAsync();
+        Assert.Equal("false", check.Trim());
+    }
 }

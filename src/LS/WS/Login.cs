@@ -81,7 +81,7 @@ namespace LS.WS
         }
 
         // The domain checks the password: a bind as the user to the domain's directory.
-        private static bool WindowsLogonValid(string domain, string name, string password)
+        internal static bool WindowsLogonValid(string domain, string name, string password)
         {
             try
             {
