@@ -25,5 +25,7 @@ namespace LS.Enums
         [Description("software detection")] SoftwareDetectionScan = 1 << 16,
         [Description("Entra ID")] TSYSAPI_AAD = 1 << 17,
         SCAN = 1 << 18,
+        // WR-3 (Asset/AssetScanTime.aspx): sources the page names that the scanning service does not report as indirect scans
+        VMwareWorkspaceOneUem = Airwatch, Vmware = 1 << 19, Aws = 1 << 20, Azure = 1 << 21,
     }
 }

@@ -62,6 +62,11 @@ namespace LS.WS
                     context.Response.End();
                     break;
                 }
+                case "showNotScannedTargets" when post:
+                    // the scan time page's box: show the scanning targets that never scanned the asset (kept for the session)
+                    context.Session[AssetScanTime.ShowNotScannedTargetsKey] = request["value"] == "1";
+                    context.Response.End();
+                    break;
                 case "getassets" when post:
                     GetAssets(context);
                     context.Response.End();

@@ -53,24 +53,34 @@ namespace LS.WS
 
         public static string MakeSummaryHeaderRow(string title, bool toggle, int colspan) => MakeSummaryHeaderRow(title, toggle, colspan, "", "", "", "");
 
-        /// <summary>The heading of a summary block; with <paramref name="url"/> it carries a link (text <paramref name="urlText"/>).</summary>
-        public static string MakeSummaryHeaderRow(string title, bool toggle, int colspan, string id, string url, string urlText, string cssClass)
+        /// <summary>The heading of a summary block, with its icon; rel names the block's rows (Asset/AssetScanTime.aspx's show/hide), id the row.</summary>
+        public static string MakeSummaryHeaderRow(string title, bool toggle, int colspan, string icon, string rel, string cssClass, string id)
         {
             var sb = new StringBuilder("<tr class=\"assetsummaryheader").Append(string.IsNullOrEmpty(cssClass) ? "" : " " + HttpUtility.HtmlAttributeEncode(cssClass)).Append('"');
             if (!string.IsNullOrEmpty(id)) sb.Append(" id=\"").Append(HttpUtility.HtmlAttributeEncode(id)).Append('"');
+            if (!string.IsNullOrEmpty(rel)) sb.Append(" rel=\"").Append(HttpUtility.HtmlAttributeEncode(rel)).Append('"');
             sb.Append("><td colspan=\"").Append(colspan).Append("\"><h3>");
             if (toggle) sb.Append("<a href=\"#\" class=\"toggleAllBtn\" data-expanded=\"0\"><img src=\"").Append(General.PathPrefix()).Append("images/expand.gif\" alt=\"\" /></a>");
-            sb.Append(HttpUtility.HtmlEncode(title));
-            if (!string.IsNullOrEmpty(url)) sb.Append(" <a href=\"").Append(HttpUtility.HtmlAttributeEncode(url)).Append("\">").Append(HttpUtility.HtmlEncode(urlText)).Append("</a>");
-            return sb.Append("</h3></td></tr>").ToString();
+            if (!string.IsNullOrEmpty(icon)) sb.Append(new CustomControls.LsIconControl(icon)).Append("&nbsp;");
+            return sb.Append(HttpUtility.HtmlEncode(title)).Append("</h3></td></tr>").ToString();
         }
 
-        public static string MakeSummaryHeaderRow(AssetSummaryHeaderRow row) => MakeSummaryHeaderRow(row.Title, false, 2, row.Id, "", "", "");
+        /// <summary>The column headings under a block's heading (Asset/AssetScanTime.aspx).</summary>
+        public static string MakeSummaryColumnsRow(string[] columns, string rel, string cssClass)
+        {
+            var sb = new StringBuilder("<tr class=\"assetsummarycolumns").Append(string.IsNullOrEmpty(cssClass) ? "" : " " + HttpUtility.HtmlAttributeEncode(cssClass))
+                .Append("\" rel=\"").Append(HttpUtility.HtmlAttributeEncode(rel ?? "")).Append("\">");
+            foreach (var column in columns) sb.Append("<td class=\"summaryGroupColumn\"><strong>").Append(HttpUtility.HtmlEncode(column)).Append("</strong></td>");
+            return sb.Append("</tr>").ToString();
+        }
+
+        public static string MakeSummaryHeaderRow(AssetSummaryHeaderRow row) => MakeSummaryHeaderRow(row.Title, false, 2, "", "", "", row.Id);
 
         /// <summary>A summary row: icon and title, then the value (HTML-encoded unless DoNotEncodeData), as a link
         /// when Url is set. A row without a value is left out.</summary>
         public static string MakeSummaryRow(AssetSummaryRow row)
         {
+            if (row.ColumnData != null) return MakeSummaryColumnsDataRow(row);
             var values = row.RowData != null ? row.RowData.Where(v => !string.IsNullOrWhiteSpace(v)).ToArray() : new[] { row.Data };
             if (values.All(string.IsNullOrWhiteSpace)) return "";
             var sb = new StringBuilder("<tr class=\"assetsummaryrow").Append(string.IsNullOrEmpty(row.Class) ? "" : " " + HttpUtility.HtmlAttributeEncode(row.Class)).Append('"');
@@ -89,6 +99,29 @@ namespace LS.WS
             if (!string.IsNullOrEmpty(row.Info)) sb.Append(" <span class=\"assetsummaryinfo\" title=\"").Append(HttpUtility.HtmlAttributeEncode(row.Info)).Append("\">&#9432;</span>");
             if (!string.IsNullOrEmpty(row.Warning)) sb.Append(" <span class=\"assetsummarywarning rred\">").Append(HttpUtility.HtmlEncode(row.Warning)).Append("</span>");
             return sb.Append("</td></tr>").ToString();
+        }
+
+        // a row of ColumnData: the title, the first value in a div (with the row's info, warning and extras), then the other values
+        private static string MakeSummaryColumnsDataRow(AssetSummaryRow row)
+        {
+            var sb = new StringBuilder("<tr class=\"").Append(row.BackgroundColor ? "ne " : "").Append("assetsummaryrow")
+                .Append(string.IsNullOrEmpty(row.Class) ? "" : " " + HttpUtility.HtmlAttributeEncode(row.Class)).Append('"');
+            if (!string.IsNullOrEmpty(row.Rel)) sb.Append(" rel=\"").Append(HttpUtility.HtmlAttributeEncode(row.Rel)).Append('"');
+            sb.Append("><td width=\"150\" align=\"right\" valign=\"top\"><strong>").Append(HttpUtility.HtmlEncode(row.Title)).Append(":</strong>&nbsp;</td>");
+            for (int i = 0; i < row.ColumnData.Length; i++)
+            {
+                sb.Append(i == 0 ? "<td align=\"left\" class=\"stippel\"><div>" : "<td>").Append(HttpUtility.HtmlEncode(row.ColumnData[i]));
+                if (i == 0)
+                {
+                    sb.Append("</div>");
+                    if (!string.IsNullOrEmpty(row.Info)) sb.Append(" <span class=\"assetsummaryinfo\" title=\"").Append(HttpUtility.HtmlAttributeEncode(row.Info)).Append("\">&#9432;</span>");
+                    if (!string.IsNullOrEmpty(row.Warning)) sb.Append(" <span class=\"assetsummarywarning rred\">").Append(HttpUtility.HtmlEncode(row.Warning)).Append("</span>");
+                    foreach (var extra in (row.Extras ?? new System.Collections.Generic.Dictionary<string, string>()).Where(x => !string.IsNullOrEmpty(x.Value)))
+                        sb.Append("<div class=\"assetsummaryextra\">").Append(HttpUtility.HtmlEncode(extra.Key)).Append(": ").Append(HttpUtility.HtmlEncode(extra.Value)).Append("</div>");
+                }
+                sb.Append("</td>");
+            }
+            return sb.Append("</tr>").ToString();
         }
     }
 }

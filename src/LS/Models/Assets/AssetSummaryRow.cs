@@ -18,5 +18,11 @@ namespace LS.Models.Assets
         public string Warning { get; set; }
         /// <summary>Several values shown one per line in place of Data.</summary>
         public string[] RowData { get; set; }
+        /// <summary>WR-3 (Asset/AssetScanTime.aspx): values in columns of their own after the title (the first in a div), in place of Data;
+        /// Extras are named values shown under the first.</summary>
+        public string[] ColumnData { get; set; }
+        public System.Collections.Generic.Dictionary<string, string> Extras { get; set; }
+        /// <summary>The row takes the striped background ("ne").</summary>
+        public bool BackgroundColor { get; set; }
     }
 }
