@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using MySqlConnector;
 
 namespace WebConsole.Tests;
 
@@ -27,6 +28,14 @@ public class NotReachedPagesFixture : IDisposable
         var browser = Site.Browser();
         await ConsoleSite.PostLogin(browser, Site.Url("login.aspx"), "", "", "defaultuser");
         return browser;
+    }
+
+    public object? Scalar(string sql)
+    {
+        using var conn = new MySqlConnection($"Server=127.0.0.1;Port=3306;Database={Site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        using var cmd = new MySqlCommand(sql, conn);
+        return cmd.ExecuteScalar();
     }
 
     public void Dispose() => Site.Dispose();
@@ -72,9 +81,15 @@ public class NotReachedPagesTests(NotReachedPagesFixture fx) : IClassFixture<Not
     }
 
     [Fact]
-    public async Task RootPagesCheckAWindowsAccount()
+    public async Task RootPagesCheckAWindowsAccountAndQueueARescan()
     {
         using var admin = await fx.Admin();
+        // rescan: the asset joins the scan queue the scanning service reads; an asset that is not there is refused
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\"}", await (await admin.PostAsync(fx.Site.Url("rescan.aspx?AssetID=2"), null)).Content.ReadAsStringAsync());
+        Assert.Equal("1", Convert.ToString(fx.Scalar("SELECT CONCAT(Type) FROM tsysscanqueue WHERE ScanTarget = '2'")));
+        Assert.Contains("\"Error\":true", await (await admin.PostAsync(fx.Site.Url("rescan.aspx?AssetID=99"), null)).Content.ReadAsStringAsync());
+        Assert.Equal(1L, fx.Scalar("SELECT COUNT(*) FROM tsysscanqueue"));
+
         // the first run's check answers "2" whatever the account (the first run does not stop on it) with the account as written
         var firstRun = await (await admin.PostAsync(fx.Site.Url("CredentialCheck.aspx?type=firstrun"),
             new FormUrlEncodedContent(new Dictionary<string, string> { ["Username"] = "CORP\\jdoe", ["Password"] = "secret" }))).Content.ReadAsStringAsync();

@@ -53,9 +53,6 @@ namespace ASP
             base.FrameworkInitialize();
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(ASP.rescan_aspx.@__fileDependencies);
-            // Validation of incoming request values is turned off for this page, so any code
-            // reading request input must handle raw text itself.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
