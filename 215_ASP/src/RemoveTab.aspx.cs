@@ -37,7 +37,6 @@ using LS.WS.UpdateProperty.ConfigurationManagement;
 using LS.WS.UpdateProperty.Network;
 using LS.WS.UpdateProperty.UpdateProperty.Other;
 using LS.WS.Windows;
-using Microsoft.Ajax.Utilities;
 
 
 public partial class RemoveTab : LS.NoViewStatePage

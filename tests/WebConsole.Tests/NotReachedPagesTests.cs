@@ -81,7 +81,7 @@ public class NotReachedPagesTests(NotReachedPagesFixture fx) : IClassFixture<Not
     }
 
     [Fact]
-    public async Task RootPagesCheckAWindowsAccountAndQueueARescan()
+    public async Task RootPagesCheckAWindowsAccountQueueARescanAndRemoveATab()
     {
         using var admin = await fx.Admin();
         // rescan: the asset joins the scan queue the scanning service reads; an asset that is not there is refused
@@ -89,6 +89,14 @@ public class NotReachedPagesTests(NotReachedPagesFixture fx) : IClassFixture<Not
         Assert.Equal("1", Convert.ToString(fx.Scalar("SELECT CONCAT(Type) FROM tsysscanqueue WHERE ScanTarget = '2'")));
         Assert.Contains("\"Error\":true", await (await admin.PostAsync(fx.Site.Url("rescan.aspx?AssetID=99"), null)).Content.ReadAsStringAsync());
         Assert.Equal(1L, fx.Scalar("SELECT COUNT(*) FROM tsysscanqueue"));
+
+        // a start page tab made by the add-tab dialog is removed, showing the one left; the last tab stays
+        var added = System.Text.Json.JsonDocument.Parse(await (await admin.PostAsync(fx.Site.Url("AddTabs.aspx"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["txtTabs"] = "Servers" }))).Content.ReadAsStringAsync()).RootElement.GetProperty("Emsg").GetString();
+        var left = Convert.ToString(fx.Scalar("SELECT tabid FROM tsysTabs WHERE TabName = 'Dashboard'"));
+        Assert.Equal(left, await (await admin.PostAsync(fx.Site.Url("RemoveTab.aspx?ID=" + added), null)).Content.ReadAsStringAsync());
+        Assert.Equal("0", await (await admin.PostAsync(fx.Site.Url("RemoveTab.aspx?ID=" + left), null)).Content.ReadAsStringAsync());
+        Assert.Equal(1L, fx.Scalar("SELECT COUNT(*) FROM tsysTabs"));
 
         // the first run's check answers "2" whatever the account (the first run does not stop on it) with the account as written
         var firstRun = await (await admin.PostAsync(fx.Site.Url("CredentialCheck.aspx?type=firstrun"),
