@@ -576,7 +576,7 @@ CREATE TABLE IF NOT EXISTS tblLinuxVolumes (
 -- an asset's scan errors: per section (ScanErrorHandler, CFGname) and per type (DbLogging.LogAssetError), cleared before each scan's own
 CREATE TABLE IF NOT EXISTS tblerrors (
   ErrorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, CFGname VARCHAR(150) NULL, Errortext VARCHAR(4000) NULL,
-  ErrorType INT NULL, KEY (AssetID)
+  ErrorType INT NULL, LastChanged DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID)
 );
 -- an asset's MAC rows as the scan save writes them (IpScanner.SaveAssetMacAddresses): the scan types that last found the MAC, whether it is a switch's SVI
 ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0,
