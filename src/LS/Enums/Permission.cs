@@ -72,7 +72,7 @@ namespace LS.Enums
         Asset = ViewAssets, AssetsReadOnly = ViewAssets, Monitor = ViewAssets, Asset_DetailChromeOsBook = 2302,
         Audit = ViewAssets, ApplicationAdmin = IsAdmin,
         // WR-3 (W5): the Windows cluster and Hyper-V log pages
-        AssetFieldView = ViewAssets, Asset = ViewAssets,
+        AssetFieldView = ViewAssets,
         // WR-12
         Manage_Scanning = ScanAssets,
         // WR-6: helpdesk actions' dialogs
