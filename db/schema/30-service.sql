@@ -904,3 +904,5 @@ ALTER TABLE tsysHubLinks ADD COLUMN IF NOT EXISTS LinkKey VARCHAR(200) NULL;
 -- SVC-7: the AD scan keeps a directory object's extra attribute values by its tblADObjects id (AdPropertyManager); Username/Userdomain
 -- are that object's sAMAccountName/Domain, which the user page joins to tblADusers
 ALTER TABLE tblADUserProperties ADD COLUMN IF NOT EXISTS AdObjectId INT NULL, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
+-- SVC-7: the manager of a directory computer, as the AD object save sets and clears it in the three subtype tables (ADObject.RemoveManagedBy)
+ALTER TABLE tblADComputers ADD COLUMN IF NOT EXISTS ManagerADObjectId INT NULL;

@@ -5,7 +5,7 @@ namespace PrineMex.Domain.SQL_Server;
 
 public partial class HyperVLog
 {
-    public object MessageContent { get; set; }
+    public string MessageContent { get; set; }
     public object NtlogMessage { get; set; }
 }
 
@@ -20,6 +20,6 @@ public partial class SqlServer
 
 public partial class WindowsClusterLog
 {
-    public object MessageContent { get; set; }
+    public string MessageContent { get; set; }
     public object NtlogMessage { get; set; }
 }

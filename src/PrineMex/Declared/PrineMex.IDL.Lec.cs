@@ -53,8 +53,6 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     }
     public void DeleteEmptyOUUsers(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "DELETE FROM tblADusers WHERE OU = ''");
     public void DeleteOldPackageExecutions(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => throw new NotImplementedException();
-    public dynamic GetAdObject(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId) => throw new NotImplementedException();
-    public dynamic GetAdObjectRelations(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId) => throw new NotImplementedException();
     // the installation's cloud links (tsysCloudConfiguration rows)
     public int GetCloudConfigurationCount(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn) => System.Convert.ToInt32(instance.ExecuteScalar(conn, "SELECT COUNT(*) FROM tsysCloudConfiguration"));
     // the database's date moved by a number of days, for the WHERE clauses of the cleanup
@@ -111,7 +109,6 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     // the web console's built-in admin login (tsysconfig.adminlogin, as the login page reads it)
     public bool IsAdminLoginEnabled(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => System.Convert.ToBoolean(db.ExecuteScalar(connection, "SELECT adminlogin FROM tsysconfig"));
     public void RemoveOldCurrentScans(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => db.ExecuteNonQuery(connection, "DELETE FROM tsysCurrentScans WHERE Scanserver = @Scanserver", db.NewDBParameter("@Scanserver", thisServer));
-    public int SetAdObjectManager(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, string subtypeTableName, int objectId, int objectId4) => throw new NotImplementedException();
     public void TruncateDeviceRecognition(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "TRUNCATE TABLE tblDeviceRecognition");
     public void TruncateRecognitionQueue(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "TRUNCATE TABLE tsysRecognitionQueue");
     public void UpdateActionPath(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection, string thisServer) => throw new NotImplementedException();

@@ -19,7 +19,6 @@ public partial class LecMessageHandlerFactory : PrineMex.LECServiceAgent.SA.ILec
 
 public partial class NtlogMessageManager : PrineMex.IBL.DriverScanning.INtlogMessageManager
 {
-    public object GetOrCreateNtLogMessage(object messageContent) => throw new NotImplementedException();
 }
 
 public partial class SafePassiveFingerprintResolver : PrineMex.LECServiceAgent.Interfaces.ISA.ISafePassiveFingerprintResolver

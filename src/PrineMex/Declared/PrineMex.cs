@@ -74,9 +74,9 @@ public partial interface ISqlRepository
     void DeleteAdObjectRelation(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int parent, int child);
     void DeleteEmptyOUUsers(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
     void DeleteOldPackageExecutions(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
-    dynamic GetAdObject(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId);
+    System.Data.DataTable GetAdObject(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId);
     int GetAdObjectId(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection sqlConnection, string arg2, string domain);
-    dynamic GetAdObjectRelations(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId);
+    System.Data.DataTable GetAdObjectRelations(PrineMex.DL.Infrastructure.DB instance, System.Data.IDbConnection conn, int objectId);
     int GetAssetIdForAssetUnique(PrineMex.DL.Infrastructure.DB instance, string assetUnique);
     int GetCloudConfigurationCount(PrineMex.Utilities.Data.IDB db, System.Data.IDbConnection connection);
     string GetCurrentDateCondition(int days);

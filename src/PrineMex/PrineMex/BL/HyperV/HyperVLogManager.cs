@@ -9,6 +9,26 @@ namespace PrineMex.BL.HyperV;
 /// are those of hosts it scans.</summary>
 public partial class HyperVLogManager
 {
+    /// <summary>A host's log is read when the asset is a Hyper-V host: the Hyper-V scan keeps virtual machines under it.</summary>
+    public bool AssetIsHyperVLogScannable(PrineMex.Domain.Asset asset, PrineMex.DL.DatabaseContext dbContext)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(dbContext);
+        return System.Convert.ToInt32(db.ExecuteScalar(conn, "SELECT COUNT(*) FROM tblHyperVGuest WHERE AssetID = @AssetID",
+            db.NewDBParameter("@AssetID", asset.Id))) > 0;
+    }
+
+    /// <summary>The Hyper-V log section of an agent or push scan: a row per event under the host, its text's tblNtlogMessage row
+    /// (NtlogMessage, as the scan's reading set it), stamped with the section's scan date.</summary>
+    public void SaveHyperVLogsOfAsset(PrineMex.Domain.HyperV.HyperVLogScanResult hyperVLogs, object assetIdNumeric, System.DateTime startDate, IDbContext dbContext)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(dbContext);
+        foreach (var log in hyperVLogs.Logs)
+        {
+            db.ExecuteNonQuery(conn, "INSERT INTO tblHyperVLog (HyperVHostScannedId, EventMessageId, TimeGenerated) VALUES (@AssetID, @MessageID, @Date)",
+                db.NewDBParameter("@AssetID", assetIdNumeric), db.NewDBParameter("@MessageID", log.NtlogMessage), db.NewDBParameter("@Date", startDate));
+        }
+    }
+
     private const string OfServer = "DELETE l FROM tblHyperVLog l JOIN tblAssets a ON a.AssetID = l.HyperVHostScannedId WHERE a.Scanserver = @Server";
 
     public void RemoveOlderThanAndSave(int days, object thisServer, IDbContext dbContext)

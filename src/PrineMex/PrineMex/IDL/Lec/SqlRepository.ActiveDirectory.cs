@@ -63,4 +63,21 @@ public partial class SqlRepository
 
     public void SetEmailForUser(DB db, IDbConnection conn, string email, int userId) =>
         db.ExecuteNonQuery(conn, "UPDATE htblusers SET email=@email WHERE userid=@userid", db.NewDBParameter("@email", email), db.NewDBParameter("@userid", userId));
+
+    /// <summary>The memberships the object is in, as parent or child (ChildAdObjectID, ParentAdObjectID).</summary>
+    public DataTable GetAdObjectRelations(DB instance, IDbConnection conn, int objectId) =>
+        instance.ExecuteDataset(conn, "SELECT ChildAdObjectID, ParentAdObjectID FROM tblADMembership WHERE ParentAdObjectID=@ADObjectID OR ChildAdObjectID=@ADObjectID",
+            instance.NewDBParameter("@ADObjectID", objectId));
+
+    /// <summary>The manager links the object is in, as managed object or manager (ADObjectID, ManagerADObjectId), from the three
+    /// tables that carry a manager.</summary>
+    public DataTable GetAdObject(DB instance, IDbConnection conn, int objectId) =>
+        instance.ExecuteDataset(conn, string.Join(" UNION ALL ", new[] { "tblADUsers", "tblADGroups", "tblADComputers" }.Select(table =>
+                $"SELECT ADObjectID, ManagerADObjectId FROM {table} WHERE ManagerADObjectId IS NOT NULL AND (ADObjectID=@ADObjectID OR ManagerADObjectId=@ADObjectID)")),
+            instance.NewDBParameter("@ADObjectID", objectId));
+
+    /// <summary>Sets the object's manager in its subtype table while the manager still exists in tblADObjects; the rows updated.</summary>
+    public int SetAdObjectManager(DB instance, IDbConnection conn, string subtypeTableName, int objectId, int managerObjectId) =>
+        instance.ExecuteNonQuery(conn, "UPDATE " + subtypeTableName + " SET ManagerADObjectId=@Manager WHERE ADObjectID=@ADObjectID AND EXISTS (SELECT 1 FROM tblADObjects WHERE ADObjectID=@Manager)",
+            instance.NewDBParameter("@Manager", managerObjectId), instance.NewDBParameter("@ADObjectID", objectId));
 }

@@ -1,0 +1,93 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Xml;
+using PrineMex.AD;
+using PrineMex.Logging;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// Saves the agent queue and the AD scan reach behind the points they stop at here, on the service's own wiring: a Windows agent
+/// scan's Hyper-V log section (PushScanningService reads the section's events and saves them as CompareData does; without a licence
+/// the queue's Windows scan stops before its XML is read, so the test begins behind that check), and an AD object's memberships and
+/// manager (ADObject.WriteRelationsToDb after WriteToDb; the objects are read through DirectoryEntry, Windows only, so they are built
+/// as their constructors leave them, as AdPropertySaveTests does).
+/// </summary>
+[Collection("PrineMex in-process")]
+public class SvcmiscSaveTests
+{
+    private const string Db = "svcmisc_test_save";
+    private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
+
+    public SvcmiscSaveTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
+
+    [Fact]
+    public void A_windows_agent_scans_hyper_v_log_events_are_saved_under_the_host_with_their_texts_once()
+    {
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName) VALUES (701, 'HV01', 'HV01'), (702, 'PC02', 'PC02'); INSERT INTO tblHyperVGuest (AssetID, Name) VALUES (701, 'vm1')");
+        var push = (PushScanningService)DiContainer.GetInstance<PrineMex.BL.Echo.IPushScanning>();
+        var section = new XmlDocument();
+        section.LoadXml("<HYPERVLOG><LOG><MessageContent>The virtual machine 'vm1' started.</MessageContent></LOG>" +
+                        "<LOG><MessageContent>The virtual machine 'vm1' was turned off.</MessageContent></LOG><LOG><MessageContent>THE virtual machine 'vm1' started.</MessageContent></LOG></HYPERVLOG>");
+        var logs = new PrineMex.Domain.HyperV.HyperVLogScanResult();
+        foreach (XmlNode node in section.DocumentElement!.ChildNodes) logs.Logs.Add(push.GetHyperVLogFromNode(node));
+        var scanned = new DateTime(2026, 12, 19, 10, 0, 0);
+        var manager = DiContainer.GetInstance<PrineMex.IBL.HyperV.IHyperVLogManager>();
+        using (var ctx = new PrineMex.DL.Toolkit.DbContextFactory().Create(PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection()))
+            manager.SaveHyperVLogsOfAsset(logs, 701, scanned, ctx);
+        // one text row per text (case aside), the events under the host at the scan's date
+        Assert.Equal("The virtual machine 'vm1' started.\nThe virtual machine 'vm1' was turned off.", Sql(Db, "SELECT Message FROM tblNtlogMessage ORDER BY MessageID"));
+        Assert.Equal("701\tThe virtual machine 'vm1' started.\t2026-12-19 10:00:00\n701\tThe virtual machine 'vm1' was turned off.\t2026-12-19 10:00:00\n701\tThe virtual machine 'vm1' started.\t2026-12-19 10:00:00",
+            Sql(Db, "SELECT l.HyperVHostScannedId, m.Message, l.TimeGenerated FROM tblHyperVLog l JOIN tblNtlogMessage m ON m.MessageID = l.EventMessageId ORDER BY l.Id"));
+        // the Windows scan reads the Hyper-V log of hosts only (behind its own licence check)
+        using var conn = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        using var db = new PrineMex.DL.DatabaseContext(conn);
+        Assert.True(manager.AssetIsHyperVLogScannable(new PrineMex.Domain.Asset { Id = 701 }, db));
+        Assert.False(manager.AssetIsHyperVLogScannable(new PrineMex.Domain.Asset { Id = 702 }, db));
+    }
+
+    private static T Scanned<T>(string sam, string dn, string manager = null, params string[] parents) where T : ADObject
+    {
+        var o = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
+        void Set(string field, object value) => typeof(ADObject).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(o, value);
+        Set("AdValues", new Dictionary<string, object>(StringComparer.InvariantCultureIgnoreCase)
+            { ["sAMAccountName"] = sam, ["distinguishedName"] = dn, ["domain"] = "MILETRA", ["enabled"] = true, ["passwordneverexpires"] = false, ["passwordrequired"] = true, ["usercannotchangepassword"] = false });
+        Set("_domain", "MILETRA");
+        Set("Parents", parents.ToList());
+        Set("Children", new List<string>());
+        Set("Managed", new List<string>());
+        Set("_manager", manager);
+        Set("_adPropertyManager", new PrineMex.DL.Repositories.ActiveDirectory.AdPropertyManager(
+            new PrineMex.DL.Repositories.ActiveDirectory.AdPropertyRepository(new PrineMex.DL.Toolkit.DbContextFactory()), new PrineMex.DL.Toolkit.DbContextFactory()));
+        o.adProperties = [];
+        return o;
+    }
+
+    private static int Save(ADObject scanned, bool relations = false)
+    {
+        using var conn = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        conn.Open();
+        var missing = false;
+        var id = scanned.WriteToDb(conn, new DateTime(2026, 12, 19, 9, 0, 0), LogSection.AdplusScanProcess, ref missing);
+        if (relations) scanned.WriteRelationsToDb(null, "", "", null, conn, LogSection.AdplusScanProcess, ServiceStart.ScanConfig);
+        return id;
+    }
+
+    [Fact]
+    public void An_ad_users_groups_and_manager_are_linked_and_unlinked_as_the_directory_changes()
+    {
+        const string staff = "cn=staff,cn=Users,dc=miletra,dc=test", boss = "cn=boss,cn=Users,dc=miletra,dc=test";
+        var group = Save(Scanned<AdGroup>("staff", staff));
+        var manager = Save(Scanned<AdUser>("boss", boss));
+        var user = Save(Scanned<AdUser>("dave", "cn=dave,cn=Users,dc=miletra,dc=test", boss, staff), relations: true);
+        Assert.Equal($"{group}\t{user}", Sql(Db, $"SELECT ParentAdObjectID, ChildAdObjectID FROM tblADMembership WHERE ChildAdObjectID = {user}"));
+        Assert.Equal($"{manager}", Sql(Db, $"SELECT ManagerADObjectId FROM tblADusers WHERE ADObjectId = {user}"));
+
+        // next scan: out of the group, no manager
+        Save(Scanned<AdUser>("dave", "cn=dave,cn=Users,dc=miletra,dc=test"), relations: true);
+        Assert.Equal("", Sql(Db, $"SELECT ParentAdObjectID FROM tblADMembership WHERE ChildAdObjectID = {user}"));
+        Assert.Equal("NULL", Sql(Db, $"SELECT IFNULL(ManagerADObjectId, 'NULL') FROM tblADusers WHERE ADObjectId = {user}"));
+    }
+}
