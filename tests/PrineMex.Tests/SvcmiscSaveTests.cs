@@ -90,4 +90,16 @@ public class SvcmiscSaveTests
         Assert.Equal("", Sql(Db, $"SELECT ParentAdObjectID FROM tblADMembership WHERE ChildAdObjectID = {user}"));
         Assert.Equal("NULL", Sql(Db, $"SELECT IFNULL(ManagerADObjectId, 'NULL') FROM tblADusers WHERE ADObjectId = {user}"));
     }
+
+    // the AD binds keep the stored credential that worked for a domain as the domain's own, first (once)
+    [Fact]
+    public void A_credential_that_worked_for_a_domain_is_offered_first_for_it_next_time()
+    {
+        Sql(Db, "DELETE FROM tsysDomainCredentials WHERE Domain = 'LAB'; INSERT INTO tsysDomainCredentials (Domain, CredID, Priority) VALUES ('LAB', 3, 1)");
+        var credentials = ServiceStart.ScanConfig.CredentialManager;
+        credentials.SetCorrectCredentialForDomain("LAB", PrineMex.Utilities.Credentials.CredentialFamily.ActiveDirectory, 5);
+        credentials.SetCorrectCredentialForDomain("LAB", PrineMex.Utilities.Credentials.CredentialFamily.ActiveDirectory, 5);
+        credentials.SetCorrectCredentialForDomain("LAB", PrineMex.Utilities.Credentials.CredentialFamily.ActiveDirectory, 3);
+        Assert.Equal("5\t0\n3\t1", Sql(Db, "SELECT CredID, Priority FROM tsysDomainCredentials WHERE Domain = 'LAB' ORDER BY Priority"));
+    }
 }

@@ -54,4 +54,16 @@ public partial class CredentialManager : Miletra.Scanning.ICredentialManager
         if (added > 0) db.ExecuteNonQuery("UPDATE tsysupdate SET Credentials=GETDATE()");
         PrineMex.Logging.Logger.LogSection(PrineMex.Logging.LogSection.Credentials, PrineMex.Logging.LogLevel.Debug, $"{sNMP} credential {id} works for {target}");
     }
+    // the credential that worked for this domain is kept as one of the domain's credentials (tsysDomainCredentials), before those
+    // it already had, as SetCorrectCredentialForIpMacAddress keeps one for an IP; one the domain already has keeps its place
+    public void SetCorrectCredentialForDomain(string domain, object family, object id)
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        if (string.IsNullOrWhiteSpace(domain)) return;
+        var added = db.ExecuteNonQuery("INSERT INTO tsysDomainCredentials (Domain, CredID, Priority) SELECT @Domain, @CredID, COALESCE(MIN(Priority), 1) - 1 " +
+            "FROM tsysDomainCredentials WHERE Domain = @Domain HAVING COALESCE(SUM(CASE WHEN CredID = @CredID THEN 1 ELSE 0 END), 0) = 0",
+            db.NewDBParameter("@Domain", domain), db.NewDBParameter("@CredID", System.Convert.ToInt32(id)));
+        if (added > 0) db.ExecuteNonQuery("UPDATE tsysupdate SET Credentials=GETDATE()");
+        PrineMex.Logging.Logger.LogSection(PrineMex.Logging.LogSection.Credentials, PrineMex.Logging.LogLevel.Debug, $"{family} credential {id} works for domain {domain}");
+    }
 }
