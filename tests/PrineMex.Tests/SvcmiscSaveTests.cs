@@ -102,4 +102,23 @@ public class SvcmiscSaveTests
         credentials.SetCorrectCredentialForDomain("LAB", PrineMex.Utilities.Credentials.CredentialFamily.ActiveDirectory, 3);
         Assert.Equal("5\t0\n3\t1", Sql(Db, "SELECT CredID, Priority FROM tsysDomainCredentials WHERE Domain = 'LAB' ORDER BY Priority"));
     }
+
+    // the ADSI schedule's non-Windows computer (AdsiScheduleScanner.DoActionsForNonWindows): the asset its AD object is linked to
+    [Fact]
+    public void A_non_windows_computer_in_ad_is_linked_to_its_asset_and_new_ones_wait_for_a_licence()
+    {
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac) VALUES (711, 'nas1', 'nas1', '192.0.2.71', '02:00:00:00:07:11'), (712, 'prn1', 'PRN1', '192.0.2.72', NULL)");
+        var computers = DiContainer.GetInstance<PrineMex.IBL.ActiveDirectory.IAdComputerManager>();
+        using var conn = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        using var ctx = new PrineMex.DL.Toolkit.DbContextFactory().Create(conn);
+        Assert.Equal(711, computers.AddNonWindowsComputer("192.0.2.99", "02:00:00:00:07:11", "nas1", "MILETRA", ctx));
+        Assert.Equal(712, computers.AddNonWindowsComputer("192.0.2.72", "", "PRN1", "MILETRA", ctx));
+        // a computer no asset holds: without a licence no asset is added
+        Assert.Equal(0, computers.AddNonWindowsComputer("192.0.2.73", "", "cam1", "MILETRA", ctx));
+        Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tblAssets WHERE IPAddress = '192.0.2.73'"));
+        // behind that check: the asset under the IP scan's key for a named device, found again by its name and address
+        var id = PrineMex.BL.Aix.AdComputerManager.Add(PrineMex.DL.Infrastructure.DB.Instance, conn, "192.0.2.73", null, "cam1", "MILETRA");
+        Assert.Equal($"MILETRA/cam1/{ServiceStart.ScanConfig.SiteId}\tMILETRA\t8\t1", Sql(Db, $"SELECT REPLACE(a.AssetUnique, '\\\\', '/'), a.Domain, a.ScannedBy, c.State FROM tblAssets a JOIN tblAssetCustom c ON c.AssetID = a.AssetID WHERE a.AssetID = {id}"));
+        Assert.Equal(id, computers.AddNonWindowsComputer("192.0.2.73", "", "cam1", "MILETRA", ctx));
+    }
 }

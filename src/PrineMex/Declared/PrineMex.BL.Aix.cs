@@ -1,11 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.BL.Aix;
 
-public partial class AdComputerManager : PrineMex.IBL.ActiveDirectory.IAdComputerManager
-{
-    public int AddNonWindowsComputer(string ipAddress, object macAddress, string computerName, string netbios, object context) => throw new NotImplementedException();
-}
-
 public partial class AixManager : PrineMex.IBL.Aix.IAixManager
 {
     public void SaveAixData(object e, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
