@@ -121,4 +121,22 @@ public class SvcmiscSaveTests
         Assert.Equal($"MILETRA/cam1/{ServiceStart.ScanConfig.SiteId}\tMILETRA\t8\t1", Sql(Db, $"SELECT REPLACE(a.AssetUnique, '\\\\', '/'), a.Domain, a.ScannedBy, c.State FROM tblAssets a JOIN tblAssetCustom c ON c.AssetID = a.AssetID WHERE a.AssetID = {id}"));
         Assert.Equal(id, computers.AddNonWindowsComputer("192.0.2.73", "", "cam1", "MILETRA", ctx));
     }
+
+    // the duplicate cleanup job (toggle and licence: the test begins behind both, calling the managers as DuplicatesCleanup does)
+    [Fact]
+    public void Duplicate_software_rows_are_removed_keeping_the_last_changed_a_limited_number_of_assets_a_run()
+    {
+        Sql(Db, "DELETE FROM tblSoftware WHERE AssetID IN (731, 732); DELETE FROM tblMacApplications WHERE AssetID = 733;" +
+                "INSERT INTO tblSoftware (AssetID, softID, softwareVersion, CurrentUser, LastChanged) VALUES (731, 5, '1.0', NULL, '2026-01-01'), (731, 5, '1.1', 0, '2026-03-01'), " +
+                "(731, 5, '1.0', 1, '2026-01-01'), (731, 5, '0.9', NULL, '2026-02-01'), (731, 6, '2.0', NULL, '2026-01-01'), (732, 5, '1.0', NULL, '2026-01-01'), (732, 5, '1.0', NULL, '2026-01-02');" +
+                "INSERT INTO tblMacApplications (AssetID, Name, SoftwareUniID, Path, Version) VALUES (733, 'Safari', 9, '/Applications/Safari.app', '17.0'), (733, 'Safari', 9, '/Applications/Safari.app', '17.1'), (733, 'Safari', 9, '/Users/a/Safari.app', '16.0')");
+        var software = DiContainer.GetInstance<PrineMex.IBL.Softwares.ISoftwareManager>();
+        using var ctx = new PrineMex.DL.Toolkit.DbContextFactory().Create(PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection());
+        Assert.Equal(2, software.CleanUpSoftwareDuplicates(ctx, 1));
+        Assert.Equal("731\t5\t1.0\t1\n731\t5\t1.1\t0\n731\t6\t2.0\tNULL\n732\t5\t1.0\tNULL\n732\t5\t1.0\tNULL",
+            Sql(Db, "SELECT AssetID, softID, softwareVersion, IFNULL(CurrentUser, 'NULL') FROM tblSoftware WHERE AssetID IN (731, 732) ORDER BY AssetID, softID, CurrentUser DESC, softwareVersion"));
+        Assert.Equal(1, software.CleanUpSoftwareDuplicates(ctx, 1));
+        Assert.Equal(1, software.CleanUpMacApplicationDuplicates(ctx, 10));
+        Assert.Equal("/Applications/Safari.app\t17.1\n/Users/a/Safari.app\t16.0", Sql(Db, "SELECT Path, Version FROM tblMacApplications WHERE AssetID = 733 ORDER BY Path"));
+    }
 }

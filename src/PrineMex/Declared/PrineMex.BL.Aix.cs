@@ -388,8 +388,6 @@ public partial class SoftwareHistoryManager : PrineMex.IBL.DatabaseCleaning.ISof
 
 public partial class SoftwareManager : PrineMex.IBL.Softwares.ISoftwareManager
 {
-    public int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
-    public int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet) => throw new NotImplementedException();
     public PrineMex.Domain.MsStore.Software MapMsStoreScanResultToSoftware(PrineMex.Domain.MsStore.MsStoreScanResult result, int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
 }
 

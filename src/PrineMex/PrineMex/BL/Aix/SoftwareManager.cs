@@ -12,6 +12,43 @@ public partial class SoftwareManager
 
     private static IDbDataParameter P(string name, object value) => DB.Instance.NewDBParameter(name, value ?? DBNull.Value);
 
+    /// <summary>The duplicate cleanup: a program stands once per asset and user scope (softID, CurrentUser), as the software save
+    /// matches its rows; of more rows the last changed one stays. At most <paramref name="maxAmountOfIdsToGet"/> assets a run; the rows removed.</summary>
+    public int CleanUpSoftwareDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet)
+    {
+        var conn = Connection(dbContext);
+        DB.Instance.OpenConn(conn);
+        using var duplicates = DB.Instance.ExecuteDataset(conn,
+            "SELECT AssetID, softID, COALESCE(CurrentUser, 0) AS CurrentUser, COUNT(*) AS Copies FROM tblSoftware GROUP BY AssetID, softID, COALESCE(CurrentUser, 0) HAVING COUNT(*) > 1 ORDER BY AssetID");
+        var assets = duplicates.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["AssetID"])).Distinct().Take(maxAmountOfIdsToGet).ToHashSet();
+        var removed = 0;
+        foreach (var row in duplicates.Rows.Cast<DataRow>().Where(r => assets.Contains(Convert.ToInt32(r["AssetID"]))))
+        {
+            removed += DB.Instance.ExecuteNonQuery(conn,
+                "DELETE FROM tblSoftware WHERE AssetID = @AssetID AND softID = @SoftID AND COALESCE(CurrentUser, 0) = @CurrentUser ORDER BY LastChanged LIMIT @Extra",
+                P("@AssetID", row["AssetID"]), P("@SoftID", row["softID"]), P("@CurrentUser", Convert.ToInt32(row["CurrentUser"])), P("@Extra", Convert.ToInt32(row["Copies"]) - 1));
+        }
+        return removed;
+    }
+
+    /// <summary>The duplicate cleanup of Mac applications: one row per asset, program (tblSoftwareUni) and path, as the Mac save matches
+    /// them; of more rows the newest stays. At most <paramref name="maxAmountOfIdsToGet"/> assets a run; the rows removed.</summary>
+    public int CleanUpMacApplicationDuplicates(Miletra.EF.Toolkit.IDbContext dbContext, int maxAmountOfIdsToGet)
+    {
+        var conn = Connection(dbContext);
+        DB.Instance.OpenConn(conn);
+        using var duplicates = DB.Instance.ExecuteDataset(conn,
+            "SELECT DISTINCT AssetID FROM tblMacApplications GROUP BY AssetID, SoftwareUniID, Path HAVING COUNT(*) > 1 ORDER BY AssetID");
+        var removed = 0;
+        foreach (var assetId in duplicates.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["AssetID"])).Take(maxAmountOfIdsToGet))
+        {
+            removed += DB.Instance.ExecuteNonQuery(conn,
+                "DELETE a FROM tblMacApplications a JOIN tblMacApplications b ON b.AssetID = a.AssetID AND b.SoftwareUniID <=> a.SoftwareUniID AND b.Path <=> a.Path AND b.AppID > a.AppID " +
+                "WHERE a.AssetID = @AssetID", P("@AssetID", assetId));
+        }
+        return removed;
+    }
+
     public IEnumerable<Software> GetWindowsSoftwareByAssetId(int assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext)
     {
         using var rows = DB.Instance.ExecuteDataset(Connection(dbContext),
