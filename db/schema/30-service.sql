@@ -916,3 +916,5 @@ CREATE TABLE IF NOT EXISTS tblSoftwareHist (
   Installdate DATETIME NULL, Action INT NOT NULL, CurrentUser TINYINT(1) NULL, MSI TINYINT(1) NOT NULL DEFAULT 0, MsStore TINYINT(1) NOT NULL DEFAULT 0,
   Is32Bit TINYINT(1) NULL, lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID)
 );
+-- SVC-7: the manager of a directory computer, as the AD object save sets and clears it in the three subtype tables (ADObject.RemoveManagedBy)
+ALTER TABLE tblADComputers ADD COLUMN IF NOT EXISTS ManagerADObjectId INT NULL;
