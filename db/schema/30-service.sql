@@ -904,3 +904,5 @@ ALTER TABLE tsysHubLinks ADD COLUMN IF NOT EXISTS LinkKey VARCHAR(200) NULL;
 -- SVC-7: the AD scan keeps a directory object's extra attribute values by its tblADObjects id (AdPropertyManager); Username/Userdomain
 -- are that object's sAMAccountName/Domain, which the user page joins to tblADusers
 ALTER TABLE tblADUserProperties ADD COLUMN IF NOT EXISTS AdObjectId INT NULL, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
+-- SVC-9: a Workspace ONE UEM (AirWatch) credential's server URL, the console's "Server URL" field (Credential.ApiURL)
+ALTER TABLE tsysCredentials ADD COLUMN IF NOT EXISTS ApiURL VARCHAR(1000) NULL;

@@ -35,6 +35,15 @@ public partial class CredentialManager : Miletra.Scanning.ICredentialManager
         return keyRing;
     }
 
+    // the credentials the web console mapped to a Chrome OS / Workspace ONE (AirWatch) scanning target, in their priority order
+    public System.Collections.Generic.List<PrineMex.Utilities.Credentials.ICredential> GetCredentialsForChromeOsTarget(int scanningTargetId)
+        => Credentials(scanConfig.TsysChromeOsScanningTargetCredentials.GetData(scanningTargetId));
+    public System.Collections.Generic.List<PrineMex.Utilities.Credentials.ICredential> GetCredentialsForVMwareWorkspaceOneUemTarget(int scanningTargetId)
+        => Credentials(scanConfig.TsysAirWatchScanningTargetCredentials.GetData(scanningTargetId));
+
+    private System.Collections.Generic.List<PrineMex.Utilities.Credentials.ICredential> Credentials(System.Collections.Generic.List<int> credIds)
+        => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(credIds, scanConfig.TsysCredentials.GetData), c => c != null));
+
     private PrineMex.Utilities.Credentials.KeyRing Ring(System.Collections.Generic.List<int> credIds)
     {
         var keyRing = new PrineMex.Utilities.Credentials.KeyRing();

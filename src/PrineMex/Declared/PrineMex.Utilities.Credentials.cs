@@ -5,7 +5,7 @@ public enum CredentialFamily { ActiveDirectory, ADSI, CredentialSnmp, Credential
 
 public partial interface ICredential
 {
-    dynamic ApiKey { get; set; }
+    System.Security.SecureString ApiKey { get; set; }
     object ApiURL { get; set; }
     SnmpSharpNet.AuthenticationDigests AuthenticationDigest { get; set; }
     string Context { get; set; }
@@ -77,6 +77,8 @@ public partial class Credential : global::PrineMex.Domain.SystemCredential, ICre
         SSHKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["SSHKey"]);
         SshSubType = string.IsNullOrEmpty(SSHKey) ? global::PrineMex.Utilities.Strings.SshCredentialSubType.UserPass : global::PrineMex.Utilities.Strings.SshCredentialSubType.Key;
         ApiKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["ApiKey"]);
+        ((ICredential)this).ApiKey = ApiKey is string apiKey ? global::PrineMex.Utilities.Strings.MyStrings.StringToSecureString(apiKey) : null;
+        ApiURL = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["ApiURL"]);
         ((ICredential)this).JsonKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["JsonKey"]) is string jsonKey ? global::PrineMex.Utilities.Strings.MyStrings.StringToSecureString(jsonKey) : null;
     }
 
@@ -90,6 +92,7 @@ public partial class Credential : global::PrineMex.Domain.SystemCredential, ICre
     public string GetSudo(System.Collections.Generic.List<ICredential> credentials) => string.IsNullOrEmpty((string)Password2) ? Password : (string)Password2;
     public dynamic Id { get; set; }
     public bool IsGlobal { get; set; }
+    System.Security.SecureString ICredential.ApiKey { get; set; }
     System.Security.SecureString ICredential.JsonKey { get; set; }
     System.Security.SecureString ICredential.Password { get; set; }
     public dynamic Password2 { get; set; }

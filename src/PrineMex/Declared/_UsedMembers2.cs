@@ -9,8 +9,8 @@ namespace Miletra.Scanning
         public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(global::PrineMex.Domain.Scanning.ScanningAsset arg0, string arg1, bool arg2) => throw new NotImplementedException();
         public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(string arg0, string arg1, string arg2, string arg3, string arg4, bool arg5, global::PrineMex.Logging.LogSection arg6) => throw new NotImplementedException();
         public void SetCorrectCredentialForDomain(string arg0, dynamic arg1, object arg2) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Utilities.Credentials.ICredential> GetCredentialsForChromeOsTarget(int arg0) => throw new NotImplementedException();
-        public object GetCredentialsForVMwareWorkspaceOneUemTarget(dynamic arg0) => throw new NotImplementedException();
+        public global::System.Collections.Generic.List<global::PrineMex.Utilities.Credentials.ICredential> GetCredentialsForChromeOsTarget(int scanningTargetId);
+        public global::System.Collections.Generic.List<global::PrineMex.Utilities.Credentials.ICredential> GetCredentialsForVMwareWorkspaceOneUemTarget(int scanningTargetId);
     }
 }
 namespace PrineMex.BL
