@@ -983,7 +983,19 @@ public partial class SystemCommandsValidator : Miletra.PassiveScanning.Domain.Pa
 public partial class SystemInfoHelper : PrineMex.IBL.Helper.ISystemInfoHelper
 {
     public bool IsEnoughDiskSpaceAvailable(string file, int arg1) => throw new NotImplementedException();
-    public bool IsEnoughMemoryAvailable(System.Action<string> info) => throw new NotImplementedException();
+    // the relay's agent scans are processed only with 500MB of physical memory free (SynchronizeEchoAssetsJob's check); the free memory
+    // is the kernel's MemAvailable on Linux, elsewhere what the runtime's last GC saw (the machine's total less what is in use)
+    private const long RequiredFreeMemoryBytes = 500L * 1024 * 1024;
+    public bool IsEnoughMemoryAvailable(System.Action<string> info)
+    {
+        var memory = System.GC.GetGCMemoryInfo();
+        var free = memory.TotalAvailableMemoryBytes - memory.MemoryLoadBytes;
+        if (System.IO.File.Exists("/proc/meminfo"))
+            foreach (var line in System.IO.File.ReadLines("/proc/meminfo"))
+                if (line.StartsWith("MemAvailable:")) free = long.Parse(line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries)[1]) * 1024;
+        info?.Invoke($"Available memory: {free / (1024 * 1024)}MB, required: {RequiredFreeMemoryBytes / (1024 * 1024)}MB.");
+        return free >= RequiredFreeMemoryBytes;
+    }
 }
 
 public partial class SystemOrchestrator : Miletra.PassiveScanning.Domain.Parsers.ISystemOrchestrator

@@ -236,7 +236,18 @@ public partial class LocalInstallationNotificationManager : PrineMex.IBL.ILocalI
             db.NewDBParameter("@KbUrl", arg0.KbUrl), db.NewDBParameter("@CustomKbUrlTitle", arg0.CustomKbUrlTitle), db.NewDBParameter("@IsDismissable", arg0.IsDismissable),
             db.NewDBParameter("@PermissionId", arg0.PermissionId));
     }
-    public void AddAndSaveNonExistingHighMemoryUsageNotification(string msg, string desc, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    // the warning that the relay's agent scans were not processed for want of memory (SynchronizeEchoAssetsJob), once: a notification
+    // of the same title already shown is not added again
+    public void AddAndSaveNonExistingHighMemoryUsageNotification(string msg, string desc, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(dbContext);
+        if (System.Convert.ToInt32(db.ExecuteScalar(conn, "SELECT COUNT(*) FROM tsysInstallationNotifications WHERE Title = @Title", db.NewDBParameter("@Title", msg))) > 0) return;
+        AddAndSave(new PrineMex.Domain.vCenter.LocalInstallationNotification
+        {
+            Category = PrineMex.Domain.Enums.LocalInstallationNotification.Category.Cloud, Criticality = PrineMex.Domain.Enums.LocalInstallationNotification.Criticality.Warning,
+            Title = msg, Description = desc, IsDismissable = true, PermissionId = 5
+        }, dbContext);
+    }
     // the notification (by its title) goes
     public void DeleteLocalInstallationNotification(PrineMex.Domain.vCenter.LocalInstallationNotification arg0, Miletra.EF.Toolkit.IDbContext arg1)
     {

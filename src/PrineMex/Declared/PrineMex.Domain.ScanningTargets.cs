@@ -8,7 +8,7 @@ public partial class VMwareWorkspaceOneUemException : System.Exception
 public partial class VMwareWorkspaceOneUemScanningTarget
 {
     public string ErrorText { get; set; }
-    public dynamic Id { get; set; }
+    public int Id { get; set; }
     // flagged for an immediate scan from the web console; the job clears the flag after scanning
     public bool IsScanNow() => ScanNow;
     public System.DateTime? LastScanned { get; set; }
