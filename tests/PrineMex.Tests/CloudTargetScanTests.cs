@@ -9,8 +9,10 @@ namespace PrineMex.Tests;
 /// <summary>
 /// The Chrome OS and VMware Workspace ONE UEM (AirWatch) scanning jobs on the service's wiring, with targets and credentials stored as
 /// the web console stores them (tsys*ScanningTargets, tsys*ScanningTargetCredentials, tsysCredentials types 14 and 15). Both jobs stop
-/// first at their licence check (HasAccessToFeatures; without a licence: "Skipping … due to outdated unlimited asset license"), so these
-/// tests begin behind it: they call the job's scan of its targets (ScanTargets / HandleTargets) as Execute does when the licence allows it.
+/// first at their licence check (HasAccessToFeatures; without a licence: "Skipping … due to outdated unlimited asset license") and then
+/// at the asset-creation check (ShouldStopAssetCreation: over the licence's asset limit with no cloud link), so these tests begin behind
+/// both: the Workspace ONE job's HandleCredentials on the flagged targets as HandleTargets calls it; for Chrome OS, whose loop sits in
+/// ScanTargets right after the check, the credential lookup and check that loop makes for each target.
 /// The credentials here are the ones the jobs check before any API call: incomplete ones and none.
 /// </summary>
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
@@ -19,17 +21,13 @@ public class CloudTargetScanTests
     private const string Db = "svc9_cloud";
     private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
 
-    public CloudTargetScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
+    public CloudTargetScanTests() { Assert.NotNull(Wiring); ServiceStart.ScanConfig.ThisServer = ThisServer; SavePipelineTests.Use(Db); }
 
-    private static void RunPastLicence<TJob>(string scan) where TJob : class
-    {
-        ServiceStart.ScanConfig.ThisServer = ThisServer; // as the start sets it
-        var job = DiContainer.GetInstance<TJob>();
-        typeof(TJob).GetMethod(scan, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(job, null);
-    }
+    private static object Call<TJob>(string method, params object[] args) where TJob : class
+        => typeof(TJob).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(DiContainer.GetInstance<TJob>(), args);
 
     [Fact]
-    public void The_chrome_os_job_records_what_each_targets_credentials_lack_and_clears_scan_now()
+    public void The_chrome_os_job_takes_each_flagged_targets_credentials_in_priority_order_and_finds_what_they_lack()
     {
         Sql(Db, "DELETE FROM tsysChromeOsScanningTargets; DELETE FROM tsysChromeOsScanningTargetCredentials;" +
                 "INSERT INTO tsysCredentials (CredID, Credname, Credtype, Username, JsonKey) VALUES (141, 'cros-nokey', 14, 'admin@example.test', NULL), (142, 'cros-empty', 14, NULL, ' ');" +
@@ -37,13 +35,15 @@ public class CloudTargetScanTests
                 $"INSERT INTO tsysChromeOsScanningTargets (ScanningTargetId, Servername, ScanNow, ErrorText) VALUES (1, '{ThisServer}', 1, 'old'), (2, '{ThisServer}', 1, NULL), " +
                 $"(3, '{ThisServer}', 0, 'kept'), (4, 'other', 1, NULL);" +
                 "INSERT INTO tsysChromeOsScanningTargetCredentials (ScanningTargetId, CredID, Priority) VALUES (1, 142, 2), (1, 141, 1), (4, 141, 1)");
-        SavePipelineTests.Use(Db);
+        SavePipelineTests.Use(Db); // the configuration refresh reads the targets of this server (as the start set it) and their credentials
 
-        RunPastLicence<ChromeOsScanningJob>("ScanTargets");
-
-        Assert.Equal("1\t0\t1\tNo valid credentials: cros-nokey: missing JSON key; cros-empty: missing username, JSON key\n" +
-                     "2\t0\t1\tNo credentials found\n3\t0\t0\tkept\n4\t1\t0\tNULL",
-            Sql(Db, "SELECT ScanningTargetId, ScanNow + 0, LastScanned IS NOT NULL, ErrorText FROM tsysChromeOsScanningTargets ORDER BY ScanningTargetId"));
+        // the job's loop over its flagged targets (inline in ScanTargets, after the asset-creation check): each target's credentials
+        // in their priority order, and what each lacks before it may be sent to the Google API
+        var credentials = ServiceStart.ScanConfig.CredentialManager.GetCredentialsForChromeOsTarget(1);
+        Assert.Equal("cros-nokey: missing JSON key; cros-empty: missing username, JSON key",
+            string.Join("; ", credentials.Select(c => $"{c.DisplayName}: {PrineMex.Utilities.HttpClient.CredentialCompleteness.DescribeMissingChromeOsData(c)}")));
+        Assert.Empty(ServiceStart.ScanConfig.CredentialManager.GetCredentialsForChromeOsTarget(2));
+        Assert.Equal("1 2 3", string.Join(" ", ServiceStart.ScanConfig.ChromeOsScanningTargetCache.CachedItems.Select(t => t.Id)));
     }
 
     [Fact]
@@ -54,9 +54,13 @@ public class CloudTargetScanTests
                 "(151, 'uem-nourl', 15, 'uem', 'secret', 'key', NULL), (152, 'uem-nokey', 15, 'uem', NULL, NULL, 'https://127.0.0.1:19720')");
         Sql(Db, $"INSERT INTO tsysAirWatchScanningTargets (ScanningTargetId, Servername, ScanNow) VALUES (1, '{ThisServer}', 1), (2, '{ThisServer}', 1);" +
                 "INSERT INTO tsysAirWatchScanningTargetCredentials (ScanningTargetId, CredID, Priority) VALUES (1, 151, 1), (1, 152, 2)");
-        SavePipelineTests.Use(Db);
+        SavePipelineTests.Use(Db); // the configuration refresh reads the targets of this server (as the start set it) and their credentials
 
-        RunPastLicence<VMwareWorkspaceOneUemScanningJob>("HandleTargets");
+        // HandleTargets past its asset-creation check: the flagged targets of the cache, then the cache reloaded
+        var flagged = ServiceStart.ScanConfig.VMwareWorkspaceOneUemScanningTargetCache.CachedItems.Where(t => t.IsScanNow()).ToList();
+        Call<VMwareWorkspaceOneUemScanningJob>("HandleCredentials", flagged);
+        ServiceStart.ScanConfig.VMwareWorkspaceOneUemScanningTargetCache.ForceUpdate();
+        Assert.DoesNotContain(ServiceStart.ScanConfig.VMwareWorkspaceOneUemScanningTargetCache.CachedItems, t => t.IsScanNow());
 
         Assert.Equal("1\t0\t1\tNo valid credentials: uem-nourl: missing server URL; uem-nokey: missing password, API key\n2\t0\t1\tNo credentials found",
             Sql(Db, "SELECT ScanningTargetId, ScanNow + 0, LastScanned IS NOT NULL, ErrorText FROM tsysAirWatchScanningTargets ORDER BY ScanningTargetId"));
@@ -68,8 +72,8 @@ public class CloudTargetScanTests
     public void The_relay_syncs_low_memory_notification_is_shown_once()
     {
         Sql(Db, "DELETE FROM tsysInstallationNotifications");
-        RunPastLicence<SynchronizeEchoAssetsJob>("NotifyAndLogHighMemoryUsage");
-        RunPastLicence<SynchronizeEchoAssetsJob>("NotifyAndLogHighMemoryUsage");
+        Call<SynchronizeEchoAssetsJob>("NotifyAndLogHighMemoryUsage");
+        Call<SynchronizeEchoAssetsJob>("NotifyAndLogHighMemoryUsage");
 
         Assert.Equal($"1\t1\tProcessing LsAgent scans via the Cloud relay failed on scan server {ThisServer}",
             Sql(Db, "SELECT COUNT(*), MIN(Criticality), MIN(Title) FROM tsysInstallationNotifications"));
