@@ -78,4 +78,21 @@ public class CloudTargetScanTests
         Assert.Equal($"1\t1\tProcessing LsAgent scans via the Cloud relay failed on scan server {ThisServer}",
             Sql(Db, "SELECT COUNT(*), MIN(Criticality), MIN(Title) FROM tsysInstallationNotifications"));
     }
+
+    /// <summary>The relay sync's end after a pull (past its licence check, the relay guard, the memory check and the pull itself,
+    /// ScanFileManager.ProcessScans, which is not written): the sync time is saved to the relay's row, the other rows stay.</summary>
+    [Fact]
+    public void The_relay_sync_saves_its_sync_time_to_the_relays_row()
+    {
+        const string key = "99999999-0000-0000-0000-000000000019";
+        Sql(Db, $"DELETE FROM tblEchoRelayConfig; INSERT INTO tblEchoRelayConfig (ServerName, RelayKey, Enabled) VALUES ('{ThisServer}', '{key}', 1), ('other', NULL, 0)");
+        var factory = DiContainer.GetInstance<PrineMex.IBL.Echo.IEchoRelayConfigManagerFactory>();
+        using var context = DiContainer.GetInstance<Miletra.EF.Toolkit.IDbContextFactory>().Create();
+        using PrineMex.IBL.Echo.IEchoRelayConfigManager manager = factory.Create(ServiceStart.ScanConfig.TsysAsServersCache.ThisServer, ServiceStart.ScanConfig.CredentialEncryption);
+        var config = manager.GetEchoRelayConfig(context, ThisServer);
+        config.LastDataSync = new DateTime(2026, 12, 19, 13, 0, 0);
+        manager.UpdateRelayConfig(config, context);
+
+        Assert.Equal($"{ThisServer}\t1\t2026-12-19 13:00:00\nother\t0\tNULL", Sql(Db, "SELECT ServerName, Enabled + 0, LastDataSync FROM tblEchoRelayConfig ORDER BY ServerName = 'other', ServerName"));
+    }
 }

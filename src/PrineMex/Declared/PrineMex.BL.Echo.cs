@@ -38,7 +38,19 @@ public partial class EchoRelayConfigManager : PrineMex.IBL.Echo.IEchoRelayConfig
             db.NewDBParameter("@ServerName", asServer.ServerName), db.NewDBParameter("@RelayKey", assetState.ToString()));
     }
     public void RequestRelayValidation(Miletra.EF.Toolkit.IDbContext dbContext, bool arg1) => throw new NotImplementedException();
-    public void UpdateRelayConfig(PrineMex.Domain.Echo.EchoRelayConfig echoRelayConfig, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
+    /// <summary>Saves the relay configuration to its row (by its relay key), as the sync job does after a pull (its LastDataSync).</summary>
+    public void UpdateRelayConfig(PrineMex.Domain.Echo.EchoRelayConfig echoRelayConfig, Miletra.EF.Toolkit.IDbContext dbContext)
+    {
+        var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)dbContext).Database);
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        db.OpenConn(conn);
+        db.ExecuteNonQuery(conn, "UPDATE tblEchoRelayConfig SET AgentKey = @AgentKey, Enabled = @Enabled, RequestValidation = @RequestValidation, RequestOverride = @RequestOverride, " +
+            "RequestDisable = @RequestDisable, OverrideAvailable = @OverrideAvailable, LastDataSync = @LastDataSync WHERE RelayKey = @RelayKey",
+            db.NewDBParameter("@AgentKey", (object)echoRelayConfig.AgentKey?.ToString() ?? System.DBNull.Value), db.NewDBParameter("@Enabled", echoRelayConfig.Enabled),
+            db.NewDBParameter("@RequestValidation", echoRelayConfig.RequestValidation), db.NewDBParameter("@RequestOverride", echoRelayConfig.RequestOverride),
+            db.NewDBParameter("@RequestDisable", echoRelayConfig.RequestDisable), db.NewDBParameter("@OverrideAvailable", echoRelayConfig.OverrideAvailable),
+            db.NewDBParameter("@LastDataSync", echoRelayConfig.LastDataSync ?? System.DBNull.Value), db.NewDBParameter("@RelayKey", echoRelayConfig.RelayKey?.ToString()));
+    }
     public void ExecuteRelayRequests(Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public void Dispose() { }
 }
