@@ -78,7 +78,8 @@ public partial class Credential : global::PrineMex.Domain.SystemCredential, ICre
         SshSubType = string.IsNullOrEmpty(SSHKey) ? global::PrineMex.Utilities.Strings.SshCredentialSubType.UserPass : global::PrineMex.Utilities.Strings.SshCredentialSubType.Key;
         ApiKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["ApiKey"]);
         ((ICredential)this).ApiKey = ApiKey is string apiKey ? global::PrineMex.Utilities.Strings.MyStrings.StringToSecureString(apiKey) : null;
-        ApiURL = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["ApiURL"]);
+        // the Workspace ONE server URL (tsysCredentials.ApiURL); a row without that column has none
+        ApiURL = r.Table.Columns.Contains("ApiURL") ? global::PrineMex.Utilities.Utils.FixDbNull<string>(r["ApiURL"]) : null;
         ((ICredential)this).JsonKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["JsonKey"]) is string jsonKey ? global::PrineMex.Utilities.Strings.MyStrings.StringToSecureString(jsonKey) : null;
     }
 
