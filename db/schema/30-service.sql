@@ -918,3 +918,5 @@ CREATE TABLE IF NOT EXISTS tblSoftwareHist (
 );
 -- SVC-7: the manager of a directory computer, as the AD object save sets and clears it in the three subtype tables (ADObject.RemoveManagedBy)
 ALTER TABLE tblADComputers ADD COLUMN IF NOT EXISTS ManagerADObjectId INT NULL;
+-- SVC-9: a Workspace ONE UEM (AirWatch) credential's server URL, the console's "Server URL" field (Credential.ApiURL)
+ALTER TABLE tsysCredentials ADD COLUMN IF NOT EXISTS ApiURL VARCHAR(1000) NULL;
