@@ -298,7 +298,6 @@ public partial class OperatingSystemManager : PrineMex.IBL.DriverScanning.IOpera
 
 public partial class PerformanceCountersManager : PrineMex.IBL.PerformanceCounters.IPerformanceCountersManager
 {
-    public PrineMex.Utilities.Strings.PerformanceCountersScan Scan(System.Management.ManagementScope scope, PrineMex.Utilities.BaseClasses.PerformanceMetrics performanceMetrics) => throw new NotImplementedException();
 }
 
 public partial class QuickFixEngineeringInstalledByManager : PrineMex.IBL.Aix.IQuickFixEngineeringInstalledByManager

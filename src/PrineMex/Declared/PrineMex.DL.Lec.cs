@@ -7,13 +7,10 @@ public partial class AMQDefinitionRepository : PrineMex.IDL.Aix.IAMQDefinitionRe
 
 public partial class AssetRepository : PrineMex.IDL.IAssetRepository, Miletra.EF.Toolkit.IRepository
 {
-    System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetByIdsAndScanServer(System.Collections.Generic.List<int> @arg0, object @thisServer, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
-    System.Collections.Generic.List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetsFromGroup(object @assetGroupId, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
 }
 
 public partial class DynamicGroupRepository : PrineMex.IDL.IDynamicGroupRepository
 {
-    public System.Data.DataTable Querybuilder(object assetGroupId, object thisServer, System.Data.IDbConnection dbConnection, int arg3, bool arg4, bool arg5) => throw new NotImplementedException();
 }
 
 public partial class WebTabRepository : PrineMex.IDL.Aix.IWebTabRepository

@@ -75,12 +75,10 @@ public partial class MacOsInfoRepository : PrineMex.IDL.Mac.IMacOsInfoRepository
 
 public partial class PerformanceCountersScanRepository : PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository, Miletra.EF.Toolkit.IRepository
 {
-    object PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository.GetLastScanDateTimes(System.Collections.Generic.List<int> @assetIds, PrineMex.Utilities.Data.IDB @database, System.Data.IDbConnection @dbConnection) => throw new NotImplementedException();
 }
 
 public partial class PerformanceCounterTargetScanRepository : PrineMex.IDL.PerformanceCounters.IPerformanceCounterTargetScanRepository, Miletra.EF.Toolkit.IRepository
 {
-    void PrineMex.IDL.PerformanceCounters.IPerformanceCounterTargetScanRepository.AddOrUpdateAndSave(PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan @performanceCounterTargetScan, Miletra.EF.Toolkit.IDbContext @dbContext) => throw new NotImplementedException();
 }
 
 public partial class AwsScanningRegionRepository : PrineMex.IDL.Scanning.IAwsScanningRegionRepository, Miletra.EF.Toolkit.IRepository

@@ -224,7 +224,6 @@ public partial class PerformanceCounterTarget
     public System.Collections.Generic.ICollection<PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan> PerformanceCounterTargetScans { get; set; }
     public string ReportQuery { get; set; }
     public PrineMex.IDL.PerformanceCounters.TargetGroupType TargetGroupType { get; set; }
-    public bool IsScanNow(string thisServer, System.DateTime databaseDateTime) => throw new NotImplementedException();
 }
 
 public partial class PerformanceCounterTargetAsset
@@ -243,6 +242,8 @@ public partial class PerformanceCounterTargetsCache : ScanningTargetCache<PrineM
         TargetGroupType = (PrineMex.IDL.PerformanceCounters.TargetGroupType)System.Convert.ToInt32(r["TargetGroupType"]),
         ReportQuery = PrineMex.Utilities.Utils.FixDbNull<string>(r["ReportQuery"]),
         Metrics = PrineMex.Utilities.Utils.FixDbNull<long?>(r["Metrics"]),
+        Enabled = System.Convert.ToBoolean(r["Enabled"]),
+        Interval = System.Convert.ToInt32(r["Interval"]),
         PerformanceCounterTargetScans = new System.Collections.Generic.List<PrineMex.IDL.PerformanceCounters.PerformanceCounterTargetScan>(),
         PerformanceCounterTargetAssets = new System.Collections.Generic.List<PrineMex.Domain.Helper.PerformanceCounterTargetAsset>(),
     }, null) { }

@@ -10,8 +10,9 @@ namespace PrineMex.BL.Aix;
 /// The performance counters of a Linux computer over SSH, and their save. The kernel's own counters are read twice, one second
 /// apart (/proc/stat, /proc/net/dev, /proc/diskstats), and /proc/meminfo once; each metric asked for gives its values per instance
 /// ("Total", an interface, a disk): CPU busy % and memory used %, bytes per second read/written/both per interface, and per disk
-/// I/O operations per second, requests in progress and the % of the second spent reading/writing. A scan is one
-/// tblPerformanceCountersScan row with its values in tblPerformanceCounters.
+/// I/O operations per second, requests in progress and the % of the second spent reading/writing. A Windows computer's are the same
+/// metrics over WMI: its formatted performance data (processor "_Total", each network interface and physical disk) and the memory
+/// in use from Win32_OperatingSystem. A scan is one tblPerformanceCountersScan row with its values in tblPerformanceCounters.
 /// </summary>
 public partial class PerformanceCountersManager
 {
@@ -68,6 +69,52 @@ public partial class PerformanceCountersManager
             Add(PerformanceMetrics.DiskReadTime, name, Math.Min(100, (now[3] - then[3]) / 10.0));
             Add(PerformanceMetrics.DiskWriteTime, name, Math.Min(100, (now[7] - then[7]) / 10.0));
         }
+
+        return new PerformanceCountersScan { Metrics = values };
+    }
+
+    public PerformanceCountersScan Scan(System.Management.ManagementScope scope, PerformanceMetrics performanceMetrics)
+    {
+        var values = new List<PerformanceCounterValue>();
+        using var disposer = new PrineMex.Utilities.ManagementObjectDisposer();
+        IEnumerable<System.Management.ManagementObject> Rows(string query) =>
+            disposer.Get(query, scope, PrineMex.Utilities.ManagementObjectDisposer.DefaultEnumerationSettings);
+        void Add(PerformanceMetrics metric, string identifier, object value)
+        {
+            if (performanceMetrics.HasFlag(metric) && value != null)
+                values.Add(new PerformanceCounterValue { MetricType = (int)metric, Identifier = identifier, Value = Math.Round(Convert.ToDouble(value, CultureInfo.InvariantCulture), 2) });
+        }
+
+        if (performanceMetrics.HasFlag(PerformanceMetrics.Cpu))
+            foreach (var row in Rows("SELECT Name, PercentProcessorTime FROM Win32_PerfFormattedData_PerfOS_Processor WHERE Name = '_Total'"))
+                Add(PerformanceMetrics.Cpu, "Total", row["PercentProcessorTime"]);
+
+        if (performanceMetrics.HasFlag(PerformanceMetrics.Memory))
+            foreach (var row in Rows("SELECT TotalVisibleMemorySize, FreePhysicalMemory FROM Win32_OperatingSystem"))
+            {
+                var total = Convert.ToDouble(row["TotalVisibleMemorySize"] ?? 0, CultureInfo.InvariantCulture);
+                if (total > 0) Add(PerformanceMetrics.Memory, "Total", 100.0 * (total - Convert.ToDouble(row["FreePhysicalMemory"] ?? 0, CultureInfo.InvariantCulture)) / total);
+            }
+
+        if ((performanceMetrics & (PerformanceMetrics.NetworkRead | PerformanceMetrics.NetworkWrite | PerformanceMetrics.NetworkTotal)) != 0)
+            foreach (var row in Rows("SELECT Name, BytesReceivedPersec, BytesSentPersec, BytesTotalPersec FROM Win32_PerfFormattedData_Tcpip_NetworkInterface"))
+            {
+                var name = row["Name"]?.ToString();
+                Add(PerformanceMetrics.NetworkRead, name, row["BytesReceivedPersec"]);
+                Add(PerformanceMetrics.NetworkWrite, name, row["BytesSentPersec"]);
+                Add(PerformanceMetrics.NetworkTotal, name, row["BytesTotalPersec"]);
+            }
+
+        // per physical disk, as the Linux scan gives them: the "_Total" instance is left out
+        if ((performanceMetrics & (PerformanceMetrics.DiskIo | PerformanceMetrics.DiskQueue | PerformanceMetrics.DiskReadTime | PerformanceMetrics.DiskWriteTime)) != 0)
+            foreach (var row in Rows("SELECT Name, DiskTransfersPersec, CurrentDiskQueueLength, PercentDiskReadTime, PercentDiskWriteTime FROM Win32_PerfFormattedData_PerfDisk_PhysicalDisk WHERE Name <> '_Total'"))
+            {
+                var name = row["Name"]?.ToString();
+                Add(PerformanceMetrics.DiskIo, name, row["DiskTransfersPersec"]);
+                Add(PerformanceMetrics.DiskQueue, name, row["CurrentDiskQueueLength"]);
+                Add(PerformanceMetrics.DiskReadTime, name, row["PercentDiskReadTime"]);
+                Add(PerformanceMetrics.DiskWriteTime, name, row["PercentDiskWriteTime"]);
+            }
 
         return new PerformanceCountersScan { Metrics = values };
     }

@@ -93,6 +93,32 @@ public partial class AssetRepository
         return assets;
     }
 
+    /// <summary>The assets of these ids whose scanning server is this one (a performance target's report assets).</summary>
+    List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetByIdsAndScanServer(List<int> arg0, object thisServer, IDbContext dbContext)
+    {
+        if (arg0 == null || arg0.Count == 0) return new List<PrineMex.Domain.Asset>();
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(dbContext);
+        var parameters = arg0.Select((id, i) => db.NewDBParameter("@A" + i, id)).Append(db.NewDBParameter("@Scanserver", thisServer)).ToArray();
+        using var rows = db.ExecuteDataset(conn, "SELECT AssetID, Scanserver, Assettype FROM tblAssets WHERE Scanserver = @Scanserver AND AssetID IN ("
+            + string.Join(", ", arg0.Select((_, i) => "@A" + i)) + ")", parameters);
+        return Assets(rows);
+    }
+
+    /// <summary>The assets linked to the asset group (tblAssetGroupLink).</summary>
+    List<PrineMex.Domain.Asset> PrineMex.IDL.IAssetRepository.GetAssetsFromGroup(object assetGroupId, IDbContext dbContext)
+    {
+        var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(dbContext);
+        using var rows = db.ExecuteDataset(conn, "SELECT a.AssetID, a.Scanserver, a.Assettype FROM tblAssets a JOIN tblAssetGroupLink l ON l.AssetID = a.AssetID " +
+                                                 "WHERE l.AssetGroupID = @AssetGroupID", db.NewDBParameter("@AssetGroupID", assetGroupId));
+        return Assets(rows);
+    }
+
+    private static List<PrineMex.Domain.Asset> Assets(DataTable rows) => rows.Rows.Cast<DataRow>().Select(row => new PrineMex.Domain.Asset
+    {
+        Id = System.Convert.ToInt32(row["AssetID"]), Scanserver = row["Scanserver"] as string,
+        Assettype = (PrineMex.Utilities.BaseClasses.AssetTypes)System.Convert.ToInt32(row["Assettype"])
+    }).ToList();
+
     private static uint? ToNumber(string ip) =>
         IPAddress.TryParse(ip, out var address) && address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
             ? System.Buffers.Binary.BinaryPrimitives.ReadUInt32BigEndian(address.GetAddressBytes()) : null;
