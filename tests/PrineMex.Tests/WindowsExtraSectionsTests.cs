@@ -72,6 +72,7 @@ public class WindowsExtraSectionsTests
         asset.AssetID = "110";
         asset.AssetName = "WINLAB01";
         asset.AssetUnique = "WORKGROUP\\WINLAB01\\";
+        asset.Domain = "";   // as LoadAssetDetails reads an empty tblAssets.Domain
         asset.IpAddress = asset.OldIpAddress = "127.0.0.1";
         asset.ScanMethod = ScanMethod.LSAGENT_PERFORMANCE;
         asset.PerformanceMetrics = PerformanceMetrics.Cpu | PerformanceMetrics.Memory | PerformanceMetrics.NetworkRead | PerformanceMetrics.DiskIo | PerformanceMetrics.DiskWriteTime;
@@ -85,18 +86,12 @@ public class WindowsExtraSectionsTests
         // ScanOneComputer's LSAGENT_PERFORMANCE branch
         var error = Record.Exception(() => typeof(ComputerScanner).GetMethod("ScanPerformanceCounters", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset, connection]));
 
-        var mem = new log4net.Appender.MemoryAppender();
-        log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(PrineMex.Logging.Logger).Assembly), mem);
-        var diag = "";
-        try { diag += "check=" + scanner.CheckWMI("root\\cimv2", asset, connection, a => true) + " oms=" + (asset.WmiInfo.OmsWMI == null);
-              var scan = DiContainer.GetInstance<PrineMex.IBL.PerformanceCounters.IPerformanceCountersManager>().Scan(asset.WmiInfo.OmsWMI, asset.PerformanceMetrics);
-              diag += " n=" + ((List<PrineMex.Utilities.Strings.PerformanceCounterValue>)scan.Metrics).Count; }
-        catch (Exception e) { diag += e.ToString(); }
-        Assert.Fail(diag + " / " + error + "\n" + string.Join("\n", mem.GetEvents().Select(e => e.RenderedMessage + " " + e.ExceptionObject)));
         // CPU "_Total", memory in use (12 of 16 GiB), bytes read per interface, the physical disk's transfers and write time (not "_Total")
         Assert.Equal("1\tTotal\t12\n2\tTotal\t75\n16\tLab Ethernet\t2048\n128\t0 C:\t35\n1024\t0 C:\t7",
             Sql(Db, "SELECT c.MetricType, c.Identifier, c.Value FROM tblPerformanceCounters c JOIN tblPerformanceCountersScan s ON s.Id = c.ScanId WHERE s.AssetId = 110 ORDER BY c.MetricType"));
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblAssets WHERE AssetID = 110 AND LastPerformanceScan IS NOT NULL"));
+        // the credential that connected is kept as the computer's own, first on its next scan
+        Assert.Equal("2\t-1", Sql(Db, "SELECT CredID, Priority FROM tsysUniqueWindowsCredentials WHERE AssetUnique LIKE 'WORKGROUP_WINLAB01%'"));
         // the scanned credentials' save after it is unwritten (no table or page in the first commit keeps them)
         if (error != null) Assert.Contains("SaveScannedCredentials", error.InnerException!.StackTrace);
     }

@@ -5,7 +5,7 @@ namespace Miletra.Scanning
     {
         public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForIp(string arg0, global::PrineMex.Logging.LogSection arg1, string arg2) => throw new NotImplementedException();
         public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(global::PrineMex.Domain.Scanning.IScanningAsset arg0, string arg1, bool includeForRemote, global::PrineMex.Logging.LogSection arg3) => throw new NotImplementedException();
-        public void SetCorrectCredentialForAssetUnique(string arg0, dynamic arg1, dynamic arg2) => throw new NotImplementedException();
+        public void SetCorrectCredentialForAssetUnique(string arg0, dynamic arg1, dynamic arg2);
         public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(global::PrineMex.Domain.Scanning.ScanningAsset arg0, string arg1, bool arg2) => throw new NotImplementedException();
         public global::PrineMex.Utilities.Credentials.KeyRing GetAllCredentialsForAsset(string arg0, string arg1, string arg2, string arg3, string arg4, bool arg5, global::PrineMex.Logging.LogSection arg6) => throw new NotImplementedException();
         public void SetCorrectCredentialForDomain(string arg0, dynamic arg1, object arg2) => throw new NotImplementedException();
