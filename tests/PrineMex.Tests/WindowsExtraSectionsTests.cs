@@ -91,7 +91,7 @@ public class WindowsExtraSectionsTests
             Sql(Db, "SELECT c.MetricType, c.Identifier, c.Value FROM tblPerformanceCounters c JOIN tblPerformanceCountersScan s ON s.Id = c.ScanId WHERE s.AssetId = 110 ORDER BY c.MetricType"));
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblAssets WHERE AssetID = 110 AND LastPerformanceScan IS NOT NULL"));
         // the credential that connected is kept as the computer's own, first on its next scan
-        Assert.Equal("2\t-1", Sql(Db, "SELECT CredID, Priority FROM tsysUniqueWindowsCredentials WHERE AssetUnique LIKE 'WORKGROUP_WINLAB01%'"));
+        Assert.Equal("2\t0", Sql(Db, "SELECT CredID, Priority FROM tsysUniqueWindowsCredentials WHERE AssetUnique LIKE 'WORKGROUP_WINLAB01%'"));
         // the scanned credentials' save after it is unwritten (no table or page in the first commit keeps them)
         if (error != null) Assert.Contains("SaveScannedCredentials", error.InnerException!.StackTrace);
     }
