@@ -1,21 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.IpScanning.Protocols;
 
-public static partial class AssetUniqueSetter
-{
-    public static void SetAssetUnique(object asset) => throw new NotImplementedException();
-}
-
-public static partial class CommandFactory
-{
-    public static Miletra.EF.Toolkit.IDbContext Create(System.Data.IDbConnection connection) => throw new NotImplementedException();
-}
-
-public static partial class CredentialSaver
-{
-    public static void SaveScannedCredentials(object asset, System.Data.IDbConnection connection, PrineMex.Logging.LogSection gENERAL) => throw new NotImplementedException();
-}
-
 // the scans' static way to RecognitionManager.UpdateDeviceData
 public static partial class DeviceDataUpdater
 {
@@ -26,11 +11,6 @@ public static partial class DeviceDataUpdater
 public static partial class GeneratedExtensions
 {
     public static string GetInnermostException(this System.Exception value) => PrineMex.Logging.Extensions.GetInnermostExceptionMessage(value);
-}
-
-public static partial class IpPoolTracker
-{
-    public static void SetPoolLastTried(object ipAddress, object dbContext) => throw new NotImplementedException();
 }
 
 public partial class NetbiosData
@@ -51,12 +31,3 @@ public static partial class ScanDeleter
     public static void DeleteScan(string scanReference, string ipAddress) => ServiceStart.ScanProgress.DeleteScan(scanReference, ipAddress);
 }
 
-public static partial class ScanPostProcessor
-{
-    public static void SendPackagesAndRetrieveAssetId(object asset, Miletra.Protocols.Smb.NetBiosAndSmbScanData dnsNetBiosAndSmbScanData, object dbContext) => throw new NotImplementedException();
-}
-
-public static partial class SoftwareRescanMarker
-{
-    public static void MarkAssetSoftwareForRescan(object assetID, object assetType) => throw new NotImplementedException();
-}
