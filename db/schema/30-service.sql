@@ -904,3 +904,6 @@ ALTER TABLE tsysHubLinks ADD COLUMN IF NOT EXISTS LinkKey VARCHAR(200) NULL;
 -- SVC-7: the AD scan keeps a directory object's extra attribute values by its tblADObjects id (AdPropertyManager); Username/Userdomain
 -- are that object's sAMAccountName/Domain, which the user page joins to tblADusers
 ALTER TABLE tblADUserProperties ADD COLUMN IF NOT EXISTS AdObjectId INT NULL, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
+-- SVC-1: a switch's ARP table from its SNMP scan (IpScanner.SaveConnectedDeviceArpTable, FillArpRow; connected device discovery only)
+CREATE TABLE IF NOT EXISTS tblSNMPArp (AssetID INT NOT NULL, IfIndex INT NOT NULL, IpAddress VARCHAR(50) NOT NULL, MacAddress VARCHAR(20) NULL,
+  ArpType INT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, IfIndex, IpAddress));

@@ -31,8 +31,15 @@ internal sealed partial class IpScanner
 
 	private static IEnumerable<string> GetWwwAuthenticate(HttpInfo httpInfo) => httpInfo.HttpHeaderWwwAuthenticate ?? [];
 
-	private static void FillArpRow(ArpTableEntry entry, DataRow row) =>
-		throw new NotImplementedException("FillArpRow is not in the first commit.");
+	// One tblSNMPArp row per ARP entry the switch gave (keyed per asset by interface index and IP, as SaveConnectedDeviceArpTable
+	// names them): the MAC, the ARP type (ipNetToMediaType), unread fields as DBNull.
+	private static void FillArpRow(ArpTableEntry entry, DataRow row)
+	{
+		row["IfIndex"] = (object)entry.InterfaceIndex ?? DBNull.Value;
+		row["IpAddress"] = (object)entry.IpAddress ?? DBNull.Value;
+		row["MacAddress"] = (object)entry.MacAddress ?? DBNull.Value;
+		row["ArpType"] = (object)entry.ArpType ?? DBNull.Value;
+	}
 
 	// One tblSNMPCiscoWirelessClient row per client, as SaveCiscoAccessPoints fills the access point rows: unread fields as DBNull.
 	private static void FillCiscoWirelessRow(CiscoWirelessClient client, DataRow row)

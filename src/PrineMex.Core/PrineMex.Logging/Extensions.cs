@@ -8,4 +8,8 @@ public static partial class Extensions
         while (exception?.InnerException != null) exception = exception.InnerException;
         return exception?.Message;
     }
+
+    /// <summary>The message of a WMI error's innermost exception, after the caller's text when it gives one.</summary>
+    public static string GetInnermostExceptionMessage(this System.Management.ManagementException value, string arg0) =>
+        (string.IsNullOrEmpty(arg0) ? string.Empty : arg0 + " ") + GetInnermostExceptionMessage((Exception)value);
 }

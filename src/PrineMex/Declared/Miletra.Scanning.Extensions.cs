@@ -23,7 +23,6 @@ public static partial class GeneratedExtensions
     }
     public static bool Locked(this object value) => PrineMex.Utilities.Utils.Locked(value);
     public static string NormalizeNvmeAdapterSerial(this string value) => throw new NotImplementedException();
-    public static string RemoveJunk(this string value) => throw new NotImplementedException();
     public static string Right(this string value, int arg0) => PrineMex.Utilities.Strings.MyStrings.Right(value, arg0);
 }
 

@@ -33,7 +33,6 @@ public partial class ScanDataManagerIoMT : PrineMex.Domain.OT.IScanDataManagerIo
 
 public partial class DeduplicationManagerOT : PrineMex.IBL.NetworkDiscovery.OT.IDeduplicationManagerOT
 {
-    public PrineMex.Domain.Asset GetExistingAsset(object mac, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     // only an OT asset's data (type 296, ComputerScanner's OtAssetType) is weighed against a scan: any other stored asset
     // gives way; how an OT asset's data is weighed the repo does not tell
     public bool IsExistingDataMoreImportant(object assetIdNumeric, object existingType) =>

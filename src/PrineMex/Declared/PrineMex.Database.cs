@@ -5,6 +5,5 @@ public partial class CompareDatasetsResult
 {
     public int Added { get; set; }
     public int Deleted { get; set; }
-    public string ToDebugString(string arg0) => throw new NotImplementedException();
     public int Updated { get; set; }
 }

@@ -8,5 +8,4 @@ public partial class BitLockerRecoveryKey
 
 public static partial class GeneratedExtensions
 {
-    public static int ExecuteNonQueryTransactional(this PrineMex.DL.Infrastructure.DB value, System.Data.IDbConnection conn, string sql, System.Data.IDbDataParameter arg2, System.Data.IDbDataParameter arg3, System.Data.IDbDataParameter arg4) => throw new NotImplementedException();
 }

@@ -207,12 +207,6 @@ public partial class PackageStepCondition
     public string Value { get; set; }
 }
 
-public partial class PasswordEncoder
-{
-    public string DecodePassword(string password) => throw new NotImplementedException();
-    public string DecodePassword(string password, int? encryptionKeyHash) => throw new NotImplementedException();
-    public string EncodePassword(string password) => throw new NotImplementedException();
-}
 
 public partial class PerformanceCounterTarget
 {

@@ -68,13 +68,6 @@ public static partial class RootEntity
     public static dynamic Installation { get; set; }
 }
 
-public partial class StopWatchManager : PrineMex.Domain.vCenter.IStopWatchManager
-{
-    public object ActiveHttpRequestsCount { get; set; }
-    public bool IsWindows(PrineMex.Domain.Scanning.IScanningAsset scanningAsset) => throw new NotImplementedException();
-    public System.Threading.Tasks.Task ProcessIntelligentHttpScan(PrineMex.Domain.Scanning.IScanningAsset scanningAsset, PrineMex.BL.IScanConfig scanConfig) => throw new NotImplementedException();
-}
-
 public static partial class SystemPermission
 {
     public static object EditConfiguration { get; set; }

@@ -29,7 +29,6 @@ public partial class CredentialEncryptionManager : PrineMex.Utilities.Encryption
 
 public partial class DataEncryption : PrineMex.Utilities.Encryption.IDataEncryption
 {
-    public object Encrypt(object folder) => throw new NotImplementedException();
 }
 
 public partial interface ICloudEncryptionManager
@@ -58,5 +57,4 @@ public partial class MetricsCloudCommunicator : Miletra.PassiveScanning.Domain.P
 
 public partial class XTeaEncryption : PrineMex.Domain.Helper.PasswordEncoder
 {
-    public XTeaEncryption(int arg0, bool arg1) { }
 }

@@ -8,7 +8,3 @@ public partial class DesktopMonitor
     public string PNPDEviceID { get; set; }
 }
 
-public static partial class MonitorSerialNumberFixes
-{
-    public static string FixSerial(string serialNumber, object edidSerialNumber, object vesaManufacturerId, string modelNumber) => throw new NotImplementedException();
-}

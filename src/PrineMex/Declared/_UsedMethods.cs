@@ -35,15 +35,11 @@ namespace PrineMex.Domain.Scanning
             arg1 = info?.VersionMaj.ToString() ?? string.Empty;
             arg2 = info?.VersionMin.ToString() ?? string.Empty;
         }
-        public static bool IsAssetAWindowsMachineViaWmi(global::PrineMex.Domain.Scanning.ScanningAsset arg0, global::System.Data.IDbConnection arg1, global::PrineMex.BL.IScanConfig arg2, global::PrineMex.DL.Infrastructure.DB arg3) => throw new NotImplementedException();
         public static string GetManufacturerByMac(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
-        public static object FormatMacAddress(string arg0) => throw new NotImplementedException();
         // the server's identification line ("SSH-2.0-OpenSSH_9.2p1 Debian-2"), which it sends first on connect
         public static void ScanSshServer(global::PrineMex.Domain.Scanning.IScanningAsset arg0, int arg1) =>
             arg0.SSHServer = arg0.PortScanner.GetPortHeader(arg0.IpAddress, arg1, null)?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("SSH-")) ?? arg0.SSHServer;
-        public static bool gej(string arg0, int arg1, out object arg2) => throw new NotImplementedException();
         public static string GetManufacturerNoAkzMan(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
-        public static string SelectManufacturerNameHelper(string arg0, global::PrineMex.BL.IScanConfig arg1) => throw new NotImplementedException();
         // one ICMP echo to the address, waiting the range's ping timeout (seconds); the reply's TTL when it answers, else 0
         // (an ICMP error back, e.g. unreachable, is no answer either)
         public static bool PingHost(string arg0, int arg1, out int arg2)
@@ -109,7 +105,6 @@ namespace PrineMex.Utilities.IpScanning
         public bool CheckOpenPortTcp(int arg0) => checkedTcp.GetOrAdd(arg0, ConnectTcp);
         public void ScanOpenPortTCP(params int[] arg0) => System.Threading.Tasks.Parallel.ForEach(arg0, port => CheckOpenPortTcp(port));
         public string GetPortHeader(string arg0, int arg1, string arg2) => ReadHeader(arg0, arg1, arg2);
-        public bool CheckOpenPortUdp(int arg0, int arg1) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.Utilities.Sql
@@ -118,7 +113,6 @@ namespace PrineMex.Utilities.Sql
     {
         // within SQL Server's datetime range (1753-01-01 .. 9999-12-31)
         public static bool IsValidSqlDate(dynamic arg0) => arg0 is System.DateTime date && date >= System.Data.SqlTypes.SqlDateTime.MinValue.Value && date <= System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
-        public static string RemoveComments(string arg0, bool arg1, bool arg2) => throw new NotImplementedException();
         public static string QuoteName(string arg0) => "[" + arg0.Replace("]", "]]") + "]";
     }
 }
@@ -162,7 +156,6 @@ namespace PrineMex.Utilities.Strings
 {
     partial class StringHelpers
     {
-        public static string RemoveJunk(dynamic arg0) => throw new NotImplementedException();
         public static string ConvertDnsToAdsi(string arg0) => global::PrineMex.ActiveDirectory.ConvertDnsToAdsi(arg0);
         // without control and format (zero-width, direction mark ...) characters
         public static string RemoveInvisibleChars(this string arg0) => string.Concat(arg0.Where(c => !char.IsControl(c) && char.GetUnicodeCategory(c) != System.Globalization.UnicodeCategory.Format));

@@ -149,3 +149,38 @@ public static partial class DeviceScanHelpers
         }
     }
 }
+
+// [SVC-2] The IP scan's WMI try for a device no banner placed, the NetBIOS MAC's vendor, the Windows scan's probe of the RPC port
+// after WMI errors, and the agent's Hyper-V MACs in the colon form (128's HypervScanning.FormatMacAddress).
+public static partial class DeviceScanHelpers
+{
+    /// <summary>WMI is tried only where the RPC endpoint mapper's port is open; true when a login to WMI works (the Windows scan's
+    /// own IP check, which can also fill in the domain).</summary>
+    public static bool IsAssetAWindowsMachineViaWmi(ScanningAsset arg0, System.Data.IDbConnection arg1, PrineMex.BL.IScanConfig arg2, PrineMex.DL.Infrastructure.DB arg3)
+    {
+        if (arg0.PortScanner == null || !arg0.PortScanner.CheckOpenPortTcp(135))
+            return false;
+        var computerScanning = DiContainer.GetInstance<PrineMex.Interfaces.IComputerScanning>();
+        return computerScanning.CheckWMIAccessIP(arg0, computerScanning.CheckWMIInitialAccessOK);
+    }
+
+    public static string SelectManufacturerNameHelper(string arg0, PrineMex.BL.IScanConfig arg1) => GetManufacturerFromMAC(arg0, arg1);
+
+    /// <summary>Whether the target's RPC port (135) takes a TCP connection within arg1 seconds; arg2 the connect error, if any.</summary>
+    public static bool gej(string arg0, int arg1, out object arg2)
+    {
+        arg2 = null;
+        try
+        {
+            using var client = new System.Net.Sockets.TcpClient();
+            return client.ConnectAsync(arg0, 135).Wait(Math.Max(1, arg1) * 1000) && client.Connected;
+        }
+        catch (Exception ex)
+        {
+            arg2 = ex.GetBaseException();
+            return false;
+        }
+    }
+
+    public static object FormatMacAddress(string arg0) => PrineMex.HyperV.HypervScanning.FormatMacAddress(arg0);
+}

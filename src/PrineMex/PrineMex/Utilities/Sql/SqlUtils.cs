@@ -27,4 +27,47 @@ public static partial class SqlUtils
             return string.Empty;
         return build >= 6300 ? "3" : build >= 5026 ? "2" : build >= 4001 ? "1" : string.Empty;
     }
+
+    /// <summary>The SQL script without its comments (the upgrade splits what is left on its GO lines): "--" to the end of the line
+    /// and "/* … */" blocks, outside quoted text and names; a flag set keeps that kind. The line breaks stay.</summary>
+    public static string RemoveComments(string arg0, bool keepLineComments, bool keepBlockComments)
+    {
+        if (string.IsNullOrEmpty(arg0))
+            return arg0 ?? string.Empty;
+        var result = new System.Text.StringBuilder(arg0.Length);
+        char quote = '\0';
+        for (int i = 0; i < arg0.Length; i++)
+        {
+            char c = arg0[i];
+            char next = i + 1 < arg0.Length ? arg0[i + 1] : '\0';
+            if (quote != '\0')
+            {
+                result.Append(c);
+                if (c == quote) quote = '\0';
+            }
+            else if (c is '\'' or '"' or '[')
+            {
+                quote = c == '[' ? ']' : c;
+                result.Append(c);
+            }
+            else if (c == '-' && next == '-' && !keepLineComments)
+            {
+                while (i < arg0.Length && arg0[i] != '\n' && arg0[i] != '\r') i++;
+                i--;
+            }
+            else if (c == '/' && next == '*' && !keepBlockComments)
+            {
+                int end = arg0.IndexOf("*/", i + 2, StringComparison.Ordinal);
+                var comment = end < 0 ? arg0.Substring(i) : arg0.Substring(i, end + 2 - i);
+                // the block's line breaks stay, so a GO after it is still on a line of its own
+                foreach (var ch in comment) if (ch == '\n') result.Append('\n');
+                i = end < 0 ? arg0.Length : end + 1;
+            }
+            else
+            {
+                result.Append(c);
+            }
+        }
+        return result.ToString();
+    }
 }
