@@ -1,0 +1,161 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Miletra.PassiveScanning.Domain;
+using PrineMex;
+using PrineMex.Domain.Scanning;
+using PrineMex.IpScanning.Protocols;
+using PrineMex.Utilities.IpScanning;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// The dispatch job's IP scan probes and its steps after the save (IpScanner.ScanIpAddress: ScanAsset's HTTP pass, the UDP check the
+/// Apple device detection asks for, the SMB fingerprint, the asset id and the Xen pool's last try), on devices this test runs on
+/// 127.0.0.77. Without a licence ScanIpAddress ends at its asset-creation check before any probe, so these tests begin behind it:
+/// they call the steps as ScanIpAddress does, on the service's own DI wiring.
+/// </summary>
+[Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
+public class IpScanProbeTests
+{
+    private const string Db = "svc1g_ipscan";
+    private const string Device = "127.0.0.77";
+    private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
+
+    public IpScanProbeTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
+
+    private static ScanningAsset NewAsset(string mac)
+    {
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.IpAddress = Device;
+        asset.PingTimeoutSeconds = 2;
+        asset.PortScanner = new PortScanner(Device, 2);
+        asset.MacAddresses.Add(mac);
+        asset.Mac = mac;
+        return asset;
+    }
+
+    /// <summary>A web server on the device's port 8080 answering every request with this head and page.</summary>
+    private static TcpListener WebServer(string head, string page)
+    {
+        var listener = new TcpListener(IPAddress.Parse(Device), 8080);
+        listener.Start();
+        _ = Task.Run(async () =>
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = await listener.AcceptTcpClientAsync(); } catch { return; }
+                _ = Task.Run(async () =>
+                {
+                    using (client)
+                    {
+                        var stream = client.GetStream();
+                        var buffer = new byte[4096];
+                        // the port check connects and closes without a request
+                        if (await stream.ReadAsync(buffer) == 0) return;
+                        var body = Encoding.UTF8.GetBytes(page);
+                        await stream.WriteAsync(Encoding.ASCII.GetBytes(head + $"\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n"));
+                        await stream.WriteAsync(body);
+                    }
+                });
+            }
+        });
+        return listener;
+    }
+
+    [Fact]
+    public void The_http_pass_reads_a_devices_server_title_and_challenge_and_a_microsoft_web_server_makes_it_windows()
+    {
+        var listener = WebServer("HTTP/1.1 401 Unauthorized\r\nServer: Microsoft-IIS/10.0\r\nWWW-Authenticate: Negotiate\r\nContent-Type: text/html",
+            "<html><head><title> Intranet &amp; Co </title></head></html>");
+        try
+        {
+            var asset = NewAsset("00:1B:21:3A:77:01");
+            using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+            using var context = CommandFactory.Create(connection);
+            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+
+            var windows = IpScanner.ScanAsset(asset, false, connection, ServiceStart.ScanConfig, context);
+
+            Assert.True(windows);
+            var web = Assert.Single(asset.HttpData, h => (int)h.Port == 8080);
+            Assert.Equal(("Microsoft-IIS/10.0", "Intranet & Co", "Negotiate"), (web.HttpServer, web.HttpTitle, Assert.Single(web.HttpHeaderWwwAuthenticate)));
+            Assert.True(asset.HTTP);
+            Assert.Equal("Intranet & Co", asset.HttpTitle);
+            // what the pass captured, for the device's fingerprint
+            Assert.Contains("Microsoft-IIS/10.0", Sql(Db, $"SELECT Data FROM tblDeviceFingerPrintData WHERE MacAddress = '00:1B:21:3A:77:01' AND Protocol = {(int)CaptureProtocol.Http}"));
+        }
+        finally { listener.Stop(); }
+    }
+
+    [Fact]
+    public void A_web_server_of_another_make_leaves_the_verdict_as_the_banners_before_gave_it()
+    {
+        var listener = WebServer("HTTP/1.1 200 OK\r\nServer: lighttpd/1.4.69\r\nContent-Type: text/html", "<title>Printer</title>");
+        try
+        {
+            var asset = NewAsset("00:1B:21:3A:77:02");
+            using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+            using var context = CommandFactory.Create(connection);
+            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+
+            Assert.False(IpScanner.ScanAsset(asset, false, connection, ServiceStart.ScanConfig, context));
+            Assert.Equal("lighttpd/1.4.69", Assert.Single(asset.HttpData, h => (int)h.Port == 8080).HttpServer);
+        }
+        finally { listener.Stop(); }
+    }
+
+    [Fact]
+    public void A_udp_port_is_open_only_when_the_device_answers_the_query()
+    {
+        using var responder = new UdpClient(new IPEndPoint(IPAddress.Parse(Device), 5353));
+        _ = Task.Run(async () =>
+        {
+            var query = await responder.ReceiveAsync();
+            await responder.SendAsync(query.Buffer, query.RemoteEndPoint);
+        });
+        var scanner = new PortScanner(Device, 1);
+
+        Assert.True(scanner.CheckOpenPortUdp(5353, 0));
+        // nothing listens on 5354: the ICMP port unreachable closes it at once
+        Assert.False(scanner.CheckOpenPortUdp(5354, 0));
+    }
+
+    [Fact]
+    public void After_the_save_the_scan_reads_back_the_asset_id_sends_the_smb_identifiers_and_records_the_try_on_the_xen_pool()
+    {
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType, Mac) VALUES (77, '127.0.0.77\\\\1', 'dev77', '127.0.0.77', 0, '00:1B:21:3A:77:03');" +
+                "INSERT INTO tblCitrixPool (AssetId, Name) VALUES (77, 'pool77')");
+        var asset = NewAsset("00:1B:21:3A:77:03");
+        asset.AssetUnique = "127.0.0.77\\1";
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        using var context = CommandFactory.Create(connection);
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+
+        ScanPostProcessor.SendPackagesAndRetrieveAssetId(asset, new Miletra.Protocols.Smb.NetBiosAndSmbScanData { SmbNativeOs = "Windows 10 Pro 19045" }, context);
+        IpPoolTracker.SetPoolLastTried(asset.IpAddress, context);
+
+        Assert.Equal("77", asset.AssetID);
+        Assert.Contains("Windows 10 Pro 19045", Sql(Db, $"SELECT Data FROM tblDeviceFingerPrintData WHERE MacAddress = '00:1B:21:3A:77:03' AND Protocol = {(int)CaptureProtocol.Smb}"));
+        Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblCitrixPool WHERE AssetId = 77 AND Lasttried IS NOT NULL"));
+    }
+
+    [Fact]
+    public void Shared_helpers_keep_quoted_dashes_check_the_password_hash_and_fall_back_to_the_edid_serial()
+    {
+        // the upgrade's scripts: comments go, a "--" inside a string stays
+        Assert.Equal("SELECT '--x' AS a \nGO\nSELECT 1", PrineMex.Utilities.Sql.SqlUtils.RemoveComments("SELECT '--x' AS a -- note\nGO\n/* b\n*/SELECT 1", false, false).Replace("\n\n", "\n"));
+        // a password encoded with its key hash decodes; under another hash it gives nothing
+        var encoder = new PrineMex.Utilities.Encryption.XTeaEncryption(0, true);
+        var encoded = encoder.EncodePassword("s3cret!!");
+        var hash = int.Parse(encoded.Split('$')[1]);
+        Assert.Equal("s3cret!!", encoder.DecodePassword(encoded.Split('$')[0], hash));
+        Assert.Equal("", encoder.DecodePassword(encoded.Split('$')[0], hash + 1));
+        // a monitor whose descriptor gives no usable serial keeps the EDID's numeric one
+        Assert.Equal("0A1B2C3D", PrineMex.Utilities.SerialNumbers.MonitorSerialNumberFixes.FixSerial("0000", "0A1B2C3D", "DEL", "U2720Q"));
+        Assert.Equal("CN0ABC123", PrineMex.Utilities.SerialNumbers.MonitorSerialNumberFixes.FixSerial("CN0ABC123", "0A1B2C3D", "DEL", "U2720Q"));
+    }
+}
