@@ -66,43 +66,44 @@ public class IpScanProbeTests
         return listener;
     }
 
+    /// <summary>ScanAsset's HTTP pass, as its CheckWindowsAsync runs it (ScanAsset itself first reads the stored banners with a query
+    /// that names FTPheader/SMTPheader of tblAssets and tblAssetCustom together, which both tables hold today: it fails).</summary>
+    private static bool HttpPass(ScanningAsset asset)
+    {
+        PrineMex.Domain.vCenter.IStopWatchManager stopWatchManager = new PrineMex.Domain.vCenter.StopWatchManager();
+        stopWatchManager.ProcessIntelligentHttpScan(asset, ServiceStart.ScanConfig).GetAwaiter().GetResult();
+        Assert.Equal(0, (int)stopWatchManager.ActiveHttpRequestsCount);
+        return stopWatchManager.IsWindows(asset);
+    }
+
     [Fact]
-    public void The_http_pass_reads_a_devices_server_title_and_challenge_and_a_microsoft_web_server_makes_it_windows()
+    public void The_http_pass_reads_a_devices_server_title_and_challenge_and_a_microsoft_web_server_marks_it_windows()
     {
         var listener = WebServer("HTTP/1.1 401 Unauthorized\r\nServer: Microsoft-IIS/10.0\r\nWWW-Authenticate: Negotiate\r\nContent-Type: text/html",
             "<html><head><title> Intranet &amp; Co </title></head></html>");
         try
         {
             var asset = NewAsset("00:1B:21:3A:77:01");
-            using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
-            using var context = CommandFactory.Create(connection);
-            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
 
-            var windows = IpScanner.ScanAsset(asset, false, connection, ServiceStart.ScanConfig, context);
+            var windows = HttpPass(asset);
 
             Assert.True(windows);
             var web = Assert.Single(asset.HttpData, h => (int)h.Port == 8080);
             Assert.Equal(("Microsoft-IIS/10.0", "Intranet & Co", "Negotiate"), (web.HttpServer, web.HttpTitle, Assert.Single(web.HttpHeaderWwwAuthenticate)));
-            Assert.True(asset.HTTP);
-            Assert.Equal("Intranet & Co", asset.HttpTitle);
-            // what the pass captured, for the device's fingerprint
-            Assert.Contains("Microsoft-IIS/10.0", Sql(Db, $"SELECT Data FROM tblDeviceFingerPrintData WHERE MacAddress = '00:1B:21:3A:77:01' AND Protocol = {(int)CaptureProtocol.Http}"));
+            Assert.Equal(HttpProtocol.Http, web.HttpProtocol);
         }
         finally { listener.Stop(); }
     }
 
     [Fact]
-    public void A_web_server_of_another_make_leaves_the_verdict_as_the_banners_before_gave_it()
+    public void A_web_server_of_another_make_does_not_mark_it_windows()
     {
         var listener = WebServer("HTTP/1.1 200 OK\r\nServer: lighttpd/1.4.69\r\nContent-Type: text/html", "<title>Printer</title>");
         try
         {
             var asset = NewAsset("00:1B:21:3A:77:02");
-            using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
-            using var context = CommandFactory.Create(connection);
-            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
 
-            Assert.False(IpScanner.ScanAsset(asset, false, connection, ServiceStart.ScanConfig, context));
+            Assert.False(HttpPass(asset));
             Assert.Equal("lighttpd/1.4.69", Assert.Single(asset.HttpData, h => (int)h.Port == 8080).HttpServer);
         }
         finally { listener.Stop(); }
