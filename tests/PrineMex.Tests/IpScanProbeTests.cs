@@ -145,7 +145,7 @@ public class IpScanProbeTests
     }
 
     [Fact]
-    public void Shared_helpers_keep_quoted_dashes_check_the_password_hash_and_fall_back_to_the_edid_serial()
+    public void Shared_helpers_keep_quoted_dashes_and_check_the_password_hash()
     {
         // the upgrade's scripts: comments go, a "--" inside a string stays
         Assert.Equal("SELECT '--x' AS a \nGO\nSELECT 1", PrineMex.Utilities.Sql.SqlUtils.RemoveComments("SELECT '--x' AS a -- note\nGO\n/* b\n*/SELECT 1", false, false).Replace("\n\n", "\n"));
@@ -155,8 +155,22 @@ public class IpScanProbeTests
         var hash = int.Parse(encoded.Split('$')[1]);
         Assert.Equal("s3cret!!", encoder.DecodePassword(encoded.Split('$')[0], hash));
         Assert.Equal("", encoder.DecodePassword(encoded.Split('$')[0], hash + 1));
-        // a monitor whose descriptor gives no usable serial keeps the EDID's numeric one
-        Assert.Equal("0A1B2C3D", PrineMex.Utilities.SerialNumbers.MonitorSerialNumberFixes.FixSerial("0000", "0A1B2C3D", "DEL", "U2720Q"));
-        Assert.Equal("CN0ABC123", PrineMex.Utilities.SerialNumbers.MonitorSerialNumberFixes.FixSerial("CN0ABC123", "0A1B2C3D", "DEL", "U2720Q"));
+    }
+
+    [Fact]
+    public void An_agent_scans_monitor_without_a_usable_serial_gets_its_edid_serial_and_one_with_a_serial_keeps_it()
+    {
+        // the agent queue's monitor reading (PushScanningService.GetMonitorFromXml, behind the queue's licence check)
+        PrineMex.Utilities.BaseClasses.Monitor Read(string serial)
+        {
+            var document = new System.Xml.XmlDocument();
+            document.LoadXml($"<l1><MonitorModel value=\"U2720Q\"/><SerialNumber value=\"{serial}\"/><MonitorManufacturer value=\"DEL\"/><SerialHex value=\"0000303A\"/></l1>");
+            return PushScanningService.GetMonitorFromXml(document.DocumentElement!, s => s);
+        }
+
+        var fromEdid = Read("0");
+        Assert.Equal(("12346", true), (fromEdid.SerialNumber, fromEdid.SerialIsEdidSerialNumber));
+        var own = Read("CN0ABC123");
+        Assert.Equal(("CN0ABC123", false), (own.SerialNumber, own.SerialIsEdidSerialNumber));
     }
 }
