@@ -173,4 +173,25 @@ public class IpScanProbeTests
         var own = Read("CN0ABC123");
         Assert.Equal(("CN0ABC123", false), (own.SerialNumber, own.SerialIsEdidSerialNumber));
     }
+
+    [Fact]
+    public void The_upgrades_recognition_prefill_adds_a_fingerprint_for_each_asset_with_a_mac_not_yet_known()
+    {
+        // the prefill runs only where the licence allows recognition (PrefillRecognition.Execute): this begins behind that check,
+        // handing the assets to the recognition manager as PrefillAssets does
+        Sql(Db, "INSERT INTO tblDeviceFingerPrint (MacAddress, AssetId, AssetName) VALUES ('00:1B:21:3A:77:12', 12, 'known')");
+        PrineMex.Domain.Asset Asset(int id, string? mac) => new()
+        {
+            Id = id, AssetName = "dev" + id, IPAddress = "192.0.2." + id,
+            AssetMacAddresses = mac == null ? new List<dynamic>() : new List<dynamic> { new PrineMex.Domain.AssetMacAddress { Mac = mac } },
+        };
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        using var context = CommandFactory.Create(connection);
+
+        DiContainer.GetInstance<PrineMex.IBL.Recognition.IRecognitionManager>().AddAssetsAsFingerPrintWithoutSave(
+            [Asset(11, "00:1B:21:3A:77:11"), Asset(12, "00:1B:21:3A:77:12"), Asset(13, null)], context);
+
+        Assert.Equal("00:1B:21:3A:77:11\t11\tdev11\t192.0.2.11\n00:1B:21:3A:77:12\t12\tknown\tNULL",
+            Sql(Db, "SELECT MacAddress, AssetId, AssetName, IPAddress FROM tblDeviceFingerPrint WHERE MacAddress LIKE '00:1B:21:3A:77:1%' ORDER BY MacAddress"));
+    }
 }

@@ -29,12 +29,21 @@ namespace PrineMex.BL.Recognition
     public partial class RecognitionManager
     {
         /// <summary>Adds the device's fingerprint (by its MAC address) unless one exists; a device without a MAC address has none.</summary>
-        public void AddAssetAsFingerPrintIfNotExists(PrineMex.Domain.Asset fp)
+        public void AddAssetAsFingerPrintIfNotExists(PrineMex.Domain.Asset fp) => AddFingerPrint(fp, null);
+
+        /// <summary>The upgrade's recognition prefill: each asset's fingerprint, on the prefill's context, as a single asset's.</summary>
+        public void AddAssetsAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.Domain.Asset> entities, IDbContext context)
+        {
+            foreach (var fp in entities)
+                AddFingerPrint(fp, context);
+        }
+
+        private static void AddFingerPrint(PrineMex.Domain.Asset fp, IDbContext context)
         {
             var mac = (string)fp.AssetMacAddresses?.FirstOrDefault()?.Mac;
             if (string.IsNullOrWhiteSpace(mac))
                 return;
-            Run(null, (db, conn) => db.ExecuteNonQuery(conn,
+            Run(context, (db, conn) => db.ExecuteNonQuery(conn,
                 "INSERT INTO tblDeviceFingerPrint (MacAddress, AssetId, AssetName, Domain, FQDN, IPAddress, Lastseen) SELECT @Mac, @AssetId, @AssetName, @Domain, @FQDN, @IPAddress, @Lastseen "
                 + "FROM (SELECT 1 AS One) o WHERE NOT EXISTS (SELECT 1 FROM tblDeviceFingerPrint WHERE MacAddress = @Mac)",
                 db.NewDBParameter("@Mac", mac), db.NewDBParameter("@AssetId", fp.Id), db.NewDBParameter("@AssetName", (object)fp.AssetName ?? DBNull.Value),
