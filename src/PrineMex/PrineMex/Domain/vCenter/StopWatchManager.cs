@@ -28,6 +28,8 @@ public partial class StopWatchManager : PrineMex.Domain.vCenter.IStopWatchManage
     public async Task ProcessIntelligentHttpScan(IScanningAsset scanningAsset, PrineMex.BL.IScanConfig scanConfig)
     {
         scanningAsset.HttpData ??= new List<HttpInfo>();
+        // the ports are tried together; their results stay with the port scanner for the rest of the scan
+        scanningAsset.PortScanner.ScanOpenPortTCP(WebPorts.Select(p => p.Port).ToArray());
         var open = WebPorts.Where(p => scanningAsset.PortScanner.CheckOpenPortTcp(p.Port)).ToList();
         var results = await Task.WhenAll(open.Select(p => ReadAsync(scanningAsset, p.Port, p.Protocol)));
         scanningAsset.HttpData.AddRange(results.Where(r => r != null));
