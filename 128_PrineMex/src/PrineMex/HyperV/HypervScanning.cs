@@ -783,7 +783,7 @@ namespace PrineMex.HyperV
 				asset.AssetMacAddresses.Add(assetMacAddress);
 			}
 		}
-		private static string FormatMacAddress(string s)
+		internal static string FormatMacAddress(string s)
 		{
 			var returnValue = string.Empty;
 			try
