@@ -920,3 +920,6 @@ CREATE TABLE IF NOT EXISTS tblSoftwareHist (
 ALTER TABLE tblADComputers ADD COLUMN IF NOT EXISTS ManagerADObjectId INT NULL;
 -- SVC-9: a Workspace ONE UEM (AirWatch) credential's server URL, the console's "Server URL" field (Credential.ApiURL)
 ALTER TABLE tsysCredentials ADD COLUMN IF NOT EXISTS ApiURL VARCHAR(1000) NULL;
+-- SVC-1: a switch's ARP table from its SNMP scan (IpScanner.SaveConnectedDeviceArpTable, FillArpRow; connected device discovery only)
+CREATE TABLE IF NOT EXISTS tblSNMPArp (AssetID INT NOT NULL, IfIndex INT NOT NULL, IpAddress VARCHAR(50) NOT NULL, MacAddress VARCHAR(20) NULL,
+  ArpType INT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, IfIndex, IpAddress));
