@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # SNMP agents for the scanning service's SNMP scans (Debian snmpd, v1/v2c community "public", read-only), one per loopback
 # address on UDP 161 (the port the scans use): 127.0.0.31 answers as a network printer (HP sysObjectID, Printer MIB
-# name/serial/status/page count/toner supplies), 127.0.0.32 as a UPS (UPS MIB of RFC 1628: identity and battery readings).
+# name/serial/status/page count/toner supplies), 127.0.0.32 as a UPS (UPS MIB of RFC 1628: identity and battery readings),
+# 127.0.0.33 as a plain Linux host that also serves SNMPv3 (USM user "labv3", SHA authentication, AES-128 privacy).
 # Values are this repository's own test values. Idempotent: a running agent is left as it is.
 set -euo pipefail
 run=/run/miletra-snmpd
@@ -20,8 +21,10 @@ sysLocation Lab $name
 CONF
     cat; } > "$run/$name.conf"
   if [ -f "$run/$name.pid" ] && kill -0 "$(cat "$run/$name.pid")" 2>/dev/null; then return; fi
-  # -I -hr_device: the printer's hrDeviceDescr.1 comes from the override, not from this host's devices
-  snmpd -C -c "$run/$name.conf" -p "$run/$name.pid" -Lf "$run/$name.log" -I -hr_device,hr_disk,hr_print
+  # -I -hr_device: the printer's hrDeviceDescr.1 comes from the override, not from this host's devices; each agent keeps its
+  # persistent state (SNMPv3 engine ID and boots, users) in its own directory
+  mkdir -p "$run/$name.d"
+  SNMP_PERSISTENT_DIR="$run/$name.d" snmpd -C -c "$run/$name.conf" -p "$run/$name.pid" -Lf "$run/$name.log" -I -hr_device,hr_disk,hr_print
 }
 
 agent printer 127.0.0.31 .1.3.6.1.4.1.11.2.3.9.1 "HP ETHERNET MULTI-ENVIRONMENT" labprinter <<'CONF'
@@ -47,4 +50,9 @@ override .1.3.6.1.2.1.33.1.2.4.0 integer 97
 override .1.3.6.1.2.1.33.1.2.5.0 integer 276
 override .1.3.6.1.2.1.33.1.2.6.0 integer 0
 override .1.3.6.1.2.1.33.1.2.7.0 integer 28
+CONF
+
+agent v3host 127.0.0.33 .1.3.6.1.4.1.8072.3.2.10 "Linux labv3 6.1.0 x86_64" labv3 <<'CONF'
+createUser labv3 SHA "lab-auth-pass" AES "lab-priv-pass"
+rouser labv3 priv
 CONF
