@@ -21,7 +21,7 @@ public class SnmpScanTests
 
     // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
     private const string Db = "miletra_test_snmp";
-    private const string Printer = "127.0.0.31", Ups = "127.0.0.32";
+    private const string Printer = "127.0.0.31", Ups = "127.0.0.32", V3Host = "127.0.0.33";
     private static readonly object Wiring = Wire();
 
     private static object Wire()
@@ -55,6 +55,18 @@ public class SnmpScanTests
         foreach (var column in new[] { "CredID", "Credname", "Credtype", "Username", "Password", "Password2", "SSHKey", "ApiKey", "JsonKey" }) table.Columns.Add(column, typeof(object));
         var row = table.Rows.Add(id, "snmp " + community, 2, DBNull.Value, community, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
         return new PrineMex.Utilities.Credentials.Credential(row) { Flags = 2 };
+    }
+
+    /// <summary>An SNMPv3 credential (Credtype 5) as the config refresh builds it from its tsysCredentials row: Username the
+    /// user, Password the authentication password, Password2 the privacy password; the scan reads its digest and privacy
+    /// protocol from the credential (the agent's user: SHA, AES-128).</summary>
+    private static PrineMex.Utilities.Credentials.Credential V3User(int id, string user, string authPassword)
+    {
+        var table = new DataTable();
+        foreach (var column in new[] { "CredID", "Credname", "Credtype", "Username", "Password", "Password2", "SSHKey", "ApiKey", "JsonKey" }) table.Columns.Add(column, typeof(object));
+        var row = table.Rows.Add(id, "snmpv3 " + user, 5, user, authPassword, "lab-priv-pass", DBNull.Value, DBNull.Value, DBNull.Value);
+        return new PrineMex.Utilities.Credentials.Credential(row)
+            { AuthenticationDigest = SnmpSharpNet.AuthenticationDigests.HMACSHA1_96, PrivacyProtocol = SnmpSharpNet.PrivacyProtocols.Aes128 };
     }
 
     private static ScanningAsset Scan(string ip, string dnsName, params PrineMex.Utilities.Credentials.Credential[] credentials)
@@ -127,5 +139,27 @@ public class SnmpScanTests
         Assert.False(asset.SNMP);
         Assert.Equal(AssetErrorType.ClassFailedToRead, Assert.Single(asset.AssetErrors).Errortype);
         Assert.Equal("0", Sql(Db, $"SELECT COUNT(*) FROM tsysUniqueIpCredentials WHERE CredID = 74"));
+    }
+
+    [Fact]
+    public void An_snmpv3_agent_read_as_its_user_with_sha_and_aes_gives_the_asset_its_object_id_and_name_and_keeps_the_credential()
+    {
+        var asset = Scan(V3Host, "", V3User(75, "labv3", "lab-auth-pass"));
+
+        Assert.Equal("1.3.6.1.4.1.8072.3.2.10", asset.ObjectID);
+        Assert.Equal("labv3", asset.Hostname);
+        Assert.Empty(asset.AssetErrors);
+        Assert.Equal("75", Sql(Db, $"SELECT CredID FROM tsysUniqueIpCredentials WHERE IpAddress = '{V3Host}'"));
+    }
+
+    [Fact]
+    public void An_snmpv3_agent_that_reports_an_unknown_user_or_a_wrong_digest_leaves_no_object_id_and_the_asset_an_snmp_error()
+    {
+        var asset = Scan(V3Host, "", V3User(76, "nobody", "lab-auth-pass"), V3User(77, "labv3", "wrong-auth-pass"));
+
+        Assert.Equal("", asset.ObjectID);
+        Assert.Equal(2, ((IEnumerable<PrineMex.Utilities.Credentials.ICredential>)asset.CredentialsTried).Count());
+        Assert.Equal(AssetErrorType.ClassFailedToRead, Assert.Single(asset.AssetErrors).Errortype);
+        Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tsysUniqueIpCredentials WHERE CredID IN (76, 77)"));
     }
 }

@@ -17,7 +17,8 @@ public partial interface ICredential
     bool IsGlobal { get; set; }
     System.Security.SecureString JsonKey { get; set; }
     System.Security.SecureString Password { get; set; }
-    dynamic Password2 { get; set; }
+    // the second secret (SNMPv3: the privacy password), read like Password
+    System.Security.SecureString Password2 { get; set; }
     SnmpSharpNet.PrivacyProtocols PrivacyProtocol { get; set; }
     dynamic SSHKey { get; set; }
     global::PrineMex.Utilities.Strings.SshCredentialSubType SshSubType { get; set; }
@@ -74,6 +75,7 @@ public partial class Credential : global::PrineMex.Domain.SystemCredential, ICre
         Password = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["Password"]);
         ((ICredential)this).Password = Password == null ? null : global::PrineMex.Utilities.Strings.MyStrings.StringToSecureString(Password);
         Password2 = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["Password2"]);
+        ((ICredential)this).Password2 = Password2 == null ? null : global::PrineMex.Utilities.Strings.MyStrings.StringToSecureString((string)Password2);
         SSHKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["SSHKey"]);
         SshSubType = string.IsNullOrEmpty(SSHKey) ? global::PrineMex.Utilities.Strings.SshCredentialSubType.UserPass : global::PrineMex.Utilities.Strings.SshCredentialSubType.Key;
         ApiKey = global::PrineMex.Utilities.Utils.FixDbNull<string>(r["ApiKey"]);
@@ -93,6 +95,7 @@ public partial class Credential : global::PrineMex.Domain.SystemCredential, ICre
     System.Security.SecureString ICredential.JsonKey { get; set; }
     System.Security.SecureString ICredential.Password { get; set; }
     public dynamic Password2 { get; set; }
+    System.Security.SecureString ICredential.Password2 { get; set; }
     public SnmpSharpNet.PrivacyProtocols PrivacyProtocol { get; set; }
     public dynamic SSHKey { get; set; }
     public global::PrineMex.Utilities.Strings.SshCredentialSubType SshSubType { get; set; }
