@@ -17,7 +17,8 @@ namespace PrineMex.Tests;
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class SnmpScanTests
 {
-    public SnmpScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
+    // SavePipelineTests' own wiring (run at its first use) points the database at its own: it is done before Use points it at this one
+    public SnmpScanTests() { Assert.NotNull(Wiring); Assert.NotNull(SavePipelineTests.Wiring); SavePipelineTests.Use(Db); }
 
     // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
     private const string Db = "miletra_test_snmp";
