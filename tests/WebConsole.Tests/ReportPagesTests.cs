@@ -49,7 +49,7 @@ public class ReportPagesTests(ReportPagesFixture fx) : IClassFixture<ReportPages
 
     [Theory]
     [InlineData("web50repwindowsassets", "AssetName", "beta", "WS-BETA")]
-    [InlineData("all", "Report", "windows", "Windows assets")]
+    [InlineData("all", "Report", "windows assets", "Windows assets")]
     public async Task FiltersNarrowTheRows(string det, string column, string text, string expected)
     {
         using var admin = await fx.Admin();
