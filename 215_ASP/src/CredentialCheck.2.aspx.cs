@@ -11,6 +11,9 @@ public partial class CredentialCheck
         this.EnableEventValidation = false;
         InitializeCulture();
         this.SetRenderMethodDelegate(RenderCredentialCheck);
+        // With request validation off, CheckWebsiteAccess receives input that has not been
+        // screened.
+        // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
     }
 
     /// <summary>

@@ -53,6 +53,9 @@ namespace ASP
             base.FrameworkInitialize();
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(ASP.rescan_aspx.@__fileDependencies);
+            // Validation of incoming request values is turned off for this page, so any code
+            // reading request input must handle raw text itself.
+            // (Mono has no Control.ValidateRequestMode: request validation is off in web.config)
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
