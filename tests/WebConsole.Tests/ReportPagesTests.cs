@@ -97,6 +97,33 @@ public class ReportPagesTests(ReportPagesFixture fx) : IClassFixture<ReportPages
     }
 
     [Fact]
+    public async Task RemoveDeletesTheReportWithItsDashboardPlacesAndMailSchedulesOnly()
+    {
+        fx.Site.Sql("INSERT INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50repold', 'Old laptops'), ('web50repnew', 'New laptops');" +
+                    "INSERT INTO tsysHomepage (PageID, HomepageQuery) VALUES (1, 'web50repold'), (1, 'web50repnew');" +
+                    "INSERT INTO tsysAlertTimeSchedules (AlertId, ScheduleName) VALUES ('web50repold', 'Daily'), ('web50repnew', 'Daily')");
+        using var admin = await fx.Admin();
+        var remove = (string report) => Rows(admin, fx.Site.Url("totalreport.aspx?remove=" + Uri.EscapeDataString(report)));
+        try
+        {
+            Assert.False((bool)(await remove("web50repold"))["Error"]!);
+            Assert.Equal("web50repnew web50repnew web50repnew", Scalar("SELECT CONCAT_WS(' ', (SELECT GROUP_CONCAT(Reportquery) FROM tsysreports WHERE Reportquery IN ('web50repold', 'web50repnew')), " +
+                "(SELECT GROUP_CONCAT(HomepageQuery) FROM tsysHomepage), (SELECT GROUP_CONCAT(AlertId) FROM tsysAlertTimeSchedules))"));
+
+            // the list's script shows Emsg when Error is set: a report no longer there, or the list itself
+            var gone = await remove("web50repold");
+            Assert.True((bool)gone["Error"]!);
+            Assert.Equal("There is no report web50repold.", (string)gone["Emsg"]!);
+            Assert.True((bool)(await remove("all"))["Error"]!);
+            Assert.Equal("Windows assets", Scalar("SELECT Reporttitle FROM tsysreports WHERE Reportquery = 'web50repwindowsassets'"));
+        }
+        finally
+        {
+            fx.Site.Sql("DELETE FROM tsysreports WHERE Reportquery IN ('web50repold', 'web50repnew'); DELETE FROM tsysHomepage; DELETE FROM tsysAlertTimeSchedules");
+        }
+    }
+
+    [Fact]
     public async Task ExportWritesTheFilteredSortedReportAsCsv()
     {
         using var admin = await fx.Admin();
@@ -109,5 +136,13 @@ public class ReportPagesTests(ReportPagesFixture fx) : IClassFixture<ReportPages
         Assert.Equal(new[] { "AssetID,AssetName,Domain,Description", "1,WS-ALPHA,CORP,\"Alice, desk\"" }, lines);
 
         Assert.Equal(404, (int)(await admin.GetAsync(fx.Site.Url("Export.aspx?det=nosuchreport"))).StatusCode);
+    }
+
+    private string? Scalar(string sql)
+    {
+        using var conn = new MySqlConnection($"Server=127.0.0.1;Port=3306;Database={fx.Site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        using var cmd = new MySqlCommand(sql, conn);
+        return cmd.ExecuteScalar() is { } v and not DBNull ? Convert.ToString(v) : null;
     }
 }
