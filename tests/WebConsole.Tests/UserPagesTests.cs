@@ -60,6 +60,29 @@ public class UserPagesTests(UserPagesFixture fx) : IClassFixture<UserPagesFixtur
     }
 
     [Fact]
+    public async Task ChromeOsComputersOfTheUsersMailStayBehindTheLicenceCheck()
+    {
+        fx.Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (3, 'CHROMEBOOK-3', 'CHROMEBOOK-3', 100, NOW());" +
+                    "INSERT INTO tblChromeOs (AssetID, AnnotatedUser, OsVersion, Status) VALUES (3, 'ASmith@corp.example', '120.0.6099', 'ACTIVE')");
+        try
+        {
+            using var admin = await fx.Admin();
+            // the General tab runs User/Tabs/SubPages/LastChromeOs.aspx with the user's mail: the device is counted, but no key can be
+            // validated here, so its rows give way to the feature notice
+            var general = Text(await admin.GetStringAsync(fx.Site.Url("User/Tabs/OnPremisesAd/General.aspx?username=asmith&userdomain=CORP")));
+            Assert.Contains("Chrome OS computers logged onto - 1 items found", general);
+            Assert.Contains("You're missing out", general);
+            Assert.DoesNotContain("CHROMEBOOK-3", general);
+            // a user without a mail address: no Chrome OS section
+            Assert.DoesNotContain("Chrome OS computers", Text(await admin.GetStringAsync(fx.Site.Url("User/Tabs/OnPremisesAd/General.aspx?username=bboss&userdomain=CORP"))));
+        }
+        finally
+        {
+            fx.Site.Sql("DELETE FROM tblChromeOs; DELETE FROM tblAssets WHERE AssetID = 3");
+        }
+    }
+
+    [Fact]
     public async Task LocalAccountOfAScannedComputerIsShownFromItsComputer()
     {
         using var admin = await fx.Admin();
