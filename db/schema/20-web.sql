@@ -357,14 +357,19 @@ CREATE TABLE IF NOT EXISTS tblExchangeServer (
 );
 -- knowledge base categories and articles (the navigation bar's knowledge base menu)
 CREATE TABLE IF NOT EXISTS htblknowledgebasecategories (
-  kbcatid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, color VARCHAR(20) NOT NULL DEFAULT '', useraccess TINYINT(1) NOT NULL DEFAULT 0
+  kbcatid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(300) NOT NULL, color VARCHAR(20) NOT NULL DEFAULT '', useraccess TINYINT(1) NOT NULL DEFAULT 0,
+  sortorder INT NOT NULL DEFAULT 0 -- WR-6: the options page's order (catsort)
 );
 CREATE TABLE IF NOT EXISTS htblknowledgebase (
   kbid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, kbcatid INT NOT NULL, title VARCHAR(500) NOT NULL, message MEDIUMTEXT NULL,
-  added DATETIME NOT NULL, altered DATETIME NULL, createdby INT NOT NULL, alteredby INT NULL
+  added DATETIME NOT NULL, altered DATETIME NULL, createdby INT NOT NULL, alteredby INT NULL,
+  sortorder INT NOT NULL DEFAULT 0 -- WR-6: the order in its category (artsort), which kbsort 0 shows
 );
+-- WR-6: the teams a category is opened to (the options page's team permissions); editaccess: its agents may add and edit articles there
+CREATE TABLE IF NOT EXISTS htblknowledgebaseteams (kbcatid INT NOT NULL, teamid INT NOT NULL, editaccess TINYINT(1) NOT NULL DEFAULT 0, PRIMARY KEY (kbcatid, teamid));
 -- knowledge base attachments (files in htblfiles; contentid set for the ones shown inline in the text)
-CREATE TABLE IF NOT EXISTS htblfiles (fileid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, uid VARCHAR(64) NOT NULL);
+CREATE TABLE IF NOT EXISTS htblfiles (fileid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, uid VARCHAR(64) NOT NULL,
+  bithash VARCHAR(64) NULL, data LONGBLOB NULL); -- WR-6: an uploaded file's SHA-256 and content (no copy of the first commit says where files are kept)
 CREATE TABLE IF NOT EXISTS htblknowledgebaseattachments (
   attachmentid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, kbid INT NOT NULL, fileid INT NOT NULL, filename VARCHAR(300) NOT NULL, contentid VARCHAR(300) NULL
 );

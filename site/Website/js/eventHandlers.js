@@ -46,7 +46,11 @@ function StandardDialog(url, title, callback, button, items) {
             { text: button || 'Save', click: function () {
                 var form = dialog.find('form').first();
                 if (form.length && $.fn.validate && !form.valid()) return;
-                $.post(form.attr('action') || url, (form.length ? form : dialog.find(':input')).serialize() + (items ? '&AssetIDS=' + encodeURIComponent(JSON.stringify(items)) : ''), function (data) {
+                // a form with file fields (the knowledge base article dialogs) is posted with its files
+                var files = form.find('input[type=file]').length > 0;
+                var body = files ? new FormData(form[0]) : (form.length ? form : dialog.find(':input')).serialize() + (items ? '&AssetIDS=' + encodeURIComponent(JSON.stringify(items)) : '');
+                if (files && items) body.append('AssetIDS', JSON.stringify(items));
+                $.ajax({ url: form.attr('action') || url, type: 'POST', data: body, processData: !files, contentType: files ? false : 'application/x-www-form-urlencoded; charset=UTF-8' }).done(function (data) {
                     if (callback(data) !== false) dialog.dialog('close');
                 });
             } },

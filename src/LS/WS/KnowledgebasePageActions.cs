@@ -1,9 +1,13 @@
 // Posts of the knowledge base page (Knowledgebase/KnowledgebasePageActions.aspx): action=setkbsearch keeps the search text
 // (field "search", HTML-escaped and URL-encoded by the page's script) in Session["kbsrch"], where Default.aspx?srch=1 reads it;
-// the "Add article" (action=addknowledge) and "Edit" (action=editkbarticle, field id) dialogs post title, category and text.
+// the "Add article" (action=addknowledge: title, category, text, files kbfiles) and "Edit" (action=editkbarticle&kbid=: name,
+// category, text, files kbfiles, filestodelete) dialogs save an article, delkbarticle&kbid= deletes one.
 // An article is written by holders of CONFIG_KNOWLEDGEBASE, or by a user whose Session["kbcategories"] lets them add to its category.
+// GET getattachment&fileuid=&kbid= answers an attachment of an article the user may read (404 else); getkbcatamounts the
+// readable categories as [id, name, number of articles].
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using LS.Enums;
 
@@ -15,7 +19,18 @@ namespace LS.WS
         {
             var context = HttpContext.Current;
             var request = context.Request;
-            if (request.HttpMethod != "POST") return;
+            if (request.HttpMethod != "POST")
+            {
+                if (request["action"] == "getattachment") GetAttachment(context);
+                else if (request["action"] == "getkbcatamounts")
+                {
+                    var readable = Controllers.Helpdesk.KBCategoryController.GetUserKbCategories(User.Current());
+                    var amounts = Controllers.Helpdesk.KBCategoryController.GetClonedCachedKbCategories().Values.Where(c => readable.ContainsKey(c.KBCatergoryID))
+                        .Select(c => new object[] { c.KBCatergoryID, HttpUtility.HtmlEncode(c.GetNameTranslation()), c.ArticleCount });
+                    Answer(context, Newtonsoft.Json.JsonConvert.SerializeObject(new { Error = false, Emsg = "", AddedRows = amounts }));
+                }
+                return;
+            }
             string reply;
             switch (request["action"])
             {
@@ -27,35 +42,76 @@ namespace LS.WS
                 case "editkbarticle":
                     reply = SaveArticle(context, request["action"] == "addknowledge");
                     break;
+                case "delkbarticle":
+                    var article = long.TryParse(request["kbid"], out var kbid) ? Controllers.Helpdesk.KBArticleController.GetCachedArticle((int)kbid) : null;
+                    if (article == null) { reply = Reply(Tr.Do("Article not found"), null); break; }
+                    if (!MayWrite(context, article.Category.KBCatergoryID)) { reply = Reply(Tr.Do("You do not have permission to do this"), null); break; }
+                    Controllers.Helpdesk.KBArticleController.Delete(kbid);
+                    Controllers.CacheController.SetCacheItem(CacheItem.KBCategories, null);
+                    Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories();
+                    reply = Reply(null, null);
+                    break;
                 default:
                     return;
             }
+            Answer(context, reply);
+        }
+
+        private static void Answer(HttpContext context, string reply)
+        {
             context.Response.Clear();
             context.Response.ContentType = "text/plain";
             context.Response.Write(reply);
             context.Response.End();
         }
 
+        private static bool MayWrite(HttpContext context, int catid) =>
+            User.Current().IsInRole(Permission.CONFIG_KNOWLEDGEBASE) ||
+            context.Session[Controllers.Helpdesk.KBCategoryController.SessionKey] is Dictionary<int, bool> mayAdd && mayAdd.TryGetValue(catid, out var allowed) && allowed;
+
+        private static void GetAttachment(HttpContext context)
+        {
+            int.TryParse(context.Request["kbid"], out var kbid);
+            var article = Controllers.Helpdesk.KBArticleController.GetCachedArticle(kbid);
+            var file = article != null && Controllers.Helpdesk.KBCategoryController.GetUserKbCategories(User.Current()).ContainsKey(article.Category.KBCatergoryID)
+                ? Controllers.Helpdesk.KBArticleController.GetFile(kbid, context.Request["fileuid"]) : null;
+            var response = context.Response;
+            response.Clear();
+            if (file == null)
+            {
+                response.StatusCode = 404;
+                response.ContentType = "text/plain";
+                response.Write(Tr.Do("File not found"));
+            }
+            else
+            {
+                response.ContentType = MimeMapping.GetMimeMapping(file.Item1);
+                response.AddHeader("Content-Disposition", "attachment; filename=\"" + file.Item1.Replace("\"", "") + "\"");
+                response.BinaryWrite(file.Item2);
+            }
+            response.End();
+        }
+
         private static string SaveArticle(HttpContext context, bool add)
         {
             var form = context.Request.Form;
-            var title = (form["title"] ?? "").Trim();
+            var title = (form[add ? "title" : "name"] ?? "").Trim();
             if (title == "") return Reply(Tr.Do("Please enter a title"), null);
             if (!int.TryParse(form["category"], out var catid) || !Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories().ContainsKey(catid))
                 return Reply(Tr.Do("Category not found"), null);
             var user = User.Current();
-            if (!user.IsInRole(Permission.CONFIG_KNOWLEDGEBASE) &&
-                !(context.Session[Controllers.Helpdesk.KBCategoryController.SessionKey] is Dictionary<int, bool> mayAdd && mayAdd.TryGetValue(catid, out var allowed) && allowed))
-                return Reply(Tr.Do("You do not have permission to do this"), null);
+            if (!MayWrite(context, catid)) return Reply(Tr.Do("You do not have permission to do this"), null);
             long kbid;
             if (add)
                 kbid = Convert.ToInt64(DB.ExecuteScalar("INSERT INTO htblknowledgebase (kbcatid, title, message, added, createdby) VALUES (@catid, @title, @message, NOW(), @user); SELECT LAST_INSERT_ID();",
                     DB.NewDBParameter("@catid", catid), DB.NewDBParameter("@title", title), DB.NewDBParameter("@message", form["text"] ?? ""), DB.NewDBParameter("@user", user.UserId)));
-            else if (!long.TryParse(form["id"] ?? context.Request["id"], out kbid) ||
+            else if (!long.TryParse(context.Request["kbid"], out kbid) ||
                      DB.ExecuteNonQuery("UPDATE htblknowledgebase SET kbcatid = @catid, title = @title, message = @message, altered = NOW(), alteredby = @user WHERE kbid = @kbid",
                          DB.NewDBParameter("@catid", catid), DB.NewDBParameter("@title", title), DB.NewDBParameter("@message", form["text"] ?? ""),
                          DB.NewDBParameter("@user", user.UserId), DB.NewDBParameter("@kbid", kbid)) == 0)
                 return Reply(Tr.Do("Article not found"), null);
+            if (!add) Controllers.Helpdesk.KBArticleController.DeleteFiles(kbid, form["filestodelete"]);
+            Controllers.Helpdesk.KBArticleController.SaveFiles(kbid, context.Request);
             Controllers.CacheController.SetCacheItem(CacheItem.KBCategories, null);   // article counts; reloaded at once, as pages lock the cached item
             Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories();
             return Reply(null, "[[" + catid + "," + kbid + "]]");

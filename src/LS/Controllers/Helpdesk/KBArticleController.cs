@@ -1,6 +1,7 @@
 // Knowledge base articles (htblknowledgebase) by id.
 using System;
 using System.Data;
+using System.Web;
 using LS.Models.Helpdesk;
 
 namespace LS.Controllers.Helpdesk
@@ -33,7 +34,7 @@ namespace LS.Controllers.Helpdesk
         {
             var categories = KBCategoryController.GetClonedCachedKbCategories();
             var articles = new System.Collections.Generic.Dictionary<int, KBArticle>();
-            foreach (DataRow r in DB.ExecuteDataset("SELECT kbid, kbcatid, title, message, added, altered, createdby, alteredby FROM htblknowledgebase").Rows)
+            foreach (DataRow r in DB.ExecuteDataset("SELECT kbid, kbcatid, title, message, added, altered, createdby, alteredby FROM htblknowledgebase ORDER BY sortorder, kbid").Rows)
             {
                 categories.TryGetValue(Convert.ToInt32(r["kbcatid"]), out var category);
                 var id = Convert.ToInt32(r["kbid"]);
@@ -47,11 +48,65 @@ namespace LS.Controllers.Helpdesk
             return articles;
         }
 
-        /// <summary>The article's attachments (filename, contentid, uid); "dontshow" is 1 for the ones shown inline in its text.</summary>
+        /// <summary>The article's attachments (filename, contentid, uid); "dontshow" is 1 for the ones shown inline in its text
+        /// (its content id in the text) unless the setting showkbembeddedimages lists those too.</summary>
         public static DataTable GetAttachments(int kbId) =>
             DB.ExecuteDataset("SELECT htblknowledgebaseattachments.filename, htblknowledgebaseattachments.contentid, htblfiles.uid, " +
-                              "CASE WHEN IFNULL(htblknowledgebaseattachments.contentid, '') = '' THEN 0 ELSE 1 END AS dontshow " +
+                              "CASE WHEN IFNULL(htblknowledgebaseattachments.contentid, '') <> '' AND INSTR(IFNULL(htblknowledgebase.message, ''), htblknowledgebaseattachments.contentid) > 0 " +
+                              "AND (SELECT showkbembeddedimages FROM htblsettings LIMIT 1) = 0 THEN 1 ELSE 0 END AS dontshow " +
                               "FROM htblknowledgebaseattachments INNER JOIN htblfiles ON htblknowledgebaseattachments.fileid = htblfiles.fileid " +
+                              "INNER JOIN htblknowledgebase ON htblknowledgebase.kbid = htblknowledgebaseattachments.kbid " +
                               "WHERE htblknowledgebaseattachments.kbid = @kbid", DB.NewDBParameter("@kbid", kbId));
+
+        /// <summary>Keeps the files the article dialogs post (file fields "kbfiles", one per file the MultiFile list holds) as
+        /// attachments of the article: the content in htblfiles (one row per distinct content, by its SHA-256), the name and
+        /// the content id "kbid_filename" the edit dialogs look for in the text in htblknowledgebaseattachments.</summary>
+        public static void SaveFiles(long kbId, HttpRequest request)
+        {
+            for (var i = 0; i < request.Files.Count; i++)
+            {
+                var file = request.Files[i];
+                if (request.Files.AllKeys[i] != "kbfiles" || file.ContentLength == 0 || string.IsNullOrEmpty(file.FileName)) continue;
+                var data = new byte[file.ContentLength];
+                file.InputStream.Read(data, 0, data.Length);
+                string hash;
+                using (var sha = System.Security.Cryptography.SHA256.Create()) hash = BitConverter.ToString(sha.ComputeHash(data)).Replace("-", "").ToLowerInvariant();
+                var fileId = DB.ExecuteScalar("SELECT fileid FROM htblfiles WHERE bithash = @hash LIMIT 1", DB.NewDBParameter("@hash", hash)) ??
+                             DB.ExecuteScalar("INSERT INTO htblfiles (uid, bithash, data) VALUES (@uid, @hash, @data); SELECT LAST_INSERT_ID();",
+                                 DB.NewDBParameter("@uid", Guid.NewGuid().ToString("N")), DB.NewDBParameter("@hash", hash), DB.NewDBParameter("@data", data));
+                var name = System.IO.Path.GetFileName(file.FileName.Replace('\\', '/'));
+                DB.ExecuteNonQuery("INSERT INTO htblknowledgebaseattachments (kbid, fileid, filename, contentid) VALUES (@kbid, @fileid, @name, @contentid)",
+                    DB.NewDBParameter("@kbid", kbId), DB.NewDBParameter("@fileid", Convert.ToInt64(fileId)), DB.NewDBParameter("@name", name), DB.NewDBParameter("@contentid", kbId + "_" + name));
+            }
+        }
+
+        /// <summary>Removes the attachments the edit dialogs list in "filestodelete" ("|||" before each content id).</summary>
+        public static void DeleteFiles(long kbId, string filesToDelete)
+        {
+            foreach (var contentId in (filesToDelete ?? "").Split(new[] { "|||" }, StringSplitOptions.RemoveEmptyEntries))
+                DB.ExecuteNonQuery("DELETE FROM htblknowledgebaseattachments WHERE kbid = @kbid AND contentid = @contentid", DB.NewDBParameter("@kbid", kbId), DB.NewDBParameter("@contentid", contentId));
+            DropUnusedFiles();
+        }
+
+        /// <summary>Deletes the article with its attachments; false when there is none with this id.</summary>
+        public static bool Delete(long kbId)
+        {
+            DB.ExecuteNonQuery("DELETE FROM htblknowledgebaseattachments WHERE kbid = @kbid", DB.NewDBParameter("@kbid", kbId));
+            var deleted = DB.ExecuteNonQuery("DELETE FROM htblknowledgebase WHERE kbid = @kbid", DB.NewDBParameter("@kbid", kbId)) > 0;
+            DropUnusedFiles();
+            return deleted;
+        }
+
+        // the kept contents no attachment uses any more (only the ones kept here: a file without content is another part's)
+        private static void DropUnusedFiles() =>
+            DB.ExecuteNonQuery("DELETE FROM htblfiles WHERE data IS NOT NULL AND fileid NOT IN (SELECT fileid FROM htblknowledgebaseattachments) AND fileid NOT IN (SELECT fileid FROM htblattachements)");
+
+        /// <summary>An attachment of the article by its file uid: its name and content; null when the article has none such.</summary>
+        public static Tuple<string, byte[]> GetFile(int kbId, string fileUid)
+        {
+            var rows = DB.ExecuteDataset("SELECT htblknowledgebaseattachments.filename, htblfiles.data FROM htblknowledgebaseattachments INNER JOIN htblfiles ON htblfiles.fileid = htblknowledgebaseattachments.fileid " +
+                                         "WHERE htblknowledgebaseattachments.kbid = @kbid AND htblfiles.uid = @uid LIMIT 1", DB.NewDBParameter("@kbid", kbId), DB.NewDBParameter("@uid", fileUid ?? "")).Rows;
+            return rows.Count == 0 || rows[0]["data"] == DBNull.Value ? null : Tuple.Create(rows[0]["filename"].ToString(), (byte[])rows[0]["data"]);
+        }
     }
 }

@@ -17,11 +17,13 @@ namespace LS.Controllers.Helpdesk
             var categories = new Dictionary<int, KBCategory>();
             foreach (DataRow r in DB.ExecuteDataset("SELECT htblknowledgebasecategories.kbcatid, htblknowledgebasecategories.name, htblknowledgebasecategories.color, htblknowledgebasecategories.useraccess, " +
                                                     "(SELECT COUNT(*) FROM htblknowledgebase WHERE htblknowledgebase.kbcatid = htblknowledgebasecategories.kbcatid) AS articles " +
-                                                    "FROM htblknowledgebasecategories ORDER BY htblknowledgebasecategories.name").Rows)
+                                                    "FROM htblknowledgebasecategories ORDER BY htblknowledgebasecategories.sortorder, htblknowledgebasecategories.name").Rows)
             {
                 var id = Convert.ToInt32(r["kbcatid"]);
                 categories[id] = new KBCategory { KBCatergoryID = id, Name = r["name"] as string ?? "", Color = r["color"] as string ?? "", UserAccess = Convert.ToBoolean(r["useraccess"]), ArticleCount = Convert.ToInt32(r["articles"]) };
             }
+            foreach (DataRow r in DB.ExecuteDataset("SELECT kbcatid, teamid, editaccess FROM htblknowledgebaseteams").Rows)
+                if (categories.TryGetValue(Convert.ToInt32(r["kbcatid"]), out var category)) category.TeamAccess[Convert.ToInt32(r["teamid"])] = Convert.ToBoolean(r["editaccess"]);
             CacheController.SetCacheItem(CacheItem.KBCategories, categories);
             return categories;
         }
@@ -32,12 +34,16 @@ namespace LS.Controllers.Helpdesk
         /// <summary>Session key of the categories the signed-in user may read: category id → the user may add articles there.</summary>
         public const string SessionKey = "kbcategories";
 
-        /// <summary>The categories the user may read (open to every user, or any category for an agent), each with
-        /// whether the user may add articles there (an agent, or a user allowed to edit the knowledge base).</summary>
+        /// <summary>The categories the user may read (open to every user, or to a team of the agent), each with whether the
+        /// user may add articles there (a user allowed to edit the knowledge base, or an agent whose team may edit there).</summary>
         public static Dictionary<int, bool> GetUserKbCategories(User user)
         {
-            var canAdd = user.IsAgent() || user.IsInRole(Permission.EditKB);
-            return GetClonedCachedKbCategories().Values.Where(c => c.UserAccess || user.IsAgent()).ToDictionary(c => c.KBCatergoryID, c => canAdd);
+            var editKb = user.IsInRole(Permission.EditKB);
+            var teams = user.IsAgent()
+                ? DB.ExecuteDataset("SELECT teamid FROM htblagentteam WHERE agentid = @agent", DB.NewDBParameter("@agent", user.AgentId)).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["teamid"])).ToList()
+                : new List<int>();
+            return GetClonedCachedKbCategories().Values.Where(c => c.UserAccess || teams.Any(c.TeamAccess.ContainsKey))
+                .ToDictionary(c => c.KBCatergoryID, c => editKb || teams.Any(t => c.TeamAccess.TryGetValue(t, out var edit) && edit));
         }
 
         /// <summary>A copy of the cached categories the caller may use without holding the cache lock.</summary>

@@ -25,6 +25,7 @@ namespace LS.Models.Helpdesk
         {
             var copy = (KBCategory)MemberwiseClone();
             copy.NameTranslations = new Dictionary<int, string>(NameTranslations);
+            copy.TeamAccess = new Dictionary<int, bool>(TeamAccess);
             return copy;
         }
 
