@@ -6,10 +6,10 @@ public class KnowledgebaseFixture : IDisposable
 {
     // the categories are cached when the application starts, so they are in the database before it
     public ConsoleSite Site { get; } = new("miletra_test_webconsole_w11", true,
-        "UPDATE htblsettings SET kbenabled = 1, kbagentonly = 0, kbsort = 1;" +
+        "UPDATE htblsettings SET kbenabled = 1, kbagentonly = 0, kbsort = 1, showkbembeddedimages = 0;" +
         "INSERT INTO htblknowledgebasecategories (kbcatid, name, useraccess) VALUES (1, 'Printers', 1), (2, 'Network', 0), (3, 'Scanners', 1), (4, 'Monitors', 1);" +
         "INSERT INTO htblknowledgebase (kbid, kbcatid, title, message, added, createdby) VALUES " +
-        "(1, 1, 'Replace toner', '<p>Open the front <b>cover</b><script>alert(1)</script></p>', '2026-01-02 10:00:00', 1), " +
+        "(1, 1, 'Replace toner', '<p>Open the front <b>cover</b><script>alert(1)</script></p><img src=\"cid:img1\"/>', '2026-01-02 10:00:00', 1), " +
         "(2, 1, 'Clear a paper jam', 'Pull the tray', '2026-01-03 10:00:00', 1), (3, 2, 'VPN setup', 'Use the VPN client', '2026-01-04 10:00:00', 1);" +
         "INSERT INTO htblfiles (fileid, uid) VALUES (1, 'f1'), (2, 'f2');" +
         "INSERT INTO htblknowledgebaseattachments (kbid, fileid, filename, contentid) VALUES (1, 1, 'toner.pdf', NULL), (1, 2, 'inline.png', 'img1');");
@@ -57,6 +57,9 @@ public class KnowledgebaseTests(KnowledgebaseFixture fixture) : IClassFixture<Kn
         Assert.DoesNotContain("alert(1)", page);
         Assert.Contains("action=getattachment&amp;fileuid=f1&kbid=1", page);
         Assert.DoesNotContain("fileuid=f2", page);
+        _site.Sql("UPDATE htblsettings SET showkbembeddedimages = 1");
+        try { Assert.Contains("fileuid=f2", await AdminPage("Knowledgebase/Default.aspx?kbid=1")); }   // the setting lists the embedded images too
+        finally { _site.Sql("UPDATE htblsettings SET showkbembeddedimages = 0"); }
         Assert.Contains("Open the front", await AdminPage("Knowledgebase/KBArticle.aspx?kbid=1"));
     }
 
@@ -85,20 +88,20 @@ public class KnowledgebaseTests(KnowledgebaseFixture fixture) : IClassFixture<Kn
     public async Task Options_dialogs_add_a_category_and_add_and_edit_an_article_and_refuse_a_blank_title()
     {
         const string actions = "Knowledgebase/KnowledgebaseOptions/KnowledgebaseActions.aspx?action=";
-        Assert.Matches(@"^\{""Error"":false,""Emsg"":"""",""AddedRows"":\[\[\d+\]\]\}$", await AdminPost(actions + "addkbcategory", new() { ["title"] = "Phones", ["color"] = "#336699" }));
+        Assert.Matches(@"^\{""Error"":false,""Emsg"":"""",""AddedRows"":\[\[""Phones"",\d+,""<input style=\\""width: 20px; background-color: #336699;", await AdminPost(actions + "addkbcategory", new() { ["title"] = "Phones", ["color"] = "#336699" }));
         Assert.Contains("\"Error\":true", await AdminPost(actions + "addkbcategory", new() { ["title"] = "  ", ["color"] = "" }));
         Assert.Contains("\"Error\":true", await AdminPost(actions + "addkbarticle&id=99", new() { ["title"] = "Orphan", ["kbtext"] = "x" }));
 
         var added = await AdminPost(actions + "addkbarticle&id=3", new() { ["title"] = "Load paper", ["kbtext"] = "<p>Fill tray 2</p>" });
-        var kbid = System.Text.RegularExpressions.Regex.Match(added, @"\[\[(\d+)\]\]").Groups[1].Value;
+        var kbid = System.Text.RegularExpressions.Regex.Match(added, @"\[\[""Load paper"",(\d+),").Groups[1].Value;
         Assert.Contains(">Load paper</strong>", await AdminPage("Knowledgebase/Default.aspx?catid=3"));
         Assert.Matches(@"<span>Scanners</span>\s*<span class=""kbCategoryAmount"">\(1\)</span>", await AdminPage("Knowledgebase/Default.aspx"));          // the category cache was renewed
 
-        Assert.Contains("\"Error\":false", await AdminPost(actions + "editkbarticle&id=" + kbid, new() { ["title"] = "Load paper in tray 2", ["kbtext"] = "<p>Fill it</p>" }));
+        Assert.Contains("\"Error\":false", await AdminPost(actions + "editkbarticle&id=" + kbid, new() { ["name"] = "Load paper in tray 2", ["category"] = "3", ["kbtext"] = "<p>Fill it</p>" }));
         var article = await AdminPage("Knowledgebase/Default.aspx?kbid=" + kbid);
         Assert.Contains(">Load paper in tray 2</h1>", article);
         Assert.Contains("<p>Fill it</p>", article);
-        Assert.Contains("\"Error\":true", await AdminPost(actions + "editkbarticle&id=9999", new() { ["title"] = "None", ["kbtext"] = "" }));
+        Assert.Contains("\"Error\":true", await AdminPost(actions + "editkbarticle&id=9999", new() { ["name"] = "None", ["category"] = "3", ["kbtext"] = "" }));
     }
 
     [Theory]
