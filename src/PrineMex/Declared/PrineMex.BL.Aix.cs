@@ -91,11 +91,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public void UpdateAssetCustomsBulk(System.Collections.Generic.List<PrineMex.Domain.AssetCustom> assetCustomsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
 }
 
-public partial class AssetNetworkManager : PrineMex.IBL.DriverScanning.IAssetNetworkManager
-{
-    public string GetMacAddress(object assetId, object ipAddress, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
-}
-
 public partial class AssetServiceManager : PrineMex.IBL.Aix.IAssetServiceManager
 {
 }
@@ -255,19 +250,6 @@ public partial class LocalInstallationNotificationManager : PrineMex.IBL.ILocalI
         var (db, conn) = PrineMex.BL.MacAddress.AssetMacAddressManager.Open(context);
         db.ExecuteNonQuery(conn, "DELETE FROM tsysInstallationNotifications WHERE NotificationType = @VersionMismatch AND (SELECT COUNT(DISTINCT Version) FROM tsysASServers) <= 1",
             db.NewDBParameter("@VersionMismatch", 2));
-    }
-}
-
-public partial class LogonManager : PrineMex.ILogonManager
-{
-    public void GetLastLogon(object asset, System.Data.IDbConnection conn, PrineMex.Utilities.Data.IDB database) => throw new NotImplementedException();
-    /// <summary>The user an agent scan found logged on, with the logon time, in the asset's logon history (tblCPlogoninfo) once.</summary>
-    public void InsertLogonUserWithLogonTime(object assetIdNumeric, object ipAddress, object userDomain, object userName, object loggedOn, System.Data.IDbConnection sqlCon, PrineMex.Utilities.Data.IDB db)
-    {
-        if (string.IsNullOrWhiteSpace(userName as string)) return;
-        db.ExecuteNonQuery(sqlCon, "INSERT INTO tblCPlogoninfo (AssetID, Domain, Username, logontime) SELECT @AssetID, @Domain, @Username, @Logontime FROM DUAL " +
-            "WHERE NOT EXISTS (SELECT 1 FROM tblCPlogoninfo WHERE AssetID = @AssetID AND Domain = @Domain AND Username = @Username AND logontime = @Logontime)",
-            db.NewDBParameter("@AssetID", assetIdNumeric), db.NewDBParameter("@Domain", userDomain ?? ""), db.NewDBParameter("@Username", userName), db.NewDBParameter("@Logontime", loggedOn));
     }
 }
 

@@ -3,7 +3,6 @@ namespace PrineMex.BL.WindowsCluster;
 
 public partial class WindowsClusterLogManager : PrineMex.IBL.WindowsCluster.IWindowsClusterLogManager
 {
-    public void SaveWindowsClusterLogsOfAsset(PrineMex.Domain.WindowsCluster.WindowsClusterLogScanResult windowsClusterLogs, object assetIdNumeric, Miletra.EF.Toolkit.IDbContext dbContext, System.DateTime startDate) => throw new NotImplementedException();
     public void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Domain.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, object databaseTime, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
 }
 

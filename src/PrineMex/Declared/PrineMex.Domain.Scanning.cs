@@ -309,7 +309,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public PrineMex.Utilities.BaseClasses.UpsSnmpInfo UpsSnmpInfo { get; set; }
     public long Uptime { get; set; }
     public string UserDomain { get; set; }
-    public string UserName { get; set; }
+    public string UserName { get; set; } = string.Empty;
     public string UserUpn { get; set; }
     public dynamic VCenter { get; set; }
     public string VersionMajor { get; set; }

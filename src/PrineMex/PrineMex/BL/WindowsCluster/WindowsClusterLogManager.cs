@@ -9,6 +9,20 @@ namespace PrineMex.BL.WindowsCluster;
 /// tblWindowsClusterNode row); the rows of a server are those of nodes whose asset it scans.</summary>
 public partial class WindowsClusterLogManager
 {
+    /// <summary>The Windows cluster log section of an agent or push scan: a row per event read through the asset's cluster node
+    /// (its tblWindowsClusterNode row, which the scan's cluster section stores), its text's tblNtlogMessage row (NtlogMessage, as the
+    /// scan's reading set it), stamped with the section's scan date; none when the asset is no cluster node.</summary>
+    public void SaveWindowsClusterLogsOfAsset(PrineMex.Domain.WindowsCluster.WindowsClusterLogScanResult windowsClusterLogs, object assetIdNumeric, IDbContext dbContext, System.DateTime startDate)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(dbContext);
+        foreach (var log in windowsClusterLogs.Logs)
+        {
+            db.ExecuteNonQuery(conn, "INSERT INTO tblWindowsClusterLog (WindowsClusterNodeScannedId, EventMessageId, TimeGenerated) " +
+                                     "SELECT WindowsClusterNodeId, @MessageID, @Date FROM tblWindowsClusterNode WHERE AssetId = @AssetID",
+                db.NewDBParameter("@AssetID", assetIdNumeric), db.NewDBParameter("@MessageID", log.NtlogMessage), db.NewDBParameter("@Date", startDate));
+        }
+    }
+
     private const string OfServer = "DELETE l FROM tblWindowsClusterLog l JOIN tblWindowsClusterNode n ON n.WindowsClusterNodeId = l.WindowsClusterNodeScannedId " +
                                     "JOIN tblAssets a ON a.AssetID = n.AssetId WHERE a.Scanserver = @Server";
 
