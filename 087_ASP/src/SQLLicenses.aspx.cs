@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using LS;
 using LS.Enums;
+using CF = LS.CF;
 
 public partial class Software_licenses_SQLLicenses : LS.NoViewStatePage
 {

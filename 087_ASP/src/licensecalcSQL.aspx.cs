@@ -8,8 +8,6 @@ using LS.Enums;
 
 public partial class licensecalsSQL : LS.NoViewStatePage
 {
-    public DataTable dscomputers, licenseTypes, missingLicenses;
-
 
     protected void Page_Load(object sender, EventArgs e)
     {

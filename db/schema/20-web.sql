@@ -902,6 +902,74 @@ CREATE PROCEDURE IF NOT EXISTS web50OSlicenses()
              JOIN tblOperatingsystem os ON TRIM(CONCAT(IFNULL(os.Caption, ''), ' ', IFNULL(os.OtherTypeDescription, ''))) = sub.OS
              JOIN tblAssetCustom c ON c.AssetID = os.AssetID AND c.State = 1 GROUP BY sub.OSLicenseidID) u ON u.OSLicenseidID = l.OSLicenseidID
   ORDER BY l.OS, l.OSLicenseidID, m.OS;
+-- WR-15: SQL Server licences (Software/licenses/sqllicenses.aspx, LicenseActions.aspx ?action=getsqlinfo, getsqlservers,
+-- getsqlorders, getsqldocs, addsqllicense, addsqlserver; the compliance report licensecalcSQL.aspx). A server group is licensed
+-- by one model (tsysSqlLicenseTypes): per server, per processor or per core of each server, server + CALs (per server, or shared:
+-- NrOfTerms CALs in all), or a monthly subscription up to LicenseExpiration; NrOfTerms is the processors, cores or CALs a server needs
+CREATE TABLE IF NOT EXISTS tsysSqlLicenseTypes (LicenseType INT NOT NULL PRIMARY KEY, LicenseTypeName VARCHAR(100) NOT NULL);
+INSERT IGNORE INTO tsysSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (1, 'Per server'), (2, 'Per processor'), (3, 'Per core'), (4, 'Server + CAL'), (5, 'Subscription');
+CREATE TABLE IF NOT EXISTS tblSqlLicenses (
+  LicenseID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NOT NULL, LicenseType INT NOT NULL DEFAULT 1, PricePerServer DECIMAL(18,2) NOT NULL DEFAULT 0,
+  LicenseTypeComments VARCHAR(4000) NOT NULL DEFAULT '', SharedCAL BOOLEAN NOT NULL DEFAULT 0, NrOfTerms INT NOT NULL DEFAULT 0,
+  PricePerTerm DECIMAL(18,2) NOT NULL DEFAULT 0, LicenseExpiration DATETIME NULL, LicenseContact VARCHAR(300) NOT NULL DEFAULT '',
+  LicenseOwner VARCHAR(300) NOT NULL DEFAULT '', Comments VARCHAR(4000) NOT NULL DEFAULT ''
+);
+-- a group's servers: the SQL Server name and the asset name as LIKE patterns ('%express%' and '%' take every Express edition)
+CREATE TABLE IF NOT EXISTS tblSqlLicensesServers (
+  SubServerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseID INT NOT NULL, Name VARCHAR(300) NOT NULL, AssetName VARCHAR(300) NOT NULL DEFAULT '%', KEY (LicenseID)
+);
+-- a group's orders: server licences (ServerOrder) and the units of its model (processors, cores, CALs, months)
+CREATE TABLE IF NOT EXISTS tblSqlLicensesOrders (
+  Licenseorderid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseID INT NOT NULL, ServerOrder BOOLEAN NOT NULL DEFAULT 0, Orderdate DATETIME NOT NULL,
+  Nrlicenses INT NOT NULL, Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0, Ordernumber VARCHAR(300) NOT NULL DEFAULT '',
+  Comments VARCHAR(4000) NOT NULL DEFAULT '', KEY (LicenseID)
+);
+CREATE TABLE IF NOT EXISTS tblSqlLicensesDocs (
+  Doclink INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LicenseID INT NOT NULL, Docname VARCHAR(300) NOT NULL, Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  FileName VARCHAR(300) NOT NULL DEFAULT '', Content LONGBLOB NULL, KEY (LicenseID)
+);
+-- the SQL Server instances a scan finds on an asset (the scanning service's SQLSERVER section, tblSqlServers, with the fields of its
+-- SqlServer model; its save is not in the first commit, so nothing fills this table yet). The licence pages name an instance by its
+-- release and edition (DisplayVersion and SkuName, trimmed)
+CREATE TABLE IF NOT EXISTS tblSqlServers (
+  SqlServerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, DisplayVersion VARCHAR(300) NULL, SkuName VARCHAR(300) NULL,
+  ServiceName VARCHAR(300) NULL, InstanceName VARCHAR(300) NULL, InstanceId VARCHAR(300) NULL, Version VARCHAR(100) NULL, FileVersion VARCHAR(100) NULL,
+  SpLevel INT NULL, IsWow64 INT NULL, LanguageName VARCHAR(100) NULL, InstallPath VARCHAR(500) NULL, DataPath VARCHAR(500) NULL,
+  Authentication INT NULL, IsClustered BOOLEAN NOT NULL DEFAULT 0, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+-- the instances of active assets each server row of a group takes
+CREATE OR REPLACE VIEW web50sqllicensedservers AS
+  SELECT sv.LicenseID, sv.SubServerID, sv.Name, s.SqlServerID, s.AssetID FROM tblSqlLicensesServers sv
+  JOIN tblSqlServers s ON TRIM(CONCAT(IFNULL(s.DisplayVersion, ''), ' ', IFNULL(s.SkuName, ''))) LIKE sv.Name
+  JOIN tblAssets a ON a.AssetID = s.AssetID AND a.AssetName LIKE sv.AssetName
+  JOIN tblAssetCustom c ON c.AssetID = s.AssetID AND c.State = 1;
+-- the compliance report (licensecalcSQL.aspx): per group, by model, the servers (assets) in use and bought, the units its model needs
+-- (servers x processors/cores/CALs per server, the shared CALs, servers x months from the first order to the expiration) and bought,
+-- what is missing; one row per server name pattern with the servers it takes (an empty name when the group has none)
+CREATE PROCEDURE IF NOT EXISTS web50SQLlicenses()
+  SELECT g.TypeID, g.LicenseID, g.license, g.PricePerServer, g.ServersInUse, g.ServersPurchased, g.ServersInUse - g.ServersPurchased AS ServersMissing,
+         g.PricePerTerm, g.InUse, g.Purchased, g.InUse - g.Purchased AS Missing, g.LicenseOwner, g.LicenseContact, IFNULL(n.Name, '') AS Name,
+         IFNULL(n.nrofservers, 0) AS nrofservers
+  FROM (SELECT l.LicenseType AS TypeID, l.LicenseID, l.Name AS license, l.PricePerServer, l.PricePerTerm, l.LicenseOwner, l.LicenseContact,
+               IFNULL(u.servers, 0) AS ServersInUse, IF(l.LicenseType IN (1, 4), IFNULL(o.servers, 0), 0) AS ServersPurchased,
+               IF(l.LicenseType = 1, 0, IFNULL(o.units, 0)) AS Purchased,
+               CASE l.LicenseType WHEN 1 THEN 0
+                 WHEN 4 THEN IF(l.SharedCAL, l.NrOfTerms, IFNULL(u.servers, 0) * l.NrOfTerms)
+                 WHEN 5 THEN IFNULL(u.servers, 0) * GREATEST(1, TIMESTAMPDIFF(MONTH, IFNULL(o.firstorder, CURDATE()), IFNULL(l.LicenseExpiration, CURDATE())))
+                 ELSE IFNULL(u.servers, 0) * l.NrOfTerms END AS InUse
+        FROM tblSqlLicenses l
+        LEFT JOIN (SELECT LicenseID, SUM(IF(ServerOrder, Nrlicenses, 0)) AS servers, SUM(IF(ServerOrder, 0, Nrlicenses)) AS units,
+                          MIN(IF(ServerOrder, NULL, Orderdate)) AS firstorder FROM tblSqlLicensesOrders GROUP BY LicenseID) o ON o.LicenseID = l.LicenseID
+        LEFT JOIN (SELECT LicenseID, COUNT(DISTINCT AssetID) AS servers FROM web50sqllicensedservers GROUP BY LicenseID) u ON u.LicenseID = l.LicenseID) g
+  LEFT JOIN (SELECT sv.LicenseID, sv.Name, COUNT(DISTINCT m.AssetID) AS nrofservers FROM tblSqlLicensesServers sv
+             LEFT JOIN web50sqllicensedservers m ON m.SubServerID = sv.SubServerID GROUP BY sv.LicenseID, sv.Name) n ON n.LicenseID = g.LicenseID
+  ORDER BY g.TypeID, g.LicenseID, n.Name;
+-- the instances of active assets no group takes (the report's "Missing licenses" tab)
+CREATE PROCEDURE IF NOT EXISTS web50SQLLicensesMissing()
+  SELECT TRIM(CONCAT(IFNULL(s.DisplayVersion, ''), ' ', IFNULL(s.SkuName, ''))) AS Name, s.AssetID, a.AssetName FROM tblSqlServers s
+  JOIN tblAssets a ON a.AssetID = s.AssetID JOIN tblAssetCustom c ON c.AssetID = s.AssetID AND c.State = 1
+  WHERE s.SqlServerID NOT IN (SELECT SqlServerID FROM web50sqllicensedservers)
+  ORDER BY Name, a.AssetName;
 -- WR-15: the run mode a new deployment configuration starts with (1 system, 2 credentials, 3 logged-on user; the security options)
 ALTER TABLE tsysPackageShare ADD COLUMN IF NOT EXISTS DeploymentRunMode INT NOT NULL DEFAULT 1;
 

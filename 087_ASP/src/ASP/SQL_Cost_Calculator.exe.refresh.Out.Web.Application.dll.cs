@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class licensecalsSQL : System.Web.UI.Page
+public partial class licensecalsSQL
 {
     /// <summary>
     /// Lookup of licensing models. Row i (0-based) supplies the title of tab i+1, whose table id is

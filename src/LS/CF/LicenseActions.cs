@@ -12,7 +12,9 @@ namespace LS.CF
     /// <summary>The software licence tracking actions (Software/licenses/LicenseActions.aspx?action=…&amp;id=licence): a licence's details
     /// (tblLicenses, its type from tsysLicenseTypes), the software it covers (tblLicensesSub: names and versions, '%' a wildcard),
     /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs, uploaded files); a Windows licence's details (tblOsLicenses) and
-    /// the operating systems it covers (tblOssubLicenses). A post answers with the JSON the page's script reads
+    /// the operating systems it covers (tblOssubLicenses); a SQL Server group's details (tblSqlLicenses, its licence model from
+    /// tsysSqlLicenseTypes), its servers (tblSqlLicensesServers: instance and asset names as LIKE patterns), orders (tblSqlLicensesOrders)
+    /// and documents (tblSqlLicensesDocs). A post answers with the JSON the page's script reads
     /// and ends the page; a get fills what the page shows.</summary>
     public static class LicenseActions
     {
@@ -57,6 +59,22 @@ namespace LS.CF
                 case "getossoftware":
                     Dtresults = DB.ExecuteDataset("SELECT OSLicensesubid, OS FROM tblOssubLicenses WHERE OSLicenseidID = @id ORDER BY OS", licence);
                     break;
+                case "getsqlinfo":
+                    Licensetypes = DB.ExecuteDataset("SELECT LicenseType, LicenseTypeName FROM tsysSqlLicenseTypes ORDER BY LicenseType");
+                    Dtresults = DB.ExecuteDataset("SELECT * FROM tblSqlLicenses WHERE LicenseID = @id", licence);
+                    break;
+                case "getsqlservers":
+                    Dtresults = DB.ExecuteDataset("SELECT SubServerID, Name, AssetName FROM tblSqlLicensesServers WHERE LicenseID = @id ORDER BY Name, AssetName", licence);
+                    break;
+                case "getsqlorders":
+                    Dtresults = DB.ExecuteDataset("SELECT Licenseorderid, ServerOrder, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments FROM tblSqlLicensesOrders WHERE LicenseID = @id ORDER BY Orderdate", licence);
+                    break;
+                case "getsqldocs":
+                    Dtresults = DB.ExecuteDataset("SELECT Doclink, Docname, Comments FROM tblSqlLicensesDocs WHERE LicenseID = @id ORDER BY Docname", licence);
+                    break;
+                case "getsqllicenseslist":
+                    SqlServerList(context, request);
+                    break;
                 case "getdocs":
                     Dtresults = DB.ExecuteDataset("SELECT Doclink, Docname, Comments FROM tblLicensesSubDocs WHERE LicenseidID = @id ORDER BY Docname", licence);
                     break;
@@ -64,7 +82,8 @@ namespace LS.CF
                     SoftwareList(context, request);
                     break;
                 case "getdocfile":
-                    var doc = DB.ExecuteDataset("SELECT FileName, Content FROM tblLicensesSubDocs WHERE Doclink = @id", licence);
+                case "getsqldocfile":
+                    var doc = DB.ExecuteDataset("SELECT FileName, Content FROM " + (request["action"] == "getsqldocfile" ? "tblSqlLicensesDocs" : "tblLicensesSubDocs") + " WHERE Doclink = @id", licence);
                     if (doc.Rows.Count == 0) return;
                     context.Response.Clear();
                     context.Response.ContentType = MimeMapping.GetMimeMapping((string)doc.Rows[0]["FileName"]);
@@ -111,6 +130,38 @@ namespace LS.CF
                     DB.ExecuteNonQuery("DELETE FROM tblOssubLicenses WHERE OSLicenseidID = @id", osLicence);
                     DB.ExecuteNonQuery("DELETE FROM tblOssubLicensesOrders WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
                     DB.ExecuteNonQuery("DELETE FROM tblOsLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
+                    break;
+                case "addsqllicense":
+                case "tblsqllicenses":   // the group list's name, edited in place
+                    SaveSqlLicenceName(request, ret);
+                    break;
+                case "getsqlinfo":
+                    SaveSqlInfo(request, id, ret);
+                    break;
+                case "addsqlserver":
+                    AddSqlServers(request, id, ret);
+                    break;
+                case "editsservers":     // a server row's name or asset name pattern, edited in place
+                    var column = request.Form["Name"] == null ? "Name" : request.Form["AssetName"] == null ? "AssetName" : null;
+                    var pattern = (request.Form["value"] ?? "").Trim();
+                    if (column == null || pattern.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Enter a name; % matches any text"); break; }
+                    DB.ExecuteNonQuery("UPDATE tblSqlLicensesServers SET " + column + " = @pattern WHERE SubServerID = @sub",
+                        DB.NewDBParameter("@pattern", pattern), DB.NewDBParameter("@sub", Number(request.Form["SubServerID"])));
+                    ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(pattern) });
+                    break;
+                case "delsqlserver":
+                    DB.ExecuteNonQuery("DELETE FROM tblSqlLicensesServers WHERE SubServerID = @sub", DB.NewDBParameter("@sub", Number(request.Form["SubServerID"] ?? request.Form["row_id"])));
+                    break;
+                case "delsqlorder":
+                    DB.ExecuteNonQuery("DELETE FROM tblSqlLicensesOrders WHERE Licenseorderid = @order", DB.NewDBParameter("@order", Number(request.Form["Licenseorderid"] ?? request.Form["row_id"])));
+                    break;
+                case "delsqldoc":
+                    DB.ExecuteNonQuery("DELETE FROM tblSqlLicensesDocs WHERE Doclink = @doc", DB.NewDBParameter("@doc", Number(request.Form["LicensedocID"] ?? request.Form["row_id"])));
+                    break;
+                case "delsqllicense":
+                    var group = Number(request.Form["LicenseID"] ?? request.Form["row_id"]);
+                    foreach (var table in new[] { "tblSqlLicensesServers", "tblSqlLicensesOrders", "tblSqlLicensesDocs", "tblSqlLicenses" })
+                        DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE LicenseID = @id", DB.NewDBParameter("@id", group));
                     break;
                 case "addorder":
                     AddOrder(request, id, ret);
@@ -230,12 +281,26 @@ namespace LS.CF
         }
 
         /// <summary>The add-order dialog's post: a whole number of licences above 0, a price of 0 or more and an order date; with to=os an order
-        /// of Windows licence <paramref name="id"/>.</summary>
+        /// of Windows licence <paramref name="id"/>, with to=sql one of SQL Server group <paramref name="id"/> (type=server: server licences,
+        /// else the units of its model).</summary>
         private static void AddOrder(HttpRequest request, int id, JsReturnObject ret)
         {
             if (!int.TryParse(request.Form["Nrlicenses"], out var count) || count <= 0) { ret.Error = true; ret.Emsg = Tr.Do("The number of licenses must be a whole number above 0"); return; }
             if (!TryPrice(request.Form["Priceperlicense"], out var price)) { ret.Error = true; ret.Emsg = Tr.Do("The license price is not a valid amount"); return; }
             if (!TryDate(request.Form["Orderdate"], out var date)) { ret.Error = true; ret.Emsg = Tr.Do("The order date is not a valid date"); return; }
+            if (request["to"] == "sql")
+            {
+                if (!SqlLicenceExists(id)) { ret.Error = true; ret.Emsg = Tr.Do("The license does not exist"); return; }
+                var server = request["type"] == "server";
+                DB.ExecuteNonQuery("INSERT INTO tblSqlLicensesOrders (LicenseID, ServerOrder, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments) " +
+                    "VALUES (@id, @server, @date, @count, @price, @number, @comments)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@server", server),
+                    DB.NewDBParameter("@date", date), DB.NewDBParameter("@count", count), DB.NewDBParameter("@price", price),
+                    DB.NewDBParameter("@number", request.Form["Ordernumber"] ?? ""), DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""));
+                ret.AddedRows.Add(new object[] { server ? 1 : 0, date.ToString(User.Current().DateFormat), count, price.ToString("0.00", CultureInfo.CurrentCulture),
+                    HttpUtility.HtmlEncode(request.Form["Ordernumber"] ?? ""), HttpUtility.HtmlEncode(request.Form["Comments"] ?? ""),
+                    DB.ExecuteScalar("SELECT MAX(Licenseorderid) FROM tblSqlLicensesOrders WHERE LicenseID = @id", DB.NewDBParameter("@id", id)) });
+                return;
+            }
             var os = request["to"] == "os";   // a Windows licence's order (the OS orders tab)
             DB.ExecuteNonQuery("INSERT INTO " + (os ? "tblOssubLicensesOrders (OSLicenseidID" : "tblLicensesSubOrders (LicenseidID") + ", Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey) " +
                 "VALUES (@id, @date, @count, @price, @number, @comments, @key)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@date", date),
@@ -247,8 +312,8 @@ namespace LS.CF
                 HttpUtility.HtmlEncode(request.Form["Ordernumber"] ?? ""), HttpUtility.HtmlEncode(request.Form["Comments"] ?? ""), HttpUtility.HtmlEncode(request.Form["Licensekey"] ?? ""), order });
         }
 
-        /// <summary>The upload dialog's post: a file (field "fileupload") kept with the licence under its document name ("docname",
-        /// else the file's name) and comment ("doccomment").</summary>
+        /// <summary>The upload dialog's post: a file (field "fileupload") kept with the licence (to=sql: the SQL Server group) under its
+        /// document name ("docname", else the file's name) and comment ("doccomment").</summary>
         private static void AddDocument(HttpRequest request, int id, JsReturnObject ret)
         {
             var file = request.Files["fileupload"];
@@ -257,11 +322,118 @@ namespace LS.CF
             var name = string.IsNullOrWhiteSpace(request.Form["docname"]) ? fileName : request.Form["docname"].Trim();
             var content = new byte[file.ContentLength];
             file.InputStream.Read(content, 0, content.Length);
-            DB.ExecuteNonQuery("INSERT INTO tblLicensesSubDocs (LicenseidID, Docname, Comments, FileName, Content) VALUES (@id, @name, @comments, @file, @content)",
+            var sql = request["to"] == "sql";
+            if (sql && !SqlLicenceExists(id)) { ret.Error = true; ret.Emsg = Tr.Do("The license does not exist"); return; }
+            DB.ExecuteNonQuery("INSERT INTO " + (sql ? "tblSqlLicensesDocs (LicenseID" : "tblLicensesSubDocs (LicenseidID") + ", Docname, Comments, FileName, Content) VALUES (@id, @name, @comments, @file, @content)",
                 DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", name), DB.NewDBParameter("@comments", request.Form["doccomment"] ?? ""),
                 DB.NewDBParameter("@file", fileName), DB.NewDBParameter("@content", content));
-            var doc = DB.ExecuteScalar("SELECT MAX(Doclink) FROM tblLicensesSubDocs WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
+            var doc = DB.ExecuteScalar(sql ? "SELECT MAX(Doclink) FROM tblSqlLicensesDocs WHERE LicenseID = @id" : "SELECT MAX(Doclink) FROM tblLicensesSubDocs WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
             ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), doc, HttpUtility.HtmlEncode(request.Form["doccomment"] ?? "") });
+        }
+
+        private static bool SqlLicenceExists(int id) =>
+            Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblSqlLicenses WHERE LicenseID = @id", DB.NewDBParameter("@id", id))) > 0;
+
+        /// <summary>A scanned SQL Server instance's name: its release and edition (tblSqlServers' DisplayVersion and SkuName, trimmed).</summary>
+        private const string SqlServerName = "TRIM(CONCAT(IFNULL(s.DisplayVersion, ''), ' ', IFNULL(s.SkuName, '')))";
+
+        /// <summary>The add-group dialog's post (field "selected": the group's name) and the group list's name edited in place (field
+        /// "value", the group LicenseID): a name no other group has.</summary>
+        private static void SaveSqlLicenceName(HttpRequest request, JsReturnObject ret)
+        {
+            var add = request["action"] == "addsqllicense";
+            var name = ((add ? request.Form["selected"] : request.Form["value"]) ?? "").Trim();
+            var licence = add ? 0 : Number(request.Form["LicenseID"]);
+            if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Enter a name for the server group"); return; }
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblSqlLicenses WHERE Name = @name AND LicenseID <> @id",
+                    DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", licence))) > 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("A server group with this name already exists"); return; }
+            if (add)
+            {
+                DB.ExecuteNonQuery("INSERT INTO tblSqlLicenses (Name) VALUES (@name)", DB.NewDBParameter("@name", name));
+                ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), DB.ExecuteScalar("SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = @name", DB.NewDBParameter("@name", name)) });
+                return;
+            }
+            DB.ExecuteNonQuery("UPDATE tblSqlLicenses SET Name = @name WHERE LicenseID = @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", licence));
+            ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name) });
+        }
+
+        /// <summary>The group details form's save: a licence model of tsysSqlLicenseTypes, prices of 0 or more, a whole number of
+        /// processors/cores/CALs, and for a subscription (model 5) its expiration date. The form leaves out the fields its model greys
+        /// out; those keep their stored values, shared CALs only hold for model 4.</summary>
+        private static void SaveSqlInfo(HttpRequest request, int id, JsReturnObject ret)
+        {
+            var type = Number(request.Form["LicenseTypeSQL"]);
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysSqlLicenseTypes WHERE LicenseType = @type", DB.NewDBParameter("@type", type))) == 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("Choose a license type"); return; }
+            decimal serverPrice = 0, termPrice = 0;
+            if ((request.Form["PriceperlicenseSQL"] != null && !TryPrice(request.Form["PriceperlicenseSQL"], out serverPrice))
+                || (request.Form["PricePerTerm"] != null && !TryPrice(request.Form["PricePerTerm"], out termPrice)))
+            { ret.Error = true; ret.Emsg = Tr.Do("The license price is not a valid amount"); return; }
+            var terms = 0;
+            if (request.Form["NrOfTerms"] != null && (!int.TryParse(request.Form["NrOfTerms"].Trim(), out terms) || terms < 0))
+            { ret.Error = true; ret.Emsg = Tr.Do("The number must be a whole number of 0 or more"); return; }
+            DateTime expiration = default;
+            if (type == 5 && !TryDate(request.Form["LicenseExpirationSQL"], out expiration)) { ret.Error = true; ret.Emsg = Tr.Do("The expiration date is not a valid date"); return; }
+            DB.ExecuteNonQuery("UPDATE tblSqlLicenses SET LicenseType = @type, LicenseTypeComments = @typeComments, SharedCAL = @shared, " +
+                "PricePerServer = IFNULL(@serverPrice, PricePerServer), PricePerTerm = IFNULL(@termPrice, PricePerTerm), NrOfTerms = IFNULL(@terms, NrOfTerms), " +
+                "LicenseExpiration = IFNULL(@expiration, LicenseExpiration), LicenseContact = @contact, LicenseOwner = @owner, Comments = @comments WHERE LicenseID = @id",
+                DB.NewDBParameter("@type", type), DB.NewDBParameter("@typeComments", request.Form["LicenseTypeComments"] ?? ""),
+                DB.NewDBParameter("@shared", type == 4 && request.Form["SharedCALs"] != null && request.Form["SharedCALs"] != "false"),
+                DB.NewDBParameter("@serverPrice", request.Form["PriceperlicenseSQL"] != null ? (object)serverPrice : DBNull.Value),
+                DB.NewDBParameter("@termPrice", request.Form["PricePerTerm"] != null ? (object)termPrice : DBNull.Value),
+                DB.NewDBParameter("@terms", request.Form["NrOfTerms"] != null ? (object)terms : DBNull.Value),
+                DB.NewDBParameter("@expiration", type == 5 ? (object)expiration : DBNull.Value),
+                DB.NewDBParameter("@contact", request.Form["LicenseContact"] ?? ""), DB.NewDBParameter("@owner", request.Form["LicenseOwner"] ?? ""),
+                DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""), DB.NewDBParameter("@id", id));
+        }
+
+        /// <summary>The add-server dialog's post: the chosen scanned instances (field "selected", a JSON list of tblSqlServers ids) join
+        /// group <paramref name="id"/> by their name and their asset's name, each pair once.</summary>
+        private static void AddSqlServers(HttpRequest request, int id, JsReturnObject ret)
+        {
+            List<int> selected;
+            try { selected = JsonConvert.DeserializeObject<List<int>>(request.Form["selected"] ?? "") ?? new List<int>(); }
+            catch (JsonException) { selected = new List<int>(); }
+            if (selected.Count == 0) { ret.Error = true; ret.Emsg = Tr.Do("Select the servers to add"); return; }
+            if (!SqlLicenceExists(id)) { ret.Error = true; ret.Emsg = Tr.Do("The license does not exist"); return; }
+            foreach (var server in selected.Distinct())
+            {
+                var found = DB.ExecuteDataset("SELECT " + SqlServerName + " AS Name, a.AssetName FROM tblSqlServers s JOIN tblAssets a ON a.AssetID = s.AssetID WHERE s.SqlServerID = @server",
+                    DB.NewDBParameter("@server", server));
+                if (found.Rows.Count == 0) continue;
+                var name = (string)found.Rows[0]["Name"];
+                var asset = (string)found.Rows[0]["AssetName"];
+                if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblSqlLicensesServers WHERE LicenseID = @id AND Name = @name AND AssetName = @asset",
+                        DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", name), DB.NewDBParameter("@asset", asset))) > 0) continue;
+                DB.ExecuteNonQuery("INSERT INTO tblSqlLicensesServers (LicenseID, Name, AssetName) VALUES (@id, @name, @asset)",
+                    DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", name), DB.NewDBParameter("@asset", asset));
+                ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name),
+                    DB.ExecuteScalar("SELECT MAX(SubServerID) FROM tblSqlLicensesServers WHERE LicenseID = @id", DB.NewDBParameter("@id", id)), HttpUtility.HtmlEncode(asset) });
+            }
+        }
+
+        /// <summary>The add-server dialog's list (DataTables server side): the scanned SQL Server instances by name, edition and asset,
+        /// filtered on the columns' search boxes (sSearch_1 name, _2 edition, _3 asset); a row's checkbox carries its id.</summary>
+        private static void SqlServerList(HttpContext context, HttpRequest request)
+        {
+            var all = DB.ExecuteDataset("SELECT s.SqlServerID, " + SqlServerName + " AS Name, IFNULL(s.SkuName, '') AS Edition, a.AssetName " +
+                "FROM tblSqlServers s JOIN tblAssets a ON a.AssetID = s.AssetID ORDER BY Name, a.AssetName").Rows.Cast<DataRow>().ToList();
+            var rows = all.Where(r => new[] { "Name", "Edition", "AssetName" }.Select((column, i) => (column, search: request["sSearch_" + (i + 1)]))
+                .All(f => string.IsNullOrEmpty(f.search) || ((string)r[f.column]).IndexOf(f.search, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            int.TryParse(request["iDisplayStart"], out var start);
+            if (!int.TryParse(request["iDisplayLength"], out var length) || length <= 0) length = rows.Count;
+            context.Response.Clear();
+            context.Response.ContentType = "application/json";
+            context.Response.Write(JsonConvert.SerializeObject(new
+            {
+                sEcho = Number(request["sEcho"]),
+                iTotalRecords = all.Count,
+                iTotalDisplayRecords = rows.Count,
+                aaData = rows.Skip(start).Take(length).Select(r => new object[] { "<input type=\"checkbox\" class=\"chksqlserv\" data-rowid=\"" + r["SqlServerID"] + "\">",
+                    HttpUtility.HtmlEncode(r["Name"]), HttpUtility.HtmlEncode(r["Edition"]), HttpUtility.HtmlEncode(r["AssetName"]), "" }).ToArray(),
+            }));
+            context.Response.End();
         }
 
         /// <summary>The add-software dialog's list (DataTables server side): the installed software by name, publisher and version with
