@@ -44,19 +44,21 @@ namespace LS
             return xml.Append("</results>").ToString();
         }
 
-        /// <summary>exportlicenses.aspx: the licence calculator's rows as a CSV file (its "Export to Excel" link, type=software:
-        /// web50softwarelicenses, the rows licensecalc.aspx shows). The OS and SQL Server calculators that link type=oslicenses and
-        /// type=sql are not in the build and their rows' source is not in the first commit: those types answer 404.</summary>
+        /// <summary>exportlicenses.aspx: a licence calculator's rows as a CSV file (its "Export to Excel" link: type=software the rows of
+        /// licensecalc.aspx, web50softwarelicenses; type=oslicenses those of licensecalcOS.aspx; type=sql those of licensecalcSQL.aspx);
+        /// another type answers 404.</summary>
         public static void ExportLicense()
         {
             var context = HttpContext.Current;
-            if (context.Request["type"] != "software")
+            var type = context.Request["type"];
+            var procedure = type == "software" ? "web50softwarelicenses" : type == "oslicenses" ? "web50OSlicenses" : type == "sql" ? "web50SQLlicenses" : null;
+            if (procedure == null)
             {
                 context.Response.StatusCode = 404;
                 context.Response.Write("Unknown export type");
                 return;
             }
-            CF.ExportActions.WriteCsv(context, DB.ExecuteObject("web50softwarelicenses"), "softwarelicenses");
+            CF.ExportActions.WriteCsv(context, DB.ExecuteObject(procedure), type == "software" ? "softwarelicenses" : type);
         }
     }
 }

@@ -338,7 +338,7 @@ public class RootActionPagesTests(RootActionPagesFixture fixture) : IClassFixtur
         var csv = (await answer.Content.ReadAsStringAsync()).Split('\n').Select(line => line.TrimEnd('\r')).ToArray();
         Assert.StartsWith("licenseidid,license,licensetypename,number in use,nrlicenses,Priceperlicense,missing,price", csv[0]);
         Assert.Contains(csv, line => line.StartsWith("901,WR1 Zip,") && line.Contains(",2,1,12.50,1,12.50,"));
-        Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url("exportlicenses.aspx?type=oslicenses"))).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url("exportlicenses.aspx?type=other"))).StatusCode);
     }
 
     /// <summary>Posts an upload dialog's form as its iframe does (multipart, with the page's view state).</summary>
