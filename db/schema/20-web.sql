@@ -945,9 +945,9 @@ CREATE OR REPLACE VIEW web50sqllicensedservers AS
   JOIN tblAssetCustom c ON c.AssetID = s.AssetID AND c.State = 1;
 -- the compliance report (licensecalcSQL.aspx): per group, by model, the servers (assets) in use and bought, the units its model needs
 -- (servers x processors/cores/CALs per server, the shared CALs, servers x months from the first order to the expiration) and bought,
--- what is missing; one row per server name pattern with the servers it takes (an empty name when the group has none)
+-- what is missing (server licences only for the models that buy them, 1 and 4); one row per server name pattern with the servers it takes (an empty name when the group has none)
 CREATE PROCEDURE IF NOT EXISTS web50SQLlicenses()
-  SELECT g.TypeID, g.LicenseID, g.license, g.PricePerServer, g.ServersInUse, g.ServersPurchased, g.ServersInUse - g.ServersPurchased AS ServersMissing,
+  SELECT g.TypeID, g.LicenseID, g.license, g.PricePerServer, g.ServersInUse, g.ServersPurchased, IF(g.TypeID IN (1, 4), g.ServersInUse - g.ServersPurchased, 0) AS ServersMissing,
          g.PricePerTerm, g.InUse, g.Purchased, g.InUse - g.Purchased AS Missing, g.LicenseOwner, g.LicenseContact, IFNULL(n.Name, '') AS Name,
          IFNULL(n.nrofservers, 0) AS nrofservers
   FROM (SELECT l.LicenseType AS TypeID, l.LicenseID, l.Name AS license, l.PricePerServer, l.PricePerTerm, l.LicenseOwner, l.LicenseContact,
