@@ -252,6 +252,78 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Matches(@"Windows Server 2022 R2\s+1\s+0\s+\S+\s+1\s", report);             // one in use, none ordered
     }
 
+    private const string SqlLicenceTables = "DELETE FROM tblSqlLicenses; DELETE FROM tblSqlLicensesServers; DELETE FROM tblSqlLicensesOrders; DELETE FROM tblSqlLicensesDocs; DELETE FROM tblSqlServers;" +
+        "INSERT IGNORE INTO tblAssets (AssetID, AssetName) VALUES (9201, 'db01'), (9202, 'db02'), (9203, 'lab01'), (9204, 'dev01');" +
+        "INSERT IGNORE INTO tblAssetCustom (AssetID, State) VALUES (9201, 1), (9202, 1), (9203, 1), (9204, 1);" +
+        "INSERT INTO tblSqlServers (SqlServerID, AssetID, DisplayVersion, SkuName) VALUES (1, 9201, 'SQL Server 2019', 'Standard Edition'), " +
+        "(2, 9202, 'SQL Server 2019', 'Standard Edition'), (3, 9203, 'SQL Server 2022', 'Express Edition'), (4, 9204, 'SQL Server 2017', 'Developer Edition');";
+
+    [Fact]
+    public async Task SQL_Server_groups_are_named_given_scanned_servers_a_licence_model_orders_and_documents_and_deleted()
+    {
+        _site.Sql(SqlLicenceTables);
+        using var browser = await Admin();
+        const string actions = "Software/licenses/LicenseActions.aspx?action=";
+        async Task<JsonNode> Post(string action, params (string, string)[] fields) =>
+            JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(actions + action), Form(fields))))!;
+        string Emsg(JsonNode answer) => answer["Error"]!.GetValue<bool>() ? answer["Emsg"]!.GetValue<string>() : "";
+
+        var production = (await Post("addsqllicense&id=-1", ("selected", "Production <SQL>")))["AddedRows"]![0]![1]!.GetValue<int>();
+        var lab = (await Post("addsqllicense&id=-1", ("selected", "Lab")))["AddedRows"]![0]![1]!.GetValue<int>();
+        Assert.Contains("already exists", Emsg(await Post("addsqllicense&id=-1", ("selected", "production <sql>"))));
+        Assert.Contains("already exists", Emsg(await Post("tblsqllicenses", ("value", "Production <SQL>"), ("LicenseID", lab.ToString()))));   // renamed in place
+        Assert.Contains("Enter a name", Emsg(await Post("addsqllicense&id=-1", ("selected", " "))));
+
+        var list = JsonNode.Parse(await Read(await browser.GetAsync(_site.Url(actions + "getsqllicenseslist&id=" + production + "&sEcho=4&sSearch_1=2019"))))!;
+        Assert.Equal(new[] { "db01", "db02" }, list["aaData"]!.AsArray().Select(r => r![3]!.GetValue<string>()));
+        Assert.Equal(2, (await Post("addsqlserver&id=" + production, ("selected", "[\"1\",\"2\"]")))["AddedRows"]!.AsArray().Count);
+        Assert.Contains("Select the servers", Emsg(await Post("addsqlserver&id=" + production, ("selected", "[]"))));
+        Assert.Contains("<td axis=\"AssetName\">db02</td>", await Read(await browser.GetAsync(_site.Url(actions + "getsqlservers&id=" + production))));
+
+        Assert.Equal("", Emsg(await Post("getsqlinfo&id=" + production, ("LicenseTypeSQL", "3"), ("NrOfTerms", "4"), ("PricePerTerm", "100"), ("LicenseOwner", "DBA"))));
+        Assert.Contains("whole number", Emsg(await Post("getsqlinfo&id=" + production, ("LicenseTypeSQL", "3"), ("NrOfTerms", "four"))));
+        Assert.Contains("expiration date", Emsg(await Post("getsqlinfo&id=" + production, ("LicenseTypeSQL", "5"), ("LicenseExpirationSQL", ""))));
+        Assert.Contains("license type", Emsg(await Post("getsqlinfo&id=" + production, ("LicenseTypeSQL", "9"))));
+        var info = await Read(await browser.GetAsync(_site.Url(actions + "getsqlinfo&id=" + production)));
+        Assert.Matches("<option class=\"typeOption\" value=\"3\"\\s*selected", info);
+        Assert.Contains("Cores per server:", info);
+        Assert.Contains("name=\"NrOfTerms\" style=\"width:60px\"  value=\"4\" />", info);
+
+        Assert.Contains("Cores:", await Read(await browser.GetAsync(_site.Url(actions + "addorder&to=sql&id=" + production))));
+        Assert.Equal(0, (await Post("addorder&to=sql&id=" + production, ("Nrlicenses", "6"), ("Priceperlicense", "100"), ("Orderdate", "2026-11-02")))["AddedRows"]![0]![0]!.GetValue<int>());
+        Assert.Contains("above 0", Emsg(await Post("addorder&to=sql&id=" + production, ("Nrlicenses", "0"), ("Orderdate", "2026-11-02"))));
+        Assert.Contains("does not exist", Emsg(await Post("addorder&to=sql&type=server&id=999999", ("Nrlicenses", "1"), ("Orderdate", "2026-11-02"))));
+        Assert.Matches("axis=\"serverorder\">0</td>\\s*<td axis=\"Orderdate\" class=\"date\">2026-11-02</td>\\s*<td axis=\"Nrlicenses\" class=\"digits\">6<",
+            await Read(await browser.GetAsync(_site.Url(actions + "getsqlorders&id=" + production))));
+
+        var upload = new MultipartFormDataContent { { new ByteArrayContent("agreement"u8.ToArray()), "fileupload", "ea.txt" }, { new StringContent("EA"), "docname" } };
+        Assert.Contains("\"Error\":false", await Read(await browser.PostAsync(_site.Url(actions + $"adddoc&id={production}&to=sql"), upload)));
+        var doc = System.Text.RegularExpressions.Regex.Match(await Read(await browser.GetAsync(_site.Url(actions + "getsqldocs&id=" + production))), "getsqldocfile&id=(\\d+)\">EA<").Groups[1].Value;
+        Assert.Equal("agreement", await Read(await browser.GetAsync(_site.Url(actions + "getsqldocfile&id=" + doc))));
+
+        var page = await Read(await browser.GetAsync(_site.Url("Software/licenses/sqllicenses.aspx")));
+        Assert.Matches("<td class=\"required\" axis=\"Name\">Production &lt;SQL&gt;</td>\\s*<td class=\"dummy\" axis=\"LicenseID\">" + production + "</td>", page);
+        Assert.False((await Post("delsqllicense", ("LicenseID", production.ToString())))["Error"]!.GetValue<bool>());
+        Assert.DoesNotContain("Production &lt;SQL&gt;", await Read(await browser.GetAsync(_site.Url("Software/licenses/sqllicenses.aspx"))));
+        Assert.DoesNotContain("db02", await Read(await browser.GetAsync(_site.Url(actions + "getsqlservers&id=" + production))));   // its servers go with it
+    }
+
+    [Fact]
+    public async Task The_SQL_Server_compliance_report_counts_each_groups_servers_and_units_and_lists_servers_no_group_takes()
+    {
+        _site.Sql(SqlLicenceTables +
+                  "INSERT INTO tblSqlLicenses (LicenseID, Name, LicenseType, NrOfTerms, PricePerTerm) VALUES (1, 'Production', 3, 4, 100);" +
+                  "INSERT INTO tblSqlLicenses (LicenseID, Name, LicenseType, SharedCAL, NrOfTerms, PricePerServer, PricePerTerm) VALUES (2, 'Lab', 4, 1, 25, 900, 10);" +
+                  "INSERT INTO tblSqlLicensesServers (LicenseID, Name, AssetName) VALUES (1, 'SQL Server 2019%', '%'), (2, '%express%', 'lab%');" +
+                  "INSERT INTO tblSqlLicensesOrders (LicenseID, ServerOrder, Orderdate, Nrlicenses) VALUES (1, 0, '2026-11-02', 6), (2, 1, '2026-11-02', 1), (2, 0, '2026-11-02', 20)");
+        using var browser = await Admin();
+        var report = System.Text.RegularExpressions.Regex.Replace(await Read(await browser.GetAsync(_site.Url("Software/licenses/licensecalcSQL.aspx"))), "<[^>]+>|&nbsp;|\\s+", " ");
+        Assert.Matches(@"Production\s+\S+\s+8\s+6\s+2\s+\S*200", report);                   // 2 servers x 4 cores in use, 6 bought: 2 missing at 100
+        Assert.Matches(@"SQL Server 2019%\s+\(2\)", report);
+        Assert.Matches(@"Lab\s+\S+\s+1\s+1\s+0\s+\S+\s+25\s+20\s+5\s+\S*50", report);        // one server bought; 25 shared CALs, 20 bought
+        Assert.Matches(@"Missing licenses(.|\s)*SQL Server 2017 Developer Edition\s+dev01", report);   // no group takes it
+    }
+
     [Fact]
     public async Task Package_shares_are_saved_from_their_forms_without_a_new_password_and_shown_on_the_security_options()
     {
