@@ -321,7 +321,7 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Matches(@"Production\s+\S+\s+8\s+6\s+2\s+\S*200", report);                   // 2 servers x 4 cores in use, 6 bought: 2 missing at 100
         Assert.Matches(@"SQL Server 2019%\s+\(2\)", report);
         Assert.Matches(@"Lab\s+\S+\s+1\s+1\s+0\s+\S+\s+25\s+20\s+5\s+\S*50", report);        // one server bought; 25 shared CALs, 20 bought
-        Assert.Matches(@"Missing licenses(.|\s)*SQL Server 2017 Developer Edition\s+dev01", report);   // no group takes it
+        Assert.Matches(@"Missing licenses.*?SQL Server 2017 Developer Edition\s+dev01", report);   // no group takes it
     }
 
     [Fact]
