@@ -6,6 +6,7 @@ using LS;
 using LS.WS;
 using LS.Models.Assets;
 using LS.Models.Citrix;
+using AssetType = LS.Enums.AssetType;
 
 public partial class Asset_Summary_CitrixSummaryData : LS.BaseLicensedUserControl
 {
@@ -53,7 +54,7 @@ public partial class Asset_Summary_CitrixSummaryData : LS.BaseLicensedUserContro
         writer.Write("<div id=\"citrixSummaryTemp\">");
         // The pool summary appears only for pool assets that have pool data loaded. DsPool is
         // dereferenced throughout RenderPool, so it must not be null there.
-        if (Type == AssetType.CitrixPool && DsPool != null)
+        if (Type == (int)AssetType.CitrixPool && DsPool != null)
             RenderPool(writer);
         writer.Write("</div>");
     }

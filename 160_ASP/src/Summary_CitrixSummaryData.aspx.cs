@@ -6,10 +6,11 @@ using LS;
 using LS.Controllers.Citrix;
 using LS.Enums;
 using LS.Models.Citrix;
+using Asset = LS.Enums.Asset;
 
 #endregion
 
-public partial class Asset_Summary_CitrixSummaryData : NoViewStatePage
+public partial class Asset_Summary_CitrixSummaryData // its other half names the base class (LS.BaseLicensedUserControl, a NoViewStatePage)
 {
     public CitrixPool DsPool = new CitrixPool();
     public List<CitrixHost> DsHost = new List<CitrixHost>();

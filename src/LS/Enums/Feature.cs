@@ -13,5 +13,7 @@ namespace LS.Enums
         ExchangeScanning = Exchange,
         // WR-3: Intune's device action results
         IntuneManagement = FeatureErrorType.Intune,
+        // WR-4: the Citrix overview widget
+        Citrix = FeatureErrorType.XenscanScanning,
     }
 }

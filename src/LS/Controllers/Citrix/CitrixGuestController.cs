@@ -11,18 +11,22 @@ namespace LS.Controllers.Citrix
     public static class CitrixGuestController
     {
         /// <summary>The guest that asset <paramref name="assetId"/> is; null when it is none.</summary>
-        public static CitrixGuest GetGuestByAssetId(int assetId)
+        public static CitrixGuest GetGuestByAssetId(int assetId) => CitrixHostController.GetGuests("g.AssetId = @id", assetId).FirstOrDefault();
+
+        /// <summary>The guest's virtual interfaces, by device.</summary>
+        public static List<CitrixVirtualInterface> GetVirtualInterfaces(int guestId) =>
+            Utils.DataTableToList<CitrixVirtualInterface>(DB.ExecuteDataset("SELECT * FROM tblCitrixVirtualInterface WHERE GuestId = @guestId ORDER BY Device",
+                DB.NewDBParameter("@guestId", guestId)));
+
+        /// <summary>The guest's disk drives, by device, each with the virtual disk image it holds.</summary>
+        public static List<CitrixVirtualBlockDevice> GetVirtualBlockDevices(int guestId)
         {
-            var rows = DB.ExecuteDataset("SELECT * FROM tblCitrixGuest WHERE AssetId = @assetId", DB.NewDBParameter("@assetId", assetId));
-            if (rows.Rows.Count == 0) return null;
-            var r = rows.Rows[0];
-            int? Number(string c) => r[c] is DBNull ? (int?)null : Convert.ToInt32(r[c]);
-            return new CitrixGuest
-            {
-                GuestId = Convert.ToInt32(r["GuestId"]), AssetId = assetId, HostId = Number("HostId"), ApplianceId = Number("ApplianceId"), Uuid = r["Uuid"] as string,
-                NameLabel = r["NameLabel"] as string, NameDescription = r["NameDescription"] as string, PowerState = r["PowerState"] as string,
-                OsName = r["OsName"] as string, VcpusMax = Number("VcpusMax"), MemoryStaticMax = r["MemoryStaticMax"] is DBNull ? (long?)null : Convert.ToInt64(r["MemoryStaticMax"]),
-            };
+            var devices = Utils.DataTableToList<CitrixVirtualBlockDevice>(DB.ExecuteDataset("SELECT * FROM tblCitrixVirtualBlockDevice WHERE GuestId = @guestId ORDER BY UserDevice, Device",
+                DB.NewDBParameter("@guestId", guestId)));
+            foreach (var device in devices.Where(d => d.VirtualDiskImageId != null))
+                device.CitrixVirtualDiskImages = Utils.DataTableToList<CitrixVirtualDiskImage>(DB.ExecuteDataset("SELECT * FROM tblCitrixVirtualDiskImage WHERE VirtualDiskImageId = @id",
+                    DB.NewDBParameter("@id", device.VirtualDiskImageId)));
+            return devices;
         }
 
         /// <summary>The kinds of extra information, in the order of their ids.</summary>
