@@ -1596,7 +1596,8 @@ CREATE PROCEDURE IF NOT EXISTS Web50LastSeenUsers()
   WHERE IFNULL(tblAssets.Username, '') <> '' AND tblAssets.Lastseen IS NOT NULL ORDER BY tblAssets.Lastseen DESC LIMIT 30;
 -- widget settings kept per user (the all reports widget: 'AllReportsWidget' or 'AllReportsWidget_<placed widget id>', JSON)
 CREATE TABLE IF NOT EXISTS orgProfiles (Widget VARCHAR(100) NOT NULL, Userid INT NOT NULL, Data TEXT NULL, PRIMARY KEY (Widget, Userid));
--- the catalogue rows of the last seen users, bookmarks, all reports, vCenter, SCCM, event summary, event filter, Azure overview and Chrome OS OU widgets
+-- the catalogue rows of the last seen users, bookmarks, all reports, vCenter, SCCM, event summary, event filter, Azure overview, Chrome OS OU
+-- and Citrix overview widgets
 INSERT INTO tsysWidgets (Controlname, Icon, Url) SELECT w.Controlname, w.Icon, w.Url FROM (
   SELECT 'Last seen users' AS Controlname, 'images/user-info24.png' AS Icon, 'Widgets/LastUsers.aspx' AS Url UNION ALL
   SELECT 'Bookmarks', 'images/bookmark.png', 'Widgets/bookmarks.aspx' UNION ALL
@@ -1606,7 +1607,8 @@ INSERT INTO tsysWidgets (Controlname, Icon, Url) SELECT w.Controlname, w.Icon, w
   SELECT 'Event summary', 'images/everror.png', 'Widgets/eventsummary.aspx' UNION ALL
   SELECT 'Event filter', 'images/everror.png', 'Widgets/eventfilter.aspx' UNION ALL
   SELECT 'Azure overview', 'images/azure16.png', 'Widgets/AzureOverview.aspx' UNION ALL
-  SELECT 'Chrome OS organizational units', 'images/ChromeOs16.png', 'Widgets/ChromeOsOUOverview.aspx') w
+  SELECT 'Chrome OS organizational units', 'images/ChromeOs16.png', 'Widgets/ChromeOsOUOverview.aspx' UNION ALL
+  SELECT 'Citrix overview', 'images/XenServer_Pool16.png', 'Widgets/CitrixOverview.aspx') w
   WHERE NOT EXISTS (SELECT 1 FROM tsysWidgets t WHERE t.Url = w.Url);
 -- WR-11: the remote databases of the replication page (configuration/DatabaseReplication): address and port, the password as the
 -- form posts it, a description, a schedule of tsysDeploymentSchedules (the console's time schedules), enabled, a scan asked for

@@ -37,7 +37,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private global::System.Web.UI.WebControls.Button @__BuildControlsave() {
             global::System.Web.UI.WebControls.Button @__ctrl;
-@__ctrl = global::System.Web.HttpRuntime.WebObjectActivator != null ? (global::System.Web.UI.WebControls.Button)global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.Button)) : new global::System.Web.UI.WebControls.Button();
+@__ctrl = false /* Mono has no HttpRuntime.WebObjectActivator */ ? (global::System.Web.UI.WebControls.Button)global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.WebControls.Button)) : new global::System.Web.UI.WebControls.Button();
 
 #line 166 "Widgets/CitrixOverview.aspx"
 this.save = @__ctrl;
@@ -74,7 +74,7 @@ __ctrl.ApplyStyleSheetSkin(this);
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private global::System.Web.UI.HtmlControls.HtmlForm @__BuildControlWidgetForm() {
             global::System.Web.UI.HtmlControls.HtmlForm @__ctrl;
-@__ctrl = global::System.Web.HttpRuntime.WebObjectActivator != null ? (global::System.Web.UI.HtmlControls.HtmlForm)global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm)) : new global::System.Web.UI.HtmlControls.HtmlForm();
+@__ctrl = false /* Mono has no HttpRuntime.WebObjectActivator */ ? (global::System.Web.UI.HtmlControls.HtmlForm)global::System.Web.HttpRuntime.WebObjectActivator.GetService(typeof(global::System.Web.UI.HtmlControls.HtmlForm)) : new global::System.Web.UI.HtmlControls.HtmlForm();
 
 #line 162 "Widgets/CitrixOverview.aspx"
 this.WidgetForm = @__ctrl;
