@@ -63,8 +63,8 @@ public class CitrixPagesTests(CitrixPagesFixture fx) : IClassFixture<CitrixPages
         // the asset page asks for the summary with the asset's type, as the scan saved the pool
         Assert.Contains("?AssetID=75&type=71", await admin.GetStringAsync(fx.Site.Url("asset.aspx?AssetID=75")));
         var page = Text(await Summary(admin, fx.Site, 75, 71));
-        Assert.Contains("xen01 xen01 yes 127.0.0.1", page);
-        Assert.Contains("xen02 xen02 no 127.0.0.2", page);
+        Assert.Contains("xen01.lab xen01 yes 127.0.0.1", page);
+        Assert.Contains("xen02.lab xen02 no 127.0.0.2", page);
         Assert.Contains("eth0 00:16:3e:71:2b:02 1500", page);                    // the hosts' interfaces
         Assert.Contains("0 00:16:3e:4f:11:b7 False 1500", page);                 // the guests' interfaces
         Assert.Contains("Pool-wide network xenbr0 1500", page);
