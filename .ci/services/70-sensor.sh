@@ -122,11 +122,11 @@ objectclass ( 1.2.840.113556.1.3.11 NAME 'crossRef' SUP top STRUCTURAL MUST cn M
 objectclass ( 1.2.840.113556.1.5.9 NAME 'user' SUP inetOrgPerson STRUCTURAL
     MAY ( sAMAccountName $ objectSid $ objectGUID $ objectCategory $ userAccountControl $ sAMAccountType $ primaryGroupID $
           whenCreated $ whenChanged $ lastLogon $ lastLogonTimestamp $ pwdLastSet $ accountExpires $ lockoutTime $
-          userPrincipalName $ managedBy $ company $ department $ nTSecurityDescriptor ) )
+          userPrincipalName $ managedBy $ company $ department $ nTSecurityDescriptor $ distinguishedName $ name ) )
 objectclass ( 1.2.840.113556.1.3.30 NAME 'computer' SUP user STRUCTURAL MAY ( dNSHostName $ operatingSystem ) )
 objectclass ( 1.2.840.113556.1.5.8 NAME 'group' SUP top STRUCTURAL MUST cn
     MAY ( member $ description $ sAMAccountName $ objectSid $ objectGUID $ objectCategory $ groupType $ sAMAccountType $
-          whenCreated $ whenChanged $ managedBy $ nTSecurityDescriptor ) )
+          whenCreated $ whenChanged $ managedBy $ nTSecurityDescriptor $ distinguishedName $ name ) )
 SCHEMA
 
 cat > $LDAPDIR/slapd.conf <<CONF
@@ -265,6 +265,59 @@ sAMAccountType: 805306369
 dNSHostName: ws02.miletra.test
 operatingSystem: Windows 11 Pro
 LDIF
+fi
+
+# What the scanning service's ADSI reads (DirectoryEntry, stubs/System.DirectoryServices) find on every AD object: its
+# distinguishedName and name (AD stores both); the primary group Domain Users (RID 513, its members by primaryGroupID), bob's
+# manager (aduser, who also manages Admins) and a telephone number. Added to a directory made before they were here (slapmodify -c).
+if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(cn=Domain Users)' 2>/dev/null | grep -q '^dn:'; then
+    slapd_stop
+    sid() { python3 -c "import struct,base64,sys;r=int(sys.argv[1]);print(base64.b64encode(bytes([1,5,0,0,0,0,0,5])+struct.pack('<IIIII',21,1111,2222,3333,r)).decode())" "$1"; }
+    guid() { python3 -c "import uuid,base64;print(base64.b64encode(uuid.uuid4().bytes_le).decode())"; }
+    sudo -u openldap slapadd -c -q -f $LDAPDIR/slapd.conf <<LDIF >/dev/null 2>&1 || true
+dn: cn=Domain Users,cn=Users,dc=miletra,dc=test
+objectClass: group
+cn: Domain Users
+name: Domain Users
+distinguishedName: cn=Domain Users,cn=Users,dc=miletra,dc=test
+sAMAccountName: Domain Users
+objectCategory: Group
+objectSid:: $(sid 513)
+objectGUID:: $(guid)
+groupType: -2147483646
+sAMAccountType: 268435456
+LDIF
+    mods=""
+    for dn in cn=aduser,cn=Users cn=bob,cn=Users cn=Admins,cn=Users cn=WS01,cn=Computers cn=WS02,cn=Computers; do
+        mods+="dn: $dn,dc=miletra,dc=test
+changetype: modify
+add: distinguishedName
+distinguishedName: $dn,dc=miletra,dc=test
+-
+add: name
+name: $(echo "$dn" | sed 's/^cn=\([^,]*\),.*/\1/')
+
+"
+    done
+    mods+="dn: cn=aduser,cn=Users,dc=miletra,dc=test
+changetype: modify
+add: telephoneNumber
+telephoneNumber: +31 20 555 0100
+
+dn: cn=bob,cn=Users,dc=miletra,dc=test
+changetype: modify
+add: primaryGroupID
+primaryGroupID: 513
+-
+add: manager
+manager: cn=aduser,cn=Users,dc=miletra,dc=test
+
+dn: cn=Admins,cn=Users,dc=miletra,dc=test
+changetype: modify
+add: managedBy
+managedBy: cn=aduser,cn=Users,dc=miletra,dc=test
+"
+    printf '%s' "$mods" | sudo -u openldap slapmodify -c -q -f $LDAPDIR/slapd.conf >/dev/null 2>&1 || true
 fi
 
 if ! { [ -f $LDAPDIR/slapd.pid ] && kill -0 "$(cat $LDAPDIR/slapd.pid)" 2>/dev/null; }; then
