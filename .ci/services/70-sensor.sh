@@ -269,9 +269,10 @@ fi
 
 # What the scanning service's ADSI reads (DirectoryEntry, stubs/System.DirectoryServices) find on every AD object: its
 # distinguishedName and name (AD stores both); the primary group Domain Users (RID 513, its members by primaryGroupID), carol
-# (enabled, in Admins) and bob with their manager aduser, who also manages Admins, and a telephone number. Added to a directory
-# made before they were here (slapadd/slapmodify -c: what it has already is skipped).
-if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(cn=carol)' 2>/dev/null | grep -q '^dn:'; then
+# (enabled, in Admins) and bob with their manager aduser, who also manages Admins, and a telephone number; Admins also lists a
+# member no longer in the directory (ghost). Added to a directory made before they were here (slapadd/slapmodify -c: what it
+# has already is skipped).
+if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(member=cn=ghost,cn=Users,dc=miletra,dc=test)' 2>/dev/null | grep -q '^dn:'; then
     slapd_stop
     sid() { python3 -c "import struct,base64,sys;r=int(sys.argv[1]);print(base64.b64encode(bytes([1,5,0,0,0,0,0,5])+struct.pack('<IIIII',21,1111,2222,3333,r)).decode())" "$1"; }
     guid() { python3 -c "import uuid,base64;print(base64.b64encode(uuid.uuid4().bytes_le).decode())"; }
@@ -340,6 +341,11 @@ dn: cn=Admins,cn=Users,dc=miletra,dc=test
 changetype: modify
 add: member
 member: cn=carol,cn=Users,dc=miletra,dc=test
+
+dn: cn=Admins,cn=Users,dc=miletra,dc=test
+changetype: modify
+add: member
+member: cn=ghost,cn=Users,dc=miletra,dc=test
 "
     printf '%s' "$mods" | sudo -u openldap slapmodify -c -q -f $LDAPDIR/slapd.conf >/dev/null 2>&1 || true
 fi
