@@ -31,23 +31,48 @@ public class ActiveDirectoryTests
         KinitServiceAccount();
         const string path = "dc=miletra,dc=test", computers = "cn=Computers,dc=miletra,dc=test";
         return RunService(Db, Port,
-            $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1');" +
-            $"INSERT INTO tsysUserSchedule (ServerName, NetbiosDomain, ScanTarget, ScanNow) VALUES ('{ThisServer}', 'MILETRA', '{path}', 1), ('{ThisServer}', 'WRONGNB', '{path}', 1);" +
+            $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1'), ('{ThisServer}', 'WRONGNB', '127.0.0.1');" +
+            $"INSERT INTO tsysUserSchedule (ServerName, NetbiosDomain, ScanTarget, ScanNow) VALUES ('{ThisServer}', 'WRONGNB', '{path}', 1);" +
             $"INSERT INTO tsysAdsiSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'MILETRA', '{computers}', 1, 1);" +
             $"INSERT INTO tsysLogSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'WRONGNB', '{path}', 2, 1)", async (_, log) =>
             {
-                // the user schedule finds the domain's users and group; reading each one opens an ADSI entry, which only Windows has
-                Assert.Contains($"User schedule {path}: 2 users, 1 groups found, 0 saved", await Eventually(log, "groups found"));
-                Assert.Equal("0\t3 objects found, none could be read",
-                    await Eventually(() => Sql(Db, "SELECT ScanNow + 0, ErrorText FROM tsysUserSchedule WHERE NetbiosDomain = 'MILETRA' AND LastScanned IS NOT NULL"), "read"));
-                Assert.Contains("does not match NetBIOS domain MILETRA", Sql(Db, "SELECT ErrorText FROM tsysUserSchedule WHERE NetbiosDomain = 'WRONGNB' AND ScanNow = 0"));
+                Assert.Contains("does not match NetBIOS domain MILETRA",
+                    await Eventually(() => Sql(Db, "SELECT ErrorText FROM tsysUserSchedule WHERE NetbiosDomain = 'WRONGNB' AND ScanNow = 0"), "MILETRA"));
                 // the ADSI path schedule queues the Windows computer; the Debian one has no address here and is left
-                Assert.Contains(@"Adding Windows MILETRA\WS02\1 to queue", log());
+                Assert.Contains(@"Adding Windows MILETRA\WS02\1 to queue", await Eventually(log, "WS02"));
                 Assert.DoesNotContain("WS01", log());
                 // the event log schedule (first run a minute after the start) connects and refuses the domain whose NetBIOS name differs
                 Assert.Contains("does not match NetBIOS domain MILETRA",
                     await Eventually(() => Sql(Db, "SELECT ErrorText FROM tsysLogSchedule WHERE LastScanned IS NOT NULL"), "MILETRA", 90));
                 Assert.DoesNotContain("NotImplementedException", log().Split('\n').Where(l => l.Contains("[AD]") || l.Contains("ADSI") || l.Contains("adsi")));
+            });
+    }
+
+    // each object is read as the service reads it on Windows (DirectoryEntry: the stand-in over LDAP, stubs/System.DirectoryServices)
+    [Fact]
+    public Task User_schedule_writes_the_domains_users_groups_memberships_and_managers()
+    {
+        KinitServiceAccount();
+        const string db = "miletra_test_adstub";
+        return RunService(db, Port + 2,
+            $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1');" +
+            $"INSERT INTO tsysUserSchedule (ServerName, NetbiosDomain, ScanTarget, ScanNow) VALUES ('{ThisServer}', 'MILETRA', 'dc=miletra,dc=test', 1), ('{ThisServer}', 'MILETRA', 'cn=Nowhere,dc=miletra,dc=test', 1)",
+            async (_, log) =>
+            {
+                Assert.Contains("User schedule dc=miletra,dc=test: 3 users, 2 groups found, 4 saved", await Eventually(log, "groups found"));
+                Assert.Equal("2", await Eventually(() => Sql(db, "SELECT COUNT(*) FROM tsysUserSchedule WHERE LastScanned IS NOT NULL AND ErrorText = ''"), "2"));
+                // bob is disabled (not kept without the "scan disabled users" option); carol and aduser are in Admins and, by primaryGroupID 513,
+                // in Domain Users; Admins' third member is no longer in the directory and is left out; aduser manages carol and Admins
+                Assert.Equal("aduser\t1\tAda User\t+31 20 555 0100\t-\ncarol\t1\tCarol Carter\t-\taduser",
+                    Sql(db, "SELECT o.sAMAccountName, u.Enabled, CONCAT(u.Firstname, ' ', u.Lastname), COALESCE(p.Value, '-'), COALESCE(m.sAMAccountName, '-') " +
+                            "FROM tblADusers u JOIN tblADObjects o ON o.ADObjectID = u.ADObjectId LEFT JOIN tblADUserProperties p ON p.AdObjectId = o.ADObjectID " +
+                            "LEFT JOIN tblADObjects m ON m.ADObjectID = u.ManagerADObjectId ORDER BY 1"));
+                Assert.Equal("Admins\taduser\tcarol,aduser\nDomain Users\t-\tcarol,aduser",
+                    Sql(db, "SELECT o.sAMAccountName, COALESCE(m.sAMAccountName, '-'), (SELECT GROUP_CONCAT(c.sAMAccountName ORDER BY c.sAMAccountName DESC) " +
+                            "FROM tblADMembership r JOIN tblADObjects c ON c.ADObjectID = r.ChildAdObjectID WHERE r.ParentAdObjectID = o.ADObjectID) " +
+                            "FROM tblADGroups g JOIN tblADObjects o ON o.ADObjectID = g.ADObjectID LEFT JOIN tblADObjects m ON m.ADObjectID = g.ManagerADObjectId ORDER BY 1"));
+                // a path that is not in the directory: logged as the paged search's failure, the schedule row marked
+                Assert.Contains("Path: cn=Nowhere,dc=miletra,dc=test Domain: dc=miletra,dc=test The object does not exist.", Sql(db, "SELECT ErrorText FROM tsyserrors"));
             });
     }
 
