@@ -12,9 +12,9 @@ namespace PrineMex.Tests;
 
 /// <summary>
 /// The AD scan's save of a scanned object (ADObject.WriteToDb → SaveAdProperties, SaveBitlockerRecoveryKeys) and the rows the web
-/// console's user page tabs and asset BitLocker section read. The objects are read from the directory through DirectoryEntry, which
-/// .NET has only on Windows (PlatformNotSupportedException elsewhere), so these tests build them behind that read: the values the
-/// constructors would have loaded (attributes, extra properties, recovery keys) are set on the object as they leave it.
+/// console's user page tabs and asset BitLocker section read. The objects are read from the directory through DirectoryEntry (the
+/// read from slapd: ActiveDirectoryTests; its domain holds no computer the scans reach nor BitLocker keys), so these tests build them
+/// behind that read: the values the constructors would have loaded (attributes, extra properties, recovery keys) are set on the object as they leave it.
 /// </summary>
 [Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
 public class AdPropertySaveTests

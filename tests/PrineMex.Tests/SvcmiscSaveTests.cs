@@ -12,8 +12,8 @@ namespace PrineMex.Tests;
 /// Saves the agent queue and the AD scan reach behind the points they stop at here, on the service's own wiring: a Windows agent
 /// scan's Hyper-V log section (PushScanningService reads the section's events and saves them as CompareData does; without a licence
 /// the queue's Windows scan stops before its XML is read, so the test begins behind that check), and an AD object's memberships and
-/// manager (ADObject.WriteRelationsToDb after WriteToDb; the objects are read through DirectoryEntry, Windows only, so they are built
-/// as their constructors leave them, as AdPropertySaveTests does).
+/// manager (ADObject.WriteRelationsToDb after WriteToDb; the objects are built as their constructors leave them, as AdPropertySaveTests
+/// does: a manager that is not yet saved and one AD no longer names, which the slapd domain of ActiveDirectoryTests does not offer).
 /// </summary>
 [Collection("PrineMex in-process")]
 public class SvcmiscSaveTests
