@@ -216,7 +216,7 @@ internal sealed class LdapSchema
         switch (syntax)
         {
             case "1.3.6.1.4.1.1466.115.121.1.27" when long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out var number):
-                return number is >= int.MinValue and <= int.MaxValue ? (int)number : number;
+                return number is >= int.MinValue and <= int.MaxValue ? (object)(int)number : number;
             case "1.2.840.113556.1.4.906" when long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out var large):
                 return large;
             case "1.3.6.1.4.1.1466.115.121.1.7":

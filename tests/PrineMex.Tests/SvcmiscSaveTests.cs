@@ -13,7 +13,7 @@ namespace PrineMex.Tests;
 /// scan's Hyper-V log section (PushScanningService reads the section's events and saves them as CompareData does; without a licence
 /// the queue's Windows scan stops before its XML is read, so the test begins behind that check), and an AD object's memberships and
 /// manager (ADObject.WriteRelationsToDb after WriteToDb; the objects are built as their constructors leave them, as AdPropertySaveTests
-/// does: a manager that is not yet saved and one AD no longer names, which the slapd domain of ActiveDirectoryTests does not offer).
+/// does: the next scan of an object that left its group and lost its manager, a change the slapd domain of ActiveDirectoryTests does not make).
 /// </summary>
 [Collection("PrineMex in-process")]
 public class SvcmiscSaveTests
