@@ -76,6 +76,24 @@ public class ActiveDirectoryTests
             });
     }
 
+    // the start's cleanup (CleanUpJob) with this server's "remove users disabled in AD" (RMDIUSER): AD answers for each stored user
+    [Fact]
+    public Task Ad_user_cleanup_removes_the_users_the_directory_holds_disabled()
+    {
+        KinitServiceAccount();
+        const string db = "miletra_test_adstub_cleanup";
+        return RunService(db, Port + 3,
+            $"INSERT INTO tsysASServers (ServerName, Version, RMDIUSER) VALUES ('{ThisServer}', '1.0.0.0', 1);" +
+            $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1');" +
+            "INSERT INTO tblADObjects (ADObjectID, sAMAccountName, Domain) VALUES (11, 'aduser', 'MILETRA'), (12, 'bob', 'MILETRA'), (13, 'gone', 'MILETRA');" +
+            "INSERT INTO tblADusers (Username, Userdomain, ADObjectId) VALUES ('aduser', 'MILETRA', 11), ('bob', 'MILETRA', 12), ('gone', 'MILETRA', 13)", async (_, _) =>
+            {
+                // bob is disabled in slapd; one AD no longer holds stays (that is the "remove users not in AD" option)
+                Assert.Equal("aduser\ngone", await Eventually(() => Sql(db, "SELECT Username FROM tblADusers ORDER BY 1"), "aduser\ngone"));
+                Assert.Equal("aduser\ngone", Sql(db, "SELECT sAMAccountName FROM tblADObjects ORDER BY 1"));
+            });
+    }
+
     // the scanning methods page's LDAP(S) configurations of this server, pending (0) as a new or changed one or its Test button leaves them
     [Fact]
     public Task The_ldap_configuration_test_binds_each_pending_protocol_and_checks_the_netbios_name()
