@@ -120,11 +120,7 @@ public class DirectoryEntry : IDisposable
         _connection = null;
     }
 
-    public void Dispose()
-    {
-        CloseConnection();
-        GC.SuppressFinalize(this);
-    }
+    public void Dispose() => CloseConnection();
 }
 
 /// <summary>The attributes of an entry by name (any case).</summary>

@@ -39,7 +39,8 @@ public class DirectorySearcher : IDisposable
             e.Attributes.Values.Cast<DirectoryAttribute>().Select(a => (a.Name, schema.Values(a))))));
     }
 
-    public void Dispose() => GC.SuppressFinalize(this);
+    /// <summary>Nothing to release: the search runs on its root's bind.</summary>
+    public void Dispose() { }
 }
 
 public class SearchResult
@@ -90,5 +91,5 @@ public class SearchResultCollection : IEnumerable, IDisposable
     public int Count => _results.Count;
     public SearchResult this[int index] => _results[index];
     public IEnumerator GetEnumerator() => _results.GetEnumerator();
-    public void Dispose() => GC.SuppressFinalize(this);
+    public void Dispose() { }
 }

@@ -5,9 +5,8 @@ using PrineMex.Logging;
 namespace Miletra.PassiveScanning.Domain.Parsers;
 
 /// <summary>
-/// Opens the ADSI entries and principal contexts 128's Active Directory code reads through. DirectoryEntry and PrincipalContext are
-/// Windows-only: elsewhere .NET refuses them (PlatformNotSupportedException), which their callers catch per object; the LDAP reads
-/// that work everywhere go through LsLdapConnection (System.DirectoryServices.Protocols). No user name: the service's own account.
+/// Opens the ADSI entries and principal contexts 128's Active Directory code reads through (off Windows the stand-in
+/// stubs/System.DirectoryServices, over LDAP as LsLdapConnection binds). No user name: the service's own account.
 /// </summary>
 public partial class LdapConnectionCreator : PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator
 {
