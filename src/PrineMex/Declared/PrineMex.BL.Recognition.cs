@@ -3,7 +3,6 @@ namespace PrineMex.BL.Recognition;
 
 public partial class RecognitionManager : PrineMex.IBL.Recognition.IRecognitionManager
 {
-    public void AddAssetRadarDevicesAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> entities, Miletra.EF.Toolkit.IDbContext context) => throw new NotImplementedException();
     public PrineMex.Domain.Mac.IRecognitionData GetRecognizedDevice(string primaryMac) => throw new NotImplementedException();
     public PrineMex.Domain.Recognition.SystemRecognitionData GetSystemRecognitionData(object assetIdNumeric, Miletra.PassiveScanning.Domain.CaptureProtocol captureProt, System.Data.IDbConnection conn) => throw new NotImplementedException();
 }

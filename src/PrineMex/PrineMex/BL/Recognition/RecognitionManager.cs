@@ -28,7 +28,7 @@ namespace PrineMex.BL.Recognition
 {
     public partial class RecognitionManager
     {
-        /// <summary>Adds the device's fingerprint (by its MAC address) unless one exists; a device without a MAC address has none.</summary>
+        /// <summary>Adds the device's fingerprint (by its MAC address, else its first MAC row's) unless one exists; a device without a MAC address has none.</summary>
         public void AddAssetAsFingerPrintIfNotExists(PrineMex.Domain.Asset fp) => AddFingerPrint(fp, null);
 
         /// <summary>The upgrade's recognition prefill: each asset's fingerprint, on the prefill's context, as a single asset's.</summary>
@@ -38,17 +38,27 @@ namespace PrineMex.BL.Recognition
                 AddFingerPrint(fp, context);
         }
 
-        private static void AddFingerPrint(PrineMex.Domain.Asset fp, IDbContext context)
+        /// <summary>The upgrade's recognition prefill: the fingerprint of each device the asset radar saw (no asset yet: by its MAC address,
+        /// with its IPv4 address, else its IPv6 one, and when it was last seen), on the prefill's context.</summary>
+        public void AddAssetRadarDevicesAsFingerPrintWithoutSave(System.Collections.Generic.IList<PrineMex.IDL.Recognition.AssetRadarDevice> entities, IDbContext context)
         {
-            var mac = (string)fp.AssetMacAddresses?.FirstOrDefault()?.Mac;
+            foreach (var device in entities)
+                AddFingerPrint(device.MacAddress, null, null, null, null, string.IsNullOrWhiteSpace(device.Ipv4Address) ? device.Ipv6Address : device.Ipv4Address, device.LastSeen, context);
+        }
+
+        private static void AddFingerPrint(PrineMex.Domain.Asset fp, IDbContext context) =>
+            AddFingerPrint(string.IsNullOrWhiteSpace(fp.Mac) ? (string)fp.AssetMacAddresses?.FirstOrDefault()?.Mac : fp.Mac, fp.Id, fp.AssetName, fp.Domain, fp.FQDN as string, fp.IPAddress, fp.Lastseen, context);
+
+        private static void AddFingerPrint(string mac, int? assetId, string assetName, string domain, string fqdn, string ipAddress, DateTime? lastseen, IDbContext context)
+        {
             if (string.IsNullOrWhiteSpace(mac))
                 return;
             Run(context, (db, conn) => db.ExecuteNonQuery(conn,
                 "INSERT INTO tblDeviceFingerPrint (MacAddress, AssetId, AssetName, Domain, FQDN, IPAddress, Lastseen) SELECT @Mac, @AssetId, @AssetName, @Domain, @FQDN, @IPAddress, @Lastseen "
                 + "FROM (SELECT 1 AS One) o WHERE NOT EXISTS (SELECT 1 FROM tblDeviceFingerPrint WHERE MacAddress = @Mac)",
-                db.NewDBParameter("@Mac", mac), db.NewDBParameter("@AssetId", fp.Id), db.NewDBParameter("@AssetName", (object)fp.AssetName ?? DBNull.Value),
-                db.NewDBParameter("@Domain", (object)fp.Domain ?? DBNull.Value), db.NewDBParameter("@FQDN", (object)fp.FQDN ?? DBNull.Value),
-                db.NewDBParameter("@IPAddress", (object)fp.IPAddress ?? DBNull.Value), db.NewDBParameter("@Lastseen", (object)fp.Lastseen ?? DBNull.Value)));
+                db.NewDBParameter("@Mac", mac), db.NewDBParameter("@AssetId", (object)assetId ?? DBNull.Value), db.NewDBParameter("@AssetName", (object)assetName ?? DBNull.Value),
+                db.NewDBParameter("@Domain", (object)domain ?? DBNull.Value), db.NewDBParameter("@FQDN", (object)fqdn ?? DBNull.Value),
+                db.NewDBParameter("@IPAddress", (object)ipAddress ?? DBNull.Value), db.NewDBParameter("@Lastseen", (object)lastseen ?? DBNull.Value)));
         }
 
         /// <summary>The recognition of the asset's device (by the asset's MAC address), or null.</summary>

@@ -45,7 +45,7 @@ public partial class AsServerRepository : IRepository, global::PrineMex.IBL.Reco
         return rows.Rows.Cast<DataRow>().Select(r => new AsServer
         {
             ServerName = (string)r["ServerName"], IsAssetRadarEnabled = Convert.ToInt32(r["IsAssetRadarEnabled"]),
-            EnableAssetRecognition = Convert.ToBoolean(r["EnableAssetRecognition"]),
+            EnableAssetRecognition = r["EnableAssetRecognition"] is not DBNull && Convert.ToBoolean(r["EnableAssetRecognition"]),
             NumberOfDevicesToSetInterfaceAsUplink = r["NumberOfDevicesToSetInterfaceAsUplink"] is DBNull ? null : Convert.ToInt32(r["NumberOfDevicesToSetInterfaceAsUplink"])
         }).ToList();
     }
