@@ -202,6 +202,19 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
     }
 
     [Fact]
+    public async Task Asset_page_shows_what_the_ip_scan_found_of_the_device()
+    {
+        // the IP scan keeps its probes' banners, the SNMP object ID and the DNS name in tblAssetCustom (IpScanner.SaveAssetCustomFields)
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, IPAddress, Firstseen) VALUES (905, 'nas-5', 'nas-5', 0, '127.0.0.5', NOW());" +
+                  "INSERT INTO tblAssetCustom (AssetID, HTTPTitle, HttpsServer, SSHServer, SnmpOID, DNSName) VALUES " +
+                  "(905, 'NAS login', 'nginx', 'SSH-2.0-OpenSSH_9.2', '1.3.6.1.4.1.8072.3.2.10', 'nas-5.corp.example')");
+        using var browser = await fixture.Admin();
+        var text = Text(await browser.GetStringAsync(_site.Url("asset.aspx?AssetID=905")));
+        foreach (var row in new[] { "Http title: NAS login", "Https server: nginx", "SSH server: SSH-2.0-OpenSSH_9.2", "OID: 1.3.6.1.4.1.8072.3.2.10", "DNS name: nas-5.corp.example" })
+            Assert.Contains(row, text);
+    }
+
+    [Fact]
     public async Task Asset_summary_links_carry_their_report_parameters_escaped_once()
     {
         using var browser = await fixture.Admin();

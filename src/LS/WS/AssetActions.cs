@@ -529,7 +529,7 @@ namespace LS.WS
             int page = int.TryParse(request["page"], out var p1) && p1 > 0 ? p1 : 1;
             var rows = DB.ExecuteDataset("SELECT tblAssets.*, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssetCustom.Serialnumber, " +
                                          "tblAssetCustom.Location, tblAssetCustom.Building, tblAssetCustom.Department, tblAssetCustom.Branchoffice, tblAssetCustom.BarCode, " +
-                                         "tblAssetCustom.Contact, tblAssetCustom.OrderNumber, IFNULL(tblAssetCustom.State, 1) AS StateNr, tblAssetCustom.PurchaseDate, " +
+                                         "tblAssetCustom.Contact, tblAssetCustom.OrderNumber, tblAssetCustom.DNSName, IFNULL(tblAssetCustom.State, 1) AS StateNr, tblAssetCustom.PurchaseDate, " +
                                          "tblAssetCustom.Warrantydate, tblAssetCustom.LastPatched, tblAssetCustom.LastFullbackup, tblAssetCustom.LastFullimage, " +
                                          "IFNULL(tblAssetCustom.PreventCleanup, 0) AS PreventCleanupNr, " +
                                          string.Join(", ", Enumerable.Range(1, 20).Select(i => "tblAssetCustom.Custom" + i)) + ", " +

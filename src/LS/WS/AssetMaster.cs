@@ -14,7 +14,8 @@ namespace LS.WS
         /// type, state and operating system, and the names the pages use for some values.</summary>
         public const string AssetSql =
             "SELECT tblAssets.*, tblAssets.IPAddress AS [IP Address], tblAssets.Firstseen AS [First seen], tblAssets.Processor AS [Processor type], " +
-            "tblAssetCustom.FTPheader, tblAssetCustom.SMTPheader, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssetCustom.Serialnumber, tblAssetCustom.SystemSKU, tblAssetCustom.SystemType, " +
+            "tblAssetCustom.HTTPTitle, tblAssetCustom.HttpServer, tblAssetCustom.HttpsServer, tblAssetCustom.FTPheader, tblAssetCustom.SMTPheader, " +
+            "tblAssetCustom.SSHServer, tblAssetCustom.SnmpOID, tblAssetCustom.DNSName, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssetCustom.Serialnumber, tblAssetCustom.SystemSKU, tblAssetCustom.SystemType, " +
             "tblAssetCustom.Location, tblAssetCustom.Building, tblAssetCustom.Department, tblAssetCustom.Branchoffice, tblAssetCustom.BarCode, " +
             "tblAssetCustom.Contact, tblAssetCustom.OrderNumber, tblAssetCustom.Comments, tblAssetCustom.State, tblAssetCustom.PurchaseDate, " +
             "tblAssetCustom.Warrantydate, tblAssetCustom.WarrantyCountryCode, tblAssetCustom.LastPatched, tblAssetCustom.LastFullbackup, tblAssetCustom.LastFullimage, " +

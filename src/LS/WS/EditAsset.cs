@@ -13,7 +13,8 @@ namespace LS.WS
     {
         private static readonly string[] CustomTextFields =
             { "Manufacturer=manufacturer", "Model=model", "Serialnumber=serial", "SystemSKU=systemSKU", "Location=location", "Building=building", "Department=department",
-              "Branchoffice=branchoffice", "BarCode=barcode", "Contact=contact", "OrderNumber=order", "Comments=comments", "WarrantyCountryCode=warrantyCountryCode" };
+              "Branchoffice=branchoffice", "BarCode=barcode", "Contact=contact", "OrderNumber=order", "Comments=comments", "WarrantyCountryCode=warrantyCountryCode",
+              "DNSName=DNSName" };
         private static readonly string[] CustomDateFields =
             { "PurchaseDate=purchased", "Warrantydate=warranty", "LastPatched=lastpatched", "LastFullbackup=lastbackup", "LastFullimage=lastimage" };
         private static readonly string[] LockFields =
@@ -61,12 +62,12 @@ namespace LS.WS
                 DB.NewDBParameter("@name", name), DB.NewDBParameter("@type", assetType), DB.NewDBParameter("@domain", Empty(domain)),
                 DB.NewDBParameter("@ip", Empty(form["ipaddress"])), DB.NewDBParameter("@mac", Empty(form["macaddress"])),
                 DB.NewDBParameter("@manualmac", form["manualmac"] != null), DB.NewDBParameter("@description", Empty(form["description"])),
-                DB.NewDBParameter("@fqdn", Empty(form["FQDN"])), DB.NewDBParameter("@dnsname", Empty(form["DNSName"])), DB.NewDBParameter("@scanserver", Empty(form["scanserver"])),
+                DB.NewDBParameter("@fqdn", Empty(form["FQDN"])), DB.NewDBParameter("@scanserver", Empty(form["scanserver"])),
             };
             if (assetId == 0)
             {
-                DB.ExecuteNonQuery("INSERT INTO tblAssets (AssetName, AssetUnique, Assettype, Domain, IPAddress, Mac, ManualMac, Description, FQDN, DNSName, Scanserver, Firstseen) " +
-                                   "VALUES (@name, @name, @type, @domain, @ip, @mac, @manualmac, @description, @fqdn, @dnsname, @scanserver, GETDATE())", values.ToArray());
+                DB.ExecuteNonQuery("INSERT INTO tblAssets (AssetName, AssetUnique, Assettype, Domain, IPAddress, Mac, ManualMac, Description, FQDN, Scanserver, Firstseen) " +
+                                   "VALUES (@name, @name, @type, @domain, @ip, @mac, @manualmac, @description, @fqdn, @scanserver, GETDATE())", values.ToArray());
                 assetId = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = @name", DB.NewDBParameter("@name", name)));
                 DB.ExecuteNonQuery("INSERT INTO tblAssetCustom (AssetID) VALUES (@assetId)", DB.NewDBParameter("@assetId", assetId));
             }
@@ -74,7 +75,7 @@ namespace LS.WS
             {
                 values.Add(DB.NewDBParameter("@assetId", assetId));
                 DB.ExecuteNonQuery("UPDATE tblAssets SET AssetName = @name, Assettype = @type, Domain = @domain, IPAddress = @ip, Mac = @mac, ManualMac = @manualmac, " +
-                                   "Description = @description, FQDN = @fqdn, DNSName = @dnsname, Scanserver = @scanserver WHERE AssetID = @assetId", values.ToArray());
+                                   "Description = @description, FQDN = @fqdn, Scanserver = @scanserver WHERE AssetID = @assetId", values.ToArray());
                 DB.ExecuteNonQuery("INSERT INTO tblAssetCustom (AssetID) SELECT @assetId FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblAssetCustom WHERE AssetID = @assetId)",
                     DB.NewDBParameter("@assetId", assetId));
             }

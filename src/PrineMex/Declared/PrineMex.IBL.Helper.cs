@@ -46,10 +46,10 @@ public partial class TsysAssetGroupScanCachedRow
     public System.Collections.Generic.IEnumerable<dynamic> getRange(System.Data.IDbConnection db2)
     {
         var db = PrineMex.DL.Infrastructure.DB.Instance;
-        const string assets = "SELECT AssetID, Assettype, DNSName, IPAddress FROM tblAssets WHERE ";
-        using var table = Report != null ? db.ExecuteDataset(db2, assets + "AssetID IN (SELECT AssetID FROM [" + Report.Replace("]", "]]") + "])")
-            : AssetTypeId != null ? db.ExecuteDataset(db2, assets + "Assettype = @AssetType", db.NewDBParameter("@AssetType", AssetTypeId))
-            : db.ExecuteDataset(db2, assets + "AssetID IN (SELECT AssetID FROM tblAssetGroupLink WHERE AssetGroupID = @AssetGroupID)", db.NewDBParameter("@AssetGroupID", AssetGroupId));
+        const string assets = "SELECT a.AssetID, a.Assettype, c.DNSName, a.IPAddress FROM tblAssets a LEFT JOIN tblAssetCustom c ON c.AssetID = a.AssetID WHERE ";
+        using var table = Report != null ? db.ExecuteDataset(db2, assets + "a.AssetID IN (SELECT AssetID FROM [" + Report.Replace("]", "]]") + "])")
+            : AssetTypeId != null ? db.ExecuteDataset(db2, assets + "a.Assettype = @AssetType", db.NewDBParameter("@AssetType", AssetTypeId))
+            : db.ExecuteDataset(db2, assets + "a.AssetID IN (SELECT AssetID FROM tblAssetGroupLink WHERE AssetGroupID = @AssetGroupID)", db.NewDBParameter("@AssetGroupID", AssetGroupId));
         return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(table.Rows), r => (dynamic)new
         {
             AssetID = System.Convert.ToInt32(r["AssetID"]), Assettype = System.Convert.ToInt32(r["Assettype"]), ScanMethodDescription = "AssetId: " + r["AssetID"],
