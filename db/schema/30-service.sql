@@ -923,3 +923,7 @@ ALTER TABLE tsysCredentials ADD COLUMN IF NOT EXISTS ApiURL VARCHAR(1000) NULL;
 -- SVC-1: a switch's ARP table from its SNMP scan (IpScanner.SaveConnectedDeviceArpTable, FillArpRow; connected device discovery only)
 CREATE TABLE IF NOT EXISTS tblSNMPArp (AssetID INT NOT NULL, IfIndex INT NOT NULL, IpAddress VARCHAR(50) NOT NULL, MacAddress VARCHAR(20) NULL,
   ArpType INT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, IfIndex, IpAddress));
+-- SVC-2: a switch's ports and the devices learned on them as the IP scan saves them (IpScanner.SaveInterfaceRows): the port's default
+-- gateway, its VLANs joined up to 2048 characters, whether a learned device was online in the last scan (older ones are kept offline)
+ALTER TABLE tblSNMPInfo ADD COLUMN IF NOT EXISTS DefaultGateway VARCHAR(50) NULL, MODIFY Vlan VARCHAR(2048) NULL;
+ALTER TABLE tblSNMPAssetMac ADD COLUMN IF NOT EXISTS Online TINYINT(1) NOT NULL DEFAULT 1;

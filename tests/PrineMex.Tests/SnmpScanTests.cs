@@ -163,4 +163,31 @@ public class SnmpScanTests
         Assert.Equal(AssetErrorType.ClassFailedToRead, Assert.Single(asset.AssetErrors).Errortype);
         Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tsysUniqueIpCredentials WHERE CredID IN (76, 77)"));
     }
+
+    [Fact]
+    public void A_switchs_ports_and_the_devices_learned_on_them_are_saved_with_the_asset()
+    {
+        // ScanIpAddress's save (ProcessAsset → SaveSnmpInfo) of a known switch (without a licence no asset is made) whose SNMP pass
+        // read two ports, two devices learned on the first
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType, Mac) VALUES (340, '127.0.0.34\\\\1', 'sw34', '127.0.0.34', " +
+                $"{(int)AssetTypes.Switch}, '02:00:00:00:34:00'); INSERT INTO tblAssetCustom (AssetID) VALUES (340)");
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        (asset.IpAddress, asset.AssetUnique, asset.AssetType, asset.ScannedBy) = ("127.0.0.34", "127.0.0.34\\1", AssetTypes.Switch, PrineMex.Domain.Enums.ScannedBy.IpScan);
+        asset.MacAddresses.Add("02:00:00:00:34:00");
+        asset.Mac = "02:00:00:00:34:00";
+        asset.SnmpInterfaceInfo =
+        [
+            new InterfaceInfo { Index = "1", Name = "ge-0/0/1", Type = "6", vlans = [], connectedDevices = ["02:00:00:00:34:11", "02:00:00:00:34:12"] },
+            new InterfaceInfo { Index = "2", Name = "ge-0/0/2", Type = "6", vlans = [], connectedDevices = [] },
+        ];
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+            new Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+
+        const string ofSwitch = "JOIN tblAssets a ON a.AssetID = s.AssetID WHERE a.IPAddress = '127.0.0.34' ORDER BY 1, 2";
+        Assert.Equal("1\tge-0/0/1\n2\tge-0/0/2", Sql(Db, "SELECT s.IfIndex, s.ifName FROM tblSNMPInfo s " + ofSwitch));
+        // the devices seen directly on the port (none is known to sit behind another switch)
+        Assert.Equal("1\t02:00:00:00:34:11\t0\n1\t02:00:00:00:34:12\t0", Sql(Db, "SELECT s.IfIndex, s.AssetMacAddress, s.IndirectlyConnected + 0 FROM tblSNMPAssetMac s " + ofSwitch));
+    }
 }

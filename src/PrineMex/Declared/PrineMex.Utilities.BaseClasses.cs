@@ -63,7 +63,8 @@ public partial class InterfaceInfo
     public string OperStatus { get; set; }
     public string PhysAddress { get; set; }
     public string Speed { get; set; }
-    public dynamic SuppressedConnectedDevices { get; set; }
+    // the MACs learned on this port that sit behind another switch (SnmpInterfaceManager.SuppressIndirectlyConnectedDevices); none until it says so
+    public System.Collections.Generic.HashSet<string> SuppressedConnectedDevices { get; set; } = new();
     public string Type { get; set; }
     public System.Collections.Generic.List<string> vlans { get; set; }
 }
