@@ -3,7 +3,6 @@ namespace PrineMex.BL.Recognition;
 
 public partial class RecognitionManager : PrineMex.IBL.Recognition.IRecognitionManager
 {
-    public PrineMex.Domain.Mac.IRecognitionData GetRecognizedDevice(string primaryMac) => throw new NotImplementedException();
     public PrineMex.Domain.Recognition.SystemRecognitionData GetSystemRecognitionData(object assetIdNumeric, Miletra.PassiveScanning.Domain.CaptureProtocol captureProt, System.Data.IDbConnection conn) => throw new NotImplementedException();
 }
 

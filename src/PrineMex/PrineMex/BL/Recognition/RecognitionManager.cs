@@ -65,6 +65,10 @@ namespace PrineMex.BL.Recognition
         public PrineMex.Domain.Mac.IRecognitionData GetRecognizedAsset(int assetId) =>
             Run(null, (db, conn) => Recognitions(db, conn, "SELECT r.* FROM tblDeviceRecognition r JOIN tblAssets a ON a.Mac = r.MacAddress WHERE a.AssetID = @Key ORDER BY r.Id DESC", assetId));
 
+        /// <summary>The recognition of the device with this MAC address, or null.</summary>
+        public PrineMex.Domain.Mac.IRecognitionData GetRecognizedDevice(string primaryMac) =>
+            Run(null, (db, conn) => Recognitions(db, conn, "SELECT * FROM tblDeviceRecognition WHERE MacAddress = @Key ORDER BY Id DESC", primaryMac));
+
         /// <summary>Stores what a scan captured of the device over one protocol, for its fingerprint (the asset's MAC address, else its first
         /// scanned one); false when the device has no MAC address or nothing was captured.</summary>
         public dynamic UpdateDeviceData(PrineMex.Domain.Scanning.IScanningAsset waf, object smb, string arg2, IDbContext dbContext)
