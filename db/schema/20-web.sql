@@ -1653,3 +1653,8 @@ CREATE TABLE IF NOT EXISTS tblChromeOsTpm (ChromeOsId INT NOT NULL, Family VARCH
   ManufacturerCode VARCHAR(100) NULL, SpecLevel VARCHAR(100) NULL, ModelNumber VARCHAR(100) NULL, VendorSpecific VARCHAR(300) NULL, KEY (ChromeOsId));
 CREATE TABLE IF NOT EXISTS tblChromeOsActiveTimeRanges (ChromeOsId INT NOT NULL, `Date` DATE NOT NULL, ActiveTime BIGINT NOT NULL DEFAULT 0,
   PRIMARY KEY (ChromeOsId, `Date`));
+-- WR-6: the agents' saved ticket filters (the helpdesk master's list and the save dialog read their owner; the save keeps the tab's
+-- search and whether it shows all tickets) and their items (LS.Enums.FilterType and the item, as a filter tab holds them)
+ALTER TABLE htblcustomticketfilters ADD COLUMN IF NOT EXISTS userid INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS search VARCHAR(1000) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS alltickets TINYINT(1) NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS htblcustomticketfilteritems (filterid INT NOT NULL, type INT NOT NULL, itemid VARCHAR(300) NOT NULL, KEY (filterid));

@@ -159,3 +159,18 @@ namespace LS.WS
         }
     }
 }
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        /// <summary>A saved ticket filter's new title (the agent's own, or any with full access).</summary>
+        private static void RenameFilter(JsReturnObject ret, int filterId, string title)
+        {
+            if (title == "") { ret.Error = true; ret.Emsg = Tr.Do("Please enter a title"); return; }
+            if (!HelpdeskActions2.MayEditFilter(ret, filterId)) return;
+            DB.ExecuteNonQuery("UPDATE htblcustomticketfilters SET title = @title WHERE filterid = @id", DB.NewDBParameter("@title", title), DB.NewDBParameter("@id", filterId));
+            ret.Emsg = title;
+        }
+    }
+}

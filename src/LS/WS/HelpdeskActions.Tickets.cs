@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, and the user settings page's signature (changefooter). Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) and a saved filter's new name (renamefiler). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -235,6 +235,9 @@ namespace LS.WS
                     break;
                 case "changefooter" when request.HttpMethod == "POST":
                     ChangeFooter(ret, request.Unvalidated.Form["footertext"]);
+                    break;
+                case "renamefiler" when request.HttpMethod == "POST": // the saved filter ?fid renamed (newtitle); Emsg the new title
+                    RenameFilter(ret, int.TryParse(request["fid"], out var renamed) ? renamed : 0, (request.Form["newtitle"] ?? "").Trim());
                     break;
                 case "deltemplate":
                     DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);

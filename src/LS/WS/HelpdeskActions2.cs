@@ -67,6 +67,13 @@ namespace LS.WS
             if (date1 != "" || date2 != "") Add(FilterType.Date, date1 + "|" + date2);
             else if (year != 0) Add(FilterType.Date, month == 0 ? $"{year}-01-01|{year}-12-31" : $"{year}-{month:00}-01|{new DateTime(year, month, 1).AddMonths(1).AddDays(-1):yyyy-MM-dd}");
             if (customFields != "") Add(FilterType.Columns, customFields);
+            if (filterId > 0) // a saved filter (Tickets.aspx?ff=, a tab kept in htblfiltertabs): its items and search
+            {
+                foreach (DataRow r in DB.ExecuteDataset("SELECT type, itemid FROM htblcustomticketfilteritems WHERE filterid = @id", DB.NewDBParameter("@id", filterId)).Rows)
+                    filters.Rows.Add(Convert.ToInt32(r["type"]), r["itemid"].ToString());
+                var saved = DB.ExecuteDataset("SELECT search, alltickets FROM htblcustomticketfilters WHERE filterid = @id", DB.NewDBParameter("@id", filterId)).Rows;
+                if (saved.Count > 0) { search = saved[0]["search"].ToString(); all = Convert.ToBoolean(saved[0]["alltickets"]); }
+            }
 
             var table = new DataTable();
             foreach (var c in new[] { "filterid", "title", "page", "top", "sort", "order", "search", "all" }) table.Columns.Add(c, c == "filterid" || c == "page" || c == "top" ? typeof(int) : typeof(object));
@@ -93,8 +100,10 @@ namespace LS.WS
 
         /// <summary>The actions of helpdesk/HelpdeskActions2.aspx that answer with JSON (a JsReturnObject):
         /// changestates (the tickets of the posted "change" object {id: id} get state ?state), sendmessage (a note on ticket
-        /// ?tid from txtmail, notetype 1 public / 2 internal, optionally changing the state to notestatechange) and
-        /// refreshsessionfilter (?fid). Other actions leave the page to render its dialogs.</summary>
+        /// ?tid from txtmail, notetype 1 public / 2 internal, optionally changing the state to notestatechange),
+        /// refreshsessionfilter (?fid), the saved ticket filters' save (addcustomfilter POST: title, overwritefilter; the tab ?fid),
+        /// delete (delcustomticketfilter ?id) and checkfilteropen (filterid: Emsg the tab it is open in, else empty).
+        /// Other actions leave the page to render its dialogs.</summary>
         public static void Load(object sender, EventArgs e)
         {
             var context = HttpContext.Current;
@@ -112,6 +121,17 @@ namespace LS.WS
                     break;
                 case "refreshsessionfilter":
                     RefreshSessionFilter(ref ret, false, int.Parse(request["fid"] ?? "0"));
+                    break;
+                case "addcustomfilter" when request.HttpMethod == "POST":
+                    SaveCustomFilter(ret, int.TryParse(request["fid"], out var tabId) ? tabId : -1, (request.Form["title"] ?? "").Trim(),
+                        int.TryParse(request.Form["overwritefilter"], out var overwrite) ? overwrite : 0);
+                    break;
+                case "delcustomticketfilter":
+                    DeleteCustomFilter(ret, int.TryParse(request["id"], out var deleted) ? deleted : 0);
+                    break;
+                case "checkfilteropen":
+                    var user = User.Current();
+                    lock (user.TabsLock) ret.Emsg = user.Tabs.Where(t => t.Value["filterid"].ToString() == request.Form["filterid"]).Select(t => t.Key.ToString()).FirstOrDefault() ?? "";
                     break;
                 default:
                     return;
@@ -147,6 +167,58 @@ namespace LS.WS
             if (newState > 0) ChangeStates(ret, new List<int> { ticketId }, newState);
         }
 
+        /// <summary>The saved filter (htblcustomticketfilters, its items in htblcustomticketfilteritems) of tab <paramref name="tabId"/>'s items and
+        /// search, as a new filter or over one of the agent's own (<paramref name="overwrite"/>); the tab shows it from then on.
+        /// AddedRows[0]: [filterid, title as HTML].</summary>
+        private static void SaveCustomFilter(JsReturnObject ret, int tabId, string title, int overwrite)
+        {
+            var user = User.Current();
+            DataRow tab;
+            lock (user.TabsLock) tab = user.Tabs.TryGetValue(tabId, out var t) ? t : null;
+            if (!user.IsAgent()) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to do this"); return; }
+            if (tab == null) { ret.Error = true; ret.Emsg = Tr.Do("Unknown filter tab"); return; }
+            if (title == "") { ret.Error = true; ret.Emsg = Tr.Do("Please enter a title"); return; }
+            if (overwrite > 0 && !MayEditFilter(ret, overwrite)) return;
+            var filterId = overwrite;
+            if (overwrite > 0)
+                DB.ExecuteNonQuery("UPDATE htblcustomticketfilters SET title = @title, search = @search, alltickets = @all WHERE filterid = @id", DB.NewDBParameter("@title", title),
+                    DB.NewDBParameter("@search", tab["search"].ToString()), DB.NewDBParameter("@all", Convert.ToBoolean(tab["all"])), DB.NewDBParameter("@id", overwrite));
+            else
+                filterId = Convert.ToInt32(DB.ExecuteScalar("INSERT INTO htblcustomticketfilters (title, userid, search, alltickets) VALUES (@title, @userid, @search, @all); SELECT LAST_INSERT_ID();",
+                    DB.NewDBParameter("@title", title), DB.NewDBParameter("@userid", user.UserId), DB.NewDBParameter("@search", tab["search"].ToString()),
+                    DB.NewDBParameter("@all", Convert.ToBoolean(tab["all"]))));
+            DB.ExecuteNonQuery("DELETE FROM htblcustomticketfilteritems WHERE filterid = @id", DB.NewDBParameter("@id", filterId));
+            foreach (DataRow f in ((DataTable)tab["filters"]).Rows)
+                DB.ExecuteNonQuery("INSERT INTO htblcustomticketfilteritems (filterid, type, itemid) VALUES (@id, @type, @item)", DB.NewDBParameter("@id", filterId),
+                    DB.NewDBParameter("@type", Convert.ToInt32(f["type"])), DB.NewDBParameter("@item", f["itemid"].ToString()));
+            lock (user.TabsLock) tab["filterid"] = filterId;
+            SaveFilterTabs(null);
+            ret.AddedRows.Add(new object[] { filterId, HttpUtility.HtmlEncode(title) });
+        }
+
+        /// <summary>Whether the signed-in agent may change saved filter <paramref name="filterId"/>: his own, or any with full access (the master's data-edit).</summary>
+        internal static bool MayEditFilter(JsReturnObject ret, int filterId)
+        {
+            var owner = DB.ExecuteScalar("SELECT userid FROM htblcustomticketfilters WHERE filterid = @id", DB.NewDBParameter("@id", filterId));
+            if (owner == null) { ret.Error = true; ret.Emsg = Tr.Do("This filter does not exist"); return false; }
+            var user = User.Current();
+            if (!user.IsAgent() || (!user.IsInRole(Permission.FullAccess) && Convert.ToInt32(owner) != user.UserId)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change this filter"); return false; }
+            return true;
+        }
+
+        /// <summary>A saved filter deleted with its items; tabs that showed it show the open tickets again.</summary>
+        private static void DeleteCustomFilter(JsReturnObject ret, int filterId)
+        {
+            if (!MayEditFilter(ret, filterId)) return;
+            DB.ExecuteNonQuery("DELETE FROM htblcustomticketfilteritems WHERE filterid = @id", DB.NewDBParameter("@id", filterId));
+            DB.ExecuteNonQuery("DELETE FROM htblcustomticketfilters WHERE filterid = @id", DB.NewDBParameter("@id", filterId));
+            var user = User.Current();
+            lock (user.TabsLock)
+                foreach (var key in user.Tabs.Where(t => Convert.ToInt32(t.Value["filterid"]) == filterId).Select(t => t.Key).ToList())
+                    user.Tabs[key] = AddSessionFilter(0, 0, 0, false, 0, 0, 0, 0, 0, 0, "", "", "", "", false);
+            SaveFilterTabs(null);
+        }
+
         /// <summary>The filter id and title of a tab: [filterid, title] as the first added row.</summary>
         public static void RefreshSessionFilter(ref JsReturnObject ret, bool firstRun, int tabId)
         {
@@ -155,7 +227,8 @@ namespace LS.WS
             lock (user.TabsLock) tab = user.Tabs.TryGetValue(tabId, out var t) ? t : null;
             if (tab == null) { ret.Error = true; ret.Emsg = "Unknown filter tab"; return; }
             var filterId = Convert.ToInt32(tab["filterid"]);
-            var title = filterId == -10 ? "0" : filterId == -2 ? Tr.Do("Filter") : Convert.ToBoolean(tab["all"]) ? Tr.Do("All tickets") : Tr.Do("Open tickets");
+            var title = filterId == -10 ? "0" : filterId == -2 ? Tr.Do("Filter") : filterId > 0 ? Convert.ToString(DB.ExecuteScalar("SELECT title FROM htblcustomticketfilters WHERE filterid = @id",
+                DB.NewDBParameter("@id", filterId))) : Convert.ToBoolean(tab["all"]) ? Tr.Do("All tickets") : Tr.Do("Open tickets");
             ret.AddedRows.Add(new object[] { filterId, title });
         }
     }

@@ -61,8 +61,7 @@ namespace LS.WS
             var readable = Controllers.Helpdesk.KBCategoryController.GetUserKbCategories(user);
             kbcategories = Controllers.Helpdesk.KBCategoryController.GetClonedCachedKbCategories().Where(c => readable.ContainsKey(c.Key)).ToDictionary(c => c.Key, c => c.Value);
             if (context.Session[Controllers.Helpdesk.KBCategoryController.SessionKey] == null) context.Session[Controllers.Helpdesk.KBCategoryController.SessionKey] = readable;
-            customticketfilters = new DataTable();
-            customticketfilters.Columns.Add("filterid", typeof(int)); customticketfilters.Columns.Add("name", typeof(string)); customticketfilters.Columns.Add("userid", typeof(int));
+            customticketfilters = DB.ExecuteDataset("SELECT filterid, title, userid FROM htblcustomticketfilters ORDER BY title"); // the agents' saved filters
             isleader = false;
             hasdemotickets = false;
 
