@@ -1658,3 +1658,7 @@ CREATE TABLE IF NOT EXISTS tblChromeOsActiveTimeRanges (ChromeOsId INT NOT NULL,
 ALTER TABLE htblcustomticketfilters ADD COLUMN IF NOT EXISTS userid INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS search VARCHAR(1000) NOT NULL DEFAULT '',
   ADD COLUMN IF NOT EXISTS alltickets TINYINT(1) NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS htblcustomticketfilteritems (filterid INT NOT NULL, type INT NOT NULL, itemid VARCHAR(300) NOT NULL, KEY (filterid));
+-- WR-6: a knowledge base article's title and text in another language (the knowledge base page's "Alter language data" dialog; the
+-- article's own where a language has none)
+CREATE TABLE IF NOT EXISTS htblknowledgebasetranslations (kbid INT NOT NULL, languageid INT NOT NULL, title VARCHAR(500) NOT NULL DEFAULT '',
+  message MEDIUMTEXT NULL, PRIMARY KEY (kbid, languageid));

@@ -1,7 +1,9 @@
 // Posts of the knowledge base page (Knowledgebase/KnowledgebasePageActions.aspx): action=setkbsearch keeps the search text
 // (field "search", HTML-escaped and URL-encoded by the page's script) in Session["kbsrch"], where Default.aspx?srch=1 reads it;
 // the "Add article" (action=addknowledge: title, category, text, files kbfiles) and "Edit" (action=editkbarticle&kbid=: name,
-// category, text, files kbfiles, filestodelete) dialogs save an article, delkbarticle&kbid= deletes one.
+// category, text, files kbfiles, filestodelete) dialogs save an article, delkbarticle&kbid= deletes one; the "Add article" dialog of a
+// ticket (action=addknowledgebytick&tick=: title, category, text, kbfiles and the ticket's files to keep: all but those filestodelete lists
+// by file id) makes one from the ticket, the "Alter language data" dialog (action=editkblang: id, lang<id>, lang<id>x) keeps its translations.
 // An article is written by holders of CONFIG_KNOWLEDGEBASE, or by a user whose Session["kbcategories"] lets them add to its category.
 // GET getattachment&fileuid=&kbid= answers an attachment of an article the user may read (404 else); getkbcatamounts the
 // readable categories as [id, name, number of articles].
@@ -41,6 +43,17 @@ namespace LS.WS
                 case "addknowledge":
                 case "editkbarticle":
                     reply = SaveArticle(context, request["action"] == "addknowledge");
+                    break;
+                case "addknowledgebytick":
+                    if (!int.TryParse(request["tick"], out var ticket) || !Controllers.Helpdesk.TicketController.HasTicketAccess(ticket)) { reply = Reply(Tr.Do("You do not have access to this ticket"), null); break; }
+                    reply = SaveArticle(context, true, ticket);
+                    break;
+                case "editkblang":
+                    var translated = int.TryParse(request.Form["id"], out var translatedId) ? Controllers.Helpdesk.KBArticleController.GetCachedArticle(translatedId) : null;
+                    if (translated == null) { reply = Reply(Tr.Do("Article not found"), null); break; }
+                    if (!MayWrite(context, translated.Category.KBCatergoryID)) { reply = Reply(Tr.Do("You do not have permission to do this"), null); break; }
+                    Controllers.Helpdesk.KBArticleController.SaveTranslations(translated, request.Form);
+                    reply = Reply(null, null);
                     break;
                 case "delkbarticle":
                     var article = long.TryParse(request["kbid"], out var kbid) ? Controllers.Helpdesk.KBArticleController.GetCachedArticle((int)kbid) : null;
@@ -92,7 +105,7 @@ namespace LS.WS
             response.End();
         }
 
-        private static string SaveArticle(HttpContext context, bool add)
+        private static string SaveArticle(HttpContext context, bool add, int fromTicket = 0)
         {
             var form = context.Request.Form;
             var title = (form[add ? "title" : "name"] ?? "").Trim();
@@ -112,6 +125,16 @@ namespace LS.WS
                 return Reply(Tr.Do("Article not found"), null);
             if (!add) Controllers.Helpdesk.KBArticleController.DeleteFiles(kbid, form["filestodelete"]);
             Controllers.Helpdesk.KBArticleController.SaveFiles(kbid, context.Request);
+            if (fromTicket > 0) // the ticket's attachments the dialog kept
+            {
+                var dropped = (form["filestodelete"] ?? "").Split(new[] { "|||" }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (System.Data.DataRow file in DB.ExecuteDataset("SELECT DISTINCT htblattachements.fileid, htblattachements.filename FROM htblattachements " +
+                             "INNER JOIN htblnotes ON htblnotes.noteid = htblattachements.noteid WHERE htblnotes.ticketid = @tid", DB.NewDBParameter("@tid", fromTicket)).Rows)
+                    if (!dropped.Contains(file["fileid"].ToString()))
+                        DB.ExecuteNonQuery("INSERT INTO htblknowledgebaseattachments (kbid, fileid, filename, contentid) VALUES (@kbid, @fileid, @name, @contentid)",
+                            DB.NewDBParameter("@kbid", kbid), DB.NewDBParameter("@fileid", file["fileid"]), DB.NewDBParameter("@name", file["filename"]),
+                            DB.NewDBParameter("@contentid", kbid + "_" + file["filename"]));
+            }
             Controllers.CacheController.SetCacheItem(CacheItem.KBCategories, null);   // article counts; reloaded at once, as pages lock the cached item
             Controllers.Helpdesk.KBCategoryController.GetCachedKbCategories();
             return Reply(null, "[[" + catid + "," + kbid + "]]");

@@ -16,7 +16,7 @@ namespace LS.Controllers.Helpdesk
             if (rows.Count == 0) return null;
             var r = rows[0];
             KBCategoryController.GetClonedCachedKbCategories().TryGetValue(Convert.ToInt32(r["kbcatid"]), out var category);
-            return new KBArticle
+            return WithTranslations(new KBArticle
             {
                 KBArticleID = kbId,
                 Category = category ?? new KBCategory(),
@@ -26,7 +26,38 @@ namespace LS.Controllers.Helpdesk
                 Altered = r["altered"] == DBNull.Value ? default : Convert.ToDateTime(r["altered"]),
                 CreatedBy = Convert.ToInt32(r["createdby"]),
                 AlteredBy = r["alteredby"] == DBNull.Value ? 0 : Convert.ToInt32(r["alteredby"]),
-            };
+            });
+        }
+
+        // the article's title and text per language (htblknowledgebasetranslations, the knowledge base page's "Alter language data" dialog)
+        private static KBArticle WithTranslations(KBArticle article)
+        {
+            foreach (DataRow t in DB.ExecuteDataset("SELECT languageid, title, message FROM htblknowledgebasetranslations WHERE kbid = @kbid", DB.NewDBParameter("@kbid", article.KBArticleID)).Rows)
+            {
+                article.NameTranslations[Convert.ToInt32(t["languageid"])] = t["title"].ToString();
+                article.MessageTranslations[Convert.ToInt32(t["languageid"])] = t["message"].ToString();
+            }
+            return article;
+        }
+
+        /// <summary>The title and text of the article in each enabled language from the language dialog's fields lang&lt;id&gt; and
+        /// lang&lt;id&gt;x; one the same as the article's own (the dialog shows that where there is none) or empty is none.</summary>
+        public static void SaveTranslations(KBArticle article, System.Collections.Specialized.NameValueCollection form)
+        {
+            foreach (var language in LanguageController.GetCachedLanguages().Values)
+            {
+                if (!language.Enabled || form["lang" + language.LanguageId] == null) continue;
+                var title = form["lang" + language.LanguageId].Trim();
+                var message = form["lang" + language.LanguageId + "x"] ?? "";
+                if (title == article.Name) title = "";
+                if (message == article.Message) message = "";
+                var kb = DB.NewDBParameter("@kbid", article.KBArticleID);
+                if (title == "" && message == "")
+                    DB.ExecuteNonQuery("DELETE FROM htblknowledgebasetranslations WHERE kbid = @kbid AND languageid = @lang", kb, DB.NewDBParameter("@lang", language.LanguageId));
+                else
+                    DB.ExecuteNonQuery("REPLACE INTO htblknowledgebasetranslations (kbid, languageid, title, message) VALUES (@kbid, @lang, @title, @message)", kb,
+                        DB.NewDBParameter("@lang", language.LanguageId), DB.NewDBParameter("@title", title), DB.NewDBParameter("@message", message));
+            }
         }
 
         /// <summary>Every article with its category, by id (a fresh copy the caller may change).</summary>
@@ -38,12 +69,12 @@ namespace LS.Controllers.Helpdesk
             {
                 categories.TryGetValue(Convert.ToInt32(r["kbcatid"]), out var category);
                 var id = Convert.ToInt32(r["kbid"]);
-                articles[id] = new KBArticle
+                articles[id] = WithTranslations(new KBArticle
                 {
                     KBArticleID = id, Category = category ?? new KBCategory(), Name = r["title"] as string ?? "", Message = r["message"] as string ?? "",
                     Added = Convert.ToDateTime(r["added"]), Altered = r["altered"] == DBNull.Value ? default : Convert.ToDateTime(r["altered"]),
                     CreatedBy = Convert.ToInt32(r["createdby"]), AlteredBy = r["alteredby"] == DBNull.Value ? 0 : Convert.ToInt32(r["alteredby"]),
-                };
+                });
             }
             return articles;
         }
@@ -92,6 +123,7 @@ namespace LS.Controllers.Helpdesk
         public static bool Delete(long kbId)
         {
             DB.ExecuteNonQuery("DELETE FROM htblknowledgebaseattachments WHERE kbid = @kbid", DB.NewDBParameter("@kbid", kbId));
+            DB.ExecuteNonQuery("DELETE FROM htblknowledgebasetranslations WHERE kbid = @kbid", DB.NewDBParameter("@kbid", kbId));
             var deleted = DB.ExecuteNonQuery("DELETE FROM htblknowledgebase WHERE kbid = @kbid", DB.NewDBParameter("@kbid", kbId)) > 0;
             DropUnusedFiles();
             return deleted;
