@@ -1662,3 +1662,8 @@ CREATE TABLE IF NOT EXISTS htblcustomticketfilteritems (filterid INT NOT NULL, t
 -- article's own where a language has none)
 CREATE TABLE IF NOT EXISTS htblknowledgebasetranslations (kbid INT NOT NULL, languageid INT NOT NULL, title VARCHAR(500) NOT NULL DEFAULT '',
   message MEDIUMTEXT NULL, PRIMARY KEY (kbid, languageid));
+-- WR-6: a personal ticket (the list's and ticket page's "personal" actions: users see the agents' names in its e-mails; the ticket page
+-- and its notes show the mark)
+ALTER TABLE htblticket ADD COLUMN IF NOT EXISTS ispersonal TINYINT(1) NOT NULL DEFAULT 0;
+-- WR-6: a subscription's own id (the ticket page's subscribers table names a subscription by it when it alters or removes it)
+ALTER TABLE htblticketsubscribers ADD COLUMN IF NOT EXISTS subscriberid INT NOT NULL AUTO_INCREMENT UNIQUE;

@@ -174,3 +174,86 @@ namespace LS.WS
         }
     }
 }
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        private static bool MayChangeSla(JsReturnObject ret, List<int> ticketIds)
+        {
+            var user = User.Current();
+            if (!user.IsAgent() || !user.IsInRole(Enums.Permission.ChangeTicketSla)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the SLA of tickets"); return false; }
+            return MayEdit(ret, ticketIds);
+        }
+
+        private static TimeSpan? SlaTime(System.Collections.Specialized.NameValueCollection form, string suffix)
+        {
+            if (!int.TryParse(form["sladay" + suffix], out var d) || !int.TryParse(form["slahour" + suffix], out var h) || !int.TryParse(form["slaminute" + suffix], out var m) || d < 0 || h < 0 || m < 0)
+                return null;
+            return new TimeSpan(d, h, m, 0);
+        }
+
+        /// <summary>The "Set time left" dialog: the deadline the SLA of each ticket counts now (htblticket.slainitial until the initial response,
+        /// resolvecalc 0, else slaresolved) is the dialog's time from now; tickets without an SLA keep none.</summary>
+        private static void ChangeSla(JsReturnObject ret, List<int> ticketIds, System.Collections.Specialized.NameValueCollection form)
+        {
+            if (!MayChangeSla(ret, ticketIds)) return;
+            if (!(SlaTime(form, "") is TimeSpan left)) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a number"); return; }
+            foreach (var id in ticketIds)
+                DB.ExecuteNonQuery("UPDATE htblticket SET slainitial = CASE WHEN resolvecalc = 0 THEN @deadline ELSE slainitial END, " +
+                                   "slaresolved = CASE WHEN resolvecalc = 0 THEN slaresolved ELSE @deadline END WHERE ticketid = @id AND slaname IS NOT NULL",
+                    DB.NewDBParameter("@deadline", DB.GetDBDate().Add(left)), DB.NewDBParameter("@id", id));
+        }
+
+        /// <summary>The "Create custom SLA" dialog: the tickets' SLA is named slaname, with an initial response (sla…1) and a resolve time
+        /// (sla…2) from now, or from the ticket's date without nowdate, counting the initial response first. Calendar hours only: the
+        /// business hours (hours 1) are not kept anywhere.</summary>
+        private static void CustomSla(JsReturnObject ret, List<int> ticketIds, System.Collections.Specialized.NameValueCollection form)
+        {
+            if (!MayChangeSla(ret, ticketIds)) return;
+            var name = (form["slaname"] ?? "").Trim();
+            if (name == "") { ret.Error = true; ret.Emsg = Tr.Do("Please enter a name"); return; }
+            if (!(SlaTime(form, "1") is TimeSpan initial) || !(SlaTime(form, "2") is TimeSpan resolve)) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a number"); return; }
+            if (form["hours"] == "1") { ret.Error = true; ret.Emsg = Tr.Do("Business hours are not set up"); return; }
+            var now = DB.GetDBDate();
+            foreach (var id in ticketIds)
+            {
+                var start = form["nowdate"] != null ? now : Convert.ToDateTime(DB.ExecuteScalar("SELECT date FROM htblticket WHERE ticketid = @id", DB.NewDBParameter("@id", id)));
+                DB.ExecuteNonQuery("UPDATE htblticket SET slaname = @name, slainitial = @initial, slaresolved = @resolved, resolvecalc = 0 WHERE ticketid = @id",
+                    DB.NewDBParameter("@name", name), DB.NewDBParameter("@initial", start.Add(initial)), DB.NewDBParameter("@resolved", start.Add(resolve)), DB.NewDBParameter("@id", id));
+            }
+        }
+
+        /// <summary>The list's and ticket page's "personal" actions: the tickets are personal (type 1: users see the agents' names in their
+        /// e-mails; htblticket.ispersonal, which the ticket page and its notes show) or not (0).</summary>
+        private static void SetPersonal(JsReturnObject ret, List<int> ticketIds, bool personal)
+        {
+            if (!User.Current().IsAgent() || !User.Current().IsInRole(Enums.Permission.SetPersonal)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to do this"); return; }
+            if (!MayEdit(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+                DB.ExecuteNonQuery("UPDATE htblticket SET ispersonal = @personal WHERE ticketid = @id", DB.NewDBParameter("@personal", personal), DB.NewDBParameter("@id", id));
+        }
+
+        /// <summary>The ticket page's subscribers table: subscription ?id (htblticketsubscribers.subscriberid) becomes of type 1-3 (secondary agent,
+        /// internal notes only, watch only), or is removed (0).</summary>
+        private static void AlterSubscription(JsReturnObject ret, int subscriptionId, int type)
+        {
+            var user = User.Current();
+            if (!user.IsAgent() || !user.IsInRole(Enums.Permission.IsAdmin) || !user.IsInRole(Enums.Permission.SubscribeOthers)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to do this"); return; }
+            if (!(DB.ExecuteScalar("SELECT ticketid FROM htblticketsubscribers WHERE subscriberid = @id", DB.NewDBParameter("@id", subscriptionId)) is int ticketId))
+            { ret.Error = true; ret.Emsg = Tr.Do("This subscription does not exist"); return; }
+            if (type < 0 || type > 3) { ret.Error = true; ret.Emsg = Tr.Do("Unknown subscription type"); return; }
+            if (!MayEdit(ret, new List<int> { ticketId })) return;
+            if (type == 0) DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE subscriberid = @id", DB.NewDBParameter("@id", subscriptionId));
+            else DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET type = @type WHERE subscriberid = @id", DB.NewDBParameter("@type", type), DB.NewDBParameter("@id", subscriptionId));
+        }
+
+        /// <summary>The list's "Remove SLA": the tickets have no SLA any more.</summary>
+        private static void RemoveSla(JsReturnObject ret, List<int> ticketIds)
+        {
+            if (!MayChangeSla(ret, ticketIds)) return;
+            foreach (var id in ticketIds)
+                DB.ExecuteNonQuery("UPDATE htblticket SET slaname = NULL, slainitial = NULL, slaresolved = NULL, resolvecalc = 0 WHERE ticketid = @id", DB.NewDBParameter("@id", id));
+        }
+    }
+}

@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) and a saved filter's new name (renamefiler). Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal) and the ticket page's subscribers (altersubscription). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -238,6 +238,21 @@ namespace LS.WS
                     break;
                 case "renamefiler" when request.HttpMethod == "POST": // the saved filter ?fid renamed (newtitle); Emsg the new title
                     RenameFilter(ret, int.TryParse(request["fid"], out var renamed) ? renamed : 0, (request.Form["newtitle"] ?? "").Trim());
+                    break;
+                case "changesla" when request.HttpMethod == "POST":
+                    ChangeSla(ret, DialogTickets(request), request.Form);
+                    break;
+                case "customsla" when request.HttpMethod == "POST":
+                    CustomSla(ret, DialogTickets(request), request.Form);
+                    break;
+                case "removesla" when request.HttpMethod == "POST":
+                    RemoveSla(ret, TicketIds(request.Form["ticks"]));
+                    break;
+                case "setpersonal" when request.HttpMethod == "POST":
+                    SetPersonal(ret, TicketIds(request.Form["ids"]), request["type"] == "1");
+                    break;
+                case "altersubscription" when request.HttpMethod == "POST":
+                    AlterSubscription(ret, int.TryParse(request["id"], out var subscription) ? subscription : 0, int.TryParse(request["type"], out var alteredType) ? alteredType : -1);
                     break;
                 case "deltemplate":
                     DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);

@@ -30,7 +30,7 @@ namespace LS.WS
             var id = DB.NewDBParameter("@tid", tid);
             var raw = DB.ExecuteDataset(
                 "SELECT htblticket.ticketid, htblticket.subject, htblticket.date, htblticket.fromuserid, htblticket.agentid, htblticket.tickettypeid, htblticket.ticketstateid," +
-                " htblticket.spam, htblticket.priorityid, fromuser.name AS fromname, fromuser.username AS fromusername, fromuser.userdomain AS fromuserdomain," +
+                " htblticket.spam, htblticket.priorityid, htblticket.slaname, htblticket.ispersonal, fromuser.name AS fromname, fromuser.username AS fromusername, fromuser.userdomain AS fromuserdomain," +
                 " fromuser.email AS fromemail, agent.name AS agentname, htblsource.icon AS sourceicon," +
                 " (SELECT MAX(date) FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid) AS lastnote," +
                 " (SELECT note FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid AND htblnotes.notetype = 3 ORDER BY noteid LIMIT 1) AS firstnote," +
@@ -57,9 +57,9 @@ namespace LS.WS
                 string S(object o) => o == DBNull.Value ? "" : o.ToString();
                 var from = I(r["fromuserid"]);
                 ticketdetails.Rows.Add(tid, S(r["subject"]), r["date"], r["lastnote"] == DBNull.Value ? r["date"] : r["lastnote"], from, from, from, I(r["agentid"]),
-                    I(r["tickettypeid"]), I(r["ticketstateid"]), I(r["priorityid"]), "", r["teamid"], S(r["teamcolor"]), "", S(r["fromname"]) != "" ? S(r["fromname"]) : S(r["fromusername"]),
+                    I(r["tickettypeid"]), I(r["ticketstateid"]), I(r["priorityid"]), "", r["teamid"], S(r["teamcolor"]), S(r["slaname"]), S(r["fromname"]) != "" ? S(r["fromname"]) : S(r["fromusername"]),
                     S(r["fromusername"]), S(r["fromuserdomain"]), S(r["fromemail"]), S(r["fromname"]), S(r["agentname"]), S(r["sourceicon"]), S(r["firstnote"]), "", "",
-                    "", "", "", user.IsAgent() ? 2 : 1, false, false, false, false);
+                    "", "", "", user.IsAgent() ? 2 : 1, Convert.ToBoolean(r["ispersonal"]), false, false, false);
                 spam = Convert.ToBoolean(r["spam"]);
                 userdetails = DB.ExecuteDataset("SELECT * FROM htblusers WHERE userid = @uid", DB.NewDBParameter("@uid", from));
             }
@@ -83,7 +83,7 @@ namespace LS.WS
             foreach (var c in new[] { "AssetID", "AssetName", "AssetTypeIcon16", "Domain" }) asset.Columns.Add(c, typeof(string));
             ticketsFromUser = DB.ExecuteDataset("SELECT ticketid, subject, date, ticketstateid FROM htblticket WHERE fromuserid = @uid AND spam = 0 ORDER BY date DESC LIMIT 10",
                 DB.NewDBParameter("@uid", ticketdetails.Rows.Count > 0 ? ticketdetails.Rows[0]["fromuserid"] : 0));
-            subscribed = DB.ExecuteDataset("SELECT htblticketsubscribers.agentid AS subscriberid, htblticketsubscribers.agentid AS userid, 1 AS type, htblusers.name, htblusers.username," +
+            subscribed = DB.ExecuteDataset("SELECT htblticketsubscribers.subscriberid, htblticketsubscribers.agentid AS userid, htblticketsubscribers.type, htblusers.name, htblusers.username," +
                                            " htblusers.userdomain FROM htblticketsubscribers JOIN htblusers ON htblusers.userid = htblticketsubscribers.agentid WHERE htblticketsubscribers.ticketid = @tid",
                 DB.NewDBParameter("@tid", tid));
             agents = DB.ExecuteDataset("SELECT htblagents.userid AS agentid, htblusers.name, htblusers.username, htblusers.userdomain FROM htblagents JOIN htblusers ON htblusers.userid = htblagents.userid" +

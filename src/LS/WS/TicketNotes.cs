@@ -18,10 +18,9 @@ namespace LS.WS
             int.TryParse(request["tid"], out var tid);
             if (!int.TryParse(request["p"], out var page) || page < 1) page = 1;
             var access = Controllers.Helpdesk.TicketController.HasTicketAccess(tid);
-            Ticketdata = DB.ExecuteDataset("SELECT ticketid, spam FROM htblticket WHERE ticketid = @tid AND @access = 1", DB.NewDBParameter("@tid", tid), DB.NewDBParameter("@access", access ? 1 : 0));
+            Ticketdata = DB.ExecuteDataset("SELECT ticketid, spam, ispersonal FROM htblticket WHERE ticketid = @tid AND @access = 1", DB.NewDBParameter("@tid", tid), DB.NewDBParameter("@access", access ? 1 : 0));
             Ticketdata.Columns.Add("timeworked", typeof(bool)).DefaultValue = false;
-            Ticketdata.Columns.Add("ispersonal", typeof(bool)).DefaultValue = false;
-            foreach (DataRow r in Ticketdata.Rows) { r["timeworked"] = false; r["ispersonal"] = false; }
+            foreach (DataRow r in Ticketdata.Rows) r["timeworked"] = false;
             Subtype = Ticketdata.Rows.Count > 0 && Convert.ToBoolean(Ticketdata.Rows[0]["spam"]) ? 3 : 1;
             var all = Ticket.Notes(access ? tid : 0, IsAgent, out _);
             Notes = all.Clone();
