@@ -76,7 +76,7 @@ public class HelpdeskSavesTests(HelpdeskSavesFixture fixture) : IClassFixture<He
     }
 
     [Fact]
-    public async Task A_tab_saved_as_a_filter_is_listed_reopened_with_its_items_renamed_and_deleted()
+    public async Task A_tab_saved_as_a_filter_is_listed_reopened_with_its_items_renamed_deleted_and_reordered()
     {
         using var browser = await SignedIn();
         await Page(browser, "helpdesk/Tickets.aspx");
@@ -106,6 +106,11 @@ public class HelpdeskSavesTests(HelpdeskSavesFixture fixture) : IClassFixture<He
         Assert.Equal(ids[0], fixture.Rows("SELECT filterid FROM htblcustomticketfilters"));
         Assert.Equal("", fixture.Rows($"SELECT type FROM htblcustomticketfilteritems WHERE filterid = {ids[1]}"));
         Assert.Contains("Mail slow", await Page(other, $"helpdesk/Tickets.aspx?fid={search}"));   // its tab shows the open tickets again
+
+        // the tabs dragged into another order are numbered in it: the saved filter's tab comes first
+        await Post(other, "helpdesk/HelpdeskActions2.aspx?action=changefiltersorder", ("order", $"{closed},0"));
+        Assert.StartsWith($"0,{ids[0]}", fixture.Rows("SELECT tabid, filterid FROM htblfiltertabs ORDER BY tabid"));
+        Assert.Contains("Old printer", await Page(other, "helpdesk/Tickets.aspx?fid=0"));
     }
 
     [Theory]
@@ -113,6 +118,7 @@ public class HelpdeskSavesTests(HelpdeskSavesFixture fixture) : IClassFixture<He
     [InlineData("helpdesk/HelpdeskActions2.aspx?action=addcustomfilter&fid=77", "title", "Mine", "Unknown filter tab")]
     [InlineData("helpdesk/HelpdeskActions.aspx?action=renamefiler&fid=999", "newtitle", "Other", "This filter does not exist")]
     [InlineData("helpdesk/HelpdeskActions2.aspx?action=delcustomticketfilter&id=999", "x", "", "This filter does not exist")]
+    [InlineData("helpdesk/HelpdeskActions2.aspx?action=changefiltersorder", "order", "0,77", "Unknown filter tab")]
     public async Task A_filter_save_with_a_mistake_answers_an_error(string path, string field, string value, string error)
     {
         using var browser = await SignedIn();

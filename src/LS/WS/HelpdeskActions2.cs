@@ -102,7 +102,7 @@ namespace LS.WS
         /// changestates (the tickets of the posted "change" object {id: id} get state ?state), sendmessage (a note on ticket
         /// ?tid from txtmail, notetype 1 public / 2 internal, optionally changing the state to notestatechange),
         /// refreshsessionfilter (?fid), the saved ticket filters' save (addcustomfilter POST: title, overwritefilter; the tab ?fid),
-        /// delete (delcustomticketfilter ?id) and checkfilteropen (filterid: Emsg the tab it is open in, else empty).
+        /// delete (delcustomticketfilter ?id), the tabs' order (changefiltersorder) and checkfilteropen (filterid: Emsg the tab it is open in, else empty).
         /// Other actions leave the page to render its dialogs.</summary>
         public static void Load(object sender, EventArgs e)
         {
@@ -128,6 +128,9 @@ namespace LS.WS
                     break;
                 case "delcustomticketfilter":
                     DeleteCustomFilter(ret, int.TryParse(request["id"], out var deleted) ? deleted : 0);
+                    break;
+                case "changefiltersorder": // the tabs dragged into a new order (order: their ids); they are numbered 0, 1, … in it
+                    ReorderTabs(ret, (request.Form["order"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
                     break;
                 case "checkfilteropen":
                     var user = User.Current();
@@ -216,6 +219,21 @@ namespace LS.WS
             lock (user.TabsLock)
                 foreach (var key in user.Tabs.Where(t => Convert.ToInt32(t.Value["filterid"]) == filterId).Select(t => t.Key).ToList())
                     user.Tabs[key] = AddSessionFilter(0, 0, 0, false, 0, 0, 0, 0, 0, 0, "", "", "", "", false);
+            SaveFilterTabs(null);
+        }
+
+        /// <summary>The user's filter tabs numbered anew in the order given (tab ids), the ones not named after them, as the tabs' script
+        /// numbers them after the answer; kept in htblfiltertabs.</summary>
+        private static void ReorderTabs(JsReturnObject ret, string[] order)
+        {
+            var user = User.Current();
+            lock (user.TabsLock)
+            {
+                if (order.Length == 0 || order.Any(id => !int.TryParse(id, out var tab) || !user.Tabs.ContainsKey(tab)) || order.Distinct().Count() != order.Length)
+                { ret.Error = true; ret.Emsg = Tr.Do("Unknown filter tab"); return; }
+                var ordered = order.Select(int.Parse).Concat(user.Tabs.Keys.OrderBy(k => k).Where(k => !order.Contains(k.ToString()))).ToList();
+                user.Tabs = ordered.Select((tab, i) => new { i, row = user.Tabs[tab] }).ToDictionary(t => t.i, t => t.row);
+            }
             SaveFilterTabs(null);
         }
 
