@@ -1770,3 +1770,17 @@ CREATE TABLE IF NOT EXISTS tblChromeOsTpm (ChromeOsId INT NOT NULL, Family VARCH
   ManufacturerCode VARCHAR(100) NULL, SpecLevel VARCHAR(100) NULL, ModelNumber VARCHAR(100) NULL, VendorSpecific VARCHAR(300) NULL, KEY (ChromeOsId));
 CREATE TABLE IF NOT EXISTS tblChromeOsActiveTimeRanges (ChromeOsId INT NOT NULL, `Date` DATE NOT NULL, ActiveTime BIGINT NOT NULL DEFAULT 0,
   PRIMARY KEY (ChromeOsId, `Date`));
+-- WR-6: the agents' saved ticket filters (the helpdesk master's list and the save dialog read their owner; the save keeps the tab's
+-- search and whether it shows all tickets) and their items (LS.Enums.FilterType and the item, as a filter tab holds them)
+ALTER TABLE htblcustomticketfilters ADD COLUMN IF NOT EXISTS userid INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS search VARCHAR(1000) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS alltickets TINYINT(1) NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS htblcustomticketfilteritems (filterid INT NOT NULL, type INT NOT NULL, itemid VARCHAR(300) NOT NULL, KEY (filterid));
+-- WR-6: a knowledge base article's title and text in another language (the knowledge base page's "Alter language data" dialog; the
+-- article's own where a language has none)
+CREATE TABLE IF NOT EXISTS htblknowledgebasetranslations (kbid INT NOT NULL, languageid INT NOT NULL, title VARCHAR(500) NOT NULL DEFAULT '',
+  message MEDIUMTEXT NULL, PRIMARY KEY (kbid, languageid));
+-- WR-6: a personal ticket (the list's and ticket page's "personal" actions: users see the agents' names in its e-mails; the ticket page
+-- and its notes show the mark)
+ALTER TABLE htblticket ADD COLUMN IF NOT EXISTS ispersonal TINYINT(1) NOT NULL DEFAULT 0;
+-- WR-6: a subscription's own id (the ticket page's subscribers table names a subscription by it when it alters or removes it)
+ALTER TABLE htblticketsubscribers ADD COLUMN IF NOT EXISTS subscriberid INT NOT NULL AUTO_INCREMENT UNIQUE;
