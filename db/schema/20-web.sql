@@ -144,7 +144,7 @@ CREATE TABLE IF NOT EXISTS tsysAssetTypes (
 );
 INSERT IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48, SortOrder) VALUES
   (-1, 'Windows', 'windows10.png', 'windows16.png', 'windows48.png', 1), (0, 'Unknown', 'unknown10.png', 'unknown16.png', 'unknown48.png', 99),
-  (1, 'Printer', 'printer10.png', 'printer16.png', 'printer48.png', 5), (2, 'Switch', 'switch10.png', 'switch16.png', 'switch48.png', 6),
+  (16, 'Printer', 'printer10.png', 'printer16.png', 'printer48.png', 5), (2, 'Switch', 'switch10.png', 'switch16.png', 'switch48.png', 6),
   (66, 'Location', 'location10.png', 'location16.png', 'location48.png', 50), (111, 'Linux', 'linux10.png', 'linux16.png', 'linux48.png', 2),
   (116, 'Apple Mac', 'mac10.png', 'mac16.png', 'mac48.png', 3);
 -- the XenServer types as the scanning service writes them: a host 52 (the IP scan hands an asset of this type to the Xen Management
@@ -153,6 +153,11 @@ INSERT IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, As
   (52, 'XenServer', 'XenServer_Host16.png', 'XenServer_Host16.png', 'XenServer_Host16.png', 40),
   (71, 'Citrix Pool', 'XenServer_Pool16.png', 'XenServer_Pool16.png', 'XenServer_Pool16.png', 41),
   (72, 'XenServer Guest', 'XENServer_Guest16.png', 'XENServer_Guest16.png', 'XENServer_Guest16.png', 42);
+-- the other types the scanning service gives what it finds (its AssetTypes): a router 3 and a server 4 (the SNMP and IP scans),
+-- a Unix computer 112 (its SSH scan), a monitor 208 (the computer scan's monitors; the asset page's display summary is for 208)
+INSERT IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48, SortOrder) VALUES
+  (3, 'Router', 'router16.png', 'router16.png', 'router16.png', 7), (4, 'Server', 'server10.png', 'server.png', 'server32.png', 8),
+  (112, 'Unix', 'linux10.png', 'linux16.png', 'linux48.png', 4), (208, 'Monitor', 'monitor16.png', 'monitor16.png', 'monitor16.png', 9);
 CREATE TABLE IF NOT EXISTS tsysHostTypes (
   HostTypeId INT NOT NULL PRIMARY KEY, HostTypeName VARCHAR(100) NOT NULL, HostTypeIcon VARCHAR(100) NOT NULL DEFAULT ''
 );

@@ -15,7 +15,7 @@ public class AssetPagesFixture : IDisposable
         Site.Sql("INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP) VALUES ('Head office', '127.0.0.1', '127.0.0.254')");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain, IPAddress, Mac, OScode, Memory, Uptime, Processor, Processors, Firstseen, Lastseen, Username, Userdomain) VALUES " +
                  "(1, 'WS-ALPHA', 'WS-ALPHA', -1, 'CORP', '127.0.0.1', '00:11:22:33:44:55', '10.0.19045', 17179869184, 93784, 'Intel(R) Core(TM) i5', 1, NOW(), NOW(), 'jdoe', 'CORP'), " +
-                 "(2, 'printer-2', 'printer-2', 1, NULL, '10.9.9.9', NULL, NULL, NULL, NULL, NULL, NULL, NOW(), NULL, NULL, NULL)");
+                 "(2, 'printer-2', 'printer-2', 16, NULL, '10.9.9.9', NULL, NULL, NULL, NULL, NULL, NULL, NOW(), NULL, NULL, NULL)");
         Site.Sql("INSERT INTO tblAssetCustom (AssetID, Manufacturer, Model, Serialnumber, Contact, Custom1) VALUES (1, 'Dell Inc.', 'OptiPlex 7090', 'ABC1234', 'Jane', 'blue'), (2, 'HP', 'LaserJet', NULL, NULL, NULL)");
         Site.Sql("UPDATE tsysAssetCustomNames SET Displayname = 'Colour' WHERE ID = 1");
         Site.Sql("INSERT INTO tblADusers (Username, Userdomain, Displayname) VALUES ('jdoe', 'CORP', 'John Doe')");
@@ -188,7 +188,7 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
 
         var answer = await browser.PostAsync(_site.Url("editasset.aspx?AssetID=2"), new FormUrlEncodedContent(new Dictionary<string, string>
         {
-            ["assetname"] = "printer-2b", ["assettype"] = "1", ["ipaddress"] = "10.9.9.10", ["manufacturer"] = "Brother", ["model"] = "HL-L2350",
+            ["assetname"] = "printer-2b", ["assettype"] = "16", ["ipaddress"] = "10.9.9.10", ["manufacturer"] = "Brother", ["model"] = "HL-L2350",
             ["state"] = "2", ["customfield1"] = "green", ["assetgroups"] = "1", ["purchased"] = "2024-01-15", ["comments"] = "moved",
         }));
         Assert.Equal(HttpStatusCode.Found, answer.StatusCode);

@@ -12,7 +12,7 @@ public class AssetSummarySectionsFixture : IDisposable
     public AssetSummarySectionsFixture()
     {
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain, IPAddress, Mac, Memory, Firstseen, Lastseen) VALUES " +
-                 "(1, 'WS-ALPHA', 'WS-ALPHA', -1, 'CORP', '127.0.0.1', '00:11:22:33:44:55', 17179869184, NOW(), NOW()), (2, 'printer-2', 'printer-2', 1, NULL, '127.0.0.2', NULL, NULL, NOW(), NOW()), " +
+                 "(1, 'WS-ALPHA', 'WS-ALPHA', -1, 'CORP', '127.0.0.1', '00:11:22:33:44:55', 17179869184, NOW(), NOW()), (2, 'printer-2', 'printer-2', 16, NULL, '127.0.0.2', NULL, NULL, NOW(), NOW()), " +
                  "(4, 'lnx-1', 111, NULL, NULL, '127.0.0.4', '00:AA:00:AA:00:04', NULL, NOW(), NOW()), (5, 'SW-CORE', 2, NULL, NULL, '127.0.0.5', 'AA:BB:CC:00:00:01', NULL, NOW(), NOW())");
         Site.Sql("INSERT INTO tblAssetCustom (AssetID, Manufacturer, Printedpages, PrintedColorPages, PrintedMonoPages, Printerstatus) VALUES (1, 'Dell Inc.', NULL, NULL, NULL, NULL), (2, 'HP', 0, 300, 700, 'Idle')");
         // hardware
@@ -112,7 +112,7 @@ public class AssetSummarySectionsTests(AssetSummarySectionsFixture fixture) : IC
     [InlineData("Asset/Summary/AdGroups.aspx?AssetID=1", "&lt;b&gt;remote&lt;/b&gt;", "det=web50assetsbyadgroup&title=Active%20Directory%20group:%20Workstations&@id=20")]
     [InlineData("Asset/Summary/Antiviruses.aspx?AssetID=1", "Windows Defender", "ESET Endpoint Antivirus")]
     [InlineData("Asset/Summary/SshVolumes.aspx?AssetID=4&type=111&passed=1", "100 GB", "images/diskred.png\" style=\"float: left;\" width=\"133\"")]
-    [InlineData("Asset/Summary/Printer.aspx?AssetID=2&type=1", "Black &amp; White:</td><td class=\"assetsummarydata\">700 pages", "images/tonerblack.png\" width=\"55\"")]
+    [InlineData("Asset/Summary/Printer.aspx?AssetID=2&type=16", "Black &amp; White:</td><td class=\"assetsummarydata\">700 pages", "images/tonerblack.png\" width=\"55\"")]
     [InlineData("Asset/Summary/GroupAndPicture.aspx?AssetID=1", "@assetgroupid=2\">R&amp;D</a>", "src=\"/assetpictures/1.jpg\"")]
     [InlineData("Asset/Summary/ActiveDirectory.aspx?AssetID=1", "OU:</td><td class=\"assetsummarydata\">OU=Desks,DC=corp", "Account:</td><td class=\"assetsummarydata\">Disabled")]
     [InlineData("Asset/Bitlocker.aspx?AssetID=1", "Last AD scan at 2026-12-01 10:00:00", "111111-222222-333333-444444-555555-666666-777777-888888")]
@@ -140,7 +140,7 @@ public class AssetSummarySectionsTests(AssetSummarySectionsFixture fixture) : IC
         Assert.Equal("", (await Section("Asset/Summary/Printer.aspx?AssetID=1&type=-1")).Trim());   // not a printer
         var antivirus = Text(await Section("Asset/Summary/Antiviruses.aspx?AssetID=1"));
         Assert.DoesNotContain("Notepad++", antivirus);                                             // not an antivirus name
-        var printer = Text(await Section("Asset/Summary/Printer.aspx?AssetID=2&type=1"));
+        var printer = Text(await Section("Asset/Summary/Printer.aspx?AssetID=2&type=16"));
         Assert.Contains("Printed: 1000 pages", printer);                                           // total 0: mono + colour
         Assert.Contains("OK &nbsp; Cyan Cartridge", printer);                                            // level -3
         Assert.Contains("Unknown &nbsp; Waste toner", printer);

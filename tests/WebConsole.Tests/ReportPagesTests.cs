@@ -12,7 +12,7 @@ public class ReportPagesFixture : IDisposable
     public ReportPagesFixture()
     {
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, Description) VALUES (1, 'WS-ALPHA', -1, 'CORP', 'Alice, desk'), " +
-                 "(2, 'WS-BETA', -1, 'LAB', NULL), (3, 'printer-2', 1, NULL, NULL)");
+                 "(2, 'WS-BETA', -1, 'LAB', NULL), (3, 'printer-2', 16, NULL, NULL)");
         Site.Sql("CREATE VIEW web50repwindowsassets AS SELECT AssetID, AssetName, Domain, Description FROM tblAssets WHERE Assettype = -1");
         Site.Sql("INSERT INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50repwindowsassets', 'Windows assets')");
     }

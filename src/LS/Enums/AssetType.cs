@@ -6,7 +6,7 @@ namespace LS.Enums
     {
         Windows = -1, PC = Windows, Workstation = Windows,
         Unknown = 0, Undefined = Unknown,
-        Printer = 1, Switch = 2, Router = 3, Server = 4, Monitor = 8, IpPhone = 9, IpPhone2 = 10, Phone = 11, CellPhone = 12,
+        Printer = 16, Switch = 2, Router = 3, Server = 4, Monitor = 208, IpPhone = 9, IpPhone2 = 10, Phone = 11, CellPhone = 12,
         Linux = 111, LinuxOS = Linux, DesktopLinux = Linux, Unix = 112, UnknownLinux = 113,
         Mac = 116, AppleMac = Mac, MacOS = Mac,
         VMwareGuest = 40, Vmwarehost = 41, VMwareHost = Vmwarehost,
