@@ -250,7 +250,7 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         using var browser = await Admin();
         _site.Sql("DELETE FROM tblSccmAsset; DELETE FROM tblAssetCustom; DELETE FROM tblAssets;");
         Assert.Equal("No assets scanned through SCCM yet.", await Text(browser, _site.Url("Widgets/SCCMOverview.aspx?id=60")));
-        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (1, 'PC-A', -1), (2, 'PC-B', -1), (3, 'PRN', 1), (4, 'PC-C', -1);" +
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (1, 'PC-A', -1), (2, 'PC-B', -1), (3, 'PRN', 16), (4, 'PC-C', -1);" +
                   "INSERT INTO tblSccmAsset (AssetID) VALUES (1), (2), (3)");
         Assert.Equal("Printer 1 Windows 2", await Text(browser, _site.Url("Widgets/SCCMOverview.aspx?id=60")));
     }

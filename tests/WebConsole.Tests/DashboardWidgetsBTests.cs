@@ -186,7 +186,7 @@ public class DashboardWidgetsBTests(DashboardWidgetsBFixture fixture) : IClassFi
         Assert.Equal("Show all Blank company (1/1 Enabled) Blank department (1/1) Contoso (1/2 Enabled) IT (0/1) Sales (1/1)",
             Text(await browser.GetStringAsync(_site.Url("Widgets/azureaduserdepartments.aspx?id=13"))));
 
-        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (201, 'LAPTOP-1', -1), (202, 'PRN-1', 1);" +
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype) VALUES (201, 'LAPTOP-1', -1), (202, 'PRN-1', 16);" +
                   "INSERT INTO tblAzureAdDevice (AssetId, AccountEnabled) VALUES (201, 1), (202, 0), (NULL, 1)");
         Assert.Equal("2/3 enabled No asset (1/1 enabled) Printer (0/1 enabled) Windows (1/1 enabled)",
             Text(await browser.GetStringAsync(_site.Url("Widgets/AzureAdDevices.aspx?id=14"))));

@@ -15,7 +15,7 @@ public class ScanningOidEchoFixture : IDisposable
 
     public ScanningOidEchoFixture()
     {
-        Site.Sql("INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon16) VALUES (6, 'Switch', 'switch16.png'), (16, 'Printer', 'printer16.png'); " +
+        Site.Sql("INSERT IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon16) VALUES (6, 'Switch', 'switch16.png'), (16, 'Printer', 'printer16.png'); " +
                  "INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (5, 'SW-5', 'SW-5', 6, NOW()), (6, 'PRN-6', 'PRN-6', 16, NOW()); " +
                  "INSERT INTO tblAssetGroups (AssetGroup) VALUES ('Switches'), ('Printers'); " +
                  "INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '1.0'); " +
