@@ -96,10 +96,10 @@ public class ServiceJobsTests
     [Fact]
     public Task Agent_scans_from_the_agentqueue_folder_update_the_asset_with_their_mac() => RunService(Db + "_agent", Port + 17,
         "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES " +
-        "(7, 'dev7', 'dev7', '192.0.2.99', '02:11:22:33:44:55', 59), (9, 'WIN9', 'win9', '192.0.2.9', '02:11:22:33:44:66', -1), (11, 'old11', 'old11', '192.0.2.41', NULL, 87);" +
+        $"(7, 'dev7', 'dev7', '192.0.2.99', '02:11:22:33:44:55', {(int)PrineMex.Utilities.BaseClasses.AssetTypes.VmwareHost}), (9, 'WIN9', 'win9', '192.0.2.9', '02:11:22:33:44:66', -1), (11, 'old11', 'old11', '192.0.2.41', NULL, {(int)PrineMex.Utilities.BaseClasses.AssetTypes.NixMachine});" +
         "INSERT INTO tblerrors (AssetID, CFGname, Errortext) VALUES (7, 'old', 'from an earlier scan'), (9, 'old', 'kept')", async (_, log) =>
         {
-            Assert.Equal("lnx1\t192.0.2.31\t87", await Eventually(Db + "_agent", "SELECT AssetName, IPAddress, AssetType FROM tblAssets WHERE AssetID = 7", "lnx1"));
+            Assert.Equal($"lnx1\t192.0.2.31\t{(int)PrineMex.Utilities.BaseClasses.AssetTypes.NixMachine}", await Eventually(Db + "_agent", "SELECT AssetName, IPAddress, AssetType FROM tblAssets WHERE AssetID = 7", "lnx1"));
             Assert.Equal("SN-lnx1\tDebian 12", Sql(Db + "_agent", "SELECT Serial, OSRelease FROM tblLinuxSystem WHERE AssetID = 7"));
             Assert.Equal("eth0\nlo", Sql(Db + "_agent", "SELECT Name FROM tblLinuxNetworkDetection WHERE AssetID = 7 ORDER BY Name"));
             Assert.Equal("1", Sql(Db + "_agent", "SELECT COUNT(*) FROM tblScanHistory WHERE AssetId = 7"));

@@ -103,6 +103,18 @@ public class SnmpScanTests
         // the wrong community was tried first; the one that answered is kept for this IP
         Assert.Equal(2, ((IEnumerable<PrineMex.Utilities.Credentials.ICredential>)asset.CredentialsTried).Count());
         Assert.Equal("72", Sql(Db, $"SELECT CredID FROM tsysUniqueIpCredentials WHERE IpAddress = '{Printer}'"));
+
+        // saved as ScanIpAddress saves it, the printer has the console's printer type (16, for which its asset page loads the printer
+        // summary) and shows in its asset lists (they join tsysAssetTypes)
+        asset.AssetUnique = Printer + "\\1";
+        using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection())
+        {
+            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+            IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+                new Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+        }
+        Assert.Equal("16", Sql(Db, $"SELECT Assettype FROM tblAssets WHERE IPAddress = '{Printer}'"));
+        Assert.Contains("16\tPrinter\tprinter10.png\t1", Sql(Db, "CALL web50assetoverview()"));
     }
 
     [Fact]
