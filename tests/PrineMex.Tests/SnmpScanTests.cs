@@ -105,8 +105,10 @@ public class SnmpScanTests
         Assert.Equal("72", Sql(Db, $"SELECT CredID FROM tsysUniqueIpCredentials WHERE IpAddress = '{Printer}'"));
 
         // saved as ScanIpAddress saves it, the printer has the console's printer type (16, for which its asset page loads the printer
-        // summary) and shows in its asset lists (they join tsysAssetTypes)
+        // summary) and shows in its asset lists (they join tsysAssetTypes); without a licence the save creates no asset, so the test
+        // begins behind that check with the asset's row
         asset.AssetUnique = Printer + "\\1";
+        Sql(Db, $"DELETE FROM tblAssets WHERE AssetID = 31; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (31, '{Printer}\\\\1', 'dev31', '{Printer}', 0)");
         using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection())
         {
             PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
