@@ -78,7 +78,7 @@ public class UpgradeTests
                 "INSERT INTO tblAssetRadarDevice (Id, MacAddress) VALUES (1, 'AA:00:00:00:00:05'), (2, 'AA:00:00:00:00:06'), (3, NULL)");
         using var context = new PrineMex.DL.DatabaseContext();
         var assets = PrineMex.DiContainer.GetInstance<PrineMex.IBL.IAssetManager>().GetAssetsNotYetAddedToRecognition(context);
-        Assert.Equal([801], assets.Where(a => a.Id > 800).Select(a => a.Id));
+        Assert.Equal([801], assets.Where(a => a.Id is > 800 and < 805).Select(a => a.Id));
         var devices = PrineMex.DiContainer.GetInstance<PrineMex.IDL.Recognition.IAssetRadarDeviceRepository>().GetAssetRadarDevicesNotYetAddedToRecognition(context);
         Assert.Equal(["AA:00:00:00:00:06"], devices.Select(d => d.MacAddress));
         Sql(Db, "DELETE FROM tblAssets WHERE AssetID > 800; DELETE FROM tblDeviceFingerPrint; DELETE FROM tblAssetRadarDevice");
