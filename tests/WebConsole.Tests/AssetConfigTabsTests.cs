@@ -11,7 +11,7 @@ public class AssetConfigTabsFixture : IDisposable
     public AssetConfigTabsFixture()
     {
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (10, 'Floor one', 'Floor one', 66, NULL)");
-        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen, LocationAssetId) VALUES (11, 'MAC-7', 'MAC-7', 116, NOW(), 10)");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen, LocationAssetId) VALUES (11, 'MAC-7', 'MAC-7', 13, NOW(), 10)");
         Site.Sql("INSERT INTO tblMacUserLogon (AssetId, Name, LogonTime) VALUES (11, 'CORP\\\\jdoe', NOW()), (11, 'CORP\\\\asmith', NOW())");
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Lastseen) VALUES (12, 'VM-1', 'VM-1', -1, NOW())");
         Site.Sql("INSERT INTO tblVmwareGuest (AssetID, GuestFullName, MemorySizeMb, ToolsRunningStatus) VALUES (12, 'Debian 12 (64-bit)', 4096, 'guestToolsRunning')");

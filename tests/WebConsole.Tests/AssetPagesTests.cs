@@ -28,7 +28,7 @@ public class AssetPagesFixture : IDisposable
         Site.Sql("REPLACE INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png'); INSERT INTO htblticketstates (ticketstateid, statename, color) VALUES (1, 'Open', '#ff0000')");
         Site.Sql("INSERT INTO htblticket (subject, fromuserid, tickettypeid, ticketstateid, spam) VALUES ('Printer jams', 50, 1, 1, 0), ('Cheap watches', 50, 1, 1, 1)");
         Site.Sql("INSERT INTO htblticketasset (ticketid, assetid) SELECT ticketid, 1 FROM htblticket WHERE subject = 'Printer jams'");
-        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, IPAddress, Firstseen) VALUES (3, 'MAC-1', 116, '127.0.0.3', NOW())");
+        Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, IPAddress, Firstseen) VALUES (3, 'MAC-1', 13, '127.0.0.3', NOW())");
         Site.Sql("INSERT INTO tblMacApplications (AssetID, Name, Version, Approved) VALUES (3, 'Safari', '17.1', 1), (3, 'Zoom', '5.0', 2)");
         Site.Sql("INSERT INTO tsysAssetRelationTypes (RelationTypeID, Name, IsUserRelation, Icon16) VALUES (1, 'Connected to', 0, 'link.png'), (2, 'Used by', 1, 'user.png')");
         Site.Sql("INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type, Comments) VALUES (1, 3, 1, 'USB cable')");
@@ -296,7 +296,7 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
 
     [Theory]
     [InlineData("s1=ALPHA", "1", "\"WS-ALPHA\",\"Windows\",\"CORP\"")]
-    [InlineData("s2=116", "1", "\"MAC-1\"")]
+    [InlineData("s2=13", "1", "\"MAC-1\"")]
     [InlineData("s1=NO-SUCH-ASSET", "0", "\"AddedRows\":[]")]
     public async Task Assets_list_rows_are_the_assets_matching_its_filters(string filter, string total, string row)
     {

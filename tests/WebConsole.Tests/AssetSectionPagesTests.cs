@@ -13,7 +13,7 @@ public class AssetSectionPagesFixture : IDisposable
     {
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain, OScode, Lastseen, Lasttried) VALUES " +
                  "(1, 'WS-ONE', 'CORP\\\\WS-ONE', -1, 'CORP', '10.0.19045', NOW(), NULL), (2, 'HV-HOST', 'HV-HOST', -1, 'CORP', '10.0.17763', NOW(), NULL), " +
-                 "(3, 'OLD-NAS', 'OLD-NAS', 16, NULL, NULL, NOW(), NULL), (4, 'MAC-1', 'MAC-1', 116, NULL, NULL, NOW(), NULL), " +
+                 "(3, 'OLD-NAS', 'OLD-NAS', 16, NULL, NULL, NOW(), NULL), (4, 'MAC-1', 'MAC-1', 13, NULL, NULL, NOW(), NULL), " +
                  "(5, 'WS-NEW', 'WS-NEW', -1, 'WORKGROUP', NULL, NOW(), '2026-12-10 09:00:00'), (6, 'azvm-web', 'azvm-web', 72, NULL, NULL, NOW(), NULL), " +
                  "(7, 'rg-prod', 'rg-prod', 73, NULL, NULL, NOW(), NULL), (8, 'CHROMEBOOK-1', 'CHROMEBOOK-1', 84, NULL, NULL, NOW(), NULL), (10, 'DELL-U2723QE', 'DELL-U2723QE', 208, NULL, NULL, NOW(), NULL)");
         Site.Sql("INSERT INTO tblExtendedDisplayUni (ExtendedDisplayUniId, SizeInInch, MaxResolution) VALUES (1, 27.00, '3840x2160'); INSERT INTO tblAssetCustom (AssetID, ExtendedDisplayUniId) VALUES (10, 1)");

@@ -11,7 +11,7 @@ public class UserPagesFixture : IDisposable
     public UserPagesFixture()
     {
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain, OScode, Description, Lastseen) VALUES " +
-                 "(1, 'WS-ALPHA', 'CORP\\\\WS-ALPHA', -1, 'CORP', '10.0.19045', 'Alice desk', NOW()), (2, 'MAC-1', 'MAC-1', 116, NULL, NULL, NULL, NOW())");
+                 "(1, 'WS-ALPHA', 'CORP\\\\WS-ALPHA', -1, 'CORP', '10.0.19045', 'Alice desk', NOW()), (2, 'MAC-1', 'MAC-1', 13, NULL, NULL, NULL, NOW())");
         Site.Sql("INSERT INTO tblADusers (Username, Userdomain, Displayname, Email, ADObjectId, UPN, OU, Enabled, Firstname, Title, Department, Telephone, City, " +
                  "PostalAddress, ManagerADObjectId, LastChanged, PwdLastSet, PwdNeverExpires) VALUES " +
                  "('asmith', 'CORP', 'Alice Smith', 'asmith@corp.example', 7, 'asmith@corp.example', 'OU=Staff,DC=corp', 0, 'Alice', 'Engineer', 'Research', '+32 9 111', 'Ghent', 'Main street 1', 8, NOW(), NOW(), 1), " +

@@ -8,7 +8,7 @@ namespace LS.Enums
         Unknown = 0, Undefined = Unknown,
         Printer = 16, Switch = 2, Router = 3, Server = 4, Monitor = 208, IpPhone = 9, IpPhone2 = 10, Phone = 11, CellPhone = 12,
         Linux = 111, LinuxOS = Linux, DesktopLinux = Linux, Unix = 112, UnknownLinux = 113,
-        Mac = 116, AppleMac = Mac, MacOS = Mac,
+        Mac = 13, AppleMac = Mac, MacOS = Mac,
         VMwareGuest = 40, Vmwarehost = 41, VMwareHost = Vmwarehost,
         Location = 66,
         OffLine = 70, Handheld = 150, HandheldSnmp = 151, Tablet = 73, TabletMemberOrServer = 74, TabletMemberWorkStation = 75,
