@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
-// (TOP n, table hints WITH (NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, EXEC proc, + between strings, COL_LENGTH,
+// (TOP n, table hints WITH (NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, datetime - GETDATE(), EXEC proc, + between strings, COL_LENGTH,
 // SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX), DB_NAME(), IF @@ROWCOUNT = 0 after a statement, and IS_SRVROLEMEMBER('dbcreator') and HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE')
 // as the connected user's MariaDB privileges; BACKUP DATABASE has no equivalent and stays as it is, failing) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
@@ -36,6 +36,8 @@ namespace Miletra.SqlServer
             ["day"] = "DAY", ["dd"] = "DAY", ["d"] = "DAY", ["hour"] = "HOUR", ["hh"] = "HOUR",
             ["minute"] = "MINUTE", ["mi"] = "MINUTE", ["n"] = "MINUTE", ["second"] = "SECOND", ["ss"] = "SECOND", ["s"] = "SECOND",
         };
+        // column - GETDATE(): SQL Server gives the difference of two datetimes as a datetime counted from 1900-01-01 (before it when negative).
+        private static readonly Regex DateMinusNow = new Regex(@"(?<![\w.@])(?<d>[A-Za-z_][\w.]*)\s*-\s*GETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex DbName = new Regex(@"\bDB_NAME\s*\(\s*\)", RegexOptions.IgnoreCase);
         // The grantee as information_schema writes it, 'user'@'host', for the connected user.
         private const string Grantee = "CONCAT('''', SUBSTRING_INDEX(CURRENT_USER(), '@', 1), '''@''', SUBSTRING_INDEX(CURRENT_USER(), '@', -1), '''')";
@@ -66,6 +68,7 @@ namespace Miletra.SqlServer
             masked = HasPerms.Replace(masked, "(CASE WHEN UPPER(${c}) = 'DATABASE' AND UPPER(${p}) = 'BACKUP DATABASE' THEN (SELECT COUNT(DISTINCT PRIVILEGE_TYPE) = 2 FROM (SELECT GRANTEE, PRIVILEGE_TYPE FROM information_schema.USER_PRIVILEGES UNION ALL SELECT GRANTEE, PRIVILEGE_TYPE FROM information_schema.SCHEMA_PRIVILEGES WHERE TABLE_SCHEMA = ${s}) p WHERE GRANTEE = " + Grantee + " AND PRIVILEGE_TYPE IN ('SELECT', 'LOCK TABLES')) END)");
             masked = IsNull.Replace(masked, "IFNULL(");
             masked = ReservedName.Replace(masked, "`$0`");
+            masked = DateMinusNow.Replace(masked, "TIMESTAMPADD(MICROSECOND, TIMESTAMPDIFF(MICROSECOND, NOW(), ${d}), TIMESTAMP'1900-01-01 00:00:00')");
             masked = GetDate.Replace(masked, "NOW()");
             masked = GetUtcDate.Replace(masked, "UTC_TIMESTAMP()");
             masked = DateAdd.Replace(masked, m => "TIMESTAMPADD(" + DateAddUnits[m.Groups["u"].Value] + ",");

@@ -172,6 +172,22 @@ public class HelpdeskSavesTests(HelpdeskSavesFixture fixture) : IClassFixture<He
     }
 
     [Fact]
+    public async Task The_ticket_pages_sla_dialogs_show_the_time_left_and_overdue()
+    {
+        // 13 counts its initial response 4 hours ahead, 14 its resolve time 90 minutes past (T-SQL's datetime - GETDATE())
+        fixture.Site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid, slaname, slainitial, slaresolved, resolvecalc) VALUES " +
+                         "(13, 'Disk full', 50, 1, 2, 'Gold', NOW() + INTERVAL 14430 SECOND, NOW() + INTERVAL 1 DAY, 0), (14, 'No sound', 50, 1, 2, 'Bronze', NOW(), NOW() - INTERVAL 5430 SECOND, 1)");
+        using var browser = await SignedIn();
+        var initial = await Page(browser, "helpdesk/HelpdeskActions.aspx?action=changesla&one=1&id=13");
+        Assert.Contains("style=\"color: var(--text-primary);\">\r\n                Gold:", initial);
+        Assert.Contains("margin-right: 2px;\">0d 4h 0m</b>", initial);
+        var overdue = await Page(browser, "helpdesk/HelpdeskActions.aspx?action=customsla&one=1&id=14");
+        Assert.Contains("style=\"color: var(--text-danger);\">\r\n                Bronze:", overdue);
+        Assert.Contains("margin-right: 2px;\">- 0d 1h 30m</b>", overdue);
+        Assert.Contains("This ticket does not have an SLA.", await Page(browser, "helpdesk/HelpdeskActions.aspx?action=changesla&one=1&id=12"));
+    }
+
+    [Fact]
     public async Task An_article_made_from_a_ticket_keeps_its_files_and_a_translation_shows_on_its_page()
     {
         using var browser = await SignedIn();
