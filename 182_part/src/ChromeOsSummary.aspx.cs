@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using LS;
+using Enums = LS.Enums;
 using LS.Controllers;
 using LS.Controllers.ChromeOs;
 using LS.DAL;

@@ -24,6 +24,7 @@ public class AssetCloudConfigPagesFixture : IDisposable
             INSERT INTO tblChromeOsRecentUsers (ChromeOsId, Email) SELECT ChromeOsId, 'bjones@corp.example' FROM tblChromeOs WHERE AssetID = 8;
             INSERT INTO tblChromeOsRecentUsers (ChromeOsId, Email) SELECT ChromeOsId, 'asmith@corp.example' FROM tblChromeOs WHERE AssetID = 8;
             INSERT INTO tblChromeOsActiveTimeRanges (ChromeOsId, `Date`, ActiveTime) SELECT ChromeOsId, '2026-12-17', 7200000 FROM tblChromeOs WHERE AssetID = 8;
+            UPDATE tblAssets JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID SET tblAssets.ChromeOsId = tblChromeOs.ChromeOsId;
             INSERT INTO tblIntuneDevice (Id, AssetId, DeviceName, OsName, OsVersion, Imei) VALUES (7, 50, 'Pixel of Alice', 'Android', '14', '356938035643809'),
              (8, 50, 'Pixel (second tenant)', 'Android', '14', NULL);
             INSERT INTO tblIntuneApplication (Id, DisplayName, Version, SizeInByte) VALUES (1, 'Outlook', '4.2350', 204800), (2, 'Teams', '1416', NULL);
@@ -100,6 +101,17 @@ public class AssetCloudConfigPagesTests(AssetCloudConfigPagesFixture fx) : IClas
         var device = Text(await Page("Asset/ChromeOs/ConfigObjectView.aspx?AssetID=8&subdet=chromeosentity"));
         Assert.Contains(Unlicensed, device);
         Assert.DoesNotContain("dev-42", device);
+    }
+
+    [Fact]
+    public async Task ChromeOsSummaryOfTheAssetPageListsTheDevicesTpmAndVolumeSections()
+    {
+        string Device(string page) => Regex.Match(page, @"'Asset/ChromeOs/ChromeOsSummary.aspx', true, '&ChromeOsId=(\d+)'").Groups[1].Value;
+        string withData = Device(await Page("asset.aspx?AssetID=8")), without = Device(await Page("asset.aspx?AssetID=9"));
+        var summary = Text(await Page($"Asset/ChromeOs/ChromeOsSummary.aspx?AssetID=8&ChromeOsId={withData}"));
+        Assert.Contains("Trusted platform modules Family Firmware version Manufacturer code Spec level Model number Vendor specific " + Unlicensed, summary);
+        Assert.Contains("Volumes Volume ID Storage free Storage total " + Unlicensed, summary);
+        Assert.Equal("", (await Page($"Asset/ChromeOs/ChromeOsSummary.aspx?AssetID=9&ChromeOsId={without}")).Trim());   // neither section
     }
 
     [Fact]

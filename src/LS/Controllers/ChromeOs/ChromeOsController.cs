@@ -66,6 +66,11 @@ namespace LS.Controllers.ChromeOs
 
         public List<ChromeOsTpm> GetChromeOsTpms(int chromeOsId) => Utils.DataTableToList<ChromeOsTpm>(_repository.GetChromeOsTpms(chromeOsId));
 
+        // the sections the asset page's Chrome OS summary (Asset/ChromeOs/ChromeOsSummary.aspx) shows
+        public int GetChromeOsVolumesCount(int chromeOsId) => _repository.GetChromeOsVolumes(chromeOsId).Rows.Count;
+
+        public int GetChromeOsTpmsCount(int chromeOsId) => _repository.GetChromeOsTpms(chromeOsId).Rows.Count;
+
         public List<ChromeOsRecentUser> GetChromeOsRecentUsers(int chromeOsId) => Utils.DataTableToList<ChromeOsRecentUser>(_repository.GetChromeOsRecentUsers(chromeOsId));
 
         public List<ChromeOsActiveTimeRange> GetChromeOsActiveTimeRanges(int chromeOsId) =>
