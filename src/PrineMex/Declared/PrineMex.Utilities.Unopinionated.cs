@@ -20,8 +20,3 @@ public static partial class WarrantyCommon
             db.ExecuteNonQuery("INSERT INTO tblWarranty (AssetID, LastWarrantyTry, Error) SELECT AssetID, @LastWarrantyTry, @Error FROM tblAssets WHERE AssetID = @AssetID", Parameters());
     }
 }
-
-public static partial class WarrantyUtils
-{
-    public static void FixWarrantyEndDates(System.Collections.Generic.IEnumerable<Miletra.WarrantyScanning.Warranty> ws) => throw new NotImplementedException();
-}

@@ -54,6 +54,11 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
         SetProxy(address, port, timeout);
     }
 
+    /// <summary>
+    /// The base address of a vendor's support site: the appSetting "WarrantySite:" + the site's host, else https://host.
+    /// </summary>
+    private static string Site(string host) => ConfigurationReader.GetStringSetting("WarrantySite:" + host, "https://" + host);
+
     public IWebProxy Proxy { get; private set; }
     public int TimeOut { get; private set; }
     public void SetProxy(string proxyAddress, int proxyPort, int proxyTimeout, string login = null, string password = null, string domain = null)
@@ -218,7 +223,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
         }
         List<Warranty> w = new List<Warranty>();
 
-        string m_Url = "https://support.hp.com/us-en/warrantyresult?serialNo=" + serial + "&sku=" + monitorModel;
+        string m_Url = Site("support.hp.com") + "/us-en/warrantyresult?serialNo=" + serial + "&sku=" + monitorModel;
         try
         {
 
@@ -334,13 +339,13 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
         var warranties = new List<Warranty>();
 
 
-        var queryString = "pcsupport.lenovo.com/api/v4/mse/";
+        var queryString = Site("pcsupport.lenovo.com") + "/api/v4/mse/";
 
         var productInformation = GetProductInformation(id, queryString, ScanningAsset);
 
         if (String.IsNullOrEmpty(productInformation))
         {
-            queryString = "pcsupport.lenovo.com/api/mse/";
+            queryString = Site("pcsupport.lenovo.com") + "/api/mse/";
             productInformation = GetProductInformation(id, queryString, ScanningAsset);
         }
 
@@ -410,7 +415,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
 
         var warranties = new List<Warranty>();
 
-        var nodes = GetHtmlDocument(UriHelper.SetValidProtocolToUrl("pcsupport.lenovo.com/products/", true) + id + "/warranty?linkTrack=Caps%3ABody_SearchProduct&searchType=6&keyWordSearch=").DocumentNode.Descendants().Where(e => e.Name == "script").ToList();
+        var nodes = GetHtmlDocument(UriHelper.SetValidProtocolToUrl(Site("pcsupport.lenovo.com") + "/products/", true) + id + "/warranty?linkTrack=Caps%3ABody_SearchProduct&searchType=6&keyWordSearch=").DocumentNode.Descendants().Where(e => e.Name == "script").ToList();
         if (!nodes.Any())
             return warranties;
 
@@ -548,7 +553,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
             return warranties;
         }
 
-        HtmlDocument m_HtmlDoc = GetHtmlLenovoDocument(id, type, "https://csp.lenovo.com/ibapp/il/WarrantyStatus.jsp", queryStr);
+        HtmlDocument m_HtmlDoc = GetHtmlLenovoDocument(id, type, Site("csp.lenovo.com") + "/ibapp/il/WarrantyStatus.jsp", queryStr);
         List<Warranty> ws = new List<Warranty>();
 
         try
@@ -681,7 +686,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
             // spacing counts from request start, and it is stored even if the request then fails.
             _maLastScrapeTime = _mDateTimeService.GetDatabaseDateTime();
 
-            HtmlNodeCollection nodes = GetHtmlDocument("https://support.hpe.com/hpsc/wc/public/find", queryString, null).DocumentNode.SelectNodes("//table[@title='Table with summary of details for SN - " +
+            HtmlNodeCollection nodes = GetHtmlDocument(Site("support.hpe.com") + "/hpsc/wc/public/find", queryString, null).DocumentNode.SelectNodes("//table[@title='Table with summary of details for SN - " +
                 scanningAsset.SerialNumber + "']/tbody/tr");
 
 			// A second, narrower query with country and product number is tried only when the
@@ -689,7 +694,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
 			if (nodes == null && !string.IsNullOrEmpty(scanningAsset.SystemSKU))
 			{
 				queryString = "lang=us&rows%5B0%5D.item.countryCode=US&rows%5B0%5D.item.serialNumber=" + scanningAsset.SerialNumber + "&rows%5B0%5D.item.productNumber=" + scanningAsset.SystemSKU;
-				nodes = GetHtmlDocument("https://support.hpe.com/hpsc/wc/public/find", queryString, null).DocumentNode.SelectNodes("//table[@title='Table with summary of details for SN - " + scanningAsset.SerialNumber + "']/tbody/tr");
+				nodes = GetHtmlDocument(Site("support.hpe.com") + "/hpsc/wc/public/find", queryString, null).DocumentNode.SelectNodes("//table[@title='Table with summary of details for SN - " + scanningAsset.SerialNumber + "']/tbody/tr");
 			}
 
 			if(nodes == null)
@@ -738,7 +743,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
 
         systemSku = systemSku.Substring(0, 4);
 
-        string url = "https://www-947.ibm.com/support/entry/portal/!ut/p/b1/04_SjzS2NDUzMbMws9SP0I_KSyzLTE8syczPS8wB8aPM4o3dnY28Q5xDAkNNvYwMPEPcTcwC_cKM_V1NgQoigQoMcABHA0L6w_Wj8CkxMDCDKsBjhZ9Hfm6qfm5UjqWnrqMiADKoad0!/dl4/d5/L2dJQSEvUUt3QS80SmtFL1o2XzNHQzJLVENUUVU1SjIwSVRHNDZRTlYzNEEx/?type=" +
+        string url = Site("www-947.ibm.com") + "/support/entry/portal/!ut/p/b1/04_SjzS2NDUzMbMws9SP0I_KSyzLTE8syczPS8wB8aPM4o3dnY28Q5xDAkNNvYwMPEPcTcwC_cKM_V1NgQoigQoMcABHA0L6w_Wj8CkxMDCDKsBjhZ9Hfm6qfm5UjqWnrqMiADKoad0!/dl4/d5/L2dJQSEvUUt3QS80SmtFL1o2XzNHQzJLVENUUVU1SjIwSVRHNDZRTlYzNEEx/?type=" +
                 systemSku + "&serial=" + serial;
         var resultDoc = GetHtmlDocument(url);
 
@@ -821,7 +826,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
             throw new ScrapingException("No serial found", null, true, true, false, false);
         }
 
-        string CONST_URL = "https://support.ts.fujitsu.com/ProductCheck/Default.aspx?Lng=com&GotoDiv=Warranty/WarrantyStatus&DivID=indexwarranty&GotoUrl=IndexWarranty&Ident=" +
+        string CONST_URL = Site("support.ts.fujitsu.com") + "/ProductCheck/Default.aspx?Lng=com&GotoDiv=Warranty/WarrantyStatus&DivID=indexwarranty&GotoUrl=IndexWarranty&Ident=" +
             serial;
 
         CookieContainer cookies = new CookieContainer();
@@ -880,7 +885,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
 
     private string GetToken(CookieContainer cookies)
     {
-        string[] tokens = GetHtmlDocument("https://support.ts.fujitsu.com/IndexWarranty.asp", cookies).DocumentNode.InnerHtml.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] tokens = GetHtmlDocument(Site("support.ts.fujitsu.com") + "/IndexWarranty.asp", cookies).DocumentNode.InnerHtml.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 			
         // If no line starts with "Token:", Find returns null and the next line throws, which the
         // caller reports as a parsing error.
@@ -913,7 +918,7 @@ public class WarrantyScraper : IWarrantyScraper, IHasProxySettings
             throw new ScrapingException("No serial found", null, true, true, false, false);
         }
 
-        string CONST_URL = "https://support.dynabook.com/support/warrantyResults";
+        string CONST_URL = Site("support.dynabook.com") + "/support/warrantyResults";
         string postDataStr = "sno=" + serial;
         HtmlDocument m_HtmlDoc = GetHtmlDocument(CONST_URL, postDataStr, null);
 
