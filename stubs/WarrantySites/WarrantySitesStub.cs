@@ -137,13 +137,15 @@ public sealed class WarrantySitesStub : IAsyncDisposable
         return list.ToJsonString();
     }
 
-    // Lenovo's warranty page: the warranties in the page's ds_warranties script variable, under BaseWarranties
+    // Lenovo's warranty page: the warranties in the page's ds_warranties script variable, under BaseWarranties (its other groups empty)
     private static string LenovoWarranty(Product product)
     {
         var warranties = new JsonArray();
         foreach (var w in product?.Warranties ?? [])
             warranties.Add(new JsonObject { ["CatalogDescription"] = w.Type, ["StartDate"] = w.Start, ["EndDate"] = w.End, ["CountryCode"] = product.Country });
-        var data = new JsonObject { ["BaseWarranties"] = warranties, ["UpmaWarranties"] = new JsonArray() };
+        var data = new JsonObject { ["BaseWarranties"] = warranties };
+        foreach (var group in new[] { "UpmaWarranties", "AodWarranties", "SaeWarranties", "ContractWarranties", "InstantWarranties", "OtherServices" })
+            data[group] = new JsonArray();
         return "<!DOCTYPE html>\n<html><head><script>\nwindow.ds_product = {\"Name\":\"" + product?.Model + "\"};\n" +
                "window.ds_warranties = window.ds_warranties || " + data.ToJsonString() + ";</script></head><body><div id=\"app\"></div></body></html>";
     }
