@@ -2,6 +2,7 @@
 // from the folder's JSON files (samples/), with a certificate for 127.0.0.1 from a local CA that it trusts in the current user's
 // Root store while it runs (the scraper keeps .NET's certificate validation), so a scanning service run by the same user accepts it.
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using WarrantySites;
 
@@ -16,9 +17,10 @@ try
 {
     await using var sites = new WarrantySitesStub(args[0], certificate, args.Length > 1 ? int.Parse(args[1]) : 5443);
     Console.WriteLine($"Warranty sites on {sites.BaseAddress} from {Path.GetFullPath(args[0])}");
+    // Ctrl+C or a stop ends the program here, so that the CA leaves the store
     var stop = new TaskCompletionSource();
-    Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.TrySetResult(); };
-    AppDomain.CurrentDomain.ProcessExit += (_, _) => stop.TrySetResult();
+    using var interrupt = PosixSignalRegistration.Create(PosixSignal.SIGINT, c => { c.Cancel = true; stop.TrySetResult(); });
+    using var terminate = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; stop.TrySetResult(); });
     await stop.Task;
 }
 finally

@@ -49,7 +49,13 @@ public class WarrantyScanTests
                 Sql(Db, $"INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype) VALUES ({a.Id}, 'pc{a.Id}', 'pc{a.Id}', 1);" +
                         $"INSERT INTO tblAssetCustom (AssetID, Manufacturer, Model, Serialnumber, SystemSKU) VALUES ({a.Id}, '{a.Manufacturer}', '{a.Model}', '{a.Serial}', '{a.Sku}');" +
                         $"INSERT INTO TsysWarrantyQueue (AssetId) VALUES ({a.Id})");
-            SavePipelineTests.Use(Db);
+            // this server's settings as the configuration refresh reads them: warranty scanning on
+            ServiceStart.ScanConfig.ThisServer = ThisServer;
+            using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection())
+            {
+                PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+                ServiceStart.ScanConfig.TsysAsServersCache.Update(connection, null);
+            }
 
             DiContainer.GetInstance<WarrantyScanJob>().Execute(new());
             // the job hands the queue to its processing thread
