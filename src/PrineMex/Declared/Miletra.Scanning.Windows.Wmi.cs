@@ -11,5 +11,4 @@ public partial class WmiScanner : Miletra.Scanning.Windows.Wmi.IWmiScanner
 
 public partial class WmiSqlServerManager : Miletra.IScanning.MsStore.IWmiSqlServerManager
 {
-    public System.Collections.Generic.List<PrineMex.Domain.SQL_Server.SqlServer> GetSqlServerVersions(object omsWMI, object options) => throw new NotImplementedException();
 }

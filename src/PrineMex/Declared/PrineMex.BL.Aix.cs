@@ -50,7 +50,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
     public bool ApplyMacVendorToAsset(PrineMex.Domain.Asset asset, object macAddress) => throw new NotImplementedException();
     public System.Collections.Generic.List<PrineMex.Domain.Asset> BuildAssetsForBulkInsert(System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> entries, Miletra.EF.Toolkit.IDbContext ctx, PrineMex.Domain.Enums.ScannedBy deviceDiscovery) => throw new NotImplementedException();
     public void BulkInsertAssets(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
-    public PrineMex.Domain.Asset GetAsset(object assetIdNumeric, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     // the asset's tblAssets row as it is stored (untracked), or null
     public PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => Row<PrineMex.Domain.Asset>("tblAssets", assetIdNumeric, databaseContext);
     internal static T Row<T>(string table, object assetId, PrineMex.DL.DatabaseContext context) where T : new()
@@ -60,7 +59,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
             "SELECT * FROM " + table + " WHERE AssetID = @AssetID", db.NewDBParameter("@AssetID", assetId));
         return PrineMex.Utilities.Utils.DataTableToList<T>(rows).FirstOrDefault();
     }
-    public PrineMex.Domain.Asset GetAssetByAssetUnique(object assetUnique, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     /// <summary>The assets asset radar found (LastAssetRadarScan set) that this scanning server holds and that were last seen
     /// (by any scan, else by the radar) before the date; only the given types, all types when none are given.</summary>
     public System.Collections.Generic.List<PrineMex.Domain.Asset> GetAssetRadarAssetsNotLastSeen(System.DateTime lastseenDateFilter, System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.AssetTypes> assetTypes, string thisServer, Miletra.EF.Toolkit.IDbContext context)
@@ -86,7 +84,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
         return rows.Rows.Cast<System.Data.DataRow>().ToDictionary(row => System.Convert.ToInt32(row["CFGcode"]), row => (dynamic)new PrineMex.Domain.SectionLastScan { LastScan = System.Convert.ToDateTime(row["Lasttime"]) });
     }
     public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
-    public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     public void UpdateAndSaveBulk(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public void UpdateAssetCustomsBulk(System.Collections.Generic.List<PrineMex.Domain.AssetCustom> assetCustomsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
 }
@@ -159,8 +156,6 @@ public partial class EsxiManager : PrineMex.IBL.Aix.IEsxiManager
 
 public partial class ExchangeManager : PrineMex.IBL.PerformanceCounters.IExchangeManager
 {
-    public bool HasRunningExchangeService(object ipAddress, System.Collections.Generic.IEnumerable<object> accounts) => throw new NotImplementedException();
-    public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
     public void ScanAsset(object assetInformation, object credentialManager, PrineMex.DL.Infrastructure.DB instance) => throw new NotImplementedException();
 }
 

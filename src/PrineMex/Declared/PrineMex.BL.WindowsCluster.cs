@@ -3,12 +3,10 @@ namespace PrineMex.BL.WindowsCluster;
 
 public partial class WindowsClusterLogManager : PrineMex.IBL.WindowsCluster.IWindowsClusterLogManager
 {
-    public void ScanWindowsClusterLogs(System.Collections.Generic.List<PrineMex.Domain.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, object databaseTime, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
 }
 
 public partial class WindowsClusterNodeManager : PrineMex.IBL.WindowsCluster.IWindowsClusterNodeManager
 {
-    public PrineMex.Domain.WindowsCluster.WindowsClusterNode GetWindowsClusterNodeByAssetId(object assetIdNumeric, PrineMex.DL.DatabaseContext ctx) => throw new NotImplementedException();
 }
 
 public partial class WmiWindowsClusterNodeManager : PrineMex.IBL.WindowsCluster.IWmiWindowsClusterNodeManager

@@ -327,34 +327,12 @@ namespace PrineMex.BL.DriverScanning
     {
     }
 }
-namespace PrineMex.BL.HyperV
-{
-    public partial class HyperVLogManager
-    {
-        public void ScanHyperVLogs(global::System.Collections.Generic.List<PrineMex.Domain.SystemCredential> @credentials, global::PrineMex.Domain.Asset @asset, global::System.DateTime @databaseDateTime, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
-        public void ScanHyperVLogs(object @credentials, global::PrineMex.Domain.Asset @asset, global::System.DateTime @databaseDateTime, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
-    }
-}
 namespace PrineMex.BL.Recognition
 {
     public partial class RecognitionManager
     {
         public dynamic UpdateDeviceData(global::PrineMex.Domain.Scanning.IScanningAsset @waf, global::Miletra.PassiveScanning.Domain.CaptureProtocol @smb, string @arg2, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
         public dynamic UpdateDeviceData(global::PrineMex.Domain.Scanning.ScanningAsset @waf, global::Miletra.PassiveScanning.Domain.CaptureProtocol @smb, string @arg2, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.BL.WindowsCluster
-{
-    public partial class WindowsClusterLogManager
-    {
-        public void ScanWindowsClusterLogs(global::System.Collections.Generic.List<PrineMex.Domain.SystemCredential> @systemCredentials, global::PrineMex.Domain.WindowsCluster.WindowsClusterNode @connectionNode, global::System.DateTime @databaseTime, global::PrineMex.DL.DatabaseContext @ctx) => throw new NotImplementedException();
-    }
-}
-namespace PrineMex.BL.WindowsCluster
-{
-    public partial class WindowsClusterNodeManager
-    {
-        public void ScanAndSaveWindowsClusterNodeOfAsset(int @assetIdNumeric, dynamic @arg1, string @domain, dynamic @arg3, dynamic @arg4, object @arg5, global::PrineMex.DL.DatabaseContext @dbContext) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.IDL.Lec

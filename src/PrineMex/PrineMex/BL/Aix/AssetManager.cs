@@ -138,3 +138,25 @@ public partial class AssetManager
         }
     }
 }
+
+// [SVC-6] Whether a section of the Windows scan behind the licence check is due for the asset.
+public partial class AssetManager
+{
+    /// <summary>Whether the section the log section stands for (Hyper-V 85, Hyper-V log 86, Windows cluster log 83: TsysWaittime's codes)
+    /// is due: not off (Disabled/None), and never scanned (tsysLastscan) or last scanned its wait days ago or more.</summary>
+    public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext _context) =>
+        IsSectionDue(assetIdNumeric, sECTION_WMIHYPERVLOGS switch
+        {
+            PrineMex.Logging.LogSection.SECTION_WMIHYPERVLOGS => 86,
+            PrineMex.Logging.LogSection.ASSET_WMI_CLUSTER => 83,
+            _ => 85,
+        }, waitDays, mode, _context);
+
+    internal static bool IsSectionDue(object assetId, int cfgCode, object waitDays, object mode, IDbContext dbContext)
+    {
+        if (mode is PrineMex.Domain.Enums.ScanItemMode.Disabled or PrineMex.Domain.Enums.ScanItemMode.None) return false;
+        var (db, conn) = AssetMacAddressManager.Open(dbContext);
+        return Convert.ToInt32(db.ExecuteScalar(conn, "SELECT COUNT(*) FROM tsysLastscan WHERE AssetID = @AssetID AND CFGcode = @CFGcode AND Lasttime > NOW() - INTERVAL @Days DAY",
+            db.NewDBParameter("@AssetID", assetId), db.NewDBParameter("@CFGcode", cfgCode), db.NewDBParameter("@Days", Convert.ToInt32(waitDays ?? 0)))) == 0;
+    }
+}

@@ -23,6 +23,39 @@ public partial class WindowsClusterLogManager
         }
     }
 
+    /// <summary>The Windows scan's cluster log section (behind its licence check): the events the failover cluster service logged on the
+    /// node (Win32_NTLogEvent of the source Microsoft-Windows-FailoverClustering) since the latest row read through it, over WMI at the
+    /// node asset's address, a row each under the node with its text's tblNtlogMessage row; nothing for an asset that is no node
+    /// (no node row). A node WMI does not reach with the credentials keeps its rows; the error is logged.</summary>
+    public void ScanWindowsClusterLogs(List<PrineMex.Domain.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, System.DateTime databaseTime, PrineMex.DL.DatabaseContext ctx)
+    {
+        if (connectionNode?.AssetId == null) return;
+        var (db, conn) = AssetMacAddressManager.Open(ctx);
+        using var node = db.ExecuteDataset(conn, "SELECT n.WindowsClusterNodeId, a.IPAddress, a.AssetName, (SELECT MAX(l.TimeGenerated) FROM tblWindowsClusterLog l " +
+            "WHERE l.WindowsClusterNodeScannedId = n.WindowsClusterNodeId) AS LastEvent FROM tblWindowsClusterNode n JOIN tblAssets a ON a.AssetID = n.AssetId " +
+            "WHERE n.AssetId = @AssetId AND n.WindowsClusterId = @ClusterId", db.NewDBParameter("@AssetId", connectionNode.AssetId), db.NewDBParameter("@ClusterId", connectionNode.WindowsClusterId));
+        if (node.Rows.Count == 0) return;
+        var row = node.Rows[0];
+        List<PrineMex.Utilities.Wmi.WmiResultDictionary> events;
+        try
+        {
+            events = PrineMex.BL.HyperV.HyperVLogManager.ReadEvents(row["IPAddress"] as string, systemCredentials, "Microsoft-Windows-FailoverClustering", row["LastEvent"] as System.DateTime?);
+        }
+        catch (System.Exception e)
+        {
+            PrineMex.Logging.Logger.Error("Windows cluster log scan through " + row["AssetName"] + " (" + row["IPAddress"] + ") failed", e);
+            return;
+        }
+        foreach (var result in events)
+        {
+            PrineMex.BL.HyperV.HyperVLogManager.SaveEvent(db, conn, "INSERT INTO tblWindowsClusterLog (WindowsClusterNodeScannedId, EventMessageId, Logfile, Eventtype, Eventcode, Sourcename, " +
+                "TimeGenerated) VALUES (@Scanned, @MessageID, @Logfile, @Eventtype, @Eventcode, @Sourcename, @Date)", row["WindowsClusterNodeId"], result, databaseTime);
+        }
+    }
+
+    public void ScanWindowsClusterLogs(List<PrineMex.Domain.SystemCredential> systemCredentials, PrineMex.Domain.WindowsCluster.WindowsClusterNode connectionNode, object databaseTime, PrineMex.DL.DatabaseContext ctx) =>
+        ScanWindowsClusterLogs(systemCredentials, connectionNode, System.Convert.ToDateTime(databaseTime), ctx);
+
     private const string OfServer = "DELETE l FROM tblWindowsClusterLog l JOIN tblWindowsClusterNode n ON n.WindowsClusterNodeId = l.WindowsClusterNodeScannedId " +
                                     "JOIN tblAssets a ON a.AssetID = n.AssetId WHERE a.Scanserver = @Server";
 

@@ -81,6 +81,14 @@ public partial class WindowsClusterNodeManager
         return rows.Rows.Cast<DataRow>().Select(r => new WindowsClusterNode { WindowsClusterId = Convert.ToInt32(r["WindowsClusterId"]), AssetId = Convert.ToInt32(r["AssetId"]) }).ToList();
     }
 
+    /// <summary>The asset's node row (the cluster it is a node of, as the scan's cluster section stored it), or null.</summary>
+    public WindowsClusterNode GetWindowsClusterNodeByAssetId(object assetIdNumeric, PrineMex.DL.DatabaseContext ctx)
+    {
+        var (db, conn) = AssetMacAddressManager.Open(ctx);
+        using var rows = db.ExecuteDataset(conn, "SELECT WindowsClusterId, AssetId FROM tblWindowsClusterNode WHERE AssetId = @AssetId", db.NewDBParameter("@AssetId", assetIdNumeric));
+        return rows.Rows.Cast<DataRow>().Select(r => new WindowsClusterNode { WindowsClusterId = Convert.ToInt32(r["WindowsClusterId"]), AssetId = Convert.ToInt32(r["AssetId"]) }).FirstOrDefault();
+    }
+
     /// <summary>The WindowsClusterNodeIds of the assets' node rows (the cluster logs point at them).</summary>
     public dynamic GetWindowsClusterNodeIdsByAssetIds(List<int> assetIds)
     {
