@@ -2,6 +2,7 @@ using System.Management;
 using PrineMex;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
+using Miletra.VCenterScanning.Domain;
 using PrineMex.Logging;
 using Xunit;
 using static PrineMex.Tests.ServiceStartTests;
@@ -134,5 +135,16 @@ public class WindowsLicensedSectionsTests
         Assert.Equal(["15.0.2000.5", "13.0.5026.0", null], software.Select(s => s.SoftwareVersion));
         // a computer without SQL Server's WMI provider: none
         Assert.Empty(Versions("127.0.0.1"));
+    }
+
+    [Fact]
+    public void An_upgraded_vmware_guests_adapter_macs_become_mac_rows_of_the_asset_made_for_it()
+    {
+        // as UpgradeManager.AddMachineWithDiskInfoToAssetGroup hands it a guest of tblVmwareGuest with its tblVmwareGuestNetwork MACs
+        var manager = new PrineMex.BL.Vmware.VmwareGuestManager(ServiceStart.ScanConfig, null, null, null, null, null);
+        var guest = new Miletra.VCenterScanning.Domain.VirtualMachine { NetworkDevices = [new() { Mac = "00:50:56:aa:00:01" }, new() { Mac = "00:50:56:AA:00:01" }, new() { Mac = "00:50:56:AA:00:02" }, new() { Mac = " " }] };
+        guest.Asset = new Asset();
+        manager.UpdateVmMacAddresses(guest, null);
+        Assert.Equal(["00:50:56:AA:00:01", "00:50:56:AA:00:02"], guest.Asset.AssetMacAddresses.Select(m => (string)m.Mac));
     }
 }
