@@ -118,23 +118,26 @@ public class WindowsLicensedSectionsTests
     [Fact]
     public void A_sql_server_entry_listed_without_a_version_takes_the_engines_build_from_wmi()
     {
-        var reader = DiContainer.GetInstance<Miletra.IScanning.MsStore.IWmiSqlServerManager>();
-        List<PrineMex.Domain.SQL_Server.SqlServer> Versions(string host)
+        // the software scan's step (SoftwareScanner.OverrideSqlServerVersionIfNeeded) on the computer its WMI login reached
+        var scanner = DiContainer.GetInstance<IEnumerable<IScanningStepHandler>>().OfType<SoftwareScanner>().Single();
+        List<string> Override(string host)
         {
-            var options = new ConnectionOptions { Username = "labadmin", Password = "Lab-Pass1" };
-            var scope = new ManagementScope($@"\\{host}\root\cimv2", options);
-            scope.Connect();
-            return reader.GetSqlServerVersions(scope, options);
+            var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+            asset.WmiInfo.Options = new ConnectionOptions { Username = "labadmin", Password = "Lab-Pass1" };
+            asset.WmiInfo.OmsWMI = new ManagementScope($@"\\{host}\root\cimv2", asset.WmiInfo.Options);
+            ((ManagementScope)asset.WmiInfo.OmsWMI).Connect();
+            var software = new[] { "Microsoft SQL Server 2019 (64-bit)", "Microsoft SQL Server 2016 (64-bit)", "Microsoft SQL Server 2014 (64-bit)" }
+                .Select(name => new PrineMex.Domain.MsStore.Software { SoftwareUni = new PrineMex.Domain.Softwares.SoftwareUni { SoftwareName = name } }).ToList();
+            typeof(SoftwareScanner).GetMethod("OverrideSqlServerVersionIfNeeded", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(scanner, [asset, software]);
+            return software.Select(s => s.SoftwareVersion).ToList();
         }
-        var versions = Versions("127.0.0.2");
-        // the engines only (not the agent), each once though two releases' providers list it
+        // the engines' builds (not the agent's), each instance once though two releases' providers list it; none for a release not installed
+        Assert.Equal(["15.0.2000.5", "13.0.5026.0", null], Override("127.0.0.2"));
+        // a computer without SQL Server's WMI provider: the entries keep no version
+        Assert.Equal([null, null, null], Override("127.0.0.1"));
+        var versions = DiContainer.GetInstance<Miletra.IScanning.MsStore.IWmiSqlServerManager>().GetSqlServerVersions(
+            new ManagementScope(@"\\127.0.0.2\root\cimv2", new ConnectionOptions { Username = "labadmin", Password = "Lab-Pass1" }), new ConnectionOptions { Username = "labadmin", Password = "Lab-Pass1" });
         Assert.Equal(["15.0.2000.5 SP0", "13.0.5026.0 SP2"], versions.Select(v => v.Version + " SP" + v.SpLevel));
-        var software = new[] { "Microsoft SQL Server 2019 (64-bit)", "Microsoft SQL Server 2016 (64-bit)", "Microsoft SQL Server 2014 (64-bit)" }
-            .Select(name => new PrineMex.Domain.MsStore.Software { SoftwareUni = new PrineMex.Domain.Softwares.SoftwareUni { SoftwareName = name } }).ToList();
-        SoftwareScanner.ApplySqlServerVersions(software, versions);
-        Assert.Equal(["15.0.2000.5", "13.0.5026.0", null], software.Select(s => s.SoftwareVersion));
-        // a computer without SQL Server's WMI provider: none
-        Assert.Empty(Versions("127.0.0.1"));
     }
 
     [Fact]
