@@ -97,4 +97,25 @@ public class CleanupTests
             Assert.Equal("Success", await ServiceJobsTests.Eventually(() => Sql(db, "SELECT UniTableHistory FROM tsysCleanupConfiguration"), "Success"));
             Assert.Equal("1\n2\n3\n5\n6\n8", Sql(db, "SELECT SoftID FROM tblSoftwareUni ORDER BY SoftID"));
         });
+
+    [Fact]
+    public Task Entra_id_cleanup_removes_the_users_read_as_disabled_with_their_memberships_and_scans() => RunService("miletra_svc10c_entra", 19820,
+        $"INSERT INTO tsysASServers (ServerName, Version, RemoveDisabledAzureAdUsers) VALUES ('{ThisServer}', '1.0.0.0', 1);" +
+        "INSERT INTO tblAzureAdUser (Id, UserPrincipalName, AccountEnabled) VALUES ('00000000-0000-0000-0000-000000000001', 'gone@example.com', 0), " +
+        "('00000000-0000-0000-0000-000000000002', 'kept@example.com', 1), ('00000000-0000-0000-0000-000000000003', NULL, 0);" +
+        "INSERT INTO tblAzureAdGroup (Id, DisplayName) VALUES ('00000000-0000-0000-0000-0000000000a1', 'staff');" +
+        "INSERT INTO tblAzureAdGroupMember (GroupId, UserId) VALUES ('00000000-0000-0000-0000-0000000000a1', '00000000-0000-0000-0000-000000000001'), " +
+        "('00000000-0000-0000-0000-0000000000a1', '00000000-0000-0000-0000-000000000002');" +
+        "INSERT INTO tblAzureAdUserScan (AzureId, ScanDate) VALUES ('00000000-0000-0000-0000-000000000001', NOW()), ('00000000-0000-0000-0000-000000000002', NOW())",
+        async (_, log) =>
+        {
+            const string db = "miletra_svc10c_entra";
+            Assert.Equal("Success", await ServiceJobsTests.Eventually(() => Sql(db, "SELECT AzureActiveDirectory FROM tsysCleanupConfiguration"), "Success"));
+            // disabled users go, the one without a name too, with their memberships and scans; the group and the enabled user stay
+            Assert.Equal("kept@example.com", Sql(db, "SELECT UserPrincipalName FROM tblAzureAdUser"));
+            Assert.Equal("00000000-0000-0000-0000-000000000002", Sql(db, "SELECT UserId FROM tblAzureAdGroupMember"));
+            Assert.Equal("00000000-0000-0000-0000-000000000002", Sql(db, "SELECT AzureId FROM tblAzureAdUserScan"));
+            Assert.Equal("staff", Sql(db, "SELECT DisplayName FROM tblAzureAdGroup"));
+            Assert.DoesNotContain("CLEANUP RemoveDisabledAzureAdUsers", log());
+        }, prepare: AppSettings("<add key=\"FeatureToggle.MsGraphAzureAdScanning\" value=\"1\" />"));
 }

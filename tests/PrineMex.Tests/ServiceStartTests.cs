@@ -175,7 +175,7 @@ public class ServiceStartTests
             Assert.Contains("Service started successfully", new StreamReader(file).ReadToEnd());
         });
 
-    private static Action<string> AppSettings(string settings) => dir =>
+    internal static Action<string> AppSettings(string settings) => dir =>
     {
         var config = Path.Combine(dir, "PrineMex.dll.config");
         File.WriteAllText(config, File.ReadAllText(config).Replace("<appSettings>", "<appSettings>" + settings));

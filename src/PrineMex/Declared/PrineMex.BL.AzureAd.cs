@@ -15,7 +15,21 @@ public partial class AzureAdManager : PrineMex.IBL.AzureAd.IAzureAdManager
     }
     public void RefreshAzureAdUserDetails() => throw new NotImplementedException();
     public void RescanAsset(int assetId, System.DateTime rescanDate) => throw new NotImplementedException();
-    public void RemoveDisabledAzureAdUsers() => throw new NotImplementedException();
+    // the Entra ID users the last scan read as disabled (tblAzureAdUser.AccountEnabled 0), with their group memberships and scans
+    public void RemoveDisabledAzureAdUsers()
+    {
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        using var conn = db.NewDbConnection();
+        db.OpenConn(conn);
+        using var users = db.ExecuteDataset(conn, "SELECT Id, UserPrincipalName FROM tblAzureAdUser WHERE AccountEnabled = 0");
+        foreach (System.Data.DataRow user in users.Rows)
+        {
+            db.ExecuteNonQuery(conn, "DELETE FROM tblAzureAdGroupMember WHERE UserId = @Id", db.NewDBParameter("@Id", user["Id"]));
+            db.ExecuteNonQuery(conn, "DELETE FROM tblAzureAdUserScan WHERE AzureId = @Id", db.NewDBParameter("@Id", user["Id"]));
+            db.ExecuteNonQuery(conn, "DELETE FROM tblAzureAdUser WHERE Id = @Id", db.NewDBParameter("@Id", user["Id"]));
+            PrineMex.Logging.Logger.DBG($"Microsoft Entra ID user {user["UserPrincipalName"]} ({user["Id"]}) removed permanently by Microsoft Entra ID user cleanup (disabled in Microsoft Entra ID)");
+        }
+    }
     public void RemoveNotFoundAzureAdGroups() => throw new NotImplementedException();
     public void RemoveNotFoundAzureAdUsers() => throw new NotImplementedException();
 }
