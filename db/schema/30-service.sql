@@ -244,6 +244,9 @@ CREATE TABLE IF NOT EXISTS tsysAwsScanningRegions (ScanningRegionId INT NOT NULL
 CREATE TABLE IF NOT EXISTS tsysO365ScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
 CREATE TABLE IF NOT EXISTS tsysO365V2ScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
 CREATE TABLE IF NOT EXISTS tsysAzureScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
+-- SVC-10: the Entra ID targets, by name; the cleanup of Entra ID users waits while one is being scanned (ScanIsRunning)
+CREATE TABLE IF NOT EXISTS tsysAzureAdScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL,
+  Name VARCHAR(300) NULL, ScanIsRunning BIT NOT NULL DEFAULT 0);
 CREATE TABLE IF NOT EXISTS tsysIntuneScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
 CREATE TABLE IF NOT EXISTS tsysIntuneV2ScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);
 CREATE TABLE IF NOT EXISTS tsysSccmScanningTargets (ScanningTargetId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Servername VARCHAR(60) NOT NULL);

@@ -99,7 +99,7 @@ public class CleanupTests
         });
 
     [Fact]
-    public Task Entra_id_cleanup_removes_the_users_read_as_disabled_with_their_memberships_and_scans() => RunService("miletra_svc10c_entra", 19820,
+    public Task Entra_id_cleanup_removes_the_users_read_as_disabled_with_their_memberships_and_scans() => RunService(Sql("mysql", "DROP DATABASE IF EXISTS miletra_svc10c_entra") + "miletra_svc10c_entra", 19820,
         $"INSERT INTO tsysASServers (ServerName, Version, RemoveDisabledAzureAdUsers) VALUES ('{ThisServer}', '1.0.0.0', 1);" +
         "INSERT INTO tblAzureAdUser (Id, UserPrincipalName, AccountEnabled) VALUES ('00000000-0000-0000-0000-000000000001', 'gone@example.com', 0), " +
         "('00000000-0000-0000-0000-000000000002', 'kept@example.com', 1), ('00000000-0000-0000-0000-000000000003', NULL, 0);" +

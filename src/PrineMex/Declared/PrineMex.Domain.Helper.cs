@@ -14,10 +14,15 @@ public partial class AzureAdScanningTarget
     public bool ScanIsRunning { get; set; }
 }
 
-public partial class AzureAdScanningTargetCache : PrineMex.Domain.Helper.IScanningTargetCache<PrineMex.Domain.Helper.AzureAdScanningTarget>
+// this server's Entra ID scanning targets (tsysAzureAdScanningTargets, beside their tsysAzureAdScanningTargetCredentials): the cleanup
+// waits while one is being scanned
+public partial class AzureAdScanningTargetCache : ScanningTargetCache<PrineMex.Domain.Helper.AzureAdScanningTarget>
 {
-    public System.Collections.Generic.List<PrineMex.Domain.Helper.AzureAdScanningTarget> CachedItems { get; set; }
-    public AzureAdScanningTargetCache(PrineMex.IDL.Scanning.IAzureAdScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) { }
+    public AzureAdScanningTargetCache(PrineMex.IDL.Scanning.IAzureAdScanningTargetRepository arg0, Miletra.EF.Toolkit.IDbContextFactory dbContextFactory, PrineMex.Config.ScanConfiguration arg2) : base("tsysAzureAdScanningTargets", r => new PrineMex.Domain.Helper.AzureAdScanningTarget
+    {
+        Name = PrineMex.Utilities.Utils.FixDbNull<string>(r["Name"]),
+        ScanIsRunning = System.Convert.ToBoolean(r["ScanIsRunning"]),
+    }, arg2) { }
 }
 
 public partial class AzureScanningTarget
@@ -150,7 +155,7 @@ public partial class IntuneV2ScanningTargetCache : ScanningTargetCache<PrineMex.
 
 public partial interface IScanningTargetCache<T>
 {
-    void Update(System.DateTime? dtUpdate, System.Data.IDbConnection conn) => throw new NotImplementedException();
+    void Update(System.DateTime? dtUpdate, System.Data.IDbConnection conn);
 }
 
 public partial interface ITsysASServersCache
