@@ -118,4 +118,16 @@ public class CleanupTests
             Assert.Equal("staff", Sql(db, "SELECT DisplayName FROM tblAzureAdGroup"));
             Assert.DoesNotContain("CLEANUP RemoveDisabledAzureAdUsers", log());
         }, prepare: AppSettings("<add key=\"FeatureToggle.MsGraphAzureAdScanning\" value=\"1\" />"));
+
+    [Fact]
+    public Task Entra_id_cleanup_waits_while_one_of_this_servers_targets_is_being_scanned() => RunService(Sql("mysql", "DROP DATABASE IF EXISTS miletra_svc10c_entrawait") + "miletra_svc10c_entrawait", 19822,
+        $"INSERT INTO tsysASServers (ServerName, Version, RemoveDisabledAzureAdUsers) VALUES ('{ThisServer}', '1.0.0.0', 1);" +
+        $"INSERT INTO tsysAzureAdScanningTargets (Servername, Name, ScanIsRunning) VALUES ('{ThisServer}', 'contoso', 1), ('other', 'fabrikam', 1), ('{ThisServer}', 'idle', 0);" +
+        "INSERT INTO tblAzureAdUser (Id, UserPrincipalName, AccountEnabled) VALUES ('00000000-0000-0000-0000-000000000001', 'gone@example.com', 0)",
+        async (_, log) =>
+        {
+            Assert.Contains("Azure Entra ID cleanup skipped because Azure Entra ID scanning is running on scan targets: contoso.",
+                await ServiceJobsTests.Eventually(log, "Azure Entra ID cleanup skipped"));
+            Assert.Equal("gone@example.com", Sql("miletra_svc10c_entrawait", "SELECT UserPrincipalName FROM tblAzureAdUser"));
+        }, prepare: AppSettings("<add key=\"FeatureToggle.MsGraphAzureAdScanning\" value=\"1\" />"));
 }
