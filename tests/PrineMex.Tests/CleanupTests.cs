@@ -97,4 +97,37 @@ public class CleanupTests
             Assert.Equal("Success", await ServiceJobsTests.Eventually(() => Sql(db, "SELECT UniTableHistory FROM tsysCleanupConfiguration"), "Success"));
             Assert.Equal("1\n2\n3\n5\n6\n8", Sql(db, "SELECT SoftID FROM tblSoftwareUni ORDER BY SoftID"));
         });
+
+    [Fact]
+    public Task Entra_id_cleanup_removes_the_users_read_as_disabled_with_their_memberships_and_scans() => RunService(Sql("mysql", "DROP DATABASE IF EXISTS miletra_svc10c_entra") + "miletra_svc10c_entra", 19820,
+        $"INSERT INTO tsysASServers (ServerName, Version, RemoveDisabledAzureAdUsers) VALUES ('{ThisServer}', '1.0.0.0', 1);" +
+        "INSERT INTO tblAzureAdUser (Id, UserPrincipalName, AccountEnabled) VALUES ('00000000-0000-0000-0000-000000000001', 'gone@example.com', 0), " +
+        "('00000000-0000-0000-0000-000000000002', 'kept@example.com', 1), ('00000000-0000-0000-0000-000000000003', NULL, 0);" +
+        "INSERT INTO tblAzureAdGroup (Id, DisplayName) VALUES ('00000000-0000-0000-0000-0000000000a1', 'staff');" +
+        "INSERT INTO tblAzureAdGroupMember (GroupId, UserId) VALUES ('00000000-0000-0000-0000-0000000000a1', '00000000-0000-0000-0000-000000000001'), " +
+        "('00000000-0000-0000-0000-0000000000a1', '00000000-0000-0000-0000-000000000002');" +
+        "INSERT INTO tblAzureAdUserScan (AzureId, ScanDate) VALUES ('00000000-0000-0000-0000-000000000001', NOW()), ('00000000-0000-0000-0000-000000000002', NOW())",
+        async (_, log) =>
+        {
+            const string db = "miletra_svc10c_entra";
+            Assert.Equal("Success", await ServiceJobsTests.Eventually(() => Sql(db, "SELECT AzureActiveDirectory FROM tsysCleanupConfiguration"), "Success"));
+            // disabled users go, the one without a name too, with their memberships and scans; the group and the enabled user stay
+            Assert.Equal("kept@example.com", Sql(db, "SELECT UserPrincipalName FROM tblAzureAdUser"));
+            Assert.Equal("00000000-0000-0000-0000-000000000002", Sql(db, "SELECT UserId FROM tblAzureAdGroupMember"));
+            Assert.Equal("00000000-0000-0000-0000-000000000002", Sql(db, "SELECT AzureId FROM tblAzureAdUserScan"));
+            Assert.Equal("staff", Sql(db, "SELECT DisplayName FROM tblAzureAdGroup"));
+            Assert.DoesNotContain("CLEANUP RemoveDisabledAzureAdUsers", log());
+        }, prepare: AppSettings("<add key=\"FeatureToggle.MsGraphAzureAdScanning\" value=\"1\" />"));
+
+    [Fact]
+    public Task Entra_id_cleanup_waits_while_one_of_this_servers_targets_is_being_scanned() => RunService(Sql("mysql", "DROP DATABASE IF EXISTS miletra_svc10c_entrawait") + "miletra_svc10c_entrawait", 19822,
+        $"INSERT INTO tsysASServers (ServerName, Version, RemoveDisabledAzureAdUsers) VALUES ('{ThisServer}', '1.0.0.0', 1);" +
+        $"INSERT INTO tsysAzureAdScanningTargets (Servername, Name, ScanIsRunning) VALUES ('{ThisServer}', 'contoso', 1), ('other', 'fabrikam', 1), ('{ThisServer}', 'idle', 0);" +
+        "INSERT INTO tblAzureAdUser (Id, UserPrincipalName, AccountEnabled) VALUES ('00000000-0000-0000-0000-000000000001', 'gone@example.com', 0)",
+        async (_, log) =>
+        {
+            Assert.Contains("Azure Entra ID cleanup skipped because Azure Entra ID scanning is running on scan targets: contoso.",
+                await ServiceJobsTests.Eventually(log, "Azure Entra ID cleanup skipped"));
+            Assert.Equal("gone@example.com", Sql("miletra_svc10c_entrawait", "SELECT UserPrincipalName FROM tblAzureAdUser"));
+        }, prepare: AppSettings("<add key=\"FeatureToggle.MsGraphAzureAdScanning\" value=\"1\" />"));
 }
