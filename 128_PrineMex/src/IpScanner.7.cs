@@ -107,8 +107,8 @@ internal sealed partial class IpScanner : IIpScan
             .Select(o => new ArpTableEntry
             {
                 IpAddress = o.IpAddress,
-                MacAddress = ConnectedDeviceHelper.NormalizeMacAddress(o.MacAddress),
-                InterfaceName = o.AccessPoint,
+                MacAddress = ConnectedDeviceHelper.NormalizeMacAddress(o.ClientMacAddress),
+                InterfaceName = o.ApName,
                 Source = DeviceDiscoverySource.WirelessController
             })
             .ToList();

@@ -611,6 +611,17 @@ CREATE TABLE IF NOT EXISTS tblSNMPCiscoAP (AssetID INT NOT NULL, ApMacAddress VA
 CREATE TABLE IF NOT EXISTS tblSNMPCiscoWirelessClient (AssetID INT NOT NULL, ClientMacAddress VARCHAR(20) NOT NULL, Status VARCHAR(50) NULL, IpAddress VARCHAR(50) NULL,
   Ipv6Address VARCHAR(50) NULL, Username VARCHAR(300) NULL, Ssid VARCHAR(300) NULL, ApMacAddress VARCHAR(20) NULL, ApName VARCHAR(300) NULL, ApLocation VARCHAR(300) NULL,
   RadioType VARCHAR(50) NULL, Channel INT NULL, AuthMode VARCHAR(50) NULL, Uptime VARCHAR(100) NULL, LastChanged DATETIME NULL, PRIMARY KEY (AssetID, ClientMacAddress));
+-- SVC-2: the reports the asset's interfaces page embeds (asset_summary_interfaces_aspx, "@assetid") for a controller's access points
+-- and wireless clients as the scan saves them
+CREATE PROCEDURE IF NOT EXISTS web50CiscoApTable(IN assetid INT)
+  SELECT ApName AS `Access point`, ApMacAddress AS `Radio MAC`, EthernetMac AS `Ethernet MAC`, ApLocation AS `Location`, ClientCount AS `Clients`,
+         LastChanged AS `Last changed` FROM tblSNMPCiscoAP WHERE AssetID = assetid ORDER BY ApName;
+CREATE PROCEDURE IF NOT EXISTS web50CiscoWirelessClientTable(IN assetid INT)
+  SELECT ClientMacAddress AS `MAC address`, IpAddress AS `IP address`, Ipv6Address AS `IPv6 address`, Username AS `User`, Ssid AS `SSID`,
+         Status, ApName AS `Access point`, ApLocation AS `Location`, RadioType AS `Radio`, Channel, AuthMode AS `Authentication`, Uptime,
+         LastChanged AS `Last changed` FROM tblSNMPCiscoWirelessClient WHERE AssetID = assetid ORDER BY ClientMacAddress;
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50CiscoApTable', 'Cisco access points'),
+  ('web50CiscoWirelessClientTable', 'Cisco wireless clients');
 -- WR-15 (W17): what the deployment pages keep of a package (description, enabled, rescan after deploying, run mode -1 ask/1 system/
 -- 2 credentials/3 logged-on user, who made it and when, when it changed), a step's name and the condition a condition row tests;
 -- of a deployment configuration: wake-on-LAN and its boot time (minutes), who made and changed it and when

@@ -334,7 +334,6 @@ public partial class CiscoAccessPoint
 
 public partial class CiscoWirelessClient
 {
-    public object AccessPoint { get; set; }
     public object ApLocation { get; set; }
     public string ApMacAddress { get; set; }
     public object ApName { get; set; }
@@ -342,7 +341,6 @@ public partial class CiscoWirelessClient
     public int Channel { get; set; }
     public string IpAddress { get; set; }
     public string Ipv6Address { get; set; }
-    public object MacAddress { get; set; }
     public string RadioType { get; set; }
     public string Ssid { get; set; }
     public string Uptime { get; set; }
