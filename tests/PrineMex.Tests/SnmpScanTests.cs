@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Data;
 using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
@@ -22,7 +23,7 @@ public class SnmpScanTests
 
     // one database for the in-process scan tests: the connection string is read once per process (ConfigurationManager)
     private const string Db = "miletra_test_snmp";
-    private const string Printer = "127.0.0.31", Ups = "127.0.0.32", V3Host = "127.0.0.33";
+    private const string Printer = "127.0.0.31", Ups = "127.0.0.32", V3Host = "127.0.0.33", Controller = "127.0.0.34";
     private static readonly object Wiring = Wire();
 
     private static object Wire()
@@ -183,10 +184,10 @@ public class SnmpScanTests
     {
         // ScanIpAddress's save (ProcessAsset → SaveSnmpInfo) of a known switch (without a licence no asset is made) whose SNMP pass
         // read two ports, two devices learned on the first
-        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType, Mac) VALUES (340, '127.0.0.34\\\\1', 'sw34', '127.0.0.34', " +
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType, Mac) VALUES (340, '127.0.0.35\\\\1', 'sw34', '127.0.0.35', " +
                 $"{(int)AssetTypes.Switch}, '02:00:00:00:34:00'); INSERT INTO tblAssetCustom (AssetID) VALUES (340)");
         var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
-        (asset.IpAddress, asset.AssetUnique, asset.AssetType, asset.ScannedBy) = ("127.0.0.34", "127.0.0.34\\1", AssetTypes.Switch, PrineMex.Domain.Enums.ScannedBy.IpScan);
+        (asset.IpAddress, asset.AssetUnique, asset.AssetType, asset.ScannedBy) = ("127.0.0.35", "127.0.0.35\\1", AssetTypes.Switch, PrineMex.Domain.Enums.ScannedBy.IpScan);
         asset.MacAddresses.Add("02:00:00:00:34:00");
         asset.Mac = "02:00:00:00:34:00";
         asset.SnmpInterfaceInfo =
@@ -199,9 +200,75 @@ public class SnmpScanTests
         IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
             new Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
 
-        const string ofSwitch = "JOIN tblAssets a ON a.AssetID = s.AssetID WHERE a.IPAddress = '127.0.0.34' ORDER BY 1, 2";
+        const string ofSwitch = "JOIN tblAssets a ON a.AssetID = s.AssetID WHERE a.IPAddress = '127.0.0.35' ORDER BY 1, 2";
         Assert.Equal("1\tge-0/0/1\n2\tge-0/0/2", Sql(Db, "SELECT s.IfIndex, s.ifName FROM tblSNMPInfo s " + ofSwitch));
         // the devices seen directly on the port (none is known to sit behind another switch)
         Assert.Equal("1\t02:00:00:00:34:11\t0\n1\t02:00:00:00:34:12\t0", Sql(Db, "SELECT s.IfIndex, s.AssetMacAddress, s.IndirectlyConnected + 0 FROM tblSNMPAssetMac s " + ofSwitch));
+    }
+
+    /// <summary>The service's ConnectedDeviceDiscovery toggle in the settings in use (the configuration file is read once per process):
+    /// the SNMP scan reads a Cisco device's wireless tables, and the save writes them, only with it on.</summary>
+    private static void ConnectedDeviceDiscovery(bool on)
+    {
+        ConfigurationManager.AppSettings.Set("FeatureToggle.ConnectedDeviceDiscovery", on ? "1" : "0");
+    }
+
+    [Fact]
+    public void A_wireless_controller_agent_gives_the_asset_its_access_point_and_two_clients_and_the_save_their_rows()
+    {
+        ConnectedDeviceDiscovery(true);
+        try
+        {
+            var asset = Scan(Controller, "labwlc.test", Community(78, "public"));
+
+            // a Cisco sysObjectID (enterprise 9) marks the device Cisco; its AP table names one access point
+            Assert.True(asset.IsCisco);
+            Assert.Equal("00:1A:2B:3C:4D:50", Assert.Single(asset.CiscoAccessPoints).ApMacAddress);
+            Assert.Equal(2, asset.CiscoWirelessClients.Count);
+
+            // saved as ScanIpAddress saves it (without a licence the save creates no asset: the test begins behind that check with the
+            // asset's row)
+            asset.AssetUnique = Controller + "\\1";
+            Sql(Db, $"DELETE FROM tblAssets WHERE AssetID = 34; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (34, '{Controller}\\\\1', 'dev34', '{Controller}', 0)");
+            using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection())
+            {
+                PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+                IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+                    new Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+            }
+            // Cisco network gear is a switch (2), of the vendor the registry names for enterprise 9; its description names no IOS model: the
+            // model stays empty (the save used to fail on the null one)
+            Assert.Equal("2\tciscoSystems", Sql(Db, "SELECT a.Assettype, c.Manufacturer, c.Model FROM tblAssets a JOIN tblAssetCustom c ON c.AssetID = a.AssetID WHERE a.AssetID = 34"));
+            Assert.Equal("00:1A:2B:3C:4D:50\tlab-ap-1\tLab floor 1\t00:1A:2B:3C:4D:4F\t2", Sql(Db, "SELECT ApMacAddress, ApName, ApLocation, EthernetMac, ClientCount FROM tblSNMPCiscoAP WHERE AssetID = 34"));
+            // each client's status, radio and authentication by their MIB numbers, uptime from seconds, the AP's name and location by the
+            // client's AP MAC, its address from the by-IP table's index; the second client's SSID from the SSID column (no WLAN profile)
+            Assert.Equal("00:11:22:33:44:01\tAssociated\t10.0.0.21\tNULL\talice\tLabCorp\t00:1A:2B:3C:4D:50\tlab-ap-1\tLab floor 1\t802.11n 5G\t36\tWPA2\t1d 2h 3m\n" +
+                         "00:11:22:33:44:02\tPower Save\tNULL\tfe80:0000:0000:0000:0000:0000:0000:0022\tbob\tLabGuest\t00:1A:2B:3C:4D:50\tlab-ap-1\tLab floor 1\t802.11g\t6\tOpen\t2m",
+                Sql(Db, "SELECT ClientMacAddress, Status, IpAddress, Ipv6Address, Username, Ssid, ApMacAddress, ApName, ApLocation, RadioType, Channel, AuthMode, Uptime " +
+                        "FROM tblSNMPCiscoWirelessClient WHERE AssetID = 34 ORDER BY 1"));
+        }
+        finally
+        {
+            ConnectedDeviceDiscovery(false);
+        }
+    }
+
+    [Fact]
+    public void A_cisco_agent_without_an_access_point_table_leaves_the_client_table_unread()
+    {
+        ConnectedDeviceDiscovery(true);
+        try
+        {
+            // the controller seen through the community whose view lacks the AP table: its client table is still there
+            var asset = Scan(Controller, "labwlc.test", Community(79, "noap"));
+
+            Assert.True(asset.IsCisco);
+            Assert.Empty(asset.CiscoAccessPoints);
+            Assert.Empty(asset.CiscoWirelessClients);
+        }
+        finally
+        {
+            ConnectedDeviceDiscovery(false);
+        }
     }
 }

@@ -164,7 +164,8 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string AssetUnique { get; set; }
     public string Bias { get; set; }
     public System.Collections.Generic.List<PrineMex.Domain.Scanning.CiscoAccessPoint> CiscoAccessPoints { get; set; }
-    public string CiscoName { get; set; }
+    // the model of a Cisco device (SnmpScanner.SetDefaultModel); empty, as Model, when its description names none
+    public string CiscoName { get; set; } = string.Empty;
     public System.Collections.Generic.List<PrineMex.Domain.Scanning.CiscoWirelessClient> CiscoWirelessClients { get; set; }
     public string ComputerSystemProductVersion { get; set; }
     public string Contact { get; set; } = string.Empty;
