@@ -612,7 +612,7 @@ CREATE TABLE IF NOT EXISTS tblSNMPCiscoWirelessClient (AssetID INT NOT NULL, Cli
   Ipv6Address VARCHAR(50) NULL, Username VARCHAR(300) NULL, Ssid VARCHAR(300) NULL, ApMacAddress VARCHAR(20) NULL, ApName VARCHAR(300) NULL, ApLocation VARCHAR(300) NULL,
   RadioType VARCHAR(50) NULL, Channel INT NULL, AuthMode VARCHAR(50) NULL, Uptime VARCHAR(100) NULL, LastChanged DATETIME NULL, PRIMARY KEY (AssetID, ClientMacAddress));
 -- SVC-2: the reports the asset's interfaces page embeds (asset_summary_interfaces_aspx, "@assetid") for a controller's access points
--- and wireless clients as the scan saves them
+-- and wireless clients as the scan saves them, and (after tblSNMPArp, below) a switch's ARP table
 CREATE PROCEDURE IF NOT EXISTS web50CiscoApTable(IN assetid INT)
   SELECT ApName AS `Access point`, ApMacAddress AS `Radio MAC`, EthernetMac AS `Ethernet MAC`, ApLocation AS `Location`, ClientCount AS `Clients`,
          LastChanged AS `Last changed` FROM tblSNMPCiscoAP WHERE AssetID = assetid ORDER BY ApName;
@@ -934,6 +934,11 @@ ALTER TABLE tsysCredentials ADD COLUMN IF NOT EXISTS ApiURL VARCHAR(1000) NULL;
 -- SVC-1: a switch's ARP table from its SNMP scan (IpScanner.SaveConnectedDeviceArpTable, FillArpRow; connected device discovery only)
 CREATE TABLE IF NOT EXISTS tblSNMPArp (AssetID INT NOT NULL, IfIndex INT NOT NULL, IpAddress VARCHAR(50) NOT NULL, MacAddress VARCHAR(20) NULL,
   ArpType INT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, IfIndex, IpAddress));
+CREATE PROCEDURE IF NOT EXISTS web50ArpTable(IN assetid INT)
+  SELECT coalesce(i.ifName, i.IfDescription) AS `Interface`, r.IpAddress AS `IP address`, r.MacAddress AS `MAC address`,
+         CASE r.ArpType WHEN 1 THEN 'other' WHEN 2 THEN 'invalid' WHEN 3 THEN 'dynamic' WHEN 4 THEN 'static' END AS `Type`, r.Lastchanged AS `Last changed`
+  FROM tblSNMPArp r LEFT JOIN tblSNMPInfo i ON i.AssetID = r.AssetID AND i.IfIndex = r.IfIndex WHERE r.AssetID = assetid ORDER BY r.IfIndex, r.IpAddress;
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50ArpTable', 'ARP table');
 -- SVC-2: a switch's ports and the devices learned on them as the IP scan saves them (IpScanner.SaveInterfaceRows): the port's default
 -- gateway, its VLANs joined up to 2048 characters, whether a learned device was online in the last scan (older ones are kept offline)
 ALTER TABLE tblSNMPInfo ADD COLUMN IF NOT EXISTS DefaultGateway VARCHAR(50) NULL, MODIFY Vlan VARCHAR(2048) NULL;
