@@ -164,7 +164,8 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string AssetUnique { get; set; }
     public string Bias { get; set; }
     public System.Collections.Generic.List<PrineMex.Domain.Scanning.CiscoAccessPoint> CiscoAccessPoints { get; set; }
-    public string CiscoName { get; set; }
+    // the model of a Cisco device (SnmpScanner.SetDefaultModel); empty, as Model, when its description names none
+    public string CiscoName { get; set; } = string.Empty;
     public System.Collections.Generic.List<PrineMex.Domain.Scanning.CiscoWirelessClient> CiscoWirelessClients { get; set; }
     public string ComputerSystemProductVersion { get; set; }
     public string Contact { get; set; } = string.Empty;
@@ -334,7 +335,6 @@ public partial class CiscoAccessPoint
 
 public partial class CiscoWirelessClient
 {
-    public object AccessPoint { get; set; }
     public object ApLocation { get; set; }
     public string ApMacAddress { get; set; }
     public object ApName { get; set; }
@@ -342,7 +342,6 @@ public partial class CiscoWirelessClient
     public int Channel { get; set; }
     public string IpAddress { get; set; }
     public string Ipv6Address { get; set; }
-    public object MacAddress { get; set; }
     public string RadioType { get; set; }
     public string Ssid { get; set; }
     public string Uptime { get; set; }
