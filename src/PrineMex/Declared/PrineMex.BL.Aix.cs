@@ -47,9 +47,6 @@ public partial class AssetJournalManager : PrineMex.IBL.Aix.IAssetJournalManager
 
 public partial class AssetManager : PrineMex.IBL.IAssetManager
 {
-    public bool ApplyMacVendorToAsset(PrineMex.Domain.Asset asset, object macAddress) => throw new NotImplementedException();
-    public System.Collections.Generic.List<PrineMex.Domain.Asset> BuildAssetsForBulkInsert(System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.ArpTableEntry> entries, Miletra.EF.Toolkit.IDbContext ctx, PrineMex.Domain.Enums.ScannedBy deviceDiscovery) => throw new NotImplementedException();
-    public void BulkInsertAssets(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToCreate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public PrineMex.Domain.Asset GetAsset(object assetIdNumeric, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
     // the asset's tblAssets row as it is stored (untracked), or null
     public PrineMex.Domain.Asset GetAssetAsNoTracking(object assetIdNumeric, PrineMex.DL.DatabaseContext databaseContext) => Row<PrineMex.Domain.Asset>("tblAssets", assetIdNumeric, databaseContext);
@@ -74,9 +71,6 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
             + (assetTypes.Count == 0 ? "" : " AND Assettype IN (" + string.Join(",", assetTypes.Select((_, i) => "@Type" + i)) + ")"), parameters.ToArray()).Rows;
         return rows.Cast<System.Data.DataRow>().Select(row => new PrineMex.Domain.Asset { Id = System.Convert.ToInt32(row["AssetID"]) }).ToList();
     }
-    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByAssetUniques(System.Collections.Generic.List<string> requestedAssetUniques, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
-    public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PrineMex.Domain.Asset>> GetAssetsByIpAddresses(object ipAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
-    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.Asset> GetAssetsByMacAddresses(object macAddresses, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     // when each section (tsysLastscan.CFGcode) of the asset was last scanned
     public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(object assetIdNumeric, PrineMex.DL.DatabaseContext dbCxt)
     {
@@ -85,10 +79,7 @@ public partial class AssetManager : PrineMex.IBL.IAssetManager
             "SELECT CFGcode, Lasttime FROM tsysLastscan WHERE AssetID = @AssetID AND Lasttime IS NOT NULL", db.NewDBParameter("@AssetID", assetIdNumeric));
         return rows.Rows.Cast<System.Data.DataRow>().ToDictionary(row => System.Convert.ToInt32(row["CFGcode"]), row => (dynamic)new PrineMex.Domain.SectionLastScan { LastScan = System.Convert.ToDateTime(row["Lasttime"]) });
     }
-    public void InsertAssetMacAddressesBulk(System.Collections.Generic.List<global::PrineMex.Domain.AssetMacAddress> enrichedMacs, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
     public bool IsScanNow(object assetIdNumeric, object waitDays, object mode, PrineMex.Logging.LogSection sECTION_WMIHYPERVLOGS, PrineMex.DL.DatabaseContext dbContext) => throw new NotImplementedException();
-    public void UpdateAndSaveBulk(System.Collections.Generic.List<PrineMex.Domain.Asset> assetsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
-    public void UpdateAssetCustomsBulk(System.Collections.Generic.List<PrineMex.Domain.AssetCustom> assetCustomsToUpdate, Miletra.EF.Toolkit.IDbContext ctx) => throw new NotImplementedException();
 }
 
 public partial class AssetServiceManager : PrineMex.IBL.Aix.IAssetServiceManager

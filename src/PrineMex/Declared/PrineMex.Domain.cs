@@ -12,7 +12,6 @@ public partial class Asset
     public bool AssetTypeLock { get; set; }
     public string AssetUnique { get; set; }
     public string BuildNumber { get; set; }
-    public string CreateAssetUnique() => throw new NotImplementedException();
     public string Domain { get; set; }
     public static string FormatMonitorAssetUnique(object keyManufacturer, object serialNumber) => throw new NotImplementedException();
     public dynamic FQDN { get; set; }

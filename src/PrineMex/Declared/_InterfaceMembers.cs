@@ -311,7 +311,6 @@ namespace PrineMex.BL.Aix
     public partial class AssetManager
     {
         public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => GetLastScannedTimes((object)@assetIdNumeric, (global::PrineMex.DL.DatabaseContext)@dbCxt);
-        public void InsertAssetMacAddressesBulk(object @enrichedMacs, global::Miletra.EF.Toolkit.IDbContext @ctx) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.BL.ChromeOs
