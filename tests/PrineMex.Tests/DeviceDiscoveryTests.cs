@@ -67,24 +67,28 @@ public class DeviceDiscoveryTests
     }
 
     [Fact]
-    public void A_mac_in_an_assets_mac_rows_moves_that_asset_and_a_mac_less_asset_at_the_ip_takes_the_mac_unless_its_unique_is_taken()
+    public void A_mac_in_an_assets_mac_rows_moves_that_asset_a_mac_less_asset_at_the_ip_takes_the_mac_unless_its_unique_is_taken_and_non_active_assets_and_svis_stay()
     {
         DeviceDiscoveryProcessingJob.ResetState();
         Sql(Db, "DELETE FROM tblAssets; DELETE FROM tblAssetCustom; DELETE FROM tblAssetMacAddress; DELETE FROM tsysRecognitionQueue;" +
-                // a computer with a second adapter; two devices the IP scan saved without a MAC; a guest keyed by a MAC it does not hold
+                // a computer with a second adapter; two devices the IP scan saved without a MAC; a guest keyed by a MAC it does not hold;
+                // a non-active device; a switch with its virtual interface's MAC
                 "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Assettype, Mac, Lastseen) VALUES (20, 'LAB\\\\pc20\\\\1', 'pc20', '192.0.2.60', -1, '00:1B:21:3A:4F:20', NOW())," +
-                "(21, '192.0.2.61\\\\1', 'dev21', '192.0.2.61', 0, NULL, NOW()), (22, '192.0.2.62\\\\1', 'dev22', '192.0.2.62', 0, NULL, NOW()), (23, '00:1B:21:3A:4F:22', 'guest', NULL, 0, NULL, NULL);" +
-                "INSERT INTO tblAssetCustom (AssetID, State) VALUES (20, 1), (21, 1), (22, 1), (23, 1);" +
-                "INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (20, '00:1B:21:3A:4F:20'), (20, '00:1B:21:3A:4F:2F')");
+                "(21, '192.0.2.61\\\\1', 'dev21', '192.0.2.61', 0, NULL, NOW()), (22, '192.0.2.62\\\\1', 'dev22', '192.0.2.62', 0, NULL, NOW()), (23, '00:1B:21:3A:4F:22', 'guest', NULL, 0, NULL, NULL)," +
+                "(24, '00:1B:21:3A:4F:24', 'old', '192.0.2.64', 0, '00:1B:21:3A:4F:24', NULL), (25, '192.0.2.1\\\\1', 'sw25', '192.0.2.1', 2, '00:1B:21:3A:4F:25', NULL);" +
+                "INSERT INTO tblAssetCustom (AssetID, State) VALUES (20, 1), (21, 1), (22, 1), (23, 1), (24, 2), (25, 1);" +
+                "INSERT INTO tblAssetMacAddress (AssetID, Mac, IsSvi) VALUES (20, '00:1B:21:3A:4F:20', 0), (20, '00:1B:21:3A:4F:2F', 0), (25, '00:1B:21:3A:4F:25', 0), (25, '00:1B:21:3A:4F:26', 1)");
 
-        Discover(("00:1B:21:3A:4F:2F", "192.0.2.65"), ("00:1B:21:3A:4F:21", "192.0.2.61"), ("00:1B:21:3A:4F:22", "192.0.2.62"));
+        Discover(("00:1B:21:3A:4F:2F", "192.0.2.65"), ("00:1B:21:3A:4F:21", "192.0.2.61"), ("00:1B:21:3A:4F:22", "192.0.2.62"),
+            ("00:1B:21:3A:4F:24", "192.0.2.74"), ("00:1B:21:3A:4F:26", "192.0.2.76"));
 
         // no asset is made of any of them
-        Assert.Equal("4", Sql(Db, "SELECT COUNT(*) FROM tblAssets"));
+        Assert.Equal("6", Sql(Db, "SELECT COUNT(*) FROM tblAssets"));
+        Assert.Equal("192.0.2.64\t192.0.2.1", Sql(Db, "SELECT (SELECT IPAddress FROM tblAssets WHERE AssetID = 24), (SELECT IPAddress FROM tblAssets WHERE AssetID = 25)"));
         // (the mysql client shows a backslash as two)
         Assert.Equal("20\tLAB\\\\pc20\\\\1\t00:1B:21:3A:4F:20\t192.0.2.65\n21\t00:1B:21:3A:4F:21\t00:1B:21:3A:4F:21\t192.0.2.61\n22\t192.0.2.62\\\\1\tNULL\t192.0.2.62",
             Sql(Db, "SELECT AssetID, AssetUnique, Mac, IPAddress FROM tblAssets WHERE AssetID < 23 ORDER BY AssetID"));
-        Assert.Equal("21\t00:1B:21:3A:4F:21\t" + (int)PrineMex.Domain.Enums.ScannedBy.DeviceDiscovery, Sql(Db, "SELECT AssetID, Mac, FoundByLastScanTypeBitmask FROM tblAssetMacAddress WHERE AssetID <> 20"));
+        Assert.Equal("21\t00:1B:21:3A:4F:21\t" + (int)PrineMex.Domain.Enums.ScannedBy.DeviceDiscovery, Sql(Db, "SELECT AssetID, Mac, FoundByLastScanTypeBitmask FROM tblAssetMacAddress WHERE AssetID NOT IN (20, 25)"));
         Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tsysRecognitionQueue"));
     }
 }
