@@ -21,6 +21,8 @@ namespace LS
             DefaultHtmlEscape = Html, HTML_WITHOUT_QUOTES = Html,
             // WR-5: the active clients widget writes a translation into an HTML attribute
             HtmlAttributeEncode = Html, htmlencoded = Html,
+            // WR-6: the helpdesk start page (213) writes translations into HTML and into a single-quoted script string
+            SafeHtml = Html, JavaScriptSafeHtml = JavascriptHTML,
         }
 
         public static string Do(string key) => Do(key, TranslationEncoding.None);

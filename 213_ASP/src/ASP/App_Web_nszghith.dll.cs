@@ -583,7 +583,7 @@ namespace ASP {
                 // The summary row holds the open count in column 1 and the closed count in column
                 // 0. When there are no rows, 0 is shown. A non-numeric cell makes int.Parse throw
                 // and the page fails to render.
-                __w.Write(((int)(((this.mytickets.AddedRows.Count > 0) ? int.Parse(this.mytickets.AddedRows[0][1]) : 0))));
+                __w.Write(((int)(((this.mytickets.AddedRows.Count > 0) ? int.Parse((string)this.mytickets.AddedRows[0][1]) : 0))));
                 __w.Write(")</td>\r\n                    </tr>\r\n                    <tr>\r\n                        <td><img alt=\"\" src=\"");
                 __w.Write(LS.General.PathPrefix());
                 __w.Write("images/tick.png\" width=\"16\" height=\"16\" align=\"absbottom\"/></td>\r\n                        <td><a href=\"");
@@ -593,7 +593,7 @@ namespace ASP {
                 __w.Write("</a></td>\r\n                        <td>(");
                 // Column 0 of the first summary row is the closed count. Keep this index in step
                 // with the open count above if the query's column order changes.
-                __w.Write(((int)(((this.mytickets.AddedRows.Count > 0) ? int.Parse(this.mytickets.AddedRows[0][0]) : 0))));
+                __w.Write(((int)(((this.mytickets.AddedRows.Count > 0) ? int.Parse((string)this.mytickets.AddedRows[0][0]) : 0))));
                 __w.Write(")</td>\r\n                    </tr>\r\n                    <tr>\r\n                        <td><img src=\"");
                 __w.Write(LS.General.PathPrefix());
                 __w.Write("images/layout--arrow.png\" width=\"16\" height=\"16\" align=\"absbottom\" alt=\"\"/></td>\r\n                        <td><a id=\"gototicket\" href=\"#\" title=\"");

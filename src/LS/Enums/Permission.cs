@@ -83,6 +83,8 @@ namespace LS.Enums
         ChangeConfiguration = Configuration, Templates = 4201, AddTemplates = Templates, ManageTeamSupport = 4202, ViewWindowAssetSensitiveInfo = 4203,
         ViewRemoteComputers = 4204, Undocumented_3 = 4205, CanManageProducts = 4206, AddUsers = 4207, AddModifyandDeleteUser = AddUsers,
         HelpdeskClient = 4208, ConfigHelpdesk = AdminAccess,
+        // WR-6: the helpdesk start page (213 helpdesk/Default.aspx) sends users who see every ticket to the ticket list
+        CanViewTickets = ViewAllTickets,
         // WR-13: scanning pages; the asset performance pages (Asset/Performance)
         RoleScanning = ScanAssets, CanSeeAssetPerformanceData = 2400,
         // WR-13: custom OID scanning (a scanning setting), the agent (LsAgent) groups and relay pages
