@@ -5,8 +5,14 @@ public partial class LinuxUser
 {
 }
 
+// the system record of the host's SMBIOS tool
 public partial class SmbiosCommandsSystemDto
 {
+    public string Manufacturer { get; set; }
+    public string Model { get; set; }
+    public string Version { get; set; }
+    public string Serial { get; set; }
+    public string Uuid { get; set; }
 }
 
 public partial class UserUidMinMaxDto

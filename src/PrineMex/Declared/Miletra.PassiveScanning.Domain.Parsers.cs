@@ -21,10 +21,6 @@ public partial class AzureAdScanning : Miletra.Scanning.Windows.AzureAd.IAzureAd
 {
 }
 
-public partial class BaseboardCommands : Miletra.IScanning.Linux.Commands.IBaseboardCommands
-{
-}
-
 public partial class BaseboardOrchestrator : Miletra.IScanning.Linux.Orchestrators.IBaseboardOrchestrator
 {
 }
@@ -119,10 +115,6 @@ public partial class EmailQueue : Miletra.PassiveScanning.Domain.Parsers.IEmailQ
 {
 }
 
-public partial class EnclosureCommands : Miletra.IScanning.Linux.Commands.IEnclosureCommands
-{
-}
-
 public partial class EnclosureOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IEnclosureOrchestrator
 {
 }
@@ -169,10 +161,6 @@ public partial class FirstRunHelper(PrineMex.BL.IScanConfig scanConfig) : PrineM
     }
 }
 
-public partial class GraphicsCardCommands : Miletra.IScanning.Linux.Commands.IGraphicsCardCommands
-{
-}
-
 public partial class GraphicsCardCommandsValidator : Miletra.PassiveScanning.Domain.Parsers.IGraphicsCardCommandsValidator
 {
 }
@@ -206,10 +194,6 @@ public partial class GrpcChannelFactory : PrineMex.IBL.Aix.IGrpcChannelFactory
 }
 
 public partial class HalCommandParsersCommon : Miletra.PassiveScanning.Domain.Parsers.IHalCommandParsersCommon
-{
-}
-
-public partial class HalCommandsCommon : Miletra.IScanning.Linux.Commands.Common.IHalCommandsCommon
 {
 }
 
@@ -718,19 +702,11 @@ public partial class MacScanningHelperFunctions : Miletra.PassiveScanning.Domain
 {
 }
 
-public partial class MemoryControllerCommands : Miletra.IScanning.Linux.Commands.IMemoryControllerCommands
-{
-}
-
 public partial class MemoryControllerOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IMemoryControllerOrchestrator
 {
 }
 
 public partial class MemoryControllerParser : Miletra.PassiveScanning.Domain.Parsers.IMemoryControllerParser
-{
-}
-
-public partial class MemoryDeviceCommands : Miletra.IScanning.Linux.Commands.IMemoryDeviceCommands
 {
 }
 
@@ -749,10 +725,6 @@ public partial class MemoryHelper : Miletra.Scanning.IMemoryHelper
         GC.Collect();
         GC.WaitForPendingFinalizers();
     }
-}
-
-public partial class MemoryModuleCommands : Miletra.IScanning.Linux.Commands.IMemoryModuleCommands
-{
 }
 
 public partial class MemoryModuleOrchestrator : Miletra.PassiveScanning.Domain.Parsers.IMemoryModuleOrchestrator
@@ -944,10 +916,6 @@ public partial class SoftwareOrchestrator : Miletra.PassiveScanning.Domain.Parse
 }
 
 public partial class SoftwareParser : Miletra.PassiveScanning.Domain.Parsers.ISoftwareParser
-{
-}
-
-public partial class SoundCardCommands : Miletra.IScanning.Linux.Commands.ISoundCardCommands
 {
 }
 

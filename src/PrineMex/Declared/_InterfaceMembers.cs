@@ -21,14 +21,6 @@
     }
 namespace Miletra.PassiveScanning.Domain.Parsers
 {
-    public partial class BaseboardCommands
-    {
-        public global::PrineMex.Domain.Linux.LinuxBaseboard GetBaseBoardWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosPath, bool @useSudo) => throw new NotImplementedException();
-        public global::PrineMex.Domain.Linux.LinuxBaseboard GetBaseBoardWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodePath, bool @useSudo) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
     public partial class BaseboardOrchestrator
     {
         public global::PrineMex.Domain.Linux.LinuxBaseboard GetBaseBoardInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @isSolaris, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo, global::System.Collections.Generic.List<global::Miletra.IScanning.Linux.Orchestrators.LinuxSectionInfo> @sectionInfos) => throw new NotImplementedException();
@@ -38,17 +30,7 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class BiosCommands
     {
-        public global::PrineMex.Domain.Linux.LinuxBios GetBiosWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosPath, bool @useSudo) => throw new NotImplementedException();
-        public global::PrineMex.Domain.Linux.LinuxBios GetBiosWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodePath, bool @useSudo) => throw new NotImplementedException();
         public global::PrineMex.Domain.Linux.LinuxBios GetAixBiosWithLsmcode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
-    public partial class EnclosureCommands
-    {
-        public global::PrineMex.Domain.Linux.LinuxEnclosure GetEnclosureWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosPath, bool @useSudo) => throw new NotImplementedException();
-        public global::PrineMex.Domain.Linux.LinuxEnclosure GetEnclosureWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodePath, bool @useSudo) => throw new NotImplementedException();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
@@ -71,24 +53,9 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
 {
-    public partial class GraphicsCardCommands
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxGraphicsCard> GetGraphicCardsWithLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxGraphicsCard> GetGraphicCardsWithPciconfLv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
     public partial class GroupCommands
     {
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxGroup> GetGroupsWithCatGroup(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
-    public partial class HalCommandsCommon
-    {
-        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
@@ -103,30 +70,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
     public partial class MachinfoCommandCommon
     {
         public string GetUsrContribBinMachinfoData(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
-    public partial class MemoryControllerCommands
-    {
-        public global::PrineMex.Domain.Linux.LinuxMemoryController GetMemoryControllerWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosPath, bool @useSudo) => throw new NotImplementedException();
-        public global::PrineMex.Domain.Linux.LinuxMemoryController GetMemoryControllerWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodePath, bool @useSudo) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
-    public partial class MemoryDeviceCommands
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxMemoryDevice> GetMemoryDeviceWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxMemoryDevice> GetMemoryDeviceWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
-    public partial class MemoryModuleCommands
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxMemoryModule> GetMemoryModuleWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxMemoryModule> GetMemoryModuleWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
@@ -147,25 +90,15 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class OpticalDriveCommands
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithHwinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithSbinHwinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithLshw(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxOpticalDrive> GetOpticalDrivesWithUdevadm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetMountPointForDevice(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @devicePath) => throw new NotImplementedException();
-        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetVendorWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
-        public string GetProductWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
-        public string GetPathWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
-        public string GetBusWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
-        public string GetMountWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @driveName) => throw new NotImplementedException();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class PciCardCommands
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPciCard> GetPciCardsWithLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPciCard> GetPciCardsWithPciconfLv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPciCard> GetAixPciCardsWithLsdev(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPciCard> GetPciCardsWithSbinLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
     }
@@ -174,15 +107,12 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class ProcessorCommands
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithSystctlHwNcpuHwModel(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetAixPhysicalProcessorsWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public int? GetAixSmtThreadsWithLsattr(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetPhysicalProcessorModelNameWithUsrSbinPsrinfoPv(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxProcessor> GetProcessorWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxProcessor> GetProcessorWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
@@ -198,8 +128,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
     public partial class SmbiosCommandsCommon
     {
         public string GetSmbiosData(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodepath, global::PrineMex.Domain.Linux.Enums.DmiType @type, bool @useSudo) => throw new NotImplementedException();
-        public string GetSmbiosPathWithCommandVSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
-        public string GetDmidecodePathWithCommandVDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
         public void CheckSmbiosPath(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @smbiosCommandPath, string @parameterForCheck, bool @useSudo) => throw new NotImplementedException();
     }
 }
@@ -211,29 +139,12 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
 {
-    public partial class SoundCardCommands
-    {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoundCard> GetSoundCardsWithLspciVm(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, bool @useSudo = false) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxSoundCard> GetSoundCardsWithLshw(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetParentWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @soundCardName) => throw new NotImplementedException();
-        public string GetCardWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @parentName) => throw new NotImplementedException();
-        public string GetVendorWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @parentName) => throw new NotImplementedException();
-    }
-}
-namespace Miletra.PassiveScanning.Domain.Parsers
-{
     public partial class SystemCommands
     {
-        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetSystemUdiFromHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetPcManufacturerWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
-        public string GetModelWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
         public string GetModelWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrSbinPrtdiagV(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetSerialWithHal(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @systemUdi) => throw new NotImplementedException();
         public string GetSerialWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
@@ -243,9 +154,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
         public string GetTotalMemoryWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetFirmwareWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetFirmwareWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithSmbios(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
-        public global::PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithDmidecode(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::PrineMex.Domain.Linux.SmbiosCommandsInfo @smbiosCommandsInfo) => throw new NotImplementedException();
-        public bool IsSudoAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public bool IsSudoUsable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
     }
 }
@@ -271,13 +179,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxLogicalVolume> GetLogicalVolumesWithLvs(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalVolume> GetPhysicalVolumesWithPvs(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxVolumeGroup> GetVolumeGroupsWithVgs(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public bool IsHalAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetTypeWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
-        public string GetSizeWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
-        public string GetMountedWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
-        public string GetPathWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
-        public string GetMountPointWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
-        public string GetLabelWithHalGetProperty(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @volumeName) => throw new NotImplementedException();
     }
 }
 namespace PrineMex.BL.Aix

@@ -13,4 +13,6 @@ public partial class SmbiosCommandsCommon
     public string GetSmbiosPathWithSbinSmbios(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Common.DmiDecode.SmbiosPathWithSbinSmbiosCommand, string>(dataSource);
     public string GetDmidecodePathWithUsrSbinDmidecode(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Common.DmiDecode.DmidecodePathWithUsrSbinDmidecodeCommand, string>(dataSource);
     public string GetDmidecodePathWithSbinDmidecode(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Common.DmiDecode.DmidecodePathWithSbinDmidecodeCommand, string>(dataSource);
+    public string GetSmbiosPathWithCommandVSmbios(IDataSource dataSource, bool useSudo = false) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Common.DmiDecode.SmbiosPathWithCommandVSmbiosCommand, string>(dataSource, useSudo);
+    public string GetDmidecodePathWithCommandVDmidecode(IDataSource dataSource, bool useSudo = false) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Common.DmiDecode.DmidecodePathWithCommandVDmidecodeCommand, string>(dataSource, useSudo);
 }

@@ -29,6 +29,20 @@ public partial class SystemCommands
     public string GetHostnameWithHostname(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.HostnameWithHostnameCommand, string>(dataSource);
     public long GetUptimeWithCatProcUptime(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.UptimeWithCatProcUptimeCommand, long>(dataSource);
     public long GetUptimeWithUptime(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.UptimeWithUptimeCommand, long>(dataSource);
+    public bool IsHalAvailable(IDataSource dataSource) => HalCommandsCommon.IsHalAvailableOn(dataSource);
+    public string GetSystemUdiFromHal(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.SystemUdiWithHalCommand, string>(dataSource);
+    public string GetPcManufacturerWithHal(IDataSource dataSource, string systemUdi) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.PcManufacturerWithHalCommand, string>(dataSource, false, systemUdi);
+    public string GetModelWithHal(IDataSource dataSource, string systemUdi) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.ModelWithHalCommand, string>(dataSource, false, systemUdi);
+    public string GetSerialWithHal(IDataSource dataSource, string systemUdi) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.SerialWithHalCommand, string>(dataSource, false, systemUdi);
+    public bool IsSudoAvailable(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Common.SudoTests.IsSudoAvailableCommand, bool>(dataSource);
+    public PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithSmbios(IDataSource dataSource, SmbiosCommandsInfo smbiosCommandsInfo)
+        => Map(UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.SystemInfoWithSmbiosCommand, sensor::Miletra.IT.Sensor.Unix.Dto.DmiDecodeCommandsSystemDto>(dataSource, smbiosCommandsInfo.UseSudo, smbiosCommandsInfo.SmbiosPath));
+    public PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithDmidecode(IDataSource dataSource, SmbiosCommandsInfo smbiosCommandsInfo)
+        => Map(UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.SystemInfoWithDmidecodeCommand, sensor::Miletra.IT.Sensor.Unix.Dto.DmiDecodeCommandsSystemDto>(dataSource, smbiosCommandsInfo.UseSudo, smbiosCommandsInfo.DmidecodePath));
+    private static PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto Map(sensor::Miletra.IT.Sensor.Unix.Dto.DmiDecodeCommandsSystemDto e) => e == null ? null : new()
+    {
+        Manufacturer = e.Manufacturer, Model = e.Model, Version = e.Version, Serial = e.Serial, Uuid = e.Uuid,
+    };
 
     public string GetOsReleaseWithCatEtcRelease(IDataSource dataSource, string versionFromCatEtcVersion)
         => WithVersion(UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.OsReleaseWithCatEtcReleaseCommand, string>(dataSource), versionFromCatEtcVersion);
