@@ -556,21 +556,26 @@ CREATE TABLE IF NOT EXISTS TsysPackageSchedule (
   AssetGroupID INT NULL, RetryTime INT NULL, RunMode INT NOT NULL DEFAULT 1, Creator VARCHAR(300) NULL
 );
 CREATE TABLE IF NOT EXISTS tsysPackageScheduleAssets (PackageScheduleID INT NOT NULL, AssetID INT NOT NULL, PRIMARY KEY (PackageScheduleID, AssetID));
--- ... and its other sections (LinuxScanningRepository.SaveLinuxInfo: graphics and PCI cards keyed by device, sound cards, optical drives, volumes)
+-- ... and its other sections (LinuxScanningRepository.SaveLinuxInfo: graphics and PCI cards keyed by device, sound cards, optical drives, volumes).
+-- Each tblLinux* table has a row key: the save writes an asset's rows back through DataTableUpdater, which deletes a row that is
+-- gone by its primary key (also the file systems, packages and interfaces of the web's tables)
+ALTER TABLE tblLinuxHardDisks ADD COLUMN IF NOT EXISTS HardDiskID INT NOT NULL AUTO_INCREMENT PRIMARY KEY FIRST;
+ALTER TABLE tblLinuxSoftware ADD COLUMN IF NOT EXISTS LinuxSoftwareID INT NOT NULL AUTO_INCREMENT PRIMARY KEY FIRST;
+ALTER TABLE tblLinuxNetworkDetection ADD COLUMN IF NOT EXISTS NetworkDetectionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY FIRST;
 CREATE TABLE IF NOT EXISTS tblLinuxGraphicsCards (
-  AssetID INT NOT NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL, SubsystemName VARCHAR(300) NULL,
+  CardID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Name VARCHAR(300) NULL, Manufacturer VARCHAR(300) NULL, SubsystemName VARCHAR(300) NULL,
   SubsystemManufacturer VARCHAR(300) NULL, Type VARCHAR(300) NULL, DeviceID VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxPciCards LIKE tblLinuxGraphicsCards;
 CREATE TABLE IF NOT EXISTS tblLinuxSoundCards (
-  AssetID INT NOT NULL, Card VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Parent VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+  SoundCardID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Card VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Parent VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxOpticalDrives (
-  AssetID INT NOT NULL, Vendor VARCHAR(300) NULL, Path VARCHAR(300) NULL, Product VARCHAR(300) NULL, Bus VARCHAR(300) NULL,
+  OpticalDriveID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Vendor VARCHAR(300) NULL, Path VARCHAR(300) NULL, Product VARCHAR(300) NULL, Bus VARCHAR(300) NULL,
   BusType VARCHAR(300) NULL, Mount VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxVolumes (
-  AssetID INT NOT NULL, Type VARCHAR(300) NULL, Size VARCHAR(300) NULL, Mounted VARCHAR(300) NULL, Path VARCHAR(300) NULL,
+  VolumeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Type VARCHAR(300) NULL, Size VARCHAR(300) NULL, Mounted VARCHAR(300) NULL, Path VARCHAR(300) NULL,
   MountPoint VARCHAR(300) NULL, Label VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 -- an asset's scan errors: per section (ScanErrorHandler, CFGname) and per type (DbLogging.LogAssetError), cleared before each scan's own
@@ -654,33 +659,33 @@ CREATE TABLE IF NOT EXISTS tblReliabilityRecord (
 -- row per item, its dictionary's keys naming the columns; memory modules keyed by socket, memory devices by locator). The keys the
 -- agent sends are not in the first commit: the columns are the fields the Unix sensor (224) reads from dmidecode for the same sections
 CREATE TABLE IF NOT EXISTS tblLinuxBios (
-  AssetID INT NOT NULL, Vendor VARCHAR(150) NULL, Version VARCHAR(150) NULL, ReleaseDate VARCHAR(150) NULL, Address VARCHAR(150) NULL,
+  BiosID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Vendor VARCHAR(150) NULL, Version VARCHAR(150) NULL, ReleaseDate VARCHAR(150) NULL, Address VARCHAR(150) NULL,
   RuntimeSize VARCHAR(150) NULL, RomSize VARCHAR(150) NULL, ReleaseDateUtc DATETIME NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxBaseBoard (
-  AssetID INT NOT NULL, Manufacturer VARCHAR(150) NULL, ProductName VARCHAR(150) NULL, Version VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL,
+  BaseBoardID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Manufacturer VARCHAR(150) NULL, ProductName VARCHAR(150) NULL, Version VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL,
   LocationInChassis VARCHAR(150) NULL, Type VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxMemoryController (
-  AssetID INT NOT NULL, SupportedInterleave VARCHAR(150) NULL, CurrentInterleave VARCHAR(150) NULL, MaxMemoryModuleSize VARCHAR(150) NULL,
+  MemoryControllerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, SupportedInterleave VARCHAR(150) NULL, CurrentInterleave VARCHAR(150) NULL, MaxMemoryModuleSize VARCHAR(150) NULL,
   MaxTotalMemorySize VARCHAR(150) NULL, MemoryModuleVoltage VARCHAR(150) NULL, NumberOfSlots VARCHAR(150) NULL, SupportedSpeeds VARCHAR(300) NULL,
   SupportedMemTypes VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxEnclosure (
-  AssetID INT NOT NULL, Manufacturer VARCHAR(150) NULL, Type VARCHAR(150) NULL, Version VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL,
+  EnclosureID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Manufacturer VARCHAR(150) NULL, Type VARCHAR(150) NULL, Version VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL,
   AssetTag VARCHAR(150) NULL, `Lock` VARCHAR(150) NULL, SecurityStatus VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxMemoryModules (
-  AssetID INT NOT NULL, Socket VARCHAR(150) NULL, BankConnections VARCHAR(150) NULL, CurrentSpeed VARCHAR(150) NULL, Type VARCHAR(150) NULL,
+  MemoryModuleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Socket VARCHAR(150) NULL, BankConnections VARCHAR(150) NULL, CurrentSpeed VARCHAR(150) NULL, Type VARCHAR(150) NULL,
   InstalledSize VARCHAR(150) NULL, EnabledSize VARCHAR(150) NULL, ErrorStatus VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxMemoryDevices (
-  AssetID INT NOT NULL, Locator VARCHAR(150) NULL, BankLocator VARCHAR(150) NULL, Size VARCHAR(150) NULL, Type VARCHAR(150) NULL,
+  MemoryDeviceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Locator VARCHAR(150) NULL, BankLocator VARCHAR(150) NULL, Size VARCHAR(150) NULL, Type VARCHAR(150) NULL,
   TypeDetail VARCHAR(150) NULL, Speed VARCHAR(150) NULL, FormFactor VARCHAR(150) NULL, TotalWidth VARCHAR(150) NULL, DataWidth VARCHAR(150) NULL,
   `Set` VARCHAR(150) NULL, Manufacturer VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblLinuxProcessors (
-  AssetID INT NOT NULL, Socket VARCHAR(150) NULL, Type VARCHAR(150) NULL, Family VARCHAR(150) NULL, Manufacturer VARCHAR(150) NULL,
+  ProcessorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Socket VARCHAR(150) NULL, Type VARCHAR(150) NULL, Family VARCHAR(150) NULL, Manufacturer VARCHAR(150) NULL,
   Id VARCHAR(150) NULL, Version VARCHAR(300) NULL, Voltage VARCHAR(150) NULL, ExternalClock VARCHAR(150) NULL, MaxSpeed VARCHAR(150) NULL,
   CurrentSpeed VARCHAR(150) NULL, Status VARCHAR(150) NULL, SerialNumber VARCHAR(150) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
 );

@@ -23,28 +23,9 @@ public class LinuxSshScanTests
 
     public LinuxSshScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
-    // as VmwareScanTests: the service's wiring on a database of this class
-    private static object Wire()
-    {
-        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
-        var config = Path.Combine(Path.GetTempPath(), $"prinemex-linux-{Guid.NewGuid():N}.config");
-        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
-        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
-        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
-        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
-        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
-        var services = new Microsoft.Extensions.DependencyInjection.ServiceCollection();
-        DiContainer.Initialize(services);
-        DiContainer.SetServiceProvider(Microsoft.Extensions.DependencyInjection.ServiceCollectionContainerBuilderExtensions.BuildServiceProvider(services));
-        ServiceStart.ScanConfig = DiContainer.GetInstance<PrineMex.Config.ScanConfiguration>();
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
-        // the licence cache the start builds (it finds no licence: the checks stay in force)
-        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
-        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-        return ServiceStart.ScanConfig;
-    }
+    // the service's wiring (SavePipelineTests') on a database of this class, as XenServerScanTests: the wiring first, so that its
+    // start does not point the service at its own database after this class's
+    private static object Wire() => SavePipelineTests.WireOwn(Db);
 
     /// <summary>The computer at 127.0.0.1 with one SSH credential (a tsysCredentials row of the SSH type, 3) of this password.</summary>
     private static ScanningAsset ScanSsh(int credId, string password)
@@ -77,10 +58,13 @@ public class LinuxSshScanTests
     }
 
     [Fact]
-    public void A_scan_of_127_0_0_1_logs_in_and_saves_the_system_packages_disks_and_interfaces()
+    public void A_scan_of_127_0_0_1_logs_in_and_saves_the_system_packages_disks_interfaces_and_hardware()
     {
-        // the computer as an earlier scan stored it (a new asset is created only past the licence check)
+        // the computer as an earlier scan stored it (a new asset is created only past the licence check), with a HAL volume and
+        // the BIOS an earlier scan found
         Sql(Db, $"DELETE FROM tblAssets WHERE AssetID = 70; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (70, 'linux-asset', 'linux', '127.0.0.1', {(int)AssetTypes.Linux})");
+        Sql(Db, "DELETE FROM tblLinuxVolumes WHERE AssetID = 70; INSERT INTO tblLinuxVolumes (AssetID, Type, Label) VALUES (70, 'ext4', 'earlier');" +
+                "DELETE FROM tblLinuxBios WHERE AssetID = 70; INSERT INTO tblLinuxBios (AssetID, Vendor, Version) VALUES (70, 'SeaBIOS', '1.16')");
         var asset = ScanSsh(71, "sensortest");
         Assert.True(asset.SSH);
         Assert.Empty(asset.AssetErrors);
@@ -96,6 +80,15 @@ public class LinuxSshScanTests
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxHardDisks WHERE AssetID = 70 AND MountedOn = '/'"));
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxNetworkDetection WHERE AssetID = 70 AND Name = 'lo' AND Ipv4 LIKE '127.0.0.1%'"));
         Assert.Matches(@"^[1-9]\d*\t[1-9]\d*\t\S", Sql(Db, "SELECT Memory, NrProcessors, Processor FROM tblAssets WHERE AssetID = 70"));
+        // the PCI cards as lspci lists them to the user (those with a subsystem device; this machine has no display or audio
+        // controller); no HAL here, so no volumes; the test user has no sudo, so dmidecode's sections are not read and the
+        // SMBIOS tables keep what the earlier scan found
+        var lspci = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lspci", "-vmmnn") { RedirectStandardOutput = true })!.StandardOutput.ReadToEnd();
+        var cards = Sql(Db, "SELECT DeviceID, Manufacturer, Type FROM tblLinuxPciCards WHERE AssetID = 70").Split('\n', StringSplitOptions.RemoveEmptyEntries);
+        Assert.NotEmpty(cards);
+        Assert.All(cards, c => Assert.All(c.Split('\t'), field => Assert.Contains(field, lspci)));
+        Assert.Equal("0\t0\t0", Sql(Db, "SELECT (SELECT COUNT(*) FROM tblLinuxVolumes WHERE AssetID = 70), (SELECT COUNT(*) FROM tblLinuxGraphicsCards WHERE AssetID = 70), (SELECT COUNT(*) FROM tblLinuxSoundCards WHERE AssetID = 70)"));
+        Assert.Equal("SeaBIOS\t1.16", Sql(Db, "SELECT Vendor, Version FROM tblLinuxBios WHERE AssetID = 70"));
         Assert.Equal("", Sql(Db, "SELECT Errortext FROM tblerrors WHERE AssetID = 70"));
     }
 

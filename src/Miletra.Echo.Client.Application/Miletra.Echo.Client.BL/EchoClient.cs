@@ -130,7 +130,10 @@ public class EchoClient : IEchoClient
     /// <summary>This computer's Linux scan, as the JSON EchoManager reads it.</summary>
     public string ScanLinux()
     {
-        var result = DeviceScanHelpers.ScanLinux(new LocalDataSource(), new SystemCommands(), new ProcessorCommands(), new SoftwareCommands(), new HardDiskCommands(), new NetworkDetectionCommands());
+        var result = DeviceScanHelpers.ScanLinux(new LocalDataSource(), new SystemCommands(), new ProcessorCommands(), new SoftwareCommands(), new HardDiskCommands(), new NetworkDetectionCommands(),
+            new LinuxHardwareCommands(new HalCommandsCommon(), new PciCardCommands(), new GraphicsCardCommands(), new SoundCardCommands(), new OpticalDriveCommands(),
+                new VolumeCommands(), new SmbiosCommandsCommon(), new BaseboardCommands(), new BiosCommands(), new EnclosureCommands(), new MemoryControllerCommands(),
+                new MemoryDeviceCommands(), new MemoryModuleCommands()));
         var json = JObject.FromObject(result);
         json["ScanResultType"] = (int)ScanResultType.Linux;
         json["LsAgentVersion"] = _settings.ClientVersion.ToString();

@@ -191,6 +191,20 @@ public partial class LinuxScanResult
     public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxHardDisk> HardDisks { get; set; }
     public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxNetworkDetection> NetworkDetection { get; set; }
     public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxSoftware> Software { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxPciCard> PciCards { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxGraphicsCard> GraphicsCards { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxSoundCard> SoundCards { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxOpticalDrive> OpticalDrives { get; set; }
+    // HAL's volumes, as the older layout keeps them (140 reads each of their properties on its own)
+    public global::System.Collections.Generic.List<LinuxVolumeInfo> Volumes { get; set; }
+    // the SMBIOS sections: null where the host's tool could not be run
+    public PrineMex.Domain.Linux.LinuxBaseboard Baseboard { get; set; }
+    public PrineMex.Domain.Linux.LinuxBios Bios { get; set; }
+    public PrineMex.Domain.Linux.LinuxEnclosure Enclosure { get; set; }
+    public PrineMex.Domain.Linux.LinuxMemoryController MemoryController { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxMemoryDevice> MemoryDevices { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxMemoryModule> MemoryModules { get; set; }
+    public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxProcessor> Processors { get; set; }
 }
 
 public partial class LinuxSMBiosInfoConverter : Newtonsoft.Json.JsonConverter
