@@ -93,6 +93,47 @@ public class LinuxSshScanTests
     }
 
     /// <summary>
+    /// The SMBIOS sections of an SSH scan where the user may run dmidecode with sudo (the test user may not, and this machine has no
+    /// DMI tables: the asset as ScanLinuxOverSsh leaves it, with the sections given, saved through ProcessAsset): saved under their
+    /// tables' columns, and the asset's processors counted from the populated SMBIOS sockets.
+    /// </summary>
+    [Fact]
+    public void A_scan_with_smbios_sections_saves_them_and_counts_the_populated_processor_sockets()
+    {
+        Sql(Db, $"DELETE FROM tblAssets WHERE AssetID = 76; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (76, 'linux-smbios', 'linux', '192.0.2.76', {(int)AssetTypes.Linux})");
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.AssetUnique = "linux-smbios";
+        asset.AssetType = AssetTypes.Linux;
+        asset.ScannedBy = ScannedBy.IpScan;
+        asset.IpAddress = "192.0.2.76";
+        asset.PortScanner = new PrineMex.Utilities.IpScanning.PortScanner(asset.IpAddress, 2);
+        asset.SSH = true;
+        PrineMex.Domain.Linux.LinuxProcessor Socket(string socket, string id, string status) => new() { Socket = socket, ID = id, Status = status, Manufacturer = id == null ? null : "Intel(R) Corporation", Version = new string('x', 200) };
+        asset.LinuxScanResult = new PrineMex.Domain.Mac.LinuxScanResult
+        {
+            System = new PrineMex.Domain.Mac.LinuxSystemInfo { NetworkNodeHostname = "smbios-host", KernelName = "Linux", TotalMemory = "2048 MB", CpuCount = 4 },
+            NetworkDetection = [new PrineMex.Domain.Linux.LinuxNetworkDetection { Name = "eth0", Ip4 = "192.0.2.76", Mac = "52:54:00:12:34:56" }],
+            Bios = new PrineMex.Domain.Linux.LinuxBios { Vendor = "SeaBIOS", Version = "1.16.2-debian-1.16.2-1", ReleaseDate = "04/01/2014", RomSize = "64 kB" },
+            Baseboard = new PrineMex.Domain.Linux.LinuxBaseboard { Manufacturer = "QEMU", ProductName = "Standard PC (Q35 + ICH9, 2009)" },
+            MemoryDevices = [new PrineMex.Domain.Linux.LinuxMemoryDevice { Locator = "DIMM 0", Size = "2 GB", Type = "RAM" }, new PrineMex.Domain.Linux.LinuxMemoryDevice { Locator = "DIMM 1" }],
+            Processors = [Socket("CPU 0", "A7 06 0A 00 FF FB 8B 1F", "Populated, Enabled"), Socket("CPU 1", "A7 06 0A 00 FF FB 8B 1F", "Populated, Enabled"), Socket("CPU 2", null, "Unpopulated")],
+        };
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+            new Dictionary<AssetField, AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+
+        Assert.Equal("76", asset.AssetID);
+        Assert.Equal("SeaBIOS\t1.16.2-debian-1.16.2-1\t04/01/2014\t64 kB\t2014-04-01", Sql(Db, "SELECT Vendor, Version, ReleaseDate, RomSize, DATE(ReleaseDateUtc) FROM tblLinuxBios WHERE AssetID = 76"));
+        Assert.Equal("QEMU\tStandard PC (Q35 + ICH9, 2009)", Sql(Db, "SELECT Manufacturer, ProductName FROM tblLinuxBaseBoard WHERE AssetID = 76"));
+        // a device with no value but its locator is kept (its locator is a value); a processor's version has the wider column
+        Assert.Equal("DIMM 0\t2 GB\nDIMM 1\tNULL", Sql(Db, "SELECT Locator, IFNULL(Size, 'NULL') FROM tblLinuxMemoryDevices WHERE AssetID = 76 ORDER BY Locator"));
+        Assert.Equal("CPU 0\tA7 06 0A 00 FF FB 8B 1F\t200\nCPU 1\tA7 06 0A 00 FF FB 8B 1F\t200\nCPU 2\tNULL\t200", Sql(Db, "SELECT Socket, IFNULL(Id, 'NULL'), LENGTH(Version) FROM tblLinuxProcessors WHERE AssetID = 76 ORDER BY Socket"));
+        Assert.Equal("2", Sql(Db, "SELECT NrProcessors FROM tblAssets WHERE AssetID = 76"));
+        Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tblLinuxEnclosure WHERE AssetID = 76"));
+    }
+
+    /// <summary>
     /// The rescan queue's performance scan of a Linux computer over SSH (AssetRescanService.PerformLinuxPerformanceScan →
     /// PerformanceCountersManager.Scan/Save). ScanAssetById returns at its licence check first, so this begins behind it, with
     /// the asset as ScanAssetById loads it and the counters a target asks for (CPU, memory, network read).
