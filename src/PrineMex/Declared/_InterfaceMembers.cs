@@ -38,16 +38,8 @@ namespace Miletra.PassiveScanning.Domain.Parsers
     public partial class FileInfoCommands
     {
         public global::PrineMex.Domain.Linux.LinuxFileInfo GetFileInfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<string> GetFolders(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
-        public global::System.Collections.Generic.List<string> GetExecutables(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<string> GetExecutablesInAIX(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
-        public string GetFileContent(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
-        public bool IsFileIsAvailable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
-        public string GetFileOwner(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
-        public string GetFileType(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
         public int? GetFileSize(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath, string @fileType) => throw new NotImplementedException();
-        public global::System.DateTime? GetFileLastAccessed(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
-        public global::System.DateTime? GetFileLastModified(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @filePath) => throw new NotImplementedException();
         public bool DoesPathExist(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @path) => throw new NotImplementedException();
     }
 }
@@ -78,12 +70,10 @@ namespace Miletra.PassiveScanning.Domain.Parsers
     {
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithSbinIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithUsrSbinIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public global::PrineMex.Domain.Linux.LinuxNetworkDetection GetNetworkInterfaceWithIfconfigAndInterfaceName(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @interfaceName) => throw new NotImplementedException();
         public string GetMacInfoWithUsrSbinArp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @ip) => throw new NotImplementedException();
         public string GetMacAddressWithUsrSbinArpAndIp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @deviceIpAddress) => throw new NotImplementedException();
         public bool GetAndMapDefaultGatewayWithIpRoute(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> @networkDetections) => throw new NotImplementedException();
         public bool GetAndMapDefaultGatewayWithNetstatRn(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> @networkDetections) => throw new NotImplementedException();
-        public string GetMacInfoWithNetstatINAI(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @interfaceName) => throw new NotImplementedException();
     }
 }
 namespace Miletra.PassiveScanning.Domain.Parsers
@@ -141,18 +131,14 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class SystemCommands
     {
-        public string GetModelWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrSbinPrtdiagV(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetModelWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetSerialWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetSerialWithDmidecodeSysSerialNumber(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @dmidecodeCommandPath) => throw new NotImplementedException();
-        public string GetTotalMemoryWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetTotalMemoryWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetTotalMemoryWithUsrContribBinMachinfo(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
-        public string GetFirmwareWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetFirmwareWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public bool IsSudoUsable(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
     }

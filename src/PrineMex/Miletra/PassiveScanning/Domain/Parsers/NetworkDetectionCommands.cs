@@ -17,6 +17,9 @@ public partial class NetworkDetectionCommands
     public string GetMacAddressWithSbinIfconfigAGrepOE(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Network.MacAddressWithSbinIfconfigAGrepOECommand, string>(dataSource);
     public string GetMacAddressWithSbinIfconfigAGrepE(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Network.MacAddressWithSbinIfconfigAGrepECommand, string>(dataSource);
     public string GetMacAddressWithNetstatIaGrepE(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Network.MacAddressWithNetstatIaGrepECommand, string>(dataSource);
+    public string GetMacInfoWithNetstatINAI(IDataSource dataSource, string interfaceName) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Network.MacInfoWithNetstatInaiCommand, string>(dataSource, false, interfaceName);
+    public LinuxNetworkDetection GetNetworkInterfaceWithIfconfigAndInterfaceName(IDataSource dataSource, string interfaceName)
+        => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Network.NetworkInterfaceWithIfconfigAndInterfaceNameCommand, NetworkAdapterEntry>(dataSource, false, interfaceName) is { } e ? Map(e) : null;
     private static LinuxNetworkDetection Map(NetworkAdapterEntry e) => new()
     {
         Name = e.Name, Mac = e.Mac, Mask = e.Mask, Broadcast = e.Broadcast, Gateway = e.Gateway, Ip4 = e.Ip4, Ip6 = e.Ip6, LinkEncap = e.LinkEncap, Scope = e.Scope,

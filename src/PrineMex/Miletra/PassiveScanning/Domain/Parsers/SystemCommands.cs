@@ -34,6 +34,12 @@ public partial class SystemCommands
     public string GetPcManufacturerWithHal(IDataSource dataSource, string systemUdi) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.PcManufacturerWithHalCommand, string>(dataSource, false, systemUdi);
     public string GetModelWithHal(IDataSource dataSource, string systemUdi) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.ModelWithHalCommand, string>(dataSource, false, systemUdi);
     public string GetSerialWithHal(IDataSource dataSource, string systemUdi) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.SerialWithHalCommand, string>(dataSource, false, systemUdi);
+    // Solaris' prtconf, as the sensor reads it
+    public string GetModelWithPrtconf(IDataSource dataSource) => Prtconf(dataSource)?.Model;
+    public string GetSerialWithPrtconf(IDataSource dataSource) => Prtconf(dataSource)?.Serial;
+    public string GetTotalMemoryWithPrtconf(IDataSource dataSource) => Prtconf(dataSource)?.TotalMemory;
+    public string GetFirmwareWithPrtconf(IDataSource dataSource) => Prtconf(dataSource)?.Firmware;
+    private static sensor::Miletra.IT.Sensor.Unix.Dto.SystemInfoDto Prtconf(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Common.Prtconf.PrtconfCommand, sensor::Miletra.IT.Sensor.Unix.Dto.SystemInfoDto>(dataSource);
     public bool IsSudoAvailable(IDataSource dataSource) => UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.Common.SudoTests.IsSudoAvailableCommand, bool>(dataSource);
     public PrineMex.Domain.Linux.Dto.SmbiosCommandsSystemDto GetSystemInfoWithSmbios(IDataSource dataSource, SmbiosCommandsInfo smbiosCommandsInfo)
         => Map(UnixCommandRunner.Run<sensor::Miletra.IT.Sensor.Unix.Commands.System.SystemInfoWithSmbiosCommand, sensor::Miletra.IT.Sensor.Unix.Dto.DmiDecodeCommandsSystemDto>(dataSource, smbiosCommandsInfo.UseSudo, smbiosCommandsInfo.SmbiosPath));
