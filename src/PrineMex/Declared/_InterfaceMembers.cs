@@ -97,7 +97,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
 {
     public partial class ProcessorCommands
     {
-        public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetPhysicalProcessorsWithUsrSbinPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxPhysicalProcessor> GetAixPhysicalProcessorsWithPrtconf(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public int? GetAixSmtThreadsWithLsattr(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
