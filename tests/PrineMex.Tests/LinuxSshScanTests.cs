@@ -134,6 +134,57 @@ public class LinuxSshScanTests
     }
 
     /// <summary>
+    /// The SSH scan's SMBIOS rule (ScanLinuxOverSsh on the session's data source): dmidecode, found on the user's path, is run with
+    /// sudo for each section only when sudo works for the user; without it no section is asked for. This machine has no DMI
+    /// tables, so the host is a scripted session answering with a QEMU guest's dmidecode output.
+    /// </summary>
+    [Fact]
+    public void The_ssh_scan_reads_the_smbios_sections_with_dmidecode_only_where_sudo_works()
+    {
+        Assert.NotNull(Wiring);
+        var withSudo = new ScriptedHost(sudo: true);
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        DeviceScanHelpers.ScanLinuxOverSsh(asset, withSudo);
+
+        var scan = asset.LinuxScanResult;
+        Assert.Equal(("SeaBIOS", "1.16.2-debian-1.16.2-1", "04/01/2014", "64 kB"), (scan.Bios.Vendor, scan.Bios.Version, scan.Bios.ReleaseDate, scan.Bios.RomSize));
+        Assert.Equal(("QEMU", "QEMU-0001"), (scan.System.Manufacturer, scan.System.Serial));
+        var dimm = Assert.Single(scan.MemoryDevices);
+        Assert.Equal(("DIMM 0", "2 GB", "RAM"), (dimm.Locator, dimm.Size, dimm.Type));
+        Assert.All(withSudo.Asked.Where(a => a.Command.StartsWith("/usr/sbin/dmidecode ")), a => Assert.True(a.Sudo));
+
+        var withoutSudo = new ScriptedHost(sudo: false);
+        DeviceScanHelpers.ScanLinuxOverSsh(asset, withoutSudo);
+        Assert.Null(asset.LinuxScanResult.Bios);
+        Assert.Null(asset.LinuxScanResult.MemoryDevices);
+        Assert.DoesNotContain(withoutSudo.Asked, a => a.Command.StartsWith("/usr/sbin/dmidecode "));
+    }
+
+    private sealed class ScriptedHost(bool sudo) : PrineMex.Utilities.DataSource.IDataSource
+    {
+        public readonly List<(string Command, bool Sudo)> Asked = [];
+
+        public (string Output, int? StatusCode) RunCommand(string command, bool asSudo)
+        {
+            Asked.Add((command, asSudo));
+            if (command == "sudo -n true") return ("", sudo ? 0 : 1);
+            if (command == "command -v dmidecode") return ("/usr/sbin/dmidecode\n", 0);
+            var dmi = command switch
+            {
+                "/usr/sbin/dmidecode --type 0" => "# dmidecode 3.4\nSMBIOS 2.8 present.\n\nHandle 0x0000, DMI type 0, 24 bytes\nBIOS Information\n\tVendor: SeaBIOS\n" +
+                                                 "\tVersion: 1.16.2-debian-1.16.2-1\n\tRelease Date: 04/01/2014\n\tAddress: 0xE8000\n\tRuntime Size: 96 kB\n\tROM Size: 64 kB\n",
+                "/usr/sbin/dmidecode -t 1" => "Handle 0x0100, DMI type 1, 27 bytes\nSystem Information\n\tManufacturer: QEMU\n\tProduct Name: Standard PC (Q35 + ICH9, 2009)\n" +
+                                             "\tVersion: pc-q35-8.2\n\tSerial Number: QEMU-0001\n",
+                "/usr/sbin/dmidecode -t 17" => "Handle 0x1100, DMI type 17, 40 bytes\nMemory Device\n\tArray Handle: 0x1000\n\tTotal Width: Unknown\n\tData Width: Unknown\n" +
+                                              "\tSize: 2 GB\n\tForm Factor: DIMM\n\tSet: None\n\tLocator: DIMM 0\n\tBank Locator: Not Specified\n\tType: RAM\n\tType Detail: Other\n" +
+                                              "\tSpeed: Unknown\n\tManufacturer: QEMU\n\tSerial Number: Not Specified\n",
+                _ => null,
+            };
+            return dmi != null && asSudo && sudo ? (dmi, 0) : ("", 127);
+        }
+    }
+
+    /// <summary>
     /// The rescan queue's performance scan of a Linux computer over SSH (AssetRescanService.PerformLinuxPerformanceScan →
     /// PerformanceCountersManager.Scan/Save). ScanAssetById returns at its licence check first, so this begins behind it, with
     /// the asset as ScanAssetById loads it and the counters a target asks for (CPU, memory, network read).
