@@ -151,6 +151,8 @@ public class LinuxSshScanTests
         Assert.Equal(("QEMU", "QEMU-0001"), (scan.System.Manufacturer, scan.System.Serial));
         var dimm = Assert.Single(scan.MemoryDevices);
         Assert.Equal(("DIMM 0", "2 GB", "RAM"), (dimm.Locator, dimm.Size, dimm.Type));
+        var cpu = Assert.Single(scan.Processors);
+        Assert.Equal(("CPU 0", "QEMU", "Populated, Enabled"), (cpu.Socket, cpu.Manufacturer, cpu.Status));
         Assert.All(withSudo.Asked.Where(a => a.Command.StartsWith("/usr/sbin/dmidecode ")), a => Assert.True(a.Sudo));
 
         var withoutSudo = new ScriptedHost(sudo: false);
@@ -178,6 +180,10 @@ public class LinuxSshScanTests
                 "/usr/sbin/dmidecode -t 17" => "Handle 0x1100, DMI type 17, 40 bytes\nMemory Device\n\tArray Handle: 0x1000\n\tTotal Width: Unknown\n\tData Width: Unknown\n" +
                                               "\tSize: 2 GB\n\tForm Factor: DIMM\n\tSet: None\n\tLocator: DIMM 0\n\tBank Locator: Not Specified\n\tType: RAM\n\tType Detail: Other\n" +
                                               "\tSpeed: Unknown\n\tManufacturer: QEMU\n\tSerial Number: Not Specified\n",
+                "/usr/sbin/dmidecode -t 4" => "Handle 0x0400, DMI type 4, 48 bytes\nProcessor Information\n\tSocket Designation: CPU 0\n\tType: Central Processor\n" +
+                                             "\tFamily: Other\n\tManufacturer: QEMU\n\tID: A7 06 0A 00 FF FB 8B 1F\n\tVersion: pc-q35-8.2\n\tVoltage: Unknown\n" +
+                                             "\tExternal Clock: Unknown\n\tMax Speed: 2000 MHz\n\tCurrent Speed: 2000 MHz\n\tStatus: Populated, Enabled\n" +
+                                             "\tSerial Number: Not Specified\n",
                 _ => null,
             };
             return dmi != null && asSudo && sudo ? (dmi, 0) : ("", 127);

@@ -32,12 +32,12 @@ namespace Miletra.IT.Sensor.Unix.Commands.Processor
         public override UnixBaseCommand? BaseCommand => UnixBaseCommand.DmiDecode;
 
         /// <summary>
-        /// The first parameter is the resolved dmidecode path; the type is appended as its
-        /// argument, e.g. "/usr/sbin/dmidecode 4".
+        /// The first parameter is the resolved dmidecode path; the type is asked for with -t,
+        /// e.g. "/usr/sbin/dmidecode -t 4" (a bare 4 is no option: dmidecode lists every type).
         /// </summary>
         public override string CommandBuilder(params string[] parameters)
         {
-            return $"{parameters.First()} {_processorDmiType}"; // Processor Dmi Type: 4
+            return $"{parameters.First()} -t {_processorDmiType}"; // Processor Dmi Type: 4
         }
 
         public override List<ProcessorEntry> Parse(string commandOutput)
