@@ -23,28 +23,9 @@ public class LinuxSshScanTests
 
     public LinuxSshScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
-    // as VmwareScanTests: the service's wiring on a database of this class
-    private static object Wire()
-    {
-        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
-        var config = Path.Combine(Path.GetTempPath(), $"prinemex-linux-{Guid.NewGuid():N}.config");
-        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
-        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
-        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
-        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
-        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
-        var services = new Microsoft.Extensions.DependencyInjection.ServiceCollection();
-        DiContainer.Initialize(services);
-        DiContainer.SetServiceProvider(Microsoft.Extensions.DependencyInjection.ServiceCollectionContainerBuilderExtensions.BuildServiceProvider(services));
-        ServiceStart.ScanConfig = DiContainer.GetInstance<PrineMex.Config.ScanConfiguration>();
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
-        // the licence cache the start builds (it finds no licence: the checks stay in force)
-        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
-        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-        return ServiceStart.ScanConfig;
-    }
+    // the service's wiring (SavePipelineTests') on a database of this class, as XenServerScanTests: the wiring first, so that its
+    // start does not point the service at its own database after this class's
+    private static object Wire() => SavePipelineTests.WireOwn(Db);
 
     /// <summary>The computer at 127.0.0.1 with one SSH credential (a tsysCredentials row of the SSH type, 3) of this password.</summary>
     private static ScanningAsset ScanSsh(int credId, string password)
@@ -77,10 +58,13 @@ public class LinuxSshScanTests
     }
 
     [Fact]
-    public void A_scan_of_127_0_0_1_logs_in_and_saves_the_system_packages_disks_and_interfaces()
+    public void A_scan_of_127_0_0_1_logs_in_and_saves_the_system_packages_disks_interfaces_and_hardware()
     {
-        // the computer as an earlier scan stored it (a new asset is created only past the licence check)
+        // the computer as an earlier scan stored it (a new asset is created only past the licence check), with a HAL volume and
+        // the BIOS an earlier scan found
         Sql(Db, $"DELETE FROM tblAssets WHERE AssetID = 70; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (70, 'linux-asset', 'linux', '127.0.0.1', {(int)AssetTypes.Linux})");
+        Sql(Db, "DELETE FROM tblLinuxVolumes WHERE AssetID = 70; INSERT INTO tblLinuxVolumes (AssetID, Type, Label) VALUES (70, 'ext4', 'earlier');" +
+                "DELETE FROM tblLinuxBios WHERE AssetID = 70; INSERT INTO tblLinuxBios (AssetID, Vendor, Version) VALUES (70, 'SeaBIOS', '1.16')");
         var asset = ScanSsh(71, "sensortest");
         Assert.True(asset.SSH);
         Assert.Empty(asset.AssetErrors);
@@ -96,7 +80,114 @@ public class LinuxSshScanTests
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxHardDisks WHERE AssetID = 70 AND MountedOn = '/'"));
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxNetworkDetection WHERE AssetID = 70 AND Name = 'lo' AND Ipv4 LIKE '127.0.0.1%'"));
         Assert.Matches(@"^[1-9]\d*\t[1-9]\d*\t\S", Sql(Db, "SELECT Memory, NrProcessors, Processor FROM tblAssets WHERE AssetID = 70"));
+        // the PCI cards as lspci lists them to the user (those with a subsystem device; this machine has no display or audio
+        // controller); no HAL here, so no volumes; the test user has no sudo, so dmidecode's sections are not read and the
+        // SMBIOS tables keep what the earlier scan found
+        var lspci = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lspci", "-vmmnn") { RedirectStandardOutput = true })!.StandardOutput.ReadToEnd();
+        var cards = Sql(Db, "SELECT DeviceID, Manufacturer, Type FROM tblLinuxPciCards WHERE AssetID = 70").Split('\n', StringSplitOptions.RemoveEmptyEntries);
+        Assert.NotEmpty(cards);
+        Assert.All(cards, c => Assert.All(c.Split('\t'), field => Assert.Contains(field, lspci)));
+        Assert.Equal("0\t0\t0", Sql(Db, "SELECT (SELECT COUNT(*) FROM tblLinuxVolumes WHERE AssetID = 70), (SELECT COUNT(*) FROM tblLinuxGraphicsCards WHERE AssetID = 70), (SELECT COUNT(*) FROM tblLinuxSoundCards WHERE AssetID = 70)"));
+        Assert.Equal("SeaBIOS\t1.16", Sql(Db, "SELECT Vendor, Version FROM tblLinuxBios WHERE AssetID = 70"));
         Assert.Equal("", Sql(Db, "SELECT Errortext FROM tblerrors WHERE AssetID = 70"));
+    }
+
+    /// <summary>
+    /// The SMBIOS sections of an SSH scan where the user may run dmidecode with sudo (the test user may not, and this machine has no
+    /// DMI tables: the asset as ScanLinuxOverSsh leaves it, with the sections given, saved through ProcessAsset): saved under their
+    /// tables' columns, and the asset's processors counted from the populated SMBIOS sockets.
+    /// </summary>
+    [Fact]
+    public void A_scan_with_smbios_sections_saves_them_and_counts_the_populated_processor_sockets()
+    {
+        Sql(Db, $"DELETE FROM tblAssets WHERE AssetID = 76; INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (76, 'linux-smbios', 'linux', '192.0.2.76', {(int)AssetTypes.Linux})");
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.AssetUnique = "linux-smbios";
+        asset.AssetType = AssetTypes.Linux;
+        asset.ScannedBy = ScannedBy.IpScan;
+        asset.IpAddress = "192.0.2.76";
+        asset.PortScanner = new PrineMex.Utilities.IpScanning.PortScanner(asset.IpAddress, 2);
+        asset.SSH = true;
+        PrineMex.Domain.Linux.LinuxProcessor Socket(string socket, string id, string status) => new() { Socket = socket, ID = id, Status = status, Manufacturer = id == null ? null : "Intel(R) Corporation", Version = new string('x', 200) };
+        asset.LinuxScanResult = new PrineMex.Domain.Mac.LinuxScanResult
+        {
+            System = new PrineMex.Domain.Mac.LinuxSystemInfo { NetworkNodeHostname = "smbios-host", KernelName = "Linux", TotalMemory = "2048 MB", CpuCount = 4 },
+            NetworkDetection = [new PrineMex.Domain.Linux.LinuxNetworkDetection { Name = "eth0", Ip4 = "192.0.2.76", Mac = "52:54:00:12:34:56" }],
+            Bios = new PrineMex.Domain.Linux.LinuxBios { Vendor = "SeaBIOS", Version = "1.16.2-debian-1.16.2-1", ReleaseDate = "04/01/2014", RomSize = "64 kB" },
+            Baseboard = new PrineMex.Domain.Linux.LinuxBaseboard { Manufacturer = "QEMU", ProductName = "Standard PC (Q35 + ICH9, 2009)" },
+            MemoryDevices = [new PrineMex.Domain.Linux.LinuxMemoryDevice { Locator = "DIMM 0", Size = "2 GB", Type = "RAM" }, new PrineMex.Domain.Linux.LinuxMemoryDevice { Locator = "DIMM 1" }],
+            Processors = [Socket("CPU 0", "A7 06 0A 00 FF FB 8B 1F", "Populated, Enabled"), Socket("CPU 1", "A7 06 0A 00 FF FB 8B 1F", "Populated, Enabled"), Socket("CPU 2", null, "Unpopulated")],
+        };
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+            new Dictionary<AssetField, AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+
+        Assert.Equal("76", asset.AssetID);
+        Assert.Equal("SeaBIOS\t1.16.2-debian-1.16.2-1\t04/01/2014\t64 kB\t2014-04-01", Sql(Db, "SELECT Vendor, Version, ReleaseDate, RomSize, DATE(ReleaseDateUtc) FROM tblLinuxBios WHERE AssetID = 76"));
+        Assert.Equal("QEMU\tStandard PC (Q35 + ICH9, 2009)", Sql(Db, "SELECT Manufacturer, ProductName FROM tblLinuxBaseBoard WHERE AssetID = 76"));
+        // a device with no value but its locator is kept (its locator is a value); a processor's version has the wider column
+        Assert.Equal("DIMM 0\t2 GB\nDIMM 1\tNULL", Sql(Db, "SELECT Locator, IFNULL(Size, 'NULL') FROM tblLinuxMemoryDevices WHERE AssetID = 76 ORDER BY Locator"));
+        Assert.Equal("CPU 0\tA7 06 0A 00 FF FB 8B 1F\t200\nCPU 1\tA7 06 0A 00 FF FB 8B 1F\t200\nCPU 2\tNULL\t200", Sql(Db, "SELECT Socket, IFNULL(Id, 'NULL'), LENGTH(Version) FROM tblLinuxProcessors WHERE AssetID = 76 ORDER BY Socket"));
+        Assert.Equal("2", Sql(Db, "SELECT NrProcessors FROM tblAssets WHERE AssetID = 76"));
+        Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tblLinuxEnclosure WHERE AssetID = 76"));
+    }
+
+    /// <summary>
+    /// The SSH scan's SMBIOS rule (ScanLinuxOverSsh on the session's data source): dmidecode, found on the user's path, is run with
+    /// sudo for each section only when sudo works for the user; without it no section is asked for. This machine has no DMI
+    /// tables, so the host is a scripted session answering with a QEMU guest's dmidecode output.
+    /// </summary>
+    [Fact]
+    public void The_ssh_scan_reads_the_smbios_sections_with_dmidecode_only_where_sudo_works()
+    {
+        Assert.NotNull(Wiring);
+        var withSudo = new ScriptedHost(sudo: true);
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        DeviceScanHelpers.ScanLinuxOverSsh(asset, withSudo);
+
+        var scan = asset.LinuxScanResult;
+        Assert.Equal(("SeaBIOS", "1.16.2-debian-1.16.2-1", "04/01/2014", "64 kB"), (scan.Bios.Vendor, scan.Bios.Version, scan.Bios.ReleaseDate, scan.Bios.RomSize));
+        Assert.Equal(("QEMU", "QEMU-0001"), (scan.System.Manufacturer, scan.System.Serial));
+        var dimm = Assert.Single(scan.MemoryDevices);
+        Assert.Equal(("DIMM 0", "2 GB", "RAM"), (dimm.Locator, dimm.Size, dimm.Type));
+        var cpu = Assert.Single(scan.Processors);
+        Assert.Equal(("CPU 0", "QEMU", "Populated, Enabled"), (cpu.Socket, cpu.Manufacturer, cpu.Status));
+        Assert.All(withSudo.Asked.Where(a => a.Command.StartsWith("/usr/sbin/dmidecode ")), a => Assert.True(a.Sudo));
+
+        var withoutSudo = new ScriptedHost(sudo: false);
+        DeviceScanHelpers.ScanLinuxOverSsh(asset, withoutSudo);
+        Assert.Null(asset.LinuxScanResult.Bios);
+        Assert.Null(asset.LinuxScanResult.MemoryDevices);
+        Assert.DoesNotContain(withoutSudo.Asked, a => a.Command.StartsWith("/usr/sbin/dmidecode "));
+    }
+
+    private sealed class ScriptedHost(bool sudo) : PrineMex.Utilities.DataSource.IDataSource
+    {
+        public readonly List<(string Command, bool Sudo)> Asked = [];
+
+        public (string Output, int? StatusCode) RunCommand(string command, bool asSudo)
+        {
+            Asked.Add((command, asSudo));
+            if (command == "sudo -n true") return ("", sudo ? 0 : 1);
+            if (command == "command -v dmidecode") return ("/usr/sbin/dmidecode\n", 0);
+            var dmi = command switch
+            {
+                "/usr/sbin/dmidecode --type 0" => "# dmidecode 3.4\nSMBIOS 2.8 present.\n\nHandle 0x0000, DMI type 0, 24 bytes\nBIOS Information\n\tVendor: SeaBIOS\n" +
+                                                 "\tVersion: 1.16.2-debian-1.16.2-1\n\tRelease Date: 04/01/2014\n\tAddress: 0xE8000\n\tRuntime Size: 96 kB\n\tROM Size: 64 kB\n",
+                "/usr/sbin/dmidecode -t 1" => "Handle 0x0100, DMI type 1, 27 bytes\nSystem Information\n\tManufacturer: QEMU\n\tProduct Name: Standard PC (Q35 + ICH9, 2009)\n" +
+                                             "\tVersion: pc-q35-8.2\n\tSerial Number: QEMU-0001\n",
+                "/usr/sbin/dmidecode -t 17" => "Handle 0x1100, DMI type 17, 40 bytes\nMemory Device\n\tArray Handle: 0x1000\n\tTotal Width: Unknown\n\tData Width: Unknown\n" +
+                                              "\tSize: 2 GB\n\tForm Factor: DIMM\n\tSet: None\n\tLocator: DIMM 0\n\tBank Locator: Not Specified\n\tType: RAM\n\tType Detail: Other\n" +
+                                              "\tSpeed: Unknown\n\tManufacturer: QEMU\n\tSerial Number: Not Specified\n",
+                "/usr/sbin/dmidecode -t 4" => "Handle 0x0400, DMI type 4, 48 bytes\nProcessor Information\n\tSocket Designation: CPU 0\n\tType: Central Processor\n" +
+                                             "\tFamily: Other\n\tManufacturer: QEMU\n\tID: A7 06 0A 00 FF FB 8B 1F\n\tVersion: pc-q35-8.2\n\tVoltage: Unknown\n" +
+                                             "\tExternal Clock: Unknown\n\tMax Speed: 2000 MHz\n\tCurrent Speed: 2000 MHz\n\tStatus: Populated, Enabled\n" +
+                                             "\tSerial Number: Not Specified\n",
+                _ => null,
+            };
+            return dmi != null && asSudo && sudo ? (dmi, 0) : ("", 127);
+        }
     }
 
     /// <summary>
