@@ -148,6 +148,7 @@ suffix "dc=miletra,dc=test"
 rootdn "cn=admin,dc=miletra,dc=test"
 directory $LDAPDIR/db
 overlay memberof
+access to attrs=userPassword by anonymous auth by * none
 access to * by users read by * none
 CONF
 printf 'dn:\nconfigurationNamingContext: cn=Configuration,dc=miletra,dc=test\n' > $LDAPDIR/rootdse.ldif
@@ -350,6 +351,14 @@ member: cn=ghost,cn=Users,dc=miletra,dc=test
     printf '%s' "$mods" | sudo -u openldap slapmodify -c -q -f $LDAPDIR/slapd.conf >/dev/null 2>&1 || true
 fi
 
+# The users' passwords for a simple bind (a domain controller takes the account's password on either bind): aduser the one of
+# its Kerberos principal, carol her own (she has no principal); bob is disabled, so he has none.
+if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(&(cn=carol)(userPassword=*))' 2>/dev/null | grep -q '^dn:'; then
+    slapd_stop
+    printf 'dn: cn=%s,cn=Users,dc=miletra,dc=test\nchangetype: modify\nreplace: userPassword\nuserPassword: %s\n\n' \
+        aduser "$(slappasswd -s adpass)" carol "$(slappasswd -s carolpass)" | sudo -u openldap slapmodify -q -f $LDAPDIR/slapd.conf >/dev/null
+fi
+
 if ! { [ -f $LDAPDIR/slapd.pid ] && kill -0 "$(cat $LDAPDIR/slapd.pid)" 2>/dev/null; }; then
     service slapd stop >/dev/null 2>&1 || true   # Debian's own instance, if its package started one
     KRB5_KTNAME=$KEYDIR/ldap.keytab slapd -h "ldap://127.0.0.1:389/" -f $LDAPDIR/slapd.conf -u openldap -g openldap
@@ -360,3 +369,104 @@ for _ in $(seq 1 50); do
 done
 ss -ltn 'sport = :389' | grep -q 127.0.0.1:389 || { echo "slapd did not start" >&2; exit 1; }
 echo "slapd ready on 127.0.0.1:389 (dc=miletra,dc=test; Kerberos realm $REALM, user aduser)"
+
+# --- The domain controller's address and bind names, for the web console's Windows login (LS.WS.Login.WindowsLogonValid: Mono's
+#     LDAP client binds simply as DOMAIN\name to LDAP://DOMAIN). The NetBIOS name resolves to 127.0.0.2 (a line in /etc/hosts, as
+#     the domain's DNS gives its controller). slapd takes only a DN as a bind name and refuses any other ("invalid DN") before an
+#     overlay (rwm's bindDN rewrite included) sees it, so a relay there hands a simple bind as MILETRA\name or name@miletra.test
+#     on to slapd as cn=name,cn=Users,dc=miletra,dc=test and passes everything else as it comes (a connection after a SASL bind or
+#     StartTLS whole); slapd checks the password and answers.
+RELAY_ADDR=127.0.0.2
+grep -qE "^$RELAY_ADDR[[:space:]]+MILETRA([[:space:]]|$)" /etc/hosts || echo "$RELAY_ADDR MILETRA miletra.test" >> /etc/hosts
+cat > $LDAPDIR/bindrelay.py <<'RELAY'
+import asyncio, sys
+
+LISTEN, SLAPD, NETBIOS, DNSDOMAIN, USERS = sys.argv[1], "127.0.0.1", "MILETRA", "miletra.test", "cn=Users,dc=miletra,dc=test"
+
+def enc(tag, body):
+    n = len(body)
+    size = bytes([n]) if n < 0x80 else bytes([0x80 | ((n.bit_length() + 7) // 8)]) + n.to_bytes((n.bit_length() + 7) // 8, "big")
+    return bytes([tag]) + size + body
+
+def tlv(buf, i):
+    tag, n, i = buf[i], buf[i + 1], i + 2
+    if n & 0x80:
+        k = n & 0x7F
+        n, i = int.from_bytes(buf[i:i + k], "big"), i + k
+    return tag, i, i + n
+
+def user_dn(name):
+    if "\\" in name:
+        domain, user = name.split("\\", 1)
+        ok = domain.upper() in (NETBIOS, DNSDOMAIN.upper())
+    elif "@" in name:
+        user, domain = name.rsplit("@", 1)
+        ok = domain.lower() in (DNSDOMAIN, NETBIOS.lower())
+    else:
+        return None
+    return "cn=%s,%s" % (user, USERS) if ok and user and not any(c in user for c in ',+"\\<>;=#') else None
+
+def rewrite(msg):
+    """The message to send on, and whether the rest of the connection passes as it comes."""
+    _, s, e = tlv(msg, 0)
+    _, _, op = tlv(msg, s)
+    tag, os_, oe = tlv(msg, op)
+    if tag == 0x77:  # extended request (StartTLS)
+        return msg, True
+    if tag != 0x60:
+        return msg, False
+    _, _, v = tlv(msg, os_)
+    _, ns, ne = tlv(msg, v)
+    if msg[ne] != 0x80:  # SASL
+        return msg, True
+    name = msg[ns:ne].decode("utf-8", "replace")
+    dn = user_dn(name)
+    if dn is None:
+        return msg, False
+    print("bind %s as %s" % (name, dn), flush=True)
+    bind = enc(0x60, msg[os_:v] + enc(0x04, dn.encode()) + msg[ne:oe])
+    return enc(0x30, msg[s:op] + bind + msg[oe:e]), False
+
+async def read_msg(reader):
+    head = await reader.readexactly(2)
+    ext = await reader.readexactly(head[1] & 0x7F) if head[1] & 0x80 else b""
+    return head + ext + await reader.readexactly(int.from_bytes(ext, "big") if ext else head[1])
+
+async def pipe(reader, writer, messages):
+    try:
+        while messages:
+            msg, raw = rewrite(await read_msg(reader))
+            writer.write(msg)
+            await writer.drain()
+            messages = not raw
+        while data := await reader.read(65536):
+            writer.write(data)
+            await writer.drain()
+    except (asyncio.IncompleteReadError, ConnectionError, IndexError):
+        pass
+    finally:
+        writer.close()
+
+async def client(creader, cwriter):
+    try:
+        sreader, swriter = await asyncio.open_connection(SLAPD, 389)
+    except OSError:
+        cwriter.close()
+        return
+    await asyncio.gather(pipe(creader, swriter, True), pipe(sreader, cwriter, False))
+
+async def main():
+    async with await asyncio.start_server(client, LISTEN, 389) as server:
+        await server.serve_forever()
+
+asyncio.run(main())
+RELAY
+if ! ss -ltn 'sport = :389' | grep -q "$RELAY_ADDR:389"; then
+    setsid python3 $LDAPDIR/bindrelay.py $RELAY_ADDR > $LDAPDIR/bindrelay.log 2>&1 < /dev/null &
+fi
+for _ in $(seq 1 50); do
+    ss -ltn 'sport = :389' | grep -q "$RELAY_ADDR:389" && break
+    sleep 0.2
+done
+ss -ltn 'sport = :389' | grep -q "$RELAY_ADDR:389" || { echo "the bind relay did not start" >&2; exit 1; }
+echo "domain controller MILETRA on $RELAY_ADDR:389 (simple binds as MILETRA\\name or name@miletra.test: aduser / adpass, carol / carolpass)"
