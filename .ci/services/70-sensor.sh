@@ -1,7 +1,8 @@
 #!/bin/bash
 # Peers of the IT sensor's tests (src/Miletra.IT.Sensor.*): Debian's OpenSSH server on 127.0.0.1:22 with a local
 # test user that logs in by password or by key; slapd on 127.0.0.1:389 with an AD-like directory behind a local
-# Kerberos realm (krb5-kdc) for the AD scanner's Negotiate (SASL/GSSAPI) bind. Idempotent; run as root.
+# Kerberos realm (krb5-kdc) for the AD scanner's Negotiate (SASL/GSSAPI) bind, and as the domain controller MILETRA (127.0.0.2)
+# for the web console's Windows login (a simple bind as MILETRA\name). Idempotent; run as root.
 #   user: sensortest / password sensortest; private key: /var/lib/miletra-sensor-test/id_rsa (PEM, no passphrase)
 set -euo pipefail
 
