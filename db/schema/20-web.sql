@@ -944,13 +944,25 @@ CREATE TABLE IF NOT EXISTS tblSqlLicensesDocs (
   FileName VARCHAR(300) NOT NULL DEFAULT '', Content LONGBLOB NULL, KEY (LicenseID)
 );
 -- the SQL Server instances a scan finds on an asset (the scanning service's SQLSERVER section, tblSqlServers, with the fields of its
--- SqlServer model; its save is not in the first commit, so nothing fills this table yet). The licence pages name an instance by its
--- release and edition (DisplayVersion and SkuName, trimmed)
+-- SqlServer model, saved by its SqlServerManager.SaveSqlServers; ClusterName: the failover cluster the instance runs on). The licence
+-- pages name an instance by its release and edition (DisplayVersion and SkuName, trimmed)
 CREATE TABLE IF NOT EXISTS tblSqlServers (
   SqlServerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, DisplayVersion VARCHAR(300) NULL, SkuName VARCHAR(300) NULL,
   ServiceName VARCHAR(300) NULL, InstanceName VARCHAR(300) NULL, InstanceId VARCHAR(300) NULL, Version VARCHAR(100) NULL, FileVersion VARCHAR(100) NULL,
   SpLevel INT NULL, IsWow64 INT NULL, LanguageName VARCHAR(100) NULL, InstallPath VARCHAR(500) NULL, DataPath VARCHAR(500) NULL,
-  Authentication INT NULL, IsClustered BOOLEAN NOT NULL DEFAULT 0, Lastchanged DATETIME NULL, KEY (AssetID)
+  Authentication INT NULL, IsClustered BOOLEAN NOT NULL DEFAULT 0, ClusterName VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID)
+);
+-- an instance's databases (sizes in KB), Windows services (start mode and state as the service manager numbers them) and cluster nodes
+CREATE TABLE IF NOT EXISTS tblSqlServerDatabases (
+  SqlServerDatabaseID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SqlServerID INT NOT NULL, Name VARCHAR(300) NULL, DataFilesSizeKb BIGINT NULL,
+  LogFilesSizeKb BIGINT NULL, LogFilesUsedSizeKb BIGINT NULL, KEY (SqlServerID)
+);
+CREATE TABLE IF NOT EXISTS tblSqlServerServices (
+  SqlServerServiceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SqlServerID INT NOT NULL, Name VARCHAR(300) NULL, StartupType INT NULL, State INT NULL,
+  KEY (SqlServerID)
+);
+CREATE TABLE IF NOT EXISTS tblSqlServerClusterNodes (
+  SqlServerClusterNodeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SqlServerID INT NOT NULL, Name VARCHAR(300) NULL, KEY (SqlServerID)
 );
 -- the instances of active assets each server row of a group takes
 CREATE OR REPLACE VIEW web50sqllicensedservers AS

@@ -369,7 +369,6 @@ public partial class SoftwareUniManager : PrineMex.IBL.Softwares.ISoftwareUniMan
 
 public partial class SqlServerManager : PrineMex.IBL.WindowsCluster.ISqlServerManager
 {
-    public void SaveSqlServers(System.Collections.Generic.List<PrineMex.Domain.SQL_Server.SqlServer> sqlServers, object assetIdNumeric, bool arg2, Miletra.EF.Toolkit.IDbContext dbContext) => throw new NotImplementedException();
     // SQL Server instances of the asset, where the licence allows SQL Server scanning (arg1); the licensed scan itself is not written yet
     public void ScanSqlServersOfAsset(object assetIdNumeric, object arg1, object omsWMI, object options, PrineMex.DL.DatabaseContext databaseContext)
     {

@@ -63,8 +63,13 @@ public partial class SQLCommands
     public System.Data.Common.DbCommand DBUpdateCommand { get; set; }
 }
 
+// a database of a SQL Server instance, the sizes of its data and log files in KB
 public partial class SqlServerDatabase
 {
+    public string Name { get; set; }
+    public long? DataFilesSizeKb { get; set; }
+    public long? LogFilesSizeKb { get; set; }
+    public long? LogFilesUsedSizeKb { get; set; }
 }
 
 public static partial class XmlCertificateDataExtractor

@@ -28,15 +28,21 @@ public partial class SqlDistributedLock : System.IDisposable
 
 public partial class SqlServerCluster
 {
-    public dynamic ClusterNodes { get; set; }
+    public string Name { get; set; }
+    public System.Collections.Generic.List<SqlServerClusterNode> ClusterNodes { get; set; } = new();
 }
 
 public partial class SqlServerClusterNode
 {
+    public string Name { get; set; }
 }
 
+// a Windows service of a SQL Server instance, start mode and state as the service manager numbers them
 public partial class SqlServerService
 {
+    public string Name { get; set; }
+    public int? StartupType { get; set; }
+    public int? State { get; set; }
 }
 
 public enum SqlServerEngines { Unknown, Windows, Linux, AzureSql }
