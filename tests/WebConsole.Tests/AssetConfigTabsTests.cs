@@ -281,8 +281,16 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         Assert.Equal(2, Regex.Matches(updates, "Cumulative Update").Count);
         Assert.DoesNotContain("explorer.exe", updates);
         Assert.True(updates.IndexOf("2024-01-12", StringComparison.Ordinal) < updates.IndexOf("2024-01-10", StringComparison.Ordinal));
-        // no SQL Server data is kept, and the licence check stands: the feature notice and no instance
+        // the SQL Server instances the scanning service keeps, with their services and databases (the licence check stands on the
+        // fields it gates)
         Assert.Contains("No SQL server information found", Tab("maindet=sqlserverinfo"));
+        fx.Site.Sql("INSERT INTO tblSqlServers (SqlServerID, AssetID, DisplayVersion, SkuName, ServiceName, Version) VALUES (31, 20, 'SQL Server 2019', 'Standard Edition', 'MSSQLSERVER', '15.0.4345.5');" +
+                    "INSERT INTO tblSqlServerServices (SqlServerID, Name, StartupType, State) VALUES (31, 'MSSQLSERVER', 2, 4);" +
+                    "INSERT INTO tblSqlServerDatabases (SqlServerID, Name, DataFilesSizeKb) VALUES (31, 'Sales', 10485760)");
+        var sql = Tab("maindet=sqlserverinfo");
+        Assert.Contains("Edition: SQL Server 2019 Standard Edition License: Standard Edition Service name: MSSQLSERVER", sql);
+        Assert.Contains("MSSQLSERVER 2 4", sql);
+        Assert.Contains("Sales 10,485,760", sql);
         // an asset without software
         Assert.Contains("No information found", Text(await admin.GetStringAsync(fx.Site.Url("softcomp.aspx?AssetID=21&maindet=software"))));
     }
