@@ -946,3 +946,7 @@ INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50ArpTable
 -- gateway, its VLANs joined up to 2048 characters, whether a learned device was online in the last scan (older ones are kept offline)
 ALTER TABLE tblSNMPInfo ADD COLUMN IF NOT EXISTS DefaultGateway VARCHAR(50) NULL, MODIFY Vlan VARCHAR(2048) NULL;
 ALTER TABLE tblSNMPAssetMac ADD COLUMN IF NOT EXISTS Online TINYINT(1) NOT NULL DEFAULT 1;
+-- AGENT: the names of the credentials of the asset's last scan attempt, last successful scan and last manual scan (ScannedCredentialsManager;
+-- the asset's scan time page shows them)
+ALTER TABLE tblAssets ADD COLUMN IF NOT EXISTS LasttriedCredentials VARCHAR(1000) NULL, ADD COLUMN IF NOT EXISTS LastseenCredentials VARCHAR(1000) NULL,
+  ADD COLUMN IF NOT EXISTS LasttriggeredCredentials VARCHAR(1000) NULL;

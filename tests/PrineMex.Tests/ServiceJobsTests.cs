@@ -103,6 +103,8 @@ public class ServiceJobsTests
             Assert.Equal("SN-lnx1\tDebian 12", Sql(Db + "_agent", "SELECT Serial, OSRelease FROM tblLinuxSystem WHERE AssetID = 7"));
             Assert.Equal("eth0\nlo", Sql(Db + "_agent", "SELECT Name FROM tblLinuxNetworkDetection WHERE AssetID = 7 ORDER BY Name"));
             Assert.Equal("1", Sql(Db + "_agent", "SELECT COUNT(*) FROM tblScanHistory WHERE AssetId = 7"));
+            // the scan's credential as the asset's scan time page names it
+            Assert.Equal("LsAgent\tLsAgent", await Eventually(Db + "_agent", "SELECT LasttriedCredentials, LastseenCredentials FROM tblAssets WHERE AssetID = 7", "LsAgent"));
             // a scan without a MAC takes over the MAC-less asset of its type at its IP
             Assert.Equal("lnx5", await Eventually(Db + "_agent", "SELECT AssetName FROM tblAssets WHERE AssetID = 11", "lnx5"));
             // a scan leaves only its own errors (none here)

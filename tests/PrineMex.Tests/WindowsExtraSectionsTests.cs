@@ -92,7 +92,8 @@ public class WindowsExtraSectionsTests
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblAssets WHERE AssetID = 110 AND LastPerformanceScan IS NOT NULL"));
         // the credential that connected is kept as the computer's own, first on its next scan
         Assert.Equal("2\t0", Sql(Db, "SELECT CredID, Priority FROM tsysUniqueWindowsCredentials WHERE AssetUnique LIKE 'WORKGROUP_WINLAB01%'"));
-        // the scanned credentials' save after it is unwritten (no table or page in the first commit keeps them)
-        if (error != null) Assert.Contains("SaveScannedCredentials", error.InnerException!.StackTrace);
+        // and named as the credential of the asset's last scan attempt and last successful scan (the scan time page's "Credential(s)")
+        Assert.Null(error);
+        Assert.Equal("lab admin\tlab admin\tNULL", Sql(Db, "SELECT LasttriedCredentials, LastseenCredentials, IFNULL(LasttriggeredCredentials, 'NULL') FROM tblAssets WHERE AssetID = 110"));
     }
 }

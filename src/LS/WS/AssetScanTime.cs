@@ -13,7 +13,7 @@ namespace LS.WS
         public static readonly HashSet<AssetType> AssetTypesToShowNotScannedFor = new HashSet<AssetType> { AssetType.Windows, AssetType.Linux, AssetType.Unix, AssetType.Mac };
 
         // What the scanning service and the cloud, MDM and sensor scans write, one column each as the page names it. The workgroup scan,
-        // LsPush and LsFallback times and versions and the credentials of a scan are kept nowhere in this database: null (shown "Never").
+        // LsPush and LsFallback times and versions are kept nowhere in this database: null (shown "Never").
         private const string AssetSql =
             "SELECT a.Assettype, a.Firstseen, a.Lastseen, a.Lasttried, a.Lasttriggered, a.LastScheduled AS lastscheduled, a.LastActiveScan AS lastactivescan, " +
             "a.LastIPScan AS lastipscan, a.LastAssetRadarScan, a.LastPerformanceScan, a.LastLsAgentDirect, a.LsAgentVersionDirect, a.LastLsAgentThroughRelay, " +
@@ -30,7 +30,7 @@ namespace LS.WS
             "CAST(NULL AS DATETIME) AS AzureAd, CAST(NULL AS DATETIME) AS VMwareWorkspaceOneUEM, CAST(NULL AS DATETIME) AS VmwareGuest, CAST(NULL AS DATETIME) AS VmwareEsxi, " +
             "CAST(NULL AS DATETIME) AS AwsInstance, CAST(NULL AS DATETIME) AS AwsContainer, CAST(NULL AS DATETIME) AS Azure, CAST(NULL AS DATETIME) AS Citrix, " +
             "CAST(NULL AS DATETIME) AS lastWorkgroupScan, CAST(NULL AS DATETIME) AS lastlspush, CAST(NULL AS CHAR) AS LsPushVersion, CAST(NULL AS DATETIME) AS LastLsFallBack, " +
-            "CAST(NULL AS CHAR) AS LastseenCredentials, CAST(NULL AS CHAR) AS LasttriedCredentials, CAST(NULL AS CHAR) AS LasttriggeredCredentials " +
+            "a.LastseenCredentials, a.LasttriedCredentials, a.LasttriggeredCredentials " +
             "FROM tblAssets a WHERE a.AssetID = @assetid";
 
         public static AssetScanTimeViewModel Load()

@@ -22,6 +22,4 @@ public partial class PrivacyManager : PrineMex.IBL.Privacy.IPrivacyManager
 
 public partial class ScannedCredentialsManager : PrineMex.IBL.Credentials.IScannedCredentialsManager
 {
-    public void SaveCustomScannedCredential(object myScanningAsset, object credentialsUsername, System.Data.IDbConnection sqlCon) => throw new NotImplementedException();
-    public void SaveScannedCredentials(object scanningAsset, System.Data.IDbConnection sqlConnection, PrineMex.Logging.LogSection aSSET_OS_WMI_RELEASEID) => throw new NotImplementedException();
 }

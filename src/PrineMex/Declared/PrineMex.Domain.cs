@@ -62,8 +62,9 @@ public static partial class Constants
 {
     public static string CertificatesSection { get; set; }
     public static object CloudAbbreviation { get; set; }
-    public static object LsAgentUser { get; set; }
-    public static object LsPushUser { get; set; }
+    // the names an agent or push scan's credential is kept under (ScannedCredentialsManager.SaveCustomScannedCredential)
+    public static object LsAgentUser { get; set; } = "LsAgent";
+    public static object LsPushUser { get; set; } = "LsPush";
     public static string MsStoreAppSection { get; set; }
     public static string PnpSignedDriversSection { get; set; }
     public static string PrinterDriversSection { get; set; }
