@@ -17,7 +17,7 @@ public class NotReachedPagesFixture : IDisposable
         Site.Sql("INSERT INTO tblAssetCustom (AssetID, Manufacturer) VALUES (1, 'Dell Inc.'), (2, 'Cisco')");
         Site.Sql("INSERT INTO tblerrors (AssetID, CFGname, Errortext, ErrorType, LastChanged) VALUES (1, 'Printers', 'RPC server <unavailable>', 0, '2026-12-18 09:01:00'), " +
                  "(1, '', 'Enable remote registry for faster scans', 13, '2026-12-18 09:02:00'), (2, 'SNMP', 'No answer', 0, '2026-12-18 09:03:00')");
-        Site.Sql("UPDATE tblAssets SET LastIPScan = '2026-12-17 22:00:00', LastLsAgentDirect = '2026-12-18 07:30:00', LsAgentVersionDirect = '11.2.0' WHERE AssetID = 1; " +
+        Site.Sql("UPDATE tblAssets SET LastIPScan = '2026-12-17 22:00:00', LastLsAgentDirect = '2026-12-18 07:30:00', LsAgentVersionDirect = '11.2.0', LastseenCredentials = 'lab admin', LasttriedCredentials = 'lab admin, old admin' WHERE AssetID = 1; " +
                  "INSERT INTO tblIndirectScan (AssetId, ScannedById, LastChanged) VALUES (1, 32768, '2026-12-16 06:00:00'); " +
                  "INSERT IGNORE INTO TsysWaittime (CFGCode, CFGname, Waitdays, Mode) VALUES (90, 'SOFTWARE', 0, 0), (91, 'PRINTERS', 7, 1); " +
                  "INSERT INTO tsysLastscan (AssetID, CFGcode, Lasttime, Scantime) VALUES (1, 90, '2026-12-18 09:00:30', 2.5)");
@@ -75,6 +75,8 @@ public class NotReachedPagesTests(NotReachedPagesFixture fx) : IClassFixture<Not
         var times = Text(await Get(admin, "Asset/AssetScanTime.aspx?AssetID=1"));
         Assert.Contains("IP range: &nbsp; 2026-12-17 22:00:00", times);
         Assert.Contains("SCCM: &nbsp; 2026-12-16 06:00:00", times);                        // an indirect scan
+        Assert.Matches(@"Last successful scan: &nbsp; 2026-12-18 09:00:00 &#9432; Credential\(s\): lab admin ", times);    // the credentials the scanning service names
+        Assert.Matches(@"Last scan attempt: &nbsp; 2026-12-18 09:00:00 &#9432; Credential\(s\): lab admin, old admin ", times);
         Assert.Contains("LsAgent directly via scan server: &nbsp; 2026-12-18 07:30:00 11.2.0", times);
         Assert.Matches("software Always &nbsp;&nbsp; 2026-12-18 09:00:30&nbsp; 2.50", times);
         Assert.Contains("printers Disabled", times);
