@@ -19,5 +19,4 @@ public partial interface IHyperVLogManager
     void RemoveOlderThanAndSave(int days, object thisServer, Miletra.EF.Toolkit.IDbContext dbContext);
     void SaveHyperVLogsOfAsset(PrineMex.Domain.HyperV.HyperVLogScanResult hyperVLogs, object assetIdNumeric, System.DateTime startDate, Miletra.EF.Toolkit.IDbContext dbContext);
     void ScanHyperVLogs(System.Collections.Generic.List<PrineMex.Domain.SystemCredential> credentials, PrineMex.Domain.Asset asset, System.DateTime databaseDateTime, PrineMex.DL.DatabaseContext dbContext);
-    void ScanHyperVLogs(object credentials, PrineMex.Domain.Asset asset, System.DateTime databaseDateTime, PrineMex.DL.DatabaseContext dbContext);
 }

@@ -57,9 +57,6 @@ public partial class HyperVLogManager
         }
     }
 
-    public void ScanHyperVLogs(object credentials, Asset asset, DateTime databaseDateTime, PrineMex.DL.DatabaseContext dbContext) =>
-        ScanHyperVLogs(((IEnumerable<object>)credentials).Cast<SystemCredential>().ToList(), asset, databaseDateTime, dbContext);
-
     /// <summary>The events of the sources (a WQL LIKE pattern) a Windows computer logged after the given time, as the event log section
     /// reads them (Win32_NTLogEvent).</summary>
     internal static List<WmiResultDictionary> ReadEvents(string address, List<SystemCredential> credentials, string sources, DateTime? after) =>
