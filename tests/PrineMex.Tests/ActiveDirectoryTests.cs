@@ -107,7 +107,7 @@ public class ActiveDirectoryTests
             {
                 const string rows = "SELECT s.LdapId, LdapStatus, COALESCE(LdapError, '-'), LdapsStatus, COALESCE(LdapsError, '-'), LastStatusCheck IS NOT NULL " +
                                     "FROM tsysLdapConfigurationServers s JOIN tsysLdapConfigurations c ON c.LdapId = s.LdapId WHERE c.Description <> '' ORDER BY s.LdapId";
-                var tested = await Eventually(() => Sql(Db + "_ldaptest", rows), "\n11\t2");
+                var tested = await Eventually(() => Sql(Db + "_ldaptest", rows), "\t1\t-\t1\n12"); // row 11 done: both protocols written
                 // LDAP binds with the service account's ticket; nothing listens for LDAPS on 636; a disabled protocol is not tested
                 Assert.Matches(@"^10\t1\t-\t2\t[^\t]+\t1\n11\t2\t[^\t]*MILETRA[^\t]*\t1\t-\t1\n12\t0\t-\t0\t-\t0$", tested);
                 // the "All domains" entry this server got at its start shows no status and stays untested
