@@ -78,7 +78,9 @@ CREATE TABLE IF NOT EXISTS tblAirWatchDevice (
 CREATE TABLE IF NOT EXISTS tblAirWatchUser (
   AirWatchUserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AirWatchOrganizationGroupId INT NULL
 );
-CREATE TABLE IF NOT EXISTS tblAirWatchOrganizationGroup (AirWatchOrganizationGroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+-- SVC-9: the organization groups the Workspace ONE UEM (AirWatch) scan saves (VMwareWorkspaceOneUemManager), one per group Id of the environment
+CREATE TABLE IF NOT EXISTS tblAirWatchOrganizationGroup (AirWatchOrganizationGroupId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OrganizationGroupId INT NULL,
+  Name VARCHAR(300) NULL, GroupId VARCHAR(300) NULL, LocationGroupType VARCHAR(100) NULL, Uuid VARCHAR(50) NULL, LastChanged DATETIME NULL, UNIQUE KEY (OrganizationGroupId));
 CREATE TABLE IF NOT EXISTS tblIntuneContainer (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE IF NOT EXISTS tblIntuneDevice (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

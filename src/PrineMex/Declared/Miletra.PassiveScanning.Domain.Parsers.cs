@@ -649,10 +649,6 @@ public partial interface IUserParser
 {
 }
 
-public partial interface IVMwareWorkspaceOneUemServiceAgent
-{
-}
-
 public partial interface IVolumeCommandsValidator
 {
 }
@@ -1007,10 +1003,6 @@ public partial class UserOrchestrator : Miletra.PassiveScanning.Domain.Parsers.I
 }
 
 public partial class UserParser : Miletra.PassiveScanning.Domain.Parsers.IUserParser
-{
-}
-
-public partial class VMwareWorkspaceOneUemServiceAgent : Miletra.PassiveScanning.Domain.Parsers.IVMwareWorkspaceOneUemServiceAgent
 {
 }
 

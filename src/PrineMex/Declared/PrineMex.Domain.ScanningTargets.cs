@@ -1,7 +1,8 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Domain.ScanningTargets;
 
-public partial class VMwareWorkspaceOneUemException : System.Exception
+// A Workspace ONE UEM (AirWatch) API call of a scan that failed: its message goes into the credential's line of the target's ErrorText
+public partial class VMwareWorkspaceOneUemException(string message) : System.Exception(message)
 {
 }
 
@@ -17,5 +18,5 @@ public partial class VMwareWorkspaceOneUemScanningTarget
 
 public partial class VMwareWorkspaceOneUemScanResult
 {
-    public dynamic OrganizationGroups { get; set; }
+    public System.Collections.Generic.List<PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemOrganizationGroup> OrganizationGroups { get; set; }
 }

@@ -235,13 +235,6 @@ namespace PrineMex.IDL.Lec
         public int GetLocationIdForIp(object @ipAddress) => ToNumber(@ipAddress) is uint ip && data.Find(l => l.Start <= ip && ip <= l.End) is var l && l.Id != 0 ? l.Id : -1;
     }
 }
-namespace PrineMex.SA.VMwareWorkspaceOneUem
-{
-    public partial class VMwareWorkspaceOneUemManager
-    {
-        public PrineMex.Utilities.HttpClient.CredentialCheckResult IsValidCredential(PrineMex.Domain.SystemCredential @systemCredential) => throw new NotImplementedException();
-    }
-}
 namespace PrineMex.Utilities.IpAddresses
 {
     public partial class IpAddressDataProvider

@@ -19,6 +19,7 @@ public partial class CredentialCheckSummary
         CredentialCheckResult.REQUEST_FAILED => "the request failed",
         CredentialCheckResult.METHOD_NOT_FOUND => "the API does not offer the method",
         CredentialCheckResult.CONNECTION_ERROR => "no connection",
+        CredentialCheckResult.INVALID_CREDENTIALS => "the API refused the credentials",
         _ => credentialCheckResult?.ToString()
     }));
 
