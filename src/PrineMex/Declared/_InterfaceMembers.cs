@@ -199,13 +199,6 @@ namespace PrineMex.BL.Aix
         public System.Collections.Generic.Dictionary<int, dynamic> GetLastScannedTimes(int @assetIdNumeric, global::Miletra.EF.Toolkit.IDbContext @dbCxt) => GetLastScannedTimes((object)@assetIdNumeric, (global::PrineMex.DL.DatabaseContext)@dbCxt);
     }
 }
-namespace PrineMex.BL.ChromeOs
-{
-    public partial class ChromeOsManager
-    {
-        public dynamic IsValidCredential(PrineMex.Domain.SystemCredential @systemCredential) => throw new NotImplementedException();
-    }
-}
 namespace PrineMex.BL.DriverScanning
 {
     public partial class DriverScanningManager

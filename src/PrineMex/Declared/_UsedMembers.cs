@@ -47,16 +47,6 @@ namespace PrineMex.Domain.Bonjour
         public global::System.Collections.Generic.List<string> Txt { get; set; }
     }
 }
-namespace PrineMex.Domain.ChromeOs
-{
-    partial class ChromeOs
-    {
-        public int AssetId { get; set; }
-        public string DeviceId { get; set; }
-        public string SerialNumber { get; set; }
-        public string Status { get; set; }
-    }
-}
 namespace PrineMex.Domain.DriverScanning
 {
     partial class WmiScanningTarget
