@@ -1,6 +1,6 @@
 // Stand-in for the two Google services the scanning service's Chrome OS scan (ChromeOsManager) calls, on http://127.0.0.1:
 // the OAuth token endpoint a service-account key's token_uri names (POST /token: a JWT bearer assertion, RS256, checked against
-// the public key of the key pair the stand-in is given, its audience and expiry; a wrong key gets Google's invalid_grant) and the
+// the public key of the key pair the stand-in is given, its audience (Google's token endpoint) and expiry; a wrong key gets Google's invalid_grant) and the
 // Admin SDK Directory API's Chrome OS device list (GET /admin/directory/v1/customer/my_customer/devices/chromeos: a token this
 // stand-in issued for a Chrome OS device scope, else 401/403; the devices of a JSON data file, read on each request, in pages of
 // maxResults (capped by the page size given) with nextPageToken).
@@ -90,7 +90,8 @@ public sealed class GoogleAdminStub : IDisposable
         if ((string?)header["alg"] != "RS256"
             || !_publicKey.VerifyData(Encoding.ASCII.GetBytes(parts[0] + "." + parts[1]), Base64Url(parts[2]), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1))
             return (400, Grant("Invalid JWT Signature."));
-        if ((string?)claims["aud"] != TokenUri.ToString())
+        // the audience Google's token endpoint takes (its own address; the client library names it whatever token_uri it posts to)
+        if ((string?)claims["aud"] is not ("https://oauth2.googleapis.com/token" or "https://www.googleapis.com/oauth2/v4/token") && (string?)claims["aud"] != TokenUri.ToString())
             return (400, Grant("Invalid JWT: audience is not the token endpoint."));
         if (DateTimeOffset.FromUnixTimeSeconds((long?)claims["exp"] ?? 0) < DateTimeOffset.UtcNow)
             return (400, Grant("Invalid JWT: Token must be a short-lived token (60 minutes) and in a reasonable timeframe."));

@@ -111,10 +111,10 @@ public class ChromeOsScanTests : IDisposable
             Sql(Db, "SELECT DeviceId, Status, OrgUnitPath, AnnotatedUser, OsVersion, BootMode, WillAutoRenew + 0, LastSync, SupportEndDate FROM tblChromeOs ORDER BY AssetID"));
         // the console's last user is the highest id: the API lists the most recent first
         Assert.Equal("alice@example.test", Sql(Db, "SELECT Email FROM tblChromeOsRecentUsers ORDER BY Id DESC LIMIT 1"));
-        Assert.Equal("/media/archive\t40112345088\t61203283968|322e3000\t43524f53\t1|2026-12-18\t5400000|2",
-            Sql(Db, "SELECT CONCAT((SELECT CONCAT_WS('\t', VolumeId, StorageFree, StorageTotal) FROM tblChromeOsVolumes), '|', " +
-                    "(SELECT CONCAT_WS('\t', Family, ManufacturerCode, ModelNumber) FROM tblChromeOsTpm), '|', " +
-                    "(SELECT CONCAT_WS('\t', `Date`, ActiveTime) FROM tblChromeOsActiveTimeRanges ORDER BY `Date` DESC LIMIT 1), '|', (SELECT COUNT(*) FROM tblScanHistory))"));
+        Assert.Equal("/media/archive 40112345088 61203283968|322e3000 43524f53 1|2026-12-18 5400000|2",
+            Sql(Db, "SELECT CONCAT((SELECT CONCAT_WS(' ', VolumeId, StorageFree, StorageTotal) FROM tblChromeOsVolumes), '|', " +
+                    "(SELECT CONCAT_WS(' ', Family, ManufacturerCode, ModelNumber) FROM tblChromeOsTpm), '|', " +
+                    "(SELECT CONCAT_WS(' ', `Date`, ActiveTime) FROM tblChromeOsActiveTimeRanges ORDER BY `Date` DESC LIMIT 1), '|', (SELECT COUNT(*) FROM tblScanHistory))"));
 
         // the second device is enabled again and updated; a new asset number is given to neither
         File.WriteAllText(_devices, File.ReadAllText(_devices).Replace("\"DISABLED\"", "\"ACTIVE\"").Replace("130.0.6723.126", "131.0.6778.191"));
