@@ -101,8 +101,8 @@ public class ManagementScope
     public void Connect()
     {
         if (Computer != null) return;
-        var computer = WmiComputer.Find(Host == "." ? Environment.MachineName : Host);
-        computer.CheckLogin(Host == "." ? null : Options);
+        var computer = WmiComputer.Find(Host);
+        if (Host != "." || WmiComputer.LocalFile == null) computer.CheckLogin(Host == "." ? null : Options);
         computer.Namespace(Namespace);
         Computer = computer;
     }

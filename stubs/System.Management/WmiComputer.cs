@@ -6,6 +6,9 @@
 // A scope path \\HOST\namespace reaches the computer whose Name (or its first label) or one of whose IPAddress is HOST; none
 // answers as an unreachable RPC server. Credentials given must be one of Logins (the user's domain part is ignored); none given
 // is the scanning service's own account, let in when the file's "AllowServiceAccount" is true.
+// The local computer (".", a scope without a host) is the file the environment variable MILETRA_WMI_LOCAL names when set (the
+// agent scanning its own computer: the process's own account, let in as WMI lets a local connection in); else the computer of
+// the folder named as this machine.
 using System.Runtime.InteropServices;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -20,8 +23,16 @@ internal sealed class WmiComputer
     public static string Folder =>
         Environment.GetEnvironmentVariable("MILETRA_WMI_DIR") is { Length: > 0 } dir ? dir : Path.Combine(AppContext.BaseDirectory, "wmi");
 
+    public static string LocalFile => Environment.GetEnvironmentVariable("MILETRA_WMI_LOCAL") is { Length: > 0 } file ? file : null;
+
     public static WmiComputer Find(string host)
     {
+        if (host == "." && LocalFile is { } local)
+        {
+            var data = JsonNode.Parse(File.ReadAllText(local), documentOptions: new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip })!.AsObject();
+            return new WmiComputer { Name = (string)data["Name"] ?? "", Data = data };
+        }
+        if (host == ".") host = Environment.MachineName;
         if (Directory.Exists(Folder))
             foreach (var file in Directory.GetFiles(Folder, "*.json"))
             {

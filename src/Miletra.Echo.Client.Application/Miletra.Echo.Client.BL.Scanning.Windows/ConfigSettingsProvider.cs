@@ -6,7 +6,7 @@ namespace Miletra.Echo.Client.BL.Scanning.Windows;
 /// and the agent's version.</summary>
 public class ConfigSettingsProvider
 {
-    public OperatingSystemFamily OperatingSystemFamily =>
+    public virtual OperatingSystemFamily OperatingSystemFamily =>
         System.OperatingSystem.IsWindows() ? OperatingSystemFamily.Windows : System.OperatingSystem.IsMacOS() ? OperatingSystemFamily.Mac : OperatingSystemFamily.Linux;
 
     public System.Version ClientVersion => typeof(ConfigSettingsProvider).Assembly.GetName().Version;

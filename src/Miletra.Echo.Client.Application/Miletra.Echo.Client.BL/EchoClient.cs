@@ -7,11 +7,15 @@
 // reads for an agent of this version (ComputerScanResult fields + LinuxScanResult). The Windows scan (WMI, drivers, certificates,
 // MS Store, firewall, sent as XML) and the Mac scan are not written: there the agent asks for its configuration only.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Management;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using Miletra.Echo.Client.BL.Helper;
 using Miletra.Echo.Client.BL.Scanning.Windows;
 using Miletra.Echo.Client.BL.Security;
@@ -28,6 +32,10 @@ using PrineMex.BL.Echo.Enums;
 using PrineMex.Domain.Mac;
 using PrineMex.Domain.Scanning;
 using PrineMex.Logging;
+using PrineMex.Utilities;
+using PrineMex.Utilities.BaseClasses;
+using PrineMex.Utilities.Wmi;
+using PrineMex.Utilities.Xml;
 using PrineMex.Utilities.Zipping;
 
 namespace Miletra.Echo.Client.BL;
@@ -109,7 +117,12 @@ public class EchoClient : IEchoClient
     /// taken when offered; when the next round is due (UTC).</summary>
     public DateTime RunRound(HttpClient http)
     {
-        var scan = _settings.OperatingSystemFamily == OperatingSystemFamily.Linux ? ZippingUtils.Compress(Encoding.UTF8.GetBytes(ScanLinux())) : null;
+        var scan = _settings.OperatingSystemFamily switch
+        {
+            OperatingSystemFamily.Linux => ZippingUtils.Compress(Encoding.UTF8.GetBytes(ScanLinux())),
+            OperatingSystemFamily.Windows => ZippingUtils.Compress(Encoding.UTF8.GetBytes(ScanWindows())),
+            _ => null,
+        };
         if (scan == null)
             Logger.Info($"The {_settings.OperatingSystemFamily} scan is not written: asking for the configuration only");
         using var response = Post(http, scan == null ? RequestAction.Config : RequestAction.Scan, scan);
@@ -141,6 +154,94 @@ public class EchoClient : IEchoClient
         Logger.Info($"Scanned {result.System?.NetworkNodeHostname}: {result.System?.OsRelease}, {result.NetworkDetection?.Count ?? 0} interfaces, {result.Software?.Count ?? 0} packages");
         return json.ToString(Newtonsoft.Json.Formatting.None);
     }
+
+    /// <summary>The Windows sections as WMI gives them (a section's items with their properties, the table columns of the service's
+    /// own WMI scan) and the uninstall keys' software, with the computer's own values at the top: the XML PushScanningService reads.</summary>
+    public string ScanWindows()
+    {
+        var wmi = new ManagementScope(@"root\cimv2");
+        wmi.Connect();
+        List<WmiResultDictionary> Query(string wmiClass) => WmiUtils.GetForwardOnlyObjectCollection($"SELECT * FROM {wmiClass}", wmi, WmiQueryTimeout.TotalSeconds);
+        var details = new XElement("Details");
+        var read = new Dictionary<string, List<WmiResultDictionary>>();
+        foreach (var (section, wmiClass) in WindowsSections)
+        {
+            try
+            {
+                read[section] = Query(wmiClass);
+                details.Add(new XElement(section, read[section].Select(item => new XElement("ITEM",
+                    item.Where(p => p.Value != null).Select(p => new XElement(p.Key, new XAttribute("value", WmiValue(p.Value))))))));
+            }
+            catch (Exception ex)
+            {
+                Logger.Warn($"{section} ({wmiClass}) not read: {ex.Message}");
+            }
+        }
+        details.Add(new XElement("SOFTWARE", ScanSoftware(wmi)));
+
+        string First(string section, string property) => read.TryGetValue(section, out var items) && items.FirstOrDefault()?.GetValueOrDefault(property) is { } value ? WmiValue(value) : null;
+        var nic = read.GetValueOrDefault("NETWORK", []).Where(n => n.GetValueOrDefault("IPEnabled") is true && n.GetValueOrDefault("IPAddress") is string[])
+            .SelectMany(n => ((string[])n["IPAddress"]).Where(ip => IPAddress.TryParse(ip, out var a) && a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork).Select(ip => (ip, mac: n.GetValueOrDefault("MACAddress") as string)))
+            .OrderBy(n => n.ip.StartsWith("127.")).FirstOrDefault();
+        var user = First("COMPSYSTEM", "UserName")?.Split('\\');
+        var name = First("COMPSYSTEM", "Name");
+        var domain = First("COMPSYSTEM", "Domain");
+        var osCode = First("OS", "Version") + (First("OS", "ProductType") is "2" or "3" ? "S" : "");
+        var root = new XElement("MILETRA",
+            Tag(XmlTags.SystemInfo, $"{domain}\\{name}"), Tag(XmlTags.Name, name), Tag(XmlTags.Domain, domain),
+            Tag(XmlTags.UserDomain, user?.Length == 2 ? user[0] : null), Tag(XmlTags.UserName, user?[^1]), Tag(XmlTags.IpAddress, nic.ip),
+            Tag(XmlTags.OSCaption, osCode), new XElement("OScode", new XAttribute("value", osCode)), Tag(XmlTags.WindowsServicePack, First("OS", "ServicePackMajorVersion")),
+            Tag(XmlTags.Description, First("OS", "Description")), Tag(XmlTags.PartOfDomain, First("COMPSYSTEM", "PartOfDomain")),
+            Tag(XmlTags.OSVersion, First("OS", "Version")), Tag(XmlTags.OSBuildNumber, First("OS", "BuildNumber")), Tag(XmlTags.FirstMac, nic.mac),
+            Tag(XmlTags.Model, First("COMPSYSTEM", "Model")), Tag(XmlTags.Manufacturer, First("COMPSYSTEM", "Manufacturer")),
+            Tag(XmlTags.SerialNumber, First("COMPSYSPROD", "IdentifyingNumber")), Tag(XmlTags.AssetType, AssetTypes.Windows.ToString()),
+            Tag(XmlTags.ScanVersion, _settings.ClientVersion.ToString()), Tag(XmlTags.Uptime, TryQuery(() => Query("Win32_PerfFormattedData_PerfOS_System").FirstOrDefault()?.GetValueOrDefault("SystemUpTime"))),
+            details);
+        Logger.Info($"Scanned {domain}\\{name}: {osCode}, {read.GetValueOrDefault("NETWORK")?.Count ?? 0} adapters, {details.Element("SOFTWARE")!.Elements().Count()} programs");
+        return new XDocument(new XDeclaration("1.0", "utf-8", null), root).ToString();
+    }
+
+    /// <summary>The sections of the Windows scan and the WMI class each is read from.</summary>
+    private static readonly (string Section, string WmiClass)[] WindowsSections =
+    [
+        ("COMPSYSTEM", "Win32_ComputerSystem"), ("COMPSYSPROD", "Win32_ComputerSystemProduct"), ("OS", "Win32_OperatingSystem"), ("BIOS", "Win32_BIOS"),
+        ("PROCESSOR", "Win32_Processor"), ("NETWORK", "Win32_NetworkAdapterConfiguration"), ("NETWORKADAPTER", "Win32_NetworkAdapter"),
+    ];
+
+    private static readonly TimeSpan WmiQueryTimeout = TimeSpan.FromMinutes(3);
+
+    /// <summary>The programs of the machine's uninstall keys (64-bit, then 32-bit), through the registry provider.</summary>
+    private static IEnumerable<XElement> ScanSoftware(ManagementScope wmi)
+    {
+        foreach (var (key, is32Bit) in new[] { (@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", "0"), (@"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall", "1") })
+        foreach (string program in TryQuery(() => WmiUtils.GetRegistryKeysWithWmi(key, wmi, null, RegHive.HKEY_LOCAL_MACHINE, false)) ?? [])
+        {
+            string Value(string valueName, bool isString = true) => WmiUtils.GetRegistryValueWithWmi($@"{key}\{program}", valueName, wmi, null, RegHive.HKEY_LOCAL_MACHINE, isString);
+            var softwareName = Value("DisplayName");
+            if (string.IsNullOrWhiteSpace(softwareName)) continue;
+            yield return new XElement("ITEM", new XElement("softwareName", new XAttribute("value", softwareName)),
+                new XElement("softwarePublisher", new XAttribute("value", Value("Publisher") ?? "")), new XElement("softwareVersion", new XAttribute("value", Value("DisplayVersion") ?? "")),
+                new XElement("InstallDate", new XAttribute("value", Value("InstallDate") ?? "")), new XElement("InstallLocation", new XAttribute("value", Value("InstallLocation") ?? "")),
+                new XElement("msi", new XAttribute("value", Value("WindowsInstaller", false) == "1" ? "1" : "0")), new XElement("is32bit", new XAttribute("value", is32Bit)));
+        }
+    }
+
+    private static T TryQuery<T>(Func<T> query)
+    {
+        try { return query(); }
+        catch (Exception ex) { Logger.Warn($"Not read: {ex.Message}"); return default; }
+    }
+
+    private static XElement Tag(XmlTags tag, object value) => value == null ? null : new XElement(tag.ToString(), new XAttribute("value", WmiValue(value)));
+
+    /// <summary>A WMI value as the service's XML reader takes it: a flag 1/0, a list comma-joined (as the WMI scan stores it).</summary>
+    private static string WmiValue(object value) => value switch
+    {
+        bool flag => flag ? "1" : "0",
+        Array list => PrineMex.SimpleUtils.ConvertArray(list, ","),
+        IFormattable number => number.ToString(null, CultureInfo.InvariantCulture),
+        _ => value.ToString(),
+    };
 
     private void Update(HttpClient http)
     {
