@@ -42,7 +42,7 @@ public class AgentRoundTests
     }
 
     /// <summary>The API's hand-over: the request's body to the handler, its answer back.</summary>
-    private sealed class LsAgentApi : HttpMessageHandler
+    internal sealed class LsAgentApi : HttpMessageHandler
     {
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
@@ -55,7 +55,7 @@ public class AgentRoundTests
     }
 
     /// <summary>The agent as its Program builds it, with its settings file in a folder of its own.</summary>
-    private static (EchoClient client, ScanConfig config, string ini) Agent(string iniText)
+    internal static (EchoClient client, ScanConfig config, string ini) Agent(string iniText, ConfigSettingsProvider? settings = null)
     {
         var ini = Path.Combine(Directory.CreateTempSubdirectory("lsagent").FullName, "LsAgent.ini");
         File.WriteAllText(ini, iniText);
@@ -63,7 +63,7 @@ public class AgentRoundTests
         var verifier = new InstallerSignatureVerifier();
         var client = new EchoClient(new CommunicationFactory(), new UpdateHelper(verifier), config, new IniFileManagerCore(ini), new FileSystem(),
             new DriverScanner(new WmiScanner()), new CertificateScanningService(new X509StoreFactory(), new CertificateScanner()), new MsStoreScanningManager(),
-            new ConfigSettingsProvider(), new FirewallManager(new MuiCacheManagerEmpty()), verifier);
+            settings ?? new ConfigSettingsProvider(), new FirewallManager(new MuiCacheManagerEmpty()), verifier);
         client.LoadSettings();
         return (client, config, ini);
     }

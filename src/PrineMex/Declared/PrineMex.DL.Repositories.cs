@@ -208,12 +208,13 @@ public partial class WebsiteAdGroupRepository : Miletra.EF.Toolkit.IRepository, 
 
 public partial class WindowsOsRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Base.IWindowsOsRepository
 {
-    // a new tsysOS row (an OS code the list did not have yet), saved at once
+    // a new tsysOS row (an OS code the list did not have yet), saved at once; a code the list has is left as it is (the caller's
+    // cache of written codes starts empty with each start, and two scans may add one code at once)
     public void AddAndSave(PrineMex.Utilities.Time.WindowsOs windowsOs, Miletra.EF.Toolkit.IDbContext dbContext)
     {
         var db = PrineMex.DL.Infrastructure.DB.Instance;
         db.ExecuteNonQuery(Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)dbContext).Database),
-            "INSERT INTO tsysOS (OScode, OSname, Image) VALUES (@OScode, @OSname, @Image)",
+            "INSERT INTO tsysOS (OScode, OSname, Image) SELECT @OScode, @OSname, @Image FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tsysOS WHERE OScode = @OScode)",
             db.NewDBParameter("@OScode", windowsOs.OsCode), db.NewDBParameter("@OSname", windowsOs.OsName ?? ""), db.NewDBParameter("@Image", windowsOs.Image ?? ""));
     }
 }

@@ -3,5 +3,6 @@ namespace PrineMex.Domain.Events;
 
 public static partial class DbTableColumns
 {
-    public static string TableNetwork_Index { get; set; }
+    // the adapter index column of tblNetwork (the column the primary IP read selects as [Index])
+    public static string TableNetwork_Index { get; set; } = "Index";
 }

@@ -60,17 +60,18 @@ public partial class AssetMacAddress
 
 public static partial class Constants
 {
-    public static string CertificatesSection { get; set; }
+    // the scan sections (tsysWaittime CFGname) the agent and push scans look up: the names the WMI scan checks the same sections by
+    public static string CertificatesSection { get; set; } = "CERTIFICATES";
     public static object CloudAbbreviation { get; set; }
     // the names an agent or push scan's credential is kept under (ScannedCredentialsManager.SaveCustomScannedCredential)
     public static object LsAgentUser { get; set; } = "LsAgent";
     public static object LsPushUser { get; set; } = "LsPush";
-    public static string MsStoreAppSection { get; set; }
-    public static string PnpSignedDriversSection { get; set; }
-    public static string PrinterDriversSection { get; set; }
+    public static string MsStoreAppSection { get; set; } = "SOFTWAREMSSTOREAPPS";
+    public static string PnpSignedDriversSection { get; set; } = "PNPSIGNEDDRIVERS";
+    public static string PrinterDriversSection { get; set; } = "PRINTERDRIVERS";
     public static object ServiceName { get; set; }
     public static string SnmpCiscoErrorMessage { get; set; }
-    public static string SystemDriversSection { get; set; }
+    public static string SystemDriversSection { get; set; } = "SYSTEMDRIVERS";
 }
 
 public static partial class GeneratedExtensions
