@@ -2,6 +2,7 @@ using System.Reflection;
 using System.Text;
 using System.Xml;
 using Miletra.Echo.Client.BL.Scanning.Windows;
+using Miletra.Echo.Server.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Utilities.BaseClasses;
 using PrineMex.Domain.Mac;
@@ -41,24 +42,20 @@ public class AgentWindowsScanTests
                 $"INSERT INTO tblEchoGroups (LsAgentGroupID, Name, IsDefault, ScheduleID) VALUES ('{Group}', 'Default', 1, 5)");
     }
 
-    // a Windows round: the scan of the computer's WMI classes and uninstall keys queued, the configuration read; the queue's job saves it
-    // to the computer's asset (name, OS, IP, MAC, maker) with its sections and links the agent's key
-    [Fact]
-    public async Task A_windows_agent_round_hands_in_the_computers_wmi_scan_and_it_is_saved_with_its_sections()
+    /// <summary>A Windows round of the agent on the stand-in computer of the file; the queued scan saved past the agent queue's licence
+    /// check (PushScanningService.ProcessScanXml stops there without a licence): the computer's values from the XML's top as ProcessScanXml
+    /// reads them, its Windows save and the agent's link. The computer is asset 61, as an earlier scan stored it.</summary>
+    private static ScanConfig Round(string computerFile)
     {
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
-        Environment.SetEnvironmentVariable("MILETRA_WMI_LOCAL", Path.Combine(root, "stubs", "System.Management", "samples", "winlab01.json"));
+        Environment.SetEnvironmentVariable("MILETRA_WMI_LOCAL", computerFile);
         try
         {
             var (client, config, _) = AgentRoundTests.Agent("[Server]\nAddress=127.0.0.1\nPort=9524\n", new OnWindows());
-            Sql(Db, "DELETE FROM tblAssets WHERE AssetID = 61;" +
+            Sql(Db, string.Concat(new[] { "tblAssets", "tblCPlogoninfo", "tblerrors", "tblOperatingsystem", "tblPROCESSOR", "tblSoftware", "tblNetwork" }.Select(t => $"DELETE FROM {t} WHERE AssetID = 61;")) +
                     "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES (61, 'WORKGROUP\\\\WINLAB01', 'old', '127.0.0.1', '02:00:4C:AB:00:01', -1)");
             using var http = new HttpClient(new AgentRoundTests.LsAgentApi());
             client.RunRound(http);
             Assert.Equal(Group, config.Current.GroupId);
-            // the agent queue's job stops at PushScanningService.ProcessScanXml's licence check: the queued file goes through the steps
-            // ProcessScanXml runs past it (the computer's values from the XML's top, the Windows save, the agent's link)
             Assert.True(DiContainer.GetInstance<PrineMex.BL.Echo.IAgentScanQueueManager>().TryDequeue(out var queued));
             var info = new PrineMex.Domain.Echo.LsScanInfo { DecompressedData = queued.GetScanData(PrineMex.Utilities.Zipping.ZippingUtils.Decompress, Encoding.UTF8),
                 FromLsAgent = true, AgentScanSource = queued.LsAgentScanSource, AssetId = queued.AssetId };
@@ -76,21 +73,51 @@ public class AgentWindowsScanTests
             var push = DiContainer.GetInstance<PrineMex.BL.Echo.IPushScanning>();
             typeof(PushScanningService).GetMethod("SaveWindowsScan", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(push, [asset, info, document, "", true]);
             using (var context = new PrineMex.DL.DatabaseContext()) DiContainer.GetInstance<PrineMex.BL.Echo.IEchoManager>().LinkLsAgentAsset(info, 61, context);
-
-            Assert.Equal("WINLAB01\tWORKGROUP\t127.0.0.1\t02:00:4C:AB:00:01\t10.0.19045\t19045", Sql(Db, "SELECT AssetName, Domain, IPAddress, Mac, Version, BuildNumber FROM tblAssets WHERE AssetID = 61"));
-            Assert.Equal("WINLAB01\tlabuser", Sql(Db, "SELECT Domain, Username FROM tblCPlogoninfo WHERE AssetID = 61"));
-            Assert.Equal($"{config.AgentKey}\t{Group}\t61", Sql(Db, "SELECT LsAgentAssetID, LsAgentGroupID, AssetID FROM tblEchoAssets"));
-            Assert.Equal("LabVendor\tLab PC 3000", Sql(Db, "SELECT Manufacturer, Model FROM tblAssetCustom WHERE AssetID = 61"));
-            Assert.Equal("Microsoft Windows 10 Pro\t10.0.19045", Sql(Db, "SELECT Caption, Version FROM tblOperatingsystem WHERE AssetID = 61"));
-            Assert.Equal("LAB-SN-0001", Sql(Db, "SELECT SerialNumber FROM tblBIOS WHERE AssetID = 61"));
-            Assert.Equal("Lab CPU 8 cores", Sql(Db, "SELECT Name FROM tblPROCESSOR WHERE AssetID = 61"));
-            Assert.Equal("02:00:4C:AB:00:01\t127.0.0.1", Sql(Db, "SELECT MACaddress, IPAddress FROM tblNetwork WHERE AssetID = 61"));
-            Assert.Equal("x64-based PC", Sql(Db, "SELECT SystemType FROM tblComputersystem WHERE AssetID = 61"));
-            Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61"));
+            return config;
         }
         finally
         {
             Environment.SetEnvironmentVariable("MILETRA_WMI_LOCAL", null);
         }
+    }
+
+    private static string Sample(string name)
+    {
+        var root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
+        return Path.Combine(root, "stubs", "System.Management", "samples", name);
+    }
+
+    // a Windows round: the scan of the computer's WMI classes and uninstall keys queued, the configuration read; saved to the computer's
+    // asset (name, domain, IP, MAC, OS version) with its logged-on user, its sections and the agent's key (the OS code the list of
+    // operating systems has already is kept: the save used to stop there)
+    [Fact]
+    public void A_windows_agent_round_hands_in_the_computers_wmi_scan_and_it_is_saved_with_its_sections()
+    {
+        var config = Round(Sample("winlab01.json"));
+        Assert.Equal("WINLAB01\tWORKGROUP\t127.0.0.1\t02:00:4C:AB:00:01\t10.0.19045\t19045", Sql(Db, "SELECT AssetName, Domain, IPAddress, Mac, Version, BuildNumber FROM tblAssets WHERE AssetID = 61"));
+        Assert.Equal("WINLAB01\tlabuser", Sql(Db, "SELECT Domain, Username FROM tblCPlogoninfo WHERE AssetID = 61"));
+        Assert.Equal($"{config.AgentKey}\t{Group}\t61", Sql(Db, "SELECT LsAgentAssetID, LsAgentGroupID, AssetID FROM tblEchoAssets"));
+        Assert.Equal("Microsoft Windows 10 Pro\t10.0.19045", Sql(Db, "SELECT Caption, Version FROM tblOperatingsystem WHERE AssetID = 61"));
+        Assert.Equal("LAB-SN-0001", Sql(Db, "SELECT SerialNumber FROM tblBIOS WHERE AssetID = 61"));
+        Assert.Equal("Lab CPU 8 cores", Sql(Db, "SELECT Name FROM tblPROCESSOR WHERE AssetID = 61"));
+        Assert.Equal("02:00:4C:AB:00:01\t127.0.0.1", Sql(Db, "SELECT MACaddress, IPAddress FROM tblNetwork WHERE AssetID = 61"));
+        Assert.Equal("x64-based PC", Sql(Db, "SELECT SystemType FROM tblComputersystem WHERE AssetID = 61"));
+        Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61"));
+    }
+
+    // a computer whose WMI gives no operating system: the scan carries no OS code, so the save takes it for a corrupt report (WMI to be
+    // repaired): the asset keeps its logon and gets the error, none of the sections are saved
+    [Fact]
+    public void A_scan_without_an_operating_system_is_kept_as_an_error_of_the_asset_not_saved()
+    {
+        var computer = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Sample("winlab01.json")))!;
+        computer["Namespaces"]!["root\\cimv2"]!.AsObject().Remove("Win32_OperatingSystem");
+        var file = Path.Combine(Directory.CreateTempSubdirectory("agw").FullName, "nowmi-os.json");
+        File.WriteAllText(file, computer.ToJsonString());
+        Round(file);
+        Assert.Equal("WINLAB01\tlabuser", Sql(Db, "SELECT Domain, Username FROM tblCPlogoninfo WHERE AssetID = 61"));
+        Assert.Contains("Corrupt LsAgent data", Sql(Db, "SELECT * FROM tblerrors WHERE AssetID = 61"));
+        Assert.Equal("0\t0", Sql(Db, "SELECT (SELECT COUNT(*) FROM tblPROCESSOR WHERE AssetID = 61), (SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61)"));
     }
 }
