@@ -4,8 +4,12 @@
 // version, the installer is fetched (Update) and run only when its signature holds (UpdateHelper). A refused or failed round is
 // tried again after RetryInterval.
 // The scan: on Linux the Linux scan's sections (the commands the scanning server runs over SSH, run here) as the JSON the server
-// reads for an agent of this version (ComputerScanResult fields + LinuxScanResult). The Windows scan (WMI, drivers, certificates,
-// MS Store, firewall, sent as XML) and the Mac scan are not written: there the agent asks for its configuration only.
+// reads for an agent of this version (ComputerScanResult fields + LinuxScanResult). On Windows the sections that make the asset
+// (computer system and product, OS, BIOS, processors, network adapters) read through WMI on this computer and the uninstall keys'
+// programs, as the XML PushScanningService reads from the agent queue. Not in it: drivers, certificates, MS Store apps and firewall
+// rules (DriverScanner, CertificateScanningService, MsStoreScanningManager, FirewallManager are declared without those members and
+// the server's readers of those sections are unwritten: their XML layout is shown nowhere). The Mac scan is not written: there the
+// agent asks for its configuration only.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
