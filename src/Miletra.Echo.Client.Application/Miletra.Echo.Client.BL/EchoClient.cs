@@ -202,7 +202,7 @@ public class EchoClient : IEchoClient
             Tag(XmlTags.ScanVersion, _settings.ClientVersion.ToString()), Tag(XmlTags.Uptime, TryQuery(() => Query("Win32_PerfFormattedData_PerfOS_System").FirstOrDefault()?.GetValueOrDefault("SystemUpTime"))),
             details);
         Logger.Info($"Scanned {domain}\\{name}: {osCode}, {read.GetValueOrDefault("NETWORK")?.Count ?? 0} adapters, {details.Element("SOFTWARE")!.Elements().Count()} programs");
-        return new XDocument(new XDeclaration("1.0", "utf-8", null), root).ToString();
+        return root.ToString(SaveOptions.DisableFormatting);
     }
 
     /// <summary>The sections of the Windows scan and the WMI class each is read from.</summary>
