@@ -114,7 +114,9 @@ CREATE TABLE IF NOT EXISTS tblADusers (
 );
 CREATE TABLE IF NOT EXISTS tblAssetCustom (
   -- the flags may be NULL: the scanning service inserts the whole row with only what it scanned (DataTableUpdater, IpScanner.SaveAssetCustomFields)
-  AssetID INT NOT NULL PRIMARY KEY,
+  -- CustID: the row's key the scanning service writes a computer's maker, model and serial number by (WmiScanningManager
+  -- UpdateAssetCustomFromCS/CSP: "select custid, ... from tblAssetCustom", updated by that key); one row per asset
+  CustID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL UNIQUE,
   Manufacturer VARCHAR(300) NULL, Model VARCHAR(300) NULL, Serialnumber VARCHAR(300) NULL, SystemSKU VARCHAR(300) NULL, SystemType VARCHAR(300) NULL,
   Location VARCHAR(300) NULL, Building VARCHAR(300) NULL, Department VARCHAR(300) NULL, Branchoffice VARCHAR(300) NULL, BarCode VARCHAR(300) NULL,
   Contact VARCHAR(300) NULL, OrderNumber VARCHAR(300) NULL, Comments VARCHAR(4000) NULL, State INT NOT NULL DEFAULT 1,

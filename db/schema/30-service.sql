@@ -738,9 +738,6 @@ CREATE TABLE IF NOT EXISTS tblDotNet (AssetID INT NOT NULL, Version VARCHAR(50) 
 CREATE TABLE IF NOT EXISTS tblWindowsCluster (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(300) NOT NULL, Domain VARCHAR(300) NULL);
 -- the Intel vPro AMT web interface found on a computer (VproAmt.GetVproAMT: port 16992/16993, its version from the Server header)
 CREATE TABLE IF NOT EXISTS tblVproAMT (AssetID INT NOT NULL PRIMARY KEY, Version VARCHAR(100) NULL, Url VARCHAR(300) NULL, Lastchanged DATETIME NULL);
--- the row number the Windows scans read a computer's custom row with (WmiScanningManager.UpdateAssetCustomFromCS/CSP, given SQL
--- "select custid, ... from tblAssetCustom"; not its key: see README, [AGENT])
-ALTER TABLE tblAssetCustom ADD COLUMN IF NOT EXISTS CustID INT NOT NULL AUTO_INCREMENT UNIQUE;
 -- the keyboards of a computer as the WMI scan keeps them (Win32_Keyboard; Layout: the layout identifier tblKeyboardLayout names)
 ALTER TABLE tblKeyboard ADD COLUMN IF NOT EXISTS ConfigManagerErrorCode INT NULL, ADD COLUMN IF NOT EXISTS ConfigManagerUserConfig TINYINT(1) NULL,
   ADD COLUMN IF NOT EXISTS NumberOfFunctionKeys INT NULL;

@@ -89,7 +89,7 @@ public class AgentWindowsScanTests
     }
 
     // a Windows round: the scan of the computer's WMI classes and uninstall keys queued, the configuration read; saved to the computer's
-    // asset (name, domain, IP, MAC, OS version) with its logged-on user, its sections and the agent's key (the OS code the list of
+    // asset (name, domain, IP, MAC, OS version, maker and model) with its logged-on user, its sections and the agent's key (the OS code the list of
     // operating systems has already is kept: the save used to stop there)
     [Fact]
     public void A_windows_agent_round_hands_in_the_computers_wmi_scan_and_it_is_saved_with_its_sections()
@@ -103,6 +103,7 @@ public class AgentWindowsScanTests
         Assert.Equal("Lab CPU 8 cores", Sql(Db, "SELECT Name FROM tblPROCESSOR WHERE AssetID = 61"));
         Assert.Equal("02:00:4C:AB:00:01\t127.0.0.1", Sql(Db, "SELECT MACaddress, IPAddress FROM tblNetwork WHERE AssetID = 61"));
         Assert.Equal("x64-based PC", Sql(Db, "SELECT SystemType FROM tblComputersystem WHERE AssetID = 61"));
+        Assert.Equal("LabVendor\tLab PC 3000", Sql(Db, "SELECT Manufacturer, Model FROM tblAssetCustom WHERE AssetID = 61"));
         Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61"));
     }
 
