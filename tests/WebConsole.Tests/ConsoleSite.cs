@@ -96,13 +96,20 @@ public sealed class ConsoleSite : IDisposable
         foreach (var d in Directory.GetDirectories(from)) CopyDir(d, Path.Combine(to, Path.GetFileName(d)));
     }
 
+    private static readonly HashSet<int> HandedOut = new();
+
+    /// <summary>A free port no other site of this run got: two hosts given one port would both answer the first one's pages.</summary>
     private static int FreePort()
     {
-        var l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        var port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
+        lock (HandedOut)
+            while (true)
+            {
+                var l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                var port = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
+                if (HandedOut.Add(port)) return port;
+            }
     }
 
     private static string FindRepo()
