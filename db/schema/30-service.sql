@@ -46,6 +46,11 @@ CREATE TABLE IF NOT EXISTS tblComputersystem (
   Partofdomain TINYINT(1) NULL,
   SystemType VARCHAR(100) NULL
 );
+-- the computer system product section (Win32_ComputerSystemProduct; its IdentifyingNumber is the asset's serial number, not a column), keyed as it is compared
+CREATE TABLE IF NOT EXISTS tblComputerSystemProduct (
+  AssetID INT NOT NULL, UUID VARCHAR(100) NOT NULL DEFAULT '', Name VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Version VARCHAR(300) NULL,
+  Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, UUID)
+);
 CREATE TABLE IF NOT EXISTS tblNtlogMessage (
   MessageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Hash VARCHAR(100) NOT NULL, Message LONGTEXT NULL, KEY (Hash)
 );

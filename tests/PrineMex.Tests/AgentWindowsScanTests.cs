@@ -103,7 +103,8 @@ public class AgentWindowsScanTests
         Assert.Equal("Lab CPU 8 cores", Sql(Db, "SELECT Name FROM tblPROCESSOR WHERE AssetID = 61"));
         Assert.Equal("02:00:4C:AB:00:01\t127.0.0.1", Sql(Db, "SELECT MACaddress, IPAddress FROM tblNetwork WHERE AssetID = 61"));
         Assert.Equal("x64-based PC", Sql(Db, "SELECT SystemType FROM tblComputersystem WHERE AssetID = 61"));
-        Assert.Equal("LabVendor\tLab PC 3000", Sql(Db, "SELECT Manufacturer, Model FROM tblAssetCustom WHERE AssetID = 61"));
+        Assert.Equal("LabVendor\tLab PC 3000\tLAB-SN-0001", Sql(Db, "SELECT Manufacturer, Model, Serialnumber FROM tblAssetCustom WHERE AssetID = 61"));
+        Assert.Equal("4C4C4544-0031-3310-8050-B4C04F4A3332\tLab PC 3000\t1.0", Sql(Db, "SELECT UUID, Name, Version FROM tblComputerSystemProduct WHERE AssetID = 61"));
         Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61"));
     }
 
