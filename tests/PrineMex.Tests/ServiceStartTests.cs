@@ -70,7 +70,7 @@ public class ServiceStartTests
                 catch (HttpRequestException) { }
                 await Task.Delay(200);
             }
-            Assert.True(codes.Contains(HttpStatusCode.OK), "no 200 from / within 120 s:\n" + log);
+            lock (log) Assert.True(codes.Contains(HttpStatusCode.OK), "no 200 from / within 120 s:\n" + log);   // the log is read while the service writes it
             await whileRunning(http, () => { lock (log) return log.ToString(); });
             inProgramDir?.Invoke(dir);
         }
