@@ -117,7 +117,7 @@ public partial class ChromeOsManager : PrineMex.Utilities.ELinq.IChromeOsManager
             OrderNumber = Text(d, "orderNumber"), OrgUnitPath = Text(d, "orgUnitPath"), PlatformVersion = Text(d, "platformVersion"),
             WillAutoRenew = d.TryGetProperty("willAutoRenew", out var renew) && renew.ValueKind is JsonValueKind.True or JsonValueKind.False ? renew.GetBoolean() : null,
             LastEnrollmentTime = Time(d, "lastEnrollmentTime"), LastSync = Time(d, "lastSync"), SupportEndDate = Time(d, "supportEndDate"),
-            MacAddress = Mac(Text(d, "macAddress") ?? Text(d, "ethernetMacAddress")),
+            MacAddress = PrineMex.Domain.Scanning.DeviceScanHelpers.NormalizeMac(Text(d, "macAddress") ?? Text(d, "ethernetMacAddress")) is { Length: > 0 } mac ? mac : null,
             IpAddress = Items(d, "lastKnownNetwork").Select(n => Text(n, "ipAddress")).FirstOrDefault(ip => !string.IsNullOrEmpty(ip)),
             RecentUsers = Items(d, "recentUsers").Select(u => Text(u, "email")).Where(e => !string.IsNullOrEmpty(e)).ToList(),
             Volumes = Items(d, "diskVolumeReports").SelectMany(r => Items(r, "volumeInfo")).Select(v => new PrineMex.Domain.ChromeOs.ChromeOsVolume
@@ -142,13 +142,6 @@ public partial class ChromeOsManager : PrineMex.Utilities.ELinq.IChromeOsManager
 
     private static IEnumerable<JsonElement> Items(JsonElement e, string name) =>
         e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.Array ? v.EnumerateArray() : [];
-
-    /// <summary>"a0b1c2d3e4f5" as the scans write a MAC: "A0:B1:C2:D3:E4:F5".</summary>
-    private static string Mac(string mac)
-    {
-        var hex = new string((mac ?? "").Where(Uri.IsHexDigit).ToArray()).ToUpperInvariant();
-        return hex.Length == 12 ? string.Join(":", Enumerable.Range(0, 6).Select(i => hex.Substring(i * 2, 2))) : null;
-    }
 
     /// <summary>Saves each device as its asset (made on first sight) with its Chrome OS rows, and logs the asset's scan.</summary>
     public void SaveChromeOsDevices(List<PrineMex.Domain.ChromeOs.ChromeOs> results, Action<Asset, IDbContext> logAsset)
