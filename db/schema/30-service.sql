@@ -804,6 +804,8 @@ CREATE TABLE IF NOT EXISTS tblPrinterDriver (
   KEY (AssetID)
 );
 CREATE TABLE IF NOT EXISTS tblPrinterDriverDevice (AssetID INT NOT NULL, DriverName VARCHAR(300) NULL, PrinterName VARCHAR(300) NULL, LastChanged DATETIME NULL, KEY (AssetID));
+-- the certificates of a computer's stores (CertificateScanningManager, section CERTIFICATES; tblCertificate is the web's, 20-web.sql): the store each row was found in
+ALTER TABLE tblCertificate ADD COLUMN IF NOT EXISTS Folder VARCHAR(300) NULL;
 -- custom scanning's results per asset: the files of tsysFiles (FileVersionScanner: found or not, version, size, dates; paths with
 -- %windir% etc. expanded) and the registry values of tsysRegistry (AssetRegistryScanner.LSRegistry: Regkey is root key\path)
 CREATE TABLE IF NOT EXISTS tblFileVersions (FileVersionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, FilePathfull VARCHAR(500) NULL,

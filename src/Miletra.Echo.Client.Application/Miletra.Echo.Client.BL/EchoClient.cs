@@ -5,10 +5,10 @@
 // tried again after RetryInterval.
 // The scan: on Linux the Linux scan's sections (the commands the scanning server runs over SSH, run here) as the JSON the server
 // reads for an agent of this version (ComputerScanResult fields + LinuxScanResult). On Windows the sections that make the asset
-// (computer system and product, OS, BIOS, processors, network adapters) read through WMI on this computer and the uninstall keys'
-// programs, as the XML PushScanningService reads from the agent queue. Not in it: drivers, certificates, MS Store apps and firewall
-// rules (DriverScanner, CertificateScanningService, MsStoreScanningManager, FirewallManager are declared without those members and
-// the server's readers of those sections are unwritten: their XML layout is shown nowhere). The Mac scan is not written: there the
+// (computer system and product, OS, BIOS, processors, network adapters) read through WMI on this computer, the uninstall keys'
+// programs, the drivers (DriverScanner) and the local computer's certificates (CertificateScanningService), as the XML
+// PushScanningService reads from the agent queue. Not in it: MS Store apps and firewall rules (MsStoreScanningManager, FirewallManager
+// are declared without those members and the server's readers of those sections are unwritten). The Mac scan is not written: there the
 // agent asks for its configuration only.
 using System;
 using System.Collections.Generic;
@@ -44,7 +44,7 @@ using PrineMex.Utilities.Zipping;
 
 namespace Miletra.Echo.Client.BL;
 
-public class EchoClient : IEchoClient
+public partial class EchoClient : IEchoClient
 {
     public static readonly TimeSpan RetryInterval = TimeSpan.FromMinutes(10);
     private static readonly TimeSpan ShortestWait = TimeSpan.FromSeconds(10);
@@ -182,6 +182,7 @@ public class EchoClient : IEchoClient
             }
         }
         details.Add(new XElement("SOFTWARE", ScanSoftware(wmi)));
+        details.Add(ScanDrivers(), ScanCertificates());
 
         string First(string section, string property) => read.TryGetValue(section, out var items) && items.FirstOrDefault()?.GetValueOrDefault(property) is { } value ? WmiValue(value) : null;
         var nic = read.GetValueOrDefault("NETWORK", []).Where(n => n.GetValueOrDefault("IPEnabled") is true && n.GetValueOrDefault("IPAddress") is string[])

@@ -257,10 +257,6 @@ public partial interface ICdpParser
 {
 }
 
-public partial interface ICertificateScanner
-{
-}
-
 public partial interface IChromeOsServiceAgent
 {
 }

@@ -1,14 +1,6 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace Miletra.Scanning.Windows.Wmi;
 
-public partial interface IWmiScanner
-{
-}
-
-public partial class WmiScanner : Miletra.Scanning.Windows.Wmi.IWmiScanner
-{
-}
-
 public partial class WmiSqlServerManager : Miletra.IScanning.MsStore.IWmiSqlServerManager
 {
 }

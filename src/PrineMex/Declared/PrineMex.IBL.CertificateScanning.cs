@@ -3,8 +3,8 @@ namespace PrineMex.IBL.CertificateScanning;
 
 public partial interface ICertificateScanningManager
 {
-    void SaveCertificatesForAsset(object assetIdNumeric, object certificates, object arg2);
-    void SaveCertificatesForAsset(object assetIdNumeric, object certificates);
+    void SaveCertificatesForAsset(int assetIdNumeric, System.Collections.Generic.IEnumerable<PrineMex.Domain.CertificateScanning.Certificate> certificates, object arg2);
+    void SaveCertificatesForAsset(int assetIdNumeric, System.Collections.Generic.IEnumerable<PrineMex.Domain.CertificateScanning.Certificate> certificates);
     dynamic ScanCertificates(PrineMex.Domain.Scanning.IScanningAsset asset, PrineMex.Utilities.Credentials.ICredential credential);
 }
 

@@ -25,7 +25,7 @@ public partial interface IDriverScanningManager
     void SavePrinterDrivers(object drivers, PrineMex.Domain.Scanning.IScanningAsset asset);
     void SaveSystemDrivers(object driversScanned, PrineMex.Domain.Scanning.IScanningAsset asset);
     void SaveSystemDriversPnpEntities(PrineMex.Domain.Scanning.IScanningAsset asset, object driversPnpScanned);
-    void SaveWindowsDriverDataRetrievedFromXml(object myScanningAsset, object driverData, object arg2);
+    void SaveWindowsDriverDataRetrievedFromXml(PrineMex.Domain.Scanning.IScanningAsset myScanningAsset, PrineMex.Domain.DriverScanning.WindowsDriverData driverData, object arg2);
     dynamic ScanPnpSignedDrivers(PrineMex.Domain.DriverScanning.WmiScanningTarget target);
     dynamic ScanPrinterDriverCompletelyAndSaveLinkedDevices(PrineMex.Domain.DriverScanning.WmiScanningTarget target, PrineMex.Domain.Scanning.IScanningAsset asset);
     dynamic ScanSystemDriverPnPEntities(object scanningTarget);

@@ -71,13 +71,3 @@ public partial class SqlServerDatabase
     public long? LogFilesSizeKb { get; set; }
     public long? LogFilesUsedSizeKb { get; set; }
 }
-
-public static partial class XmlCertificateDataExtractor
-{
-    public static dynamic ExtractCertificateDataFromXml(object myScanningAsset, System.Xml.XmlDocument document) => throw new NotImplementedException();
-}
-
-public static partial class XmlDriverDataExtractor
-{
-    public static dynamic ExtractDriverDataFromXml(object myScanningAsset, System.Xml.XmlDocument document, System.Collections.Generic.Dictionary<string, bool> sectionsExcludedDict) => throw new NotImplementedException();
-}

@@ -132,12 +132,6 @@ public static partial class SimpleUtils
     public static System.DateTime? ConvertStringToDateTime(string arg0) => System.DateTime.TryParse(arg0, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date) ? date : null;
 }
 
-public partial class TResult
-{
-    public int AssetId { get; set; }
-    public object Folder { get; set; }
-}
-
 public partial class ScanningLogAdapter<T>
 {
     // The numeric order is the threshold order IsLevelAllowed compares against: most severe first.

@@ -11,9 +11,10 @@ namespace PrineMex.BL.DriverScanning;
 /// service's own account when the computer is this server): its system drivers (Win32_SystemDriver, tblSystemDriver), the PnP
 /// devices those drivers serve (Win32_PnPEntity with a Service, tblSystemDriverPnpEntity) and its signed PnP drivers
 /// (Win32_PnPSignedDriver, tblPnpSignedDriver), its printer drivers and the printers using them (tblPrinterDriver, tblPrinterDriverDevice).
-/// Each scan replaces the asset's earlier rows.
+/// Each scan replaces the asset's earlier rows. An agent or push scan carries the same WMI properties in its XML (XmlDriverDataExtractor),
+/// read into the same drivers by the same mappings and saved here (SaveWindowsDriverDataRetrievedFromXml).
 /// </summary>
-public partial class DriverScanningManager
+public partial class DriverScanningManager : PrineMex.IBL.DriverScanning.IDriverScanningManager
 {
     private static List<WmiResultDictionary> Query(WmiScanningTarget target, string query)
     {
@@ -30,14 +31,33 @@ public partial class DriverScanningManager
 
     private static string Text(WmiResultDictionary row, string name) => row.TryGetValue(name, out var value) ? value?.ToString() : null;
 
+    public const string SystemDriverQuery = "SELECT Name, DisplayName, Description, PathName, ServiceType, StartMode, State FROM Win32_SystemDriver";
+    public const string PnpSignedDriverQuery = "SELECT DeviceID, DeviceName, Description, Manufacturer, DriverProviderName, DriverVersion, DriverDate, InfName FROM Win32_PnPSignedDriver";
+    public const string PrinterDriverQuery = "SELECT Name, DriverPath, ConfigFile, Version, SupportedPlatform FROM Win32_PrinterDriver";
+
+    /// <summary>A system driver from its WMI properties (by name: a WMI row's or an agent XML item's).</summary>
+    public static SystemDriver ToSystemDriver(Func<string, string> value) => new SystemDriver
+    {
+        SystemDriverUni = new SystemDriverUni { Name = value("Name"), DisplayName = value("DisplayName"), Description = value("Description"),
+            PathName = value("PathName"), ServiceType = value("ServiceType") },
+        StartMode = value("StartMode"), State = value("State")
+    };
+
+    public static PnpSignedDriver ToPnpSignedDriver(Func<string, string> value) => new PnpSignedDriver
+    {
+        DeviceId = value("DeviceID"), DriverVersion = value("DriverVersion"), DriverDate = WmiUtils.WmiDateToDate(value("DriverDate")),
+        PnpSignedDriverUni = new PnpSignedDriverUni { DeviceName = value("DeviceName"), Description = value("Description"), Manufacturer = value("Manufacturer"),
+            DriverProviderName = value("DriverProviderName"), InfName = value("InfName") }
+    };
+
+    public static PrinterDriver ToPrinterDriver(Func<string, string> value) => new PrinterDriver
+    {
+        PrinterDriverUni = new PrinterDriverUni { Name = value("Name"), SupportedPlatform = value("SupportedPlatform") },
+        DriverPath = value("DriverPath"), ConfigFile = value("ConfigFile"), Version = value("Version")
+    };
+
     public dynamic ScanSystemDrivers(object scanningTarget) =>
-        Query((WmiScanningTarget)scanningTarget, "SELECT Name, DisplayName, Description, PathName, ServiceType, StartMode, State FROM Win32_SystemDriver")
-            .Select(row => new SystemDriver
-            {
-                SystemDriverUni = new SystemDriverUni { Name = Text(row, "Name"), DisplayName = Text(row, "DisplayName"), Description = Text(row, "Description"),
-                    PathName = Text(row, "PathName"), ServiceType = Text(row, "ServiceType") },
-                StartMode = Text(row, "StartMode"), State = Text(row, "State")
-            }).ToList();
+        Query((WmiScanningTarget)scanningTarget, SystemDriverQuery).Select(row => ToSystemDriver(name => Text(row, name))).ToList();
 
     public dynamic ScanSystemDriverPnPEntities(object scanningTarget) =>
         Query((WmiScanningTarget)scanningTarget, "SELECT Name, DeviceID, Service, Manufacturer FROM Win32_PnPEntity WHERE Service IS NOT NULL")
@@ -45,13 +65,7 @@ public partial class DriverScanningManager
             .ToList();
 
     public dynamic ScanPnpSignedDrivers(WmiScanningTarget target) =>
-        Query(target, "SELECT DeviceID, DeviceName, Description, Manufacturer, DriverProviderName, DriverVersion, DriverDate, InfName FROM Win32_PnPSignedDriver")
-            .Select(row => new PnpSignedDriver
-            {
-                DeviceId = Text(row, "DeviceID"), DriverVersion = Text(row, "DriverVersion"), DriverDate = WmiUtils.WmiDateToDate(Text(row, "DriverDate")),
-                PnpSignedDriverUni = new PnpSignedDriverUni { DeviceName = Text(row, "DeviceName"), Description = Text(row, "Description"), Manufacturer = Text(row, "Manufacturer"),
-                    DriverProviderName = Text(row, "DriverProviderName"), InfName = Text(row, "InfName") }
-            }).ToList();
+        Query(target, PnpSignedDriverQuery).Select(row => ToPnpSignedDriver(name => Text(row, name))).ToList();
 
     private static void Remove(string table, object assetId) =>
         DB.Instance.ExecuteNonQuery("DELETE FROM " + table + " WHERE AssetID = @AssetID", DB.Instance.NewDBParameter("@AssetID", assetId));
@@ -101,12 +115,7 @@ public partial class DriverScanningManager
     /// saved to tblPrinterDriverDevice here).</summary>
     public dynamic ScanPrinterDriverCompletelyAndSaveLinkedDevices(WmiScanningTarget target, IScanningAsset asset)
     {
-        var drivers = Query(target, "SELECT Name, DriverPath, ConfigFile, Version, SupportedPlatform FROM Win32_PrinterDriver")
-            .Select(row => new PrinterDriver
-            {
-                PrinterDriverUni = new PrinterDriverUni { Name = Text(row, "Name"), SupportedPlatform = Text(row, "SupportedPlatform") },
-                DriverPath = Text(row, "DriverPath"), ConfigFile = Text(row, "ConfigFile"), Version = Text(row, "Version")
-            }).ToList();
+        var drivers = Query(target, PrinterDriverQuery).Select(row => ToPrinterDriver(name => Text(row, name))).ToList();
         foreach (var printer in Query(target, "SELECT Name, DriverName FROM Win32_Printer"))
         {
             // the driver's WMI name is "name,version,platform"; a printer names the driver by its name alone
@@ -135,6 +144,27 @@ public partial class DriverScanningManager
                 "VALUES (@AssetID, @Name, @SupportedPlatform, @DriverPath, @ConfigFile, @Version, @LastChanged)",
                 P("@AssetID", asset.AssetIdNumeric), P("@Name", driver.PrinterDriverUni.Name), P("@SupportedPlatform", driver.PrinterDriverUni.SupportedPlatform),
                 P("@DriverPath", driver.DriverPath), P("@ConfigFile", driver.ConfigFile), P("@Version", driver.Version), P("@LastChanged", DateTime.Now));
+        }
+    }
+
+    /// <summary>The drivers of an agent or push scan (XmlDriverDataExtractor): each section it carries replaces the asset's earlier rows of it
+    /// (the printers using a printer driver are not in the scan: their rows stay).</summary>
+    public void SaveWindowsDriverDataRetrievedFromXml(IScanningAsset myScanningAsset, WindowsDriverData driverData, object arg2)
+    {
+        if (driverData.SystemDrivers != null)
+        {
+            RemoveOldSystemDriversByAssetId(myScanningAsset.AssetIdNumeric);
+            SaveSystemDrivers(driverData.SystemDrivers, myScanningAsset);
+        }
+        if (driverData.PnpSignedDrivers != null)
+        {
+            RemoveOldPnpSignedDriversByAssetId(myScanningAsset.AssetIdNumeric);
+            SavePnpSignedDrivers(driverData.PnpSignedDrivers, myScanningAsset);
+        }
+        if (driverData.PrinterDrivers != null)
+        {
+            RemoveOldPrinterDriversByAssetId(myScanningAsset.AssetIdNumeric);
+            SavePrinterDrivers(driverData.PrinterDrivers, myScanningAsset);
         }
     }
 
