@@ -242,10 +242,13 @@ public class ManagementObjectSearcher : IDisposable
 
 public static class ManagementDateTimeConverter
 {
-    /// <summary>A CIM_DATETIME (yyyyMMddHHmmss.ffffff±UUU, the offset in minutes) in local time.</summary>
-    public static DateTime ToDateTime(string dmtfDate) =>
-        new DateTimeOffset(DateTime.ParseExact(dmtfDate[..21], "yyyyMMddHHmmss.ffffff", CultureInfo.InvariantCulture),
-            TimeSpan.FromMinutes(int.Parse(dmtfDate[21..], CultureInfo.InvariantCulture))).LocalDateTime;
+    /// <summary>A CIM_DATETIME (yyyyMMddHHmmss.ffffff±UUU, the offset in minutes) in local time. Asterisks are a field WMI does not
+    /// know (a driver's date "20230515000000.******+***"): no microseconds, no offset (the time is taken as it stands).</summary>
+    public static DateTime ToDateTime(string dmtfDate)
+    {
+        var date = DateTime.ParseExact(dmtfDate[..15] + dmtfDate[15..21].Replace('*', '0'), "yyyyMMddHHmmss.ffffff", CultureInfo.InvariantCulture);
+        return dmtfDate[22..].Contains('*') ? date : new DateTimeOffset(date, TimeSpan.FromMinutes(int.Parse(dmtfDate[21..], CultureInfo.InvariantCulture))).LocalDateTime;
+    }
     public static string ToDmtfDateTime(DateTime date)
     {
         var offset = TimeZoneInfo.Local.GetUtcOffset(date);
