@@ -896,6 +896,21 @@ ALTER TABLE tblMacPartitions ADD COLUMN IF NOT EXISTS Filesystem VARCHAR(300) NU
   ADD COLUMN IF NOT EXISTS Available VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Percentage VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS MountedOn VARCHAR(300) NULL;
 ALTER TABLE tblMacNetwork ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
 ALTER TABLE tblMacUserLogon ADD COLUMN IF NOT EXISTS IpAddress VARCHAR(100) NULL;
+-- [AGENT]: the network services' rows get the row key DataTableUpdater updates and deletes by; a Mac's firewall (MacRepository.InsertMacFirewall,
+-- with the FirewallRulesMacScanning feature) and its application and service rules, by firewall and name
+ALTER TABLE tblMacNetwork ADD COLUMN IF NOT EXISTS MacNetworkID INT NOT NULL AUTO_INCREMENT PRIMARY KEY FIRST;
+CREATE TABLE IF NOT EXISTS tblMacFirewall (
+  MacFirewallId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, GlobalState VARCHAR(100) NULL, LoggingEnabled VARCHAR(100) NULL,
+  StealthEnabled VARCHAR(100) NULL, KEY (AssetId)
+);
+CREATE TABLE IF NOT EXISTS tblApplicationRule (
+  ApplicationRuleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MacFirewallId INT NOT NULL, Name VARCHAR(500) NULL, State VARCHAR(100) NULL,
+  Lastchanged DATETIME NULL, KEY (MacFirewallId)
+);
+CREATE TABLE IF NOT EXISTS tblServiceRule (
+  ServiceRuleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MacFirewallId INT NOT NULL, Name VARCHAR(500) NULL, State VARCHAR(100) NULL,
+  Lastchanged DATETIME NULL, KEY (MacFirewallId)
+);
 CREATE TABLE IF NOT EXISTS tblMacHwOverview (
   MacHwOverviewID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, MachineName VARCHAR(300) NULL, MachineModel VARCHAR(300) NULL,
   CPUType VARCHAR(300) NULL, NrOfCPUs INT NULL, CPUSpeed VARCHAR(100) NULL, L2CachePerCPU VARCHAR(100) NULL, Memory VARCHAR(100) NULL,

@@ -207,15 +207,6 @@ public partial class LinuxScanResult
     public global::System.Collections.Generic.List<PrineMex.Domain.Linux.LinuxProcessor> Processors { get; set; }
 }
 
-public partial class LinuxSMBiosInfoConverter : Newtonsoft.Json.JsonConverter
-{
-    public LinuxSMBiosInfoConverter() { }
-    // how the agent writes this section the repo does not tell: ReadJson/WriteJson stay unwritten
-    public override bool CanConvert(System.Type objectType) => objectType == typeof(LinuxSMBiosInfo);
-    public override object ReadJson(Newtonsoft.Json.JsonReader reader, System.Type objectType, object existingValue, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
-    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
-}
-
 public partial class LinuxSystem
 {
 }
@@ -324,11 +315,6 @@ public partial class MacOsInfo
 {
 }
 
-public static partial class MacScanMapper
-{
-    public static global::PrineMex.Domain.Scanning.ScanningAsset MapMacScanResultToAsset(PrineMex.Domain.Mac.MacScanResult scanner, object asset) => throw new NotImplementedException();
-}
-
 public partial class MacScanResult
 {
     public string LsAgentVersion { get; set; }
@@ -419,13 +405,3 @@ public partial class ServiceRule
     public object Name { get; set; }
     public object State { get; set; }
 }
-
-public partial class SMBiosItemConverter : Newtonsoft.Json.JsonConverter
-{
-    public SMBiosItemConverter() { }
-    // how the agent writes an SMBIOS item the repo does not tell: ReadJson/WriteJson stay unwritten
-    public override bool CanConvert(System.Type objectType) => objectType == typeof(PrineMex.Linux.SMBiosItem);
-    public override object ReadJson(Newtonsoft.Json.JsonReader reader, System.Type objectType, object existingValue, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
-    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotImplementedException();
-}
-
