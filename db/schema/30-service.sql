@@ -51,6 +51,14 @@ CREATE TABLE IF NOT EXISTS tblComputerSystemProduct (
   AssetID INT NOT NULL, UUID VARCHAR(100) NOT NULL DEFAULT '', Name VARCHAR(300) NULL, Vendor VARCHAR(300) NULL, Version VARCHAR(300) NULL,
   Lastchanged DATETIME NULL, PRIMARY KEY (AssetID, UUID)
 );
+-- the Windows firewall's rules (FirewallManager: one per value of the registry's FirewallRules key, KeyName its value name), compared by
+-- asset and key name (FirewallScanning.KeyColumns); the agent's FIREWALLRULES section carries the same columns
+CREATE TABLE IF NOT EXISTS tblFirewallRule (
+  FirewallRuleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, KeyName VARCHAR(255) NOT NULL, Name VARCHAR(500) NULL,
+  Description VARCHAR(1000) NULL, RuleGroup VARCHAR(500) NULL, Action VARCHAR(50) NULL, Active TINYINT(1) NULL, Direction VARCHAR(10) NULL,
+  Protocol INT NULL, Profiles VARCHAR(100) NULL, LocalPorts VARCHAR(1000) NULL, RemotePorts VARCHAR(1000) NULL, LocalAddresses VARCHAR(2000) NULL,
+  RemoteAddresses VARCHAR(2000) NULL, Application VARCHAR(1000) NULL, Service VARCHAR(300) NULL, Lastchanged DATETIME NULL, KEY (AssetID, KeyName)
+);
 CREATE TABLE IF NOT EXISTS tblNtlogMessage (
   MessageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Hash VARCHAR(100) NOT NULL, Message LONGTEXT NULL, KEY (Hash)
 );

@@ -6,10 +6,10 @@
 // The scan: on Linux the Linux scan's sections (the commands the scanning server runs over SSH, run here) as the JSON the server
 // reads for an agent of this version (ComputerScanResult fields + LinuxScanResult). On Windows the sections that make the asset
 // (computer system and product, OS, BIOS, processors, network adapters) read through WMI on this computer and the uninstall keys'
-// programs, as the XML PushScanningService reads from the agent queue. Not in it: drivers, certificates, MS Store apps and firewall
-// rules (DriverScanner, CertificateScanningService, MsStoreScanningManager, FirewallManager are declared without those members and
-// the server's readers of those sections are unwritten: their XML layout is shown nowhere). The Mac scan is not written: there the
-// agent asks for its configuration only.
+// programs, the logged-on user's MS Store apps (MsStoreScanningManager) among them, and the firewall's rules (FirewallManager), as the
+// XML PushScanningService reads from the agent queue. Not in it: drivers and certificates (DriverScanner, CertificateScanningService
+// are declared without those members and the server's readers of those sections are unwritten: their XML layout is shown nowhere).
+// The Mac scan is not written: there the agent asks for its configuration only.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -181,7 +181,8 @@ public class EchoClient : IEchoClient
                 Logger.Warn($"{section} ({wmiClass}) not read: {ex.Message}");
             }
         }
-        details.Add(new XElement("SOFTWARE", ScanSoftware(wmi)));
+        details.Add(new XElement("SOFTWARE", ScanSoftware(wmi), ScanMsStoreApps(wmi, read)));
+        details.Add(new XElement("FIREWALLRULES", ScanFirewallRules(wmi)));
 
         string First(string section, string property) => read.TryGetValue(section, out var items) && items.FirstOrDefault()?.GetValueOrDefault(property) is { } value ? WmiValue(value) : null;
         var nic = read.GetValueOrDefault("NETWORK", []).Where(n => n.GetValueOrDefault("IPEnabled") is true && n.GetValueOrDefault("IPAddress") is string[])
@@ -228,6 +229,30 @@ public class EchoClient : IEchoClient
                 new XElement("InstallDate", new XAttribute("value", Value("InstallDate") ?? "")), new XElement("InstallLocation", new XAttribute("value", Value("InstallLocation") ?? "")),
                 new XElement("msi", new XAttribute("value", Value("WindowsInstaller", false) == "1" ? "1" : "0")), new XElement("is32bit", new XAttribute("value", is32Bit)));
         }
+    }
+
+    /// <summary>The MS Store apps of the logged-on user (his SID from Win32_UserAccount), as programs marked MsStore.</summary>
+    private IEnumerable<XElement> ScanMsStoreApps(ManagementScope wmi, Dictionary<string, List<WmiResultDictionary>> read)
+    {
+        var user = (read.GetValueOrDefault("COMPSYSTEM")?.FirstOrDefault()?.GetValueOrDefault("UserName") as string)?.Replace("'", "\\'").Split('\\');
+        var sid = user?.Length == 2 ? TryQuery(() => WmiUtils.GetForwardOnlyObjectCollection($"SELECT SID FROM Win32_UserAccount WHERE Domain = '{user[0]}' AND Name = '{user[1]}'",
+            wmi, WmiQueryTimeout.TotalSeconds).FirstOrDefault()?.GetValueOrDefault("SID") as string) : null;
+        var outcome = TryQuery(() => _msStoreScanningManager.ScanMsStoreApps(wmi, null, sid, Logger.Debug));
+        return outcome?.Results.Select(app => new XElement("ITEM", new XElement("softwareName", new XAttribute("value", app.DisplayName)),
+            new XElement("softwarePublisher", new XAttribute("value", app.PublisherId)), new XElement("softwareVersion", new XAttribute("value", app.Version)),
+            new XElement("InstallLocation", new XAttribute("value", app.InstallLocation ?? "")), new XElement("MsStore", new XAttribute("value", "1")))) ?? [];
+    }
+
+    /// <summary>The firewall's rules (FirewallManager, the registry of this computer), each rule's columns as an item's values.</summary>
+    private IEnumerable<XElement> ScanFirewallRules(ManagementScope wmi)
+    {
+        using var rules = new System.Data.DataTable();
+        var asset = new ScanningAsset("", null);
+        asset.WmiInfo.OmsWMI = wmi;
+        if (TryQuery(() => { _firewallManager.GetFirewallRules(asset, rules); return rules; }) == null)
+            return [];
+        return rules.Rows.Cast<System.Data.DataRow>().Select(rule => new XElement("ITEM", rules.Columns.Cast<System.Data.DataColumn>().Where(c => rule[c] != DBNull.Value)
+            .Select(c => new XElement(c.ColumnName, new XAttribute("value", WmiValue(rule[c])))))).ToList();
     }
 
     private static T TryQuery<T>(Func<T> query)

@@ -15,10 +15,6 @@ public partial class MsStoreScanOutcome
     public global::PrineMex.Domain.MsStore.MsStoreScanStatus Status { get; set; }
 }
 
-public partial class MsStoreScanResult
-{
-}
-
 public enum MsStoreScanStatus { NoMsStoreApps, Observed }
 
 public partial class Software

@@ -45,6 +45,13 @@ public static partial class WmiUtils
         return Convert.ToUInt32(result["ReturnValue"]) == 0 && result["sNames"] is string[] names ? names : [];
     }
 
+    /// <summary>The value names of a key, through the registry provider of the asset's computer.</summary>
+    public static string[] GetRegistryValueNamesWithWmi(string key, object omsWMI, object options, object hive)
+    {
+        using var result = InvokeRegistry("EnumValues", key, null, omsWMI, options, hive, false);
+        return Convert.ToUInt32(result["ReturnValue"]) == 0 && result["sNames"] is string[] names ? names : [];
+    }
+
     /// <summary>A string value (or, when that is not its type, a QWORD or DWORD value) of a key; null when there is none.</summary>
     public static string GetRegistryValueWithWmi(string key, string valueName, object omsWMI, object options, object hive, bool isString)
     {
