@@ -33,10 +33,16 @@ public class AgentWindowsScanTests
     public AgentWindowsScanTests()
     {
         Assert.NotNull(Wiring);
-        SavePipelineTests.Use(Db);
+        Setup(Db);
+    }
+
+    /// <summary>The agent's database: this server's relay configuration and the default agent group.</summary>
+    internal static void Setup(string db)
+    {
+        SavePipelineTests.Use(db);
         // the start's cache of the OS codes written to tsysOS
         ServiceStart.CaseInsensitiveCache ??= new(StringComparer.InvariantCultureIgnoreCase);
-        Sql(Db, "DELETE FROM tblEchoRelayConfig; DELETE FROM tblEchoGroups; DELETE FROM tblEchoAssets; DELETE FROM tsysDeploymentSchedules;" +
+        Sql(db, "DELETE FROM tblEchoRelayConfig; DELETE FROM tblEchoGroups; DELETE FROM tblEchoAssets; DELETE FROM tsysDeploymentSchedules;" +
                 $"INSERT INTO tblEchoRelayConfig (ServerName, RelayKey) VALUES ('{ThisServer}', 'dddddddd-0000-0000-0000-000000000002');" +
                 "INSERT INTO tsysDeploymentSchedules (ScheduleID, ScheduleName, StartTime, ExecutionMode, `Interval`) VALUES (5, 'hourly', '2026-01-01 08:00', 'Interval', 36000000000);" +
                 $"INSERT INTO tblEchoGroups (LsAgentGroupID, Name, IsDefault, ScheduleID) VALUES ('{Group}', 'Default', 1, 5)");
@@ -45,13 +51,13 @@ public class AgentWindowsScanTests
     /// <summary>A Windows round of the agent on the stand-in computer of the file; the queued scan saved past the agent queue's licence
     /// check (PushScanningService.ProcessScanXml stops there without a licence): the computer's values from the XML's top as ProcessScanXml
     /// reads them, its Windows save and the agent's link. The computer is asset 61, as an earlier scan stored it.</summary>
-    private static ScanConfig Round(string computerFile)
+    internal static ScanConfig Round(string computerFile, string db = Db)
     {
         Environment.SetEnvironmentVariable("MILETRA_WMI_LOCAL", computerFile);
         try
         {
             var (client, config, _) = AgentRoundTests.Agent("[Server]\nAddress=127.0.0.1\nPort=9524\n", new OnWindows());
-            Sql(Db, string.Concat(new[] { "tblAssets", "tblCPlogoninfo", "tblerrors", "tblOperatingsystem", "tblPROCESSOR", "tblSoftware", "tblNetwork" }.Select(t => $"DELETE FROM {t} WHERE AssetID = 61;")) +
+            Sql(db, string.Concat(new[] { "tblAssets", "tblCPlogoninfo", "tblerrors", "tblOperatingsystem", "tblPROCESSOR", "tblSoftware", "tblNetwork" }.Select(t => $"DELETE FROM {t} WHERE AssetID = 61;")) +
                     "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES (61, 'WORKGROUP\\\\WINLAB01', 'old', '127.0.0.1', '02:00:4C:AB:00:01', -1)");
             using var http = new HttpClient(new AgentRoundTests.LsAgentApi());
             client.RunRound(http);
@@ -81,7 +87,7 @@ public class AgentWindowsScanTests
         }
     }
 
-    private static string Sample(string name)
+    internal static string Sample(string name)
     {
         var root = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
@@ -105,7 +111,7 @@ public class AgentWindowsScanTests
         Assert.Equal("x64-based PC", Sql(Db, "SELECT SystemType FROM tblComputersystem WHERE AssetID = 61"));
         Assert.Equal("LabVendor\tLab PC 3000\tLAB-SN-0001", Sql(Db, "SELECT Manufacturer, Model, Serialnumber FROM tblAssetCustom WHERE AssetID = 61"));
         Assert.Equal("4C4C4544-0031-3310-8050-B4C04F4A3332\tLab PC 3000\t1.0", Sql(Db, "SELECT UUID, Name, Version FROM tblComputerSystemProduct WHERE AssetID = 61"));
-        Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61"));
+        Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61 AND MsStore = 0"));
     }
 
     // a computer whose WMI gives no operating system: the scan carries no OS code, so the save takes it for a corrupt report (WMI to be
