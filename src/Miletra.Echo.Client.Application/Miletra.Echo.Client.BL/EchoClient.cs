@@ -231,10 +231,10 @@ public class EchoClient : IEchoClient
         }
     }
 
-    /// <summary>The MS Store apps of the logged-on user (his SID from Win32_UserAccount), as programs marked MsStore.</summary>
+    /// <summary>The MS Store apps of the logged-on user (the user's SID from Win32_UserAccount), as programs marked MsStore.</summary>
     private IEnumerable<XElement> ScanMsStoreApps(ManagementScope wmi, Dictionary<string, List<WmiResultDictionary>> read)
     {
-        var user = (read.GetValueOrDefault("COMPSYSTEM")?.FirstOrDefault()?.GetValueOrDefault("UserName") as string)?.Replace("'", "\\'").Split('\\');
+        var user = (read.GetValueOrDefault("COMPSYSTEM")?.FirstOrDefault()?.GetValueOrDefault("UserName") as string)?.Split('\\').Select(part => part.Replace("'", "\\'")).ToArray();
         var sid = user?.Length == 2 ? TryQuery(() => WmiUtils.GetForwardOnlyObjectCollection($"SELECT SID FROM Win32_UserAccount WHERE Domain = '{user[0]}' AND Name = '{user[1]}'",
             wmi, WmiQueryTimeout.TotalSeconds).FirstOrDefault()?.GetValueOrDefault("SID") as string) : null;
         var outcome = TryQuery(() => _msStoreScanningManager.ScanMsStoreApps(wmi, null, sid, Logger.Debug));
