@@ -111,7 +111,7 @@ public class AgentWindowsScanTests
         Assert.Equal("x64-based PC", Sql(Db, "SELECT SystemType FROM tblComputersystem WHERE AssetID = 61"));
         Assert.Equal("LabVendor\tLab PC 3000\tLAB-SN-0001", Sql(Db, "SELECT Manufacturer, Model, Serialnumber FROM tblAssetCustom WHERE AssetID = 61"));
         Assert.Equal("4C4C4544-0031-3310-8050-B4C04F4A3332\tLab PC 3000\t1.0", Sql(Db, "SELECT UUID, Name, Version FROM tblComputerSystemProduct WHERE AssetID = 61"));
-        Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61"));
+        Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61 AND MsStore = 0"));
     }
 
     // a computer whose WMI gives no operating system: the scan carries no OS code, so the save takes it for a corrupt report (WMI to be
