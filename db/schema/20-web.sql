@@ -1340,6 +1340,40 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwmacNetwork(IN assetid INT)
   FROM tblMacNetwork WHERE tblMacNetwork.AssetID = assetid ORDER BY ServiceOrder;
 CREATE PROCEDURE IF NOT EXISTS Web50hwmacDiskpartition(IN assetid INT)
   SELECT Name, Type, Size, Identifier, MountPoint AS `Mount point`, Lastchanged FROM tblMacPartitions WHERE tblMacPartitions.AssetID = assetid ORDER BY Name;
+-- web-hw: the other sections the tab links, over the tables the scanning service fills from a Mac scan (30-service.sql's: procedures
+-- are resolved when called); MacOS and macOS are one procedure, as MariaDB's routine names are
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacMacOS(IN assetid INT)
+  SELECT SystemVersion AS `System version`, KernelVersion AS `Kernel version`, BootVolume AS `Boot volume`, BootMode AS `Boot mode`,
+         ComputerName AS `Computer name`, UserName AS `User name`, SecureVirtualMemory AS `Secure virtual memory`,
+         SixtyFourBitKernelAndExts AS `64-bit kernel and extensions`, lastchanged FROM tblMacOSInfo WHERE tblMacOSInfo.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacSystem(IN assetid INT)
+  SELECT MachineName AS `Machine name`, MachineModel AS `Machine model`, CPUType AS `CPU type`, NrOfCPUs AS `Number of CPUs`, CPUSpeed AS `CPU speed`,
+         L2CachePerCPU AS `L2 cache per CPU`, Memory, BusSpeed AS `Bus speed`, BootROMVersion AS `Boot ROM version`, SerialNumber AS `Serial number`,
+         Packages, PlatformUUID AS `Platform UUID`, SMCVersionSystem AS `SMC version`, Lastchanged FROM tblMacHwOverview WHERE tblMacHwOverview.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacMemorydevices(IN assetid INT)
+  SELECT Name, Size, Speed, Type, Status, Lastchanged FROM tblMacMemory WHERE tblMacMemory.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacModem(IN assetid INT)
+  SELECT Model, InterfaceType AS `Interface type`, Modulation, HwVersion AS `Hardware version`, DriverInfo AS `Driver`, CountryInfo AS `Country`, Lastchanged
+  FROM tblMacModems WHERE tblMacModems.AssetID = assetid ORDER BY Model;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacFirewire(IN assetid INT)
+  SELECT Name, MaxSpeed AS `Maximum speed`, Lastchanged FROM tblMacFireWires WHERE tblMacFireWires.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacDisplay(IN assetid INT)
+  SELECT Name, DeviceType AS `Device type`, DisplayType AS `Display type`, BuiltIn AS `Built in`, Resolution, Depth, Main, Mirror, Online,
+         CoreImage AS `Core Image`, QuartzExtreme AS `Quartz Extreme`, Lastchanged FROM tblMacDisplays WHERE tblMacDisplays.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacNetworkVolumes(IN assetid INT)
+  SELECT Name, MountedFrom AS `Mounted from`, MountPoint AS `Mount point`, Type, AutoMounted AS `Auto mounted`, Lastchanged
+  FROM tblMacNetworkVolumes WHERE tblMacNetworkVolumes.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacCdrom(IN assetid INT)
+  SELECT Name, Firmware, Interconnect, BurnSupport AS `Burn support`, BurnUnderrunProtection AS `Burn underrun protection`, Cache, CDWrite AS `CD write`,
+         DVDWrite AS `DVD write`, Media, ReadDVD AS `Read DVD`, WriteStrategies AS `Write strategies`, Lastchanged
+  FROM tblMacDiscBurning WHERE tblMacDiscBurning.AssetID = assetid ORDER BY Name;
+-- the firewall's application and service rules
+CREATE PROCEDURE IF NOT EXISTS Web50hwmacfirewall(IN assetid INT)
+  SELECT 'Application' AS `Rule type`, r.Name, r.State, r.Lastchanged FROM tblApplicationRule r JOIN tblMacFirewall f ON f.MacFirewallId = r.MacFirewallId
+  WHERE f.AssetId = assetid
+  UNION ALL
+  SELECT 'Service', r.Name, r.State, r.Lastchanged FROM tblServiceRule r JOIN tblMacFirewall f ON f.MacFirewallId = r.MacFirewallId WHERE f.AssetId = assetid
+  ORDER BY 1, 2;
 -- WR-2: an Exchange server's data (AssetExchange.aspx): its id for the server reports, what it runs and how many of each it holds
 ALTER TABLE tblExchangeServer ADD COLUMN IF NOT EXISTS ServerId INT NOT NULL AUTO_INCREMENT UNIQUE, ADD COLUMN IF NOT EXISTS Edition VARCHAR(100) NULL,
   ADD COLUMN IF NOT EXISTS Version VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Site VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS ServerRole VARCHAR(300) NULL,
@@ -1360,6 +1394,13 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwCdrom(IN assetid INT)
   SELECT Drive, Caption, Manufacturer, LastChanged FROM tblCDROMdrive WHERE tblCDROMdrive.AssetID = assetid ORDER BY Drive;
 CREATE PROCEDURE IF NOT EXISTS Web50hwDrives(IN assetid INT)
   SELECT Caption, Volumename, Description, FileSystem, Size, Freespace, Volumeserialnumber, LastChanged FROM tblDiskdrives WHERE tblDiskdrives.AssetID = assetid ORDER BY Caption;
+-- web-hw: its firewall rules section shows report web50WindowsFirewallRules (ReportInsert, so a tsysreports row) over the rules a Windows
+-- scan saves (30-service.sql's tblFirewallRule); its drivers (Asset/Drivers.aspx) and certificates (Web50hwlocalcomputer) are above
+CREATE PROCEDURE IF NOT EXISTS web50WindowsFirewallRules(IN AssetID INT)
+  SELECT r.Name, r.Direction, r.Action, r.Active AS Enabled, r.Profiles, r.Protocol, r.LocalPorts AS `Local ports`, r.RemotePorts AS `Remote ports`,
+         r.LocalAddresses AS `Local addresses`, r.RemoteAddresses AS `Remote addresses`, r.Application AS Program, r.Service, r.RuleGroup AS `Group`, r.Description
+  FROM tblFirewallRule r WHERE r.AssetID = AssetID ORDER BY r.Name;
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50WindowsFirewallRules', 'Firewall rules');
 -- WR-2b: the Linux/Unix hardware tab (hardwarelinux.aspx): Citrix hosts and the kinds of extra information they report, AIX vital
 -- product data, procedure Web50hwlinux<subdet> (asset, Citrix host) for the sections whose tables the schema has
 -- the tab reads an asset's dmidecode flag as a bool: an asset the console itself made has it off
