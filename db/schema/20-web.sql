@@ -1332,14 +1332,16 @@ ALTER TABLE tblAzureAdUser ADD COLUMN IF NOT EXISTS GivenName VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS FaxNumber VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS CreatedDateTime DATETIME NULL, ADD COLUMN IF NOT EXISTS LastChanged DATETIME NULL;
 CREATE TABLE IF NOT EXISTS tblAzureAdGroup (Id CHAR(36) NOT NULL PRIMARY KEY, DisplayName VARCHAR(300) NULL, Description VARCHAR(1000) NULL);
 CREATE TABLE IF NOT EXISTS tblAzureAdGroupMember (GroupId CHAR(36) NOT NULL, UserId CHAR(36) NOT NULL, PRIMARY KEY (GroupId, UserId));
--- WR-2: the Mac hardware tab (hardwaremac.aspx?subdet=…) reads procedure Web50hwmac<subdet>: logons, network, partitions
+-- WR-2: the Mac hardware tab (hardwaremac.aspx?subdet=…) reads procedure Web50hwmac<subdet>: logons, network, partitions (the file
+-- systems a Mac scan saves, MacRepository.InsertHardDisks: 30-service.sql's columns)
 CREATE PROCEDURE IF NOT EXISTS Web50hwmacLogonInfo(IN assetid INT)
   SELECT Name AS User, LogonTime AS `Logon time` FROM tblMacUserLogon WHERE tblMacUserLogon.AssetId = assetid ORDER BY LogonTime DESC;
 CREATE PROCEDURE IF NOT EXISTS Web50hwmacNetwork(IN assetid INT)
   SELECT Name, Type, Hardware, BSDDeviceName AS `BSD device`, Mac AS `MAC address`, Ipv4 AS `IPv4`, Ipv4Mask AS `IPv4 mask`, Ipv6 AS `IPv6`, Gateway
   FROM tblMacNetwork WHERE tblMacNetwork.AssetID = assetid ORDER BY ServiceOrder;
 CREATE PROCEDURE IF NOT EXISTS Web50hwmacDiskpartition(IN assetid INT)
-  SELECT Name, Type, Size, Identifier, MountPoint AS `Mount point`, Lastchanged FROM tblMacPartitions WHERE tblMacPartitions.AssetID = assetid ORDER BY Name;
+  SELECT Filesystem AS `File system`, Size, Used, Available, Percentage AS `Used %`, MountedOn AS `Mounted on`, Lastchanged
+  FROM tblMacPartitions WHERE tblMacPartitions.AssetID = assetid ORDER BY MountedOn;
 -- web-hw: the other sections the tab links, over the tables the scanning service fills from a Mac scan (30-service.sql's: procedures
 -- are resolved when called); MacOS and macOS are one procedure, as MariaDB's routine names are
 CREATE PROCEDURE IF NOT EXISTS Web50hwmacMacOS(IN assetid INT)
