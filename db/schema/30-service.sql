@@ -721,11 +721,12 @@ CREATE TABLE IF NOT EXISTS tblLinuxProcessors (
 -- SVC-1 (asset save pipeline; to the end of the file). The scan types whose last scan found each MAC of an asset (ScannedBy bits; IpScanner.SaveAssetMacAddresses,
 -- AssetMacAddressManager.MarkLastSeenByScanType) and whether it is a switch's virtual interface (IsSvi)
 ALTER TABLE tblAssetMacAddress ADD COLUMN IF NOT EXISTS FoundByLastScanTypeBitmask INT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IsSvi BIT NOT NULL DEFAULT 0;
--- device recognition's local side (RecognitionManager): each device's fingerprint by MAC address with the asset it
--- belongs to, what the scans captured of it per protocol (CaptureProtocol), and the recognitions of devices by MAC address
+-- device recognition's local side (RecognitionManager): each device's fingerprint by MAC address (one per MAC: a unique key, so
+-- scans saved at once add theirs with a plain insert) with the asset it belongs to, what the scans captured of it per protocol
+-- (CaptureProtocol), and the recognitions of devices by MAC address
 ALTER TABLE tblDeviceFingerPrint ADD COLUMN IF NOT EXISTS AssetId INT NULL, ADD COLUMN IF NOT EXISTS AssetName VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS Domain VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS FQDN VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS IPAddress VARCHAR(50) NULL,
-  ADD COLUMN IF NOT EXISTS Lastseen DATETIME NULL;
+  ADD COLUMN IF NOT EXISTS Lastseen DATETIME NULL, DROP INDEX IF EXISTS MacAddress, ADD UNIQUE INDEX MacAddress (MacAddress);
 CREATE TABLE IF NOT EXISTS tblDeviceFingerPrintData (
   MacAddress VARCHAR(50) NOT NULL, Protocol INT NOT NULL, Data LONGTEXT NULL, Lastchanged DATETIME NULL, PRIMARY KEY (MacAddress, Protocol)
 );

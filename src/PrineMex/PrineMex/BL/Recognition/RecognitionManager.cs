@@ -54,8 +54,7 @@ namespace PrineMex.BL.Recognition
             if (string.IsNullOrWhiteSpace(mac))
                 return;
             Run(context, (db, conn) => db.ExecuteNonQuery(conn,
-                "INSERT INTO tblDeviceFingerPrint (MacAddress, AssetId, AssetName, Domain, FQDN, IPAddress, Lastseen) SELECT @Mac, @AssetId, @AssetName, @Domain, @FQDN, @IPAddress, @Lastseen "
-                + "FROM (SELECT 1 AS One) o WHERE NOT EXISTS (SELECT 1 FROM tblDeviceFingerPrint WHERE MacAddress = @Mac)",
+                "INSERT IGNORE INTO tblDeviceFingerPrint (MacAddress, AssetId, AssetName, Domain, FQDN, IPAddress, Lastseen) VALUES (@Mac, @AssetId, @AssetName, @Domain, @FQDN, @IPAddress, @Lastseen)",
                 db.NewDBParameter("@Mac", mac), db.NewDBParameter("@AssetId", (object)assetId ?? DBNull.Value), db.NewDBParameter("@AssetName", (object)assetName ?? DBNull.Value),
                 db.NewDBParameter("@Domain", (object)domain ?? DBNull.Value), db.NewDBParameter("@FQDN", (object)fqdn ?? DBNull.Value),
                 db.NewDBParameter("@IPAddress", (object)ipAddress ?? DBNull.Value), db.NewDBParameter("@Lastseen", (object)lastseen ?? DBNull.Value)));
