@@ -1397,8 +1397,8 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwCdrom(IN assetid INT)
 CREATE PROCEDURE IF NOT EXISTS Web50hwDrives(IN assetid INT)
   SELECT Caption, Volumename, Description, FileSystem, Size, Freespace, Volumeserialnumber, LastChanged FROM tblDiskdrives WHERE tblDiskdrives.AssetID = assetid ORDER BY Caption;
 -- web-hw-win: the sections whose rows a Windows scan saves that had no procedure: the system product, the last logons, the scanned
--- registry values and files (System, OS, Bios, Processor, Memory, Chassis, NetworkDetail read the print page's web50hw… above: MariaDB's
--- routine names ignore case, so those names are taken, and Sound, Video and Drives here are the print page's too)
+-- registry values and files (the page shows a file's Size as kilobytes). System, OS, Bios, Processor, Memory, MemoryArray, Chassis and
+-- NetworkDetail read the print page's web50hw… above (MariaDB's routine names ignore case), as Sound, Video and Drives here do
 CREATE PROCEDURE IF NOT EXISTS Web50hwSystemProduct(IN assetid INT)
   SELECT Name, Vendor, Version, UUID, Lastchanged FROM tblComputerSystemProduct WHERE tblComputerSystemProduct.AssetID = assetid;
 CREATE PROCEDURE IF NOT EXISTS Web50hwlogoninfo(IN assetid INT)
@@ -1406,7 +1406,7 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwlogoninfo(IN assetid INT)
 CREATE PROCEDURE IF NOT EXISTS Web50hwRegistry(IN assetid INT)
   SELECT Regkey, Valuename, Value, Lastchanged FROM tblRegistry WHERE tblRegistry.AssetID = assetid ORDER BY Regkey, Valuename;
 CREATE PROCEDURE IF NOT EXISTS Web50hwFile(IN assetid INT)
-  SELECT FilePathfull AS File, Found, FileVersion, CompanyName, Filesize AS Size, CreationDate, LastAccessed, LastModified, LastChanged
+  SELECT FilePathfull AS File, Found, FileVersion, CompanyName, Filesize / 1024 AS Size, CreationDate, LastAccessed, LastModified, LastChanged
   FROM tblFileVersions WHERE tblFileVersions.AssetID = assetid ORDER BY FilePathfull;
 -- web-hw: its firewall rules section shows report web50WindowsFirewallRules (ReportInsert, so a tsysreports row) over the rules a Windows
 -- scan saves (30-service.sql's tblFirewallRule); its drivers (Asset/Drivers.aspx) and certificates (Web50hwlocalcomputer) are above
