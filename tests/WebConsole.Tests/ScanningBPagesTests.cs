@@ -205,7 +205,8 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
         var cpu = await admin.GetStringAsync(fx.Site.Url("Asset/Performance/PerformanceChart.aspx?assetId=5&performanceMetricType=1"));
         Assert.Contains("charts[1] = chart;", cpu);
         Assert.Contains("{\"Identifier\":\"Total\",\"Scans\":[{", cpu);
-        Assert.DoesNotContain("99", cpu);                                     // 40 days old
+        var scans = cpu[cpu.IndexOf("\"Scans\":[")..];
+        Assert.DoesNotContain("99", scans[..scans.IndexOf(']')]);          // 40 days old (the page's view state may hold "99")
         Assert.Contains("<th style=\"padding-right: 4px\">Maximum</th><td>30</td>", cpu);
         Assert.Contains("suggestedMaxY: 100", cpu);                           // a percentage
         var disks = await admin.GetStringAsync(fx.Site.Url("Asset/Performance/PerformanceChart.aspx?assetId=5&performanceMetricType=128"));
