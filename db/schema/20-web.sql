@@ -1401,6 +1401,67 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwDrives(IN assetid INT)
 -- NetworkDetail read the print page's web50hw… above (MariaDB's routine names ignore case), as Sound, Video and Drives here do
 CREATE PROCEDURE IF NOT EXISTS Web50hwSystemProduct(IN assetid INT)
   SELECT Name, Vendor, Version, UUID, Lastchanged FROM tblComputerSystemProduct WHERE tblComputerSystemProduct.AssetID = assetid;
+-- wmi-sect: the Windows sections whose tables 30-service.sql adds for the WMI scan (GetWMI's select lists), in the page's subdet names
+CREATE PROCEDURE IF NOT EXISTS Web50hwDesktopmonitor(IN assetid INT)
+  SELECT Availability, Caption, DeviceID, MonitorManufacturer, PixelsPerXLogicalInch, PixelsPerYLogicalInch, ScreenHeight, ScreenWidth, PNPDeviceID, Lastchanged FROM tblDesktopMonitor WHERE tblDesktopMonitor.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwenvironment(IN assetid INT)
+  SELECT Caption, Name, SystemVariable, UserName, VariableValue, Lastchanged FROM tblEnvironment WHERE tblEnvironment.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwpagefile(IN assetid INT)
+  SELECT Archive, Caption, CreationDate, FileSize, Hidden, InitialSize, InstallDate, MaximumSize, Path, Readable, `System`, Writeable, Lastchanged FROM tblPageFile WHERE tblPageFile.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwPrinters(IN assetid INT)
+  SELECT Capabilitydescriptions, Caption, Comment, EnableBIDI, Horizontalresolution, `Local`, Location, Network, Portname, Printjobdatatype, Printprocessor, Sharename, Status, verticalresolution, DeviceId, Lastchanged FROM tblPrinters WHERE tblPrinters.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwprocesses(IN assetid INT)
+  SELECT Caption, ExecutablePath, Threadcount, Priority, Lastchanged FROM tblProcesses WHERE tblProcesses.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwPointing(IN assetid INT)
+  SELECT Caption, DeviceInterface, DoubleSpeedThreshold, Handedness, Manufacturer, NumberOfButtons, PointingType, QuadSpeedThreshold, Lastchanged FROM tblPointingDevice WHERE tblPointingDevice.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwModem(IN assetid INT)
+  SELECT AttachedTo, Caption, CountrySelected, DeviceType, MaxBaudRateToPhone, MaxBaudRateToSerialPort, ProviderName, Lastchanged FROM tblPOTSModem WHERE tblPOTSModem.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwTape(IN assetid INT)
+  SELECT Availability, Capabilities, Caption, Compression, DefaultBlockSize, DeviceID, Manufacturer, MaxBlockSize, MaxMediaSize, MaxPartitionCount, MediaType, MinBlockSize, NeedsCleaning, NumberOfMediaSupported, Padding, Lastchanged FROM tblTapeDrive WHERE tblTapeDrive.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwIDE(IN assetid INT)
+  SELECT Caption, Manufacturer, ProtocolSupported, Lastchanged FROM tblIDEController WHERE tblIDEController.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwFloppy(IN assetid INT)
+  SELECT bytespersector, InterfaceType, Manufacturer, Model, Name, Partitions, Sectorspertrack, Size, Status, Totalcylinders, Totalheads, Totalsectors, Totaltracks, TracksperCylinder, FirmwareRevision, SerialNumber, `Index`, BusType, AdapterSerialNumber, Lastchanged FROM tblFloppy WHERE tblFloppy.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwSerialport(IN assetid INT)
+  SELECT Availability, `Binary`, DeviceID, MaxBaudRate, MaximumInputBufferSize, MaximumOutputBufferSize, OSAutoDiscovered, ProviderType, Lastchanged FROM tblSerialPort WHERE tblSerialPort.AssetID = assetid ORDER BY DeviceID;
+CREATE PROCEDURE IF NOT EXISTS Web50hwParallelport(IN assetid INT)
+  SELECT Availability, ConfigManagerErrorCode, ConfigManagerUserConfig, OSAutoDiscovered, PowerManagementSupported, ProtocolSupported, Lastchanged FROM tblParallelPort WHERE tblParallelPort.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwUsb(IN assetid INT)
+  SELECT Caption, Manufacturer, ProtocolSupported, Lastchanged FROM tblUSBController WHERE tblUSBController.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwScsi(IN assetid INT)
+  SELECT Availability, Caption, Manufacturer, ProtocolSupported, Lastchanged FROM tblSCSIController WHERE tblSCSIController.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwBattery(IN assetid INT)
+  SELECT Availability, BatteryStatus, Chemistry, DesignCapacity, DeviceID, Name, PowerManagementCapabilities, PowerManagementSupported, SmartBatteryVersion, Lastchanged FROM tblBattery WHERE tblBattery.AssetID = assetid ORDER BY DeviceID;
+CREATE PROCEDURE IF NOT EXISTS Web50hwPortableBattery(IN assetid INT)
+  SELECT CapacityMultiplier, Chemistry, DesignCapacity, DesignVoltage, DeviceID, Location, ManufactureDate, Manufacturer, MaxBatteryError, Name, SmartBatteryVersion, Lastchanged FROM tblPortableBattery WHERE tblPortableBattery.AssetID = assetid ORDER BY DeviceID;
+CREATE PROCEDURE IF NOT EXISTS Web50hwOnboard(IN assetid INT)
+  SELECT Description, DeviceType, Enabled, Tag, Lastchanged FROM tblOnBoardDevice WHERE tblOnBoardDevice.AssetID = assetid ORDER BY Description;
+CREATE PROCEDURE IF NOT EXISTS Web50hwPortconnector(IN assetid INT)
+  SELECT ConnectorType, ExternalReferenceDesignator, InternalReferenceDesignator, PortType, Lastchanged FROM tblPortConnector WHERE tblPortConnector.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwInfrared(IN assetid INT)
+  SELECT Availability, Caption, ConfigManagerErrorCode, ConfigManagerUserConfig, DeviceID, Manufacturer, ProtocolSupported, Lastchanged FROM tblInfraredDevice WHERE tblInfraredDevice.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwPcmcia(IN assetid INT)
+  SELECT Caption, ConfigManagerErrorCode, ConfigManagerUserConfig, Manufacturer, ProtocolSupported, Lastchanged FROM tblPCMCIAController WHERE tblPCMCIAController.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwBus(IN assetid INT)
+  SELECT BusNum, BusType, DeviceID, Lastchanged FROM tblbus WHERE tblbus.AssetID = assetid ORDER BY DeviceID;
+CREATE PROCEDURE IF NOT EXISTS Web50hwDesktop(IN assetid INT)
+  SELECT BorderWidth, CoolSwitch, CursorBlinkRate, DragFullWindows, GridGranularity, IconSpacing, IconTitleFaceName, IconTitleSize, IconTitleWrap, Name, Pattern, ScreenSaverActive, ScreenSaverExecutable, ScreenSaverSecure, ScreenSaverTimeout, Wallpaper, WallpaperStretched, WallpaperTiled, Lastchanged FROM tblDesktop WHERE tblDesktop.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwRecovery(IN assetid INT)
+  SELECT AutoReboot, DebugFilePath, DebugInfoType, KernelDumpOnly, MiniDumpDirectory, OverwriteExistingDebugFile, SendAdminAlert, WriteDebugInfo, WriteToSystemLog, Lastchanged FROM tblOSRecoveryConfiguration WHERE tblOSRecoveryConfiguration.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwDisplayDetail(IN assetid INT)
+  SELECT BitsPerPel, Caption, DisplayFlags, DisplayFrequency, DriverVersion, LogPixels, PelsHeight, PelsWidth, SpecificationVersion, Lastchanged FROM tblDisplayConfiguration WHERE tblDisplayConfiguration.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwDisplaycontroller(IN assetid INT)
+  SELECT BitsPerPixel, Caption, ColorPlanes, DeviceEntriesInAColorTable, DeviceSpecificPens, HorizontalResolution, RefreshRate, VerticalResolution, VideoMode, Lastchanged FROM tblDisplayControllerConfiguration WHERE tblDisplayControllerConfiguration.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwnetworkclient(IN assetid INT)
+  SELECT Caption, Manufacturer, Name, Lastchanged FROM tblNetworkClient WHERE tblNetworkClient.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwcodecs(IN assetid INT)
+  SELECT Archive, Caption, Compressed, CompressionMethod, Description, Drive, Encrypted, EncryptionMethod, Extension, FileName, FileSize, FileType, FSName, `Group`, Hidden, InstallDate, Manufacturer, Status, `System`, Version, Lastchanged FROM tblCodecFile WHERE tblCodecFile.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwCom(IN assetid INT)
+  SELECT Caption, Lastchanged FROM tblCOMApplication WHERE tblCOMApplication.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwdcom(IN assetid INT)
+  SELECT AppID, Caption, Lastchanged FROM tblDCOMapplication WHERE tblDCOMapplication.AssetID = assetid ORDER BY Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwcomponentcategory(IN assetid INT)
+  SELECT Caption, categoryID, Lastchanged FROM tblComponentCategory WHERE tblComponentCategory.AssetID = assetid ORDER BY Caption;
 CREATE PROCEDURE IF NOT EXISTS Web50hwlogoninfo(IN assetid INT)
   SELECT Domain, Username AS User, logontime AS `Logon time` FROM tblCPlogoninfo WHERE tblCPlogoninfo.AssetID = assetid ORDER BY logontime DESC;
 CREATE PROCEDURE IF NOT EXISTS Web50hwRegistry(IN assetid INT)
