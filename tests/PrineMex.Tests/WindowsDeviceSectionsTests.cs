@@ -102,6 +102,7 @@ public class WindowsDeviceSectionsTests
         Assert.Equal("Lab Laser (2nd floor)\tCopies,Color,Duplex\t0\t1\tLabLaser", Sql(Db, "SELECT Caption, Capabilitydescriptions, `Local`, Network, Sharename FROM tblPrinters WHERE AssetID = 150"));
         Assert.Equal("HID-compliant mouse\t3\t2", Sql(Db, "SELECT Caption, NumberOfButtons, Handedness FROM tblPointingDevice WHERE AssetID = 150"));
         Assert.Equal("Generic USB xHCI Host Controller\t16", Sql(Db, "SELECT Manufacturer, ProtocolSupported FROM tblUSBController WHERE AssetID = 150"));
+        Assert.Equal("3\tLab Chassis Co\tENC-0004\tLAB-TAG-4", Sql(Db, "SELECT ChassisTypes, Manufacturer, SerialNumber, SMBIOSAssetTag FROM tblSystemEnclosure WHERE AssetID = 150"));
         var ids = Sql(Db, "SELECT GROUP_CONCAT(ProcessID ORDER BY Caption) FROM tblProcesses WHERE Caption <> 'labtool.exe'");
 
         // the computer again with labtool.exe ended: its row goes, the others stay as they were
