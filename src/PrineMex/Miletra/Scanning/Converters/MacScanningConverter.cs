@@ -28,14 +28,7 @@ public partial class MacScanningConverter : Newtonsoft.Json.JsonConverter
     private static object Plain(object value) =>
         value is JObject section ? section.ToObject<ExpandoObject>(Newtonsoft.Json.JsonSerializer.Create(new Newtonsoft.Json.JsonSerializerSettings { Converters = { new ExpandoObjectConverter() } })) : value;
 
-    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer)
-    {
-        writer.WriteStartObject();
-        foreach (var property in typeof(PrineMex.Domain.Mac.MacScanResult).GetProperties())
-        {
-            writer.WritePropertyName(property.Name);
-            serializer.Serialize(writer, property.GetValue(value));
-        }
-        writer.WriteEndObject();
-    }
+    // written as Newtonsoft writes it by default (by property or key names): only EchoManager's reading settings hold this converter
+    public override bool CanWrite => false;
+    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotSupportedException();
 }

@@ -14,14 +14,7 @@ public partial class LinuxSMBiosInfoConverter : Newtonsoft.Json.JsonConverter
         return info;
     }
 
-    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer)
-    {
-        writer.WriteStartObject();
-        foreach (var property in typeof(LinuxSMBiosInfo).GetProperties())
-        {
-            writer.WritePropertyName(property.Name);
-            serializer.Serialize(writer, property.GetValue(value));
-        }
-        writer.WriteEndObject();
-    }
+    // written as Newtonsoft writes it by default (by property or key names): only EchoManager's reading settings hold this converter
+    public override bool CanWrite => false;
+    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotSupportedException();
 }

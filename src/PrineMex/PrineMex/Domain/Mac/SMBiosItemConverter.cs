@@ -14,14 +14,7 @@ public partial class SMBiosItemConverter : Newtonsoft.Json.JsonConverter
         return item;
     }
 
-    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer)
-    {
-        writer.WriteStartObject();
-        foreach (var field in (PrineMex.Linux.SMBiosItem)value)
-        {
-            writer.WritePropertyName(field.Key);
-            serializer.Serialize(writer, field.Value);
-        }
-        writer.WriteEndObject();
-    }
+    // written as Newtonsoft writes it by default (by property or key names): only EchoManager's reading settings hold this converter
+    public override bool CanWrite => false;
+    public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) => throw new NotSupportedException();
 }
