@@ -1464,6 +1464,30 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwcomponentcategory(IN assetid INT)
   SELECT Caption, categoryID, Lastchanged FROM tblComponentCategory WHERE tblComponentCategory.AssetID = assetid ORDER BY Caption;
 CREATE PROCEDURE IF NOT EXISTS Web50hwlogoninfo(IN assetid INT)
   SELECT Domain, Username AS User, logontime AS `Logon time` FROM tblCPlogoninfo WHERE tblCPlogoninfo.AssetID = assetid ORDER BY logontime DESC;
+-- wmi-core: the Windows core sections whose tables 30-service.sql adds (services, updates, autoruns, groups, users in groups, disk
+-- partitions), their text through the uni/lookup tables, start mode and state by the ids the scan gives them (the tab's Network link is
+-- tblNetwork's, Web50hwNetworkDetail)
+CREATE PROCEDURE IF NOT EXISTS Web50hwservices(IN assetid INT)
+  SELECT u.Caption, u.Name, u.Pathname AS Path, u.Startname AS `Start name`,
+         CASE s.StartID WHEN 1 THEN 'Boot' WHEN 2 THEN 'System' WHEN 3 THEN 'Auto' WHEN 4 THEN 'Manual' WHEN 5 THEN 'Disabled' ELSE 'Unknown' END AS `Start mode`,
+         CASE s.StateID WHEN 1 THEN 'Stopped' WHEN 2 THEN 'Start pending' WHEN 3 THEN 'Stop pending' WHEN 4 THEN 'Running' WHEN 5 THEN 'Continue pending'
+           WHEN 6 THEN 'Pause pending' WHEN 7 THEN 'Paused' ELSE 'Unknown' END AS State, s.Lastchanged
+  FROM tblServices s JOIN tblservicesuni u ON u.ServiceuniqueID = s.ServiceuniqueID WHERE s.AssetID = assetid ORDER BY u.Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwquickfix(IN assetid INT)
+  SELECT u.HotFixID AS `Hotfix ID`, u.Description, i.installedby AS `Installed by`, q.InstalledOn AS `Installed on`, q.Lastchanged
+  FROM tblQuickFixEngineering q JOIN tblQuickFixEngineeringUni u ON u.QFEID = q.QFEID
+  LEFT JOIN tblQuickFixEngineeringInstalledBy i ON i.installedbyID = q.InstalledbyID WHERE q.AssetID = assetid ORDER BY u.HotFixID;
+CREATE PROCEDURE IF NOT EXISTS Web50hwautorun(IN assetid INT)
+  SELECT u.Caption, u.Command, l.Location, a.Lastchanged FROM tblAutorun a JOIN tblautorununi u ON u.AutorunUNI = a.AutorunUNI
+  LEFT JOIN tblautorunloc l ON l.LocationID = a.LocationID WHERE a.AssetID = assetid ORDER BY u.Caption;
+CREATE PROCEDURE IF NOT EXISTS Web50hwgroups(IN assetid INT)
+  SELECT u.name AS `Group`, u.sid AS SID, g.Lastchanged FROM tblGroups g JOIN tblgroupuni u ON u.groupid = g.GroupID WHERE g.AssetID = assetid ORDER BY u.name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwuseringroups(IN assetid INT)
+  SELECT Groupname AS `Group`, Domainname AS Domain, Username AS User, Accounttype AS `Account type`, IF(Admingroup = 1, 'Yes', 'No') AS `Admin group`, Lastchanged
+  FROM tblUsersInGroup WHERE tblUsersInGroup.AssetID = assetid ORDER BY Groupname, Domainname, Username;
+CREATE PROCEDURE IF NOT EXISTS Web50hwDiskpartition(IN assetid INT)
+  SELECT `Index`, DiskIndex, Type, Size, BlockSize, NumberOfBlocks, StartingOffset, Bootable, BootPartition, PrimaryPartition, Lastchanged
+  FROM tblDiskPartition WHERE tblDiskPartition.AssetID = assetid ORDER BY DiskIndex, `Index`;
 CREATE PROCEDURE IF NOT EXISTS Web50hwRegistry(IN assetid INT)
   SELECT Regkey, Valuename, Value, Lastchanged FROM tblRegistry WHERE tblRegistry.AssetID = assetid ORDER BY Regkey, Valuename;
 CREATE PROCEDURE IF NOT EXISTS Web50hwFile(IN assetid INT)

@@ -1027,3 +1027,22 @@ ALTER TABLE tblSystemEnclosure ADD COLUMN IF NOT EXISTS LockPresent TINYINT(1) N
   ADD COLUMN IF NOT EXISTS SerialNumber VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS SMBIOSAssetTag VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Version VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
 ALTER TABLE tblUsers ADD COLUMN IF NOT EXISTS Accounttype INT NULL, ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+-- [SVC-6] the Windows core sections on by default (WMI scan: LSNetworkAdapter/GetWMI, SyncServices, SyncQuickFixes, GetWmiGroups,
+-- SaveUsersInGroup, GetWmiAutorun, LSDiskPartition; the agent's XML the same): an own key first, AssetID, the columns the rows set, Lastchanged
+-- (the database's: DataTableUpdater never inserts it);
+-- the shared text of services, updates, groups and autoruns in their uni/lookup tables, by the ids the rows keep (StartID 1 boot, 2 system,
+-- 3 auto, 4 manual, 5 disabled, 6 other; StateID 1 stopped, 2 start pending, 3 stop pending, 4 running, 5 continue pending, 6 pause pending,
+-- 7 paused, 8 other); InstalledOn is the text GetDateFromFileTime gives (the agent's save reaches it only for a text column)
+CREATE TABLE IF NOT EXISTS tblNetworkAdapter (NetworkAdapterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, MACAddress VARCHAR(50) NULL, Manufacturer VARCHAR(300) NULL, Name VARCHAR(300) NULL, NetConnectionID VARCHAR(300) NULL, NetEnabled TINYINT(1) NULL, Speed BIGINT NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblservicesuni (ServiceuniqueID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, hash VARCHAR(100) NOT NULL, Caption VARCHAR(300) NULL, Name VARCHAR(300) NULL, Pathname VARCHAR(1000) NULL, Startname VARCHAR(300) NULL, KEY (hash));
+CREATE TABLE IF NOT EXISTS tblServices (ServiceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Acceptpause TINYINT(1) NULL, Acceptstop TINYINT(1) NULL, Desktopinteract TINYINT(1) NULL, Started TINYINT(1) NULL, StartID INT NULL, StateID INT NULL, ServiceuniqueID INT NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblQuickFixEngineeringUni (QFEID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, hash VARCHAR(100) NOT NULL, Description VARCHAR(300) NULL, FixComments VARCHAR(1000) NULL, HotFixID VARCHAR(100) NULL, ServicePackInEffect VARCHAR(100) NULL, KEY (hash));
+CREATE TABLE IF NOT EXISTS tblQuickFixEngineeringInstalledBy (installedbyID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, installedby VARCHAR(300) NOT NULL, KEY (installedby));
+CREATE TABLE IF NOT EXISTS tblQuickFixEngineering (QuickFixEngineeringID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, QFEID INT NULL, InstalledbyID INT NULL, InstalledOn VARCHAR(50) NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblgroupuni (groupid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, sid VARCHAR(300) NOT NULL, name VARCHAR(300) NOT NULL, KEY (sid));
+CREATE TABLE IF NOT EXISTS tblGroups (GroupsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, GroupID INT NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblUsersInGroup (UsersInGroupID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Admingroup TINYINT(1) NULL, Groupname VARCHAR(300) NULL, Domainname VARCHAR(300) NULL, Username VARCHAR(300) NULL, Accounttype VARCHAR(50) NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblautorunloc (LocationID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Location VARCHAR(1000) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblautorununi (AutorunUNI INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Caption VARCHAR(500) NOT NULL, Command VARCHAR(1000) NOT NULL);
+CREATE TABLE IF NOT EXISTS tblAutorun (AutorunID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, AutorunUNI INT NULL, LocationID INT NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
+CREATE TABLE IF NOT EXISTS tblDiskPartition (DiskPartitionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, BlockSize BIGINT NULL, Bootable TINYINT(1) NULL, BootPartition TINYINT(1) NULL, DiskIndex INT NULL, `Index` INT NULL, NumberOfBlocks BIGINT NULL, PrimaryPartition TINYINT(1) NULL, Size BIGINT NULL, StartingOffset BIGINT NULL, Type VARCHAR(100) NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));

@@ -1,5 +1,7 @@
 // Stand-in for WMI's WQL: SELECT * | a, b FROM Class [WHERE condition], the condition with =, <>, !=, <, >, <=, >=, LIKE
 // (% _ [..]), IS [NOT] NULL, AND, OR, NOT and parentheses, on strings (case-insensitive, as WMI compares), numbers and TRUE/FALSE.
+// A reference (an object path such as Win32_GroupUser's GroupComponent) is compared as WMI does, as the path: without its
+// \\HOST\namespace: prefix and whatever quotes its key values have.
 using System.Globalization;
 using System.Text.RegularExpressions;
 
@@ -98,10 +100,13 @@ internal sealed class Wql
             return double.Parse(token, CultureInfo.InvariantCulture);
         }
 
+        private static string ObjectPath(string text) =>
+            Regex.Match(text, @"^(\\\\[^\\]+\\[^:]+:)?(?<path>\w+\.\w+=.*)$") is { Success: true } m ? m.Groups["path"].Value.Replace('"', '\'') : text;
+
         private static int Compare(object value, object literal)
         {
             if (value == null || literal == null) return value == literal ? 0 : 1;
-            if (literal is string s) return string.Compare(Convert.ToString(value, CultureInfo.InvariantCulture), s, StringComparison.OrdinalIgnoreCase);
+            if (literal is string s) return string.Compare(ObjectPath(Convert.ToString(value, CultureInfo.InvariantCulture)), ObjectPath(s), StringComparison.OrdinalIgnoreCase);
             if (literal is bool b) return value is bool vb ? vb.CompareTo(b) : 1;
             return Convert.ToDouble(value, CultureInfo.InvariantCulture).CompareTo((double)literal);
         }
