@@ -65,7 +65,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool IsPrinter { get; set; }
     bool IsRPCUnavailable { get; set; }
     bool IsSolaris { get; set; }
-    bool IsVistaOrLater { get; set; }
+    bool IsVistaOrLater { get; }
     bool IsWin2000 { get; set; }
     bool IsWindows10OrLater { get; set; }
     bool JetDirect { get; set; }
@@ -222,7 +222,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool IsPrinter { get; set; }
     public bool IsRPCUnavailable { get; set; }
     public bool IsSolaris { get; set; }
-    public bool IsVistaOrLater { get; set; }
+    public bool IsVistaOrLater => WindowsVersion >= 60;   // Vista is 6.0 (GetWindowsVersion: major * 10 + minor); nothing sets it
     public bool IsWin2000 { get; set; }
     public bool IsWindows10OrLater { get; set; }
     public bool IsWindowsSnmp { get; set; }
