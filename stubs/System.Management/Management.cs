@@ -187,7 +187,7 @@ public class ManagementObject : ManagementBaseObject
     public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options)
     {
         Scope.Connect();
-        return WmiMethods.Invoke(Scope.Computer, ClassName, methodName, inParameters);
+        return WmiMethods.Invoke(Scope.Computer, ClassName, methodName, inParameters, this);
     }
     public object InvokeMethod(string methodName, object[] args) =>
         InvokeMethod(methodName, (ManagementBaseObject)null, null)["ReturnValue"];

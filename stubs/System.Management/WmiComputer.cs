@@ -84,7 +84,8 @@ internal sealed class WmiComputer
             0x80000000 => "HKEY_CLASSES_ROOT", 0x80000001 => "HKEY_CURRENT_USER", 0x80000002 => "HKEY_LOCAL_MACHINE",
             0x80000003 => "HKEY_USERS", 0x80000005 => "HKEY_CURRENT_CONFIG", _ => "?"
         };
-        var path = (hiveName + "\\" + (subKey ?? "")).TrimEnd('\\');
+        // a doubled separator (MonitorScanner's key + "\\Device Parameters\\") names the same key
+        var path = System.Text.RegularExpressions.Regex.Replace(hiveName + "\\" + (subKey ?? ""), @"\\{2,}", "\\").TrimEnd('\\');
         var registry = Data["Registry"] as JsonObject;
         return registry?.FirstOrDefault(p => p.Key.TrimEnd('\\').Equals(path, StringComparison.OrdinalIgnoreCase)).Value as JsonObject
                ?? (registry != null && registry.Any(p => p.Key.StartsWith(path + "\\", StringComparison.OrdinalIgnoreCase)) ? new JsonObject() : null);

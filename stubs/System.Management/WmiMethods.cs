@@ -1,6 +1,8 @@
 // Stand-in for the WMI methods the scanning service invokes: the registry provider StdRegProv (read-only: Get*Value, EnumKey,
 // EnumValues) over the computer's "Registry" section. A value is a JSON string (REG_SZ), number (REG_DWORD, above 32 bits
-// REG_QWORD), string array (REG_MULTI_SZ) or {"expand": "..."} / {"binary": "hex"}. Other methods are not served.
+// REG_QWORD), string array (REG_MULTI_SZ) or {"expand": "..."} / {"binary": "hex"}. Win32_LogicalShareSecuritySetting's
+// GetSecurityDescriptor returns the instance's "Descriptor" ({"DACL": [{"AccessMask": n, "AceType": n, "Trustee": {"Domain": .., "Name": ..}}]})
+// as embedded objects. Other methods are not served.
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -10,8 +12,10 @@ internal static class WmiMethods
 {
     private const uint NotFound = 2, TypeMismatch = 0x80041005;
 
-    public static ManagementBaseObject Invoke(WmiComputer computer, string className, string method, ManagementBaseObject input)
+    public static ManagementBaseObject Invoke(WmiComputer computer, string className, string method, ManagementBaseObject input, ManagementBaseObject target = null)
     {
+        if (className.Equals("Win32_LogicalShareSecuritySetting", StringComparison.OrdinalIgnoreCase) && method == "GetSecurityDescriptor" && Value(target, "Descriptor") is string descriptor)
+            return new ManagementBaseObject("__PARAMETERS", new Dictionary<string, object> { ["ReturnValue"] = 0u, ["Descriptor"] = Embedded(JsonNode.Parse(descriptor)) });
         if (!className.Equals("StdRegProv", StringComparison.OrdinalIgnoreCase))
             throw new ManagementException(ManagementStatus.InvalidMethod, "Invalid method ");
         var hive = input == null ? 0x80000002u : Convert.ToUInt32(Value(input, "hDefKey") ?? 0x80000002u);
@@ -59,6 +63,13 @@ internal static class WmiMethods
         result["ReturnValue"] = rc;
         return new ManagementBaseObject("__PARAMETERS", result);
     }
+
+    private static object Embedded(JsonNode node) => node switch
+    {
+        JsonObject o => new ManagementBaseObject("", o.Select(p => new KeyValuePair<string, object>(p.Key, Embedded(p.Value)))),
+        JsonArray a when a.Count > 0 && a.All(n => n is JsonObject) => a.Select(n => (ManagementBaseObject)Embedded(n)).ToArray(),
+        _ => WmiComputer.ToClr(node)
+    };
 
     private static object Value(ManagementBaseObject o, string name) =>
         o?.Properties.Items.FirstOrDefault(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase))?.Value;
