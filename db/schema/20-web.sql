@@ -1919,3 +1919,40 @@ CREATE TABLE IF NOT EXISTS htblknowledgebasetranslations (kbid INT NOT NULL, lan
 ALTER TABLE htblticket ADD COLUMN IF NOT EXISTS ispersonal TINYINT(1) NOT NULL DEFAULT 0;
 -- WR-6: a subscription's own id (the ticket page's subscribers table names a subscription by it when it alters or removes it)
 ALTER TABLE htblticketsubscribers ADD COLUMN IF NOT EXISTS subscriberid INT NOT NULL AUTO_INCREMENT UNIQUE;
+-- SVC-6: the Windows hardware tab's other sections whose tables 30-service.sql adds (shares with their permissions, boot configuration
+-- joined to their uni tables; mapped drives, IE add-ons, TPM, BitLocker volumes, volumes, USB devices, WinSAT as Performanceinfo), in the
+-- page's subdet names. The tab's Monitor link reads tblDesktopMonitor (Web50hwDesktopmonitor); tblMonitor shows in the history pages
+CREATE PROCEDURE IF NOT EXISTS Web50hwshares(IN assetid INT)
+  SELECT tblSharesUni.Caption, tblSharesUni.Name, tblSharesUni.Path, tblSharesUni.Type, tblShares.Lastchanged FROM tblShares
+  JOIN tblSharesUni ON tblSharesUni.ShareUniqueID = tblShares.ShareUniqueID WHERE tblShares.AssetID = assetid ORDER BY tblSharesUni.Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwSharePermissions(IN assetid INT)
+  SELECT tblSharesUni.Caption, tblSharesUni.Name, tblSharesUni.Path, tblSharePermissions.Trustee, tblSharePermissions.ReadAccess AS `Read`,
+    tblSharePermissions.WriteAccess AS `Write`, tblSharePermissions.FullAccess AS `Full access`, tblSharePermissions.DenyAccess AS Deny, tblSharePermissions.Lastchanged
+  FROM tblSharePermissions JOIN tblShares ON tblShares.ShareID = tblSharePermissions.ShareID JOIN tblSharesUni ON tblSharesUni.ShareUniqueID = tblShares.ShareUniqueID
+  WHERE tblShares.AssetID = assetid ORDER BY tblSharesUni.Name, tblSharePermissions.Trustee;
+CREATE PROCEDURE IF NOT EXISTS Web50hwBoot(IN assetid INT)
+  SELECT tblBootConfigurationUni.BootDirectory, tblBootConfigurationUni.Caption, tblBootConfigurationUni.ConfigurationPath, tblBootConfigurationUni.ScratchDirectory,
+    tblBootConfigurationUni.TempDirectory, tblBootConfiguration.Lastchanged FROM tblBootConfiguration
+  JOIN tblBootConfigurationUni ON tblBootConfigurationUni.BootConfigurationUniID = tblBootConfiguration.BootConfigurationUniID WHERE tblBootConfiguration.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwmappeddrives(IN assetid INT)
+  SELECT Driveletter, RemotePath, Username, Lastchanged FROM tblmappeddrives WHERE tblmappeddrives.AssetID = assetid ORDER BY Driveletter;
+CREATE PROCEDURE IF NOT EXISTS Web50hwactivex(IN assetid INT)
+  SELECT Control, Codebase, INF, OSD, Lastchanged FROM tblIEActiveX WHERE tblIEActiveX.AssetID = assetid ORDER BY Control;
+CREATE PROCEDURE IF NOT EXISTS Web50hwbars(IN assetid INT)
+  SELECT Control, Lastchanged FROM tblIEBars WHERE tblIEBars.AssetID = assetid ORDER BY Control;
+CREATE PROCEDURE IF NOT EXISTS Web50hwbho(IN assetid INT)
+  SELECT Control, Lastchanged FROM tblIEBHO WHERE tblIEBHO.AssetID = assetid ORDER BY Control;
+CREATE PROCEDURE IF NOT EXISTS Web50hwieextensions(IN assetid INT)
+  SELECT Control, Buttontext, CLSID, Exec, Menutext, Lastchanged FROM tblIEExtensions WHERE tblIEExtensions.AssetID = assetid ORDER BY Control;
+CREATE PROCEDURE IF NOT EXISTS Web50hwtpm(IN assetid INT)
+  SELECT IsActivated_InitialValue, IsEnabled_InitialValue, IsOwned_InitialValue, ManufacturerId, ManufacturerIdTxt, ManufacturerVersion, ManufacturerVersionFull20,
+    ManufacturerVersionInfo, PhysicalPresenceVersionInfo, SpecVersion, Lastchanged FROM tblTpm WHERE tblTpm.AssetID = assetid;
+CREATE PROCEDURE IF NOT EXISTS Web50hwencryptablevolumes(IN assetid INT)
+  SELECT DriveLetter, ProtectionStatus, Lastchanged FROM tblEncryptableVolume WHERE tblEncryptableVolume.AssetID = assetid ORDER BY DriveLetter;
+CREATE PROCEDURE IF NOT EXISTS Web50hwVolume(IN assetid INT)
+  SELECT Name, DriveLetter, Label, FileSystem, Capacity, FreeSpace, BlockSize, DriveType, Automount, Compressed, DirtyBitSet, ErrorCleared, ErrorDescription,
+    ErrorMethodology, IndexingEnabled, PageFilePresent, SupportsDiskQuotas, SupportsFileBasedCompression, DeviceID, Lastchanged FROM tblVolume WHERE tblVolume.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwUSBDevices(IN assetid INT)
+  SELECT Name, Manufacturer, DeviceID, Lastchanged FROM tblUSBDevices WHERE tblUSBDevices.AssetID = assetid ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS Web50hwPerformanceinfo(IN assetid INT)
+  SELECT CPUScore, D3DScore, DiskScore, GraphicsScore, MemoryScore, WinSPRLevel, WinSATAssessmentState, TimeTaken, Lastchanged FROM tblWinSAT WHERE tblWinSAT.AssetID = assetid;
