@@ -398,9 +398,7 @@ internal sealed class AssetRegistryScanner : IRegistryScanning
                 RSInstalledExtensions.Section = section;
                 RSInstalledExtensions.RstNewScan = rst;
                 RSInstalledExtensions.RstOriginal = RSCurrent;
-                // This table name differs from the one used in the SELECT above, so this string is
-                // what the comparison step receives for this section.
-                RSInstalledExtensions.Table = "tblIEExtenstions";
+                RSInstalledExtensions.Table = "tblIEExtensions";
                 RSInstalledExtensions.MyScanningAsset = asset;
                 RSInstalledExtensions.KeyColumns = new[]
                 {

@@ -410,11 +410,26 @@ CREATE PROCEDURE IF NOT EXISTS web50getEvents(IN comp INT, IN source VARCHAR(300
   WHERE AssetID = comp AND Sourcename LIKE source ORDER BY TimeGenerated DESC, EventlogID DESC;
 CREATE PROCEDURE IF NOT EXISTS web50getsources(IN comp INT)
   SELECT DISTINCT Sourcename FROM tblNtlog WHERE AssetID = comp ORDER BY Sourcename;
--- history of an asset, by hour, newest first (the scanning service adds the tbl*Hist rows; here: when it was first seen)
+-- history of an asset, by hour, newest first: when it was first seen, and the rows a rescan added or removed (the scanning service's
+-- tbl*Hist, 30-service.sql), by the item names the history page shows (hist.aspx reads each row's details by its trackercode)
 CREATE PROCEDURE IF NOT EXISTS web50comphistory(IN comp INT)
-  SELECT byhour, item, trackercode, action, lastchanged FROM (
-    SELECT CAST(DATE_FORMAT(Firstseen, '%Y-%m-%d %H:00:00') AS DATETIME) AS byhour, 'firstseen' AS item, NULL AS trackercode, 1 AS action, Firstseen AS lastchanged
-    FROM tblAssets WHERE AssetID = comp AND Firstseen IS NOT NULL
+  SELECT CAST(DATE_FORMAT(lastchanged, '%Y-%m-%d %H:00:00') AS DATETIME) AS byhour, item, trackercode, action, lastchanged FROM (
+    SELECT 'firstseen' AS item, NULL AS trackercode, 1 AS action, Firstseen AS lastchanged FROM tblAssets WHERE AssetID = comp AND Firstseen IS NOT NULL
+    UNION ALL SELECT 'software', Trackercode, Action, lastchanged FROM tblSoftwareHist WHERE AssetID = comp
+    UNION ALL SELECT 'usersingroup', Trackercode, Action, Lastchanged FROM tblUsersInGrouphist WHERE AssetID = comp
+    UNION ALL SELECT 'quickfixengineering', Trackercode, Action, Lastchanged FROM tblQuickFixEngineeringhist WHERE AssetID = comp
+    UNION ALL SELECT 'autorun', Trackercode, Action, Lastchanged FROM tblAutorunhist WHERE AssetID = comp
+    UNION ALL SELECT 'groups', Trackercode, Action, Lastchanged FROM tblGroupsHist WHERE AssetID = comp
+    UNION ALL SELECT 'idecontroller', Trackercode, Action, Lastchanged FROM tblIDEControllerhist WHERE AssetID = comp
+    UNION ALL SELECT 'physicalmemory', Trackercode, Action, Lastchanged FROM tblPhysicalMemoryhist WHERE AssetID = comp
+    UNION ALL SELECT 'physicalmemoryarray', Trackercode, Action, Lastchanged FROM tblPhysicalMemoryArrayhist WHERE AssetID = comp
+    UNION ALL SELECT 'processor', Trackercode, Action, Lastchanged FROM tblPROCESSORhist WHERE AssetID = comp
+    UNION ALL SELECT 'ieactivex', Trackercode, Action, Lastchanged FROM tblIEActiveXhist WHERE AssetID = comp
+    UNION ALL SELECT 'ieextensions', Trackercode, Action, Lastchanged FROM tblIEExtensionshist WHERE AssetID = comp
+    UNION ALL SELECT 'iebars', Trackercode, Action, Lastchanged FROM tblIEBarshist WHERE AssetID = comp
+    UNION ALL SELECT 'iebho', Trackercode, Action, Lastchanged FROM tblIEBHOhist WHERE AssetID = comp
+    UNION ALL SELECT 'shares', Trackercode, Action, Lastchanged FROM tblSharesHist WHERE AssetID = comp
+    UNION ALL SELECT 'monitor', Trackercode, Action, Lastchanged FROM tblmonitorhist WHERE AssetID = comp
   ) history ORDER BY lastchanged DESC;
 
 -- W1: the languages users may pick (usersettings.aspx; ids as LS.Enums.Language)

@@ -38,7 +38,7 @@ public class SavePipelineTests
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
     }
 
-    private static int switches;
+    internal static int switches;   // each switch stamps later than the last (the Windows section tests take the same count)
 
     /// <summary>A test class's own database, made as the start makes one, with this server registered, on the service's wiring.</summary>
     internal static object WireOwn(string db)

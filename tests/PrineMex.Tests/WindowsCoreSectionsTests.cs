@@ -31,7 +31,7 @@ public class WindowsCoreSectionsTests
             PrineMex.DL.Infrastructure.DB.EnrichConnectionString($"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra");
         ServiceStart.ScanConfig.ConnectionString = PrineMex.DL.Infrastructure.DB.Instance.ConnectionString;
         ServiceStart.ScanConfig.ThisServer = ThisServer;
-        var stamps = Sql(Db, "SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL 1 SECOND')) FROM information_schema.COLUMNS " +
+        var stamps = Sql(Db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++SavePipelineTests.switches} SECOND')) FROM information_schema.COLUMNS " +
                              "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'tsysupdate' AND DATA_TYPE = 'datetime'");
         Sql(Db, $"UPDATE tsysupdate SET {stamps}");
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
@@ -62,6 +62,7 @@ public class WindowsCoreSectionsTests
         ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
         PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
         // the start's seeding of the scan sections, these seven on by default
+        Use();   // the configuration's caches read this database (the seeding below adds the rows they lack)
         using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection()) DiContainer.GetInstance<IAssetCleanup>().ClearStaleData(connection);
         PrineMex.Utilities.DateSources.DateTimeServiceHelper.SetInstance(DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
         return ServiceStart.ScanConfig;
@@ -84,6 +85,8 @@ public class WindowsCoreSectionsTests
         using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
         PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
         Assert.True((bool)typeof(ComputerScanner).GetMethod("CheckWmiAccess", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset, connection, false])!);
+        // ScanSystemAndRebootIfRequested's step before the sections: which were scanned before (a section's history starts after that)
+        typeof(ComputerScanner).GetMethod("FillLastScannedTimes", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset, connection]);
         typeof(ComputerScanner).GetMethod("ScanWmi", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset, connection]);
     }
 
@@ -159,5 +162,8 @@ public class WindowsCoreSectionsTests
             Changed(0, "Ethernet", "|1000", "|100"), Changed(1, "Spooler", "|3|4|1|", "|3|1|0|"), Without(2, "KB5011048"), Without(3, "Users"),
             Without(4, "Users|WINLAB05|labuser"), Without(5, "Lab Notes"), Changed(6, "1|", "511377932288", "611377932288"),
         }, Sections.Select(s => Rows(s, 161, true)).ToArray());
+        // QUICKFIX and USERSINGROUP are tracked from the start: the asset's history holds the removed update and member (Action 2)
+        Assert.Equal("KB5011048|2", Sql(Db, "SELECT CONCAT_WS('|', u.HotFixID, h.Action) FROM tblQuickFixEngineeringhist h JOIN tblQuickFixEngineeringUni u ON u.QFEID = h.QFEID WHERE h.AssetID = 161"));
+        Assert.Equal("labuser|2", Sql(Db, "SELECT CONCAT_WS('|', Username, Action) FROM tblUsersInGrouphist WHERE AssetID = 161 AND Lastchanged IS NOT NULL"));
     }
 }

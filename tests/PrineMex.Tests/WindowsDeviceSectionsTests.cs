@@ -32,7 +32,7 @@ public class WindowsDeviceSectionsTests
             PrineMex.DL.Infrastructure.DB.EnrichConnectionString($"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra");
         ServiceStart.ScanConfig.ConnectionString = PrineMex.DL.Infrastructure.DB.Instance.ConnectionString;
         ServiceStart.ScanConfig.ThisServer = ThisServer;
-        var stamps = Sql(Db, "SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL 1 SECOND')) FROM information_schema.COLUMNS " +
+        var stamps = Sql(Db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++SavePipelineTests.switches} SECOND')) FROM information_schema.COLUMNS " +
                              "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'tsysupdate' AND DATA_TYPE = 'datetime'");
         Sql(Db, $"UPDATE tsysupdate SET {stamps}");
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
@@ -61,6 +61,7 @@ public class WindowsDeviceSectionsTests
         ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
         PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
         // the start's seeding of the scan sections; PROCESS and ENVIRONMENT are off until switched on, as an administrator does
+        Use();   // the configuration's caches read this database (the seeding below adds the rows they lack)
         using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection()) DiContainer.GetInstance<IAssetCleanup>().ClearStaleData(connection);
         Sql(Db, "UPDATE TsysWaittime SET Mode = (SELECT m FROM (SELECT Mode m FROM TsysWaittime WHERE CFGname = 'SOUND') s) WHERE CFGname IN ('PROCESS', 'ENVIRONMENT')");
         PrineMex.Utilities.DateSources.DateTimeServiceHelper.SetInstance(DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());

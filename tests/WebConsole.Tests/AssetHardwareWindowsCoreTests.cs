@@ -24,7 +24,10 @@ public class AssetHardwareWindowsCoreFixture : IDisposable
                  "INSERT INTO tblGroups (AssetID, GroupID) VALUES (53, 6);" +
                  "INSERT INTO tblUsersInGroup (AssetID, Admingroup, Groupname, Domainname, Username, Accounttype) VALUES (53, 1, 'Administrators', 'WINLAB05', 'labadmin', 'UserAccount');" +
                  "INSERT INTO tblDiskPartition (AssetID, BlockSize, Bootable, BootPartition, DiskIndex, `Index`, NumberOfBlocks, PrimaryPartition, Size, StartingOffset, Type) " +
-                 "VALUES (53, 512, 1, 1, 0, 0, 204800, 1, 104857600, 1048576, 'GPT: System')");
+                 "VALUES (53, 512, 1, 1, 0, 0, 204800, 1, 104857600, 1048576, 'GPT: System');" +
+                 // what a rescan's tracker wrote: the update removed, a member added
+                 "INSERT INTO tblQuickFixEngineeringhist (AssetID, QFEID, InstalledbyID, Action, Lastchanged) VALUES (53, 4, 2, 2, NOW() - INTERVAL 1 DAY);" +
+                 "INSERT INTO tblUsersInGrouphist (AssetID, Admingroup, Groupname, Domainname, Username, Action) VALUES (53, 1, 'Administrators', 'WINLAB05', 'labuser', 1)");
     }
 
     public async Task<HttpClient> Admin()
@@ -64,5 +67,16 @@ public class AssetHardwareWindowsCoreTests(AssetHardwareWindowsCoreFixture fx) :
             Assert.Equal(200, (int)response.StatusCode);
             Assert.Contains(shown, Text(await response.Content.ReadAsStringAsync()));
         }
+    }
+
+    [Fact]
+    public async Task HistoryTabShowsWhatARescanAddedAndRemoved()
+    {
+        using var admin = await fx.Admin();
+        var html = await (await admin.GetAsync(fx.Site.Url("hist.aspx?AssetID=53"))).Content.ReadAsStringAsync();
+        var text = Text(html);
+        Assert.Contains("WINLAB05\\labuser", text);
+        Assert.Contains("KB5034441", text);
+        Assert.True(text.IndexOf("labuser") < text.IndexOf("KB5034441"), text);   // newest first
     }
 }
