@@ -66,7 +66,7 @@ public partial interface IScanningAsset : global::PrineMex.Domain.Mac.IHasLoggin
     bool IsRPCUnavailable { get; set; }
     bool IsSolaris { get; set; }
     bool IsVistaOrLater { get; }
-    bool IsWin2000 { get; set; }
+    bool IsWin2000 { get; }
     bool IsWindows10OrLater { get; set; }
     bool JetDirect { get; set; }
     global::PrineMex.Domain.Mac.LinuxScanResult LinuxScanResult { get; set; }
@@ -223,7 +223,7 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public bool IsRPCUnavailable { get; set; }
     public bool IsSolaris { get; set; }
     public bool IsVistaOrLater => WindowsVersion >= 60;   // Vista is 6.0 (GetWindowsVersion: major * 10 + minor); nothing sets it
-    public bool IsWin2000 { get; set; }
+    public bool IsWin2000 => WindowsVersion == 50;   // Windows 2000 is 5.0; nothing sets it either
     public bool IsWindows10OrLater { get; set; }
     public bool IsWindowsSnmp { get; set; }
     public bool JetDirect { get; set; }
