@@ -1027,6 +1027,13 @@ ALTER TABLE tblSystemEnclosure ADD COLUMN IF NOT EXISTS LockPresent TINYINT(1) N
   ADD COLUMN IF NOT EXISTS SerialNumber VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS SMBIOSAssetTag VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Version VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
 ALTER TABLE tblUsers ADD COLUMN IF NOT EXISTS Accounttype INT NULL, ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
+-- the memory modules' section (GetWMIMemory: the columns its query selects, SMBIOSMemoryType into MemoryType) with its own key first (it is
+-- compared row by row and DataTableUpdater updates and deletes by the primary key; tblPhysicalMemory had none, 20-web.sql)
+ALTER TABLE tblPhysicalMemory ADD COLUMN IF NOT EXISTS PhysicalMemoryID INT NOT NULL AUTO_INCREMENT PRIMARY KEY FIRST, ADD COLUMN IF NOT EXISTS DataWidth INT NULL,
+  ADD COLUMN IF NOT EXISTS FormFactor INT NULL, ADD COLUMN IF NOT EXISTS InterleaveDataDepth INT NULL, ADD COLUMN IF NOT EXISTS InterleavePosition INT NULL,
+  ADD COLUMN IF NOT EXISTS MemoryType INT NULL, ADD COLUMN IF NOT EXISTS PositionInRow INT NULL, ADD COLUMN IF NOT EXISTS TotalWidth INT NULL,
+  ADD COLUMN IF NOT EXISTS Manufacturer VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS PartNumber VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS SerialNumber VARCHAR(300) NULL,
+  ADD COLUMN IF NOT EXISTS SKU VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS ConfiguredClockSpeed INT NULL, ADD COLUMN IF NOT EXISTS ConfiguredVoltage INT NULL;
 -- the computer system section's other columns (GetWmiComputerSystem stores each property its query selects but the manufacturer; a
 -- property without a column ended the section, so WMI never gave the asset its maker and model)
 ALTER TABLE tblComputersystem ADD COLUMN IF NOT EXISTS AdminPasswordStatus INT NULL, ADD COLUMN IF NOT EXISTS AutomaticResetBootOption TINYINT(1)

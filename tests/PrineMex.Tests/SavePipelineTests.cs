@@ -32,13 +32,11 @@ public class SavePipelineTests
         // the savers that open their own connection (EchoManager) take the configuration's
         ServiceStart.ScanConfig.ConnectionString = PrineMex.DL.Infrastructure.DB.Instance.ConnectionString;
         // the configuration caches reload only what tsysupdate says changed since they last read it
-        var stamps = Sql(db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++switches} SECOND')) FROM information_schema.COLUMNS " +
+        var stamps = Sql(db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++Switches} SECOND')) FROM information_schema.COLUMNS " +
                              "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'tsysupdate' AND DATA_TYPE = 'datetime'");
         Sql(db, $"UPDATE tsysupdate SET {stamps}");
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
     }
-
-    internal static int switches;   // each switch stamps later than the last (the Windows section tests take the same count)
 
     /// <summary>A test class's own database, made as the start makes one, with this server registered, on the service's wiring.</summary>
     internal static object WireOwn(string db)

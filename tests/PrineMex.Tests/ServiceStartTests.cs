@@ -82,6 +82,8 @@ public class ServiceStartTests
     }
 
     internal static readonly string ThisServer = Environment.MachineName.ToLowerInvariant();
+    // the classes that switch the service's static DB and configuration stamp tsysupdate later each time (the caches reload what differs)
+    internal static int Switches;
 
     [Fact]
     public Task Start_connects_to_its_database_and_serves_its_api() => RunService(Db, Port, null, async (http, log) =>

@@ -31,7 +31,7 @@ public class WindowsCoreSectionsTests
             PrineMex.DL.Infrastructure.DB.EnrichConnectionString($"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra");
         ServiceStart.ScanConfig.ConnectionString = PrineMex.DL.Infrastructure.DB.Instance.ConnectionString;
         ServiceStart.ScanConfig.ThisServer = ThisServer;
-        var stamps = Sql(Db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++SavePipelineTests.switches} SECOND')) FROM information_schema.COLUMNS " +
+        var stamps = Sql(Db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++Switches} SECOND')) FROM information_schema.COLUMNS " +
                              "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'tsysupdate' AND DATA_TYPE = 'datetime'");
         Sql(Db, $"UPDATE tsysupdate SET {stamps}");
         ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
@@ -103,6 +103,7 @@ public class WindowsCoreSectionsTests
         ("tblAutorun", "tblAutorun t JOIN tblautorununi u ON u.AutorunUNI = t.AutorunUNI JOIN tblautorunloc l ON l.LocationID = t.LocationID", "AutorunID",
          "CONCAT_WS('|', u.Caption, REPLACE(u.Command, '\\\\', '/'), REPLACE(l.Location, '\\\\', '/'))"),
         ("tblDiskPartition", "tblDiskPartition t", "DiskPartitionID", "CONCAT_WS('|', `Index`, Type, Size, Bootable, BootPartition, StartingOffset)"),
+        ("tblPhysicalMemory", "tblPhysicalMemory t", "PhysicalMemoryID", "CONCAT_WS('|', DeviceLocator, Capacity, MemoryType, Manufacturer, SerialNumber)"),
     ];
 
     private static string Rows((string Table, string From, string Id, string Shown) s, int assetId, bool ids = false) =>
@@ -125,6 +126,8 @@ public class WindowsCoreSectionsTests
             "Administrators|LABDOM|Domain Admins|Group|1\nAdministrators|WINLAB05|labadmin|UserAccount|1\nUsers|WINLAB05|labuser|UserAccount|0",
             "Lab Notes|\"C:/Program Files/Lab/labnotes.exe\" /tray|Startup\nSecurityHealth|%windir%/system32/SecurityHealthSystray.exe|HKLM/SOFTWARE/Microsoft/Windows/CurrentVersion/Run",
             "0|GPT: System|104857600|1|1|1048576\n1|GPT: Basic Data|511377932288|0|0|122683392",
+            // SMBIOSMemoryType (DDR4, 26) is the module's MemoryType; a module without it keeps Win32's
+            "DIMM A|8589934592|26|LabRAM|A1B2C3D4\nDIMM B|8589934592|0|LabRAM|E5F6A7B8",
         }, Sections.Select(s => Rows(s, 160)).ToArray());
         Assert.Equal("", Sql(Db, "SELECT Errortext FROM tblerrors WHERE Errortext REGEXP 'tblNetworkAdapter|tblServices|tblQuickFix|tblGroup|tblUsersInGroup|tblAutorun|tblDiskPartition'"));
     }
@@ -136,7 +139,7 @@ public class WindowsCoreSectionsTests
         var before = Sections.Select(s => Rows(s, 161, true)).ToArray();
 
         // the computer again: the Ethernet link at 100 Mbit/s, the spooler stopped, an update, a group, a member and an autorun gone,
-        // the data partition grown
+        // the data partition grown, a memory module taken out
         var folder = Directory.CreateTempSubdirectory("wmicore").FullName;
         var computer = JsonNode.Parse(File.ReadAllText(Path.Combine(Samples, "winlab05.json")))!;
         JsonArray Class(string name) => computer["Namespaces"]!["root\\cimv2"]![name]!.AsArray();
@@ -149,6 +152,7 @@ public class WindowsCoreSectionsTests
         Class("Win32_Group").Remove(Row("Win32_Group", "Name", "Users"));
         Class("Win32_GroupUser").Remove(Class("Win32_GroupUser").Last());
         Class("Win32_StartupCommand").Remove(Row("Win32_StartupCommand", "Caption", "Lab Notes"));
+        Class("Win32_PhysicalMemory").Remove(Row("Win32_PhysicalMemory", "DeviceLocator", "DIMM B"));
         File.WriteAllText(Path.Combine(folder, "winlab05.json"), computer.ToJsonString());
         Environment.SetEnvironmentVariable("MILETRA_WMI_DIR", folder);
         try { Scan(161, true); }
@@ -160,10 +164,11 @@ public class WindowsCoreSectionsTests
         Assert.Equal(new[]
         {
             Changed(0, "Ethernet", "|1000", "|100"), Changed(1, "Spooler", "|3|4|1|", "|3|1|0|"), Without(2, "KB5011048"), Without(3, "Users"),
-            Without(4, "Users|WINLAB05|labuser"), Without(5, "Lab Notes"), Changed(6, "1|", "511377932288", "611377932288"),
+            Without(4, "Users|WINLAB05|labuser"), Without(5, "Lab Notes"), Changed(6, "1|", "511377932288", "611377932288"), Without(7, "DIMM B"),
         }, Sections.Select(s => Rows(s, 161, true)).ToArray());
-        // QUICKFIX and USERSINGROUP are tracked from the start: the asset's history holds the removed update and member (Action 2)
+        // MEMORY, QUICKFIX and USERSINGROUP are tracked from the start: the asset's history holds the removed module, update and member (Action 2)
         Assert.Equal("KB5011048|2", Sql(Db, "SELECT CONCAT_WS('|', u.HotFixID, h.Action) FROM tblQuickFixEngineeringhist h JOIN tblQuickFixEngineeringUni u ON u.QFEID = h.QFEID WHERE h.AssetID = 161"));
+        Assert.Equal("DIMM B|2", Sql(Db, "SELECT CONCAT_WS('|', DeviceLocator, Action) FROM tblPhysicalMemoryhist WHERE AssetID = 161"));
         Assert.Equal("labuser|2", Sql(Db, "SELECT CONCAT_WS('|', Username, Action) FROM tblUsersInGrouphist WHERE AssetID = 161 AND Lastchanged IS NOT NULL"));
     }
 }

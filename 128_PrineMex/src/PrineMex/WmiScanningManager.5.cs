@@ -160,12 +160,10 @@ namespace PrineMex
             foreach (var prop in innerManagementObject.Properties)
             {
                 // A positive SMBIOSMemoryType is written into the MemoryType column, not a column
-                // of its own name. Zero, negative or unparsable values leave the column untouched.
-                // If the value is null, ToString throws here outside any try, so the whole scan of
-                // this object stops.
+                // of its own name. Zero, negative, null or unparsable values leave the column untouched.
                 if (string.Equals(prop.Name, "SMBIOSMemoryType", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    if (int.TryParse(innerManagementObject[prop.Name].ToString().Trim(), out var num) && num > 0)
+                    if (int.TryParse(innerManagementObject[prop.Name]?.ToString().Trim(), out var num) && num > 0)
                     {
                         dataRow["MemoryType"] = num;
                     }
