@@ -1036,18 +1036,21 @@ ALTER TABLE tblPhysicalMemory ADD COLUMN IF NOT EXISTS PhysicalMemoryID INT NOT 
   ADD COLUMN IF NOT EXISTS SKU VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS ConfiguredClockSpeed INT NULL, ADD COLUMN IF NOT EXISTS ConfiguredVoltage INT NULL;
 -- the computer system section's other columns (GetWmiComputerSystem stores each property its query selects but the manufacturer; a
 -- property without a column ended the section, so WMI never gave the asset its maker and model)
-ALTER TABLE tblComputersystem ADD COLUMN IF NOT EXISTS AdminPasswordStatus INT NULL, ADD COLUMN IF NOT EXISTS AutomaticResetBootOption TINYINT(1)
-  NULL, ADD COLUMN IF NOT EXISTS AutomaticResetCapability TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS BootOptionOnLimit INT NULL, ADD COLUMN IF NOT
-  EXISTS BootoptionOnWatchDog INT NULL, ADD COLUMN IF NOT EXISTS BootRomSupported TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS ChassisBootupState INT
-  NULL, ADD COLUMN IF NOT EXISTS CurrentTimeZone INT NULL, ADD COLUMN IF NOT EXISTS DaylightInEffect TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS
-  EnableDaylightSavingsTime TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS FrontPanelResetStatus INT NULL, ADD COLUMN IF NOT EXISTS Infraredsupported
-  TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS KeyboardPasswordStatus INT NULL, ADD COLUMN IF NOT EXISTS NetworkServerModeEnabled TINYINT(1) NULL, ADD
-  COLUMN IF NOT EXISTS NumberOfProcessors INT NULL, ADD COLUMN IF NOT EXISTS NumberOfLogicalProcessors INT NULL, ADD COLUMN IF NOT EXISTS
-  PauseAfterReset BIGINT NULL, ADD COLUMN IF NOT EXISTS PowerOnPasswordStatus INT NULL, ADD COLUMN IF NOT EXISTS Powerstate INT NULL, ADD COLUMN IF
-  NOT EXISTS PowerSupplyState INT NULL, ADD COLUMN IF NOT EXISTS ResetCapability INT NULL, ADD COLUMN IF NOT EXISTS ResetCount INT NULL, ADD COLUMN IF
-  NOT EXISTS Resetlimit INT NULL, ADD COLUMN IF NOT EXISTS Roles VARCHAR(500) NULL, ADD COLUMN IF NOT EXISTS SystemStartupDelay INT NULL, ADD COLUMN
-  IF NOT EXISTS SystemStartupSetting INT NULL, ADD COLUMN IF NOT EXISTS ThermalState INT NULL, ADD COLUMN IF NOT EXISTS TotalPhysicalMemory BIGINT
-  NULL, ADD COLUMN IF NOT EXISTS Wakeuptype INT NULL;
+ALTER TABLE tblComputersystem ADD COLUMN IF NOT EXISTS AdminPasswordStatus INT NULL,
+  ADD COLUMN IF NOT EXISTS AutomaticResetBootOption TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS AutomaticResetCapability TINYINT(1) NULL,
+  ADD COLUMN IF NOT EXISTS BootOptionOnLimit INT NULL, ADD COLUMN IF NOT EXISTS BootoptionOnWatchDog INT NULL,
+  ADD COLUMN IF NOT EXISTS BootRomSupported TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS ChassisBootupState INT NULL,
+  ADD COLUMN IF NOT EXISTS CurrentTimeZone INT NULL, ADD COLUMN IF NOT EXISTS DaylightInEffect TINYINT(1) NULL,
+  ADD COLUMN IF NOT EXISTS EnableDaylightSavingsTime TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS FrontPanelResetStatus INT NULL,
+  ADD COLUMN IF NOT EXISTS Infraredsupported TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS KeyboardPasswordStatus INT NULL,
+  ADD COLUMN IF NOT EXISTS NetworkServerModeEnabled TINYINT(1) NULL, ADD COLUMN IF NOT EXISTS NumberOfProcessors INT NULL,
+  ADD COLUMN IF NOT EXISTS NumberOfLogicalProcessors INT NULL, ADD COLUMN IF NOT EXISTS PauseAfterReset BIGINT NULL,
+  ADD COLUMN IF NOT EXISTS PowerOnPasswordStatus INT NULL, ADD COLUMN IF NOT EXISTS Powerstate INT NULL,
+  ADD COLUMN IF NOT EXISTS PowerSupplyState INT NULL, ADD COLUMN IF NOT EXISTS ResetCapability INT NULL, ADD COLUMN IF NOT EXISTS ResetCount INT NULL,
+  ADD COLUMN IF NOT EXISTS Resetlimit INT NULL, ADD COLUMN IF NOT EXISTS Roles VARCHAR(500) NULL,
+  ADD COLUMN IF NOT EXISTS SystemStartupDelay INT NULL, ADD COLUMN IF NOT EXISTS SystemStartupSetting INT NULL,
+  ADD COLUMN IF NOT EXISTS ThermalState INT NULL, ADD COLUMN IF NOT EXISTS TotalPhysicalMemory BIGINT NULL,
+  ADD COLUMN IF NOT EXISTS Wakeuptype INT NULL;
 -- [SVC-6] the Windows core sections on by default (WMI scan: LSNetworkAdapter/GetWMI, SyncServices, SyncQuickFixes, GetWmiGroups,
 -- SaveUsersInGroup, GetWmiAutorun, LSDiskPartition; the agent's XML the same): an own key first, AssetID, the columns the rows set, Lastchanged
 -- (the database's: DataTableUpdater never inserts it);
