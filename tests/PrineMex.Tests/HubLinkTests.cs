@@ -1,6 +1,8 @@
+using System.Diagnostics;
 using System.Net;
 using System.Net.Http.Json;
 using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Json;
 using Xunit;
@@ -80,5 +82,67 @@ public class HubLinkTests
             await Post("/link-request", new { hubId = HubA, hubName = "plant-a", linkKey = "key-a3" });
             Assert.Equal("2\tkey-a3", Sql(Db, $"SELECT ApprovalStatus, LinkKey FROM tsysHubLinks WHERE HubId = '{HubA}'"));
         });
+    }
+
+    // the hub's end, the hub started as its program (its linking consumers through /api/messages): a certificate other than the
+    // service's is refused; with the service's own one the hub's request waits, once approved the hub reads Linked and the
+    // server's name, and its unlink clears its key
+    [Fact]
+    public async Task A_started_hub_links_to_the_service_whose_certificate_it_was_given_and_unlinks()
+    {
+        const string db = "miletra_hublink_test";
+        const int port = 20340, hubPort = 20341;
+        Sql("mysql", $"DROP DATABASE IF EXISTS {db}");
+        string programDir = null!;
+        await RunService(db, port, null, async (_, _) =>
+        {
+            var hubDb = Path.Combine(Path.GetTempPath(), $"hublink-{Guid.NewGuid():N}.db");
+            using var hub = Process.Start(new ProcessStartInfo("dotnet", ["Miletra.Discovery.Hub.Host.dll", $"--Hub:Url=http://127.0.0.1:{hubPort}", $"--ConnectionStrings:Hub=Data Source={hubDb}"])
+                { WorkingDirectory = Path.Combine(RepoRoot(), "src/Miletra.Discovery.Hub.Host/bin/Debug/net10.0"), RedirectStandardOutput = true })!;   // its appsettings.json (HubId)
+            hub.BeginOutputReadLine();
+            using var http = new HttpClient();
+            async Task<(HttpStatusCode Status, JsonElement Body)> Send(string message, object body)
+            {
+                for (var i = 0; ; i++)
+                    try
+                    {
+                        var answer = await http.PostAsJsonAsync($"http://127.0.0.1:{hubPort}/api/messages/{message}", body);
+                        return (answer.StatusCode, JsonDocument.Parse(await answer.Content.ReadAsStringAsync()).RootElement);
+                    }
+                    catch (HttpRequestException) when (i < 300) { await Task.Delay(200); }   // the hub is starting
+            }
+            try
+            {
+                using var rsa = RSA.Create(2048);
+                using var other = new CertificateRequest("CN=other", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1).CreateSelfSigned(DateTimeOffset.Now, DateTimeOffset.Now.AddDays(1));
+                Assert.Equal(HttpStatusCode.OK, (await Send("AddCommunicationCertificateCommand", new { certBytes = other.RawData })).Status);
+                var refused = await Send("TrySendLinkRequestToClassicOnPremCommand", new { domain = $"127.0.0.1:{port}" });
+                Assert.Equal(HttpStatusCode.BadRequest, refused.Status);
+                Assert.Contains("certificate was rejected", refused.Body.GetProperty("errors")[0].GetString());
+                Assert.Equal("0", Sql(db, "SELECT COUNT(*) FROM tsysHubLinks"));
+
+                var certificate = File.ReadAllBytes(Path.Combine(programDir, "certificates", "miletra-server-communication.cer"));
+                Assert.Equal(HttpStatusCode.OK, (await Send("AddCommunicationCertificateCommand", new { certBytes = certificate })).Status);
+                var requested = (await Send("TrySendLinkRequestToClassicOnPremCommand", new { })).Body.GetProperty("value");   // the address kept
+                Assert.Equal("ApprovalReq", requested.GetProperty("linkStatus").GetString());
+                Assert.Equal($"{Environment.MachineName}\t2\t{requested.GetProperty("linkKey").GetString()}", Sql(db, "SELECT HubName, ApprovalStatus, LinkKey FROM tsysHubLinks"));
+
+                Sql(db, "UPDATE tsysHubLinks SET ApprovalStatus = 0 WHERE Id = 1");   // the console's approveHub&id=1 (HubLinkRepository.SetStatus)
+                var linked = (await Send("TryGetLinkStatusFromClassicOnPremCommand", new { })).Body.GetProperty("value");
+                Assert.Equal("Linked", linked.GetProperty("linkStatus").GetString());
+                Assert.Equal(ThisServer, linked.GetProperty("serverName").GetString());
+
+                Assert.Equal(HttpStatusCode.OK, (await Send("TryRemoveAndSendUnlinkRequestToClassicOnPremCommand", new { })).Status);
+                Assert.Equal("1", Sql(db, "SELECT ApprovalStatus FROM tsysHubLinks"));
+                var unlinked = (await Send("GetClassicOnPremConfigurationQuery", new { })).Body.GetProperty("value");
+                Assert.Equal(JsonValueKind.Null, unlinked.GetProperty("linkKey").ValueKind);
+            }
+            finally
+            {
+                hub.Kill(true);
+                hub.WaitForExit();
+                File.Delete(hubDb);
+            }
+        }, prepare: dir => programDir = dir);
     }
 }

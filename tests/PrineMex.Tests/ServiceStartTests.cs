@@ -11,7 +11,7 @@ public class ServiceStartTests
     private const string Db = "miletra_test_svc";
     private const int Port = 9561;
 
-    private static string RepoRoot()
+    internal static string RepoRoot()
     {
         var dir = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(dir, "db", "create.sh"))) dir = Path.GetDirectoryName(dir)!;

@@ -49,9 +49,24 @@ public enum CloudConfigurationStatus
     Linked
 }
 
+/// <summary>The hub's link to a classic on-premises scanning server: its address, the key the hub made for the link, the link's
+/// state and the server name the server's status gives.</summary>
 public class ClassicOnPremConfiguration : IEntity
 {
     public Guid Id { get; set; }
+    public string Address { get; set; }
+    public string LinkKey { get; set; }
+    public ClassicOnPremLinkStatus LinkStatus { get; set; } = ClassicOnPremLinkStatus.Unlinked;
+    public string ServerName { get; set; }
+}
+
+/// <summary>The scanning server's link states (its numbers).</summary>
+public enum ClassicOnPremLinkStatus
+{
+    Linked,
+    Unlinked,
+    ApprovalReq,
+    Disabled
 }
 
 public class RemoteConfiguration : IEntity
