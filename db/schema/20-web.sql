@@ -1599,6 +1599,10 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxCdrom(IN assetid INT, IN hostid INT)
   SELECT Vendor, Product, Path, Bus, BusType, Mount, Lastchanged FROM tblLinuxOpticalDrives WHERE tblLinuxOpticalDrives.AssetID = assetid;
 CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxVolumes(IN assetid INT, IN hostid INT)
   SELECT Label, Type, Size, Mounted, Path, MountPoint, Lastchanged FROM tblLinuxVolumes WHERE tblLinuxVolumes.AssetID = assetid ORDER BY MountPoint;
+-- the tab's System section: the system row the Linux scan saves (LinuxScanningRepository.SaveLinuxSystem)
+CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxSystem(IN assetid INT, IN hostid INT)
+  SELECT NetworkNodeHostname, KernelName, KernelRelease, KernelVersion, MachineHardwareName, ProcessorType, HardwarePlatform, OperatingSystem,
+         OSRelease, Serial, Manufacturer, Lastchanged FROM tblLinuxSystem WHERE tblLinuxSystem.AssetID = assetid;
 -- WR-2c: the Linux/Unix hardware tab's SMBIOS sections (tables in 30-service.sql) and its network section
 CREATE PROCEDURE IF NOT EXISTS Web50hwlinuxBios(IN assetid INT, IN hostid INT)
   SELECT Vendor, Version, ReleaseDate, Address, RuntimeSize, RomSize, Lastchanged FROM tblLinuxBios WHERE tblLinuxBios.AssetID = assetid;

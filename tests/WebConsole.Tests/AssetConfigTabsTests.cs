@@ -64,6 +64,7 @@ public class AssetConfigTabsFixture : IDisposable
                  "(20, 801, 'NT AUTHORITY\\\\SYSTEM', '2024-01-10 03:00:00'), (20, 801, 'NT AUTHORITY\\\\SYSTEM', '2024-01-12 03:00:00'), (20, 802, 'CORP\\\\jdoe', '2024-01-11 09:00:00')");
         Site.Sql("INSERT INTO tblLinuxProcessors (AssetID, Socket, Family, Manufacturer, CurrentSpeed) VALUES (21, 'CPU0', 'Xeon', 'Intel(R) Corporation', '2400 MHz'), (21, 'CPU1', 'Xeon', 'Intel(R) Corporation', '2400 MHz')");
         Site.Sql("INSERT INTO tblLinuxBios (AssetID, Vendor, Version, ReleaseDate) VALUES (21, 'SeaBIOS', '1.16.2-debian', '04/01/2014')");
+        Site.Sql("INSERT INTO tblLinuxSystem (AssetID, NetworkNodeHostname, KernelName, KernelRelease, Lastchanged) VALUES (21, 'lnx-21', 'Linux', '6.1.0-18-amd64', NOW())");
         Site.Sql("INSERT INTO tsysPackages (PackageID, PackageName) VALUES (900, 'Install 7-Zip')");
         Site.Sql("INSERT INTO tsysPackageLogs (AssetID, PackageID, TypeID, Success, Errorcode, Errormessage, LastStepID, Servername, Version, Executor, Added) VALUES " +
                  "(20, 900, 1, 0, 1603, 'Step 2 failed: msiexec returned 1603', 2, 'SCANSRV', '1.0.2', 'admin', '2024-02-01 10:00:00'), " +
@@ -320,6 +321,7 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         Assert.Contains("CPU0 Xeon Intel(R) Corporation", processors);
         Assert.Contains("CPU1 Xeon Intel(R) Corporation", processors);
         Assert.Contains("SeaBIOS 1.16.2-debian 04/01/2014", Section("Bios"));
+        Assert.Contains("lnx-21 Linux 6.1.0-18-amd64", Section("System"));   // the System menu item's section
         Assert.Contains("No information found", Section("Memorydevices"));
         Assert.Contains("No information found", Section("Bios", 20));
     }
