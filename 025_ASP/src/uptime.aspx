@@ -324,7 +324,7 @@
                     <table border="0" cellpadding="0" cellspacing="0" style="margin-bottom: 5px;">
                         <tr>
                             <td valign="top" id="calendarWeekData" style="width: 850px;">
-                                <% Server.Execute(LS.General.PathPrefix() + "AssetUptime.aspx?AssetID=" + Request["AssetID"] + "&month=" + DateTime.Now.Month.ToString() + "&minpix=" + minutesPerPixelMonth.ToString() + "&height=" + heightCalendarrowsMonth.ToString() + "&lastSeen=" + DsAsset.Rows[0]["Lastseen"]); %>
+                                <% Server.Execute(LS.General.PathPrefix() + "AssetUptime.aspx?AssetID=" + Request["AssetID"] + "&month=" + DateTime.Now.Month.ToString() + "&minpix=" + minutesPerPixelMonth.ToString() + "&height=" + heightCalendarrowsMonth.ToString() + "&lastSeen=" + HttpUtility.UrlEncode(DsAsset.Rows[0]["Lastseen"].ToString())); %>
                             </td>
                         </tr>
                     </table>

@@ -109,6 +109,7 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
     [InlineData("AssetDocs.aspx?AssetID=1", "invoice.pdf")]
     [InlineData("AssetTickets.aspx?AssetID=1", "Printer jams &nbsp;Incident Open John Doe")]
     [InlineData("uptime.aspx?AssetID=1", "Uptime Week Calendar")]
+    [InlineData("uptime.aspx?AssetID=1&maindet=month", "Month Calendar")]   // the month view runs AssetUptime.aspx with the last seen time
     public async Task Each_tab_of_the_asset_shows_its_rows(string page, string expected)
     {
         using var browser = await fixture.Admin();
