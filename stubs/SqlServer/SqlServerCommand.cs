@@ -10,7 +10,7 @@ using MySqlConnector;
 
 namespace Miletra.SqlServer
 {
-    public sealed class SqlServerCommand : DbCommand
+    public sealed class SqlServerCommand : DbCommand, System.ICloneable
     {
         private readonly MySqlCommand _inner = new MySqlCommand();
         private readonly SqlServerParameterCollection _parameters = new SqlServerParameterCollection();
@@ -26,6 +26,14 @@ namespace Miletra.SqlServer
         protected override DbConnection DbConnection { get => _inner.Connection; set => _inner.Connection = (MySqlConnection)value; }
         protected override DbTransaction DbTransaction { get => _inner.Transaction; set => _inner.Transaction = (MySqlTransaction)value; }
         protected override DbParameterCollection DbParameterCollection => _parameters;
+
+        // SqlCommand is ICloneable: a data adapter's clone (SchemaCache's cached adapters) copies its commands through it
+        public object Clone()
+        {
+            var copy = new SqlServerCommand(CommandText, Connection) { CommandTimeout = CommandTimeout, CommandType = CommandType, Transaction = Transaction };
+            foreach (DbParameter p in _parameters) copy.Parameters.Add(p is System.ICloneable c ? c.Clone() : p);
+            return copy;
+        }
 
         public override void Cancel() => _inner.Cancel();
         public override void Prepare() => _inner.Prepare();

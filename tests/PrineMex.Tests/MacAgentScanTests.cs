@@ -72,6 +72,8 @@ public class MacAgentScanTests
         Assert.Equal($"{first}\t70\n{second}\t71", Sql(Db, "SELECT LsAgentAssetID, AssetID FROM tblEchoAssets ORDER BY AssetID"));
         Assert.Equal("macOS 14.2 (23C64)\tannas-mbp", Sql(Db, "SELECT SystemVersion, ComputerName FROM tblMacOSInfo WHERE AssetID = 70"));
         Assert.Equal("MacBookPro18,3\tC02XK2EFGH\t16 GB", Sql(Db, "SELECT MachineModel, SerialNumber, Memory FROM tblMacHwOverview WHERE AssetID = 71"));
+        // no module details: the asset's memory (MB) is the overview's total
+        Assert.Equal("16384", Sql(Db, "SELECT Memory FROM tblAssets WHERE AssetID = 71"));
         Assert.Equal("Loopback\t\t127.0.0.1\t\nWi-Fi\t02:00:ac:de:00:70\t192.0.2.70\t192.0.2.1",
             Sql(Db, "SELECT Name, IFNULL(Mac, ''), Ipv4, Gateway FROM tblMacNetwork WHERE AssetID = 70 ORDER BY Name"));
         Assert.Equal("anna\t2026-12-18 08:30:00", Sql(Db, "SELECT Name, LogonTime FROM tblMacUserLogon WHERE AssetID = 71"));

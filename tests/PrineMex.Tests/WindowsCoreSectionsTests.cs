@@ -138,7 +138,7 @@ public class WindowsCoreSectionsTests
         Scan(161, false);
         var before = Sections.Select(s => Rows(s, 161, true)).ToArray();
 
-        // the computer again: the Ethernet link at 100 Mbit/s, the spooler stopped, an update, a group, a member and an autorun gone,
+        // the computer again: the Ethernet link at 100 Mbit/s, the spooler stopped, the updates, a group, a member and an autorun gone,
         // the data partition grown, a memory module taken out
         var folder = Directory.CreateTempSubdirectory("wmicore").FullName;
         var computer = JsonNode.Parse(File.ReadAllText(Path.Combine(Samples, "winlab05.json")))!;
@@ -148,7 +148,7 @@ public class WindowsCoreSectionsTests
         Row("Win32_Service", "Name", "Spooler")["State"] = "Stopped";
         Row("Win32_Service", "Name", "Spooler")["Started"] = false;
         Row("Win32_DiskPartition", "Type", "GPT: Basic Data")["Size"] = 611377932288;
-        Class("Win32_QuickFixEngineering").Remove(Row("Win32_QuickFixEngineering", "HotFixID", "KB5011048"));
+        Class("Win32_QuickFixEngineering").Clear();
         Class("Win32_Group").Remove(Row("Win32_Group", "Name", "Users"));
         Class("Win32_GroupUser").Remove(Class("Win32_GroupUser").Last());
         Class("Win32_StartupCommand").Remove(Row("Win32_StartupCommand", "Caption", "Lab Notes"));
@@ -163,11 +163,12 @@ public class WindowsCoreSectionsTests
         string Without(int section, string start) => string.Join("\n", before[section].Split('\n').Where(l => l != Line(section, start)));
         Assert.Equal(new[]
         {
-            Changed(0, "Ethernet", "|1000", "|100"), Changed(1, "Spooler", "|3|4|1|", "|3|1|0|"), Without(2, "KB5011048"), Without(3, "Users"),
+            Changed(0, "Ethernet", "|1000", "|100"), Changed(1, "Spooler", "|3|4|1|", "|3|1|0|"), "", Without(3, "Users"),
             Without(4, "Users|WINLAB05|labuser"), Without(5, "Lab Notes"), Changed(6, "1|", "511377932288", "611377932288"), Without(7, "DIMM B"),
         }, Sections.Select(s => Rows(s, 161, true)).ToArray());
-        // MEMORY, QUICKFIX and USERSINGROUP are tracked from the start: the asset's history holds the removed module, update and member (Action 2)
-        Assert.Equal("KB5011048|2", Sql(Db, "SELECT CONCAT_WS('|', u.HotFixID, h.Action) FROM tblQuickFixEngineeringhist h JOIN tblQuickFixEngineeringUni u ON u.QFEID = h.QFEID WHERE h.AssetID = 161"));
+        // MEMORY, QUICKFIX and USERSINGROUP are tracked from the start: the asset's history holds the removed module, updates and member (Action 2;
+        // the second row of a table takes the schema SchemaCache cached for the first)
+        Assert.Equal("KB5011048|2\nKB5034441|2", Sql(Db, "SELECT CONCAT_WS('|', u.HotFixID, h.Action) FROM tblQuickFixEngineeringhist h JOIN tblQuickFixEngineeringUni u ON u.QFEID = h.QFEID WHERE h.AssetID = 161 ORDER BY 1"));
         Assert.Equal("DIMM B|2", Sql(Db, "SELECT CONCAT_WS('|', DeviceLocator, Action) FROM tblPhysicalMemoryhist WHERE AssetID = 161"));
         Assert.Equal("labuser|2", Sql(Db, "SELECT CONCAT_WS('|', Username, Action) FROM tblUsersInGrouphist WHERE AssetID = 161 AND Lastchanged IS NOT NULL"));
     }

@@ -326,7 +326,8 @@ public partial class MacScanResult
     public global::System.Collections.Generic.List<MacHardDisk> MacHardDisks { get; set; }
     public MacHwOverview MacHwOverview { get; set; }
     public global::System.Collections.Generic.List<MacLastUser> MacLastUsers { get; set; }
-    public global::System.Collections.Generic.List<MacMemory> MacMemories { get; set; }
+    // a scan without module details keeps an empty list: the memory save takes the overview's total then (MacRepository.InsertMacMemory)
+    public global::System.Collections.Generic.List<MacMemory> MacMemories { get; set; } = new();
     public global::System.Collections.Generic.List<MacModem> MacModems { get; set; }
     public global::System.Collections.Generic.List<MacNetworkVolume> MacNetworkVolumes { get; set; }
     public global::System.Collections.Generic.List<MacNetwork> MacNetworks { get; set; }
