@@ -135,6 +135,8 @@ public class WindowsCoreSectionsTests
     [Fact]
     public void A_rescan_updates_and_removes_only_the_rows_that_changed()
     {
+        Sql(Db, "UPDATE TsysWaittime SET Trackchanges = 1");   // change tracking on for every section (Scanning/Itemwaittime)
+        Use();
         Scan(161, false);
         var before = Sections.Select(s => Rows(s, 161, true)).ToArray();
 
@@ -171,5 +173,7 @@ public class WindowsCoreSectionsTests
         Assert.Equal("KB5011048|2\nKB5034441|2", Sql(Db, "SELECT CONCAT_WS('|', u.HotFixID, h.Action) FROM tblQuickFixEngineeringhist h JOIN tblQuickFixEngineeringUni u ON u.QFEID = h.QFEID WHERE h.AssetID = 161 ORDER BY 1"));
         Assert.Equal("DIMM B|2", Sql(Db, "SELECT CONCAT_WS('|', DeviceLocator, Action) FROM tblPhysicalMemoryhist WHERE AssetID = 161"));
         Assert.Equal("labuser|2", Sql(Db, "SELECT CONCAT_WS('|', Username, Action) FROM tblUsersInGrouphist WHERE AssetID = 161 AND Lastchanged IS NOT NULL"));
+        // and a section tracked once switched on: the adapter's changed speed (Action 3)
+        Assert.Equal("Ethernet|100|3", Sql(Db, "SELECT CONCAT_WS('|', NetConnectionID, Speed, Action) FROM tblNetworkAdapterhist WHERE AssetID = 161"));
     }
 }
