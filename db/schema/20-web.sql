@@ -732,6 +732,7 @@ CREATE PROCEDURE IF NOT EXISTS web50hwlinuxDiskpartition(IN comp INT, IN hostid 
 CREATE TABLE IF NOT EXISTS tblWarranty (
   WarrantyId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, PurchaseCountry VARCHAR(100) NULL, ShipDate DATETIME NULL, LastWarrantySuccess DATETIME NULL,
   LastWarrantyTry DATETIME NULL, Error VARCHAR(4000) NULL, -- the last try and its error (scanning service; the asset's scan time page shows the try)
+  ForceUpdate TINYINT(1) NOT NULL DEFAULT 0, -- fetch again at the asset's next scan whatever the wait days (the scan's queue check reads it)
   KEY (AssetId)
 );
 CREATE TABLE IF NOT EXISTS tblWarrantyDetails (

@@ -43,7 +43,7 @@ public class WarrantyScanTests
             inUse.Save();
             ConfigurationManager.RefreshSection("appSettings");
 
-            Sql(Db, "DELETE FROM tblWarrantyDetails; DELETE FROM tblWarranty; DELETE FROM TsysLastscan; DELETE FROM tblAssetCustom; DELETE FROM tblAssets; " +
+            Sql(Db, "DELETE FROM TsysWarrantyQueue; DELETE FROM tblWarrantyDetails; DELETE FROM tblWarranty; DELETE FROM TsysLastscan; DELETE FROM tblAssetCustom; DELETE FROM tblAssets; " +
                     $"UPDATE tsysASServers SET EnableWarrantyScanning = 1 WHERE ServerName = '{ThisServer}'");
             foreach (var a in assets)
                 Sql(Db, $"INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype) VALUES ({a.Id}, 'pc{a.Id}', 'pc{a.Id}', 1);" +
@@ -108,5 +108,25 @@ public class WarrantyScanTests
         Assert.Equal("13\tNULL\tNULL\t1", Sql(Db, "SELECT AssetId, Error, LastWarrantySuccess, LastWarrantyTry IS NOT NULL FROM tblWarranty"));
         Assert.Equal("0", Sql(Db, "SELECT COUNT(*) FROM tblWarrantyDetails"));
         Assert.Equal("NULL", Sql(Db, "SELECT Warrantydate FROM tblAssetCustom WHERE AssetID = 13"));
+    }
+
+    // what queues an asset: its scan (IpScanner/ComputerScanner.RegisterIdentifiedAsset → AddAssetIfNeeded) with the warranty sections
+    // as the start seeds them (WARRANTY and WARRANTYRETRY Enabled); an IP-scanned asset has no section wait times of its own
+    [Fact]
+    public void A_scanned_asset_of_a_warranty_maker_joins_the_queue_once()
+    {
+        Sql(Db, "DELETE FROM TsysWarrantyQueue; DELETE FROM tblWarranty; DELETE FROM tblAssetCustom; DELETE FROM tblAssets; " +
+                "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype) VALUES (21, 'pc21', 'pc21', 1), (22, 'pc22', 'pc22', 1)");
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        DiContainer.GetInstance<IAssetCleanup>().ClearStaleData(connection);
+        SavePipelineTests.Use(Db);
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        foreach (var (id, maker) in new[] { ("21", "HP"), ("21", "HP"), ("22", "LabVendor") })
+        {
+            var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+            (asset.AssetID, asset.Manufacturer, asset.SerialNumber) = (id, maker, "5CG1234XYZ");
+            DiContainer.GetInstance<IWarrantyScanning>().AddAssetIfNeeded(asset, connection);
+        }
+        Assert.Equal("21", Sql(Db, "SELECT GROUP_CONCAT(AssetId) FROM TsysWarrantyQueue"));
     }
 }

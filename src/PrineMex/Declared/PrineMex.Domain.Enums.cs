@@ -16,7 +16,9 @@ public static partial class GeneratedExtensions
     public static string XMLDecode(this string value) => System.Net.WebUtility.HtmlDecode(value);
 }
 
-public enum ScanItemMode { Enabled, Disabled, Default, Interval, Automatic, Immediate, MODE_WAITDAYS, MODE_CHANGEBASED, None, Some, All, Forced, Normal, OnlyWmiScanning, OnlyLsAgentScanning }
+// a section's mode (TsysWaittime.Mode): the start seeds 0 (Enabled) or 1 (Disabled), the only two the console sets; the sections' own
+// names for a scanning mode (warranty Automatic, Hyper-V Normal, Hyper-V log MODE_WAITDAYS, Exchange All) are Enabled, printer drivers' None is Disabled
+public enum ScanItemMode { Enabled, Disabled, Default, Interval, Automatic = Enabled, Immediate = 5, MODE_WAITDAYS = Enabled, MODE_CHANGEBASED = 7, None = Disabled, Some = 9, All = Enabled, Forced = 11, Normal = Enabled, OnlyWmiScanning = 13, OnlyLsAgentScanning = 14 }
 
 /// <summary>Which scans found an asset: a bit mask stored in tblAssets.ScannedBy and tblAssetMacAddress.FoundByLastScanTypeBitmask.</summary>
 [System.Flags]

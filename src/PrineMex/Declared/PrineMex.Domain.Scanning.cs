@@ -305,7 +305,8 @@ public partial class ScanningAsset : PrineMex.Domain.Scanning.IScanningAsset
     public string SystemDrive { get; set; }
     public dynamic SystemRoot { get; set; }
     public string SystemSKU { get; set; } = string.Empty;
-    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.ScannedItemInterval> TblWaitTime { get; set; }
+    // the sections' wait times, filled by the Windows and push scans; empty for others (the warranty check adds its two, CompareDatasets reads it unchecked)
+    public System.Collections.Generic.Dictionary<string, PrineMex.Domain.ScannedItemInterval> TblWaitTime { get; set; } = new();
     public object UpnpInfo { get; set; }
     public PrineMex.Utilities.BaseClasses.UpsSnmpInfo UpsSnmpInfo { get; set; }
     public long Uptime { get; set; }
