@@ -15,7 +15,7 @@ public class AssetCloudConfigPagesFixture : IDisposable
         Site.Sql(@"INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, IPAddress, Mac, Lastseen) VALUES
              (8, 'CHROMEBOOK-1', 'CHROMEBOOK-1', 84, NULL, NULL, NOW()), (9, 'CHROMEBOOK-2', 'CHROMEBOOK-2', 84, NULL, NULL, NOW()),
              (31, 'i-0abc', 'i-0abc', 231, '172.31.0.10', '0A0000000001', NOW()), (32, 'vpc-01', 'vpc-01', 76, NULL, NULL, NOW()),
-             (50, 'PIXEL-7', 'PIXEL-7', 203, NULL, NULL, NOW()), (51, 'IPHONE-JS', 'IPHONE-JS', 200, NULL, NULL, NOW());
+             (50, 'PIXEL-7', 'PIXEL-7', 200, NULL, NULL, NOW()), (51, 'IPHONE-JS', 'IPHONE-JS', 206, NULL, NULL, NOW());
             INSERT INTO tblADusers (Username, Userdomain, Displayname, Email, UPN) VALUES ('asmith', 'CORP', 'Alice Smith', 'asmith@corp.example', 'asmith@corp.example');
             INSERT INTO tblChromeOs (AssetID, AnnotatedUser, OsVersion, Status, DeviceId, OrgUnitPath) VALUES (8, 'asmith@corp.example', '120.0.6099', 'ACTIVE', 'dev-42', '/Staff'),
              (9, NULL, '119.0.1', 'ACTIVE', 'dev-43', '/Staff');

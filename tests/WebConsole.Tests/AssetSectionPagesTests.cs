@@ -118,7 +118,7 @@ public class AssetSectionPagesFixture : IDisposable
         INSERT INTO tblAWSSecurityGroupPermission (AWSSecurityGroupId, IpProtocol, FromPort, ToPort, LastChanged) VALUES (1, 'tcp', 443, 443, '2026-12-01 10:00:00');
 INSERT INTO tblAWSSecurityGroupPermissionIpRange (AWSSecurityGroupPermissionId, CidrIp, Decription, LastChanged) SELECT AWSSecurityGroupPermissionId, '0.0.0.0/0', 'anyone', '2026-12-01 10:00:00' FROM tblAWSSecurityGroupPermission WHERE AWSSecurityGroupId = 1;
         INSERT INTO tblAWSSubnetIpv6CidrBlock (AWSSubnetId, Ipv6CidrBlock) VALUES (1, '2a05:d018::/64');
-        INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, IntuneDeviceId, AirwatchDeviceId, Lastseen) VALUES (50, 'PIXEL-7', 'PIXEL-7', 203, '7', NULL, NOW()), (51, 'IPHONE-JS', 'IPHONE-JS', 200, NULL, 'aw-9', NOW());
+        INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, IntuneDeviceId, AirwatchDeviceId, Lastseen) VALUES (50, 'PIXEL-7', 'PIXEL-7', 200, '7', NULL, NOW()), (51, 'IPHONE-JS', 'IPHONE-JS', 206, NULL, 'aw-9', NOW());
         INSERT INTO tblIntuneDevice (Id, AssetId, OsName, OsVersion, Imei, FreeStorageSpaceInBytes, TotalStorageSpaceInBytes, AndroidSecurityPatchLevel, EnrolledDateTime, LastSyncDateTime)
          VALUES (7, 50, 'Android', '14', '356938035643809', 16777216, 134217728, '2026-11-05', '2026-01-10 09:00:00', '2026-12-18 08:00:00');
         INSERT INTO tblIntuneDeviceActionResult (IntuneDeviceId, ActionName, ActionState, StartDateTime, LastUpdatedDateTime) VALUES (7, 'remoteLock', 'done', '2026-12-01 10:00:00', '2026-12-01 10:01:00'), (7, 'syncDevice', 'pending', '2026-12-18 07:00:00', '2026-12-18 07:00:00');
@@ -320,10 +320,12 @@ public class AssetSectionPagesTests(AssetSectionPagesFixture fx) : IClassFixture
             Assert.Contains(expected, instance.Replace("&nbsp;", ""));
         Assert.Contains("Default VPC: yes", Text(await Section("Asset/Summary/Aws.aspx?AssetID=32&type=76")).Replace("&nbsp;", ""));
 
-        var intune = Text(await Section("Asset/Summary/Intune.aspx?AssetID=50&type=203&deviceid=7"));
+        var intuneHtml = await Section("Asset/Summary/Intune.aspx?AssetID=50&type=200&deviceid=7");
+        Assert.Contains("Web50FindAndroidOsName", intuneHtml);                   // 200 is Android, as the Intune exclusion posts it
+        var intune = Text(intuneHtml);
         Assert.Contains("Free storage space: 16 GB", intune);
         Assert.Contains("Security patch level: 2026-11-05", intune);
-        Assert.Contains("Enrollment date: 2026-02-01 12:00:00", Text(await Section("Asset/Summary/VMwareWorkspaceOneUem.aspx?AssetID=51&type=200&deviceid=aw-9")).Replace("&nbsp;", ""));
+        Assert.Contains("Enrollment date: 2026-02-01 12:00:00", Text(await Section("Asset/Summary/VMwareWorkspaceOneUem.aspx?AssetID=51&type=206&deviceid=aw-9")).Replace("&nbsp;", ""));
         // the IoMT section shows only with the MedicalProtocols feature on (off here)
         Assert.Equal("", (await Section("Asset/Summary/Iomt.aspx?AssetID=30&type=248")).Trim());
     }
