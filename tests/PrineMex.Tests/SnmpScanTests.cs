@@ -117,7 +117,26 @@ public class SnmpScanTests
                 new Dictionary<PrineMex.Domain.Enums.AssetField, PrineMex.Domain.Enums.AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
         }
         Assert.Equal("16", Sql(Db, $"SELECT Assettype FROM tblAssets WHERE IPAddress = '{Printer}'"));
+        // its new custom row is Active (tblState 1)
+        Assert.Equal("1", Sql(Db, "SELECT State FROM tblAssetCustom WHERE AssetID = 31"));
         Assert.Contains("16\tPrinter\tprinter10.png\t1", Sql(Db, "CALL web50assetoverview()"));
+    }
+
+    // a first scan that found no MAC (IpScanner.SaveAssetNetworkData) clears the MAC rows of an imported or API-made asset only: one a
+    // computer scan made (tblAssets.CreatedBy 1, as ComputerScanning writes it) keeps them
+    [Fact]
+    public void A_first_scan_without_macs_clears_the_mac_rows_of_an_imported_asset_not_of_one_a_computer_scan_made()
+    {
+        Sql(Db, "DELETE FROM tblAssetMacAddress WHERE AssetID IN (36, 37); INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (36, '02:00:00:00:36:00'), (37, '02:00:00:00:37:00')");
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        foreach (var (id, createdBy) in new[] { (36, 1), (37, (int)PrineMex.Utilities.IpAddresses.AssetCreatedBy.Import) })
+        {
+            var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+            (asset.AssetID, asset.FirstScan, asset.CreatedBy) = (id.ToString(), true, (PrineMex.Utilities.IpAddresses.AssetCreatedBy)createdBy);
+            IpScanner.SaveAssetNetworkData(asset, connection, ServiceStart.ScanConfig);
+        }
+        Assert.Equal("36", Sql(Db, "SELECT GROUP_CONCAT(AssetID) FROM tblAssetMacAddress WHERE AssetID IN (36, 37)"));
     }
 
     [Fact]

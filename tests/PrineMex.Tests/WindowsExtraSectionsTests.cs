@@ -44,9 +44,9 @@ public class WindowsExtraSectionsTests
                 "INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (7, 'static', 0), (8, 'dynamic', 1);" +
                 "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) VALUES (101, 7), (103, 7), (102, 8), (104, 8);" +
                 // two assets picked (one of another server), a static and a dynamic group, a report that is no table, a broken type,
-                // one switched off and one this server scanned a minute ago (hourly)
+                // one switched off and one this server scanned a minute ago (hourly); the types as the console's page numbers them (1 group, 2 report, 3 assets)
                 "INSERT INTO tsysPerformanceCounterTargets (PerformanceCounterTargetId, Name, TargetGroupType, ReportQuery, AssetGroupId, Metrics, Enabled, `Interval`) VALUES " +
-                "(1, 'picked', 3, NULL, NULL, 3, 1, 5), (2, 'static', 2, NULL, 7, NULL, 1, 5), (3, 'dynamic', 2, NULL, 8, 3, 1, 5), (4, 'report', 1, 'no_such_report', NULL, 3, 1, 5), " +
+                "(1, 'picked', 3, NULL, NULL, 3, 1, 5), (2, 'static', 1, NULL, 7, NULL, 1, 5), (3, 'dynamic', 1, NULL, 8, 3, 1, 5), (4, 'report', 2, 'no_such_report', NULL, 3, 1, 5), " +
                 "(5, 'broken', 0, NULL, NULL, 3, 1, 5), (6, 'off', 3, NULL, NULL, 3, 0, 5), (7, 'recent', 3, NULL, NULL, 3, 1, 60);" +
                 "INSERT INTO tsysPerformanceCounterTargetAssets VALUES (1, 101), (1, 103), (6, 101), (7, 101);" +
                 $"INSERT INTO tsysPerformanceCounterTargetScans VALUES (7, '{ThisServer}', NOW() - INTERVAL 1 MINUTE, NULL), (1, 'other', NOW() - INTERVAL 1 DAY, NULL);" +
@@ -61,6 +61,22 @@ public class WindowsExtraSectionsTests
 
         Assert.Equal($"1\t{ThisServer}\t1\t\n1\tother\t0\tNULL\n2\t{ThisServer}\t1\t\n3\t{ThisServer}\t1\t\n4\t{ThisServer}\t1\t\n5\t{ThisServer}\t1\tInvalid target group type\n7\t{ThisServer}\t0\tNULL",
             Sql(Db, "SELECT PerformanceCounterTargetId, ScanServer, Lastscanned > NOW() - INTERVAL 10 SECOND, ErrorText FROM tsysPerformanceCounterTargetScans ORDER BY 1, ScanServer = 'other', 2"));
+    }
+
+    // the deployment configurations' run mode as the console's schedule page sets it: 1 system account, 2 scanning credentials, 3 the logged-on user
+    [Fact]
+    public void The_deployment_schedules_load_each_configurations_run_mode_as_the_console_numbers_it()
+    {
+        Sql(Db, "DELETE FROM TsysPackageSchedule; DELETE FROM tsysPackages; INSERT INTO tsysPackages (PackageID, PackageName) VALUES (5, 'pkg');" +
+                "INSERT INTO TsysPackageSchedule (PackageScheduleID, PackageID, DeployAfterScan, RunMode) VALUES (1, 5, 1, 1), (2, 5, 1, 2), (3, 5, 1, 3)");
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        var queues = ServiceStart.ScanConfig.PackageDeploymentQueues;
+        queues.DeploymentAfterScanList.Clear();
+        PrineMex.Utilities.DeploymentScheduler.ProcessDeploymentSchedules(connection, PrineMex.DL.Infrastructure.DB.Instance, ServiceStart.ScanConfig,
+            DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>());
+        Assert.Equal([PrineMex.Deployment.ExecutionMode.System, PrineMex.Deployment.ExecutionMode.Password, PrineMex.Deployment.ExecutionMode.ServiceAccount],
+            queues.DeploymentAfterScanList.OrderBy(p => Convert.ToInt32(p.PackageScheduleID)).Select(p => p.ExecutionMode));
     }
 
     [Fact]

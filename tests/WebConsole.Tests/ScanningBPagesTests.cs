@@ -16,7 +16,7 @@ public class ScanningBFixture : IDisposable
                  "INSERT INTO tsysCurrentScans (Scanserver, target, scantype) VALUES ('testserver', '10.0.0.5', 4), ('testserver', '10.0.0.6', 7), " +
                  "('testserver', 'PC-ONE', 2), ('testserver', 'PC-TWO', 8), ('second', '172.16.0.9', 4); " +
                  "INSERT INTO tblAssetGroups (AssetGroup) VALUES ('Servers'); " +
-                 "INSERT INTO tsysPerformanceCounterTargets (Name, TargetGroupType, AssetGroupId, Metrics, `Interval`) VALUES ('Servers perf', 2, 1, 3, 90), ('Picked', 3, NULL, 256, 15); " +
+                 "INSERT INTO tsysPerformanceCounterTargets (Name, TargetGroupType, AssetGroupId, Metrics, `Interval`) VALUES ('Servers perf', 1, 1, 3, 90), ('Picked', 3, NULL, 256, 15); " +
                  "INSERT INTO tsysPerformanceCounterTargetAssets VALUES (2, 5), (2, 6); " +
                  "INSERT INTO tsysPerformanceCounterTargetScans VALUES (1, 'testserver', '2026-03-05 14:07:00', 'Access denied'); " +
                  "UPDATE tsysASServers SET IsAssetRadarEnabled = 2, IsAssetRadarCompatible = 1, AssetRadarCompatibleLastScanned = '2026-03-05 14:07:00' WHERE ServerName = 'testserver'; " +

@@ -6,8 +6,8 @@ namespace LS.Enums
     public enum TargetGroupType
     {
         [Description("None")] None = 0,
-        [Description("Report")] Report = 1,
-        [Description("Asset group")] AssetGroup = 2,
+        [Description("Asset group")] AssetGroup = 1, // the page's radio values: 1 asset group, 2 report, 3 assets
+        [Description("Report")] Report = 2,
         [Description("Asset selection")] AssetSelection = 3,
         [Description("Asset selection")] Assets = AssetSelection,
     }

@@ -3,7 +3,8 @@ namespace Miletra.PassiveScanning.Domain;
 
 public enum CaptureProtocol { Smb, VmwareEsxi, VmwareVcenter, Wmi, NetbiosData, SnmpData, RawSshBanner, RawTelnetBanner, DnsSdServices, UPNPData, OpenPortData, DomainCachedCredential, LocalCachedCredential, Http, Ftp, MacAgent, LinuxAgent }
 
-public enum EDeviceState { Active }
+// tblAssetCustom.State: tblState's Active is 1
+public enum EDeviceState { Active = 1 }
 
 public partial class FingerPrintCollection
 {

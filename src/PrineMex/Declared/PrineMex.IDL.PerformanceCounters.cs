@@ -17,4 +17,5 @@ public partial class PerformanceCounterTargetScan
     public object Lastscanned { get; set; }
 }
 
-public enum TargetGroupType { None, Report, AssetGroup, Asset }
+// tsysPerformanceCounterTargets.TargetGroupType as the console's target page numbers it: 1 asset group, 2 report, 3 assets
+public enum TargetGroupType { None, Report = 2, AssetGroup = 1, Asset = 3 }

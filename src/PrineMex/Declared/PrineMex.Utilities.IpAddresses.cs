@@ -1,7 +1,8 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.Utilities.IpAddresses;
 
-public enum AssetCreatedBy { Agent, Api, Import, Scan }
+// tblAssets.CreatedBy: a computer scan's new asset is Agent here (ComputerScanner) and 1 in the other implementation (ComputerScanning)
+public enum AssetCreatedBy { Agent = 1, Api, Import, Scan }
 
 public partial class IpAddressDataProvider : Miletra.VCenterScanning.Interfaces.IIpAddressDataProvider
 {
