@@ -146,7 +146,7 @@ CREATE TABLE IF NOT EXISTS tsysAssetTypes (
 INSERT IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48, SortOrder) VALUES
   (-1, 'Windows', 'windows10.png', 'windows16.png', 'windows48.png', 1), (0, 'Unknown', 'unknown10.png', 'unknown16.png', 'unknown48.png', 99),
   (16, 'Printer', 'printer10.png', 'printer16.png', 'printer48.png', 5), (2, 'Switch', 'switch10.png', 'switch16.png', 'switch48.png', 6),
-  (66, 'Location', 'location10.png', 'location16.png', 'location48.png', 50), (111, 'Linux', 'linux10.png', 'linux16.png', 'linux48.png', 2),
+  (66, 'Location', 'location10.png', 'location16.png', 'location48.png', 50), (11, 'Linux', 'linux10.png', 'linux16.png', 'linux48.png', 2),
   (13, 'Apple Mac', 'mac10.png', 'mac16.png', 'mac48.png', 3);
 -- the XenServer types as the scanning service writes them: a host 52 (the IP scan hands an asset of this type to the Xen Management
 -- API scan), a pool 71 ("Citrix Pool", the type whose exclusion stops that scan), a virtual machine 72 (the pool's save)

@@ -93,7 +93,7 @@ public class XenServerScanTests
     }
 
     private static void Reset() => Sql(Db, "DELETE FROM tblCitrixPool; DELETE FROM tblCitrixHost; DELETE FROM tblCitrixGuest; DELETE FROM tblerrors; DELETE FROM tblAssets; " +
-        "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, Assettype) VALUES (70, 'xen01', 'xen01', '127.0.0.1', '00:16:3E:5A:9C:01', 111)");
+        "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, Assettype) VALUES (70, 'xen01', 'xen01', '127.0.0.1', '00:16:3E:5A:9C:01', 11)");
 
     [Fact]
     public void A_pool_master_scan_saves_the_pool_its_hosts_and_guests_and_a_rescan_updates_them()

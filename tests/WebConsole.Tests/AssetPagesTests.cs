@@ -230,7 +230,7 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
         var name = "NEW-" + Guid.NewGuid().ToString("N")[..8];
         var answer = await browser.PostAsync(_site.Url("editasset.aspx?new=1"), new FormUrlEncodedContent(new Dictionary<string, string>
         {
-            ["assetname"] = name, ["assettype"] = "111", ["ipaddress"] = "127.0.0.2", ["domain"] = "IGNORED", ["state"] = "1",
+            ["assetname"] = name, ["assettype"] = "11", ["ipaddress"] = "127.0.0.2", ["domain"] = "IGNORED", ["state"] = "1",
         }));
         Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
         var id = Convert.ToInt32(fixture.Scalar($"SELECT AssetID FROM tblAssets WHERE AssetName = '{name}'"));

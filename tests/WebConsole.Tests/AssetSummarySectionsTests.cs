@@ -13,7 +13,7 @@ public class AssetSummarySectionsFixture : IDisposable
     {
         Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, Domain, IPAddress, Mac, Memory, Firstseen, Lastseen) VALUES " +
                  "(1, 'WS-ALPHA', 'WS-ALPHA', -1, 'CORP', '127.0.0.1', '00:11:22:33:44:55', 17179869184, NOW(), NOW()), (2, 'printer-2', 'printer-2', 16, NULL, '127.0.0.2', NULL, NULL, NOW(), NOW()), " +
-                 "(4, 'lnx-1', 111, NULL, NULL, '127.0.0.4', '00:AA:00:AA:00:04', NULL, NOW(), NOW()), (5, 'SW-CORE', 2, NULL, NULL, '127.0.0.5', 'AA:BB:CC:00:00:01', NULL, NOW(), NOW())");
+                 "(4, 'lnx-1', 11, NULL, NULL, '127.0.0.4', '00:AA:00:AA:00:04', NULL, NOW(), NOW()), (5, 'SW-CORE', 2, NULL, NULL, '127.0.0.5', 'AA:BB:CC:00:00:01', NULL, NOW(), NOW())");
         Site.Sql("INSERT INTO tblAssetCustom (AssetID, Manufacturer, Printedpages, PrintedColorPages, PrintedMonoPages, Printerstatus) VALUES (1, 'Dell Inc.', NULL, NULL, NULL, NULL), (2, 'HP', 0, 300, 700, 'Idle')");
         // hardware
         Site.Sql("INSERT INTO tblBaseboard (AssetID, Manufacturer, Product) VALUES (1, 'Dell Inc.', '0K240Y'); " +
@@ -111,7 +111,7 @@ public class AssetSummarySectionsTests(AssetSummarySectionsFixture fixture) : IC
     [InlineData("Asset/Summary/KeyboardLayouts.aspx?AssetID=1", "Belgian (Period) (Period)", "https://kbdlayout.info/KBDBE")]
     [InlineData("Asset/Summary/AdGroups.aspx?AssetID=1", "&lt;b&gt;remote&lt;/b&gt;", "det=web50assetsbyadgroup&title=Active%20Directory%20group:%20Workstations&@id=20")]
     [InlineData("Asset/Summary/Antiviruses.aspx?AssetID=1", "Windows Defender", "ESET Endpoint Antivirus")]
-    [InlineData("Asset/Summary/SshVolumes.aspx?AssetID=4&type=111&passed=1", "100 GB", "images/diskred.png\" style=\"float: left;\" width=\"133\"")]
+    [InlineData("Asset/Summary/SshVolumes.aspx?AssetID=4&type=11&passed=1", "100 GB", "images/diskred.png\" style=\"float: left;\" width=\"133\"")]
     [InlineData("Asset/Summary/Printer.aspx?AssetID=2&type=16", "Black &amp; White:</td><td class=\"assetsummarydata\">700 pages", "images/tonerblack.png\" width=\"55\"")]
     [InlineData("Asset/Summary/GroupAndPicture.aspx?AssetID=1", "@assetgroupid=2\">R&amp;D</a>", "src=\"/assetpictures/1.jpg\"")]
     [InlineData("Asset/Summary/ActiveDirectory.aspx?AssetID=1", "OU:</td><td class=\"assetsummarydata\">OU=Desks,DC=corp", "Account:</td><td class=\"assetsummarydata\">Disabled")]
@@ -136,7 +136,7 @@ public class AssetSummarySectionsTests(AssetSummarySectionsFixture fixture) : IC
         Assert.Equal("", (await Section("Asset/Summary/ActiveDirectory.aspx?AssetID=4")).Trim());                 // no computer account
         Assert.Contains("Not scanned yet.", await Section("Asset/Bitlocker.aspx?AssetID=4"));
         Assert.DoesNotContain("Warranty", await Section("Asset/Summary/WarrantySummaryData.aspx?AssetID=4"));      // the service never answered
-        Assert.DoesNotContain("Partition information", await Section("Asset/Summary/SshVolumes.aspx?AssetID=4&type=111&passed=0")); // no SSH scan
+        Assert.DoesNotContain("Partition information", await Section("Asset/Summary/SshVolumes.aspx?AssetID=4&type=11&passed=0")); // no SSH scan
         Assert.Equal("", (await Section("Asset/Summary/Printer.aspx?AssetID=1&type=-1")).Trim());   // not a printer
         var antivirus = Text(await Section("Asset/Summary/Antiviruses.aspx?AssetID=1"));
         Assert.DoesNotContain("Notepad++", antivirus);                                             // not an antivirus name
@@ -166,7 +166,7 @@ public class AssetSummarySectionsTests(AssetSummarySectionsFixture fixture) : IC
         Assert.Contains("AA:BB:CC:00:01:03 Uplink", sw);
         var ws = Text(await Section("Asset/Summary/Interfaces.aspx?AssetID=1&type=-1"));
         Assert.Contains("127.0.0.1 00:11:22:33:44:55 SW-CORE 1 | GigabitEthernet1/0/1 (Gi1/0/1 - Desk 12)", ws);
-        var linux = Text(await Section("Asset/Summary/Interfaces.aspx?AssetID=4&type=111"));
+        var linux = Text(await Section("Asset/Summary/Interfaces.aspx?AssetID=4&type=11"));
         Assert.Contains("eth0 127.0.0.4 fe80::1 255.0.0.0 00:AA:00:AA:00:04 SW-CORE 2 | GigabitEthernet1/0/2 (Gi1/0/2)", linux);
     }
 }

@@ -146,7 +146,7 @@ public class DashboardWidgetsTests(DashboardWidgetsFixture fixture) : IClassFixt
         _site.Sql("INSERT INTO tsysIPLocations (LocationID, IPLocation) VALUES (1, 'Office'), (2, 'Lab'), (3, '');" +
                   "INSERT INTO tblAssets (AssetID, AssetName, Assettype, OScode, IPAddress, LocationID, Lastseen) VALUES " +
                   "(1, 'pc1', -1, '10.0.22631', '10.0.0.5', 1, '2026-12-17 10:00:00'), (2, 'pc2', -1, NULL, '10.0.0.6', 1, '2026-12-16 08:00:00'), " +
-                  "(3, 'lnx', 111, NULL, '192.168.1.9', 2, '2026-12-18 09:30:00'), (4, 'prn', 16, NULL, '10.0.0.7', 1, NULL), (5, 'cam', 16, NULL, '', 3, NULL), (6, 'nas', 16, NULL, '10.9.0.1', 3, NULL);" +
+                  "(3, 'lnx', 11, NULL, '192.168.1.9', 2, '2026-12-18 09:30:00'), (4, 'prn', 16, NULL, '10.0.0.7', 1, NULL), (5, 'cam', 16, NULL, '', 3, NULL), (6, 'nas', 16, NULL, '10.9.0.1', 3, NULL);" +
                   "INSERT INTO tblAssetCustom (AssetID, State, Manufacturer, Model) VALUES (1, 1, 'Dell', 'OptiPlex 7090'), (2, 1, 'Dell', 'OptiPlex 7090'), " +
                   "(3, 1, 'Dell', 'Latitude 5420'), (4, 2, 'HP', 'LaserJet'), (5, 1, NULL, NULL), (6, 1, '', NULL)");
         using var browser = await Admin();

@@ -51,7 +51,7 @@ public class TopBarMenusTests(TopBarMenusFixture fixture) : IClassFixture<TopBar
     public async Task Navigation_bar_counts_the_assets_per_domain_type_group_state_and_ip_location()
     {
         ResetData();
-        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Domain, Assettype, IPAddress) VALUES (1, 'pc1', 'CORP', -1, '10.0.0.5'), (2, 'pc2', 'CORP', -1, '10.0.1.6'), (3, 'lnx', 'LAB', 111, '192.168.1.9');" +
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Domain, Assettype, IPAddress) VALUES (1, 'pc1', 'CORP', -1, '10.0.0.5'), (2, 'pc2', 'CORP', -1, '10.0.1.6'), (3, 'lnx', 'LAB', 11, '192.168.1.9');" +
                   "INSERT INTO tblAssetCustom (AssetID, State) VALUES (1, 1), (2, 1), (3, 2);" +
                   "INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP) VALUES ('Office', '10.0.0.1', '10.0.0.254'), ('Lab', '192.168.1.1', '192.168.1.254');" +
                   "INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (1, 'Servers', 0), (2, 'Recent', 1); INSERT INTO tblAssetGroupLink VALUES (1, 1), (3, 1);");

@@ -87,7 +87,7 @@ namespace LS.DAL
             var column = new[] { "e.Status", "e.Status", "AssetName", "IPAddress", "LastLsAgent", "e.Version", "AssetType" }[sort < 1 || sort > 6 ? 2 : sort];
             return DB.ExecuteDataset("SELECT e.LsAgentAssetID, e.Status, e.AssetID, COALESCE(a.AssetName, e.ComputerUnique, '') AS AssetName, a.IPAddress, a.LastLsAgent, " +
                 "e.Version, a.LsAgentVersion, CAST(CASE WHEN e.AssetType IS NULL THEN NULL WHEN e.AssetType REGEXP '^-?[0-9]+$' THEN e.AssetType " +
-                "WHEN e.AssetType LIKE '%nix%' OR e.AssetType LIKE '%linux%' THEN 111 WHEN e.AssetType LIKE '%osx%' OR e.AssetType LIKE '%mac%' THEN 13 ELSE -1 END AS SIGNED) AS AssetType " +
+                "WHEN e.AssetType LIKE '%nix%' OR e.AssetType LIKE '%linux%' THEN 11 WHEN e.AssetType LIKE '%osx%' OR e.AssetType LIKE '%mac%' THEN 13 ELSE -1 END AS SIGNED) AS AssetType " +
                 "FROM tblEchoAssets e LEFT JOIN tblAssets a ON a.AssetID = e.AssetID WHERE e.LsAgentGroupID = @id ORDER BY " + column + (order == "DESC" ? " DESC" : " ASC") +
                 ", e.LsAgentAssetID LIMIT " + (Math.Max(1, page) - 1) * 100 + ", 100", DB.NewDBParameter("@id", groupId.ToString()));
         }

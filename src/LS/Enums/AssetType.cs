@@ -6,8 +6,9 @@ namespace LS.Enums
     {
         Windows = -1, PC = Windows, Workstation = Windows,
         Unknown = 0, Undefined = Unknown,
-        Printer = 16, Switch = 2, Router = 3, Server = 4, Monitor = 208, IpPhone = 9, IpPhone2 = 10, Phone = 11, CellPhone = 201,
-        Linux = 111, LinuxOS = Linux, DesktopLinux = Linux, Unix = 112, UnknownLinux = 113,
+        Printer = 16, Switch = 2, Router = 3, Server = 4, Monitor = 208, IpPhone = 9, IpPhone2 = 10, Phone = 12, CellPhone = 201,
+        // Linux 11: the service's AD cleanup takes computers as -1, 11, 13; the Intune exclusion dialog posts Linux as 11
+        Linux = 11, LinuxOS = Linux, DesktopLinux = Linux, Unix = 112, UnknownLinux = 113,
         Mac = 13, AppleMac = Mac, MacOS = Mac,
         VMwareGuest = 40, Vmwarehost = 41, VMwareHost = Vmwarehost,
         Location = 66,
