@@ -6,6 +6,8 @@ namespace LS.Enums
     {
         Windows = -1, PC = Windows, Workstation = Windows,
         Unknown = 0, Undefined = Unknown,
+        // the mobile types as the scanning methods page's Intune exclusion posts them (tsysAssetTypes numbers: Android 200, CellPhone 201,
+        // IOS 68, iPad 204, iPhone 206, WindowsPhone 91) and the service's cleanup keeps them with Windows and Mac (-1, 0, 13, 68, 91, 200)
         Printer = 16, Switch = 2, Router = 3, Server = 4, Monitor = 208, IpPhone = 9, IpPhone2 = 10, Phone = 12, CellPhone = 201,
         // Linux 11: the service's AD cleanup takes computers as -1, 11, 13; the Intune exclusion dialog posts Linux as 11
         Linux = 11, LinuxOS = Linux, DesktopLinux = Linux, Unix = 112, UnknownLinux = 113,
@@ -20,7 +22,5 @@ namespace LS.Enums
         AwsEcVpc = 230, AwsVpc = AwsEcVpc, AwsEcInstance = 231, AwsEc2Instance = AwsEcInstance, AWSContainer = 232,
         MsGraphDevice = 240, MsGraphIos = 241, MsGraphAndroid = 242, MsGraphManagedDeviceMacOs = 243, MsGraphManagedDeviceLinux = 244,
         OTHardware = 296, OT = OTHardware, Ot = OTHardware,
-        // the mobile types as the scanning methods page's Intune exclusion posts them (tsysAssetTypes numbers: Android 200, CellPhone 201,
-        // IOS 68, iPad 204, iPhone 206, WindowsPhone 91) and the service's cleanup keeps them with Windows and Mac (-1, 0, 13, 68, 91, 200)
     }
 }
