@@ -35,6 +35,24 @@ public sealed class ParserTests : IDisposable
     }
 
     [Fact]
+    public void IpAddr_GlobalScope()
+    {
+        var adapters = Command<NetworkInterfacesWithSbinIpACommand>().Parse(Output("ip-d-add.txt"));
+
+        Assert.Equal("Global", adapters.Single(a => a.Name == "eth0").Scope);
+    }
+
+    [Fact]
+    public void MacAddresses_TheAdapterOfTheScannedAddressFirst()
+    {
+        var adapters = Command<NetworkInterfacesWithSbinIpACommand>().Parse(Output("ip-d-add.txt"));
+
+        var macs = _services.GetRequiredService<INetworkDetectionDataCommon>().GetMacAddressesFromNetworkAdapters(adapters, System.Net.IPAddress.Parse("192.0.2.2"));
+
+        Assert.Equal(adapters.Single(a => a.Name == "eth0").Mac, macs.First());
+    }
+
+    [Fact]
     public void OsRelease_TakesIdAndVersionId_NotTheirLongerNamesakes()
     {
         Assert.Equal("debian 12", Command<OsReleaseWithCatEtcReleaseCommand>().Parse(Output("os-release.txt")));
@@ -62,13 +80,13 @@ public sealed class ParserTests : IDisposable
     [Fact]
     public void Lspci_CardsWithVendorAndClass_GraphicsOnlyDisplayClass()
     {
-        var cards = Command<PciCardsWithLspciVmCommand>().Parse(Output("lspci-vmmnn.txt"));
-        var graphics = Command<GraphicsCardsWithLspciVmCommand>().Parse(Output("lspci-vmmnn.txt"));
+        var cards = Command<PciCardsWithLspciVmCommand>().Parse(Output("lspci-vmnn.txt"));
+        var graphics = Command<GraphicsCardsWithLspciVmCommand>().Parse(Output("lspci-vmnn.txt"));
 
         Assert.Contains(cards, c => c.Manufacturer == "Red Hat, Inc. [1af4]" && c.Type == "Mass storage controller [0180]");
         Assert.Empty(graphics);
         Assert.Single(Command<GraphicsCardsWithLspciVmCommand>().Parse(
-            "Slot:\t0000:00:02.0\nClass:\tVGA compatible controller [0300]\nVendor:\tIntel Corporation [8086]\nDevice:\tUHD Graphics [9bc4]\n"));
+            "Device:\t00:02.0\nClass:\tVGA compatible controller [0300]\nVendor:\tIntel Corporation [8086]\nDevice:\tUHD Graphics [9bc4]\n"));
     }
 
     [Fact]

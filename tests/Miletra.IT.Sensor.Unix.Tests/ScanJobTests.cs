@@ -3,6 +3,7 @@
 using System.Net;
 using MassTransit.Mediator;
 using Microsoft.Extensions.DependencyInjection;
+using Miletra.Discovery.Common.DataSources;
 using Miletra.Discovery.Common.Messaging;
 using Miletra.Discovery.Common.Security;
 using Miletra.Discovery.Model.Proto.Sensor;
@@ -11,6 +12,9 @@ using Miletra.Discovery.Model.Scan;
 using Miletra.IT.Sensor.Common.OSScanner;
 using Miletra.IT.Sensor.Host;
 using Miletra.IT.Sensor.Unix;
+using Miletra.IT.Sensor.Unix.Commands;
+using Miletra.IT.Sensor.Unix.Commands.PciCard;
+using Miletra.IT.Sensor.Unix.Commands.Software;
 using OperatingSystem = Miletra.Discovery.Model.Proto.Sensor.Unix.OperatingSystem;
 
 namespace Miletra.IT.Sensor.Unix.Tests;
@@ -36,6 +40,41 @@ public class ScanJobTests
         Assert.Contains(scan.Software, s => s.Name == "dpkg" && s.Type == SoftwareType.Package);
         Assert.Contains(scan.NetworkDetection.NetworkAdapters, a => a.Name == "lo" && a.Ip4 == "127.0.0.1");
         Assert.Contains(scan.Users, u => u.UserName == "root" && u.UserId == 0);
+    }
+
+    [Fact]
+    public async Task LocalScan_GivesTheDefaultRouteToItsAdapter()
+    {
+        await using var services = SensorServices.Build();
+        var route = (await new ShellDataSource().RunCommand("ip route show default", false)).Output.Split(' '); // default via GW dev IF
+
+        var result = await services.GetRequiredService<IBaseOSScanner<UnixScan>>().ScanLocal(new SectionsToScan([ScannableSection.Network]));
+
+        var scan = Assert.IsType<UnixScan>(result.Value);
+        Assert.Equal(route[2], scan.NetworkDetection.NetworkAdapters.Single(a => a.Name == route[4]).Gateway);
+    }
+
+    [Fact]
+    public async Task DpkgQuery_OnThisMachine_GivesEachPackagesArchitecture()
+    {
+        await using var services = SensorServices.Build();
+
+        var (software, _) = await services.GetRequiredService<IUnixCommandFactory>().GetCommand<SoftwareWithDpkgQueryCommand>().ExecuteCommand(new ShellDataSource());
+
+        Assert.NotEmpty(software!);
+        Assert.All(software!, s => Assert.NotEmpty(s.Architecture));
+    }
+
+    [Fact]
+    public async Task Lspci_OnThisMachine_EveryCardWithItsSlot()
+    {
+        await using var services = SensorServices.Build();
+        var shell = new ShellDataSource();
+        var slots = (await shell.RunCommand("lspci | cut -d' ' -f1", false)).Output.Split('\n', StringSplitOptions.RemoveEmptyEntries);
+
+        var (cards, _) = await services.GetRequiredService<IUnixCommandFactory>().GetCommand<PciCardsWithLspciVmCommand>().ExecuteCommand(shell);
+
+        Assert.Equal(slots, cards!.Select(c => c.DeviceId));
     }
 
     public static TheoryData<string, string> Logins => new() { { "password", "sensortest" }, { "key", SshKeyFile } };

@@ -80,7 +80,7 @@ public class LinuxSshScanTests
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxHardDisks WHERE AssetID = 70 AND MountedOn = '/'"));
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxNetworkDetection WHERE AssetID = 70 AND Name = 'lo' AND Ipv4 LIKE '127.0.0.1%'"));
         Assert.Matches(@"^[1-9]\d*\t[1-9]\d*\t\S", Sql(Db, "SELECT Memory, NrProcessors, Processor FROM tblAssets WHERE AssetID = 70"));
-        // the PCI cards as lspci lists them to the user (those with a subsystem device; this machine has no display or audio
+        // the PCI cards as lspci lists them to the user (each with its slot as device id; this machine has no display or audio
         // controller); no HAL here, so no volumes; the test user has no sudo, so dmidecode's sections are not read and the
         // SMBIOS tables keep what the earlier scan found
         var lspci = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lspci", "-vmmnn") { RedirectStandardOutput = true })!.StandardOutput.ReadToEnd();

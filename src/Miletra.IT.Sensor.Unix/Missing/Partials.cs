@@ -121,6 +121,6 @@ namespace Miletra.IT.Sensor.Unix.Commands.PciCard
     public abstract partial class PciCardsWithLspciVmCommandBase
     {
         /// <summary>lspci's machine-readable verbose listing with numeric ids ("[0300]" class codes), plus any extra options.</summary>
-        public override string CommandBuilder(params string[] parameters) => string.Join(' ', new[] { "lspci -vmmnn" }.Concat(parameters));
+        public override string CommandBuilder(params string[] parameters) => string.Join(' ', new[] { "lspci -vmnn" }.Concat(parameters));
     }
 }

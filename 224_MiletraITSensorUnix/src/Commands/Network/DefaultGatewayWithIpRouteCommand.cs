@@ -10,10 +10,10 @@ namespace Miletra.IT.Sensor.Unix.Commands.Network
 		}
 
 		/// <summary>
-		/// Prints the third field of every route line containing "default", so hosts with several
-		/// default routes return several gateways.
+		/// Prints every route line containing "default" ("default via GATEWAY dev INTERFACE ..."), so
+		/// hosts with several default routes return several lines.
 		/// </summary>
-		public override string Command => "ip route | grep default | awk '{ print $3}'";
+		public override string Command => "ip route | grep default";
 
 		public override List<string> Parse(string commandOutput)
 		{

@@ -256,6 +256,7 @@ public class NetworkInterfacesWithSbinIpACommand : UnixCommand<List<NetworkAdapt
                 result = "Host";
                 break;
 
+            case "global":
             case "universe":
                 result = "Global";
                 break;

@@ -16,7 +16,7 @@ public class SoftwareWithDpkgQueryCommand(ICommonCommandsValidator commonCommand
 {
     private readonly ICommonCommandsValidator _commonCommandsValidator = commonCommandsValidator;
 
-    public override string Command => "dpkg-query -W -f '${binary:Package}|${Version}|${binary:Architecture}|${binary:Summary}|${Installed-Size}|${Maintainer}|${Binary:Package}|${db:Status-Abbrev}|${source:Package}|${source:Version}\n'";
+    public override string Command => "dpkg-query -W -f '${binary:Package}|${Version}|${Architecture}|${binary:Summary}|${Installed-Size}|${Maintainer}|${Binary:Package}|${db:Status-Abbrev}|${source:Package}|${source:Version}\n'";
 
     public override void Validate(CommandResult commandResult)
     {

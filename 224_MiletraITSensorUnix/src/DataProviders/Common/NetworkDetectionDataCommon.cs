@@ -85,7 +85,7 @@ public class NetworkDetectionDataCommon : INetworkDetectionDataCommon
             // front; with a null address the pattern only needs whitespace. The match gives up
             // after three seconds.
             if (!string.IsNullOrWhiteSpace(networkAdapter.Ip4) &&
-                Regex.IsMatch(networkAdapter.Ip4, @".*\s+" + ipAddress, RegexOptions.None,
+                Regex.IsMatch(networkAdapter.Ip4, @"(^|\s)" + ipAddress, RegexOptions.None,
                     TimeSpan.FromSeconds(3)))
             {
                 macs.AddFirst(networkAdapter.Mac!);
