@@ -59,6 +59,12 @@ public sealed class ParserTests : IDisposable
     }
 
     [Fact]
+    public void ProcUptime_WholeSecondsOfItsFirstNumber()
+    {
+        Assert.Equal(21677L, Command<UptimeWithCatProcUptimeCommand>().Parse("21677.94 102025.84\n"));
+    }
+
+    [Fact]
     public void DpkgQuery_OnePackagePerLine_WithItsDebianDataPoints()
     {
         var software = Command<SoftwareWithDpkgQueryCommand>().Parse(Output("dpkg-query.txt"));

@@ -14,7 +14,7 @@ namespace Miletra.IT.Sensor.Unix.Commands.System
 
         public override long Parse(string commandOutput)
         {
-            if (long.TryParse(commandOutput.Trim(), out var uptime))
+            if (long.TryParse(commandOutput.Trim().Split('.')[0], out var uptime))
             {
                 if (uptime > 0)
                 {
