@@ -81,8 +81,8 @@ public class NetworkDetectionDataCommon : INetworkDetectionDataCommon
         // Adapters without a MAC are skipped.
         foreach (var networkAdapter in networkAdapters.Where(networkAdapter => !string.IsNullOrWhiteSpace(networkAdapter.Mac)))
         {
-            // An adapter whose Ip4 has whitespace followed by the scanned address is put at the
-            // front; with a null address the pattern only needs whitespace. The match gives up
+            // An adapter whose Ip4 holds the scanned address (first, or after whitespace in a list)
+            // is put at the front; with a null address every adapter matches. The match gives up
             // after three seconds.
             if (!string.IsNullOrWhiteSpace(networkAdapter.Ip4) &&
                 Regex.IsMatch(networkAdapter.Ip4, @"(^|\s)" + ipAddress, RegexOptions.None,
