@@ -139,6 +139,26 @@ public class WindowsOtherSectionsTests
     }
 
     [Fact]
+    public void A_monitor_with_a_serial_descriptor_becomes_an_asset_related_to_its_computer()
+    {
+        // LabView 27's EDID with a serial number descriptor (0xFF) in its second slot; its asset made by an earlier scan (a new one stops at
+        // the asset-creation check without a licence)
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype) VALUES (1620, 'LAB\\\\LAB27-0042', 'LAB LAB27-0042', 208)");
+        var computer = JsonNode.Parse(File.ReadAllText(Path.Combine(Samples, "winlab06.json")))!;
+        var edid = computer["Registry"]!.AsObject().First(k => k.Key.Contains("LAB2701")).Value!["EDID"]!;
+        var bytes = Convert.FromHexString((string)edid["binary"]!);
+        new byte[] { 0, 0, 0, 0xFF, 0 }.Concat(System.Text.Encoding.ASCII.GetBytes("LAB27-0042\n  ")).ToArray().CopyTo(bytes, 72);
+        edid["binary"] = Convert.ToHexString(bytes);
+        var folder = Directory.CreateTempSubdirectory("wtb-monitor").FullName;
+        File.WriteAllText(Path.Combine(folder, "winlab06.json"), computer.ToJsonString());
+        Environment.SetEnvironmentVariable("MILETRA_WMI_DIR", folder);
+        try { Scan(162, false); }
+        finally { Environment.SetEnvironmentVariable("MILETRA_WMI_DIR", Samples); Directory.Delete(folder, true); }
+        Assert.Equal("LabView 24\t513\nLabView 27\tLAB27-0042", Sql(Db, "SELECT MonitorModel, SerialNumber FROM tblMonitor WHERE AssetID = 162 ORDER BY MonitorModel"));
+        Assert.Equal("1620\t3\tMonitor on WINLAB06", Sql(Db, "SELECT r.ChildAssetID, r.Type, a.Description FROM tblAssetRelations r JOIN tblAssets a ON a.AssetID = r.ChildAssetID WHERE r.ParentAssetID = 162"));
+    }
+
+    [Fact]
     public void A_rescan_removes_and_updates_only_the_rows_that_changed()
     {
         Scan(161, false);

@@ -13,7 +13,8 @@ public partial class Asset
     public string AssetUnique { get; set; }
     public string BuildNumber { get; set; }
     public string Domain { get; set; }
-    public static string FormatMonitorAssetUnique(object keyManufacturer, object serialNumber) => throw new NotImplementedException();
+    // a monitor's identity: its VESA manufacturer code and its serial, joined as the other AssetUniques join their parts
+    public static string FormatMonitorAssetUnique(object keyManufacturer, object serialNumber) => $@"{keyManufacturer}\{serialNumber}";
     public dynamic FQDN { get; set; }
     public int Id { get; set; }
     public string IPAddress { get; set; }
