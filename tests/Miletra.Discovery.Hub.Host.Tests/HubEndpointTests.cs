@@ -11,10 +11,12 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Http;
 using Miletra.Discovery.Common.Tools;
 using Miletra.Discovery.Hub.Persistence;
+using Miletra.Discovery.Hub.Persistence.Mapping;
 using Miletra.Discovery.Model;
 using Miletra.Discovery.Model.IT;
 using Miletra.Discovery.Model.IT.Device;
 using Miletra.Discovery.Model.OT;
+using Miletra.Discovery.Model.Scan;
 
 namespace Miletra.Discovery.Hub.Host.Tests;
 
@@ -148,6 +150,44 @@ public sealed class HubEndpointTests : IDisposable
         Assert.Contains("not found", await Refused("delete-scantargets", new { scanTargetIds = new[] { Guid.Parse(office), Guid.NewGuid() }, sensorIds = Array.Empty<Guid>() }));
         await Ok("delete-scantargets", new { scanTargetIds = new[] { office }, sensorIds = Array.Empty<Guid>() });
         Assert.Equal(["spare"], Names(await Ok("get-all-scantarget-configurations")));
+    }
+
+    [Fact]
+    public async Task A_scan_target_links_the_stored_schedules_and_protocols_it_names()
+    {
+        var (schedule, protocol) = (Guid.NewGuid(), Guid.NewGuid());
+        await Seed(c =>
+        {
+            c.Schedules.Add(new Schedule { Id = schedule, Name = "weekly" });
+            c.ProtocolConfigs.Add(new ProtocolConfig { Id = protocol, Name = "Modbus" });
+        });
+        await Ok("add-scantarget", new { scanTarget = new { name = "plant", type = "IpRange", target = "10.3.0.1", schedules = new[] { new { id = schedule } }, protocols = new[] { new { id = protocol } } } });
+        var target = (await Ok("get-all-scantarget-configurations"))![0]!;
+        Assert.Equal(("weekly", "Modbus"), ((string)target["schedules"]![0]!["name"], (string)target["protocols"]![0]!["name"]));
+    }
+
+    [Fact]
+    public async Task Link_rows_keep_the_ids_their_own_columns_name()
+    {
+        var (target, credential) = (Guid.NewGuid(), Guid.NewGuid());
+        await Seed(c =>
+        {
+            c.ScanTargetConfigurations.Add(new ScanTargetConfiguration { Id = target, Name = "t", Schedules = [new Schedule { Id = Guid.NewGuid(), Name = "s" }] });
+            c.ScanCredentials.Add(new DbCredential { Id = credential, Name = "c", Properties = "{}", Tags = [new Miletra.Discovery.Model.CredentialVault.DbCredentialTag { Id = Guid.NewGuid(), Name = "prod" }] });
+        });
+        await using var context = await _hub.Services.GetRequiredService<IDbContextFactory<HubContext>>().CreateDbContextAsync();
+        Assert.Equal(target, Assert.Single(context.Set<ScanTargetSchedule>()).ScanTargetId);
+        Assert.Equal(credential, Assert.Single(context.Set<ScanCredentialTagDbCredential>()).ScanCredentialId);
+    }
+
+    [Fact]
+    public async Task A_sensor_on_an_IPv6_address_gets_its_scans()
+    {
+        var id = Guid.NewGuid();
+        var computer = await _hub.Services.GetRequiredService<IDeviceUuidManager>().GetOrCreateMiletraDeviceUuid();
+        await Ok("messages/CreateOrUpdateSensorCommand", new { sensorInfo = new { sensorIdentification = new { id, name = "v6", computerId = computer, connectionInfo = new { ipAddress = "::1" } } } });
+        Assert.True((bool)await Ok("scan-api", new { sensorId = id, scanOptions = new { } }));
+        Assert.Equal(id.ToString(), (string)Assert.Single(await SensorReceived())["sensorId"]);
     }
 
     [Fact]

@@ -28,6 +28,8 @@ public class AddScanTargetConfigurationConsumer(HubContext dbContext) : Consumer
 
         if (target.Id == Guid.Empty)
             target.Id = Guid.NewGuid();
+        // the schedules, protocols and credentials a target names are stored ones: linked to it, not added again
+        dbContext.AttachRange(target.Schedules.Concat<object>(target.Protocols).Concat(target.Credentials));
         dbContext.ScanTargetConfigurations.Add(target);
         await dbContext.SaveChangesAsync(cancellationToken);
         return Result.Ok(target);
@@ -38,7 +40,8 @@ public class GetAllScanTargetConfigurationsConsumer(HubContext dbContext) : Cons
 {
     protected override async Task<Result<IEnumerable<ScanTargetConfiguration>>> Consume(GetAllScanTargetConfigurationsQuery message, CancellationToken cancellationToken)
     {
-        var query = dbContext.ScanTargetConfigurations.AsNoTracking().Include(s => s.Sensor).AsQueryable();
+        var query = dbContext.ScanTargetConfigurations.AsNoTracking().Include(s => s.Sensor)
+            .Include(s => s.Schedules).Include(s => s.Protocols).Include(s => s.Credentials).AsQueryable();
         if (message.FilterOnType is { } type)
             query = query.Where(s => s.Type == type);
         if (message.FilterOnSensorType is { } sensorType)

@@ -32,7 +32,7 @@ public class SensorScanServiceClientFactory(IHttpClientFactory httpClientFactory
 
     public ISensorScanServiceClient Create(Sensor sensor)
         => new SensorScanServiceClient(httpClientFactory.CreateClient(HttpClientName), sensor,
-            new Uri($"http://{sensor.IpAddress}:{configuration.GetValue("Sensor:ScanPort", 5286)}/scans"));
+            new UriBuilder("http", sensor.IpAddress.ToString(), configuration.GetValue("Sensor:ScanPort", 5286), "scans").Uri);   // an IPv6 address in brackets
 }
 
 public class SensorScanServiceClient(HttpClient httpClient, Sensor sensor, Uri address) : ISensorScanServiceClient

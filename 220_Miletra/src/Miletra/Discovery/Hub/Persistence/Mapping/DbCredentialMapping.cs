@@ -21,7 +21,8 @@ namespace Miletra.Discovery.Hub.Persistence.Mapping
 			builder.Property((DbCredential p) => p.CloudId);
 			// Tags and scan targets are many-to-many. The named join entities define the link
 			// tables, so changing them changes the schema.
-			builder.HasMany((DbCredential p) => p.Tags).WithMany((Miletra.Discovery.Model.CredentialVault.DbCredentialTag p) => p.Credentials).UsingEntity<ScanCredentialTagDbCredential>();
+			builder.HasMany((DbCredential p) => p.Tags).WithMany((Miletra.Discovery.Model.CredentialVault.DbCredentialTag p) => p.Credentials).UsingEntity<ScanCredentialTagDbCredential>(
+				r => r.HasOne<Miletra.Discovery.Model.CredentialVault.DbCredentialTag>().WithMany().HasForeignKey(j => j.ScanCredentialTagId), l => l.HasOne<DbCredential>().WithMany().HasForeignKey(j => j.ScanCredentialId));
 			builder.HasMany((DbCredential p) => p.ScanTargets).WithMany((ScanTargetConfiguration p) => p.Credentials).UsingEntity<ScanTargetCredential>();
 			// Names are unique, so saving a second credential with an existing name fails at
 			// SaveChanges.
