@@ -137,7 +137,7 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
     {
         _site.Sql("INSERT INTO tsysAutoUpdateService (ServerName, Version, ServiceLastPolledUtc) VALUES ('testserver', '1.0', UTC_TIMESTAMP()), ('second', '1.0', UTC_TIMESTAMP() - INTERVAL 1 HOUR);" +
                   "INSERT INTO tsysAutoUpdateVersion (Version, VersionSortable, Description, Severity, IsValid, SpaceRequiredInMb, IsManualInstallationRequired, FileSizeInBytes, SchemaVersion) " +
-                  "VALUES ('11.2.0', '0011000200000000', 'fixes', 1, 1, 100, 0, 1000, '1600');" +
+                  "VALUES ('11.2.0', '0011000200000000', 'fixes', 1, 0, 100, 0, 1000, '1600');" +
                   "INSERT INTO tsysAutoUpdateHistory (Version, Description, ScanServer, InstallationDate, Status) VALUES ('11.1.0', 'Installed on testserver', 'testserver', NOW(), 'Installed');");
         using var browser = await Admin();
         const string actions = "configuration/AutoUpdate/AutoUpdateActions.aspx";

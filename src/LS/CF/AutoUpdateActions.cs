@@ -36,7 +36,7 @@ namespace LS.CF
                     break;
                 case "getconfig":
                     var c = autoUpdateConfig;
-                    var found = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysAutoUpdateVersion WHERE IsValid = 1")) > 0;
+                    var found = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysAutoUpdateVersion")) > 0;
                     values = new
                     {
                         IsFetcherCheckingForUpdates = c.IsFetcherCheckingForUpdates ? 1 : 0, DisableTriggerCheckUpdatesButton = c.DisableTriggerCheckUpdatesButton ? 1 : 0,
@@ -61,7 +61,7 @@ namespace LS.CF
                     else AutoUpdateConfigController.Set("IsFetcherCheckingForUpdates", true);
                     break;
                 case "triggerupdate":
-                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysAutoUpdateVersion WHERE IsValid = 1")) == 0) error = Tr.Do("No update was found.");
+                    if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysAutoUpdateVersion")) == 0) error = Tr.Do("No update was found.");
                     else if (autoUpdateConfig.DisableTriggerCheckUpdatesButton) error = Tr.Do("An update check or installation is already running.");
                     else AutoUpdateConfigController.Set("IsAutoUpdateTriggeredByUser", true);
                     break;

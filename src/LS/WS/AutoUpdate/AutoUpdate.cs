@@ -12,7 +12,7 @@ namespace LS.WS.AutoUpdate
         {
             User.Current().CheckRoleRedirect(Enums.Permission.AutoUpdateActions);
             var config = AutoUpdateConfigController.Get();
-            var found = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysAutoUpdateVersion WHERE IsValid = 1")) > 0;
+            var found = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysAutoUpdateVersion")) > 0;
             return new Models.ViewModels.AutoUpdate.AutoUpdateViewModel
             {
                 AutoUpdateConfig = config,

@@ -4,7 +4,7 @@ using System.Data;
 
 namespace LS.WS.AutoUpdate
 {
-    /// <summary>The updates found (configuration/AutoUpdate/AutoUpdatesFound.aspx): the valid versions of tsysAutoUpdateVersion, newest
+    /// <summary>The updates found (configuration/AutoUpdate/AutoUpdatesFound.aspx): the versions the AutoUpdate program found (tsysAutoUpdateVersion), newest
     /// first, with when their package was downloaded (tsysAutoUpdateFile) and their state.</summary>
     public static class AutoUpdatesFoundPage
     {
@@ -14,7 +14,7 @@ namespace LS.WS.AutoUpdate
             config = Controllers.AutoUpdate.AutoUpdateConfigController.Get();
             updates = new List<Models.AutoUpdate.AutoUpdateVersion>();
             foreach (DataRow row in DB.ExecuteDataset("SELECT v.Version, v.IsManualInstallationRequired, (SELECT MAX(f.DownloadTimestamp) FROM tsysAutoUpdateFile f WHERE f.AutoUpdateVersionId = v.AutoUpdateVersionId) AS Downloaded " +
-                                                      "FROM tsysAutoUpdateVersion v WHERE v.IsValid = 1 ORDER BY v.VersionSortable DESC").Rows)
+                                                      "FROM tsysAutoUpdateVersion v ORDER BY v.VersionSortable DESC").Rows)
             {
                 var downloaded = row["Downloaded"] as DateTime?;
                 updates.Add(new Models.AutoUpdate.AutoUpdateVersion
