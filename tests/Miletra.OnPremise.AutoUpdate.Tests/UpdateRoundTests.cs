@@ -218,6 +218,26 @@ public sealed class UpdateRoundTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task Secondary_InstallsTheInstallerThePrimaryStoredInTheDatabase()
+    {
+        // As primary of two servers this server installs 10.2.0.2 and keeps its installer in tsysAutoUpdateFile.
+        await Sql("INSERT INTO tsysASServers (ServerName, Version, ListenPort, ServiceLastPolled, EnableProxy) VALUES ('prim', '10.1.0.1', 0, UTC_TIMESTAMP(), 0)");
+        UpdateServer.Publish(Server, _url, "10.2.0.2", "1500");
+        await RunRound();
+        // Back at 10.1.0.1 without the download, it follows 'prim', which installed 10.2.0.2.
+        File.WriteAllText(Path.Combine(Install, "Website", "web.ver"), "WebSite Version=10.1.0.1\n");
+        var registry = Path.Combine(_dir, "registry.reg");
+        File.WriteAllText(registry, File.ReadAllText(registry).Replace("10.2.0.2", "10.1.0.1"));
+        Directory.Delete(Path.Combine(_dir, "downloads"), true);
+        await Sql("UPDATE tsysAutoUpdateConfig SET PrimaryServer = 'prim', IsAutoUpdateTriggeredByUser = 1; UPDATE tsysASServers SET Version = '10.2.0.2' WHERE ServerName = 'prim';" +
+                  "INSERT INTO tsysAutoUpdateHistory (Version, Description, ScanServer, InstallationDate, Status) VALUES ('10.2.0.2', 'Installed', 'prim', NOW(), 'Installed')");
+
+        await RunRound();
+
+        Assert.Equal("WebSite Version=10.2.0.2", WebVer);
+    }
+
+    [Fact]
     public async Task FailingInstaller_IsRolledBack()
     {
         UpdateServer.Publish(Server, _url, "10.2.0.2", "1500", exitCode: 3);

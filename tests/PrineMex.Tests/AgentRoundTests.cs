@@ -146,3 +146,21 @@ public class AgentRoundTests
         Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), name)));
     }
 }
+
+/// <summary>The agent's wait for its next round (EchoClient.RunLsAgentProcess), with no server.</summary>
+public class AgentWaitTests
+{
+    // a monthly group schedule puts the next round weeks off, longer than one Thread.Sleep takes: it is slept a day at a time
+    [Fact]
+    public void A_round_weeks_off_is_waited_for_a_day_at_a_time()
+    {
+        var slept = new List<TimeSpan>();
+        Assert.Throws<TimeoutException>(() => EchoClient.SleepUntil(DateTime.UtcNow.AddDays(28), t => { slept.Add(t); if (slept.Count == 3) throw new TimeoutException(); }));
+        Assert.All(slept, t => Assert.Equal(TimeSpan.FromDays(1), t));
+    }
+
+    // the agent's log file is the one GatherLogs (022) collects from the agent's folder, by that name (file names are case-sensitive here)
+    [Fact]
+    public void The_agents_log_file_is_the_one_GatherLogs_collects() =>
+        Assert.Equal("lsagent.log", System.Xml.Linq.XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Log4Net.config")).Descendants("file").Single().Attribute("value")!.Value);
+}

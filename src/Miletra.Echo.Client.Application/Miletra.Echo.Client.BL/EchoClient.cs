@@ -94,10 +94,17 @@ public partial class EchoClient : IEchoClient
                 Logger.Error($"Scan round with {_scanConfig.LsAgentUri} failed", ex);
                 next = DateTime.UtcNow + RetryInterval;
             }
-            var wait = next - DateTime.UtcNow;
             Logger.Info($"Next round at {next:u}");
-            Thread.Sleep(wait < ShortestWait ? ShortestWait : wait);
+            SleepUntil(next, Thread.Sleep);
         }
+    }
+
+    /// <summary>Sleeps until the next round, at least ShortestWait; Thread.Sleep takes at most Int32.MaxValue ms (24.8 days), so a
+    /// longer wait (a monthly schedule) is slept a day at a time.</summary>
+    internal static void SleepUntil(DateTime next, Action<TimeSpan> sleep)
+    {
+        for (var wait = next - DateTime.UtcNow < ShortestWait ? ShortestWait : next - DateTime.UtcNow; wait > TimeSpan.Zero; wait = next - DateTime.UtcNow)
+            sleep(wait < TimeSpan.FromDays(1) ? wait : TimeSpan.FromDays(1));
     }
 
     /// <summary>The server and the agent key from LsAgent.ini; a key is made and written there when it has none.</summary>

@@ -75,9 +75,8 @@ internal class AutoUpdateFileRepository(
         await using var context = await dbContextFactory.CreateDbContextAsync(
             cancellationToken
         );
-        // The connection belongs to the context and is disposed with it; the cast needs the SQL
-        // Server provider.
-        await using var connection = (SqlConnection)context.Database.GetDbConnection();
+        // A connection of its own to the context's database (the context's provider connection is no SqlConnection here).
+        await using var connection = new SqlConnection(context.Database.GetConnectionString());
         await connection.OpenAsync(cancellationToken);
 
         // Individual set using the stream API
