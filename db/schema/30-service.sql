@@ -481,7 +481,7 @@ CREATE TABLE IF NOT EXISTS tsysASDomains (
 CREATE TABLE IF NOT EXISTS tsysASSites (AsDomainId INT NOT NULL, Sitename VARCHAR(300) NOT NULL, PRIMARY KEY (AsDomainId, Sitename));
 -- a domain's OU filters (web console: OU Filter, e.g. OU=vista,OU=windows,DC=miletra,DC=local): only these OUs and their sub-OUs are scanned
 CREATE TABLE IF NOT EXISTS tsysASOU (AsDomainId INT NOT NULL, OU VARCHAR(500) NOT NULL, PRIMARY KEY (AsDomainId, OU));
--- AdsiScheduleScanner: computers (ScanType 0) and AD paths (1) scanned on weekdays Day1 (Monday) … Day7 at DayNtime
+-- AdsiScheduleScanner: computers (ScanType 1) and AD paths (0) scanned on weekdays Day1 (Monday) … Day7 at DayNtime
 CREATE TABLE IF NOT EXISTS tsysAdsiSchedule (
   ScheduleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ServerName VARCHAR(60) NOT NULL, NetbiosDomain VARCHAR(100) NOT NULL, ScanTarget VARCHAR(500) NOT NULL,
   ScanType INT NOT NULL DEFAULT 0, Day1 BIT NOT NULL DEFAULT 0, Day2 BIT NOT NULL DEFAULT 0, Day3 BIT NOT NULL DEFAULT 0, Day4 BIT NOT NULL DEFAULT 0,

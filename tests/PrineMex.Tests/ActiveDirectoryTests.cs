@@ -33,7 +33,7 @@ public class ActiveDirectoryTests
         return RunService(Db, Port,
             $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1'), ('{ThisServer}', 'WRONGNB', '127.0.0.1');" +
             $"INSERT INTO tsysUserSchedule (ServerName, NetbiosDomain, ScanTarget, ScanNow) VALUES ('{ThisServer}', 'WRONGNB', '{path}', 1);" +
-            $"INSERT INTO tsysAdsiSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'MILETRA', '{computers}', 1, 1);" +
+            $"INSERT INTO tsysAdsiSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'MILETRA', '{computers}', 0, 1);" +
             $"INSERT INTO tsysLogSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'WRONGNB', '{path}', 2, 1)", async (_, log) =>
             {
                 Assert.Contains("does not match NetBIOS domain MILETRA",

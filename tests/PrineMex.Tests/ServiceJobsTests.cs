@@ -36,7 +36,7 @@ public class ServiceJobsTests
 
     [Fact]
     public Task Asset_group_and_adsi_schedules_scan_this_servers_rows_once() => RunService(Db + "_groups", Port + 1,
-        $"INSERT INTO tsysAdsiSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'NODOMAIN', 'pc1', 0, 1), ('other', 'NODOMAIN', 'pc2', 0, 1);" +
+        $"INSERT INTO tsysAdsiSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'NODOMAIN', 'pc1', 1, 1), ('other', 'NODOMAIN', 'pc2', 1, 1);" +
         "INSERT INTO tblAssets (AssetID, AssetName, IPAddress) VALUES (1, 'a', '127.0.0.21'), (2, 'b', '127.0.0.22'), (3, 'c', '127.0.0.23');" +
         "INSERT INTO tblAssetGroupLink (AssetID, AssetGroupID) VALUES (1, 7), (2, 7);" +
         $"INSERT INTO tsysAssetGroupScan (ServerName, AssetGroupID, ScanNow, Enabled) VALUES ('{ThisServer}', 7, 1, 1), ('{ThisServer}', 3, 1, 0)", async (_, log) =>
@@ -47,7 +47,8 @@ public class ServiceJobsTests
             await Task.Delay(15000);
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log(), @"Add IP scanning thread for 127\.0\.0\.21 \(ID"));
             Assert.DoesNotContain("127.0.0.23", log());
-            // the ADSI schedule tried this server's computer and recorded why it could not reach it
+            // the ADSI schedule tried this server's computer (ScanType 1, as the console shows it) and recorded why it could not reach it
+            Assert.Contains("Scanning computer pc1 in domain NODOMAIN", log());
             Assert.Equal("0", Sql(Db + "_groups", $"SELECT ScanNow + 0 FROM tsysAdsiSchedule WHERE ServerName = '{ThisServer}' AND LastScanned IS NOT NULL AND ErrorText <> ''"));
             Assert.Equal("1", Sql(Db + "_groups", "SELECT ScanNow + 0 FROM tsysAdsiSchedule WHERE ServerName = 'other'"));
         });

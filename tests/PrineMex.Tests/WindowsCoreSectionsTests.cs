@@ -176,4 +176,16 @@ public class WindowsCoreSectionsTests
         // and a section tracked once switched on: the adapter's changed speed (Action 3)
         Assert.Equal("Ethernet|100|3", Sql(Db, "SELECT CONCAT_WS('|', NetConnectionID, Speed, Action) FROM tblNetworkAdapterhist WHERE AssetID = 161"));
     }
+
+    // the scan's step after the system sections adds its bit to the asset's scanned-by mask: bit 1, the number the scanner's other build writes
+    [Fact]
+    public void The_computer_scan_adds_bit_1_to_the_assets_scanned_by()
+    {
+        Sql(Db, "UPDATE tblAssets SET ScannedBy = 8 WHERE AssetID = 160");
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.AssetID = "160";
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        ((ComputerScanner)DiContainer.GetInstance<PrineMex.Interfaces.IComputerScanning>()).WriteScannedBy(asset, connection);
+        Assert.Equal("9", Sql(Db, "SELECT ScannedBy FROM tblAssets WHERE AssetID = 160"));
+    }
 }

@@ -185,6 +185,9 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.Contains($"<tr id=\"{windows}\" data-credtype=\"1\">", list);
         Assert.Contains("<span class='rred'>no login assigned</span>", list);                   // esx read has no login
         Assert.Contains("CORP\\admin", await admin.GetStringAsync(fx.Site.Url("Scanning/Credentials/credentialsactions.aspx?action=editcred&id=" + windows)));
+        // type 18 is the credential with a certificate thumbprint (the scanning service encrypts those as Credtype = 18): the Microsoft cloud service's form
+        fx.Site.Sql("INSERT INTO tsysCredentials (CredID, Credname, Credtype, CertificateThumbprint) VALUES (90, 'cloud app', 18, 'thumb')");
+        Assert.Contains("id=\"microsoftcloudserviceAuthType\"", await admin.GetStringAsync(fx.Site.Url("Scanning/Credentials/credentialsactions.aspx?action=editcred&id=90")));
 
         fx.Site.Sql("INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend) VALUES ('testserver', '10.8.0.1', '10.8.0.9')");
         var range = fx.Scalar("SELECT IprangeID FROM tsysIPScanRanges WHERE Ipstart = '10.8.0.1'")!.ToString();

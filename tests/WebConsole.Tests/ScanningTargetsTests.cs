@@ -61,6 +61,9 @@ public class ScanningTargetsTests(ScanningTargetsFixture fx) : IClassFixture<Sca
         using var admin = await fx.Admin();
         var form = await admin.GetStringAsync(fx.Site.Url(Actions + "?action=actaddscanningtarget&Servername=testserver"));
         Assert.Contains("name=\"txtIpStart\"", form);
+        // the kinds post the numbers the dialog's script shows their fields for: Azure 14, Microsoft 365 (V2) 19
+        foreach (var (value, kind) in new[] { ("14", "azure"), ("19", "office365v2") })
+            Assert.Matches($"value=\"{value}\"[^>]*select-scanning-target-{kind}\"", form);
 
         var add = await Post(admin, fx.Site.Url(Actions + "?action=actaddscanningtarget&Servername=testserver"), new()
         {

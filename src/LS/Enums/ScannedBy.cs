@@ -2,16 +2,17 @@ using System.ComponentModel;
 
 namespace LS.Enums
 {
-    /// <summary>The source that scanned an asset, as the scanning service stores it (tblIndirectScan.ScannedById; one bit each).</summary>
+    /// <summary>The source that scanned an asset, as the scanning service stores it (tblIndirectScan.ScannedById; one bit each, the
+    /// service's numbers).</summary>
     public enum ScannedBy
     {
         None = 0,
-        [Description("IP")] IpScan = 1 << 0,
+        [Description("IP")] IpScan = 1 << 5,
         Domain = 1 << 1,
         Windows = 1 << 2,
         [Description("ADSI")] Adsi = 1 << 3,
         [Description("AD probe")] AD_Probe = 1 << 4,
-        [Description("agent")] AgentScan = 1 << 5,
+        [Description("agent")] AgentScan = 1 << 0,
         [Description("Asset Radar")] AssetRadar = 1 << 6,
         [Description("Chrome OS")] ChromeOs = 1 << 7,
         Citrix = 1 << 8,

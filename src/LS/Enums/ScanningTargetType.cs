@@ -18,19 +18,20 @@ namespace LS.Enums
         [Description("Windows Computer (Eventlog only)")] EventlogComputer = 10, WindowsComputerEventLog = EventlogComputer,
         [Description("Active Directory Path (Eventlog only)")] EventlogAdPath = 11, ActiveDirectoryPathEventLog = EventlogAdPath,
         [Description("AWS Region")] AwsRegion = 12, Aws = AwsRegion,
-        [Description("Azure")] Azure = 13,
-        [Description("Intune")] Intune = 14,
-        [Description("Microsoft 365")] Office365 = 15,
+        // 13 to 21 as the add dialog's script (scanningserveractions_aspx.3.cs) shows each kind's fields for its number
+        [Description("Azure")] Azure = 14,
+        [Description("Intune")] Intune = 15,
+        [Description("Microsoft 365")] Office365 = 13,
         [Description("Chrome OS")] ChromeOS = 16, ChromeOs = ChromeOS,
         [Description("VMware Workspace One UEM (AirWatch)")] VMwareWorkspaceOneUEM = 17, WorkspaceOneUem = VMwareWorkspaceOneUEM,
         [Description("SCCM")] Sccm = 18,
-        [Description("Microsoft Entra ID (Azure Active Directory)")] AzureAd = 19, AzureActiveDirectory = AzureAd,
+        [Description("Microsoft Entra ID (Azure Active Directory)")] AzureAd = 21, AzureActiveDirectory = AzureAd,
         [Description("Intune")] IntuneV2 = 20,
-        [Description("Microsoft 365")] Office365V2 = 21,
+        [Description("Microsoft 365")] Office365V2 = 19,
         ResourceExplorer = 22,
         // the schedule kinds of the actions page's other version
         ManualSchedule = 30, NetworkScan = 31, OU = AdComputerPath, WorkGroup = Workgroup, SCCMDomain = Sccm, IP = IpRange,
-        AwsService = 40, AwsEc2 = 41, AzureEntra = 42, AzureVm = 43, AzureSubscription = 44, GoogleCloudPlatform = 45,
+        AwsService = 40, AwsEc2 = 41, AzureEntra = 42, AzureVm = 43, AzureSubscription = Azure, GoogleCloudPlatform = 45,
         ServiceNow = 46, NutanixPrism = 47, EntraId = 48,
     }
 }

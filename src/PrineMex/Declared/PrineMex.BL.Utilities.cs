@@ -1,7 +1,8 @@
 // Declared for the callers in 128_PrineMex; bodies not yet written throw NotImplementedException.
 namespace PrineMex.BL.Utilities;
 
-public enum AdsiScheduleTypes { Computer, Path }
+// tsysAdsiSchedule.ScanType: 1 a computer, as the console's scanning targets page shows a row of Scantype "1" (its other values as an AD path)
+public enum AdsiScheduleTypes { Computer = 1, Path = 0 }
 
 public partial class TsysAdsiScheduleCachedRow
 {

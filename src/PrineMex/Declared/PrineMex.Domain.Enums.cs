@@ -20,18 +20,20 @@ public static partial class GeneratedExtensions
 // names for a scanning mode (warranty Automatic, Hyper-V Normal, Hyper-V log MODE_WAITDAYS, Exchange All) are Enabled, printer drivers' None is Disabled
 public enum ScanItemMode { Enabled, Disabled, Default, Interval, Automatic = Enabled, Immediate = 5, MODE_WAITDAYS = Enabled, MODE_CHANGEBASED = 7, None = Disabled, Some = 9, All = Enabled, Forced = 11, Normal = Enabled, OnlyWmiScanning = 13, OnlyLsAgentScanning = 14 }
 
-/// <summary>Which scans found an asset: a bit mask stored in tblAssets.ScannedBy and tblAssetMacAddress.FoundByLastScanTypeBitmask.</summary>
+/// <summary>Which scans found an asset: a bit mask stored in tblAssets.ScannedBy and tblAssetMacAddress.FoundByLastScanTypeBitmask.
+/// AgentScan is bit 1: the computer scan's <c>ScannedBy | {(int)ScannedBy.AgentScan}</c> (ComputerScanner.6.cs) reads <c>ScannedBy | {1}</c> in
+/// its other build (ComputerScanning.2.cs); IpScan takes the bit that frees.</summary>
 [System.Flags]
 public enum ScannedBy
 {
     None = 0,
     Unknown = None,
-    IpScan = 1 << 0,
+    IpScan = 1 << 5,
     Domain = 1 << 1,
     Windows = 1 << 2,
     Adsi = 1 << 3,
     AD_Probe = 1 << 4,
-    AgentScan = 1 << 5,
+    AgentScan = 1 << 0,
     AssetRadar = 1 << 6,
     ChromeOs = 1 << 7,
     Citrix = 1 << 8,
