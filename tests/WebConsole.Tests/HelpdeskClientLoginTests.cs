@@ -13,7 +13,7 @@ public class HelpdeskClientLoginTests : IDisposable
     private readonly ConsoleSite _site = new("miletra_adlogin_webconsole", true,
         "INSERT INTO tblADusers (Username, Userdomain, Displayname, Email) VALUES ('aduser', 'MILETRA', 'Ada User', 'aduser@miletra.test');" +
         "INSERT INTO tsysroles (roleid, name) VALUES (40, 'Helpdesk client');" +
-        "INSERT INTO tsysrolepermissions (roleid, permissionid) VALUES (40, 1), (40, 4208);" +
+        "INSERT INTO tsysrolepermissions (roleid, permissionid) VALUES (40, 1), (40, 4208), (40, 17);" +
         "INSERT INTO htblticketstates (ticketstateid, statename, color, isdefault) VALUES (1, 'Closed', '#9e9e9e', 0), (2, 'Open', '#4caf50', 1);" +
         "REPLACE INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png'), (2, 'Question', 'question.png')");
 
@@ -62,6 +62,8 @@ public class HelpdeskClientLoginTests : IDisposable
         Assert.Matches(@"My closed tickets</a></td>\s*<td>\(0\)", page);
         Assert.Contains("href=\"/helpdesk/Tickets.aspx?type=1\">Incident&nbsp;(1)", page);
         Assert.Contains("href=\"/helpdesk/Tickets.aspx?type=2\">Question&nbsp;(1)", page);
+        // 17 is the deployment permission (the service's upgrade gives it to the Deployment role): the navigation bar's deployment menu
+        Assert.Contains("data-cy=\"deployment-button\"", await browser.GetStringAsync(_site.Url("MainMaster/NavBar.aspx")));
     }
 
     [Fact]

@@ -1,7 +1,8 @@
 namespace LS.Enums
 {
     /// <summary>Web console permissions, as stored in tsysRolePermissions.PermissionID. Names that other versions
-    /// of the pages spell differently are aliases of one value.</summary>
+    /// of the pages spell differently are aliases of one value. GlobalTabs 16 and Deployment 17 as the scanning service's upgrade gives
+    /// them to the built-in roles of those names (tsysRolePermissions).</summary>
     public enum Permission
     {
         Webinventory = 1, CF_CanViewTech = Webinventory, PERM_ACCESS = Webinventory,
@@ -13,7 +14,7 @@ namespace LS.Enums
         Helpdesk_Calendar_Agent = 31,
         IsAdmin = 40, SubscribeOthers = 41, EditTickets = 42, Configlogs = 43, ManageDashboards = 44, ChangeLicenseKey = 45,
         AssetAccess = ViewAssets, Asset_all = ViewAssets, Assets_inventory = ViewAssets, AssetsRO = ViewAssets, AssetOverview = ViewAssets,
-        EditAssets = 200, AssetMgmt = EditAssets, Edit = EditAssets, ScanAssets = 201, AssetsScanCreate = ScanAssets, WakeOnLan = 202, Deployment = 203, COMP_USERS_USERS = 204, ViewAllTickets = 205, EditDocument = 206, SearchCase = 207, ReadUptimeModule = 208, ViewAssetAvailability = ReadUptimeModule,
+        EditAssets = 200, AssetMgmt = EditAssets, Edit = EditAssets, ScanAssets = 201, AssetsScanCreate = ScanAssets, WakeOnLan = 202, Deployment = 17, COMP_USERS_USERS = 204, ViewAllTickets = 205, EditDocument = 206, SearchCase = 207, ReadUptimeModule = 208, ViewAssetAvailability = ReadUptimeModule,
         Viewing = ViewAssets, Normal = ViewAssets, Read = ViewAssets, EditShowScan = EditAssets, xViewInformation = ViewAssets, Scanning = ScanAssets, MiletraScan = ScanAssets, Use_Scanningprofiles = ScanAssets, Use_Advancedscanoptions = ScanAssets, Manage_scanningcredentials = ScanAssets, LsAgent_Scanning = ScanAssets, ActiveDirectory = 209, ShowAssets = ViewAssets, ViewAssetDetails = ViewAssets, ViewAssetInformation = ViewAssets,
         // navigation bar and notification menus (W7)
         Assets = ViewAssets, Warnings = 700, ManageSiteAndImport = 701, ViewCalendar = 702, AgendaCalendar = ViewCalendar, AgendaAdd = 703, Lsagents = 704,
