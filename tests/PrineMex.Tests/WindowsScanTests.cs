@@ -119,6 +119,21 @@ public class WindowsScanTests
     }
 
     [Fact]
+    public void A_queued_computer_is_a_waiting_windows_scan_of_the_scanning_queue_until_the_dispatch_starts_it()
+    {
+        Assert.NotNull(Wiring);
+        var progress = DiContainer.GetInstance<PrineMex.Helper.IScanProgressManager>();
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        (asset.AssetName, asset.AssetUnique, asset.IpAddress, asset.ScanMethod) = ("WINLAB09", "WORKGROUP\\WINLAB09\\", "127.0.0.9", ScanMethod.ByAssetID);
+        progress.AddComputerToQueue(asset, false);
+        // the console's queue page and scan status widget: a Windows scan 8 waiting, 2 in progress
+        Assert.Equal("8", Sql(Db, $"SELECT scantype FROM tsysCurrentScans WHERE ScanID = {asset.ScanReference}"));
+        progress.UpdateScan(asset.AssetUnique, asset.ScanReference, PrineMex.Domain.ScanProgressType.Queued);
+        DiContainer.GetInstance<PrineMex.Domain.IScanProgress>().ProcessScanQueue(out _);
+        Assert.Equal("2", Sql(Db, $"SELECT scantype FROM tsysCurrentScans WHERE ScanID = {asset.ScanReference}"));
+    }
+
+    [Fact]
     public void A_section_is_due_unless_switched_off_or_scanned_within_its_wait_days()
     {
         Assert.NotNull(Wiring);

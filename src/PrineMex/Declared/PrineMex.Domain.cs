@@ -112,5 +112,8 @@ public partial class SystemCredential
     public string Username { get; set; }
 }
 
-public enum ScanProgressType { Asset, WindowsScan, Citrix, CHROMEOS, Computer, Added, ComputerScanning, IpScan, Queued }
+// tsysCurrentScans.scantype as the console's scanning queue reads it (159 Default.aspx, ScanningQueueActions): a Windows scan 2 in
+// progress, 8 waiting; an IP scan 4 in progress, the others waiting. A computer joins the wait queue as Computer and the dispatch job
+// starts its scan as Queued (ClearQueue restores those as ComputerScanning); an IP's scan starts as Added (restored as IpScan).
+public enum ScanProgressType { Asset, WindowsScan, Citrix = 3, CHROMEOS = 5, Computer = 8, Added = 4, ComputerScanning = 2, IpScan = 4, Queued = 2 }
 
