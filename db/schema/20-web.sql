@@ -2000,3 +2000,8 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwUSBDevices(IN assetid INT)
   SELECT Name, Manufacturer, DeviceID, Lastchanged FROM tblUSBDevices WHERE tblUSBDevices.AssetID = assetid ORDER BY Name;
 CREATE PROCEDURE IF NOT EXISTS Web50hwPerformanceinfo(IN assetid INT)
   SELECT CPUScore, D3DScore, DiskScore, GraphicsScore, MemoryScore, WinSPRLevel, WinSATAssessmentState, TimeTaken, Lastchanged FROM tblWinSAT WHERE tblWinSAT.AssetID = assetid;
+-- The custom OID scanning target dialog's report list (Scanning/CustomOidScanning/CustomOidScanningActions.aspx?action=getreports) joins
+-- SQL Server's catalog views: the database's tables and views (type 'U', 'V'; the name is the object's id) and their columns
+CREATE OR REPLACE VIEW sysobjects AS SELECT TABLE_NAME AS name, TABLE_NAME AS id, IF(TABLE_TYPE = 'VIEW', 'V', 'U') AS type
+  FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE();
+CREATE OR REPLACE VIEW syscolumns AS SELECT TABLE_NAME AS id, COLUMN_NAME AS name FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE();

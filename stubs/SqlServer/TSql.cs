@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
 // (TOP n, table hints WITH (NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, datetime - GETDATE(), EXEC proc, + between strings, COL_LENGTH,
-// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX), DB_NAME(), IF @@ROWCOUNT = 0 after a statement, and IS_SRVROLEMEMBER('dbcreator') and HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE')
+// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX), DB_NAME(), COLLATE DATABASE_DEFAULT (the database's own collation, MariaDB's without a COLLATE), IF @@ROWCOUNT = 0 after a statement, and IS_SRVROLEMEMBER('dbcreator') and HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE')
 // as the connected user's MariaDB privileges; BACKUP DATABASE has no equivalent and stays as it is, failing) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
@@ -39,6 +39,7 @@ namespace Miletra.SqlServer
         // column - GETDATE(): SQL Server gives the difference of two datetimes as a datetime counted from 1900-01-01 (before it when negative).
         private static readonly Regex DateMinusNow = new Regex(@"(?<![\w.@])(?<d>[A-Za-z_][\w.]*)\s*-\s*GETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex DbName = new Regex(@"\bDB_NAME\s*\(\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex CollateDefault = new Regex(@"\s+COLLATE\s+DATABASE_DEFAULT\b", RegexOptions.IgnoreCase);
         // The grantee as information_schema writes it, 'user'@'host', for the connected user.
         private const string Grantee = "CONCAT('''', SUBSTRING_INDEX(CURRENT_USER(), '@', 1), '''@''', SUBSTRING_INDEX(CURRENT_USER(), '@', -1), '''')";
         // IS_SRVROLEMEMBER('dbcreator'): 1 when the user may create, alter and drop any database (global CREATE, ALTER, DROP); NULL for another role.
@@ -64,6 +65,7 @@ namespace Miletra.SqlServer
             masked = IdentityInsert.Replace(masked, "DO 0");
             masked = ColLength.Replace(masked, "(SELECT MAX(IFNULL(CHARACTER_OCTET_LENGTH, 1)) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = SUBSTRING_INDEX(${t}, '.', -1) AND COLUMN_NAME = ${c})");
             masked = DbName.Replace(masked, "DATABASE()");
+            masked = CollateDefault.Replace(masked, "");
             masked = SrvRole.Replace(masked, "(CASE WHEN UPPER(${r}) = 'DBCREATOR' THEN (SELECT COUNT(DISTINCT PRIVILEGE_TYPE) = 3 FROM information_schema.USER_PRIVILEGES WHERE GRANTEE = " + Grantee + " AND PRIVILEGE_TYPE IN ('CREATE', 'ALTER', 'DROP')) END)");
             masked = HasPerms.Replace(masked, "(CASE WHEN UPPER(${c}) = 'DATABASE' AND UPPER(${p}) = 'BACKUP DATABASE' THEN (SELECT COUNT(DISTINCT PRIVILEGE_TYPE) = 2 FROM (SELECT GRANTEE, PRIVILEGE_TYPE FROM information_schema.USER_PRIVILEGES UNION ALL SELECT GRANTEE, PRIVILEGE_TYPE FROM information_schema.SCHEMA_PRIVILEGES WHERE TABLE_SCHEMA = ${s}) p WHERE GRANTEE = " + Grantee + " AND PRIVILEGE_TYPE IN ('SELECT', 'LOCK TABLES')) END)");
             masked = IsNull.Replace(masked, "IFNULL(");

@@ -116,6 +116,16 @@ public class ScanningOidEchoTests(ScanningOidEchoFixture fx) : IClassFixture<Sca
         Assert.Equal(0L, Convert.ToInt64(fx.Scalar("SELECT COUNT(*) FROM tsysOidTargets WHERE Target = '1'")));   // nothing refused was stored
     }
 
+    [Fact]
+    public async Task ReportTargetListsTheReportsWhoseViewHasAnAssetId()
+    {
+        fx.Site.Sql("CREATE OR REPLACE VIEW web50oidassets AS SELECT AssetID, AssetName FROM tblAssets; INSERT INTO tsysreports (Reporttitle, Reportquery) VALUES ('Oid assets', 'web50oidassets')");
+        using var admin = await fx.Admin();
+        var list = await admin.GetStringAsync(fx.Site.Url(Oid + "?action=getreports&selectedReport=web50oidassets&targetid=7"));   // the catalog views' join
+        Assert.Contains("<option value=\"web50oidassets\" selected=\"selected\">Oid assets</option>", list);
+        Assert.DoesNotContain("web50windowssoftware", list);                                  // a report without AssetID
+    }
+
     private const string Echo = "Scanning/Echo/EchoActions.aspx";
 
     [Fact]
