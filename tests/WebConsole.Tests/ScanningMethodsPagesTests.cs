@@ -215,4 +215,15 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.NotNull(taken["ReturnValues"]!["name"]);                                    // the field the page marks
         Assert.Equal("The allowed max. characters of the name field is 100.", (string)(await Post(admin, actions, new() { ["type"] = "2", ["name"] = new string('n', 101) }))["Emsg"]!);
     }
+
+    [Fact]
+    public async Task PreferredDomainControllerEditDialogShowsTheRowOfItsId()
+    {
+        fx.Site.Sql("INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('testserver', 'CORP', 'dc1.corp.local'), ('testserver', 'LAB', 'dc9.lab.local')");
+        var id = fx.Scalar("SELECT DomainControllerID FROM tsysDomainControllers WHERE DomainNetbios = 'LAB'");
+        using var admin = await fx.Admin();
+        var dialog = await admin.GetStringAsync(fx.Site.Url(Methods + $"ScanningServerActions.aspx?action=EditPreferredDomainController&Servername=testserver&id={id}"));
+        Assert.Contains("name=\"netbios\" style=\"width: 200px;\" class=\"stylish required netbios\" value=\"LAB\"", dialog);
+        Assert.Contains("name=\"id\" value=\"dc9.lab.local\"", dialog);
+    }
 }

@@ -56,7 +56,9 @@ namespace LS.CF
             ouFilters.Columns.Add("OU");
             siteFilters = new DataTable();
             siteFilters.Columns.Add("Sitename");
-            currentDomainController = null;
+            currentDomainController = int.TryParse(request["id"], out int controller)   // the edit dialog's preferred domain controller (its row's id)
+                ? DB.ExecuteDataset("SELECT DomainControllerID, DomainNetbios, DomainControllerDns FROM tsysDomainControllers WHERE DomainControllerID = @id",
+                    DB.NewDBParameter("@id", controller)).Rows.Cast<DataRow>().FirstOrDefault() : null;
             awsRegions = new List<AwsRegion>();
             resourceGroupFilter = new AzureFilter();
             currentScanServer = DB.ExecuteDataset("SELECT ServerName FROM tsysASServers WHERE ServerName = @server", DB.NewDBParameter("@server", server))
