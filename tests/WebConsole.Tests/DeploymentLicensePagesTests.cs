@@ -217,6 +217,17 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
     }
 
     [Fact]
+    public async Task Schedule_change_confirmation_shows_the_schedule_as_edited()
+    {
+        _site.Sql("INSERT INTO tsysDeploymentSchedules (ScheduleID, ScheduleName, StartTime, ExecutionMode, `Interval`, WeekDays, MonthDays) VALUES (900, 'Confirm me', '2030-01-01 22:00:00', 'Daily', 0, 0, 0)");
+        using var browser = await Admin();
+        var query = "&name=Weekend+run&start=2030-02-01+08%3A00%3A00&mode=Weekly&intd=&inth=&intm=&d=true&ds=1&w=true&ws=1&rwd=7&m=true&ms=1&rd=";   // as the edit dialog's script sends it
+        var confirm = await Read(await browser.GetAsync(_site.Url("deployment/ScheduleActions.aspx?action=confirmschedulechange&scheduleID=900" + query)));
+        Assert.Contains("The schedule \"Weekend run\" will occur next during this moment:", confirm);
+        Assert.Contains("<p>02/02/2030 08:00:00</p>", confirm);                                // the first Saturday from the new start
+    }
+
+    [Fact]
     public async Task Windows_licences_are_made_from_the_scanned_operating_systems_extended_priced_and_listed()
     {
         _site.Sql("DELETE FROM tblOssubLicenses; DELETE FROM tblOsLicenses;" +

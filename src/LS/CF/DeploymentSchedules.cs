@@ -57,6 +57,7 @@ namespace LS.CF
             {
                 var rows = LoadSchedules("WHERE ScheduleID = @id", DB.NewDBParameter("@id", scheduleId));
                 CurrentSchedule = rows.Rows.Count > 0 ? rows.Rows[0] : null;
+                if (request["action"]?.ToLower() == "confirmschedulechange" && CurrentSchedule != null) Edited(request, CurrentSchedule);
                 // the confirmation before a change: the enabled packages the schedule runs
                 if (request["action"]?.ToLower() == "confirmschedulechange")
                     Packages = DB.ExecuteDataset("SELECT DISTINCT p.PackageName FROM TsysPackageSchedule c JOIN tsysPackages p ON p.PackageID = c.PackageID " +
@@ -104,6 +105,26 @@ namespace LS.CF
         {
             var last = DB.ExecuteScalar("SELECT MAX(Added) FROM tsysPackageLogs WHERE " + where, DB.NewDBParameter("@config", config), DB.NewDBParameter("@asset", asset ?? 0));
             return last is DateTime d ? d : DateTime.MinValue;
+        }
+
+        /// <summary>The change's confirmation shows the schedule as edited: the edit dialog's script sends its fields in the query under
+        /// short names (name, start, mode; intd/inth/intm the interval; d/w/m "false" and ds/ws/ms the hours between runs within a day;
+        /// rwd the weekdays, rd the days of the month), read as the save reads the form.</summary>
+        private static void Edited(HttpRequest request, DataRow schedule)
+        {
+            var user = User.Current();
+            var mode = Modes.FirstOrDefault(m => string.Equals(m, request["mode"], StringComparison.OrdinalIgnoreCase)) ?? schedule["ExecutionMode"].ToString();
+            if (DateTime.TryParseExact((request["start"] ?? "").Trim(), new[] { user.DateTimeFormat, user.ShortDateTimeFormat, user.DateFormat },
+                    CultureInfo.InvariantCulture, DateTimeStyles.None, out var start)) schedule["StartTime"] = start;
+            var within = mode == "Daily" ? "d" : mode == "Weekly" ? "w" : "m";
+            schedule["Interval"] = mode == "Interval" ? new TimeSpan(Number(request["intd"]), Number(request["inth"]), Number(request["intm"]), 0).Ticks
+                : mode != "Once" && request[within] == "false" ? TimeSpan.FromHours(Number(request[within + "s"], 1)).Ticks : 0L;
+            int Days(string list, int last) => (list ?? "").Split(',').Select(d => Number(d)).Where(d => d >= 1 && d <= last).Aggregate(0, (bits, d) => bits | 1 << (d - 1));
+            schedule["WeekDays"] = Days(request["rwd"], 7);
+            schedule["MonthDays"] = Days(request["rd"], 31);
+            schedule["ExecutionMode"] = mode;
+            schedule["ScheduleName"] = request["name"] ?? schedule["ScheduleName"];
+            schedule["NextExecution"] = NextExecution(schedule, DateTime.Now);
         }
 
         private static DataTable LoadSchedules(string where, params IDbDataParameter[] parameters)
