@@ -10,9 +10,10 @@ namespace LS.CF
 {
     /// <summary>The asset groups page's dialogs and lists (configuration/Assetgroups/AssetgroupsActions.aspx). Posts: action=frmAddGroup /
     /// addDynamicGroup (groupname) add a static / dynamic group and answer its row; delassetgroup (groupID) deletes a group with its
-    /// links; frmaddiprangelocation (IPLocation, Realstart, Realend, PackageShare, ShareUsername) adds an IP range location;
+    /// links; frmaddiprangelocation (IPLocation, Realstart, Realend, PackageShare, ShareUsername) adds an IP range location, editIPLocation
+    /// (the same and LocationID) changes one;
     /// deliplocation (LocationID) deletes one. Reads: loadiplocations (the locations, filtered by name/start/end/share/sharename),
-    /// editIPLocation (LocationID: the location the form shows). Each change stamps tsysupdate for the scanning service.
+    /// editIPLocation (LocationID, or startIP and endIP as the list's edit link sends them: the location the form shows). Each change stamps tsysupdate for the scanning service.
     /// The dynamic groups' filters (loadFilters, addFilter, editFilter) and the imports are not written yet.</summary>
     public static class AssetgroupsActions
     {
@@ -40,6 +41,7 @@ namespace LS.CF
                         UpdateController.Update(UpdateItem.TblAssetGroups);
                         break;
                     case "frmaddiprangelocation":
+                    case "editIPLocation":   // the edit dialog's save: the form's LocationID
                         AddLocation(request, ret);
                         break;
                     case "deliplocation":
@@ -72,7 +74,9 @@ namespace LS.CF
             else if (action == "editIPLocation")
             {
                 var rows = DB.ExecuteDataset("SELECT LocationID, IPLocation, Realstart AS RealStart, Realend AS RealEnd, IFNULL(PackageShare, '') AS PackageShare, " +
-                                             "IFNULL(ShareUsername, '') AS ShareUsername FROM tsysIPLocations WHERE LocationID = @id", DB.NewDBParameter("@id", int.Parse(request["LocationID"])));
+                                             "IFNULL(ShareUsername, '') AS ShareUsername FROM tsysIPLocations WHERE LocationID = @id " +
+                                             "OR (Realstart = @start AND Realend = @end)", DB.NewDBParameter("@id", int.TryParse(request["LocationID"], out var id) ? id : -2),
+                                             DB.NewDBParameter("@start", request["startIP"]), DB.NewDBParameter("@end", request["endIP"]));   // the list's edit link sends the row's range
                 currentIPLocation = rows.Rows.Count > 0 ? rows.Rows[0] : null;
             }
         }
@@ -95,7 +99,9 @@ namespace LS.CF
             if (name.Length == 0 || !System.Net.IPAddress.TryParse(start, out var first) || !System.Net.IPAddress.TryParse(end, out var last))
             { ret.Error = true; ret.Emsg = Tr.Do("Please enter a name and a valid start and end IP address"); return; }
             if (Numeric(first) > Numeric(last)) { ret.Error = true; ret.Emsg = Tr.Do("The start IP address is higher than the end IP address"); return; }
-            DB.ExecuteNonQuery("INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP, Realstart, Realend, PackageShare, ShareUsername) VALUES (@name, @start, @end, @start, @end, @share, @user)",
+            DB.ExecuteNonQuery(request["action"] == "editIPLocation"
+                ? "UPDATE tsysIPLocations SET IPLocation = @name, StartIP = @start, EndIP = @end, Realstart = @start, Realend = @end, PackageShare = @share, ShareUsername = @user WHERE LocationID = @id"
+                : "INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP, Realstart, Realend, PackageShare, ShareUsername) VALUES (@name, @start, @end, @start, @end, @share, @user)", DB.NewDBParameter("@id", request.Form["LocationID"]),
                 DB.NewDBParameter("@name", name), DB.NewDBParameter("@start", start), DB.NewDBParameter("@end", end),
                 DB.NewDBParameter("@share", request.Form["PackageShare"] ?? ""), DB.NewDBParameter("@user", request.Form["ShareUsername"] ?? ""));
             UpdateController.Update(UpdateItem.TsysIPLocations);
