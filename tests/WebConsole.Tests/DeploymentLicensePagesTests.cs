@@ -228,6 +228,14 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
     }
 
     [Fact]
+    public async Task Deploy_dialog_of_the_assets_list_carries_the_chosen_assets()
+    {
+        using var browser = await Admin();
+        var dialog = await Read(await browser.GetAsync(_site.Url("deployment/ScheduleActions.aspx?action=addConfig&source=assets&Assets=10,11")));   // as the assets list's Deploy button
+        Assert.Contains("<input type=\"hidden\" name=\"assets\" value=\"10,11\"/>", dialog);
+    }
+
+    [Fact]
     public async Task Windows_licences_are_made_from_the_scanned_operating_systems_extended_priced_and_listed()
     {
         _site.Sql("DELETE FROM tblOssubLicenses; DELETE FROM tblOsLicenses;" +

@@ -2071,7 +2071,7 @@ namespace ASP
                 {
                     writer.Write(@"
                                 <input type=""hidden"" name=""assets"" value=""");
-                    writer.Write(HttpUtility.HtmlEncode(Request["AssetID"]));
+                    writer.Write(HttpUtility.HtmlEncode(Request[source == "assets" ? "Assets" : "AssetID"]));   // the assets list sends Assets=, the asset page AssetID=
                     writer.Write(@"""/>
                                 <input type=""hidden"" name=""assetType"" value=""2""/>
                             ");
