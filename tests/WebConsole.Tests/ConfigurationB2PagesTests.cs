@@ -112,13 +112,22 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
     [Fact]
     public async Task Ip_range_location_edit_dialog_opens_from_the_rows_range_and_saves_by_its_id()
     {
-        _site.Sql("INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP, Realstart, Realend) VALUES (40, 'Plant', '10.9.0.1', '10.9.0.50', '10.9.0.1', '10.9.0.50')");
+        _site.Sql("INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP, Realstart, Realend) VALUES (940, 'Plant', '10.9.0.1', '10.9.0.50', '10.9.0.1', '10.9.0.50')");
         using var browser = await Admin();
         const string url = "configuration/Assetgroups/AssetgroupsActions.aspx?action=editIPLocation&startIP=10.9.0.1&endIP=10.9.0.50";   // as the list's edit link
-        Assert.Contains("value='40' name=\"LocationID\"", await Ok(await browser.GetAsync(_site.Url(url))));
-        Assert.Contains("\"Error\":false", await Ok(await Post(browser, url, ("LocationID", "40"), ("IPLocation", "Plant hall"), ("Realstart", "10.9.0.1"), ("Realend", "10.9.0.99"))));
-        Assert.Contains("higher than the end", await Ok(await Post(browser, url, ("LocationID", "40"), ("IPLocation", "Plant hall"), ("Realstart", "10.9.0.99"), ("Realend", "10.9.0.1"))));
+        Assert.Contains("value='940' name=\"LocationID\"", await Ok(await browser.GetAsync(_site.Url(url))));
+        Assert.Contains("\"Error\":false", await Ok(await Post(browser, url, ("LocationID", "940"), ("IPLocation", "Plant hall"), ("Realstart", "10.9.0.1"), ("Realend", "10.9.0.99"))));
+        Assert.Contains("higher than the end", await Ok(await Post(browser, url, ("LocationID", "940"), ("IPLocation", "Plant hall"), ("Realstart", "10.9.0.99"), ("Realend", "10.9.0.1"))));
         Assert.Contains("axis=\"Realend\" class=\"ipv4 required endip lock\">10.9.0.99</td>", await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/AssetgroupsActions.aspx?action=loadiplocations&name=Plant+hall"))));
+    }
+
+    [Fact]
+    public async Task Ip_range_location_is_deleted_by_the_range_its_list_row_posts()
+    {
+        _site.Sql("INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP, Realstart, Realend) VALUES ('Depot', '10.8.0.1', '10.8.0.9', '10.8.0.1', '10.8.0.9')");
+        using var browser = await Admin();
+        Assert.Contains("\"Error\":false", await Ok(await Post(browser, "configuration/Assetgroups/AssetgroupsActions.aspx?action=deliplocation", ("Realstart", "10.8.0.1"), ("Realend", "10.8.0.9"))));
+        Assert.DoesNotContain(">Depot</td>", await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/AssetgroupsActions.aspx?action=loadiplocations"))));
     }
 
     [Fact]

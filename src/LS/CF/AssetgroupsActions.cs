@@ -12,7 +12,7 @@ namespace LS.CF
     /// addDynamicGroup (groupname) add a static / dynamic group and answer its row; delassetgroup (groupID) deletes a group with its
     /// links; frmaddiprangelocation (IPLocation, Realstart, Realend, PackageShare, ShareUsername) adds an IP range location, editIPLocation
     /// (the same and LocationID) changes one;
-    /// deliplocation (LocationID) deletes one. Reads: loadiplocations (the locations, filtered by name/start/end/share/sharename),
+    /// deliplocation (LocationID, or Realstart and Realend as the list posts them) deletes one. Reads: loadiplocations (the locations, filtered by name/start/end/share/sharename),
     /// editIPLocation (LocationID, or startIP and endIP as the list's edit link sends them: the location the form shows). Each change stamps tsysupdate for the scanning service.
     /// The dynamic groups' filters (loadFilters, addFilter, editFilter) and the imports are not written yet.</summary>
     public static class AssetgroupsActions
@@ -45,7 +45,9 @@ namespace LS.CF
                         AddLocation(request, ret);
                         break;
                     case "deliplocation":
-                        DB.ExecuteNonQuery("DELETE FROM tsysIPLocations WHERE LocationID = @id", DB.NewDBParameter("@id", int.Parse(request.Form["LocationID"])));
+                        DB.ExecuteNonQuery("DELETE FROM tsysIPLocations WHERE LocationID <> -1 AND (LocationID = @id OR (Realstart = @start AND Realend = @end))",   // the list posts the row's range
+                            DB.NewDBParameter("@id", int.TryParse(request.Form["LocationID"], out var location) ? location : -2),
+                            DB.NewDBParameter("@start", request.Form["Realstart"]), DB.NewDBParameter("@end", request.Form["Realend"]));
                         UpdateController.Update(UpdateItem.TsysIPLocations);
                         break;
                     default:
