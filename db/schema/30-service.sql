@@ -890,9 +890,11 @@ ALTER TABLE tblCitrixHost ADD COLUMN IF NOT EXISTS PoolId INT NULL, ADD COLUMN I
   ADD COLUMN IF NOT EXISTS Hostname VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Address VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS IsMaster TINYINT(1) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL;
 ALTER TABLE tblCitrixGuest ADD COLUMN IF NOT EXISTS PoolId INT NULL;
--- SVC-4: a Hyper-V guest's network adapters as the host's scan keeps them (HypervScanning.UpdateAsset, by tblHyperVGuest row)
+-- SVC-4: a Hyper-V guest's network adapters as the host's scan keeps them (HypervScanning.UpdateAsset, by tblHyperVGuest row); they go
+-- with their guest row (a rescan replaces a renamed machine's row, the cleanup deletes guests: neither deletes their adapters)
 CREATE TABLE IF NOT EXISTS tblHyperVGuestNetwork (
-  HyperVGuestNetworkID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HyperVGuestID INT NOT NULL, MacAddress VARCHAR(50) NULL, lastchanged DATETIME NULL, KEY (HyperVGuestID)
+  HyperVGuestNetworkID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HyperVGuestID INT NOT NULL, MacAddress VARCHAR(50) NULL, lastchanged DATETIME NULL, KEY (HyperVGuestID),
+  FOREIGN KEY (HyperVGuestID) REFERENCES tblHyperVGuest (HyperVGuestID) ON DELETE CASCADE
 );
 -- SVC-3: a Mac's applications as MacRepository saves them (MacApplicationRepository): the software each points at (tblSoftwareUni
 -- of OSType 2, Mac, SoftwareUniRepository), its path, description, runtime, catalog entry and when the scan last changed it

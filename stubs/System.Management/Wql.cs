@@ -1,5 +1,6 @@
 // Stand-in for WMI's WQL: SELECT * | a, b FROM Class [WHERE condition], the condition with =, <>, !=, <, >, <=, >=, LIKE
-// (% _ [..]), IS [NOT] NULL, AND, OR, NOT and parentheses, on strings (case-insensitive, as WMI compares), numbers and TRUE/FALSE.
+// (% _ [..]), IS [NOT] NULL, AND, OR, NOT and parentheses, on strings (case-insensitive, as WMI compares), numbers,
+// TRUE/FALSE and another property of the instance.
 // A reference (an object path such as Win32_GroupUser's GroupComponent) is compared as WMI does, as the path: without its
 // \\HOST\namespace: prefix and whatever quotes its key values have.
 using System.Globalization;
@@ -66,16 +67,19 @@ internal sealed class Wql
                 return i => (Get(i, property) == null) != negate;
             }
             var op = Next().ToUpperInvariant();
-            var literal = Literal(Next());
+            var token = Next();
+            // a name on the right compares with that property of the instance (Msvm_ComputerSystem's "elementname <> name")
+            Func<IDictionary<string, object>, object> right = Regex.IsMatch(token, @"^(?!(TRUE|FALSE|NULL)$)[A-Za-z_]\w*$", RegexOptions.IgnoreCase)
+                ? i => Get(i, token) : Literal(token) is var literal ? _ => literal : null;
             return op switch
             {
-                "=" => i => Compare(Get(i, property), literal) == 0,
-                "<>" or "!=" => i => Get(i, property) != null && Compare(Get(i, property), literal) != 0,
-                "<" => i => Get(i, property) != null && Compare(Get(i, property), literal) < 0,
-                ">" => i => Get(i, property) != null && Compare(Get(i, property), literal) > 0,
-                "<=" => i => Get(i, property) != null && Compare(Get(i, property), literal) <= 0,
-                ">=" => i => Get(i, property) != null && Compare(Get(i, property), literal) >= 0,
-                "LIKE" => Like(property, (string)literal),
+                "=" => i => Compare(Get(i, property), right(i)) == 0,
+                "<>" or "!=" => i => Get(i, property) != null && Compare(Get(i, property), right(i)) != 0,
+                "<" => i => Get(i, property) != null && Compare(Get(i, property), right(i)) < 0,
+                ">" => i => Get(i, property) != null && Compare(Get(i, property), right(i)) > 0,
+                "<=" => i => Get(i, property) != null && Compare(Get(i, property), right(i)) <= 0,
+                ">=" => i => Get(i, property) != null && Compare(Get(i, property), right(i)) >= 0,
+                "LIKE" => Like(property, (string)right(null)),
                 _ => throw new ManagementException(ManagementStatus.InvalidQuery, "Invalid query ")
             };
         }
@@ -108,7 +112,7 @@ internal sealed class Wql
             if (value == null || literal == null) return value == literal ? 0 : 1;
             if (literal is string s) return string.Compare(ObjectPath(Convert.ToString(value, CultureInfo.InvariantCulture)), ObjectPath(s), StringComparison.OrdinalIgnoreCase);
             if (literal is bool b) return value is bool vb ? vb.CompareTo(b) : 1;
-            return Convert.ToDouble(value, CultureInfo.InvariantCulture).CompareTo((double)literal);
+            return Convert.ToDouble(value, CultureInfo.InvariantCulture).CompareTo(Convert.ToDouble(literal, CultureInfo.InvariantCulture));
         }
     }
 }

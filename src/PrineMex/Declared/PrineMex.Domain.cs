@@ -7,7 +7,8 @@ public partial class Asset
     public global::System.Collections.Generic.List<dynamic> AssetMacAddresses { get; set; } = new(); // its rows, as the callers add to a new asset's
     public string AssetName { get; set; }
     public bool? AssetNameLock { get; set; }
-    public static dynamic AssetOperatingSystem { get; set; }
+    // the Windows versions a scan compares WindowsVersion with (major * 10 + minor, as Utils.GetWindowsVersion gives it): 2012 R2 is 6.3
+    public static dynamic AssetOperatingSystem { get; set; } = new { Win2012R2 = 63 };
     public global::PrineMex.Utilities.BaseClasses.AssetTypes Assettype { get; set; }
     public bool AssetTypeLock { get; set; }
     public string AssetUnique { get; set; }

@@ -22,7 +22,8 @@ public partial interface IRegistryManager
 public partial class ManagementScopeDisposer : System.IDisposable
 {
     public ManagementScopeDisposer(string arg0, object omsWMI, object options, bool arg3, bool arg4) { }
-    public ManagementScopeDisposer(object arg0, object options) { }
+    // the scope at the full path (\\host\namespace) with these credentials; its caller connects it
+    public ManagementScopeDisposer(object arg0, object options) { Scope = new System.Management.ManagementScope(arg0.ToString(), options as System.Management.ConnectionOptions); }
     public ManagementScopeDisposer(object fullScopePath) { }
     public ManagementScopeDisposer(string arg0, object omsWMI, object options) { }
     public void Dispose() { }
