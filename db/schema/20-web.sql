@@ -1296,18 +1296,18 @@ CREATE TABLE IF NOT EXISTS tsyspermissions (PermissionID INT NOT NULL PRIMARY KE
 -- BetaShowAlternativeScanMethodsInScanningQueue; AuClearScanQueue)
 CREATE TABLE IF NOT EXISTS tsysSettings (SettingName VARCHAR(150) NOT NULL PRIMARY KEY, SettingValue VARCHAR(4000) NULL);
 -- the scanning queue of a server (tsysCurrentScans, written by the scanning service's ScanProgress): IP scans, scan type 4
--- being processed, the others waiting
+-- being processed, 3 waiting
 CREATE PROCEDURE IF NOT EXISTS miletra_verifyscannerspolling(IN p_server VARCHAR(60))
   SELECT ScanID, target, CAST(scantype AS CHAR) AS ScanType, IPAddress FROM tsysCurrentScans
-  WHERE Scanserver = p_server AND scantype NOT IN (2, 8) ORDER BY scantype = 4 DESC, priority DESC, ScanID;
--- Windows/workgroup scans of a server: scan type 2 being processed, 8 waiting
+  WHERE Scanserver = p_server AND scantype IN (3, 4) ORDER BY scantype = 4 DESC, priority DESC, ScanID;
+-- Windows/workgroup scans of a server: scan type 2 being processed, 8 the alternative ones, 1 waiting
 CREATE PROCEDURE IF NOT EXISTS miletra_retrieve_scanning_queue_inprogress(IN p_server VARCHAR(60))
   SELECT ScanID, target, CAST(scantype AS CHAR) AS ScanType, IPAddress FROM tsysCurrentScans
-  WHERE Scanserver = p_server AND scantype IN (2, 8) ORDER BY scantype = 2 DESC, priority DESC, ScanID;
--- scans sent in by LsAgent and LsPush
+  WHERE Scanserver = p_server AND scantype IN (1, 2, 8) ORDER BY scantype = 2 DESC, scantype = 8 DESC, priority DESC, ScanID;
+-- scans sent in by LsAgent and LsPush being saved (scan type 9)
 CREATE PROCEDURE IF NOT EXISTS miletra_retrieve_LsAgent_and_LsPush_inprogress()
   SELECT ScanID, target, CAST(scantype AS CHAR) AS ScanType FROM tsysCurrentScans
-  WHERE target LIKE 'LsAgent%' OR target LIKE 'LsPush%' ORDER BY ScanID;
+  WHERE scantype = 9 ORDER BY ScanID;
 -- the rescan queue (tsysscanqueue, taken by the scanning service's AssetRescanService)
 CREATE PROCEDURE IF NOT EXISTS miletra_retrieve_alternative_scanning_queue_inprogress()
   SELECT ScanQueueID, ScanTarget AS target, CAST(Type AS CHAR) AS ScanType, ServerName FROM tsysscanqueue ORDER BY ScanQueueID;

@@ -126,8 +126,8 @@ public class WindowsScanTests
         var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
         (asset.AssetName, asset.AssetUnique, asset.IpAddress, asset.ScanMethod) = ("WINLAB09", "WORKGROUP\\WINLAB09\\", "127.0.0.9", ScanMethod.ByAssetID);
         progress.AddComputerToQueue(asset, false);
-        // the console's queue page and scan status widget: a Windows scan 8 waiting, 2 in progress
-        Assert.Equal("8", Sql(Db, $"SELECT scantype FROM tsysCurrentScans WHERE ScanID = {asset.ScanReference}"));
+        // the queue's states as the service status API numbers them and the console reads them: a Windows scan 1 waiting, 2 in process
+        Assert.Equal("1", Sql(Db, $"SELECT scantype FROM tsysCurrentScans WHERE ScanID = {asset.ScanReference}"));
         progress.UpdateScan(asset.AssetUnique, asset.ScanReference, PrineMex.Domain.ScanProgressType.Queued);
         DiContainer.GetInstance<PrineMex.Domain.IScanProgress>().ProcessScanQueue(out _);
         Assert.Equal("2", Sql(Db, $"SELECT scantype FROM tsysCurrentScans WHERE ScanID = {asset.ScanReference}"));

@@ -89,8 +89,8 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         using var browser = await Admin();
         _site.Sql("DELETE FROM tsysCurrentScans; DELETE FROM tsysASServers;" +
                   "INSERT INTO tsysASServers (Servername, Version, ServiceLastPolled) VALUES ('scan01', '1.0', NOW()), ('scan02', '1.0', NOW() - INTERVAL 1 HOUR);" +
-                  "INSERT INTO tsysCurrentScans (Scanserver, target, scantype) VALUES ('scan01', '10.0.0.1', 4), ('scan01', '10.0.0.2', 1), ('scan01', '10.0.0.3', 1)," +
-                  " ('scan01', 'PC-A', 2), ('scan01', 'PC-B', 8), ('scan01', 'PC-C', 8), ('scan02', 'PC-D', 8)");
+                  "INSERT INTO tsysCurrentScans (Scanserver, target, scantype) VALUES ('scan01', '10.0.0.1', 4), ('scan01', '10.0.0.2', 3), ('scan01', '10.0.0.3', 3)," +
+                  " ('scan01', 'PC-A', 2), ('scan01', 'PC-B', 1), ('scan01', 'PC-C', 1), ('scan02', 'PC-D', 1)");
         var text = await Text(browser, _site.Url("Widgets/ScanStatus.aspx?id=44"));
         // Windows scans: in progress (waiting), then IP scans the same way
         Assert.Contains("scan01&nbsp; &nbsp;1 (2) &nbsp; &nbsp;1 (2)", text);

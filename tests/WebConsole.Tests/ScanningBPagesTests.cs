@@ -13,8 +13,8 @@ public class ScanningBFixture : IDisposable
     {
         Site.Sql("UPDATE tsysASServers SET ServiceLastPolled = NOW(); " +
                  "INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '1.0'); " +
-                 "INSERT INTO tsysCurrentScans (Scanserver, target, scantype) VALUES ('testserver', '10.0.0.5', 4), ('testserver', '10.0.0.6', 7), " +
-                 "('testserver', 'PC-ONE', 2), ('testserver', 'PC-TWO', 8), ('second', '172.16.0.9', 4); " +
+                 "INSERT INTO tsysCurrentScans (Scanserver, target, scantype) VALUES ('testserver', '10.0.0.5', 4), ('testserver', '10.0.0.6', 3), " +
+                 "('testserver', 'PC-ONE', 2), ('testserver', 'PC-TWO', 1), ('second', '172.16.0.9', 4); " +
                  "INSERT INTO tblAssetGroups (AssetGroup) VALUES ('Servers'); " +
                  "INSERT INTO tsysPerformanceCounterTargets (Name, TargetGroupType, AssetGroupId, Metrics, `Interval`) VALUES ('Servers perf', 1, 1, 3, 90), ('Picked', 3, NULL, 256, 15); " +
                  "INSERT INTO tsysPerformanceCounterTargetAssets VALUES (2, 5), (2, 6); " +

@@ -1,6 +1,6 @@
 // The scan status widget (Widgets/ScanStatus.aspx): per scanning server its Windows ("cpu") and IP scans in progress
-// and waiting in tsysCurrentScans (Windows: scan type 2 in progress, 8 waiting; IP: type 4 in progress, the others
-// waiting, as the scanning queue page counts them), and the database's size. The size limit bar and the warnings
+// and waiting in tsysCurrentScans (Windows: scan type 2 in progress, 1 waiting; IP: type 4 in progress, 3 waiting,
+// as the scanning service writes them), and the database's size. The size limit bar and the warnings
 // belong to size-limited editions (SQL Express/LocalDB, SQL Compact); the MariaDB database here has no such limit,
 // so only the size used is shown.
 using System;
@@ -16,9 +16,9 @@ namespace LS.Widgets
         {
             dsScanqueue = DB.ExecuteDataset("SELECT s.Servername AS servername, " +
                                             "(SELECT COUNT(*) FROM tsysCurrentScans c WHERE c.Scanserver = s.Servername AND c.scantype = 2) AS cpuInprocess, " +
-                                            "(SELECT COUNT(*) FROM tsysCurrentScans c WHERE c.Scanserver = s.Servername AND c.scantype = 8) AS cpuinqueue, " +
+                                            "(SELECT COUNT(*) FROM tsysCurrentScans c WHERE c.Scanserver = s.Servername AND c.scantype = 1) AS cpuinqueue, " +
                                             "(SELECT COUNT(*) FROM tsysCurrentScans c WHERE c.Scanserver = s.Servername AND c.scantype = 4) AS IPInprocess, " +
-                                            "(SELECT COUNT(*) FROM tsysCurrentScans c WHERE c.Scanserver = s.Servername AND c.scantype NOT IN (2, 4, 8)) AS IPInqueue " +
+                                            "(SELECT COUNT(*) FROM tsysCurrentScans c WHERE c.Scanserver = s.Servername AND c.scantype = 3) AS IPInqueue " +
                                             "FROM tsysASServers s ORDER BY s.Servername");
             used = Convert.ToInt64(DB.ExecuteScalar("SELECT CEIL(COALESCE(SUM(DATA_LENGTH + INDEX_LENGTH), 0) / 1048576) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()"));
             totalsize = 0;

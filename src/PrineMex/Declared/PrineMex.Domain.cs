@@ -113,8 +113,10 @@ public partial class SystemCredential
     public string Username { get; set; }
 }
 
-// tsysCurrentScans.scantype as the console's scanning queue reads it (159 Default.aspx, ScanningQueueActions): a Windows scan 2 in
-// progress, 8 waiting; an IP scan 4 in progress, the others waiting. A computer joins the wait queue as Computer and the dispatch job
-// starts its scan as Queued (ClearQueue restores those as ComputerScanning); an IP's scan starts as Added (restored as IpScan).
-public enum ScanProgressType { Asset, WindowsScan, Citrix = 3, CHROMEOS = 5, Computer = 8, Added = 4, ComputerScanning = 2, IpScan = 4, Queued = 2 }
+// tsysCurrentScans.scantype as the service status API numbers the queue's states (027 ScanningQueueRecord.Types.ScanType: 1 in queue,
+// 2 in process, 3 in IP queue, 4 in IP process, 8 alternative scan, 9 LsAgent and LsPush) and the console's scanning queue reads
+// them (159: 2 and 4 in progress): a computer joins the wait queue as Computer and the dispatch job starts its scan as Queued
+// (ClearQueue restores those as ComputerScanning); a rescan's IP waits as Asset and its scan starts as Added (restored as IpScan);
+// an agent or push scan being saved is WindowsScan; Citrix and Chrome OS scans are the alternative ones.
+public enum ScanProgressType { Asset = 3, WindowsScan = 9, Citrix = 8, CHROMEOS = 8, Computer = 1, Added = 4, ComputerScanning = 2, IpScan = 4, Queued = 2 }
 
