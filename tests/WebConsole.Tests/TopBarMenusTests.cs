@@ -5,7 +5,7 @@ namespace WebConsole.Tests;
 
 public class TopBarMenusFixture : IDisposable
 {
-    public ConsoleSite Site { get; } = new("miletra_test_webconsole_w7", true);
+    public ConsoleSite Site { get; } = new("miletra_test_webconsole_w7", true, appSettings: new Dictionary<string, string> { ["FeatureToggle.CloudAwareness"] = "1" });
     public void Dispose() => Site.Dispose();
 }
 
@@ -28,7 +28,7 @@ public class TopBarMenusTests(TopBarMenusFixture fixture) : IClassFixture<TopBar
 
     private void ResetData() => _site.Sql(
         "DELETE FROM tblAssetGroupLink; DELETE FROM tblAssetGroups; DELETE FROM tblAssetCustom; DELETE FROM tblAssets; DELETE FROM tsysIPLocations; " +
-        "DELETE FROM tsysInstallationNotifications; DELETE FROM tsysCloudConfiguration; DELETE FROM tsysreports; DELETE FROM tsysNewFeatures");
+        "DELETE FROM tsysInstallationNotifications; DELETE FROM tsysCloudConfiguration; DELETE FROM tsysHubLinks; DELETE FROM tsysreports; DELETE FROM tsysNewFeatures");
 
     // the text of the flyout list with this id: its entries' texts and counts
     private static string Flyout(string page, string id) =>
@@ -54,7 +54,10 @@ public class TopBarMenusTests(TopBarMenusFixture fixture) : IClassFixture<TopBar
         _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Domain, Assettype, IPAddress) VALUES (1, 'pc1', 'CORP', -1, '10.0.0.5'), (2, 'pc2', 'CORP', -1, '10.0.1.6'), (3, 'lnx', 'LAB', 11, '192.168.1.9');" +
                   "INSERT INTO tblAssetCustom (AssetID, State) VALUES (1, 1), (2, 1), (3, 2);" +
                   "INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP) VALUES ('Office', '10.0.0.1', '10.0.0.254'), ('Lab', '192.168.1.1', '192.168.1.254');" +
-                  "INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (1, 'Servers', 0), (2, 'Recent', 1); INSERT INTO tblAssetGroupLink VALUES (1, 1), (3, 1);");
+                  "INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (1, 'Servers', 0), (2, 'Recent', 1); INSERT INTO tblAssetGroupLink VALUES (1, 1), (3, 1);" +
+                  // an OT hub the service's LinkManager stored, approved (Linked 0): the OT link leads to the cloud site's OT page
+                  "INSERT INTO tsysHubLinks (HubId, HubName, ServerName, ApprovalStatus, LinkRequestDate, LinkKey) VALUES (UUID(), 'ot-hub', 'testserver', 0, NOW(), 'k');" +
+                  "INSERT INTO tsysCloudConfiguration (CloudConfigurationId, SiteName, Status) VALUES (1, 'acme', 1)");
         var page = await AdminGet("MainMaster/NavBar.aspx");
         Assert.Equal("CORP 2 LAB 1", Flyout(page, "domainsMenu"));
         Assert.Equal("Linux 1 Windows 2", Flyout(page, "assetTypesMenu"));
@@ -62,6 +65,7 @@ public class TopBarMenusTests(TopBarMenusFixture fixture) : IClassFixture<TopBar
         Assert.Equal("Recent", Flyout(page, "dynGroupsMenu"));
         Assert.Equal("Lab 1 Office 1", Flyout(page, "ipLocationsMenu"));     // 10.0.1.6 lies in neither range
         Assert.Equal("Active 2 Non-active 1", Flyout(page, "assetStatesMenu"));
+        Assert.Contains("<a href=\"http://127.0.0.1/acme/assets/ot\" class=\"cloudInfo\" rel=\"1\">", page);
     }
 
     [Fact]

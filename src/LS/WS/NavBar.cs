@@ -66,7 +66,8 @@ namespace LS.WS
 
             var cloud = new CloudConfigurationController(new CloudConfigurationRepository()).GetConfigurations().FirstOrDefault();
             model.CloudSiteName = cloud?.SiteName ?? "";
-            model.HasOtInstall = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE OtModuleId IS NOT NULL OR OTLastScan IS NOT NULL")) > 0;
+            // an OT (discovery) hub linked to this installation, as the scanning service's GetHasOtInstall reads it
+            model.HasOtInstall = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysHubLinks WHERE ApprovalStatus = 0")) > 0;
             // the risk insights dashboard is the global tab -10
             model.ShowRiskInsightsPage = model.DsTabs.Rows.Cast<DataRow>().Any(r => Convert.ToInt32(r["tabid"]) == -10);
             return model;
