@@ -95,6 +95,8 @@ public class WindowsScanTests
         // the computer system section's row, and the asset's maker and model from it (a property without a column ended the section)
         Assert.Equal("Lab PC 3000\t17179869184\tLabVendor\tLab PC 3000",
             Sql(Db, "SELECT s.Model, s.TotalPhysicalMemory, c.Manufacturer, c.Model FROM tblComputersystem s JOIN tblAssetCustom c ON c.AssetID = s.AssetID"));
+        // the SKU from root\wmi's MS_SystemInformation, read on a scope of its own (ManagementScopeDisposer)
+        Assert.Equal("LAB-PC-3000", Sql(Db, "SELECT SystemSKU FROM tblAssetCustom"));
         // .NET versions from the NDP keys (v3.5 directly, v4 under Full), keyboards and their layouts from the registry
         Assert.Equal("3.5.30729.4926\t1\tNULL\n4.8.04084\tNULL\t528372", Sql(Db, "SELECT Version, ServicePack, ReleaseNumber FROM tblDotNet ORDER BY Version"));
         Assert.Equal("00000407\tGerman\tKBDGR\n00000409\tUS\tKBDUS", Sql(Db, "SELECT Identifier, DisplayName, FileName FROM tblKeyboardLayout ORDER BY Identifier"));

@@ -21,10 +21,18 @@ public partial interface IRegistryManager
 
 public partial class ManagementScopeDisposer : System.IDisposable
 {
-    public ManagementScopeDisposer(string arg0, object omsWMI, object options, bool arg3, bool arg4) { }
-    public ManagementScopeDisposer(object arg0, object options) { }
-    public ManagementScopeDisposer(object fullScopePath) { }
-    public ManagementScopeDisposer(string arg0, object omsWMI, object options) { }
+    // a namespace of the asset's computer (its scope omsWMI; packet privacy, connect as WmiUtils.GetScope takes them) or a full path
+    // (\\host\root\...), connected at once: a WMI failure to connect sets Error and ErrorCode
+    public ManagementScopeDisposer(string arg0, object omsWMI, object options, bool arg3, bool arg4) : this(PrineMex.Utilities.Wmi.WmiUtils.GetScope(arg0, omsWMI, options, arg3, false), arg4) { }
+    public ManagementScopeDisposer(object arg0, object options) : this(new System.Management.ManagementScope(arg0.ToString(), options as System.Management.ConnectionOptions), true) { }
+    public ManagementScopeDisposer(object fullScopePath) : this(new System.Management.ManagementScope(fullScopePath.ToString()), true) { }
+    public ManagementScopeDisposer(string arg0, object omsWMI, object options) : this(arg0, omsWMI, options, false, true) { }
+    private ManagementScopeDisposer(System.Management.ManagementScope scope, bool connect)
+    {
+        Scope = scope;
+        try { if (connect) scope.Connect(); }
+        catch (System.Management.ManagementException e) { Error = true; ErrorCode = e.ErrorCode; }
+    }
     public void Dispose() { }
     public bool Error { get; set; }
     public object ErrorCode { get; set; }
