@@ -85,8 +85,11 @@ CREATE TABLE IF NOT EXISTS tsysASServers (
 
 -- WR-9 begin: the server options page (Configuration/ServerOptions) stores these settings of a server, which the scanning service
 -- reads from its server row: make rescanned non-active assets active (also after an indirect scan), renamed computer detection (also
--- without a MAC address), the server that cleans IoMT data and after how many days, device recognition, AD groups cleanup
+-- without a MAC address), the server that cleans IoMT data and after how many days, device recognition, AD groups and users cleanup,
+-- the event types the event log scan keeps (EventLogScanning: warning, information, success and failure audit), fallback scanning
 ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS MAKEACTIVE BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS MAKEACTIVEINDIRECT BIT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS RMADUSER BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS EVwarning BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS EVinfo BIT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS EVsuccess BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS EVfailure BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS DoFallbackScanning BIT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS RenamedComputerDetection BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS RenamedComputerDetectionWithoutMac BIT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS IomtCleanup BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IomtCleanupDays INT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS EnableAssetRecognition BIT NULL, ADD COLUMN IF NOT EXISTS RemoveNotFoundAdGroups BIT NOT NULL DEFAULT 0;

@@ -76,21 +76,22 @@ public class ActiveDirectoryTests
             });
     }
 
-    // the start's cleanup (CleanUpJob) with this server's "remove users disabled in AD" (RMDIUSER): AD answers for each stored user
+    // the start's cleanup (CleanUpJob) with this server's "remove users disabled in AD" (RMDIUSER) and "not found in AD" (RMADUSER, the
+    // server options box of that name): AD answers for each stored user
     [Fact]
-    public Task Ad_user_cleanup_removes_the_users_the_directory_holds_disabled()
+    public Task Ad_user_cleanup_removes_the_users_the_directory_holds_disabled_or_no_longer_holds()
     {
         KinitServiceAccount();
-        const string db = "miletra_test_adstub_cleanup";
-        return RunService(db, Port + 3,
-            $"INSERT INTO tsysASServers (ServerName, Version, RMDIUSER) VALUES ('{ThisServer}', '1.0.0.0', 1);" +
+        const string db = "miletra_cs_adcleanup";
+        return RunService(Sql("mysql", $"DROP DATABASE IF EXISTS {db}") + db, 21850,
+            $"INSERT INTO tsysASServers (ServerName, Version, RMDIUSER, RMADUSER) VALUES ('{ThisServer}', '1.0.0.0', 1, 1);" +
             $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1');" +
             "INSERT INTO tblADObjects (ADObjectID, sAMAccountName, Domain) VALUES (11, 'aduser', 'MILETRA'), (12, 'bob', 'MILETRA'), (13, 'gone', 'MILETRA');" +
             "INSERT INTO tblADusers (Username, Userdomain, ADObjectId) VALUES ('aduser', 'MILETRA', 11), ('bob', 'MILETRA', 12), ('gone', 'MILETRA', 13)", async (_, _) =>
             {
-                // bob is disabled in slapd; one AD no longer holds stays (that is the "remove users not in AD" option)
-                Assert.Equal("aduser\ngone", await Eventually(() => Sql(db, "SELECT Username FROM tblADusers ORDER BY 1"), "aduser\ngone"));
-                Assert.Equal("aduser\ngone", Sql(db, "SELECT sAMAccountName FROM tblADObjects ORDER BY 1"));
+                // bob is disabled in slapd, gone is no longer there
+                Assert.Equal("[aduser]", await Eventually(() => Sql(db, "SELECT CONCAT('[', GROUP_CONCAT(Username), ']') FROM tblADusers"), "[aduser]"));
+                Assert.Equal("aduser", Sql(db, "SELECT sAMAccountName FROM tblADObjects ORDER BY 1"));
             });
     }
 

@@ -205,7 +205,8 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
         Assert.Contains("Asset Cleanup Options", page);
         var prefix = Regex.Match(page, "name=\"([^\"]*\\$)NACOMP\"").Groups[1].Value;
         Dictionary<string, string> Form(params (string, string)[] fields) => fields.ToDictionary(f => prefix + f.Item1, f => f.Item2);
-        await Ok(await Post(browser, url, Form(("NACOMP", "on"), ("NACOMPDAYS", "30"), ("MAKEACTIVE", "on"), ("DELSCCMCOMPDAYS", "90"), ("proxyName", "proxy.local"), ("proxyPassword", "*****"))));
+        await Ok(await Post(browser, url, Form(("NACOMP", "on"), ("NACOMPDAYS", "30"), ("MAKEACTIVE", "on"), ("DELSCCMCOMPDAYS", "90"), ("proxyName", "proxy.local"), ("proxyPassword", "*****"),
+            ("chkscanevinformation", "on"), ("fallbackScanning", "on"), ("RMADUSER", "on"))));
         Assert.Equal(HttpStatusCode.BadRequest, (await Post(browser, url, Form(("NACOMPDAYS", "abc")))).StatusCode);
         Assert.Equal(HttpStatusCode.BadRequest, (await Post(browser, url, Form(("NACOMPDAYS", "3"), ("proxyPassword", "secret")))).StatusCode);
 
@@ -215,5 +216,7 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
         Assert.Matches("value=\"30\"[^>]*name=\"[^\"]*\\$NACOMPDAYS\"", page);
         Assert.Matches("value=\"90\"[^>]*name=\"[^\"]*\\$DELSCCMCOMPDAYS\"", page);
         Assert.Matches("value=\"proxy.local\"[^>]*name=\"[^\"]*\\$proxyName\"", page);
+        // the boxes whose columns the scanning service reads under other names (EVinfo, DoFallbackScanning) or their own (RMADUSER)
+        foreach (var box in new[] { "chkscanevinformation", "fallbackScanning", "RMADUSER" }) Assert.Matches($"name=\"[^\"]*\\${box}\" checked=\"checked\"", page);
     }
 }

@@ -19,7 +19,10 @@ namespace LS.CF
     public static class DatabaseServer
     {
         private static readonly Dictionary<string, string> Columns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
-        { ["DELSCCMCOMPDAYS"] = "DelSccmDataDays" };
+        {
+            ["DELSCCMCOMPDAYS"] = "DelSccmDataDays", ["chkscanevwarning"] = "EVwarning", ["chkscanevinformation"] = "EVinfo", ["chkscanevsuccess"] = "EVsuccess",
+            ["chkscanevfailure"] = "EVfailure", ["fallbackScanning"] = "DoFallbackScanning"
+        };
 
         public static void Load(ref string ServerName, ref List<ScanServer> Servers, ref bool ServerDown, ref bool HasCloudConfiguration,
             ref bool MigrateToNetworkDiscovery, ref Enums.BlockInOnPrem BlockInOnPrem, ref List<WarrantyApiKey> WarrantyApiKeys,

@@ -374,6 +374,9 @@ public partial class TsysASServersCachedRow : PrineMex.IBL.DatabaseCache.ITsysAS
         // the table stores the proxy password's key hash as ProxyPasswordKeyHash (ScanConfiguration writes it so)
         if (row.Table.Columns.Contains("ProxyPasswordKeyHash") && row["ProxyPasswordKeyHash"] != DBNull.Value)
             server.ProxyPasswordEncryptionKeyHash = Convert.ToInt32(row["ProxyPasswordKeyHash"]);
+        // ERSPAN comes in GRE: the console's asset radar page stores its "Support GRE" switch as SupportGre
+        if (row.Table.Columns.Contains("SupportGre") && row["SupportGre"] != DBNull.Value)
+            server.SupportErspan = Convert.ToBoolean(row["SupportGre"]);
         return server;
     }
 
