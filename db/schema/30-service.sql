@@ -555,6 +555,9 @@ CREATE TABLE IF NOT EXISTS tsysWarrantyApiKey (
   Secret VARCHAR(1000) NULL, SecretHash INT NULL, ScanInterval INT NULL, LastChanged DATETIME NULL, LastScan DATETIME NULL,
   Status VARCHAR(255) NULL, Error BIT NULL, Requests INT NULL, Triggered BIT NOT NULL DEFAULT 0, Fallback BIT NOT NULL DEFAULT 0
 );
+-- the rows of the two vendors the warranty jobs name (DellWarrantyJob, HpWarrantyJob): the console only edits existing rows
+INSERT INTO tsysWarrantyApiKey (Type) SELECT v.Type FROM (SELECT 'DELL' AS Type UNION SELECT 'HP') v
+  WHERE NOT EXISTS (SELECT 1 FROM tsysWarrantyApiKey k WHERE k.Type = v.Type);
 -- serials the warranty API had no (recent) warranty for; the warranty jobs skip their assets
 CREATE TABLE IF NOT EXISTS tsysInvalidWarrantySerial (
   InvalidWarrantySerialId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Serialnumber VARCHAR(300) NOT NULL, Message VARCHAR(500) NULL, KEY (Serialnumber)

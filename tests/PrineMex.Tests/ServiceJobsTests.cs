@@ -150,7 +150,7 @@ public class ServiceJobsTests
         $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'd1', '{ThisServer}'), (2, 'd2', '{ThisServer}'), (3, 'h3', '{ThisServer}'), (4, 'x4', '{ThisServer}');" +
         "INSERT INTO tblAssetCustom (AssetID, Manufacturer, Serialnumber) VALUES (1, 'Dell Inc.', 'SN1'), (2, 'Dell Inc.', 'SN2'), (3, 'HP', 'SN3'), (4, 'Dell Inc.', '');" +
         // the stored keys cannot be decoded here (the decoding is the maker's and stays hidden): Dell falls back to the shared account
-        "INSERT INTO tsysWarrantyApiKey (Type, `Key`, KeyHash, Secret, SecretHash, Fallback) VALUES ('DELL', 'k', 1, 's', 1, 1), ('HP', 'k', 1, 's', 1, 0)", async (_, log) =>
+        "UPDATE tsysWarrantyApiKey SET `Key` = 'k', KeyHash = 1, Secret = 's', SecretHash = 1, Fallback = Type = 'DELL'", async (_, log) =>
         {
             Assert.Equal("DELL\tThe Miletra warranty API credentials are not available.\nHP\tNo usable warranty API credentials.",
                 await Eventually(Db + "_warranty", "SELECT Type, Status FROM tsysWarrantyApiKey ORDER BY Type", "HP\tNo usable"));
@@ -162,8 +162,8 @@ public class ServiceJobsTests
         $"INSERT INTO tsysASServers (ServerName, EnableWarrantyScanning) VALUES ('{ThisServer}', 1);" +
         "INSERT INTO tsysScanSchedule (ScheduleId, Recurring, Waittime) VALUES (1, 1, 24);" +
         // Dell has no schedule (once a day) and was last scanned yesterday; HP recurs every 24 hours and ran an hour ago
-        "INSERT INTO tsysWarrantyApiKey (Type, `Key`, KeyHash, Secret, SecretHash, Fallback, LastScan, ScheduleId) VALUES " +
-        "('DELL', 'k', 1, 's', 1, 0, NOW() - INTERVAL 1 DAY, NULL), ('HP', 'k', 1, 's', 1, 0, NOW() - INTERVAL 1 HOUR, 1)", async (_, log) =>
+        "UPDATE tsysWarrantyApiKey SET `Key` = 'k', KeyHash = 1, Secret = 's', SecretHash = 1, LastScan = NOW() - INTERVAL IF(Type = 'DELL', 24, 1) HOUR, " +
+        "ScheduleId = IF(Type = 'HP', 1, NULL)", async (_, log) =>
         {
             await Eventually(Db + "_warrantyschedule", "SELECT Status FROM tsysWarrantyApiKey WHERE Type = 'DELL'", "No usable");
             await Task.Delay(3000);

@@ -7,9 +7,9 @@ namespace WebConsole.Tests;
 public class ServerOptionsActionsFixture : IDisposable
 {
     // two scanning servers (the tracking and cleaning server moves between them; 'second' has never polled: down), two serials set
-    // aside and the warranty API rows of the two vendors the service's jobs name (nothing in the first commit creates them)
+    // aside (the warranty API rows of the two vendors the service's jobs name are the schema's)
     public ConsoleSite Site { get; } = new("miletra_test_webconsole_wr9_actions", true,
-        "INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '2.0'); INSERT INTO tsysWarrantyApiKey (Type) VALUES ('DELL'), ('HP'); " +
+        "INSERT INTO tsysASServers (ServerName, Version) VALUES ('second', '2.0'); " +
         "INSERT INTO tsysInvalidWarrantySerial (Serialnumber, Message) VALUES ('SN-1', 'No warranty found'), ('SN-2', 'No warranty found')");
     public void Dispose() => Site.Dispose();
 }
