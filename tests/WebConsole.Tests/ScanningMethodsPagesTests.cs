@@ -229,4 +229,59 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.Contains("name=\"netbios\" style=\"width: 200px;\" class=\"stylish required netbios\" value=\"LAB\"", dialog);
         Assert.Contains("name=\"id\" value=\"dc9.lab.local\"", dialog);
     }
+
+    [Fact]
+    public async Task ScanNowFlagsTheEnabledTargetsOfItsKindOnly()
+    {
+        fx.Site.Sql("INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend, Enabled) VALUES ('otherserver', '10.6.0.1', '10.6.0.9', 1), ('otherserver', '10.7.0.1', '10.7.0.9', 0); " +
+                    "INSERT INTO tsysAssetGroupScan (ServerName, AssetGroupID) VALUES ('otherserver', 1); INSERT INTO tsysAssetGroupScan (ServerName, AssetType) VALUES ('otherserver', -1)");
+        using var admin = await fx.Admin();
+        Assert.False((bool)(await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=scaniprange&Servername=otherserver"), new()))["Error"]!);
+        Assert.False((bool)(await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=scanassetgroup&Servername=otherserver"), new()))["Error"]!);
+        Assert.Equal("10.6.0.1", fx.Scalar("SELECT GROUP_CONCAT(Ipstart) FROM tsysIPScanRanges WHERE ScanNow = 1 AND Servername = 'otherserver'"));
+        Assert.Equal("1", fx.Scalar("SELECT GROUP_CONCAT(AssetGroupID) FROM tsysAssetGroupScan WHERE ScanNow = 1"));
+        Assert.True((bool)(await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=scaniprange&Servername=noserver"), new()))["Error"]!);
+        var report = fx.Scalar("SELECT MAX(AssetGroupScanID) FROM tsysAssetGroupScan");                  // a row's link: its type and id
+        Assert.False((bool)(await Post(admin, fx.Site.Url(Methods + $"ScanningServerActions.aspx?action=scantargetnow&type=5&UniqueInfo={report}&Servername=otherserver"), new()))["Error"]!);
+        Assert.Equal(1L, fx.Scalar($"SELECT COUNT(*) FROM tsysAssetGroupScan WHERE AssetGroupScanID = {report} AND ScanNow = 1"));
+        Assert.True((bool)(await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=scantargetnow&type=3&UniqueInfo=999&Servername=otherserver"), new()))["Error"]!);
+    }
+
+    [Fact]
+    public async Task StatusAnswersEachListedRangeAsTheListWritesIt()
+    {
+        fx.Site.Sql("INSERT INTO tsysASServers (ServerName, Version) VALUES ('statusserver', '1.0'); " +
+                    "INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend, ScanNow, ErrorText) VALUES ('statusserver', '10.9.0.1', '10.9.0.5', 1, 'Timeout')");
+        using var admin = await fx.Admin();
+        var row = JsonNode.Parse(await admin.GetStringAsync(fx.Site.Url(Methods + "ScanningServerActions.aspx?action=scanmethodsstatus&server=statusserver")))!["AddedRows"]!.AsArray().Single()!;
+        Assert.Equal(new[] { "3", "10.9.0.1-10.9.0.5", "<span class=\"lastScan\" >In scanning queue</span>", "<span class=\"lastScan\"></span>", "Timeout" },
+            row.AsArray().Select(c => (string)c!).ToArray());
+    }
+
+    [Fact]
+    public async Task PreferredDomainControllersAreAddedEditedAndDeleted()
+    {
+        using var admin = await fx.Admin();
+        var add = await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=AddPreferredDomainController&Servername=otherserver"), new() { ["id"] = "0", ["dns"] = "dc1.ops.local", ["netbios"] = "OPS" });
+        var id = (string)add["AddedRows"]![0]![1]!;
+        var edit = await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=EditPreferredDomainController&Servername=otherserver"), new() { ["id"] = "dc1.ops.local", ["dns"] = "dc2.ops.local", ["netbios"] = "OPS" });
+        Assert.Equal(new[] { id, "dc2.ops.local", "OPS" }, edit["AddedRows"]![0]!.AsArray().Select(c => (string)c!).ToArray());
+        Assert.True((bool)(await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=EditPreferredDomainController&Servername=otherserver"), new() { ["id"] = "gone.ops.local", ["dns"] = "x", ["netbios"] = "X" }))["Error"]!);
+        var delete = fx.Site.Url(Methods + "ScanningServerActions.aspx?action=delPrefDomainController&servername=otherserver");
+        Assert.False((bool)(await Post(admin, delete, new() { ["id"] = id, ["dns"] = "dc2.ops.local", ["netbios"] = "OPS" }))["Error"]!);
+        Assert.True((bool)(await Post(admin, delete, new() { ["id"] = id }))["Error"]!);
+        Assert.Equal(0L, fx.Scalar("SELECT COUNT(*) FROM tsysDomainControllers WHERE DomainNetbios = 'OPS'"));
+    }
+
+    [Fact]
+    public async Task ScanningTextIsSummarisedThenQueuedForTheRescanService()
+    {
+        using var admin = await fx.Admin();
+        var text = new Dictionary<string, string> { ["scanningtext"] = "10.8.0.1-10.8.0.3\nprinter1" };
+        var summary = await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=batchscanning&scanningserver=otherserver"), text);
+        Assert.Equal("10.8.0.1-10.8.0.3 (3 IP addresses)<br />printer1", (string)summary["Emsg"]!);
+        Assert.True((bool)(await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=batchscanning"), new() { ["scanningtext"] = "10.8.0.9-10.8.0.1" }))["Error"]!);
+        Assert.False((bool)(await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=addtoscanqueue&scanningserver=otherserver&ping=2"), text))["Error"]!);
+        Assert.Equal("10.8.0.1-10.8.0.3 4,printer1 4", fx.Scalar("SELECT GROUP_CONCAT(CONCAT(ScanTarget, ' ', Type) ORDER BY ScanQueueID) FROM tsysscanqueue WHERE ServerName = 'otherserver'"));
+    }
 }

@@ -1,6 +1,7 @@
 // Actions of the scanning methods page (Scanning/ScanningMethods/ScanningServerActions.aspx): the dialogs (add/edit scanning
 // target, exclusions) get their lists from Load; the posts add, edit, enable/disable and delete a scanning target and add or
-// delete a scanning exclusion (ScanningExclusionActions).
+// delete a scanning exclusion (ScanningExclusionActions); the scan-now menu flags a kind of target (ScanNow) and the scanning text
+// joins the rescan queue (batchscanning summary, addtoscanqueue).
 // Targets held here: IP ranges (tsysIPScanRanges), checked as the add/edit forms check them (required, IPv4, end not before start).
 using System;
 using System.Collections.Generic;
@@ -14,6 +15,7 @@ using LS.Models;
 using LS.Models.AWS;
 using LS.Models.Azure;
 using LS.WS;
+using LS.WS.Exclude;
 
 namespace LS.CF
 {
@@ -30,9 +32,16 @@ namespace LS.CF
             bool post = string.Equals(request.HttpMethod, "POST", StringComparison.OrdinalIgnoreCase);
             string server = request["Servername"] ?? request["ScanServer"] ?? request["server"] ?? "";
 
+            if (action == "scanmethodsstatus")
+            {
+                context.Response.Write(MethodsStatus(server).GetJson());
+                context.Response.End();
+            }
+
             if (post)
             {
-                string error = null;
+                string error = null, summary = null;
+                JsReturnObject controllers = null;
                 switch (action)
                 {
                     case "actaddscanningtarget": error = AddTarget(request, server); break;
@@ -42,9 +51,19 @@ namespace LS.CF
                     case "acteditexclusion": error = ScanningExclusionActions.Add(request); break;
                     case "delexclude": error = ScanningExclusionActions.Delete(request, server); break;
                     case "changeexclusionservers": error = ScanningExclusionActions.ChangeServers(request); break;
-                    default: goto load;
+                    case "batchscanning": if (BatchSummary(request.Form["scanningtext"], out summary)) error = summary; break;
+                    case "addtoscanqueue": error = AddToScanQueue(request); break;
+                    case "scantargetnow": error = ScanTargetNow(request["type"], request["UniqueInfo"], server); break;
+                    case "addpreferreddomaincontroller":
+                    case "editpreferreddomaincontroller": controllers = SaveDomainController(request, server, action.StartsWith("edit")); break;
+                    case "delprefdomaincontroller": error = DeleteDomainController(request, server); break;
+                    default:
+                        if (!ScanNowTargets.ContainsKey(action)) goto load;
+                        error = ScanNow(action, server);
+                        break;
                 }
-                JsonReply.Write(context, error != null, error ?? "");
+                if (controllers != null) context.Response.Write(controllers.GetJson());
+                else JsonReply.Write(context, error != null, error ?? summary ?? "");
                 context.Response.End();
             }
 
@@ -146,6 +165,155 @@ namespace LS.CF
             if (row == null) return "The scanning target was not found.";
             DB.ExecuteNonQuery("UPDATE tsysIPScanRanges SET Enabled = @enabled WHERE IprangeID = @id",
                 DB.NewDBParameter("@enabled", request.Form["Enabled"] == "1"), DB.NewDBParameter("@id", row["IprangeID"]));
+            return null;
+        }
+
+        /// <summary>The scan-now menu's actions: the enabled targets of one kind on this server get ScanNow, which the service's job for
+        /// them takes (and clears) at its next pass once its cache reloads at the tsysupdate stamp: IP ranges and asset groups/types/reports
+        /// (IpScanMaster), AD domains (ActiveScanner), workgroups (WorkgroupScanner), AD computers and computer paths (AdsiScheduleScanner,
+        /// ScanType 1/0), AD user paths (UserScanner), event log computers and paths (EventLogScanning, ScanType 1/2).</summary>
+        private static readonly Dictionary<string, string[]> ScanNowTargets = new Dictionary<string, string[]>
+        {
+            ["scaniprange"] = new[] { "tsysIPScanRanges", "Servername = @server AND Enabled = 1", "IPScanRanges" },
+            ["scanassetgroup"] = new[] { "tsysAssetGroupScan", "ServerName = @server AND Enabled = 1 AND AssetGroupID IS NOT NULL", "AssetGroupScan" },
+            ["scanassettype"] = new[] { "tsysAssetGroupScan", "ServerName = @server AND Enabled = 1 AND AssetType IS NOT NULL", "AssetGroupScan" },
+            ["scanassetreport"] = new[] { "tsysAssetGroupScan", "ServerName = @server AND Enabled = 1 AND Report IS NOT NULL", "AssetGroupScan" },
+            ["scanactivescanning"] = new[] { "tsysASDomains", "ServerName = @server AND Enabled = 1", "AsDomains" },
+            ["scanworkgroup"] = new[] { "tsysASWorkgroups", "ServerName = @server", "AsWorkgroups" },
+            ["scanwindowscomputer"] = new[] { "tsysAdsiSchedule", "ServerName = @server AND ScanType = 1", "ScheduledComputerScanning" },
+            ["scancomputerpath"] = new[] { "tsysAdsiSchedule", "ServerName = @server AND ScanType = 0", "ScheduledComputerScanning" },
+            ["scanuserpath"] = new[] { "tsysUserSchedule", "ServerName = @server AND Enabled = 1", "DomainUserScanning" },
+            ["scaneventlogcomputer"] = new[] { "tsysLogSchedule", "ServerName = @server AND ScanType = 1", "LogSchedule" },
+            ["scaneventlogpath"] = new[] { "tsysLogSchedule", "ServerName = @server AND ScanType = 2", "LogSchedule" },
+        };
+
+        private static string ScanNow(string action, string server)
+        {
+            if (DB.ExecuteScalar("SELECT ServerName FROM tsysASServers WHERE ServerName = @server", DB.NewDBParameter("@server", server)) == null)
+                return Tr.Do("This scanning server does not exist.");
+            string[] target = ScanNowTargets[action];
+            DB.ExecuteNonQuery("UPDATE " + target[0] + " SET ScanNow = 1 WHERE " + target[1], DB.NewDBParameter("@server", server));
+            DB.ExecuteNonQuery("UPDATE tsysupdate SET " + target[2] + " = GETDATE()");
+            return null;
+        }
+
+        /// <summary>A row's scan-now link (type = its ScanningTargetType, UniqueInfo = its id; a workgroup's name): the table, its key and its stamp.</summary>
+        private static readonly Dictionary<int, string[]> TargetRows = new Dictionary<int, string[]>
+        {
+            [1] = new[] { "tsysASDomains", "AsDomainId", "AsDomains" },
+            [2] = new[] { "tsysASWorkgroups", "Workgroup", "AsWorkgroups" },
+            [3] = new[] { "tsysIPScanRanges", "IprangeID", "IPScanRanges" },
+            [4] = new[] { "tsysAssetGroupScan", "AssetGroupScanID", "AssetGroupScan" },
+            [7] = new[] { "tsysAdsiSchedule", "ScheduleID", "ScheduledComputerScanning" },
+            [9] = new[] { "tsysUserSchedule", "ScheduleID", "DomainUserScanning" },
+            [10] = new[] { "tsysLogSchedule", "ScheduleID", "LogSchedule" },
+        };
+
+        private static string ScanTargetNow(string type, string id, string server)
+        {
+            int kind = ToInt(type, 0);
+            kind = kind == 5 || kind == 6 ? 4 : kind == 8 ? 7 : kind == 11 ? 10 : kind;   // asset types and reports, computer paths, event log paths share a table
+            if (!TargetRows.TryGetValue(kind, out string[] target)) return Tr.Do("The scanning target was not found.");
+            int flagged = DB.ExecuteNonQuery("UPDATE " + target[0] + " SET ScanNow = 1 WHERE " + target[1] + " = @id AND ServerName = @server",
+                DB.NewDBParameter("@id", id ?? ""), DB.NewDBParameter("@server", server));
+            if (flagged == 0) return Tr.Do("The scanning target was not found.");
+            DB.ExecuteNonQuery("UPDATE tsysupdate SET " + target[2] + " = GETDATE()");
+            return null;
+        }
+
+        /// <summary>scanmethodsstatus (the page asks every 30 s): per listed target [type, UniqueInfo, scan-now cell, last scan cell, error] as
+        /// the targets list writes them; the list holds IP ranges.</summary>
+        private static JsReturnObject MethodsStatus(string server)
+        {
+            var ret = new JsReturnObject();
+            string prefix = General.PathPrefix();
+            foreach (DataRow r in DB.ExecuteDataset("SELECT IprangeID, Ipstart, Ipend, Enabled, LastIPScan, ScanNow, ErrorText FROM tsysIPScanRanges WHERE Servername = @server",
+                         DB.NewDBParameter("@server", server)).Rows)
+            {
+                string scanNow = Convert.ToBoolean(r["ScanNow"]) ? "<span class=\"lastScan\" >" + Tr.Do("In scanning queue") + "</span>"
+                    : "<a class=\"btn scannow scanbtn\" href=\"" + prefix + "Scanning/ScanningMethods/ScanningServerActions.aspx?action=scantargetnow&amp;type=" + (int)ScanningTargetType.IpRange +
+                      "&amp;UniqueInfo=" + r["IprangeID"] + "&amp;Servername=" + HttpUtility.UrlEncode(server) + "\"" + (Convert.ToBoolean(r["Enabled"]) ? "" : " disabled='disabled'") +
+                      "><img src=\"" + prefix + "images/scannow.png\" width=\"10\" height=\"10\" />" + Tr.Do("Scan now") + "</a>";
+                string last = r["LastIPScan"] is DateTime d ? HttpUtility.HtmlEncode(d.ToString(User.Current().DateFormat) + " " + d.ToString("HH:mm")) : "";
+                ret.AddedRows.Add(new object[] { ((int)ScanningTargetType.IpRange).ToString(), HttpUtility.HtmlEncode(r["Ipstart"] + "-" + r["Ipend"]), scanNow,
+                    "<span class=\"lastScan\">" + last + "</span>", HttpUtility.HtmlEncode(r["ErrorText"].ToString()) });
+            }
+            return ret;
+        }
+
+        /// <summary>The scanning text's targets, one a line: an IP address, a range "start-end" or a name (the service looks names up).</summary>
+        private static List<string> ScanningText(string text) =>
+            (text ?? "").Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()).Where(l => l.Length > 0).ToList();
+
+        /// <summary>batchscanning: the summary the page asks to confirm (each target, a range with its number of addresses); an invalid range
+        /// is an error naming its line.</summary>
+        private static bool BatchSummary(string text, out string summary)
+        {
+            var lines = new List<string>();
+            var errors = new List<string>();
+            foreach (string target in ScanningText(text))
+            {
+                string[] ends = target.Split('-');
+                if (ends.Length == 2 && TryIpv4(ends[0].Trim(), out uint from) | TryIpv4(ends[1].Trim(), out uint to))
+                {
+                    string error = CheckRange(ends[0].Trim(), ends[1].Trim());
+                    if (error != null) errors.Add(HttpUtility.HtmlEncode(target) + ": " + Tr.Do(error));
+                    else lines.Add(HttpUtility.HtmlEncode(target) + " (" + (to - from + 1) + " " + Tr.Do("IP addresses") + ")");
+                }
+                else lines.Add(HttpUtility.HtmlEncode(target));
+            }
+            summary = string.Join("<br />", errors.Count > 0 ? errors : lines);
+            return errors.Count > 0;
+        }
+
+        /// <summary>addtoscanqueue: each target of the scanning text joins the rescan queue of the server (tsysscanqueue, which
+        /// AssetRescanService takes: Type 3 an IP list pinged first, 4 without ping: ping=1 / 2).</summary>
+        private static string AddToScanQueue(HttpRequest request)
+        {
+            string server = request["scanningserver"] ?? "";
+            int type = request["ping"] == "2" ? 4 : 3;
+            foreach (string target in ScanningText(request.Form["scanningtext"]))
+                DB.ExecuteNonQuery("INSERT INTO tsysscanqueue (ServerName, ScanTarget, Type) VALUES (@server, @target, @type)",
+                    DB.NewDBParameter("@server", server), DB.NewDBParameter("@target", target), DB.NewDBParameter("@type", type));
+            return null;
+        }
+
+        /// <summary>The preferred domain controller dialog (servername, id: the edited row's DNS name or 0 for a new one, dns, netbios):
+        /// the row of tsysDomainControllers the service's cache reads for this server (stamp DomainControllers), answered as the table's
+        /// row (edit: id, dns, netbios; add: every cell).</summary>
+        private static JsReturnObject SaveDomainController(HttpRequest request, string server, bool editing)
+        {
+            var ret = new JsReturnObject();
+            string dns = (request.Form["dns"] ?? "").Trim(), netbios = (request.Form["netbios"] ?? "").Trim();
+            if (dns.Length == 0 || netbios.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Enter the domain controller's DNS name and the domain's NetBIOS name."); return ret; }
+            object id = editing ? DB.ExecuteScalar("SELECT DomainControllerID FROM tsysDomainControllers WHERE ServerName = @server AND DomainControllerDns = @old",
+                DB.NewDBParameter("@server", server), DB.NewDBParameter("@old", request.Form["id"] ?? "")) : null;
+            if (editing && id == null) { ret.Error = true; ret.Emsg = Tr.Do("The domain controller was not found."); return ret; }
+            if (editing)
+                DB.ExecuteNonQuery("UPDATE tsysDomainControllers SET DomainControllerDns = @dns, DomainNetbios = @netbios WHERE DomainControllerID = @id",
+                    DB.NewDBParameter("@dns", dns), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@id", id));
+            else
+            {
+                DB.ExecuteNonQuery("INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES (@server, @netbios, @dns)",
+                    DB.NewDBParameter("@server", server), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@dns", dns));
+                id = DB.ExecuteScalar("SELECT MAX(DomainControllerID) FROM tsysDomainControllers");
+            }
+            DB.ExecuteNonQuery("UPDATE tsysupdate SET DomainControllers = GETDATE()");
+            string prefix = General.PathPrefix();
+            if (editing) ret.AddedRows.Add(new object[] { id.ToString(), HttpUtility.HtmlEncode(dns), HttpUtility.HtmlEncode(netbios) });
+            else ret.AddedRows.Add(new object[] { "<img src=\"" + prefix + "images/domain.gif\" />", id.ToString(), HttpUtility.HtmlEncode(dns), HttpUtility.HtmlEncode(netbios),
+                "<a href=\"#\" class=\"editPrefDomainController\"><img src=\"" + prefix + "images/edit.png\" width=\"16\" height=\"16\" /></a>",
+                "<a href=\"#\" rel=\"delPrefDomainController\" class=\"table-action-deletelink\"><img src=\"" + prefix + "images/delete16.png\" width=\"16\" height=\"16\" /></a>" });
+            return ret;
+        }
+
+        /// <summary>The table's delete link posts its row's cells (id, dns, netbios).</summary>
+        private static string DeleteDomainController(HttpRequest request, string server)
+        {
+            int deleted = DB.ExecuteNonQuery("DELETE FROM tsysDomainControllers WHERE DomainControllerID = @id AND ServerName = @server",
+                DB.NewDBParameter("@id", ToInt(request.Form["id"], 0)), DB.NewDBParameter("@server", server));
+            if (deleted == 0) return Tr.Do("The domain controller was not found.");
+            DB.ExecuteNonQuery("UPDATE tsysupdate SET DomainControllers = GETDATE()");
             return null;
         }
 
