@@ -11,8 +11,15 @@ using LS.Utility;
 /// Builds its controls in code instead of markup, so every control must be created and added in
 /// FrameworkInitialize before rendering.
 /// </summary>
-public class configuration_WebUsers_WebUserActions : System.Web.UI.Page
+public class configuration_WebUsers_WebUserActions : LS.NoViewStatePage
 {
+    // the page's posts, as its other copy (App_web_configuration_webusers_webuseractions.aspx.cs.cs) runs them
+    protected void Page_Load(object sender, System.EventArgs e)
+    {
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Configuration_WebUsers);
+        LS.CF.WebUserActions.Load(sender, e);
+    }
+
     protected HtmlForm addgroupform;
     protected TextBox groupname;
     protected HtmlForm Form1;

@@ -1,6 +1,6 @@
 // The asset radar pages' posts (Scanning/AssetRadar/AssetRadarActions.aspx?action=): the servers' state for the pages' refresh,
 // the radar mode per server, the interfaces it listens on, the packet forwarding options, and the compatibility check and driver
-// install the scanning service is asked to run (tsysASServers flags it takes up).
+// install the scanning service is asked to run (tsysASServers flags it takes up), and the asset radar log report's deletion of logs without assets.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,6 +50,12 @@ namespace LS
                                     ?? throw new ArgumentException("Unknown packet forwarding option: " + request["field"]);
                         DB.ExecuteNonQuery("UPDATE tsysASServers SET " + field + " = @enabled WHERE Servername = @server",
                             DB.NewDBParameter("@enabled", request["enabled"] == "1"), DB.NewDBParameter("@server", request["servername"] ?? ""));
+                        break;
+                    case "deletelogswithoutassets":
+                        // the report's ticked logs (device id → asset id, none has an asset): the devices the radar saw, tblAssetRadarDevice,
+                        // whose old rows the scanning service's cleanup deletes as the asset radar logs
+                        foreach (var device in JsonConvert.DeserializeObject<Dictionary<string, string>>(request["Ok"] ?? "{}") ?? new Dictionary<string, string>())
+                            DB.ExecuteNonQuery("DELETE FROM tblAssetRadarDevice WHERE Id = @id", DB.NewDBParameter("@id", int.Parse(device.Key)));
                         break;
                     case "checkcompatibility": Ask("CheckAssetRadarCompatibilityNow", request); break;
                     case "installdriver": Ask("InstallAssetRadarDriverNow", request); break;

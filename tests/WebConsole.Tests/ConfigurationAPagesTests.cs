@@ -130,6 +130,29 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
     }
 
     [Fact]
+    public async Task Web_users_page_stores_the_login_layout_the_login_page_shows_the_banner_and_https_a_height_that_is_no_number_is_refused()
+    {
+        using var browser = await Admin();
+        async Task<string> Post(string action, Dictionary<string, string> form) =>
+            await Ok(await browser.PostAsync(_site.Url("configuration/WebUsers/WebUserActions.aspx?action=" + action), new FormUrlEncodedContent(form)));
+        await Post("loginlayout", new() { ["name"] = "showloginfooter", ["value"] = "1" });
+        var layout = await Post("loginlayout", new() { ["name"] = "loginfootertext", ["value"] = "Corp IT" });
+        Assert.Contains(",\"Corp IT\",\"#000000\",\"30\",", layout);             // the preview row: footer text, its colour, height
+        Assert.Contains("\"Error\":true", await Post("loginlayout", new() { ["name"] = "loginfooterheight", ["value"] = "tall" }));
+        Assert.Contains("{\"Error\":false}", await Post("setbanner", new() { ["showbanner"] = "1", ["banner"] = "notice.html" }));
+        await Post("toggleHttps&value=true", new());
+        using (var db = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port=3306;Database={_site.Database};User ID=miletra;Password=miletra"))
+        {
+            db.Open();
+            Assert.Equal(1, Convert.ToInt32(new MySqlConnector.MySqlCommand("SELECT ForceHttps FROM TsysConfig", db).ExecuteScalar()));
+        }
+        await Post("toggleHttps&value=false", new());
+
+        Assert.Contains("window.banner = 'notice.html'", await Ok(await browser.GetAsync(_site.Url("configuration/WebUsers/Default.aspx"))));
+        Assert.Contains("Corp IT", await Ok(await _site.Browser().GetAsync(_site.Url("login.aspx"))));
+    }
+
+    [Fact]
     public async Task Privacy_options_store_the_metrics_switch_and_a_registered_gathering_server_only()
     {
         using var browser = await Admin();

@@ -87,6 +87,29 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
     }
 
     [Fact]
+    public async Task Package_steps_are_swapped_and_sorted_with_the_steps_they_go_to_and_an_order_of_other_steps_is_refused()
+    {
+        _site.Sql("DELETE FROM tsysPackageSteps; INSERT INTO tsysPackages (PackageID, PackageName) VALUES (90, 'Steps');" +
+                  "INSERT INTO tsysPackageSteps (PackageID, StepNr, StepType, StepName, OnSuccess, OnFailure) VALUES " +
+                  "(90, 1, 1, 'Copy', '3', '-3'), (90, 2, 1, 'Install', '-1', '-3'), (90, 3, 1, 'Reboot', '-2', '1')");
+        using var browser = await Admin();
+        async Task<string> Post(string action, params (string, string)[] fields) =>
+            await Read(await browser.PostAsync(_site.Url("deployment/DeploymentActions.aspx?action=" + action), Form(fields)));
+        async Task<string> Steps() => await Read(await browser.GetAsync(_site.Url("deployment/DeploymentActions.aspx?action=getSteps&id=90")));
+
+        await Post("changeStepNr", ("packageID", "90"), ("stepNr", "1"), ("swapNr", "2"));   // Copy down: Install 1, Copy 2
+        var steps = await Steps();
+        Assert.Matches("axis=\"nr\" class=\"lock\">1</td>\\s*<td axis=\"stepID\" class=\"dummy\">\\d+</td><td axis=\"name\">Install</td>", steps);
+        Assert.Matches("axis=\"name\">Reboot</td>(.|\\s)*?axis=\"fail\" nr=\"2\"", steps);   // Reboot's "on failure" still goes to Copy
+
+        Assert.Contains("\"Error\":false", await Post("changestepsorder", ("packageID", "90"), ("stepNrs", "3,2,1")));   // sorted by name, descending
+        steps = await Steps();
+        Assert.Matches("axis=\"nr\" class=\"lock\">1</td>\\s*<td axis=\"stepID\" class=\"dummy\">\\d+</td><td axis=\"name\">Reboot</td>", steps);
+        Assert.Matches("axis=\"name\">Copy</td>(.|\\s)*?axis=\"succes\" nr=\"1\"", steps);    // Copy goes on to Reboot, now step 1
+        Assert.Contains("\"Error\":true", await Post("changestepsorder", ("packageID", "90"), ("stepNrs", "1,2,7")));
+    }
+
+    [Fact]
     public async Task Software_report_shows_the_named_report_in_the_software_master_and_its_rows_come_from_the_report_view()
     {
         _site.Sql("DELETE FROM tblSoftware; DELETE FROM tblSoftwareUni;" +

@@ -179,4 +179,27 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
         Assert.Contains("toner", dialog);
         Assert.Contains("printer@corp.test", dialog);
     }
+
+    [Fact]
+    public async Task Dispatching_rules_are_reordered_and_deleted_closing_rules_are_changed_and_deleted_a_time_that_is_no_number_is_refused()
+    {
+        _site.Sql("DELETE FROM htblspecialrulesconditions; DELETE FROM htblspecialrulesactions; DELETE FROM htblspecialrulestasks; DELETE FROM htblspecialrules; DELETE FROM htblautomaticclose;" +
+                  "INSERT INTO htblspecialrules (ruleid, name) VALUES (11, 'First'), (12, 'Second'), (13, 'Third'); INSERT INTO htblspecialrulesconditions VALUES (13, 1, 2, 'x');" +
+                  "INSERT INTO htblautomaticclose (autocloseid, name) VALUES (21, 'Stale'), (22, 'Old')");
+        using var browser = await Admin();
+        const string email = "configuration/HelpdeskEmail/HelpdeskEmailActions.aspx?action=";
+        await Post(browser, email + "dispatchingsort", ("ids", "12,11,13"));
+        (string, string)[] Times(string first) => new[] { ("id", "21"), ("time1", first), ("day1", "1"), ("time2", "36"), ("day2", "0"), ("time3", "1"), ("day3", "1"), ("mail1", "1"), ("mail2", "0") };
+        Assert.Equal("{\"Error\":false}", await Post(browser, email + "autoclosechange", Times("7")));
+        Assert.Contains("\"Error\":true", await Post(browser, email + "autoclosechange", Times("soon")));
+        Assert.Equal("{\"Error\":false}", await Post(browser, email + "deleterule", ("ruleid", "13"), ("name", "Third"), ("action", "deleterule")));
+        Assert.Equal("{\"Error\":false}", await Post(browser, email + "deleteautomaticclose", ("autocloseid", "22"), ("name", "Old"), ("action", "deleteautomaticclose")));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskEmail/")));
+        Assert.InRange(page.IndexOf("axis=\"ruleid\">12</td>"), 0, page.IndexOf("axis=\"ruleid\">11</td>"));
+        Assert.DoesNotContain("axis=\"ruleid\">13</td>", page);
+        Assert.Contains("value=\"7\" style=\"width: 50px; float: left; margin-left: 5px;\" title=\"time1a\"", page);
+        Assert.Contains("<input type=\"checkbox\" title=\"mail1\" class=\"acmail1\" checked=\"checked\"/>", page);
+        Assert.DoesNotContain(">Old</td>", page);
+    }
 }

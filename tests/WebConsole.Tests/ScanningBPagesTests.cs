@@ -108,6 +108,18 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
     }
 
     [Fact]
+    public async Task AssetRadarLogsTickedInTheLogReportAreDeletedAndAListThatIsNoJsonIsRefused()
+    {
+        fx.Site.Sql("DELETE FROM tblAssetRadarDevice; INSERT INTO tblAssetRadarDevice (Id, MacAddress) VALUES (31, '00:11:22:33:44:01'), (32, '00:11:22:33:44:02'), (33, '00:11:22:33:44:03')");
+        using var admin = await fx.Admin();
+        async Task<JsonNode> Delete(string ok) => JsonNode.Parse(await (await admin.PostAsync(fx.Site.Url("Scanning/AssetRadar/AssetRadarActions.aspx?action=deletelogswithoutassets"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["Ok"] = ok }))).Content.ReadAsStringAsync())!;
+        Assert.False((bool)(await Delete("{\"31\":\"\",\"33\":\"\"}"))["Error"]!);
+        Assert.Equal("32", fx.Scalar("SELECT GROUP_CONCAT(Id) FROM tblAssetRadarDevice")!.ToString());
+        Assert.True((bool)(await Delete("31,33"))["Error"]!);
+    }
+
+    [Fact]
     public async Task AssetRadarActionsSetModesInterfacesAndOptionsAndRefuseUnknownValues()
     {
         using var admin = await fx.Admin();

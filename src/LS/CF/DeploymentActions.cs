@@ -10,7 +10,7 @@ namespace LS.CF
     /// <summary>The deployment packages (deployment/DeploymentActions.aspx and the deployment master): the packages and their steps
     /// (tsysPackages, tsysPackageSteps, tsysPackageStepConditions, which the scanning service deploys from), the look-up lists of the
     /// step form, and the package list's and package details' posts (add, enable, rename, describe, timeout, shutdown, run mode,
-    /// duplicate, delete).</summary>
+    /// duplicate, delete) and the steps' new order (changeStepNr: two steps swap numbers; changestepsorder: the order of the sorted table).</summary>
     public static class DeploymentActions
     {
         /// <summary>The deployment package share and its account are filled in (tsysPackageShare), which deploying needs.</summary>
@@ -140,9 +140,42 @@ namespace LS.CF
                     DB.ExecuteNonQuery("DELETE FROM tsysPackages WHERE PackageID = @id", DB.NewDBParameter("@id", id));
                     answer = Json(false, "");
                     return true;
+                case "changeStepNr":
+                    // the step and the one it swaps with (the up/down arrows) trade numbers
+                    int.TryParse(request.Form["stepNr"], out var stepNr);
+                    int.TryParse(request.Form["swapNr"], out var swapNr);
+                    Renumber(id, new Dictionary<int, int> { [stepNr] = swapNr, [swapNr] = stepNr });
+                    answer = Json(false, "");
+                    return true;
+                case "changestepsorder":
+                    // the package's step numbers in the order the sorted table shows them: they become 1, 2, ...
+                    var order = (request.Form["stepNrs"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(n => int.TryParse(n, out var nr) ? nr : -1).ToList();
+                    var stored = DB.ExecuteDataset("SELECT StepNr FROM tsysPackageSteps WHERE PackageID = @id", idParameter).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["StepNr"])).ToList();
+                    if (order.Count != stored.Count || order.Distinct().Count() != order.Count || order.Except(stored).Any()) { answer = Json(true, "The steps have changed, reload the package."); return true; }
+                    Renumber(id, order.Select((nr, i) => (nr, i)).ToDictionary(o => o.nr, o => o.i + 1));
+                    answer = Json(false, "");
+                    return true;
                 default:
                     return false;
             }
+        }
+
+        /// <summary>Gives the package's steps new numbers (old → new), and the steps' "on success"/"on failure" that go to a step number
+        /// (-1 next, -2/-3 stop are no step) the step's new number, so each still goes to the same step; the package is marked changed.</summary>
+        private static void Renumber(int package, Dictionary<int, int> numbers)
+        {
+            if (numbers.Count == 0) return;
+            var parameters = new List<IDbDataParameter> { DB.NewDBParameter("@id", package), DB.NewDBParameter("@by", User.Current().UserName) };
+            string Case(string column) => "CASE " + column + " " + string.Join(" ", numbers.Keys.Select((k, i) => $"WHEN @old{i} THEN @new{i}")) + " ELSE " + column + " END";
+            var onSuccess = "CASE WHEN OnSuccess IN ('-1', '-2', '-3') THEN OnSuccess ELSE " + Case("OnSuccess") + " END";
+            var onFailure = "CASE WHEN OnFailure IN ('-1', '-2', '-3') THEN OnFailure ELSE " + Case("OnFailure") + " END";
+            foreach (var (pair, i) in numbers.Select((p, i) => (p, i)))
+            {
+                parameters.Add(DB.NewDBParameter("@old" + i, pair.Key));
+                parameters.Add(DB.NewDBParameter("@new" + i, pair.Value));
+            }
+            DB.ExecuteNonQuery("UPDATE tsysPackageSteps SET StepNr = " + Case("StepNr") + ", OnSuccess = " + onSuccess + ", OnFailure = " + onFailure + " WHERE PackageID = @id", parameters.ToArray());
+            DB.ExecuteNonQuery("UPDATE tsysPackages SET ChangedBy = @by, Lastchanged = NOW() WHERE PackageID = @id", DB.NewDBParameter("@by", User.Current().UserName), DB.NewDBParameter("@id", package));
         }
 
         private static string Json(bool error, string message) => JsonConvert.SerializeObject(new { Error = error, Emsg = message });

@@ -12,7 +12,8 @@ namespace LS.CF
     /// Posted: editsetting (field, type: 1 text or choice, 2 checkbox "on"/"", 3 choice; value: JSON {field: value}, the footer (field=footer)
     /// URI-encoded text; answers the stored text), addfilter (type 1 subject, 2 attachment, 3 content, 4 sender; answers the new id),
     /// addemailaccount and editemailaccount (id; the account form, see SaveAccount), editfilter (id; filter: JSON {filter}), deletefilter (id), deleteemailaccount (accountid), changedefaultaccount (accountid),
-    /// testEmailSettings (asks the scanning service that handles mail to test every account: TestRequested). testemailaccounts (GET)
+    /// testEmailSettings (asks the scanning service that handles mail to test every account: TestRequested), dispatchingsort (ids: the dispatching
+    /// rules in their new order), autoclosechange (a closing rule's times and mails), deleterule (ruleid), deleteautomaticclose (autocloseid). testemailaccounts (GET)
     /// answers per account [id, state: 2 testing, 1 an error, 0 fine; -, -, incoming error ('' fine, -1 not used), outgoing error, last tried].</summary>
     public static class HelpdeskEmailActions
     {
@@ -65,6 +66,30 @@ namespace LS.CF
                 case "testEmailSettings" when request.HttpMethod == "POST":
                     DB.ExecuteNonQuery("UPDATE htblemailaccounts SET TestRequested = 1");
                     answer = JsonConvert.SerializeObject(new { Error = false });
+                    break;
+                case "dispatchingsort" when request.HttpMethod == "POST":
+                    // the rules' ids in the order the table now shows them; the page and the rule dialogs read them by sortorder
+                    var order = (request.Form["ids"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    for (var i = 0; i < order.Length; i++)
+                        DB.ExecuteNonQuery("UPDATE htblspecialrules SET sortorder = @order WHERE ruleid = @id", DB.NewDBParameter("@order", i), DB.NewDBParameter("@id", Id(order[i].Trim())));
+                    answer = JsonConvert.SerializeObject(new { Error = false });
+                    break;
+                case "autoclosechange" when request.HttpMethod == "POST":
+                    answer = AutoCloseChange(request.Form);
+                    break;
+                case "deleterule" when request.HttpMethod == "POST":
+                    var rule = DB.NewDBParameter("@id", Id(request["ruleid"]));
+                    DB.ExecuteNonQuery("DELETE FROM htblspecialrulestaskagents WHERE ruletaskid IN (SELECT taskid FROM htblspecialrulestasks WHERE ruleid = @id)", rule);
+                    DB.ExecuteNonQuery("DELETE FROM htblspecialrulestaskteams WHERE ruletaskid IN (SELECT taskid FROM htblspecialrulestasks WHERE ruleid = @id)", DB.NewDBParameter("@id", rule.Value));
+                    foreach (var table in new[] { "htblspecialrulestasks", "htblspecialrulesactions", "htblspecialrulesconditions" })
+                        DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE ruleid = @id", DB.NewDBParameter("@id", rule.Value));
+                    answer = Changed(DB.ExecuteNonQuery("DELETE FROM htblspecialrules WHERE ruleid = @id", DB.NewDBParameter("@id", rule.Value)), "This rule does not exist.");
+                    break;
+                case "deleteautomaticclose" when request.HttpMethod == "POST":
+                    var close = Id(request["autocloseid"]);
+                    DB.ExecuteNonQuery("DELETE FROM htblautomaticclosetickettypes WHERE autocloseid = @id", DB.NewDBParameter("@id", close));
+                    DB.ExecuteNonQuery("DELETE FROM htblautomaticcloseticketstates WHERE autocloseid = @id", DB.NewDBParameter("@id", close));
+                    answer = Changed(DB.ExecuteNonQuery("DELETE FROM htblautomaticclose WHERE autocloseid = @id", DB.NewDBParameter("@id", close)), "This rule does not exist.");
                     break;
                 case "testemailaccounts":
                     answer = Rows(DB.ExecuteDataset("SELECT accountid, noincoming, nooutgoing, TestRequested, IncomingStatus, OutgoingStatus, IncomingError, OutgoingError, LastTried FROM htblemailaccounts ORDER BY accountid")
@@ -167,6 +192,23 @@ namespace LS.CF
             DB.ExecuteNonQuery("UPDATE htblemailaccounts SET TestRequested = 1 WHERE accountid = @id", DB.NewDBParameter("@id", id));
             return edit ? Rows(new object[] { new object[] { HttpUtility.HtmlEncode(name), "1" } })
                         : Rows(new object[] { new object[] { "", id.ToString(), name } });
+        }
+
+        /// <summary>A closing rule's row as edited in the table (autoclosechange): the time until the first follow-up, until close pending and
+        /// until closed (time1-3, a whole number of hours or days: day1-3 "1" days, "0" hours) and whether the first two send their mail (mail1-2).</summary>
+        private static string AutoCloseChange(System.Collections.Specialized.NameValueCollection form)
+        {
+            var parameters = new List<System.Data.IDbDataParameter> { DB.NewDBParameter("@id", Id(form["id"])) };
+            for (var n = 1; n <= 3; n++)
+            {
+                if (!int.TryParse(form["time" + n], out var time) || time < 0) return Error("The time takes a whole number of hours or days.");
+                parameters.Add(DB.NewDBParameter("@time" + n, time));
+                parameters.Add(DB.NewDBParameter("@day" + n, form["day" + n] == "1"));
+            }
+            parameters.Add(DB.NewDBParameter("@mail1", form["mail1"] == "1"));
+            parameters.Add(DB.NewDBParameter("@mail2", form["mail2"] == "1"));
+            return Changed(DB.ExecuteNonQuery("UPDATE htblautomaticclose SET time1 = @time1, day1 = @day1, mail1 = @mail1, time2 = @time2, day2 = @day2, mail2 = @mail2, " +
+                "time3 = @time3, day3 = @day3 WHERE autocloseid = @id", parameters.ToArray()), "This rule does not exist.");
         }
 
         private static object[] TestRow(DataRow r)
