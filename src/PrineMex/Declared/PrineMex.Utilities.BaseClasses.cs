@@ -98,10 +98,11 @@ public partial class ScanThread
     public string UniqueScanId { get; set; }
 }
 
+// the WMI status codes a scan tells apart, as ManagementException.ErrorCode gives them
 public static partial class WmiError
 {
-    public static object WMI_E_INVALID_CLASS { get; set; }
-    public static object WMI_E_INVALID_NAMESPACE { get; set; }
+    public const System.Management.ManagementStatus WMI_E_INVALID_CLASS = System.Management.ManagementStatus.InvalidClass;
+    public const System.Management.ManagementStatus WMI_E_INVALID_NAMESPACE = System.Management.ManagementStatus.InvalidNamespace;
 }
 
 public partial class UpdateCatalogSoftwareDataJob : PrineMex.Utilities.Jobs.JobDefinition

@@ -35,7 +35,7 @@ public partial class ManagementScopeDisposer : System.IDisposable
     }
     public void Dispose() { }
     public bool Error { get; set; }
-    public object ErrorCode { get; set; }
+    public System.Management.ManagementStatus ErrorCode { get; set; }
     public System.Management.ManagementScope Scope { get; set; }
 }
 
