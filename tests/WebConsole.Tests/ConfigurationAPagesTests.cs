@@ -153,6 +153,26 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
     }
 
     [Fact]
+    public async Task Website_access_is_given_to_a_custom_group_and_to_groups_picked_in_the_dialog_and_cleared_nothing_picked_is_refused()
+    {
+        using var browser = await Admin();
+        const string actions = "configuration/WebUsers/WebUserActions.aspx?action=";
+        _site.Sql("INSERT INTO tsysWebsiteAdGroups (GroupName, FoundDuringLastScan) VALUES ('LAB\\\\Sales', 1)");
+        Assert.Equal("{\"Error\":false}", await Ok(await Post(browser, actions + "addcustomgroup", new() { ["customgroup"] = "LAB\\Auditors" })));
+        var dialog = await Ok(await browser.GetAsync(_site.Url(actions + "changewebsiteaccess&includewebsiteaccess=0")));
+        var sales = Regex.Match(dialog, "data-groupid=\"(\\d+)\">(?:(?!</tr>).)*LAB\\\\Sales", RegexOptions.Singleline).Groups[1].Value;
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions + "changewebsiteaccess", new() { ["selectedAccesGroups"] = "" })));
+        await Ok(await Post(browser, actions + "changewebsiteaccess", new() { ["selectedAccesGroups"] = sales }));
+        var list = await Ok(await browser.GetAsync(_site.Url("configuration/WebsiteAccessGroups.aspx?includewebsiteaccess=1")));
+        Assert.Contains("title=\"LAB\\Auditors\"", list);
+        Assert.Contains("title=\"LAB\\Sales\"", list);
+        await Ok(await Post(browser, actions + "clearwebsiteaccess", new() { ["groups"] = sales }));
+        Assert.DoesNotContain("LAB\\Sales", await Ok(await browser.GetAsync(_site.Url("configuration/WebsiteAccessGroups.aspx?includewebsiteaccess=1"))));
+        await Ok(await Post(browser, actions + "clearwebsiteaccess", new()));
+        Assert.Contains("Access to everyone", await Ok(await browser.GetAsync(_site.Url("configuration/WebsiteAccessGroups.aspx?includewebsiteaccess=1"))));
+    }
+
+    [Fact]
     public async Task Privacy_options_store_the_metrics_switch_and_a_registered_gathering_server_only()
     {
         using var browser = await Admin();
