@@ -828,7 +828,7 @@ CREATE TABLE IF NOT EXISTS tblRegistry (AssetID INT NOT NULL, Regkey VARCHAR(800
 
 -- SVC-4: the VMware scan's save (EsxiManager/VCenterManager.SaveOrUpdateData): a scanned ESXi host under its asset, a vCenter
 -- under its asset with its data centers and their hosts (tblVmwareInfo by DatacenterID and InternalKey), product info of each,
--- each host's network devices
+-- each host's network devices and virtual machines
 ALTER TABLE tblVmwareInfo ADD COLUMN IF NOT EXISTS DatacenterID INT NULL, ADD COLUMN IF NOT EXISTS InternalKey VARCHAR(100) NULL,
   ADD COLUMN IF NOT EXISTS Hostname VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS FullHostName VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Version VARCHAR(100) NULL,
   ADD COLUMN IF NOT EXISTS Vendor VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Model VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Serial VARCHAR(300) NULL,
@@ -844,6 +844,8 @@ ALTER TABLE tblVmwareDatacenters ADD COLUMN IF NOT EXISTS InternalKey VARCHAR(10
 ALTER TABLE tblVmwareProductInfo ADD COLUMN IF NOT EXISTS Name VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS FullName VARCHAR(300) NULL,
   ADD COLUMN IF NOT EXISTS Vendor VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS Version VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Build VARCHAR(100) NULL,
   ADD COLUMN IF NOT EXISTS ApiType VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS ApiVersion VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS OsType VARCHAR(100) NULL;
+-- each host's virtual machines (tblVmwareGuest by HostID and the machine's InternalKey, with their adapters and snapshots)
+ALTER TABLE tblVmwareGuest ADD COLUMN IF NOT EXISTS InternalKey VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS Lastchanged DATETIME NULL, ADD KEY IF NOT EXISTS (HostID);
 
 -- AGENT (issue 33): the agents (LsAgent) linked to assets, by the agent key they send, and their groups (web console
 -- Scanning/Echo pages; the start creates the default group): an exclusive group keeps IP and WMI scans off its agents'

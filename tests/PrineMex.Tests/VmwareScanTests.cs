@@ -54,8 +54,17 @@ public class VmwareScanTests
     private static (string, string) Refs(string type, params string[] ids)
         => ("ArrayOfManagedObjectReference", string.Concat(ids.Select(id => $"<ManagedObjectReference type=\"{type}\" xsi:type=\"ManagedObjectReference\">{id}</ManagedObjectReference>")));
 
-    /// <summary>The stand-in vCenter with one data center holding one host, its CA trusted for the run.</summary>
-    private static async Task WithVCenter(Func<VCenterStub, Task> test)
+    /// <summary>A virtual machine on host-9 with one network adapter.</summary>
+    private static VimObject Vm(string id, string mac) => new("VirtualMachine", id, new Dictionary<string, (string, string)>
+    {
+        ["summary"] = ("VirtualMachineSummary", $"<vm type=\"VirtualMachine\">{id}</vm><config><memorySizeMB>2048</memorySizeMB><numEthernetCards>1</numEthernetCards></config>"),
+        ["runtime"] = ("VirtualMachineRuntimeInfo", "<host type=\"HostSystem\">host-9</host><powerState>poweredOn</powerState>"),
+        ["config"] = ("VirtualMachineConfigInfo", $"<name>{id}</name>"),
+        ["guest"] = ("GuestInfo", $"<guestFullName>Ubuntu Linux (64-bit)</guestFullName><net><network>VM Network</network><macAddress>{mac}</macAddress><connected>true</connected></net>"),
+    });
+
+    /// <summary>The stand-in vCenter with one data center holding one host (running these machines), its CA trusted for the run.</summary>
+    private static async Task WithVCenter(Func<VCenterStub, Task> test, params VimObject[] vms)
     {
         var (ca, certificate) = LocalCa.Create(IPAddress.Loopback);
         using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser)) { store.Open(OpenFlags.ReadWrite); store.Add(ca); }
@@ -71,8 +80,9 @@ public class VmwareScanTests
                 new("HostSystem", "host-9", new Dictionary<string, (string, string)>
                 {
                     ["summary"] = ("HostListSummary", "<host type=\"HostSystem\">host-9</host><config><name>esx01.lab.local</name></config>"),
-                    ["parent"] = ("ManagedObjectReference", "ComputeResource:domain-s7"),
+                    ["parent"] = ("ManagedObjectReference", "ComputeResource:domain-s7"), ["vm"] = Refs("VirtualMachine", [.. vms.Select(vm => vm.Id)]),
                 }),
+                .. vms,
             ],
             new Dictionary<string, string> { ["VirtualCenter.FQDN"] = "vc01.lab.local." });
         try
@@ -136,6 +146,34 @@ public class VmwareScanTests
             Assert.Equal("", Sql(Db, $"SELECT Errortext FROM tblerrors WHERE AssetID = {asset.AssetID}"));
             Assert.Equal("Logout", server.Calls.Last());
         });
+    }
+
+    [Fact]
+    public async Task A_vcenter_scan_saves_its_hosts_virtual_machines_with_their_adapters_and_a_rescan_removes_a_machine_gone()
+    {
+        Assert.NotNull(Wiring);
+        Sql(Db, "DELETE FROM tblAssets WHERE AssetID IN (60, 61); INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (60, 'vc01-asset', 'vmware', '127.0.0.1', 6), (61, 'web01', 'web01', '10.0.0.5', -1);" +
+                "DELETE FROM tblAssetMacAddress WHERE AssetID = 61; INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (61, '00:50:56:AA:00:01')");
+        async Task Scan(params VimObject[] vms) => await WithVCenter(_ =>
+        {
+            var asset = Server((2, "s3cret"));
+            ScanVMware(asset);
+            using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+            IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+                new Dictionary<AssetField, AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+            return Task.CompletedTask;
+        }, vms);
+
+        await Scan(Vm("vm-1", "00:50:56:aa:00:01"), Vm("vm-2", "00:50:56:aa:00:02"));
+        // the guest whose MAC an asset holds is under that asset
+        Assert.Equal("vm-1\t61\tUbuntu Linux (64-bit)\t2048\tpoweredOn\t00:50:56:AA:00:01\nvm-2\tNULL\tUbuntu Linux (64-bit)\t2048\tpoweredOn\t00:50:56:AA:00:02",
+            Sql(Db, "SELECT g.ConfigName, g.AssetID, g.GuestFullName, g.MemorySizeMb, g.IsRunning, g.MacAddress FROM tblVmwareGuest g JOIN tblVmwareInfo h ON h.VmwareID = g.HostID WHERE h.InternalKey = 'host-9' ORDER BY g.InternalKey"));
+        Assert.Equal("vm-2\tVM Network\t00:50:56:AA:00:02\t1", Sql(Db, "SELECT g.InternalKey, n.Name, n.Mac, n.IsConnected FROM tblVmwareGuestNetwork n JOIN tblVmwareGuest g ON g.GuestID = n.GuestId WHERE g.InternalKey = 'vm-2'"));
+
+        await Scan(Vm("vm-1", "00:50:56:aa:00:01"));
+        Assert.Equal("vm-1", Sql(Db, "SELECT InternalKey FROM tblVmwareGuest"));
+        Assert.Equal("00:50:56:AA:00:01", Sql(Db, "SELECT Mac FROM tblVmwareGuestNetwork"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // [SVC-4] The IP scan's ESXi save (IpScanner.SaveEsxiInfo): the host 165's EsxiClient returned, stored under its asset in
-// tblVmwareInfo with its product info (tblVmwareProductInfo) and its network devices (tblVmwareNetwork); the vCenter save
+// tblVmwareInfo with its product info (tblVmwareProductInfo), its network devices (tblVmwareNetwork) and its virtual machines
+// (tblVmwareGuest, tblVmwareGuestNetwork, tblVmwareGuestSnapShots); the vCenter save
 // stores the hosts of its data centers the same way.
 using System.Data;
 using Miletra.EF.Toolkit;
@@ -58,7 +59,81 @@ public partial class EsxiManager
                 db.NewDBParameter("@Speed", network.Speed), db.NewDBParameter("@Mtu", network.Mtu));
         }
 
+        SaveGuests(conn, host, id);
         return id;
+    }
+
+    /// <summary>The host's virtual machines, one row each by its internal key (updated by later scans, removed when the host no longer
+    /// has them), with their network adapters and snapshots replacing those stored before; a guest is under the asset holding its MAC.</summary>
+    private static void SaveGuests(IDbConnection conn, Esxi host, int hostId)
+    {
+        var db = DB.Instance;
+        var kept = new List<int>();
+        foreach (var vm in host.VirtualMachines)
+        {
+            var guestId = Convert.ToInt32(db.ExecuteScalar(conn, "SELECT GuestID FROM tblVmwareGuest WHERE HostID = @HostID AND InternalKey = @InternalKey",
+                db.NewDBParameter("@HostID", hostId), db.NewDBParameter("@InternalKey", vm.InternalKey)));
+            IDbDataParameter[] values =
+            [
+                db.NewDBParameter("@HostID", hostId), db.NewDBParameter("@InternalKey", vm.InternalKey), db.NewDBParameter("@BootTime", vm.BootTime),
+                db.NewDBParameter("@GuestFullName", vm.GuestFullName), db.NewDBParameter("@HostName", vm.HostName), db.NewDBParameter("@DomainName", vm.DomainName),
+                db.NewDBParameter("@Fqdn", vm.Fqdn), db.NewDBParameter("@Version", vm.Version), db.NewDBParameter("@Ipv4Address", vm.Ipv4Address),
+                db.NewDBParameter("@ConfigName", vm.ConfigName), db.NewDBParameter("@MemorySizeMb", vm.MemorySizeMb), db.NewDBParameter("@NumCpu", vm.NumCpu),
+                db.NewDBParameter("@NumEthernetCards", vm.NumEthernetCards), db.NewDBParameter("@NumVirtualDisks", vm.NumVirtualDisks), db.NewDBParameter("@Uuid", vm.Uuid),
+                db.NewDBParameter("@InstanceUuid", vm.InstanceUuid), db.NewDBParameter("@UnsharedStorage", vm.UnsharedStorage), db.NewDBParameter("@IsRunning", vm.IsRunning),
+                db.NewDBParameter("@ToolsVersion", vm.ToolsVersion), db.NewDBParameter("@ToolsStatus", vm.ToolsStatus), db.NewDBParameter("@ToolsVersionStatus", vm.ToolsVersionStatus),
+                db.NewDBParameter("@ToolsRunningStatus", vm.ToolsRunningStatus), db.NewDBParameter("@MacAddress", vm.MacAddress),
+            ];
+            const string asset = "(SELECT MIN(AssetID) FROM tblAssetMacAddress WHERE Mac = @MacAddress)";
+            if (guestId == 0)
+            {
+                db.ExecuteInsert(conn, "INSERT INTO tblVmwareGuest (AssetID, HostID, InternalKey, BootTime, GuestFullName, HostName, DomainName, Fqdn, Version, Ipv4Address, ConfigName, MemorySizeMb, NumCpu, NumEthernetCards, NumVirtualDisks, " +
+                    "Uuid, InstanceUuid, UnsharedStorage, IsRunning, ToolsVersion, ToolsStatus, ToolsVersionStatus, ToolsRunningStatus, MacAddress, Lastchanged) VALUES (" + asset + ", @HostID, @InternalKey, @BootTime, @GuestFullName, @HostName, " +
+                    "@DomainName, @Fqdn, @Version, @Ipv4Address, @ConfigName, @MemorySizeMb, @NumCpu, @NumEthernetCards, @NumVirtualDisks, @Uuid, @InstanceUuid, @UnsharedStorage, @IsRunning, @ToolsVersion, @ToolsStatus, " +
+                    "@ToolsVersionStatus, @ToolsRunningStatus, @MacAddress, GETDATE())", ref guestId, values);
+            }
+            else
+            {
+                db.ExecuteNonQuery(conn, "UPDATE tblVmwareGuest SET AssetID = " + asset + ", BootTime = @BootTime, GuestFullName = @GuestFullName, HostName = @HostName, DomainName = @DomainName, Fqdn = @Fqdn, " +
+                    "Version = @Version, Ipv4Address = @Ipv4Address, ConfigName = @ConfigName, MemorySizeMb = @MemorySizeMb, NumCpu = @NumCpu, NumEthernetCards = @NumEthernetCards, NumVirtualDisks = @NumVirtualDisks, " +
+                    "Uuid = @Uuid, InstanceUuid = @InstanceUuid, UnsharedStorage = @UnsharedStorage, IsRunning = @IsRunning, ToolsVersion = @ToolsVersion, ToolsStatus = @ToolsStatus, ToolsVersionStatus = @ToolsVersionStatus, " +
+                    "ToolsRunningStatus = @ToolsRunningStatus, MacAddress = @MacAddress, Lastchanged = GETDATE() WHERE GuestID = @GuestID AND HostID = @HostID AND InternalKey = @InternalKey", [.. values, db.NewDBParameter("@GuestID", guestId)]);
+            }
+
+            kept.Add(guestId);
+            DeleteGuestRows(conn, guestId, false);
+            foreach (var network in vm.NetworkDevices)
+            {
+                db.ExecuteNonQuery(conn, "INSERT INTO tblVmwareGuestNetwork (GuestId, Name, Mac, IpAddress, SubnetMask, Ipv6Addresses, DomainName, DnsAddresses, Ipv4DhcpEnabled, Ipv6DhcpEnabled, IsConnected) " +
+                    "VALUES (@GuestId, @Name, @Mac, @IpAddress, @SubnetMask, @Ipv6Addresses, @DomainName, @DnsAddresses, @Ipv4DhcpEnabled, @Ipv6DhcpEnabled, @IsConnected)",
+                    db.NewDBParameter("@GuestId", guestId), db.NewDBParameter("@Name", network.Name), db.NewDBParameter("@Mac", network.Mac), db.NewDBParameter("@IpAddress", network.IpAddress),
+                    db.NewDBParameter("@SubnetMask", network.SubnetMask), db.NewDBParameter("@Ipv6Addresses", network.Ipv6Addresses), db.NewDBParameter("@DomainName", network.DomainName),
+                    db.NewDBParameter("@DnsAddresses", network.DnsAddresses), db.NewDBParameter("@Ipv4DhcpEnabled", network.Ipv4DhcpEnabled), db.NewDBParameter("@Ipv6DhcpEnabled", network.Ipv6DhcpEnabled),
+                    db.NewDBParameter("@IsConnected", network.IsConnected ?? false));
+            }
+
+            foreach (var snapshot in vm.Snapshots)
+            {
+                db.ExecuteNonQuery(conn, "INSERT INTO tblVmwareGuestSnapShots (GuestId, Name, CreateTime) VALUES (@GuestId, @Name, @CreateTime)",
+                    db.NewDBParameter("@GuestId", guestId), db.NewDBParameter("@Name", snapshot.Name), db.NewDBParameter("@CreateTime", snapshot.CreateTime));
+            }
+        }
+
+        foreach (DataRow row in db.ExecuteDataset(conn, "SELECT GuestID FROM tblVmwareGuest WHERE HostID = @HostID", db.NewDBParameter("@HostID", hostId)).Rows)
+        {
+            if (!kept.Contains(Convert.ToInt32(row["GuestID"])))
+                DeleteGuestRows(conn, Convert.ToInt32(row["GuestID"]), true);
+        }
+    }
+
+    /// <summary>A guest's adapters and snapshots, and the guest itself when it is gone.</summary>
+    private static void DeleteGuestRows(IDbConnection conn, int guestId, bool guest)
+    {
+        var db = DB.Instance;
+        db.ExecuteNonQuery(conn, "DELETE FROM tblVmwareGuestNetwork WHERE GuestId = @GuestId", db.NewDBParameter("@GuestId", guestId));
+        db.ExecuteNonQuery(conn, "DELETE FROM tblVmwareGuestSnapShots WHERE GuestId = @GuestId", db.NewDBParameter("@GuestId", guestId));
+        if (guest)
+            db.ExecuteNonQuery(conn, "DELETE FROM tblVmwareGuest WHERE GuestID = @GuestId", db.NewDBParameter("@GuestId", guestId));
     }
 
     /// <summary>The product info of a host (HostID) or of a vCenter (VcenterID), replacing the one stored before.</summary>
