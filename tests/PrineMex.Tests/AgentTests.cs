@@ -34,8 +34,9 @@ public class AgentTests
             $"INSERT INTO tblEchoAssets (LsAgentAssetID, LsAgentGroupID, AssetID, Created, Version) VALUES ('{Kept}', 'bbbbbbbb-0000-0000-0000-000000000000', NULL, '2026-01-01', '8.0'), " +
             $"('{Old}', 'aaaaaaaa-0000-0000-0000-000000000000', 8, '2025-05-05', '7.0')", async (http, log) =>
             {
-                var rows = await ServiceJobsTests.Eventually(() => Sql(Db, "SELECT LsAgentAssetID, LsAgentGroupID, AssetID, Version, DATE(Created) FROM tblEchoAssets ORDER BY LsAgentAssetID"), New, 40);
-                Assert.Equal($"{Kept}\tbbbbbbbb-0000-0000-0000-000000000000\t7\t9.0\t2026-01-01\n{New}\taaaaaaaa-0000-0000-0000-000000000000\t8\t9.1\t2025-05-05", rows);
+                // the two scans are taken in either order: wait for both
+                var expected = $"{Kept}\tbbbbbbbb-0000-0000-0000-000000000000\t7\t9.0\t2026-01-01\n{New}\taaaaaaaa-0000-0000-0000-000000000000\t8\t9.1\t2025-05-05";
+                Assert.Equal(expected, await ServiceJobsTests.Eventually(() => Sql(Db, "SELECT LsAgentAssetID, LsAgentGroupID, AssetID, Version, DATE(Created) FROM tblEchoAssets ORDER BY LsAgentAssetID"), expected, 40));
                 Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblEchoRelayConfig r JOIN tsysconfig c ON c.AssetState = r.RelayKey WHERE r.AgentKey IS NULL AND r.Enabled = 0"));
                 Assert.Equal("Default", Sql(Db, "SELECT Name FROM tblEchoGroups WHERE IsDefault = 1"));
                 // without a licence the API turns the agent away before its request is read
