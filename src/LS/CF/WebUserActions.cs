@@ -80,11 +80,11 @@ namespace LS.CF
 
         private static string LoginLayout(string name, string value)
         {
-            if (!LayoutFields.TryGetValue(name, out var number)) return Error("This layout setting does not exist.");
+            if (!LayoutFields.TryGetValue(name, out var number)) return Error(Tr.Do("This layout setting does not exist."));
             object stored = value;
             if (number)
             {
-                if (!int.TryParse(value, out var n)) return Error("This setting takes a number.");
+                if (!int.TryParse(value, out var n)) return Error(Tr.Do("This setting takes a number."));
                 stored = n;
             }
             DB.ExecuteNonQuery("UPDATE TsysCustomLayout SET " + name + " = @value", DB.NewDBParameter("@value", stored));

@@ -97,7 +97,7 @@ public partial class EsxiManager
                 db.ExecuteNonQuery(conn, "UPDATE tblVmwareGuest SET AssetID = " + asset + ", BootTime = @BootTime, GuestFullName = @GuestFullName, HostName = @HostName, DomainName = @DomainName, Fqdn = @Fqdn, " +
                     "Version = @Version, Ipv4Address = @Ipv4Address, ConfigName = @ConfigName, MemorySizeMb = @MemorySizeMb, NumCpu = @NumCpu, NumEthernetCards = @NumEthernetCards, NumVirtualDisks = @NumVirtualDisks, " +
                     "Uuid = @Uuid, InstanceUuid = @InstanceUuid, UnsharedStorage = @UnsharedStorage, IsRunning = @IsRunning, ToolsVersion = @ToolsVersion, ToolsStatus = @ToolsStatus, ToolsVersionStatus = @ToolsVersionStatus, " +
-                    "ToolsRunningStatus = @ToolsRunningStatus, MacAddress = @MacAddress, Lastchanged = GETDATE() WHERE GuestID = @GuestID AND HostID = @HostID AND InternalKey = @InternalKey", [.. values, db.NewDBParameter("@GuestID", guestId)]);
+                    "ToolsRunningStatus = @ToolsRunningStatus, MacAddress = @MacAddress, Lastchanged = GETDATE() WHERE GuestID = @GuestID", [.. values, db.NewDBParameter("@GuestID", guestId)]);
             }
 
             kept.Add(guestId);
