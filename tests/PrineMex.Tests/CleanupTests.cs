@@ -62,6 +62,22 @@ public class CleanupTests
         });
 
     [Fact]
+    public Task Removing_an_asset_not_seen_for_its_days_removes_its_rows_with_it() => RunService(Sql("mysql", "DROP DATABASE IF EXISTS miletra_cas_cleanup") + "miletra_cas_cleanup", 22102,
+        $"INSERT INTO tsysASServers (ServerName, Version, DELCOMP, DELCOMPDAYS) VALUES ('{ThisServer}', '1.0.0.0', 1, 30);" +
+        $"INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Scanserver, Lastseen) VALUES (1, 'old', 'old', '{ThisServer}', NOW() - INTERVAL 60 DAY), (2, 'new', 'new', '{ThisServer}', NOW());" +
+        "INSERT INTO tblAssetCustom (AssetID) VALUES (1), (2); INSERT INTO tblSoftware (AssetID, softID) VALUES (1, 1), (2, 1);" +
+        "INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (1, 'AA'), (2, 'BB'); INSERT INTO tblVmwareGuest (AssetID) VALUES (1), (2);" +
+        "INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID) VALUES (2, 1)", async (_, _) =>
+        {
+            const string db = "miletra_cas_cleanup";
+            Assert.Equal("Success", await ServiceJobsTests.Eventually(() => Sql(db, "SELECT RemoveMachinesNotSeenForLong FROM tsysCleanupConfiguration"), "Success"));
+            // the database's cascades: the removed asset's custom fields, software, MACs, VMware guests and relations go with it
+            Assert.Equal("2\t2\t2\t2\t2\t0", Sql(db, "SELECT (SELECT GROUP_CONCAT(AssetID) FROM tblAssets), (SELECT GROUP_CONCAT(AssetID) FROM tblAssetCustom), " +
+                "(SELECT GROUP_CONCAT(AssetID) FROM tblSoftware), (SELECT GROUP_CONCAT(AssetID) FROM tblAssetMacAddress), (SELECT GROUP_CONCAT(AssetID) FROM tblVmwareGuest), " +
+                "(SELECT COUNT(*) FROM tblAssetRelations)"));
+        });
+
+    [Fact]
     public Task Cleanup_removes_old_unlinked_recognition_data_and_the_version_notices_once_servers_agree() => RunService(Db + "_recognition", 19712,
         $"INSERT INTO tsysASServers (ServerName, Version) VALUES ('{ThisServer}', '1.0.0.0');" +
         "INSERT INTO tblAssets (AssetID, AssetName, Mac) VALUES (1, 'pc', 'AA');" +
