@@ -1181,8 +1181,10 @@ CREATE TABLE IF NOT EXISTS tblWinSAThist (Trackercode INT NOT NULL AUTO_INCREMEN
 -- are one asset's by its AssetID (relations by either end). Left out, as the code keeps them past the asset: the agents
 -- (tblEchoAssets, listed without their asset), SCCM rows (the cleanup's retain pass takes those without an asset), Entra ID
 -- devices and Azure resource groups a VM still names (the cleanup removes them itself or leaves them), the recognition data
--- (tblDeviceFingerPrint, tblIomtDevice: aged out by their own dates), tsysassetforest (the licence count); and the references
--- to other assets (tblAssets' host/pool/location ids, tblHyperVGuest.GuestAssetId, tblExchangeActiveSyncDevice.DeviceAssetID)
+-- (tblDeviceFingerPrint, tblIomtDevice: aged out by their own dates), tsysassetforest (the licence count), the vCenters and
+-- ESXi hosts (tblVmwareVcenters, tblVmwareInfo: the cleanup deletes each with the data centers, datastores … under it, which
+-- carry no AssetID; their row alone gone, a rescan of the server adds its data center again); and the references to other
+-- assets (tblAssets' host/pool/location ids, tblHyperVGuest.GuestAssetId, tblExchangeActiveSyncDevice.DeviceAssetID)
 DELIMITER $$
 CREATE TRIGGER IF NOT EXISTS tblAssets_delete AFTER DELETE ON tblAssets FOR EACH ROW
 BEGIN
@@ -1301,8 +1303,7 @@ BEGIN
   DELETE FROM tblUsers WHERE AssetID = OLD.AssetID; DELETE FROM tblUsershist WHERE AssetID = OLD.AssetID;
   DELETE FROM tblUsersInGroup WHERE AssetID = OLD.AssetID; DELETE FROM tblUsersInGrouphist WHERE AssetID = OLD.AssetID;
   DELETE FROM tblVideoController WHERE AssetID = OLD.AssetID; DELETE FROM tblVideoControllerhist WHERE AssetID = OLD.AssetID;
-  DELETE FROM tblVmwareGuest WHERE AssetID = OLD.AssetID; DELETE FROM tblVmwareInfo WHERE AssetID = OLD.AssetID;
-  DELETE FROM tblVmwareVcenters WHERE AssetID = OLD.AssetID; DELETE FROM tblVolume WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblVmwareGuest WHERE AssetID = OLD.AssetID; DELETE FROM tblVolume WHERE AssetID = OLD.AssetID;
   DELETE FROM tblVolumehist WHERE AssetID = OLD.AssetID; DELETE FROM tblVproAMT WHERE AssetID = OLD.AssetID;
   DELETE FROM tblWarranty WHERE AssetId = OLD.AssetID; DELETE FROM tblWindowsClusterNode WHERE AssetId = OLD.AssetID;
   DELETE FROM tblWinSAT WHERE AssetID = OLD.AssetID; DELETE FROM tblWinSAThist WHERE AssetID = OLD.AssetID;
