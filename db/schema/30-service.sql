@@ -1175,3 +1175,140 @@ CREATE TABLE IF NOT EXISTS tblUSBDeviceshist (Trackercode INT NOT NULL AUTO_INCR
 CREATE TABLE IF NOT EXISTS tblVideoControllerhist (Trackercode INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Caption VARCHAR(300) NULL, AdapterRAM BIGINT NULL, DriverVersion VARCHAR(100) NULL, AdapterCompatibility VARCHAR(300) NULL, VideoModeDescription VARCHAR(300) NULL, Action INT NOT NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
 CREATE TABLE IF NOT EXISTS tblVolumehist (Trackercode INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Automount TINYINT(1) NULL, BlockSize BIGINT NULL, Capacity BIGINT NULL, Compressed TINYINT(1) NULL, DeviceID VARCHAR(300) NULL, DirtyBitSet TINYINT(1) NULL, DriveLetter VARCHAR(10) NULL, DriveType INT NULL, ErrorCleared TINYINT(1) NULL, ErrorDescription VARCHAR(300) NULL, ErrorMethodology VARCHAR(300) NULL, FileSystem VARCHAR(50) NULL, FreeSpace BIGINT NULL, IndexingEnabled TINYINT(1) NULL, Label VARCHAR(300) NULL, Name VARCHAR(500) NULL, PageFilePresent TINYINT(1) NULL, SupportsDiskQuotas TINYINT(1) NULL, SupportsFileBasedCompression TINYINT(1) NULL, Action INT NOT NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
 CREATE TABLE IF NOT EXISTS tblWinSAThist (Trackercode INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, CPUScore DECIMAL(3,1) NULL, D3DScore DECIMAL(3,1) NULL, DiskScore DECIMAL(3,1) NULL, GraphicsScore DECIMAL(3,1) NULL, MemoryScore DECIMAL(3,1) NULL, TimeTaken VARCHAR(100) NULL, WinSATAssessmentState INT NULL, WinSPRLevel DECIMAL(3,1) NULL, Action INT NOT NULL, Lastchanged DATETIME NULL DEFAULT CURRENT_TIMESTAMP, KEY (AssetID));
+
+-- the database's cascades from tblAssets (the product's SQL Server deletes an asset's child rows with it; the deletes of the
+-- asset, CleanupService.DeleteAssetList and the scan's merges, name only the rows they treat first): every table whose rows
+-- are one asset's by its AssetID (relations by either end). Left out, as the code keeps them past the asset: the agents
+-- (tblEchoAssets, listed without their asset), SCCM rows (the cleanup's retain pass takes those without an asset), Entra ID
+-- devices and Azure resource groups a VM still names (the cleanup removes them itself or leaves them), the recognition data
+-- (tblDeviceFingerPrint, tblIomtDevice: aged out by their own dates), tsysassetforest (the licence count), the vCenters and
+-- ESXi hosts (tblVmwareVcenters, tblVmwareInfo: the cleanup deletes each with the data centers, datastores … under it, which
+-- carry no AssetID; their row alone gone, a rescan of the server adds its data center again); and the references to other
+-- assets (tblAssets' host/pool/location ids, tblHyperVGuest.GuestAssetId, tblExchangeActiveSyncDevice.DeviceAssetID)
+DELIMITER $$
+CREATE TRIGGER IF NOT EXISTS tblAssets_delete AFTER DELETE ON tblAssets FOR EACH ROW
+BEGIN
+  DELETE FROM htblticketasset WHERE assetid = OLD.AssetID; DELETE FROM tblADComputers WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblAirWatchDevice WHERE AssetId = OLD.AssetID; DELETE FROM tblAixVitalProductData WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblAntivirus WHERE AssetID = OLD.AssetID; DELETE FROM tblAntivirushist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblAssetChangeLog WHERE AssetId = OLD.AssetID; DELETE FROM tblAssetComments WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblAssetCustom WHERE AssetID = OLD.AssetID; DELETE FROM tblAssetDocs WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblAssetGroupLink WHERE AssetID = OLD.AssetID; DELETE FROM tblAssetMacAddress WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblAssetRelations WHERE ChildAssetID = OLD.AssetID OR ParentAssetID = OLD.AssetID;
+  DELETE FROM tblAssetUserRelations WHERE AssetID = OLD.AssetID; DELETE FROM tblAutorun WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblAutorunhist WHERE AssetID = OLD.AssetID; DELETE FROM tblAWSContainer WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblAWSInstance WHERE AssetId = OLD.AssetID; DELETE FROM tblAzureVirtualMachine WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblBaseboard WHERE AssetID = OLD.AssetID; DELETE FROM tblBaseBoardhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblBattery WHERE AssetID = OLD.AssetID; DELETE FROM tblBatteryhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblBIOS WHERE AssetID = OLD.AssetID; DELETE FROM tblBIOShist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblBitLockerRecoveryKeys WHERE AssetID = OLD.AssetID; DELETE FROM tblBootConfiguration WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblBootConfigurationhist WHERE AssetID = OLD.AssetID; DELETE FROM tblbus WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblBushist WHERE AssetID = OLD.AssetID; DELETE FROM tblCDROMdrive WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblCDROMDrivehist WHERE AssetID = OLD.AssetID; DELETE FROM tblCertificate WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblChromeOs WHERE AssetID = OLD.AssetID; DELETE FROM tblCitrixGuest WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblCitrixHost WHERE AssetId = OLD.AssetID; DELETE FROM tblCitrixPool WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblCodecFile WHERE AssetID = OLD.AssetID; DELETE FROM tblCodecFilehist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblCOMApplication WHERE AssetID = OLD.AssetID; DELETE FROM tblCOMApplicationhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblComponentCategory WHERE AssetID = OLD.AssetID; DELETE FROM tblComponentCategoryhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblComputersystem WHERE AssetID = OLD.AssetID; DELETE FROM tblComputersystemhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblComputerSystemProduct WHERE AssetID = OLD.AssetID; DELETE FROM tblComputerSystemProducthist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblCPlogoninfo WHERE AssetID = OLD.AssetID; DELETE FROM tblCustDevPrinter WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblDCOMapplication WHERE AssetID = OLD.AssetID; DELETE FROM tblDCOMApplicationhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblDesktop WHERE AssetID = OLD.AssetID; DELETE FROM tblDesktophist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblDesktopMonitor WHERE AssetID = OLD.AssetID; DELETE FROM tblDesktopMonitorhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblDiskdrives WHERE AssetID = OLD.AssetID; DELETE FROM tblDiskdriveshist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblDiskPartition WHERE AssetID = OLD.AssetID; DELETE FROM tblDiskPartitionhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblDisplayConfiguration WHERE AssetID = OLD.AssetID; DELETE FROM tblDisplayConfigurationhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblDisplayControllerConfiguration WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblDisplayControllerConfigurationhist WHERE AssetID = OLD.AssetID; DELETE FROM tblDotNet WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblEncryptableVolume WHERE AssetID = OLD.AssetID; DELETE FROM tblEncryptableVolumehist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblEnvironment WHERE AssetID = OLD.AssetID; DELETE FROM tblEnvironmenthist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblerrors WHERE AssetID = OLD.AssetID; DELETE FROM tblExchangeActiveSyncDevice WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblExchangeMailbox WHERE AssetID = OLD.AssetID; DELETE FROM tblExchangeServer WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblFeature WHERE AssetID = OLD.AssetID; DELETE FROM tblFeaturehist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblFileVersions WHERE AssetID = OLD.AssetID; DELETE FROM tblFileVersionshist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblFirewallRule WHERE AssetID = OLD.AssetID; DELETE FROM tblFloppy WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblFloppyhist WHERE AssetID = OLD.AssetID; DELETE FROM tblGroups WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblGroupsHist WHERE AssetID = OLD.AssetID; DELETE FROM tblHyperVGuest WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblIDEController WHERE AssetID = OLD.AssetID; DELETE FROM tblIDEControllerhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblIEActiveX WHERE AssetID = OLD.AssetID; DELETE FROM tblIEActiveXhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblIEBars WHERE AssetID = OLD.AssetID; DELETE FROM tblIEBarshist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblIEBHO WHERE AssetID = OLD.AssetID; DELETE FROM tblIEBHOhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblIEExtensions WHERE AssetID = OLD.AssetID; DELETE FROM tblIEExtensionshist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblIndirectScan WHERE AssetId = OLD.AssetID; DELETE FROM tblInfraredDevice WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblInfraredDevicehist WHERE AssetID = OLD.AssetID; DELETE FROM tblIntuneDevice WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblIomtScannedBy WHERE AssetId = OLD.AssetID; DELETE FROM tblITScannedBy WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblKeyboard WHERE AssetID = OLD.AssetID; DELETE FROM tblKeyboardhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblLinuxBaseBoard WHERE AssetID = OLD.AssetID; DELETE FROM tblLinuxBios WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblLinuxEnclosure WHERE AssetID = OLD.AssetID; DELETE FROM tblLinuxGraphicsCards WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblLinuxHardDisks WHERE AssetID = OLD.AssetID; DELETE FROM tblLinuxMemoryController WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblLinuxMemoryDevices WHERE AssetID = OLD.AssetID; DELETE FROM tblLinuxMemoryModules WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblLinuxNetworkDetection WHERE AssetID = OLD.AssetID; DELETE FROM tblLinuxOpticalDrives WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblLinuxPciCards WHERE AssetID = OLD.AssetID; DELETE FROM tblLinuxProcessors WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblLinuxSoftware WHERE AssetID = OLD.AssetID; DELETE FROM tblLinuxSoundCards WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblLinuxSystem WHERE AssetID = OLD.AssetID; DELETE FROM tblLinuxUser WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblLinuxVolumes WHERE AssetID = OLD.AssetID; DELETE FROM tblMacApplications WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblMacDiscBurning WHERE AssetID = OLD.AssetID; DELETE FROM tblMacDisplays WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblMacFirewall WHERE AssetId = OLD.AssetID; DELETE FROM tblMacFireWires WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblMacHwOverview WHERE AssetID = OLD.AssetID; DELETE FROM tblMacMemory WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblMacModems WHERE AssetID = OLD.AssetID; DELETE FROM tblMacNetwork WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblMacNetworkVolumes WHERE AssetID = OLD.AssetID; DELETE FROM tblMacOSInfo WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblMacPartitions WHERE AssetID = OLD.AssetID; DELETE FROM tblMacUserLogon WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblmappeddrives WHERE AssetID = OLD.AssetID; DELETE FROM tblmappeddriveshist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblMonitor WHERE AssetID = OLD.AssetID; DELETE FROM tblmonitorhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblNetwork WHERE AssetID = OLD.AssetID; DELETE FROM tblNetworkAdapter WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblNetworkAdapterhist WHERE AssetID = OLD.AssetID; DELETE FROM tblNetworkClient WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblNetworkClienthist WHERE AssetID = OLD.AssetID; DELETE FROM tblNetworkhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblNtlog WHERE AssetID = OLD.AssetID; DELETE FROM tblOIDData WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblOnBoardDevice WHERE AssetID = OLD.AssetID; DELETE FROM tblOnBoardDevicehist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblOperatingsystem WHERE AssetID = OLD.AssetID; DELETE FROM tblOperatingsystemhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblOSRecoveryConfiguration WHERE AssetID = OLD.AssetID; DELETE FROM tblOSRecoveryConfigurationhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblOTModule WHERE AssetId = OLD.AssetID; DELETE FROM tblOTScannedBy WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblPageFile WHERE AssetID = OLD.AssetID; DELETE FROM tblPageFilehist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblParallelPort WHERE AssetID = OLD.AssetID; DELETE FROM tblParallelPorthist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPCMCIAController WHERE AssetID = OLD.AssetID; DELETE FROM tblPCMCIAControllerhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPerformanceCountersScan WHERE AssetId = OLD.AssetID; DELETE FROM tblPhysicalMemory WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPhysicalMemoryArray WHERE AssetID = OLD.AssetID; DELETE FROM tblPhysicalMemoryArrayhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPhysicalMemoryhist WHERE AssetID = OLD.AssetID; DELETE FROM tblPnpSignedDriver WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPointingDevice WHERE AssetID = OLD.AssetID; DELETE FROM tblPointingDevicehist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPortableBattery WHERE AssetID = OLD.AssetID; DELETE FROM tblPortableBatteryhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPortConnector WHERE AssetID = OLD.AssetID; DELETE FROM tblPortConnectorhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPOTSModem WHERE AssetID = OLD.AssetID; DELETE FROM tblPOTSModemhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPrinterDriver WHERE AssetID = OLD.AssetID; DELETE FROM tblPrinterDriverDevice WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblPrinters WHERE AssetID = OLD.AssetID; DELETE FROM tblPrintershist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblProcesses WHERE AssetID = OLD.AssetID; DELETE FROM tblProcesseshist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblProcessor WHERE AssetID = OLD.AssetID; DELETE FROM tblPROCESSORhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblProxy WHERE AssetID = OLD.AssetID; DELETE FROM tblProxyhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblQuickFixEngineering WHERE AssetID = OLD.AssetID; DELETE FROM tblQuickFixEngineeringhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblRegistry WHERE AssetID = OLD.AssetID; DELETE FROM tblRegistryhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblReliabilityRecord WHERE AssetId = OLD.AssetID; DELETE FROM tblScanHistory WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblSccmServer WHERE AssetId = OLD.AssetID; DELETE FROM tblSCSIController WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblScsicontrollerhist WHERE AssetID = OLD.AssetID; DELETE FROM tblSerialnumber WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSerialnumberhist WHERE AssetID = OLD.AssetID; DELETE FROM tblSerialPort WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSerialPorthist WHERE AssetID = OLD.AssetID; DELETE FROM tblServices WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblServiceshist WHERE AssetID = OLD.AssetID; DELETE FROM tblShares WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSharesHist WHERE AssetID = OLD.AssetID; DELETE FROM tblSNMPArp WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSNMPAssetMac WHERE AssetID = OLD.AssetID; DELETE FROM tblSNMPCiscoAP WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSNMPCiscoWirelessClient WHERE AssetID = OLD.AssetID; DELETE FROM tblSNMPInfo WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSoftware WHERE AssetID = OLD.AssetID; DELETE FROM tblSoftwareHist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSoundDevice WHERE AssetID = OLD.AssetID; DELETE FROM tblSoundDevicehist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSqlServers WHERE AssetID = OLD.AssetID; DELETE FROM tblSystemDriver WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSystemDriverPnpEntity WHERE AssetID = OLD.AssetID; DELETE FROM tblSystemEnclosure WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblSystemEnclosurehist WHERE AssetID = OLD.AssetID; DELETE FROM tblTapeDrive WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblTapeDrivehist WHERE AssetID = OLD.AssetID; DELETE FROM tblTpm WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblTpmhist WHERE AssetID = OLD.AssetID; DELETE FROM tblUps WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblUptime WHERE AssetId = OLD.AssetID; DELETE FROM tblUptimehist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblUSBController WHERE AssetID = OLD.AssetID; DELETE FROM tblUSBControllerhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblUSBDevices WHERE AssetID = OLD.AssetID; DELETE FROM tblUSBDeviceshist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblUsers WHERE AssetID = OLD.AssetID; DELETE FROM tblUsershist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblUsersInGroup WHERE AssetID = OLD.AssetID; DELETE FROM tblUsersInGrouphist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblVideoController WHERE AssetID = OLD.AssetID; DELETE FROM tblVideoControllerhist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblVmwareGuest WHERE AssetID = OLD.AssetID; DELETE FROM tblVolume WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblVolumehist WHERE AssetID = OLD.AssetID; DELETE FROM tblVproAMT WHERE AssetID = OLD.AssetID;
+  DELETE FROM tblWarranty WHERE AssetId = OLD.AssetID; DELETE FROM tblWindowsClusterNode WHERE AssetId = OLD.AssetID;
+  DELETE FROM tblWinSAT WHERE AssetID = OLD.AssetID; DELETE FROM tblWinSAThist WHERE AssetID = OLD.AssetID;
+  DELETE FROM tsysLastscan WHERE AssetID = OLD.AssetID; DELETE FROM tsysPackageLogs WHERE AssetID = OLD.AssetID;
+  DELETE FROM tsysPackageScheduleAssets WHERE AssetID = OLD.AssetID; DELETE FROM tsysPerformanceCounterTargetAssets WHERE AssetID = OLD.AssetID;
+  DELETE FROM tsysRecognitionQueue WHERE AssetID = OLD.AssetID; DELETE FROM TsysWarrantyQueue WHERE AssetId = OLD.AssetID;
+END$$
+DELIMITER ;
