@@ -63,26 +63,55 @@ public class VmwareScanTests
         ["guest"] = ("GuestInfo", $"<guestFullName>Ubuntu Linux (64-bit)</guestFullName><net><network>VM Network</network><macAddress>{mac}</macAddress><connected>true</connected></net>"),
     });
 
-    /// <summary>The stand-in vCenter with one data center holding one host (running these machines), its CA trusted for the run.</summary>
-    private static async Task WithVCenter(Func<VCenterStub, Task> test, params VimObject[] vms)
+    /// <summary>A datastore: 165 keeps its summary's name, URL and sizes as its single disk entry.</summary>
+    private static VimObject Datastore(string id) => new("Datastore", id, new Dictionary<string, (string, string)>
     {
+        ["summary"] = ("DatastoreSummary", $"<datastore type=\"Datastore\">{id}</datastore><name>{id}-lun</name><url>ds:///vmfs/volumes/{id}/</url><capacity>1024</capacity><freeSpace>512</freeSpace><accessible>true</accessible><type>VMFS</type>"),
+    });
+
+    /// <summary>A datastore cluster of datastore-1, and an ESXi cluster holding host-10.</summary>
+    private static readonly VimObject[] Clusters =
+    [
+        new("StoragePod", "group-p1", new Dictionary<string, (string, string)>
+        {
+            ["name"] = ("xsd:string", "DSC-Lab"), ["summary"] = ("StoragePodSummary", "<capacity>1024</capacity><freeSpace>512</freeSpace>"), ["childEntity"] = Refs("Datastore", "datastore-1"),
+        }),
+        new("ClusterComputeResource", "domain-c8", new Dictionary<string, (string, string)>
+        {
+            ["name"] = ("xsd:string", "Cluster-Lab"), ["summary"] = ("ClusterComputeResourceSummary", "<numHosts>1</numHosts><overallStatus>green</overallStatus>"), ["host"] = Refs("HostSystem", "host-10"),
+        }),
+        new("HostSystem", "host-10", new Dictionary<string, (string, string)>
+        {
+            ["summary"] = ("HostListSummary", "<host type=\"HostSystem\">host-10</host>"), ["parent"] = ("ManagedObjectReference", "ClusterComputeResource:domain-c8"),
+        }),
+    ];
+
+    /// <summary>The stand-in vCenter with one data center holding one host (running these machines and seeing these datastores) and
+    /// these clusters, its CA trusted for the run.</summary>
+    private static async Task WithVCenter(Func<VCenterStub, Task> test, params VimObject[] objects)
+    {
+        string[] Ids(string type) => [.. objects.Where(o => o.Type == type).Select(o => o.Id)];
         var (ca, certificate) = LocalCa.Create(IPAddress.Loopback);
         using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser)) { store.Open(OpenFlags.ReadWrite); store.Add(ca); }
         var server = new VCenterStub(IPAddress.Loopback, certificate, "administrator@vsphere.local", "s3cret",
             "<name>VMware vCenter Server</name><fullName>VMware vCenter Server 8.0.2</fullName><vendor>VMware, Inc.</vendor><apiType>VirtualCenter</apiType><apiVersion>8.0.2.0</apiVersion><build>22385739</build>",
             [
                 new("Folder", "group-d1", new Dictionary<string, (string, string)> { ["name"] = ("xsd:string", "Datacenters"), ["childEntity"] = Refs("Datacenter", "datacenter-1") }),
-                new("Datacenter", "datacenter-1", new Dictionary<string, (string, string)> { ["name"] = ("xsd:string", "DC-Lab"), ["hostFolder"] = ("ManagedObjectReference", "Folder:group-h4") }),
+                new("Datacenter", "datacenter-1", new Dictionary<string, (string, string)>
+                {
+                    ["name"] = ("xsd:string", "DC-Lab"), ["hostFolder"] = ("ManagedObjectReference", "Folder:group-h4"), ["datastore"] = Refs("Datastore", Ids("Datastore")),
+                }),
                 new("Folder", "group-h4", new Dictionary<string, (string, string)>
                 {
-                    ["name"] = ("xsd:string", "host"), ["parent"] = ("ManagedObjectReference", "Datacenter:datacenter-1"), ["childEntity"] = Refs("ComputeResource", "domain-s7")
+                    ["name"] = ("xsd:string", "host"), ["parent"] = ("ManagedObjectReference", "Datacenter:datacenter-1"), ["childEntity"] = ("ArrayOfManagedObjectReference", Refs("ComputeResource", "domain-s7").Item2 + Refs("ClusterComputeResource", Ids("ClusterComputeResource")).Item2)
                 }),
                 new("HostSystem", "host-9", new Dictionary<string, (string, string)>
                 {
                     ["summary"] = ("HostListSummary", "<host type=\"HostSystem\">host-9</host><config><name>esx01.lab.local</name></config>"),
-                    ["parent"] = ("ManagedObjectReference", "ComputeResource:domain-s7"), ["vm"] = Refs("VirtualMachine", [.. vms.Select(vm => vm.Id)]),
+                    ["parent"] = ("ManagedObjectReference", "ComputeResource:domain-s7"), ["vm"] = Refs("VirtualMachine", Ids("VirtualMachine")),
+                    ["datastore"] = Refs("Datastore", Ids("Datastore")),
                 }),
-                .. vms,
+                .. objects,
             ],
             new Dictionary<string, string> { ["VirtualCenter.FQDN"] = "vc01.lab.local." });
         try
@@ -142,19 +171,19 @@ public class VmwareScanTests
             Assert.Equal("60", asset.AssetID);
             Assert.Equal("60\tvc01.lab.local", Sql(Db, "SELECT AssetID, FullHostName FROM tblVmwareVcenters"));
             Assert.Equal("VMware vCenter Server 8.0.2\t8.0.2.0", Sql(Db, "SELECT p.FullName, p.ApiVersion FROM tblVmwareProductInfo p JOIN tblVmwareVcenters v ON v.VcenterID = p.VcenterID"));
-            Assert.Equal("datacenter-1\tDC-Lab\thost-9", Sql(Db, "SELECT d.InternalKey, d.Name, h.InternalKey FROM tblVmwareDatacenters d JOIN tblVmwareInfo h ON h.DatacenterID = d.DatacenterID"));
+            Assert.Equal("datacenter-1\tDC-Lab\thost-9", Sql(Db, "SELECT d.InternalKey, d.Name, h.InternalKey FROM tblVmwareDatacenters d JOIN tblVmwareInfo h ON h.DatacenterID = d.DatacenterID AND h.EsxiClusterID IS NULL"));
             Assert.Equal("", Sql(Db, $"SELECT Errortext FROM tblerrors WHERE AssetID = {asset.AssetID}"));
             Assert.Equal("Logout", server.Calls.Last());
         });
     }
 
     [Fact]
-    public async Task A_vcenter_scan_saves_its_hosts_virtual_machines_with_their_adapters_and_a_rescan_removes_a_machine_gone()
+    public async Task A_vcenter_scan_saves_its_hosts_virtual_machines_datastores_and_clusters_and_a_rescan_removes_those_gone()
     {
         Assert.NotNull(Wiring);
         Sql(Db, "DELETE FROM tblAssets WHERE AssetID IN (60, 61); INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, AssetType) VALUES (60, 'vc01-asset', 'vmware', '127.0.0.1', 6), (61, 'web01', 'web01', '10.0.0.5', -1);" +
                 "DELETE FROM tblAssetMacAddress WHERE AssetID = 61; INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (61, '00:50:56:AA:00:01')");
-        async Task Scan(params VimObject[] vms) => await WithVCenter(_ =>
+        async Task Scan(params VimObject[] objects) => await WithVCenter(_ =>
         {
             var asset = Server((2, "s3cret"));
             ScanVMware(asset);
@@ -163,17 +192,27 @@ public class VmwareScanTests
             IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
                 new Dictionary<AssetField, AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
             return Task.CompletedTask;
-        }, vms);
+        }, objects);
 
-        await Scan(Vm("vm-1", "00:50:56:aa:00:01"), Vm("vm-2", "00:50:56:aa:00:02"));
+        await Scan([Vm("vm-1", "00:50:56:aa:00:01"), Vm("vm-2", "00:50:56:aa:00:02"), Datastore("datastore-1"), Datastore("datastore-2"), .. Clusters]);
         // the guest whose MAC an asset holds is under that asset
         Assert.Equal("vm-1\t61\tUbuntu Linux (64-bit)\t2048\tpoweredOn\t00:50:56:AA:00:01\nvm-2\tNULL\tUbuntu Linux (64-bit)\t2048\tpoweredOn\t00:50:56:AA:00:02",
             Sql(Db, "SELECT g.ConfigName, g.AssetID, g.GuestFullName, g.MemorySizeMb, g.IsRunning, g.MacAddress FROM tblVmwareGuest g JOIN tblVmwareInfo h ON h.VmwareID = g.HostID WHERE h.InternalKey = 'host-9' ORDER BY g.InternalKey"));
         Assert.Equal("vm-2\tVM Network\t00:50:56:AA:00:02\t1", Sql(Db, "SELECT g.InternalKey, n.Name, n.Mac, n.IsConnected FROM tblVmwareGuestNetwork n JOIN tblVmwareGuest g ON g.GuestID = n.GuestId WHERE g.InternalKey = 'vm-2'"));
 
-        await Scan(Vm("vm-1", "00:50:56:aa:00:01"));
+        // the data center's and the host's datastores, in their datastore cluster (its summary is the row's name, URL and sizes)
+        const string datastores = "SELECT d.InternalKey, d.Name, d.Url, d.TotalSpace, d.FreeSpace, d.Type, IFNULL(h.InternalKey, 'datacenter'), c.Name FROM tblVmwareDatastores d " +
+                                  "LEFT JOIN tblVmwareInfo h ON h.VmwareID = d.HostID LEFT JOIN tblVmwareDatastoreClusters c ON c.DatastoreClusterID = d.DatastoreClusterID ORDER BY d.InternalKey, d.HostID";
+        Assert.Equal("datastore-1\tdatastore-1-lun\tds:///vmfs/volumes/datastore-1/\t1024\t512\tVMFS\tdatacenter\tDSC-Lab\ndatastore-1\tdatastore-1-lun\tds:///vmfs/volumes/datastore-1/\t1024\t512\tVMFS\thost-9\tDSC-Lab\n" +
+                     "datastore-2\tdatastore-2-lun\tds:///vmfs/volumes/datastore-2/\t1024\t512\tVMFS\tdatacenter\tNULL\ndatastore-2\tdatastore-2-lun\tds:///vmfs/volumes/datastore-2/\t1024\t512\tVMFS\thost-9\tNULL", Sql(Db, datastores));
+        Assert.Equal("Cluster-Lab\t1\tgreen\thost-10", Sql(Db, "SELECT c.Name, c.NumHosts, c.OverallStatus, h.InternalKey FROM tblVmwareEsxiClusters c JOIN tblVmwareInfo h ON h.EsxiClusterID = c.Id"));
+
+        // a rescan without vm-2, datastore-2 and the datastore cluster removes them
+        await Scan([Vm("vm-1", "00:50:56:aa:00:01"), Datastore("datastore-1"), .. Clusters[1..]]);
         Assert.Equal("vm-1", Sql(Db, "SELECT InternalKey FROM tblVmwareGuest"));
         Assert.Equal("00:50:56:AA:00:01", Sql(Db, "SELECT Mac FROM tblVmwareGuestNetwork"));
+        Assert.Equal("datastore-1\tNULL\ndatastore-1\tNULL", Sql(Db, "SELECT InternalKey, DatastoreClusterID FROM tblVmwareDatastores"));
+        Assert.Equal("", Sql(Db, "SELECT Name FROM tblVmwareDatastoreClusters"));
     }
 
     [Fact]

@@ -1,7 +1,7 @@
 // [SVC-4] The IP scan's ESXi save (IpScanner.SaveEsxiInfo): the host 165's EsxiClient returned, stored under its asset in
 // tblVmwareInfo with its product info (tblVmwareProductInfo), its network devices (tblVmwareNetwork) and its virtual machines
-// (tblVmwareGuest, tblVmwareGuestNetwork, tblVmwareGuestSnapShots); the vCenter save
-// stores the hosts of its data centers the same way.
+// (tblVmwareGuest, tblVmwareGuestNetwork, tblVmwareGuestSnapShots) and its datastores (tblVmwareDatastores); the vCenter save
+// stores the hosts of its data centers and ESXi clusters the same way.
 using System.Data;
 using Miletra.EF.Toolkit;
 using PrineMex.DL.Infrastructure;
@@ -14,14 +14,14 @@ public partial class EsxiManager
     public int SaveOrUpdateData(object esxi, IDbContext dbContext)
     {
         var host = (Esxi)esxi;
-        return SaveHost(Connection(dbContext), host, host.AssetId, null);
+        return SaveHost(Connection(dbContext), host, host.AssetId, null, null);
     }
 
     internal static IDbConnection Connection(IDbContext dbContext) =>
         Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((PrineMex.DL.DatabaseContext)dbContext).Database);
 
-    /// <summary>One host's row, keyed by its asset or, for a vCenter's host, by its data center and internal key.</summary>
-    internal static int SaveHost(IDbConnection conn, Esxi host, int? assetId, int? datacenterId)
+    /// <summary>One host's row, keyed by its asset or, for a vCenter's host, by its data center and internal key (with its ESXi cluster, if any).</summary>
+    internal static int SaveHost(IDbConnection conn, Esxi host, int? assetId, int? datacenterId, int? esxiClusterId)
     {
         var db = DB.Instance;
         var id = Convert.ToInt32(assetId != null
@@ -30,7 +30,7 @@ public partial class EsxiManager
                 db.NewDBParameter("@DatacenterID", datacenterId), db.NewDBParameter("@InternalKey", host.InternalKey)));
         IDbDataParameter[] values =
         [
-            db.NewDBParameter("@AssetID", assetId), db.NewDBParameter("@DatacenterID", datacenterId), db.NewDBParameter("@InternalKey", host.InternalKey),
+            db.NewDBParameter("@AssetID", assetId), db.NewDBParameter("@DatacenterID", datacenterId), db.NewDBParameter("@EsxiClusterID", esxiClusterId), db.NewDBParameter("@InternalKey", host.InternalKey),
             db.NewDBParameter("@Hostname", host.Hostname), db.NewDBParameter("@FullHostName", host.FullHostName), db.NewDBParameter("@Version", host.Version),
             db.NewDBParameter("@Vendor", host.Vendor), db.NewDBParameter("@Model", host.Model), db.NewDBParameter("@Serial", host.Serial),
             db.NewDBParameter("@Uuid", host.Uuid), db.NewDBParameter("@IpAddress", host.IpAddress), db.NewDBParameter("@CpuModel", host.CpuModel),
@@ -39,12 +39,12 @@ public partial class EsxiManager
         ];
         if (id == 0)
         {
-            db.ExecuteInsert(conn, "INSERT INTO tblVmwareInfo (AssetID, DatacenterID, InternalKey, Hostname, FullHostName, Version, Vendor, Model, Serial, Uuid, IpAddress, CpuModel, NumCpuCores, MemorySize, BiosVersion, ConnectionState, PowerState, UpTime, Lastchanged) " +
-                "VALUES (@AssetID, @DatacenterID, @InternalKey, @Hostname, @FullHostName, @Version, @Vendor, @Model, @Serial, @Uuid, @IpAddress, @CpuModel, @NumCpuCores, @MemorySize, @BiosVersion, @ConnectionState, @PowerState, @UpTime, GETDATE())", ref id, values);
+            db.ExecuteInsert(conn, "INSERT INTO tblVmwareInfo (AssetID, DatacenterID, EsxiClusterID, InternalKey, Hostname, FullHostName, Version, Vendor, Model, Serial, Uuid, IpAddress, CpuModel, NumCpuCores, MemorySize, BiosVersion, ConnectionState, PowerState, UpTime, Lastchanged) " +
+                "VALUES (@AssetID, @DatacenterID, @EsxiClusterID, @InternalKey, @Hostname, @FullHostName, @Version, @Vendor, @Model, @Serial, @Uuid, @IpAddress, @CpuModel, @NumCpuCores, @MemorySize, @BiosVersion, @ConnectionState, @PowerState, @UpTime, GETDATE())", ref id, values);
         }
         else
         {
-            db.ExecuteNonQuery(conn, "UPDATE tblVmwareInfo SET AssetID = @AssetID, DatacenterID = @DatacenterID, InternalKey = @InternalKey, Hostname = @Hostname, FullHostName = @FullHostName, Version = @Version, Vendor = @Vendor, " +
+            db.ExecuteNonQuery(conn, "UPDATE tblVmwareInfo SET AssetID = @AssetID, DatacenterID = @DatacenterID, EsxiClusterID = @EsxiClusterID, InternalKey = @InternalKey, Hostname = @Hostname, FullHostName = @FullHostName, Version = @Version, Vendor = @Vendor, " +
                 "Model = @Model, Serial = @Serial, Uuid = @Uuid, IpAddress = @IpAddress, CpuModel = @CpuModel, NumCpuCores = @NumCpuCores, MemorySize = @MemorySize, BiosVersion = @BiosVersion, " +
                 "ConnectionState = @ConnectionState, PowerState = @PowerState, UpTime = @UpTime, Lastchanged = GETDATE() WHERE VmwareID = @VmwareID", [.. values, db.NewDBParameter("@VmwareID", id)]);
         }
@@ -60,7 +60,56 @@ public partial class EsxiManager
         }
 
         SaveGuests(conn, host, id);
+        SaveDatastores(conn, host.Datastores, id, datacenterId);
         return id;
+    }
+
+    /// <summary>The datastores a host (hostId) or a data center (hostId null) sees, one row each by its internal key within that owner
+    /// (updated by later scans, removed when the owner no longer has them); the summary's single disk entry gives name, URL and sizes.</summary>
+    internal static void SaveDatastores(IDbConnection conn, List<Miletra.VCenterScanning.Domain.Datastore> datastores, int? hostId, int? datacenterId)
+    {
+        var db = DB.Instance;
+        var owner = hostId != null ? "HostID = @HostID" : "HostID IS NULL AND DatacenterID = @DatacenterID";
+        var kept = new List<int>();
+        foreach (var datastore in datastores)
+        {
+            var disk = datastore.Disks.FirstOrDefault() ?? new Miletra.VCenterScanning.Domain.VmwareDisk();
+            IDbDataParameter[] values =
+            [
+                db.NewDBParameter("@HostID", hostId), db.NewDBParameter("@DatacenterID", datacenterId), db.NewDBParameter("@DatastoreClusterID", datastore.DatastoreClusterId),
+                db.NewDBParameter("@InternalKey", datastore.InternalKey), db.NewDBParameter("@Name", disk.Name), db.NewDBParameter("@Url", disk.Url),
+                db.NewDBParameter("@Type", datastore.Type), db.NewDBParameter("@TotalSpace", disk.TotalSpace), db.NewDBParameter("@FreeSpace", disk.FreeSpace),
+                db.NewDBParameter("@Uncommitted", datastore.Uncommitted), db.NewDBParameter("@Accessible", datastore.Accessible ?? false),
+                db.NewDBParameter("@MultipleHostAccess", datastore.MultipleHostAccess), db.NewDBParameter("@MaintenanceMode", datastore.MaintenanceMode),
+                db.NewDBParameter("@MaxFileSize", datastore.MaxFileSize), db.NewDBParameter("@MaxMemoryFileSize", datastore.MaxMemoryFileSize),
+                db.NewDBParameter("@MaxPhysicalRdmFileSize", datastore.MaxPhysicalRdmFileSize), db.NewDBParameter("@MaxVirtualDiskCapacity", datastore.MaxVirtualDiskCapacity),
+                db.NewDBParameter("@MaxVirtualRdmFileSize", datastore.MaxVirtualRdmFileSize), db.NewDBParameter("@Timestamp", datastore.Timestamp),
+            ];
+            var datastoreId = Convert.ToInt32(db.ExecuteScalar(conn, $"SELECT DatastoreID FROM tblVmwareDatastores WHERE {owner} AND InternalKey = @InternalKey",
+                db.NewDBParameter("@HostID", hostId), db.NewDBParameter("@DatacenterID", datacenterId), db.NewDBParameter("@InternalKey", datastore.InternalKey)));
+            if (datastoreId == 0)
+            {
+                db.ExecuteInsert(conn, "INSERT INTO tblVmwareDatastores (HostID, DatacenterID, DatastoreClusterID, InternalKey, Name, Url, Type, TotalSpace, FreeSpace, Uncommitted, `Accessible`, MultipleHostAccess, " +
+                    "MaintenanceMode, MaxFileSize, MaxMemoryFileSize, MaxPhysicalRdmFileSize, MaxVirtualDiskCapacity, MaxVirtualRdmFileSize, Timestamp) VALUES (@HostID, @DatacenterID, @DatastoreClusterID, @InternalKey, " +
+                    "@Name, @Url, @Type, @TotalSpace, @FreeSpace, @Uncommitted, @Accessible, @MultipleHostAccess, @MaintenanceMode, @MaxFileSize, @MaxMemoryFileSize, @MaxPhysicalRdmFileSize, " +
+                    "@MaxVirtualDiskCapacity, @MaxVirtualRdmFileSize, @Timestamp)", ref datastoreId, values);
+            }
+            else
+            {
+                db.ExecuteNonQuery(conn, "UPDATE tblVmwareDatastores SET DatacenterID = @DatacenterID, DatastoreClusterID = @DatastoreClusterID, Name = @Name, Url = @Url, Type = @Type, TotalSpace = @TotalSpace, " +
+                    "FreeSpace = @FreeSpace, Uncommitted = @Uncommitted, `Accessible` = @Accessible, MultipleHostAccess = @MultipleHostAccess, MaintenanceMode = @MaintenanceMode, MaxFileSize = @MaxFileSize, " +
+                    "MaxMemoryFileSize = @MaxMemoryFileSize, MaxPhysicalRdmFileSize = @MaxPhysicalRdmFileSize, MaxVirtualDiskCapacity = @MaxVirtualDiskCapacity, MaxVirtualRdmFileSize = @MaxVirtualRdmFileSize, " +
+                    "Timestamp = @Timestamp WHERE DatastoreID = @DatastoreID", [.. values, db.NewDBParameter("@DatastoreID", datastoreId)]);
+            }
+
+            kept.Add(datastoreId);
+        }
+
+        foreach (DataRow row in db.ExecuteDataset(conn, $"SELECT DatastoreID FROM tblVmwareDatastores WHERE {owner}", db.NewDBParameter("@HostID", hostId), db.NewDBParameter("@DatacenterID", datacenterId)).Rows)
+        {
+            if (!kept.Contains(Convert.ToInt32(row["DatastoreID"])))
+                db.ExecuteNonQuery(conn, "DELETE FROM tblVmwareDatastores WHERE DatastoreID = @DatastoreID", db.NewDBParameter("@DatastoreID", row["DatastoreID"]));
+        }
     }
 
     /// <summary>The host's virtual machines, one row each by its internal key (updated by later scans, removed when the host no longer
