@@ -75,6 +75,15 @@ public class CitrixPagesTests(CitrixPagesFixture fx) : IClassFixture<CitrixPages
     }
 
     [Fact]
+    public async Task A_guests_asset_page_names_the_XenServer_host_the_scan_saved_it_on()
+    {
+        using var admin = await fx.Admin();
+        // guest 76 runs on host 2 (tblCitrixGuest.HostId), whose asset is xen02 (74)
+        var page = await admin.GetStringAsync(fx.Site.Url("asset.aspx?AssetID=76"));
+        Assert.Contains("XenServer:</td><td class=\"assetsummarydata\"><a href=\"/asset.aspx?AssetID=74\" rel=\"74\">xen02</a>", page);
+    }
+
+    [Fact]
     public async Task A_hosts_summary_lists_its_guests_interfaces_and_the_storage_it_reaches()
     {
         using var admin = await fx.Admin();

@@ -168,6 +168,8 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
         Assert.Equal(0, Convert.ToInt32(fx.Scalar("SELECT Enabled FROM tsysRegistry WHERE Regvalue = 'Version'")));   // box left unticked
         Assert.True((bool)(await Post("frmaddTsysregistry", ("Rrootkey", "HKEY_NOPE"), ("txtRegpath", "x")))["Error"]!);
         Assert.Equal(1, Convert.ToInt32(fx.Scalar("SELECT COUNT(*) FROM tsysRegistry")));
+        // stamped where the scanning service reloads its file and registry caches
+        Assert.Equal(1L, fx.Scalar("SELECT COUNT(*) FROM tsysupdate WHERE TsysFiles IS NOT NULL AND TsysRegistry IS NOT NULL"));
     }
 
     [Fact]

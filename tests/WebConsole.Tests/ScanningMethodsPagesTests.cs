@@ -56,6 +56,7 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.False((bool)(await Post(admin, actions, new() { ["ExclusionType"] = "1", ["AssetExclusionReason"] = "-1", ["comment"] = "old kiosk", ["excludewindows"] = "KIOSK*", ["servertestserver"] = "on" }))["Error"]!);
         Assert.False((bool)(await Post(admin, actions, new() { ["ExclusionType"] = "4", ["AssetExclusionReason"] = "0", ["IpAddress"] = "10.4.0.1-10.4.0.9", ["servertestserver"] = "on", ["serverotherserver"] = "on" }))["Error"]!);
         Assert.Equal(2L, fx.Scalar("SELECT COUNT(*) FROM tsysIPExclude WHERE IPAddress = '10.4.0.1-10.4.0.9'"));
+        Assert.Equal(1L, fx.Scalar("SELECT COUNT(*) FROM tsysupdate WHERE DoNotScans IS NOT NULL AND IPExcludes IS NOT NULL"));   // the service reloads them
 
         var list = await admin.GetStringAsync(fx.Site.Url(Methods + "ScanningExclusions.aspx?Server=testserver&type=-1"));
         Assert.Contains("KIOSK*", list);
@@ -178,6 +179,7 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.False((bool)(await Post(admin, actions, new() { ["type"] = "1", ["name"] = "domain admin", ["login"] = "CORP\\admin", ["password"] = "" }))["Error"]!);
         Assert.False((bool)(await Post(admin, actions, new() { ["type"] = "4", ["name"] = "esx read", ["login"] = "" }))["Error"]!);
         Assert.Equal(4, Convert.ToInt32(fx.Scalar("SELECT Credtype FROM tsysCredentials WHERE Credname = 'esx read'")));   // the service's VMware
+        Assert.Equal(1L, fx.Scalar("SELECT COUNT(*) FROM tsysupdate WHERE Credentials IS NOT NULL"));                         // which it reloads
         var windows = fx.Scalar("SELECT CredID FROM tsysCredentials WHERE Credname = 'domain admin'")!.ToString();
         var vmware = fx.Scalar("SELECT CredID FROM tsysCredentials WHERE Credname = 'esx read'")!.ToString();
 

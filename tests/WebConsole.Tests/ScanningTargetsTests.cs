@@ -65,12 +65,14 @@ public class ScanningTargetsTests(ScanningTargetsFixture fx) : IClassFixture<Sca
         foreach (var (value, kind) in new[] { ("14", "azure"), ("19", "office365v2") })
             Assert.Matches($"value=\"{value}\"[^>]*select-scanning-target-{kind}\"", form);
 
+        fx.Site.Sql("UPDATE tsysupdate SET IPScanRanges = NULL");
         var add = await Post(admin, fx.Site.Url(Actions + "?action=actaddscanningtarget&Servername=testserver"), new()
         {
             ["ScanningTarget"] = "3", ["txtIpStart"] = "10.9.0.1", ["txtIpend"] = "10.9.0.20", ["Description"] = "new lab", ["enabledcheck"] = "on",
             ["txtPingTimeout"] = "2", ["chMon"] = "on", ["txtMon"] = "14:05",
         });
         Assert.False((bool)add["Error"]!);
+        Assert.Equal(1L, fx.Scalar("SELECT COUNT(*) FROM tsysupdate WHERE IPScanRanges IS NOT NULL"));   // the running service reloads its ranges
         var edit = await admin.GetStringAsync(fx.Site.Url(Actions + "?action=actEditScanTarget&type=3&UniqueInfo=10.9.0.1-10.9.0.20&Servername=testserver"));
         Assert.Contains("name=\"chMon\"  checked=\"checked\"", edit);
         Assert.Contains("name=\"txtMon\" class=\"time\" value=\"14:05\"", edit);

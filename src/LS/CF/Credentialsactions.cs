@@ -48,6 +48,7 @@ namespace LS.CF
                     case "deleteassignedcred": error = Unassign(request); break;
                     default: return;
                 }
+                if (error == null) Controllers.UpdateController.Update(Enums.UpdateItem.Credentials);   // the service reloads credentials and their mappings
                 context.Response.ContentType = "text/plain";
                 context.Response.Write("{\"Error\":" + (error != null ? "true" : "false") + ",\"Emsg\":\"" + HttpUtility.JavaScriptStringEncode(error ?? "") +
                                        "\",\"ReturnValues\":{" + (error == null ? "" : "\"" + FieldAtFault(error) + "\":\"" + HttpUtility.JavaScriptStringEncode(error) + "\"") + "}}");

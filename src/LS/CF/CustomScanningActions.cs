@@ -24,6 +24,7 @@ namespace LS.CF
                 {
                     var enabled = form["fEnabled"] != null;
                     DB.ExecuteNonQuery("INSERT INTO tsysFiles (Filename, Enabled) VALUES (@file, @enabled)", DB.NewDBParameter("@file", file), DB.NewDBParameter("@enabled", enabled));
+                    Controllers.UpdateController.Update(Enums.UpdateItem.TsysFiles);
                     ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(file), enabled });
                 }
             }
@@ -37,6 +38,7 @@ namespace LS.CF
                     var enabled = form["REnabled"] != null;
                     DB.ExecuteNonQuery("INSERT INTO tsysRegistry (Rootkey, Regpath, Regvalue, Enabled) VALUES (@root, @path, @value, @enabled)",
                         DB.NewDBParameter("@root", rootKey), DB.NewDBParameter("@path", path), DB.NewDBParameter("@value", value), DB.NewDBParameter("@enabled", enabled));
+                    Controllers.UpdateController.Update(Enums.UpdateItem.TsysRegistry);
                     ret.AddedRows.Add(new object[] { rootKey, HttpUtility.HtmlEncode(path), HttpUtility.HtmlEncode(value), enabled });
                 }
             }

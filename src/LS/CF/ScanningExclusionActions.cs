@@ -15,11 +15,14 @@ namespace LS.CF
 {
     public static class ScanningExclusionActions
     {
+        // table|column|the tsysupdate column the service reloads that table's cache at
         private static readonly Dictionary<string, string> Tables = new Dictionary<string, string>
         {
-            ["1"] = "TsysDonotscan|AssetName", ["6"] = "TsysDonotscan|AssetName", ["2"] = "tsysDomainExclude|DomainName",
-            ["3"] = "tsysAssetTypeExclude|AssetType", ["4"] = "tsysIPExclude|IPAddress",
+            ["1"] = "TsysDonotscan|AssetName|DoNotScans", ["6"] = "TsysDonotscan|AssetName|DoNotScans", ["2"] = "tsysDomainExclude|DomainName|DomainExcludes",
+            ["3"] = "tsysAssetTypeExclude|AssetType|TsysAssetTypeExclude", ["4"] = "tsysIPExclude|IPAddress|IPExcludes",
         };
+
+        private static void Stamp(string column) => DB.ExecuteNonQuery("UPDATE tsysupdate SET " + column + " = GETDATE()");
 
         public static string Add(HttpRequest request)
         {
@@ -32,6 +35,7 @@ namespace LS.CF
                 string source = (form["Sourcename"] ?? "").Trim();
                 if (source.Length == 0 || !int.TryParse(form["EventID"], out int code)) return "Enter an event source and a numeric event ID.";
                 DB.ExecuteNonQuery("INSERT INTO tsysEventIgnore (SourceName, EventCode) VALUES (@source, @code)", DB.NewDBParameter("@source", source), DB.NewDBParameter("@code", code));
+                Stamp("EventIgnore");
                 return null;
             }
             if (!Tables.ContainsKey(type) || type == "6") return "This exclusion type can't be added here.";
@@ -68,6 +72,7 @@ namespace LS.CF
                     DB.ExecuteNonQuery("INSERT INTO " + table[0] + " (ServerName, " + table[1] + ", AssetExclusionReasonId, Comment) VALUES (@server, @target, @reason, @comment)",
                         DB.NewDBParameter("@server", server), DB.NewDBParameter("@target", target), DB.NewDBParameter("@reason", reason > 0 ? (object)reason : DBNull.Value),
                         DB.NewDBParameter("@comment", comment));
+            Stamp(table[2]);
             return null;
         }
 
@@ -82,7 +87,9 @@ namespace LS.CF
             bool all = request["excludeOption"] == "all" || Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysASServers")) == 1;
             int rows = DB.ExecuteNonQuery("DELETE FROM " + table[0] + " WHERE " + table[1] + " = @target" + (all ? "" : " AND ServerName = @server"),
                 DB.NewDBParameter("@target", target), DB.NewDBParameter("@server", server));
-            return rows == 0 ? "The scanning exclusion was not found." : null;
+            if (rows == 0) return "The scanning exclusion was not found.";
+            Stamp(table[2]);
+            return null;
         }
 
         public static string ChangeServers(HttpRequest request)
@@ -107,6 +114,7 @@ namespace LS.CF
                     DB.NewDBParameter("@server", server), DB.NewDBParameter("@target", target), DB.NewDBParameter("@reason", reason > 0 ? (object)reason : DBNull.Value),
                     DB.NewDBParameter("@comment", (form["comment" + server] ?? "").Trim()));
             }
+            Stamp(table[2]);
             return null;
         }
 

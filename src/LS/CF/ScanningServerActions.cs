@@ -127,6 +127,7 @@ namespace LS.CF
                 DB.NewDBParameter("@ignoreknownwindows", Checked(request.Form["chNewWindowsOnly"])), DB.NewDBParameter("@nossh", Checked(request.Form["chNoSSH"])),
                 DB.NewDBParameter("@sshport", ToInt(request.Form["SSHPort"], 22)), DB.NewDBParameter("@sipport", ToInt(request.Form["SIPPort"], 5060)));
             SaveSchedule(request, server, start, end);
+            Controllers.UpdateController.Update(Enums.UpdateItem.IPScanRanges);
             return null;
         }
 
@@ -148,6 +149,7 @@ namespace LS.CF
                 DB.NewDBParameter("@sshport", ToInt(request.Form["SSHport"], Convert.ToInt32(old["SSHport"]))),
                 DB.NewDBParameter("@sipport", ToInt(request.Form["SIPport"], Convert.ToInt32(old["SIPport"]))), DB.NewDBParameter("@id", old["IprangeID"]));
             SaveSchedule(request, server, start, end);
+            Controllers.UpdateController.Update(Enums.UpdateItem.IPScanRanges);
             return null;
         }
 
@@ -156,6 +158,7 @@ namespace LS.CF
             DataRow row = IsIpRangeRow(request) ? FindIpRange(server, request.Form["UniqueInfo"]) : null;
             if (row == null) return "The scanning target was not found.";
             DB.ExecuteNonQuery("DELETE FROM tsysIPScanRanges WHERE IprangeID = @id", DB.NewDBParameter("@id", row["IprangeID"]));
+            Controllers.UpdateController.Update(Enums.UpdateItem.IPScanRanges);
             return null;
         }
 
@@ -165,6 +168,7 @@ namespace LS.CF
             if (row == null) return "The scanning target was not found.";
             DB.ExecuteNonQuery("UPDATE tsysIPScanRanges SET Enabled = @enabled WHERE IprangeID = @id",
                 DB.NewDBParameter("@enabled", request.Form["Enabled"] == "1"), DB.NewDBParameter("@id", row["IprangeID"]));
+            Controllers.UpdateController.Update(Enums.UpdateItem.IPScanRanges);
             return null;
         }
 

@@ -6,5 +6,7 @@ namespace LS.Enums
         // WR-11
         TblAssetGroups, TsysIPLocations,
         // WR-13
-        TsysUpdatePerformanceCounterTargets, TsysWaitTime }
+        TsysUpdatePerformanceCounterTargets, TsysWaitTime,
+        // the scanning configuration the console saves: custom scanning files and registry keys, IP ranges, credentials
+        TsysFiles, TsysRegistry, IPScanRanges, Credentials }
 }

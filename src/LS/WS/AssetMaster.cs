@@ -30,7 +30,7 @@ namespace LS.WS
             "tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.SortOrder, " +
             "tblState.Statename, tsysOS.OSname, tsysOS.OSname AS OS, tsysOS.OSRelease, tsysOS.Image AS WinBuildIcon, " +
             "tsysHostTypes.HostTypeIcon, esxi.AssetName AS EsxiHostName, xen.AssetName AS XenPool, " +
-            "esxi.AssetID AS HostAssetIdFromCurrentGuest, esxi.AssetName AS HostNameFromCurrentGuest, tsysIPLocations.IPLocation, tblADusers.Displayname, " +
+            "xenhost.AssetID AS HostAssetIdFromCurrentGuest, xenhost.AssetName AS HostNameFromCurrentGuest, tsysIPLocations.IPLocation, tblADusers.Displayname, " +
             "vcenter.AssetName AS vcentername, vcenter.AssetID AS vcenterassetid, vcenter.IPAddress AS vCenterIpAddress " +
             "FROM tblAssets LEFT JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID " +
             "LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT JOIN tblState ON tblState.State = tblAssetCustom.State " +
@@ -40,6 +40,8 @@ namespace LS.WS
             "LEFT JOIN tsysHostTypes ON tsysHostTypes.HostTypeId = tblAssets.HostTypeId " +
             "LEFT JOIN tblAssets vcenter ON vcenter.AssetID = tblAssets.VCenterAssetId " +
             "LEFT JOIN tblAssets esxi ON esxi.AssetID = tblAssets.EsxiHostAssetId LEFT JOIN tblAssets xen ON xen.AssetID = tblAssets.XenPoolAssetId " +
+            // the XenServer host running this guest, as the service's Xen save keeps it (tblCitrixGuest.HostId)
+            "LEFT JOIN tblCitrixGuest cg ON cg.AssetId = tblAssets.AssetID LEFT JOIN tblCitrixHost ch ON ch.HostId = cg.HostId LEFT JOIN tblAssets xenhost ON xenhost.AssetID = ch.AssetId " +
             "WHERE tblAssets.AssetID = @assetId";
 
         public static void Init(object sender, EventArgs e, AssetMasterViewModel viewModel)

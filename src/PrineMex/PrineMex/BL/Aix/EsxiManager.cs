@@ -101,6 +101,9 @@ public partial class EsxiManager
             }
 
             kept.Add(guestId);
+            // the guest's asset names its host's asset, as the console's asset page reads it (tblAssets.EsxiHostAssetId)
+            db.ExecuteNonQuery(conn, "UPDATE tblAssets SET EsxiHostAssetId = (SELECT AssetID FROM tblVmwareInfo WHERE VmwareID = @HostID) WHERE AssetID = (SELECT AssetID FROM tblVmwareGuest WHERE GuestID = @GuestID)",
+                db.NewDBParameter("@HostID", hostId), db.NewDBParameter("@GuestID", guestId));
             DeleteGuestRows(conn, guestId, false);
             foreach (var network in vm.NetworkDevices)
             {
