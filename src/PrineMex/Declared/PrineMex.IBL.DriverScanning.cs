@@ -26,10 +26,10 @@ public partial interface IDriverScanningManager
     void SaveSystemDrivers(object driversScanned, PrineMex.Domain.Scanning.IScanningAsset asset);
     void SaveSystemDriversPnpEntities(PrineMex.Domain.Scanning.IScanningAsset asset, object driversPnpScanned);
     void SaveWindowsDriverDataRetrievedFromXml(PrineMex.Domain.Scanning.IScanningAsset myScanningAsset, PrineMex.Domain.DriverScanning.WindowsDriverData driverData, object arg2);
-    dynamic ScanPnpSignedDrivers(PrineMex.Domain.DriverScanning.WmiScanningTarget target);
-    dynamic ScanPrinterDriverCompletelyAndSaveLinkedDevices(PrineMex.Domain.DriverScanning.WmiScanningTarget target, PrineMex.Domain.Scanning.IScanningAsset asset);
-    dynamic ScanSystemDriverPnPEntities(object scanningTarget);
-    dynamic ScanSystemDrivers(object scanningTarget);
+    System.Collections.Generic.List<PrineMex.Domain.DriverScanning.PnpSignedDriver> ScanPnpSignedDrivers(PrineMex.Domain.DriverScanning.WmiScanningTarget target);
+    System.Collections.Generic.List<PrineMex.Domain.DriverScanning.PrinterDriver> ScanPrinterDriverCompletelyAndSaveLinkedDevices(PrineMex.Domain.DriverScanning.WmiScanningTarget target, PrineMex.Domain.Scanning.IScanningAsset asset);
+    System.Collections.Generic.List<PrineMex.Domain.DriverScanning.SystemDriverPnpEntity> ScanSystemDriverPnPEntities(object scanningTarget);
+    System.Collections.Generic.List<PrineMex.Domain.DriverScanning.SystemDriver> ScanSystemDrivers(object scanningTarget);
 }
 
 public partial interface INtlogMessageManager

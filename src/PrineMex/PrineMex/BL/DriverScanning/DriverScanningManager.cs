@@ -56,15 +56,15 @@ public partial class DriverScanningManager : PrineMex.IBL.DriverScanning.IDriver
         DriverPath = value("DriverPath"), ConfigFile = value("ConfigFile"), Version = value("Version")
     };
 
-    public dynamic ScanSystemDrivers(object scanningTarget) =>
+    public List<SystemDriver> ScanSystemDrivers(object scanningTarget) =>
         Query((WmiScanningTarget)scanningTarget, SystemDriverQuery).Select(row => ToSystemDriver(name => Text(row, name))).ToList();
 
-    public dynamic ScanSystemDriverPnPEntities(object scanningTarget) =>
+    public List<SystemDriverPnpEntity> ScanSystemDriverPnPEntities(object scanningTarget) =>
         Query((WmiScanningTarget)scanningTarget, "SELECT Name, DeviceID, Service, Manufacturer FROM Win32_PnPEntity WHERE Service IS NOT NULL")
             .Select(row => new SystemDriverPnpEntity { Name = Text(row, "Name"), DeviceId = Text(row, "DeviceID"), Service = Text(row, "Service"), Manufacturer = Text(row, "Manufacturer") })
             .ToList();
 
-    public dynamic ScanPnpSignedDrivers(WmiScanningTarget target) =>
+    public List<PnpSignedDriver> ScanPnpSignedDrivers(WmiScanningTarget target) =>
         Query(target, PnpSignedDriverQuery).Select(row => ToPnpSignedDriver(name => Text(row, name))).ToList();
 
     private static void Remove(string table, object assetId) =>
@@ -113,7 +113,7 @@ public partial class DriverScanningManager : PrineMex.IBL.DriverScanning.IDriver
 
     /// <summary>The printer drivers (Win32_PrinterDriver) and, as the devices linked to them, the printers using each (Win32_Printer.DriverName,
     /// saved to tblPrinterDriverDevice here).</summary>
-    public dynamic ScanPrinterDriverCompletelyAndSaveLinkedDevices(WmiScanningTarget target, IScanningAsset asset)
+    public List<PrinterDriver> ScanPrinterDriverCompletelyAndSaveLinkedDevices(WmiScanningTarget target, IScanningAsset asset)
     {
         var drivers = Query(target, PrinterDriverQuery).Select(row => ToPrinterDriver(name => Text(row, name))).ToList();
         foreach (var printer in Query(target, "SELECT Name, DriverName FROM Win32_Printer"))

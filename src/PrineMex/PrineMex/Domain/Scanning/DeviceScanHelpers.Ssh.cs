@@ -84,6 +84,7 @@ public static partial class DeviceScanHelpers
             (credentialManager as Miletra.Scanning.ICredentialManager)?.SetCorrectCredentialForIpMacAddress(asset.SameSubnet ? asset.Mac : asset.IpAddress, CredentialFamily.Linux, credential.Id);
             KernelAssetClassifier.Classify(hostInfo, asset);
             asset.SSH = true;
+            asset.LoginSucceeded = true;
             asset.LoggedOn = DiContainer.GetInstance<IDateTimeService>().GetDatabaseDateTime();
             asset.Sudo = credential.GetSudo(credentials);
             ssh.Settings.SshParameters.Compression = true;

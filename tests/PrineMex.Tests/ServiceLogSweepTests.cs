@@ -1,0 +1,119 @@
+using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex;
+using PrineMex.Config;
+using PrineMex.Domain.Enums;
+using PrineMex.Domain.Scanning;
+using PrineMex.Utilities.BaseClasses;
+using Xunit;
+using static PrineMex.Tests.ServiceStartTests;
+
+namespace PrineMex.Tests;
+
+/// <summary>
+/// Faults the service's debug log showed on the lab's stand-ins: the Windows scan of the WMI stand-in's computer
+/// (stubs/System.Management/samples/winlab01.json at 127.0.0.1) with its working credential, the SSH scan of 127.0.0.1 and an agent's
+/// Linux scan. Without a licence the scans end at their asset-creation check, so the in-process tests begin behind it as
+/// WindowsScanTests and LinuxSshScanTests do, on the service's own DI wiring and a database of this class.
+/// </summary>
+[Collection("PrineMex in-process")]
+public class ServiceLogSweepTests
+{
+    private const string Db = "miletra_slg_test";
+    private static readonly string ConnectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
+    private static readonly object Wiring = Wire();
+
+    public ServiceLogSweepTests()
+    {
+        Assert.NotNull(Wiring);
+        // the other in-process classes point the service's static database and configuration at theirs
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = ServiceStart.ScanConfig.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ConnectionString);
+        ServiceStart.ScanConfig.ThisServer = ThisServer;
+        // the configuration caches reload what tsysupdate says changed since they last read it
+        Sql(Db, "UPDATE tsysupdate SET " + Sql(Db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++Switches} SECOND')) FROM information_schema.COLUMNS " +
+                                               "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'tsysupdate' AND DATA_TYPE = 'datetime'"));
+        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+    }
+
+    private static object Wire()
+    {
+        var config = Path.Combine(Path.GetTempPath(), $"prinemex-slg-{Guid.NewGuid():N}.config");
+        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{ConnectionString}\" /></connectionStrings></configuration>");
+        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
+        Environment.SetEnvironmentVariable("MILETRA_WMI_DIR", Path.Combine(RepoRoot(), "stubs", "System.Management", "samples"));
+        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
+        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(RepoRoot(), "db", "create.sh"), Db])) p.WaitForExit();
+        // the computer's working credential; it and the Linux computer are assets already (without a licence no new one is made)
+        Sql(Db, "INSERT INTO tsysCredentials (CredID, Credname, Credtype, Username, Password) VALUES (2, 'lab admin', 1, 'labadmin', 'Lab-Pass1'), (3, 'ssh', 3, 'sensortest', 'sensortest');" +
+                "INSERT INTO tsysUniqueIpCredentials (IpAddress, CredID, Priority) VALUES ('127.0.0.1', 2, 0);" +
+                "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype) VALUES (1, 'WORKGROUP\\\\WINLAB01\\\\', 'WINLAB01', -1), (70, 'linux-asset', 'linux', 11);" +
+                $"INSERT INTO tsysASServers (ServerName, Version) VALUES ('{ThisServer}', '1.0.0.0')");
+        var services = new ServiceCollection();
+        DiContainer.Initialize(services);
+        DiContainer.SetServiceProvider(services.BuildServiceProvider());
+        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
+        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
+        ServiceStart.CaseInsensitiveCache ??= new(StringComparer.InvariantCultureIgnoreCase);
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ConnectionString);
+        using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection()) DiContainer.GetInstance<IAssetCleanup>().ClearStaleData(connection);
+        PrineMex.Utilities.DateSources.DateTimeServiceHelper.SetInstance(DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
+        return ServiceStart.ScanConfig;
+    }
+
+    // ComputerScanner's driver steps read the manager's lists with .ToList(): declared as dynamic, the extension method did not bind
+    // at run time (RuntimeBinderException, logged as a connection error of the section), so no driver was saved
+    [Fact]
+    public void A_windows_scan_with_a_working_credential_saves_the_computers_drivers()
+    {
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        asset.AssetName = asset.AssetUnique = "WINLAB01";
+        asset.IpAddress = asset.OldIpAddress = "127.0.0.1";
+        asset.ScanMethod = ScanMethod.ByAssetID;
+        asset.TblWaitTime = ServiceStart.ScanConfig.TsysWaitTime.GetData().ToDictionary(p => p.ItemName, p => p, StringComparer.OrdinalIgnoreCase);
+        asset.Credentials.AddAll(ServiceStart.ScanConfig.CredentialManager.GetAllCredentialsForAsset(asset, asset.OldIpAddress, false));
+        asset.WmiInfo.Options = new System.Management.ConnectionOptions { Timeout = TimeSpan.FromSeconds(30) };
+        using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection())
+        {
+            PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+            // the scan goes on past the drivers until GeneratedExtensions.CheckQualifyAndExposeData, which no file defines
+            var scanner = DiContainer.GetInstance<PrineMex.Interfaces.IComputerScanning>();
+            Assert.Throws<TargetInvocationException>(() => typeof(ComputerScanner).GetMethod("RunNormalScan", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(scanner, [asset, connection]));
+        }
+        Assert.Equal("disk\tRunning\nlabnet\tRunning", Sql(Db, "SELECT Name, State FROM tblSystemDriver WHERE AssetID = 1 ORDER BY Name"));
+        Assert.Equal("Lab Ethernet\t12.18.9.7", Sql(Db, "SELECT DeviceName, DriverVersion FROM tblPnpSignedDriver WHERE AssetID = 1"));
+        Assert.Equal("Lab Laser PCL6,3,Windows x64\tLab Laser (2nd floor)", Sql(Db, "SELECT d.Name, v.PrinterName FROM tblPrinterDriver d JOIN tblPrinterDriverDevice v ON v.AssetID = d.AssetID"));
+    }
+
+    // the SSH login did not set LoginSucceeded, which the save requires of a Linux asset before it stamps LastSeen: an SSH-scanned
+    // computer was never seen
+    [Fact]
+    public void A_linux_computer_scanned_over_ssh_is_seen()
+    {
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        (asset.IpAddress, asset.AssetUnique, asset.AssetType, asset.ScannedBy) = ("127.0.0.1", "linux-asset", AssetTypes.Linux, ScannedBy.IpScan);
+        asset.PortScanner = new PrineMex.Utilities.IpScanning.PortScanner(asset.IpAddress, 2);
+        asset.Credentials.Add([new PrineMex.Utilities.Credentials.Credential(PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset("SELECT * FROM tsysCredentials WHERE CredID = 3").Rows[0])]);
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        typeof(IpScanner).GetMethod("ScanSshPort", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, [asset, connection, 22]);
+        IpScanner.ProcessAsset(asset, connection, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>(), false, false,
+            new Dictionary<AssetField, AssetChangeSource>(), new Miletra.PassiveScanning.Domain.FingerPrintCollection());
+
+        Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblAssets WHERE AssetID = 70 AND Lastseen IS NOT NULL"));
+    }
+
+    // the agent's Linux scan types its asset NixMachine: numbered on its own it had no tsysAssetTypes row, and the console's asset
+    // lists (joined to tsysAssetTypes) left the asset out
+    [Fact]
+    public Task An_agents_linux_scan_leaves_its_asset_a_linux_asset() => RunService(Sql("mysql", "DROP DATABASE IF EXISTS miletra_slg_agent") + "miletra_slg_agent", 22201,
+        "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES (7, 'dev7', 'dev7', '192.0.2.7', '02:11:22:33:44:77', 11)", async (_, _) =>
+        {
+            Assert.Equal("lnx7\tLinux", await ServiceJobsTests.Eventually(() => Sql("miletra_slg_agent",
+                "SELECT a.AssetName, t.AssetTypename FROM tblAssets a JOIN tsysAssetTypes t ON t.AssetType = a.Assettype WHERE a.AssetID = 7"), "lnx7"));
+        }, prepare: dir =>
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "agentqueue"));
+            using var gzip = new System.IO.Compression.GZipStream(File.Create(Path.Combine(dir, "agentqueue", "77777777-7777-7777-7777-777777777777.Relay.lsagent.gzip")), System.IO.Compression.CompressionMode.Compress);
+            gzip.Write("""{"ScanResultType":0,"LsAgentVersion":"9.0","MacAddresses":["02:11:22:33:44:77"],"System":{"NetworkNodeHostname":"lnx7"},"NetworkDetection":[{"Name":"eth0","Ip4":"192.0.2.77","Mac":"02:11:22:33:44:77"}]}"""u8);
+        });
+}
