@@ -102,6 +102,31 @@ public class ServiceLogSweepTests
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblAssets WHERE AssetID = 70 AND Lastseen IS NOT NULL"));
     }
 
+    // SMBiosItem was a plain dictionary: the BIOS save's item["ReleaseDate"]?.Value threw for a BIOS without a release date (logged
+    // as an error of the section)
+    [Fact]
+    public void An_agents_linux_bios_without_a_release_date_is_saved_without_an_error()
+    {
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES (72, 'old72', 'old', '192.0.2.72', '02:00:ac:de:00:72', 11)");
+        // the service's log, as its program's appenders get it
+        var repository = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(PrineMex.Logging.Logger).Assembly);
+        var (log, configured) = (new log4net.Appender.MemoryAppender(), repository.Configured);
+        repository.Root.AddAppender(log);
+        repository.Configured = true;
+        try
+        {
+            DiContainer.GetInstance<PrineMex.BL.Echo.IEchoManager>().SaveLinuxOrMacScan(new PrineMex.Domain.Echo.LsScanInfo { AssetId = Guid.NewGuid(), AgentScanSource = LsAgentScanSource.Direct, DecompressedData = """
+                {"ScanResultType": 0, "LsAgentVersion": "9.0", "MacAddresses": ["02:00:ac:de:00:72"], "System": {"NetworkNodeHostname": "lnx72"},
+                 "NetworkDetection": [{"Name": "eth0", "Ip4": "192.0.2.72", "Mac": "02:00:ac:de:00:72"}],
+                 "SmBiosInfo": {"BiosBiosInfo": {"Vendor": {"Value": "SeaBIOS", "MaxLength": 150}}, "MemoryDeviceInfo": [], "ProcessorInfo": []}}
+                """ });
+        }
+        finally { repository.Root.RemoveAppender(log); repository.Configured = configured; }
+
+        Assert.Equal("SeaBIOS", Sql(Db, "SELECT Vendor FROM tblLinuxBios WHERE AssetID = 72"));
+        Assert.DoesNotContain(log.GetEvents(), e => e.RenderedMessage.Contains("Linux save tblLinuxBios"));
+    }
+
     // the agent's Linux scan types its asset NixMachine: numbered on its own it had no tsysAssetTypes row, and the console's asset
     // lists (joined to tsysAssetTypes) left the asset out
     [Fact]
