@@ -12,27 +12,9 @@ namespace PrineMex.Tests;
 public class ConsoleReadsTests
 {
     private const string Db = "miletra_colx_reads";
-    private static readonly object Wiring = Wire();
+    private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
 
-    private const string ConnectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
-
-    // another in-process class may have pointed the static connection elsewhere
-    public ConsoleReadsTests() { Assert.NotNull(Wiring); PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ConnectionString); }
-
-    private static object Wire()
-    {
-        var config = Path.Combine(Path.GetTempPath(), $"prinemex-reads-{Guid.NewGuid():N}.config");
-        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{ConnectionString}\" /></connectionStrings></configuration>");
-        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
-        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
-        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(RepoRoot(), "db", "create.sh"), Db])) p.WaitForExit();
-        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
-        var services = new ServiceCollection();
-        DiContainer.Initialize(services);
-        DiContainer.SetServiceProvider(services.BuildServiceProvider());
-        ServiceStart.ScanConfig ??= DiContainer.GetInstance<ScanConfiguration>();
-        return ServiceStart.ScanConfig;
-    }
+    public ConsoleReadsTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
     [Fact]
     public void The_ot_notice_of_upgrade_script_1000_is_filed_under_the_consoles_general_category()

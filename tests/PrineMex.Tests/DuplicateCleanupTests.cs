@@ -18,17 +18,14 @@ public class DuplicateCleanupTests
     private const string Db = "miletra_svc10b_duplicates";
     private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
 
-    /// <summary>The job's cleanup with these appSettings (the configuration file is read once per process: they go into the one in use).</summary>
+    /// <summary>The job's cleanup with these appSettings (set in the collection the process read: the file it read first is another
+    /// in-process class's, whichever ran first).</summary>
     private static int CleanUp(string? disabled, string? assetsPerRun)
     {
-        var inUse = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-        foreach (var (key, value) in new[] { ("SoftwareAndSoftwareHistoryCleanUpDisabled", disabled), ("AmountOfAssetIdsToTakeForDuplicateCleanup", assetsPerRun) })
-        {
-            inUse.AppSettings.Settings.Remove(key);
-            if (value != null) inUse.AppSettings.Settings.Add(key, value);
-        }
-        inUse.Save();
-        ConfigurationManager.RefreshSection("appSettings");
+        var settings = ConfigurationManager.AppSettings;
+        typeof(System.Collections.Specialized.NameObjectCollectionBase).GetProperty("IsReadOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.SetValue(settings, false);
+        settings.Set("SoftwareAndSoftwareHistoryCleanUpDisabled", disabled);
+        settings.Set("AmountOfAssetIdsToTakeForDuplicateCleanup", assetsPerRun);
         return DiContainer.GetInstance<IDuplicatesCleanup>().CleanUp();
     }
 

@@ -20,44 +20,23 @@ namespace PrineMex.Tests;
 public class ServiceLogSweepTests
 {
     private const string Db = "miletra_slg_test";
-    private static readonly string ConnectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
     private static readonly object Wiring = Wire();
 
-    public ServiceLogSweepTests()
-    {
-        Assert.NotNull(Wiring);
-        // the other in-process classes point the service's static database and configuration at theirs
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = ServiceStart.ScanConfig.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ConnectionString);
-        ServiceStart.ScanConfig.ThisServer = ThisServer;
-        // the configuration caches reload what tsysupdate says changed since they last read it
-        Sql(Db, "UPDATE tsysupdate SET " + Sql(Db, $"SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '` = NOW() + INTERVAL {++Switches} SECOND')) FROM information_schema.COLUMNS " +
-                                               "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'tsysupdate' AND DATA_TYPE = 'datetime'"));
-        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-    }
+    public ServiceLogSweepTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); ServiceStart.ScanConfig.ThisServer = ThisServer; }
 
     private static object Wire()
     {
-        var config = Path.Combine(Path.GetTempPath(), $"prinemex-slg-{Guid.NewGuid():N}.config");
-        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{ConnectionString}\" /></connectionStrings></configuration>");
-        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
         Environment.SetEnvironmentVariable("MILETRA_WMI_DIR", Path.Combine(RepoRoot(), "stubs", "System.Management", "samples"));
-        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
-        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(RepoRoot(), "db", "create.sh"), Db])) p.WaitForExit();
+        var wiring = SavePipelineTests.WireOwn(Db);
         // the computer's working credential; it and the Linux computer are assets already (without a licence no new one is made)
         Sql(Db, "INSERT INTO tsysCredentials (CredID, Credname, Credtype, Username, Password) VALUES (2, 'lab admin', 1, 'labadmin', 'Lab-Pass1'), (3, 'ssh', 3, 'sensortest', 'sensortest');" +
                 "INSERT INTO tsysUniqueIpCredentials (IpAddress, CredID, Priority) VALUES ('127.0.0.1', 2, 0);" +
                 "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype) VALUES (1, 'WORKGROUP\\\\WINLAB01\\\\', 'WINLAB01', -1), (70, 'linux-asset', 'linux', 11);" +
-                $"INSERT INTO tsysASServers (ServerName, Version) VALUES ('{ThisServer}', '1.0.0.0')");
-        var services = new ServiceCollection();
-        DiContainer.Initialize(services);
-        DiContainer.SetServiceProvider(services.BuildServiceProvider());
-        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
-        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
+                $"UPDATE tsysASServers SET Version = '1.0.0.0' WHERE ServerName = '{ThisServer}'");
         ServiceStart.CaseInsensitiveCache ??= new(StringComparer.InvariantCultureIgnoreCase);
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(ConnectionString);
+        SavePipelineTests.Use(Db);
         using (var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection()) DiContainer.GetInstance<IAssetCleanup>().ClearStaleData(connection);
-        PrineMex.Utilities.DateSources.DateTimeServiceHelper.SetInstance(DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-        return ServiceStart.ScanConfig;
+        return wiring;
     }
 
     // ComputerScanner's driver steps read the manager's lists with .ToList(): declared as dynamic, the extension method did not bind

@@ -26,30 +26,7 @@ public class VmwareScanTests
     public VmwareScanTests() { Assert.NotNull(Wiring); SavePipelineTests.Use(Db); }
 
     private const string Db = "miletra_svc4_test";
-    private static readonly object Wiring = Wire();
-
-    private static object Wire()
-    {
-        var connectionString = $"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra";
-        var config = Path.Combine(Path.GetTempPath(), $"prinemex-vmware-{Guid.NewGuid():N}.config");
-        File.WriteAllText(config, $"<?xml version=\"1.0\"?><configuration><connectionStrings><add name=\"miletra\" connectionString=\"{connectionString}\" /></connectionStrings></configuration>");
-        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", config);
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "create.sh"))) root = Path.GetDirectoryName(root)!;
-        Sql("mysql", $"DROP DATABASE IF EXISTS {Db}");
-        using (var p = System.Diagnostics.Process.Start("bash", [Path.Combine(root, "db", "create.sh"), Db])) p.WaitForExit();
-        Sql(Db, $"INSERT INTO tsysASServers (ServerName) VALUES ('{ThisServer}')");
-        var services = new ServiceCollection();
-        DiContainer.Initialize(services);
-        DiContainer.SetServiceProvider(services.BuildServiceProvider());
-        ServiceStart.ScanConfig = DiContainer.GetInstance<ScanConfiguration>();
-        // the configuration file is read once per process: another in-process class may have named its own database first
-        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString = PrineMex.DL.Infrastructure.DB.EnrichConnectionString(connectionString);
-        // the licence cache the start builds (it finds no licence: the checks stay in force)
-        ServiceStart.ScanConfig.LicenseCache = ServiceStart.ScanConfig.BuildLicenseCache();
-        ServiceStart.ScanConfig.Refresh(PrineMex.DL.Infrastructure.DB.Instance, DiContainer.GetInstance<PrineMex.Utilities.IDateTimeService>());
-        return ServiceStart.ScanConfig;
-    }
+    private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
 
     private static (string, string) Refs(string type, params string[] ids)
         => ("ArrayOfManagedObjectReference", string.Concat(ids.Select(id => $"<ManagedObjectReference type=\"{type}\" xsi:type=\"ManagedObjectReference\">{id}</ManagedObjectReference>")));
