@@ -114,6 +114,58 @@ namespace LS.WS
                     context.Response.End();
                     break;
                 }
+                case "delete" when post:
+                case "checkAssetValidity" when post:
+                case "editcustomfield" when post:
+                case "editportname" when post:
+                case "removeDisconnected" when post:
+                case "savemap" when post:
+                case "savemap2" when post:
+                case "deletemap" when post:
+                    user.CheckRoleRedirect(Enums.Permission.EditAssets);
+                    Edit(context, user, request["action"]);
+                    context.Response.End();
+                    break;
+                case "selectasset" when post:
+                    SelectAsset(context);
+                    context.Response.End();
+                    break;
+                case "selectuser" when post:
+                    SelectUser(context);
+                    context.Response.End();
+                    break;
+                case "labeldocs" when post:
+                    // the label document dialog answers the chosen document type (LabelDocSelect), which the QR code dialog takes
+                    var doc = DB.ExecuteScalar("SELECT type FROM tsysLabelDocs WHERE REPLACE(type, ' ', '') = @type", DB.NewDBParameter("@type", request["LabelDocSelect"] ?? "")) as string;
+                    context.Response.ContentType = "text/plain";
+                    context.Response.Write(doc?.Replace(" ", "") ?? "");
+                    context.Response.End();
+                    break;
+                case "setassetsexport" when post:
+                    // the assets list's export: the chosen assets (AssetIDS, none: all) stay in the session for Export.aspx
+                    context.Session[AssetsExportKey] = AssetIds(request["AssetIDS"]);
+                    JsonReply.Write(context, false, "");
+                    context.Response.End();
+                    break;
+                case "aboveassetlimit":
+                {
+                    // the assets list asks after a delete whether the licensed asset limit is still passed
+                    var license = (License)Controllers.CacheController.GetFromCache(Enums.CacheItem.License) ?? License.Load();
+                    var above = license.AboveAssetLimit(Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets")));
+                    JsonReply.Write(context, above, above ? "This installation's licensed asset limit has been reached." : "");
+                    context.Response.End();
+                    break;
+                }
+                case "bannershown" when post:
+                    // the login banner was accepted: the main master shows it no more this session
+                    context.Session["bannershown"] = true;
+                    context.Response.End();
+                    break;
+                case "showEndedRelations" when post:
+                    // the relations section's box: also show the relations whose end date has passed (kept for the session)
+                    context.Session["pref.asset.showEndedRelations"] = request["value"] == "1";
+                    context.Response.End();
+                    break;
                 case "addcomment" when post:
                 case "editcomment" when post:
                 case "delcomment" when post:
@@ -486,6 +538,196 @@ namespace LS.WS
             context.Response.ContentType = "text/plain";
             context.Response.Write("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[" +
                                    string.Join(",", fields.Select(f => "[\"" + HttpUtility.JavaScriptStringEncode(f.Key) + "\",\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(f.Value)) + "\"]")) + "]}");
+        }
+
+        /// <summary>The session key of the assets list's chosen assets for its export (setassetsexport).</summary>
+        public const string AssetsExportKey = "AssetsExport";
+
+        // the assets list's editable columns (data-field of its headers) → the column they hold
+        private static readonly Dictionary<string, string> EditableFields = new[] { "Assettype", "Domain", "IPAddress", "Mac", "Description", "FQDN", "Scanserver" }
+            .ToDictionary(f => f, f => "tblAssets." + f, StringComparer.OrdinalIgnoreCase)
+            .Concat(new[] { "Model", "Manufacturer", "State", "PurchaseDate", "WarrantyDate", "DNSName", "LastPatched", "LastFullBackup", "LastFullimage", "Location", "Building",
+                    "Department", "Branchoffice", "BarCode", "Contact", "Serialnumber", "OrderNumber", "PreventCleanup" }.Concat(Enumerable.Range(1, 20).Select(i => "Custom" + i))
+                .ToDictionary(f => f, f => "tblAssetCustom." + f, StringComparer.OrdinalIgnoreCase))
+            .ToDictionary(p => p.Key, p => p.Value, StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The asset pages' edits. delete: the asset page's "Delete asset" (assetid), with the virtual machines of an Azure
+        /// resource group and the instances of an AWS VPC; checkAssetValidity: the edit form's check before its save (assettype,
+        /// assetunique, assetid: none for a new asset, mac), answering ErrorType AssetUniqueExisting or MacExisting with the other
+        /// asset's id (ReturnValue), else ReturnValues.Checksum; editcustomfield: one cell of the assets list (data: JSON field, type,
+        /// assetid, data), ReturnValue the new type's icon; editportname: a switch port's name (ports: JSON ifindex → name),
+        /// AddedRows [[name]]; removeDisconnected: the switch's ports' devices not seen at its last scan; savemap (Map.aspx: location,
+        /// description; a negative assetid makes a new location) and savemap2 (location.aspx) put the added assets (relationsadd
+        /// "nr|assetid;…", less the pins in delete) on the location, AddedRows [[location id]]; deletemap deletes the location.</summary>
+        private static void Edit(HttpContext context, User user, string action)
+        {
+            var request = context.Request;
+            IDbDataParameter P(string name, object value) => DB.NewDBParameter(name, value);
+            bool Exists(int id, string type = "") => Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID = @id" + type, P("@id", id))) > 0;
+            var assetId = IntOf(request["assetid"]);
+            context.Response.ContentType = "text/plain";
+            switch (action)
+            {
+                case "delete":
+                case "deletemap":
+                    if (!Exists(assetId, action == "deletemap" ? " AND Assettype = 66" : "")) { JsonReply.Write(context, true, action == "delete" ? "Asset not found" : "Location not found"); return; }
+                    DeleteAsset(assetId);
+                    JsonReply.Write(context, false, "");
+                    return;
+                case "checkAssetValidity":
+                {
+                    var unique = request["assetunique"] ?? "";
+                    var mac = (request["mac"] ?? "").Trim();
+                    string Other(string where, object value) => Convert.ToString(DB.ExecuteScalar("SELECT MIN(AssetID) FROM tblAssets WHERE " + where + " AND AssetID <> @id", P("@v", value), P("@id", assetId)));
+                    var other = unique == "$$$$" ? "" : Other("AssetUnique = @v", unique);
+                    var type = other != "" ? "AssetUniqueExisting" : "MacExisting";
+                    if (other == "" && mac != "") other = Other("Mac = @v", mac);
+                    if (other != "")
+                    {
+                        context.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(new { Error = true, Emsg = "", ErrorType = type, ReturnValue = other }));
+                        return;
+                    }
+                    // the checksum the edit page makes of an existing asset's AssetUnique: its character codes as one number, / 15,
+                    // the first 10 digits
+                    var codes = string.Concat(unique.Select(c => (int)c));
+                    var checksum = (double.Parse(codes == "" ? "0" : codes, System.Globalization.CultureInfo.InvariantCulture) / 15).ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+                    var dot = checksum.IndexOf('.');
+                    if (dot >= 0) checksum = checksum.Remove(dot, 1);
+                    checksum = checksum.Substring(0, Math.Min(10, checksum.Length));
+                    context.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(new { Error = false, Emsg = "", ReturnValues = new { Checksum = checksum } }));
+                    return;
+                }
+                case "editcustomfield":
+                {
+                    var data = Newtonsoft.Json.Linq.JObject.Parse(request["data"] ?? "{}");
+                    string Field(string name) => (string)data[name] ?? "";
+                    assetId = IntOf(Field("assetid"));
+                    if (!Exists(assetId)) { JsonReply.Write(context, true, "Asset not found"); return; }
+                    if (!EditableFields.TryGetValue(Field("field"), out var column)) { JsonReply.Write(context, true, "This field can't be edited"); return; }
+                    var text = Field("data").Trim();
+                    object value = text == "" ? null : text;
+                    if (Field("type") == "2" && text != "")
+                    {
+                        if (!DateTime.TryParseExact(text, user.DateFormat, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date))
+                        { JsonReply.Write(context, true, "Invalid date"); return; }
+                        value = date;
+                    }
+                    if (Field("type") == "3") value = text == "on";
+                    if ((Field("type") == "state" || Field("type") == "assettype") && text != "") value = IntOf(text);
+                    DB.ExecuteNonQuery("INSERT IGNORE INTO tblAssetCustom (AssetID) VALUES (@id)", P("@id", assetId));
+                    DB.ExecuteNonQuery("UPDATE tblAssets JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID SET " + column + " = @v WHERE tblAssets.AssetID = @id", P("@v", value), P("@id", assetId));
+                    var icon = Field("type") == "assettype" ? DB.ExecuteScalar("SELECT AssetTypeIcon10 FROM tsysAssetTypes WHERE AssetType = @v", P("@v", value)) as string : "";
+                    context.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(new { Error = false, Emsg = "", ReturnValue = icon ?? "" }));
+                    return;
+                }
+                case "editportname":
+                {
+                    var names = new List<string>();
+                    foreach (var port in Newtonsoft.Json.Linq.JObject.Parse(request["ports"] ?? "{}").Properties())
+                    {
+                        var name = ((string)port.Value ?? "").Trim();
+                        if (DB.ExecuteNonQuery("UPDATE tblSNMPInfo SET Portname = @name WHERE AssetID = @id AND IfIndex = @if", P("@name", name == "" ? null : name), P("@id", assetId), P("@if", IntOf(port.Name))) == 0
+                            && Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblSNMPInfo WHERE AssetID = @id AND IfIndex = @if", P("@id", assetId), P("@if", IntOf(port.Name)))) == 0)
+                        { JsonReply.Write(context, true, "Port not found"); return; }
+                        names.Add(HttpUtility.HtmlEncode(name));
+                    }
+                    context.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(new { Error = false, Emsg = "", AddedRows = names.Select(n => new[] { n }) }));
+                    return;
+                }
+                case "removeDisconnected":
+                    if (!Exists(assetId)) { JsonReply.Write(context, true, "Asset not found"); return; }
+                    DB.ExecuteNonQuery("DELETE FROM tblSNMPAssetMac WHERE AssetID = @id AND (LastSeen IS NULL OR LastSeen < (SELECT Lastseen FROM tblAssets WHERE AssetID = @id))", P("@id", assetId));
+                    JsonReply.Write(context, false, "");
+                    return;
+                default: // savemap, savemap2
+                {
+                    var name = (request["location"] ?? "").Trim();
+                    if (action == "savemap" && name == "") { JsonReply.Write(context, true, "No location name entered."); return; }
+                    var location = assetId;
+                    if (assetId > 0 && !Exists(assetId, " AND Assettype = 66")) { JsonReply.Write(context, true, "Location not found"); return; }
+                    if (action == "savemap2" && assetId <= 0) { JsonReply.Write(context, true, "Location not found"); return; }
+                    if (action == "savemap" && assetId > 0)
+                        DB.ExecuteNonQuery("UPDATE tblAssets SET AssetName = @name, Description = @description WHERE AssetID = @id", P("@name", name), P("@description", request["description"]), P("@id", assetId));
+                    else if (action == "savemap")
+                    {
+                        DB.ExecuteNonQuery("INSERT INTO tblAssets (AssetName, AssetUnique, Assettype, Description, Firstseen) VALUES (@name, @name, 66, @description, NOW())", P("@name", name), P("@description", request["description"]));
+                        location = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = @name AND Assettype = 66", P("@name", name)));
+                        DB.ExecuteNonQuery("INSERT INTO tblAssetCustom (AssetID) VALUES (@id)", P("@id", location));
+                    }
+                    // the map's picture, uploaded under the location's (temporary) id, becomes the location's
+                    var pictures = context.Server.MapPath("~/assetpictures");
+                    var uploaded = System.IO.Path.Combine(pictures, assetId + "(temp).jpg");
+                    if (System.IO.File.Exists(uploaded)) { System.IO.File.Copy(uploaded, System.IO.Path.Combine(pictures, location + ".jpg"), true); System.IO.File.Delete(uploaded); }
+                    var removed = Newtonsoft.Json.JsonConvert.DeserializeObject<string[]>(string.IsNullOrEmpty(request["delete"]) ? "[]" : request["delete"]);
+                    foreach (var pin in (request["relationsadd"] ?? "").Split(';').Select(x => x.Split('|')).Where(x => x.Length == 2 && !removed.Contains(x[0])))
+                        DB.ExecuteNonQuery("UPDATE tblAssets SET LocationAssetId = @loc WHERE AssetID = @id AND AssetID <> @loc", P("@loc", location), P("@id", IntOf(pin[1])));
+                    context.Response.Write("{\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[[\"" + location + "\"]]}");
+                    return;
+                }
+            }
+        }
+
+        /// <summary>Deletes the asset; an Azure resource group takes its virtual machines' assets with it, an AWS VPC its
+        /// instances'. Their other rows go through tblAssets' delete trigger; assets placed on it lose their location.</summary>
+        private static void DeleteAsset(int assetId)
+        {
+            var id = DB.NewDBParameter("@id", assetId);
+            var assets = DB.ExecuteDataset("SELECT @id AS AssetID UNION SELECT vm.AssetId FROM tblAzureVirtualMachine vm JOIN tblAzureResourceGroup rg ON rg.Id = vm.AzureResourceGroupId WHERE rg.AssetId = @id " +
+                                           "UNION SELECT i.AssetId FROM tblAWSInstance i JOIN tblAWSContainer c ON c.AWSContainerId = i.AWSContainerId WHERE c.AssetId = @id", id)
+                .Rows.Cast<DataRow>().Where(r => !(r[0] is DBNull)).Select(r => Convert.ToInt32(r[0]));
+            foreach (var asset in assets)
+            {
+                DB.ExecuteNonQuery("DELETE FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", asset));
+                DB.ExecuteNonQuery("UPDATE tblAssets SET LocationAssetId = NULL WHERE LocationAssetId = @id", DB.NewDBParameter("@id", asset));
+            }
+            DB.ExecuteNonQuery("DELETE FROM tblAzureResourceGroup WHERE AssetId = @id", DB.NewDBParameter("@id", assetId));
+        }
+
+        /// <summary>The asset picker's choice (addingassets: "id,id,…"): {"Error":…,"Emsg":…,"AddedRows":[[AssetID, name, type
+        /// icon, user name, user domain, user display name, "", ""], …]}, as the relation dialogs and the location map read them.</summary>
+        private static void SelectAsset(HttpContext context)
+        {
+            var ids = (context.Request["addingassets"] ?? "").Split(',').Select(IntOf).Where(i => i > 0).Distinct().ToList();
+            var rows = ids.Count == 0 ? new List<DataRow>() : DB.ExecuteDataset("SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon16, tblAssets.Username, tblAssets.Userdomain, tblADusers.Displayname " +
+                "FROM tblAssets LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT JOIN tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain " +
+                "WHERE tblAssets.AssetID IN (" + string.Join(", ", ids) + ") ORDER BY tblAssets.AssetName").Rows.Cast<DataRow>().ToList();
+            context.Response.ContentType = "text/plain";
+            context.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(new
+            {
+                Error = rows.Count == 0, Emsg = rows.Count == 0 ? "No assets selected" : "",
+                AddedRows = rows.Select(r => new[] { r["AssetID"], r["AssetName"], r["AssetTypeIcon16"], r["Username"], r["Userdomain"], r["Displayname"] is DBNull ? r["Username"] : r["Displayname"], "", "" }
+                    .Select(v => Convert.ToString(v))),
+            }));
+        }
+
+        /// <summary>The user picker's choice, by its tab (selectedType, AssetUserSearchType): [type, value, …] as the relation
+        /// dialogs read it: 1 AD user [1, username, display name, domain] (userSelect "username|||domain|||||"), 2 OU [2, ou],
+        /// 3 AD group [3, id, name] (adgroupSelect "id#name"), 4 local user [4, asset, username] (localusersSelect "asset\user"),
+        /// 5 Entra ID user [5, UPN, display name].</summary>
+        private static void SelectUser(HttpContext context)
+        {
+            var request = context.Request;
+            var type = request["selectedType"] ?? "1";
+            var value = request[type == "2" ? "ouSelect" : type == "3" ? "adgroupSelect" : type == "4" ? "localusersSelect" : type == "5" ? "azureadusersSelect" : "userSelect"] ?? "";
+            var reply = new List<string> { type };
+            switch (type)
+            {
+                case "1":
+                    var user = value.Split(new[] { "|||" }, StringSplitOptions.None);
+                    var domain = user.Length > 1 ? user[1] : "";
+                    var display = DB.ExecuteScalar("SELECT Displayname FROM tblADusers WHERE Username = @name AND Userdomain = @domain", DB.NewDBParameter("@name", user[0]), DB.NewDBParameter("@domain", domain)) as string;
+                    reply.AddRange(new[] { user[0], string.IsNullOrEmpty(display) ? user[0] : display, domain });
+                    break;
+                case "3": reply.AddRange(value.Split(new[] { '#' }, 2)); break;
+                case "4": reply.AddRange(value.Split(new[] { '\\' }, 2)); break;
+                case "5":
+                    reply.Add(value);
+                    reply.Add(DB.ExecuteScalar("SELECT DisplayName FROM tblAzureAdUser WHERE UserPrincipalName = @upn", DB.NewDBParameter("@upn", value)) as string ?? value);
+                    break;
+                default: reply.Add(value); break;
+            }
+            context.Response.ContentType = "text/plain";
+            context.Response.Write(value == "" ? "[]" : Newtonsoft.Json.JsonConvert.SerializeObject(reply));
         }
 
         private static List<int> AssetIds(string json)
