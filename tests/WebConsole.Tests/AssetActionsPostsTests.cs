@@ -52,6 +52,15 @@ public class AssetActionsPostsTests(AssetActionsPostsFixture fx) : IClassFixture
     }
 
     [Fact]
+    public async Task The_assets_lists_delete_removes_the_ticked_assets_and_counts_the_instances_removed_with_them()
+    {
+        fx.Site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype) VALUES (20, 'pc-20', 'pc-20', -1), (21, 'vpc-21', 'vpc-21', 75), (22, 'i-22', 'i-22', 74); " +
+                    "INSERT INTO tblAWSContainer (AWSContainerId, AssetId) VALUES (9, 21); INSERT INTO tblAWSInstance (AssetId, AWSContainerId) VALUES (22, 9)");
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\",\"ReturnValues\":{\"vmsDeleted\":1}}", await Post("remove", new() { ["AssetIDS"] = "{\"20\":\"pc-20\",\"21\":\"vpc-21\"}" }));
+        Assert.Equal(0L, fx.Scalar("SELECT COUNT(*) FROM tblAssets WHERE AssetID IN (20, 21, 22)"));
+    }
+
+    [Fact]
     public async Task The_edit_forms_check_names_the_asset_holding_its_key_or_mac_else_gives_the_checksum()
     {
         Assert.Contains("\"ErrorType\":\"AssetUniqueExisting\",\"ReturnValue\":\"1\"", await Post("checkAssetValidity", new() { ["assettype"] = "-1", ["assetunique"] = "CORP\\WS-A\\1", ["mac"] = "" }));

@@ -126,6 +126,18 @@ namespace LS.WS
                     Edit(context, user, request["action"]);
                     context.Response.End();
                     break;
+                case "remove" when post:
+                {
+                    // the assets list's Delete (AssetIDS: JSON id → name): each asset as the asset page deletes it; ReturnValues.vmsDeleted
+                    // counts the resource groups' virtual machines and the VPCs' instances removed with them
+                    user.CheckRoleRedirect(Enums.Permission.EditAssets);
+                    var ids = AssetIds(request["AssetIDS"]);
+                    var vms = ids.SelectMany(DeleteAsset).Distinct().Except(ids).Count();
+                    context.Response.ContentType = "text/plain";
+                    context.Response.Write("{\"Error\":false,\"Emsg\":\"\",\"ReturnValues\":{\"vmsDeleted\":" + vms + "}}");
+                    context.Response.End();
+                    break;
+                }
                 case "selectasset" when post:
                     SelectAsset(context);
                     context.Response.End();
@@ -669,18 +681,19 @@ namespace LS.WS
 
         /// <summary>Deletes the asset; an Azure resource group takes its virtual machines' assets with it, an AWS VPC its
         /// instances'. Their other rows go through tblAssets' delete trigger; assets placed on it lose their location.</summary>
-        private static void DeleteAsset(int assetId)
+        private static List<int> DeleteAsset(int assetId)
         {
             var id = DB.NewDBParameter("@id", assetId);
             var assets = DB.ExecuteDataset("SELECT @id AS AssetID UNION SELECT vm.AssetId FROM tblAzureVirtualMachine vm JOIN tblAzureResourceGroup rg ON rg.Id = vm.AzureResourceGroupId WHERE rg.AssetId = @id " +
                                            "UNION SELECT i.AssetId FROM tblAWSInstance i JOIN tblAWSContainer c ON c.AWSContainerId = i.AWSContainerId WHERE c.AssetId = @id", id)
-                .Rows.Cast<DataRow>().Where(r => !(r[0] is DBNull)).Select(r => Convert.ToInt32(r[0]));
+                .Rows.Cast<DataRow>().Where(r => !(r[0] is DBNull)).Select(r => Convert.ToInt32(r[0])).ToList();
             foreach (var asset in assets)
             {
                 DB.ExecuteNonQuery("DELETE FROM tblAssets WHERE AssetID = @id", DB.NewDBParameter("@id", asset));
                 DB.ExecuteNonQuery("UPDATE tblAssets SET LocationAssetId = NULL WHERE LocationAssetId = @id", DB.NewDBParameter("@id", asset));
             }
             DB.ExecuteNonQuery("DELETE FROM tblAzureResourceGroup WHERE AssetId = @id", DB.NewDBParameter("@id", assetId));
+            return assets;
         }
 
         /// <summary>The asset picker's choice (addingassets: "id,id,…"): {"Error":…,"Emsg":…,"AddedRows":[[AssetID, name, type
