@@ -70,7 +70,7 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
                   "INSERT INTO tblAssetGroupLink VALUES (1, 1), (2, 1)");
         // active Windows computers per domain: scanned (with an operating system) and not scanned; PC-D is not active
         Assert.Equal("Domain CORP 1 1 LAB 1 0 Total 2 1", await Text(browser, _site.Url("Widgets/DomainOverview.aspx?id=41")));
-        Assert.Equal("Static Laptops 0 Servers 2 Dynamic Old PCs", await Text(browser, _site.Url("Widgets/GroupOverview.aspx?id=42")));
+        Assert.Equal("Static Laptops 0 Servers 2 Dynamic Old PCs config", await Text(browser, _site.Url("Widgets/GroupOverview.aspx?id=42"))); // the admin's link
         Assert.Equal("Win 10 2 Win 11 1", await Text(browser, _site.Url("Widgets/OSOverview.aspx?id=43")));
 
         // discovery hubs linked to a scanning server; a hub waiting for approval does not count

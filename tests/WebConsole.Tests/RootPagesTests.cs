@@ -105,6 +105,7 @@ public class RootPagesTests(RootPagesFixture fixture) : IClassFixture<RootPagesF
     [Fact]
     public async Task User_settings_show_and_save_the_users_date_format_and_language()
     {
+        _site.Sql("REPLACE INTO tsysTranslations (Language, TextKey, Translation) VALUES (1, 'Confirmation', 'Bevestiging')");
         using var browser = await Admin();
         var panel = await browser.GetStringAsync(_site.Url("usersettings.aspx"));
         Assert.Contains("<option value=\"1\" selected=\"selected\">yyyy-MM-dd", panel);
@@ -114,6 +115,9 @@ public class RootPagesTests(RootPagesFixture fixture) : IClassFixture<RootPagesF
         Assert.Equal("dd/MM/yyyy|1|1|21", Scalar("SELECT CONCAT(dateformat, '|', language, '|', firstdayofweek, '|', ticketssort) FROM htblusers WHERE username = 'Unauthenticated'"));
         panel = await browser.GetStringAsync(_site.Url("usersettings.aspx"));
         Assert.Contains("<option value=\"4\" selected=\"selected\">dd/MM/yyyy", panel);
+        // the scripts the pages load write the signed-in user's date format and language
+        Assert.Contains("dateFormat: 'dd/mm/yy'", await browser.GetStringAsync(_site.Url("js/helpdesk.master.js.aspx")));
+        Assert.Contains("Bevestiging", await browser.GetStringAsync(_site.Url("js/ConfigTable.js.aspx")));
 
         Assert.Equal("{\"Error\":true,\"Emsg\":\"Invalid date format or language\"}",
             await Post(browser, _site.Url("usersettings.aspx?action=datelang"), ("dateformat", "99"), ("language", "1")));

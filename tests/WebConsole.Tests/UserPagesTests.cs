@@ -43,6 +43,15 @@ public class UserPagesTests(UserPagesFixture fx) : IClassFixture<UserPagesFixtur
     private static string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]*>", " "), @"\s+", " ");
 
     [Fact]
+    public async Task PictureUploadDialogCarriesTheSessionsFormToken()
+    {
+        using var admin = await fx.Admin();
+        var response = await admin.GetAsync(fx.Site.Url("UserActions.aspx?action=imgupload&username=asmith&userdomain=CORP"));
+        Assert.Equal(200, (int)response.StatusCode);
+        Assert.Contains("id=\"csrftoken\"", await response.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
     public async Task AdUserPageShowsEverySourceTabAndTheNavigationActions()
     {
         using var admin = await fx.Admin();

@@ -11,7 +11,7 @@ namespace ASP
 /// Page that serves no HTML, only the browser script for the settings tables, so the whole response
 /// is built by the render delegate set up below.
 /// </summary>
-public class js_configtable_js_aspx : System.Web.UI.Page
+public class js_configtable_js_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState // the generated page class carried the session marker
 {
     /// <summary>
     /// Response settings are fixed here, before any page lifecycle event runs, so that every

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 
 namespace ASP
 {
-public class js_helpdesk_master_js_aspx : System.Web.UI.Page
+public class js_helpdesk_master_js_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState // the generated page class carried the session marker
 {
     protected override void FrameworkInitialize()
     {
