@@ -22,6 +22,17 @@ public class HelpdeskFixture : IDisposable
                  "(1, 'Fix printer', 'bring toner', NOW(), NOW() + INTERVAL 1 HOUR, 1, 1, 1), (2, 'Old visit', '', NOW() - INTERVAL 40 DAY, NOW() - INTERVAL 40 DAY + INTERVAL 1 HOUR, 1, 1, NULL)");
     }
 
+    /// <summary>The rows a query gives: columns joined by ',', rows by ';'.</summary>
+    public string Rows(string sql)
+    {
+        using var conn = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port=3306;Database={Site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        using var reader = new MySqlConnector.MySqlCommand(sql, conn).ExecuteReader();
+        var rows = new List<string>();
+        while (reader.Read()) rows.Add(string.Join(",", Enumerable.Range(0, reader.FieldCount).Select(reader.GetValue)));
+        return string.Join(";", rows);
+    }
+
     public void Dispose() => Site.Dispose();
 }
 
@@ -211,5 +222,44 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
         var answer = await browser.GetAsync(_site.Url("helpdesk/Tickets.aspx?fid=29"));
         Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
         Assert.EndsWith("/helpdesk/Tickets.aspx", answer.Headers.Location!.OriginalString);
+    }
+
+    private async Task<(HttpStatusCode, string)> Calendar(HttpClient browser, string query, string form = "x=1")
+    {
+        var answer = await browser.PostAsync(_site.Url("Calendar/CalendarActions.aspx?" + query), new StringContent(form, System.Text.Encoding.ASCII, "application/x-www-form-urlencoded"));
+        return (answer.StatusCode, await answer.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task A_calendar_event_is_dragged_resized_and_copied()
+    {
+        _site.Sql("INSERT INTO htblschedule (scheduleid, title, date, enddate, createdby) VALUES (20, 'Audit', '2030-01-01 10:00', '2030-01-01 11:00', 1), (21, 'Done', '2020-01-01 10:00', '2020-01-01 11:00', 1)");
+        _site.Sql("INSERT INTO htblscheduleagents (ScheduleID, AgentID, editAllowed) VALUES (20, 1, 1)");
+        using var browser = await SignedIn();
+        Assert.Equal((HttpStatusCode.OK, "1"), await Calendar(browser, "action=eventdrop", "id=20&days=1&minutes=30&allday=0"));
+        Assert.Equal((HttpStatusCode.OK, "0"), await Calendar(browser, "action=eventresize", "id=21&days=0&minutes=60&allday=0"));   // over: greyed
+        Assert.Equal((HttpStatusCode.OK, "1"), await Calendar(browser, "action=dragcopy", "id=20&days=7&minutes=0&allday=1"));
+        Assert.Equal("2030-01-02 10:30|2030-01-02 11:30;2020-01-01 10:00|2020-01-01 12:00;2030-01-09 10:30|2030-01-09 11:30", fixture.Rows(
+            "SELECT CONCAT(DATE_FORMAT(date, '%Y-%m-%d %H:%i'), '|', DATE_FORMAT(enddate, '%Y-%m-%d %H:%i')) FROM htblschedule WHERE title IN ('Audit', 'Done') ORDER BY scheduleid"));
+        Assert.Equal("1", fixture.Rows("SELECT COUNT(*) FROM htblscheduleagents WHERE ScheduleID = (SELECT MAX(scheduleid) FROM htblschedule)"));
+    }
+
+    [Fact]
+    public async Task A_calendar_event_is_taken_over_by_a_leader_and_deleted_from_the_calendar_and_the_ticket()
+    {
+        _site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (61, 'bwest', 'CORP', 'Bo West'); INSERT INTO htblagents (userid, active) VALUES (61, 1)");
+        _site.Sql("INSERT INTO htblteams (teamid, teamname, leaderid) VALUES (9, 'Field', 1); INSERT INTO htblagentteam (agentid, teamid) VALUES (61, 9)");
+        _site.Sql("INSERT INTO htblschedule (scheduleid, title, date, enddate, createdby) VALUES (30, 'Visit A', '2030-03-01 10:00', '2030-03-01 11:00', 61), (31, 'Visit B', '2030-03-02 10:00', '2030-03-02 11:00', 1)");
+        using var browser = await SignedIn();
+        Assert.Equal(HttpStatusCode.OK, (await Calendar(browser, "action=makemecreator&eventid=30")).Item1);
+        Assert.Equal("1", fixture.Rows("SELECT createdby FROM htblschedule WHERE scheduleid = 30"));
+        // now its own: no team of another creator to lead
+        Assert.Equal((HttpStatusCode.BadRequest, "You do not have the permission to change this event"), await Calendar(browser, "action=makemecreator&eventid=30"));
+
+        Assert.Equal(HttpStatusCode.OK, (await Calendar(browser, "action=deleteevent&id=30")).Item1);
+        Assert.Equal((HttpStatusCode.BadRequest, "This event does not exist"), await Calendar(browser, "action=deleteevent&id=30"));
+        var task = await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=removetask&schedid=31"), new StringContent(""));
+        Assert.Contains("\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[],\"ReturnValues\":{\"ID\":31}", await task.Content.ReadAsStringAsync());
+        Assert.Equal("1;1", fixture.Rows("SELECT deleted + 0 FROM htblschedule WHERE scheduleid IN (30, 31)"));
     }
 }

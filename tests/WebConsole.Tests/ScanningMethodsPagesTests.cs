@@ -284,4 +284,17 @@ public class ScanningMethodsPagesTests(ScanningMethodsFixture fx) : IClassFixtur
         Assert.False((bool)(await Post(admin, fx.Site.Url(Methods + "ScanningServerActions.aspx?action=addtoscanqueue&scanningserver=otherserver&ping=2"), text))["Error"]!);
         Assert.Equal("10.8.0.1-10.8.0.3 4,printer1 4", fx.Scalar("SELECT GROUP_CONCAT(CONCAT(ScanTarget, ' ', Type) ORDER BY ScanQueueID) FROM tsysscanqueue WHERE ServerName = 'otherserver'"));
     }
+
+    [Fact]
+    public async Task CredentialsDraggedInAMappingKeepTheirNewOrder()
+    {
+        fx.Site.Sql("INSERT INTO tsysCredentials (CredID, Credname, Credtype) VALUES (71, 'first', 1), (72, 'second', 1)");
+        fx.Site.Sql("INSERT INTO tsysDomainCredentials (Domain, CredID, Priority) VALUES ('SALES', 71, 1), ('SALES', 72, 2)");
+        using var admin = await fx.Admin();
+        // the sortable list's serialize of its items "1_71", "2_72", dragged into the other order
+        var answer = await admin.PostAsync(fx.Site.Url("Scanning/Credentials/credentialsactions.aspx?action=CredDomainPrior&domain=SALES&type=Domain"),
+            new StringContent("2[]=72&1[]=71", System.Text.Encoding.ASCII, "application/x-www-form-urlencoded"));
+        Assert.Equal(System.Net.HttpStatusCode.OK, answer.StatusCode);
+        Assert.Equal("72", fx.Scalar("SELECT GROUP_CONCAT(CredID ORDER BY Priority) FROM tsysDomainCredentials WHERE Domain = 'SALES'")!.ToString()!.Split(',')[0]);
+    }
 }

@@ -115,4 +115,35 @@ public class ScanningTargetsTests(ScanningTargetsFixture fx) : IClassFixture<Sca
         Assert.Equal(message, (string)reply["Emsg"]!);
         Assert.Equal(0L, fx.Scalar("SELECT COUNT(*) FROM tsysIPScanRanges WHERE Ipstart LIKE '10.5.%' OR Ipend LIKE '10.5.%'"));
     }
+
+    [Fact]
+    public async Task AllTargetsOfAServerAreSwitchedOnAndOffAndTheServerIsDeleted()
+    {
+        fx.Site.Sql("INSERT INTO tsysASServers (ServerName, Version) VALUES ('srvx', '1.0')");
+        fx.Site.Sql("INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend, Enabled) VALUES ('srvx', '10.9.0.1', '10.9.0.9', 0)");
+        fx.Site.Sql("INSERT INTO tsysASDomains (ServerName, DomainName, NetbiosName, Enabled) VALUES ('srvx', 'corp.local', 'CORP', 0)");
+        using var admin = await fx.Admin();
+        var all = fx.Site.Url(Actions + "?action=enableallscanningtargets&Servername=srvx");
+        Assert.False((bool)(await Post(admin, all, new()))["Error"]!);
+        Assert.Equal(2, Convert.ToInt32(fx.Scalar("SELECT (SELECT SUM(Enabled) FROM tsysIPScanRanges WHERE Servername = 'srvx') + (SELECT SUM(Enabled) FROM tsysASDomains WHERE ServerName = 'srvx')")));
+        await Post(admin, all + "&disable=disable", new());
+        Assert.Equal(0, Convert.ToInt32(fx.Scalar("SELECT SUM(Enabled) FROM tsysIPScanRanges WHERE Servername = 'srvx'")));
+
+        var delete = fx.Site.Url(Actions + "?action=delserver&server=srvx");
+        Assert.False((bool)(await Post(admin, delete, new()))["Error"]!);
+        Assert.Equal(0L, fx.Scalar("SELECT (SELECT COUNT(*) FROM tsysASServers WHERE ServerName = 'srvx') + (SELECT COUNT(*) FROM tsysIPScanRanges WHERE Servername = 'srvx')"));
+        Assert.Equal("This scanning server does not exist.", (string)(await Post(admin, delete, new()))["Emsg"]!);
+    }
+
+    [Theory]
+    [InlineData("rescanallwarranties", "7,8")]
+    [InlineData("rescanfailedwarranties", "8")]
+    public async Task WarrantiesJoinTheWarrantyQueue(string action, string queued)
+    {
+        fx.Site.Sql("DELETE FROM TsysWarrantyQueue; DELETE FROM tblWarranty; INSERT IGNORE INTO tblAssets (AssetID, AssetName) VALUES (7, 'pc7'), (8, 'pc8')");
+        fx.Site.Sql("INSERT INTO tblWarranty (AssetId, Error) VALUES (7, NULL), (8, 'Parsing error')");
+        using var admin = await fx.Admin();
+        Assert.False((bool)(await Post(admin, fx.Site.Url(Actions + "?action=" + action), new()))["Error"]!);
+        Assert.Equal(queued, fx.Scalar("SELECT GROUP_CONCAT(AssetId ORDER BY AssetId) FROM TsysWarrantyQueue"));
+    }
 }

@@ -1,7 +1,8 @@
 // The credential dialogs (Scanning/Credentials/credentialsactions.aspx): a GET of editcred (&id=) loads the credential the edit
 // form shows (its secrets are never read back); Load lists the scanning servers the forms offer. The posts: addcred/editcred
 // save a credential (name required, at most 100 characters, not in use by another credential; the type one of CredentialType),
-// delcred deletes one with its mappings, DeleteAssignedCred (&type=&id=&CredID=) unassigns one from a mapping; each answers
+// delcred deletes one with its mappings, DeleteAssignedCred (&type=&id=&CredID=) unassigns one from a mapping, CredDomainPrior orders a
+// mapping's credentials; each answers
 // {"Error","Emsg","ReturnValues"} (ReturnValues: the form field at fault, which the page marks). A secret (password, second password, SSH key, API key, JSON key, client secret) is stored encrypted with the
 // credential key; that encryption is the product's hidden code (the scanning service's PasswordEncoder), so a credential that
 // brings a secret is refused and nothing is written.
@@ -46,6 +47,7 @@ namespace LS.CF
                     case "editcred": error = Save(request, int.TryParse(request["id"], out int id) ? id : (int?)-1); break;
                     case "delcred": error = Delete(request); break;
                     case "deleteassignedcred": error = Unassign(request); break;
+                    case "creddomainprior": error = SavePriority(request); break;
                     default: return;
                 }
                 context.Response.ContentType = "text/plain";
@@ -108,18 +110,37 @@ namespace LS.CF
         private static string Unassign(HttpRequest request)
         {
             int.TryParse(request["CredID"], out int credId);
-            string table, key;
-            switch ((request["type"] ?? "").ToLowerInvariant())
-            {
-                case "domain": table = "tsysDomainCredentials"; key = "Domain"; break;
-                case "iprange": table = "tsysIPRangeCredentials"; key = "IprangeID"; break;
-                case "ip": table = "tsysUniqueIpCredentials"; key = "IpAddress"; break;
-                case "windows": table = "tsysUniqueWindowsCredentials"; key = "AssetUnique"; break;
-                default: return "This mapping can't be changed here.";
-            }
+            if (!MappingTable(request["type"], out string table, out string key)) return "This mapping can't be changed here.";
             int rows = DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE CredID = @cred AND " + key + " = @id",
                 DB.NewDBParameter("@cred", credId), DB.NewDBParameter("@id", request["id"] ?? ""));
             return rows == 0 ? "The credential is not assigned there." : null;
+        }
+
+        /// <summary>The mapping table and its target column of a mapping type (the list's type: its CredentialMappingType name).</summary>
+        private static bool MappingTable(string type, out string table, out string key)
+        {
+            switch ((type ?? "").ToLowerInvariant())
+            {
+                case "domain": table = "tsysDomainCredentials"; key = "Domain"; return true;
+                case "iprange": table = "tsysIPRangeCredentials"; key = "IprangeID"; return true;
+                case "ip": table = "tsysUniqueIpCredentials"; key = "IpAddress"; return true;
+                case "windows": table = "tsysUniqueWindowsCredentials"; key = "AssetUnique"; return true;
+                default: table = key = null; return false;
+            }
+        }
+
+        /// <summary>CredDomainPrior (&amp;domain=: the mapping's target, &amp;type=): a mapping's credentials dragged into a new order, posted as
+        /// the sortable list serializes its items ("position_CredID" ids: 1[]=CredID&amp;2[]=CredID… in the new order); each gets its place as
+        /// its priority.</summary>
+        private static string SavePriority(HttpRequest request)
+        {
+            if (!MappingTable(request["type"], out string table, out string key)) return "This mapping can't be changed here.";
+            var order = request.Form.AllKeys.Where(k => k != null && k.EndsWith("[]")).SelectMany(k => request.Form.GetValues(k))
+                .Select(v => int.TryParse(v, out int id) ? id : 0).ToList();
+            for (int i = 0; i < order.Count; i++)
+                DB.ExecuteNonQuery("UPDATE " + table + " SET Priority = @priority WHERE " + key + " = @target AND CredID = @cred",
+                    DB.NewDBParameter("@priority", i + 1), DB.NewDBParameter("@target", request["domain"] ?? ""), DB.NewDBParameter("@cred", order[i]));
+            return null;
         }
     }
 }

@@ -1,7 +1,8 @@
 // Actions of the scanning methods page (Scanning/ScanningMethods/ScanningServerActions.aspx): the dialogs (add/edit scanning
 // target, exclusions) get their lists from Load; the posts add, edit, enable/disable and delete a scanning target and add or
 // delete a scanning exclusion (ScanningExclusionActions); the scan-now menu flags a kind of target (ScanNow) and the scanning text
-// joins the rescan queue (batchscanning summary, addtoscanqueue).
+// joins the rescan queue (batchscanning summary, addtoscanqueue); all targets on/off, a server's delete and the server options'
+// warranty rescans (enableallscanningtargets, delserver, rescanallwarranties, rescanfailedwarranties).
 // Targets held here: IP ranges (tsysIPScanRanges), checked as the add/edit forms check them (required, IPv4, end not before start).
 using System;
 using System.Collections.Generic;
@@ -57,6 +58,10 @@ namespace LS.CF
                     case "addpreferreddomaincontroller":
                     case "editpreferreddomaincontroller": controllers = SaveDomainController(request, server, action.StartsWith("edit")); break;
                     case "delprefdomaincontroller": error = DeleteDomainController(request, server); break;
+                    case "enableallscanningtargets": error = EnableAllTargets(server, request["disable"] == "disable"); break;
+                    case "delserver": error = DeleteServer(server); break;
+                    case "rescanallwarranties": error = RescanWarranties(false); break;
+                    case "rescanfailedwarranties": error = RescanWarranties(true); break;
                     default:
                         if (!ScanNowTargets.ContainsKey(action)) goto load;
                         error = ScanNow(action, server);
@@ -194,6 +199,43 @@ namespace LS.CF
             string[] target = ScanNowTargets[action];
             DB.ExecuteNonQuery("UPDATE " + target[0] + " SET ScanNow = 1 WHERE " + target[1], DB.NewDBParameter("@server", server));
             DB.ExecuteNonQuery("UPDATE tsysupdate SET " + target[2] + " = GETDATE()");
+            return null;
+        }
+
+        /// <summary>enableallscanningtargets (&amp;disable=disable): every scanning target of the server that can be switched on or off,
+        /// switched on (off), with the tables' stamps.</summary>
+        private static string EnableAllTargets(string server, bool disable)
+        {
+            if (DB.ExecuteScalar("SELECT ServerName FROM tsysASServers WHERE ServerName = @server", DB.NewDBParameter("@server", server)) == null)
+                return Tr.Do("This scanning server does not exist.");
+            foreach (string[] target in new[] { new[] { "tsysIPScanRanges", "IPScanRanges" }, new[] { "tsysAssetGroupScan", "AssetGroupScan" },
+                         new[] { "tsysASDomains", "AsDomains" }, new[] { "tsysUserSchedule", "DomainUserScanning" } })
+            {
+                DB.ExecuteNonQuery("UPDATE " + target[0] + " SET Enabled = @enabled WHERE ServerName = @server",
+                    DB.NewDBParameter("@enabled", !disable), DB.NewDBParameter("@server", server));
+                DB.ExecuteNonQuery("UPDATE tsysupdate SET " + target[1] + " = GETDATE()");
+            }
+            return null;
+        }
+
+        /// <summary>delserver (&amp;server=): the scanning server's row with its scanning targets and preferred domain controllers.</summary>
+        private static string DeleteServer(string server)
+        {
+            if (DB.ExecuteNonQuery("DELETE FROM tsysASServers WHERE ServerName = @server", DB.NewDBParameter("@server", server)) == 0)
+                return Tr.Do("This scanning server does not exist.");
+            foreach (string table in new[] { "tsysIPScanRanges", "tsysAssetGroupScan", "tsysASDomains", "tsysASWorkgroups", "tsysAdsiSchedule", "tsysUserSchedule",
+                         "tsysLogSchedule", "tsysDomainControllers" })
+                DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE ServerName = @server", DB.NewDBParameter("@server", server));
+            DB.ExecuteNonQuery("UPDATE tsysupdate SET Servers = GETDATE()");
+            return null;
+        }
+
+        /// <summary>The server options' warranty buttons: every asset with a warranty (tblWarranty), or those whose last try failed
+        /// (its Error), joins the warranty scan queue (TsysWarrantyQueue) the warranty job takes.</summary>
+        private static string RescanWarranties(bool failedOnly)
+        {
+            DB.ExecuteNonQuery("INSERT IGNORE INTO TsysWarrantyQueue (AssetId) SELECT DISTINCT w.AssetId FROM tblWarranty w JOIN tblAssets a ON a.AssetID = w.AssetId" +
+                               (failedOnly ? " WHERE IFNULL(w.Error, '') <> ''" : ""));
             return null;
         }
 
