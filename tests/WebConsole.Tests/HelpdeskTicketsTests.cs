@@ -262,4 +262,21 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
         Assert.Contains("\"Error\":false,\"Emsg\":\"\",\"AddedRows\":[],\"ReturnValues\":{\"ID\":31}", await task.Content.ReadAsStringAsync());
         Assert.Equal("1;1", fixture.Rows("SELECT deleted + 0 FROM htblschedule WHERE scheduleid IN (30, 31)"));
     }
+
+    [Fact]
+    public async Task An_agent_picks_up_closes_and_hides_tickets_from_the_ticket_page_and_list()
+    {
+        _site.Sql("INSERT INTO htblusers (userid, username, userdomain, name) VALUES (62, 'cgray', 'CORP', 'Cy Gray'); INSERT INTO htblagents (userid, active) VALUES (62, 1)");
+        _site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid, agentid) VALUES (40, 'Scanner', 50, 1, 2, 62), (41, 'Toner', 50, 1, 2, NULL)");
+        using var browser = await SignedIn();
+        async Task<string> Post(string path, params (string, string)[] form) =>
+            await (await browser.PostAsync(_site.Url(path), new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
+        Assert.Contains("\"AddedRows\":[[\"Cy Gray\"]]", await Post("helpdesk/HelpdeskActions.aspx", ("action", "checkticketagent"), ("id", "40")));
+        await Post("helpdesk/HelpdeskActions.aspx", ("action", "assignself"), ("id", "40"));
+        await Post("helpdesk/HelpdeskActions.aspx?action=assignone&id=41");
+        Assert.Contains("\"AddedRows\":[[\"Closed\",", await Post("helpdesk/HelpdeskActions2.aspx?action=closeticket&id=40"));
+        await Post("helpdesk/HelpdeskActions2.aspx?action=declarespam&tid=41");
+        Assert.Equal("40,1,1,0;41,1,2,1", fixture.Rows("SELECT ticketid, agentid, ticketstateid, spam + 0 FROM htblticket WHERE ticketid IN (40, 41) ORDER BY ticketid"));
+        Assert.Contains("You do not have access to this ticket #404", await Post("helpdesk/HelpdeskActions2.aspx?action=closeticket&id=404"));
+    }
 }

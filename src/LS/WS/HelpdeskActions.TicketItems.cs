@@ -109,7 +109,7 @@ namespace LS.WS
     public static partial class HelpdeskActions
     {
         /// <summary>The ticket list's and ticket page's spam actions: the tickets marked as spam (the list leaves them out) or back.</summary>
-        private static void SetSpam(JsReturnObject ret, List<int> ticketIds, bool spam)
+        internal static void SetSpam(JsReturnObject ret, List<int> ticketIds, bool spam)
         {
             if (!User.Current().IsAgent() || !User.Current().IsInRole(Enums.Permission.IgnoreTickets)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to mark tickets as spam"); return; }
             if (!MayEdit(ret, ticketIds)) return;

@@ -102,7 +102,8 @@ namespace LS.WS
         /// changestates (the tickets of the posted "change" object {id: id} get state ?state), sendmessage (a note on ticket
         /// ?tid from txtmail, notetype 1 public / 2 internal, optionally changing the state to notestatechange),
         /// refreshsessionfilter (?fid), the saved ticket filters' save (addcustomfilter POST: title, overwritefilter; the tab ?fid),
-        /// delete (delcustomticketfilter ?id), the tabs' order (changefiltersorder) and checkfilteropen (filterid: Emsg the tab it is open in, else empty).
+        /// delete (delcustomticketfilter ?id), the tabs' order (changefiltersorder), checkfilteropen (filterid: Emsg the tab it is open in, else empty),
+        /// and the ticket page's closeticket (?id) and declarespam (?tid).
         /// Other actions leave the page to render its dialogs.</summary>
         public static void Load(object sender, EventArgs e)
         {
@@ -131,6 +132,16 @@ namespace LS.WS
                     break;
                 case "changefiltersorder": // the tabs dragged into a new order (order: their ids); they are numbered 0, 1, … in it
                     ReorderTabs(ret, (request.Form["order"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+                    break;
+                case "closeticket": // the ticket page's Close (?id): state 1, closed as the page takes it; a user closes only where the helpdesk lets users close
+                    var closing = int.TryParse(request["id"], out var closeId) ? closeId : 0;
+                    if (User.Current().IsAgent()) ChangeStates(ret, new List<int> { closing }, 1);
+                    else if (!Convert.ToBoolean(DB.ExecuteScalar("SELECT clientclose FROM htblsettings")) || !Controllers.Helpdesk.TicketController.HasTicketAccess(closing))
+                    { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to change the state of tickets"); }
+                    else DB.ExecuteNonQuery("UPDATE htblticket SET ticketstateid = 1 WHERE ticketid = @id", DB.NewDBParameter("@id", closing));
+                    break;
+                case "declarespam": // the ticket page's "hide this ticket for all agents" (?tid)
+                    HelpdeskActions.SetSpam(ret, new List<int> { int.TryParse(request["tid"], out var spamId) ? spamId : 0 }, true);
                     break;
                 case "checkfilteropen":
                     var user = User.Current();
