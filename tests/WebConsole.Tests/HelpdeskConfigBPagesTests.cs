@@ -117,12 +117,14 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
         using var browser = await Admin();
         const string actions = "configuration/HelpdeskEmail/HelpdeskEmailActions.aspx?action=";
         Assert.Contains("name=\"SMTPserver\"", await Ok(await browser.GetAsync(_site.Url(actions + "addemailaccount"))));
+        Assert.Contains("\"Emsg\":\"0\"", await Ok(await browser.GetAsync(_site.Url(actions + "basicemailauthentication"))));   // the page's basic authentication notice
         var support = await Post(browser, actions + "addemailaccount", ("displayname", "Support"), ("address", "support@corp.test"), ("protocol", "2"),
             ("mailserver", "127.0.0.1"), ("serverport", "8443"), ("authentication", "on"), ("username", "support"), ("password", "Secret1"),
             ("protocol2", "1"), ("SMTPserver", "127.0.0.1"), ("SMTPport", "8442"), ("aliasteller", "0"), ("aliasemail0", "help@corp.test"), ("aliasemailname0", "Help"));
         Assert.Contains(",\"Support\"]]", support);
         await Post(browser, actions + "addemailaccount", ("displayname", "Sales"), ("address", "sales@corp.test"), ("protocol", "1"), ("nooutgoingmail", "on"));
         Assert.Contains("A valid e-mail address is required.", await Post(browser, actions + "addemailaccount", ("displayname", "Broken"), ("address", "nobody")));
+        Assert.Contains("\"Emsg\":\"1\"", await Ok(await browser.GetAsync(_site.Url(actions + "basicemailauthentication"))));   // Support reads with a user name and password
 
         var page = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskEmail/")));
         Assert.Contains("axis=\"displayname\">Support</td>", page);

@@ -91,6 +91,9 @@ namespace LS.CF
                     DB.ExecuteNonQuery("DELETE FROM htblautomaticcloseticketstates WHERE autocloseid = @id", DB.NewDBParameter("@id", close));
                     answer = Changed(DB.ExecuteNonQuery("DELETE FROM htblautomaticclose WHERE autocloseid = @id", DB.NewDBParameter("@id", close)), "This rule does not exist.");
                     break;
+                case "basicemailauthentication": // the page's notice about basic authentication: Emsg "1" while an account uses it, as the page's load finds
+                    answer = JsonConvert.SerializeObject(new { Error = false, Emsg = WS.HelpdeskEmail.BasicAuthenticationConfigured() ? "1" : "0" });
+                    break;
                 case "testemailaccounts":
                     answer = Rows(DB.ExecuteDataset("SELECT accountid, noincoming, nooutgoing, TestRequested, IncomingStatus, OutgoingStatus, IncomingError, OutgoingError, LastTried FROM htblemailaccounts ORDER BY accountid")
                         .Rows.Cast<DataRow>().Select(TestRow).ToArray<object>());

@@ -27,8 +27,10 @@ namespace LS.WS
             scanservers.Columns.Add("mailserver", typeof(bool));   // the page reads it as a bool
             foreach (DataRow r in scanservers.Rows) r["mailserver"] = System.Convert.ToBoolean(r["handlesmail"]);
             hasherror = false;
-            basicAuthenticationConfigured = System.Convert.ToInt32(DB.ExecuteScalar(
-                "SELECT COUNT(*) FROM htblemailaccounts WHERE (noincoming = 0 AND protocol <> 4 AND authenticationincoming = 1) OR (nooutgoing = 0 AND protocoloutgoing <> 3 AND authenticationoutgoing = 1)")) > 0;
+            basicAuthenticationConfigured = BasicAuthenticationConfigured();
         }
+
+        public static bool BasicAuthenticationConfigured() => System.Convert.ToInt32(DB.ExecuteScalar(
+            "SELECT COUNT(*) FROM htblemailaccounts WHERE (noincoming = 0 AND protocol <> 4 AND authenticationincoming = 1) OR (nooutgoing = 0 AND protocoloutgoing <> 3 AND authenticationoutgoing = 1)")) > 0;
     }
 }
