@@ -279,4 +279,16 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
         Assert.Equal("40,1,1,0;41,1,2,1", fixture.Rows("SELECT ticketid, agentid, ticketstateid, spam + 0 FROM htblticket WHERE ticketid IN (40, 41) ORDER BY ticketid"));
         Assert.Contains("You do not have access to this ticket #404", await Post("helpdesk/HelpdeskActions2.aspx?action=closeticket&id=404"));
     }
+
+    [Fact]
+    public async Task A_notes_attachment_link_downloads_its_file()
+    {
+        _site.Sql("INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype) VALUES (150, 1, 50, 'log attached', 1)");
+        _site.Sql("INSERT INTO htblfiles (fileid, uid, bithash, data) VALUES (950, 'u950', 'h950', 'line one'); INSERT INTO htblattachements (noteid, fileid, filename) VALUES (150, 950, 'printer.log')");
+        using var browser = await SignedIn();
+        var file = await browser.GetAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getattachement&fileuid=u950&nid=150"));
+        Assert.Equal("line one", await file.Content.ReadAsStringAsync());
+        Assert.Equal("printer.log", file.Content.Headers.ContentDisposition!.FileName!.Trim('"'));
+        Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getattachement&fileuid=u950&nid=1"))).StatusCode);
+    }
 }

@@ -1,7 +1,7 @@
 // What the ticket page's side panels post to helpdesk/HelpdeskActions.aspx (179 ticket.js): an asset linked to the ticket
 // (addassettoticket), its CC users (the add and remove dialogs addccclient/removeccclient, a CC user's delete link deleteccuser),
 // a note's attachment removed from that note or from all notes of the ticket (deletesingleattachment, deleteattachment) and a
-// note's time worked (settimeworked); the agent's follow-ups of tickets (addfollowup and the others); the list's and ticket
+// note's time worked (settimeworked); a note's attachment link (getattachement); the agent's follow-ups of tickets (addfollowup and the others); the list's and ticket
 // page's spam, delete and remove-my-subscriptions actions.
 using System;
 using System.Collections.Generic;
@@ -109,6 +109,32 @@ namespace LS.WS
     public static partial class HelpdeskActions
     {
         /// <summary>The ticket list's and ticket page's spam actions: the tickets marked as spam (the list leaves them out) or back.</summary>
+        /// <summary>The attachment (htblattachements, its content in htblfiles by uid) of note <paramref name="noteId"/>, whose ticket the user may see,
+        /// as a download; else 404 "File not found", as the knowledge base's attachments answer.</summary>
+        private static void SendAttachment(HttpContext context, int noteId, string fileUid)
+        {
+            var ticket = DB.ExecuteScalar("SELECT ticketid FROM htblnotes WHERE noteid = @nid", DB.NewDBParameter("@nid", noteId));
+            var rows = ticket is int t && Controllers.Helpdesk.TicketController.HasTicketAccess(t)
+                ? DB.ExecuteDataset("SELECT a.filename, f.data FROM htblattachements a JOIN htblfiles f ON f.fileid = a.fileid WHERE a.noteid = @nid AND f.uid = @uid LIMIT 1",
+                    DB.NewDBParameter("@nid", noteId), DB.NewDBParameter("@uid", fileUid)).Rows : null;
+            var response = context.Response;
+            response.Clear();
+            if (rows == null || rows.Count == 0 || rows[0]["data"] == DBNull.Value)
+            {
+                response.StatusCode = 404;
+                response.ContentType = "text/plain";
+                response.Write(Tr.Do("File not found"));
+            }
+            else
+            {
+                var name = rows[0]["filename"].ToString();
+                response.ContentType = MimeMapping.GetMimeMapping(name);
+                response.AddHeader("Content-Disposition", "attachment; filename=\"" + name.Replace("\"", "") + "\"");
+                response.BinaryWrite((byte[])rows[0]["data"]);
+            }
+            response.End();
+        }
+
         internal static void SetSpam(JsReturnObject ret, List<int> ticketIds, bool spam)
         {
             if (!User.Current().IsAgent() || !User.Current().IsInRole(Enums.Permission.IgnoreTickets)) { ret.Error = true; ret.Emsg = Tr.Do("You are not allowed to mark tickets as spam"); return; }

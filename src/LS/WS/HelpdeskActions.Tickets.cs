@@ -117,7 +117,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask) and pick-up (checkticketagent, assignself; the list's assignone). Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone) and attachment links (getattachement). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -257,6 +257,9 @@ namespace LS.WS
                 case "deltemplate":
                     DeleteTemplate(ret, int.TryParse(request["tempid"], out var delId) ? delId : 0);
                     break;
+                case "getattachement": // a note's attachment link (?fileuid, ?nid): the file, for a user who may see the note's ticket
+                    SendAttachment(context, int.TryParse(request["nid"], out var attachmentNote) ? attachmentNote : 0, request["fileuid"] ?? "");
+                    return;
                 case "assignself" when request.HttpMethod == "POST": // the ticket page's "pick this up" and the list's assign link (assignone)
                 case "assignone" when request.HttpMethod == "POST":
                     AssignTickets(ret, new List<int> { int.TryParse(request["id"], out var picked) ? picked : 0 }, User.Current().AgentId, 0, 0);
