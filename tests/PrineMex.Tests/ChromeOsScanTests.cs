@@ -116,13 +116,15 @@ public class ChromeOsScanTests : IDisposable
                     "(SELECT CONCAT_WS(' ', Family, ManufacturerCode, ModelNumber) FROM tblChromeOsTpm), '|', " +
                     "(SELECT CONCAT_WS(' ', `Date`, ActiveTime) FROM tblChromeOsActiveTimeRanges ORDER BY `Date` DESC LIMIT 1), '|', (SELECT COUNT(*) FROM tblScanHistory))"));
 
-        // the second device is enabled again and updated; a new asset number is given to neither
-        File.WriteAllText(_devices, File.ReadAllText(_devices).Replace("\"DISABLED\"", "\"ACTIVE\"").Replace("130.0.6723.126", "131.0.6778.191"));
+        // the second device is enabled again and updated, the first seen at another address; a new asset number is given to neither
+        File.WriteAllText(_devices, File.ReadAllText(_devices).Replace("\"DISABLED\"", "\"ACTIVE\"").Replace("130.0.6723.126", "131.0.6778.191").Replace("10.20.30.41", "10.20.30.42"));
         ScanAndSave(credential);
 
         Assert.Equal("2\t2\tACTIVE ACTIVE\t131.0.6778.191 131.0.6778.191\t2\t2\t4",
             Sql(Db, "SELECT (SELECT COUNT(*) FROM tblAssets), COUNT(*), GROUP_CONCAT(Status ORDER BY AssetID SEPARATOR ' '), GROUP_CONCAT(OsVersion ORDER BY AssetID SEPARATOR ' '), " +
                     "(SELECT COUNT(*) FROM tblChromeOsRecentUsers), (SELECT COUNT(*) FROM tblChromeOsActiveTimeRanges), (SELECT COUNT(*) FROM tblScanHistory) FROM tblChromeOs"));
+        // the address with its number, as the other scans save it
+        Assert.Equal("10.20.30.42\t169090602", Sql(Db, "SELECT IPAddress, IPnumeric FROM tblAssets WHERE IPAddress IS NOT NULL"));
     }
 
     /// <summary>The check ScanTargets makes before a scan: a key of another key pair is refused by the token endpoint, a token endpoint

@@ -180,21 +180,22 @@ public partial class ChromeOsManager : PrineMex.Utilities.ELinq.IChromeOsManager
         [
             db.NewDBParameter("@AssetUnique", asset.AssetUnique), db.NewDBParameter("@AssetName", asset.AssetName), db.NewDBParameter("@Assettype", (int)asset.Assettype),
             db.NewDBParameter("@Mac", asset.Mac), db.NewDBParameter("@IPAddress", asset.IPAddress), db.NewDBParameter("@Scanserver", ServiceStart.ScanConfig.ThisServer),
+            db.NewDBParameter("@IPnumeric", (object)PrineMex.Utilities.IpAddresses.IpTools.IPtoIPnumeric(asset.IPAddress) ?? DBNull.Value),
             db.NewDBParameter("@ScannedBy", (int)PrineMex.Domain.Enums.ScannedBy.ChromeOs), db.NewDBParameter("@Lasttried", asset.Lasttried),
             db.NewDBParameter("@Serialnumber", device.SerialNumber), db.NewDBParameter("@Model", device.Model),
         ];
         var assetId = asset.Id;
         if (assetId == 0)
         {
-            db.ExecuteInsert(conn, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Mac, IPAddress, Scanserver, ScannedBy, Firstseen, Lastseen, Lasttried) " +
-                "VALUES (@AssetUnique, @AssetName, @Assettype, @Mac, @IPAddress, @Scanserver, @ScannedBy, @Lasttried, @Lasttried, @Lasttried)", ref assetId, values);
+            db.ExecuteInsert(conn, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Mac, IPAddress, IPnumeric, Scanserver, ScannedBy, Firstseen, Lastseen, Lasttried) " +
+                "VALUES (@AssetUnique, @AssetName, @Assettype, @Mac, @IPAddress, @IPnumeric, @Scanserver, @ScannedBy, @Lasttried, @Lasttried, @Lasttried)", ref assetId, values);
             db.ExecuteNonQuery(conn, "INSERT INTO tblAssetCustom (AssetID, Serialnumber, Model, State) VALUES (@AssetID, @Serialnumber, @Model, 1)",
                 [.. values, db.NewDBParameter("@AssetID", assetId)]);
             asset.Id = assetId;
             return;
         }
         db.ExecuteNonQuery(conn, "UPDATE tblAssets SET AssetName = CASE WHEN Assetnamelock = 1 THEN AssetName ELSE @AssetName END, " +
-            "Assettype = CASE WHEN AssetTypeLock = 1 THEN Assettype ELSE @Assettype END, Mac = COALESCE(@Mac, Mac), IPAddress = COALESCE(@IPAddress, IPAddress), " +
+            "Assettype = CASE WHEN AssetTypeLock = 1 THEN Assettype ELSE @Assettype END, Mac = COALESCE(@Mac, Mac), IPAddress = COALESCE(@IPAddress, IPAddress), IPnumeric = COALESCE(@IPnumeric, IPnumeric), " +
             "Scanserver = @Scanserver, ScannedBy = COALESCE(ScannedBy, 0) | @ScannedBy, Lastseen = @Lasttried, Lasttried = @Lasttried WHERE AssetID = @AssetID",
             [.. values, db.NewDBParameter("@AssetID", assetId)]);
         db.ExecuteNonQuery(conn, "UPDATE tblAssetCustom SET Serialnumber = CASE WHEN SerialnumberLock = 1 THEN Serialnumber ELSE COALESCE(@Serialnumber, Serialnumber) END, " +
