@@ -57,8 +57,10 @@ public class AgentWindowsScanTests
         try
         {
             var (client, config, _) = AgentRoundTests.Agent("[Server]\nAddress=127.0.0.1\nPort=9524\n", new OnWindows());
-            Sql(db, string.Concat(new[] { "tblAssets", "tblCPlogoninfo", "tblerrors", "tblOperatingsystem", "tblPROCESSOR", "tblSoftware", "tblNetwork" }.Select(t => $"DELETE FROM {t} WHERE AssetID = 61;")) +
-                    "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES (61, 'WORKGROUP\\\\WINLAB01', 'old', '127.0.0.1', '02:00:4C:AB:00:01', -1)");
+            Sql(db, string.Concat(new[] { "tblCPlogoninfo", "tblerrors", "tblOperatingsystem", "tblPROCESSOR", "tblSoftware", "tblNetwork" }.Select(t => $"DELETE FROM {t} WHERE AssetID = 61;")) +
+                    "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, IPAddress, Mac, AssetType) VALUES (61, 'WORKGROUP\\\\WINLAB01', 'old', '127.0.0.1', '02:00:4C:AB:00:01', -1) " +
+                    // kept between rounds (deleting it takes its rows with it, as the database's cascades do)
+                    "ON DUPLICATE KEY UPDATE AssetUnique = VALUES(AssetUnique), AssetName = 'old', IPAddress = VALUES(IPAddress), Mac = VALUES(Mac), AssetType = -1");
             using var http = new HttpClient(new AgentRoundTests.LsAgentApi());
             client.RunRound(http);
             Assert.Equal(Group, config.Current.GroupId);
