@@ -80,6 +80,9 @@ public class LinuxSshScanTests
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxHardDisks WHERE AssetID = 70 AND MountedOn = '/'"));
         Assert.Equal("1", Sql(Db, "SELECT COUNT(*) FROM tblLinuxNetworkDetection WHERE AssetID = 70 AND Name = 'lo' AND Ipv4 LIKE '127.0.0.1%'"));
         Assert.Matches(@"^[1-9]\d*\t[1-9]\d*\t\S", Sql(Db, "SELECT Memory, NrProcessors, Processor FROM tblAssets WHERE AssetID = 70"));
+        // an interface with a default route (`ip route`: "default via GW dev IF") keeps its gateway
+        var route = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ip", "route") { RedirectStandardOutput = true })!.StandardOutput.ReadToEnd().Split('\n').First(l => l.StartsWith("default via ")).Split(' ');
+        Assert.Equal(route[2], Sql(Db, $"SELECT Gateway FROM tblLinuxNetworkDetection WHERE AssetID = 70 AND Name = '{route[4]}'"));
         // the PCI cards as lspci lists them to the user (each with its slot as device id; this machine has no display or audio
         // controller); no HAL here, so no volumes; the test user has no sudo, so dmidecode's sections are not read and the
         // SMBIOS tables keep what the earlier scan found

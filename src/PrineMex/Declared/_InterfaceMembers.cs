@@ -72,7 +72,6 @@ namespace Miletra.PassiveScanning.Domain.Parsers
         public global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> GetNetworkInterfacesWithUsrSbinIfconfigA(global::PrineMex.Utilities.DataSource.IDataSource @dataSource) => throw new NotImplementedException();
         public string GetMacInfoWithUsrSbinArp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @ip) => throw new NotImplementedException();
         public string GetMacAddressWithUsrSbinArpAndIp(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, string @deviceIpAddress) => throw new NotImplementedException();
-        public bool GetAndMapDefaultGatewayWithIpRoute(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> @networkDetections) => throw new NotImplementedException();
         public bool GetAndMapDefaultGatewayWithNetstatRn(global::PrineMex.Utilities.DataSource.IDataSource @dataSource, global::System.Collections.Generic.List<global::PrineMex.Domain.Linux.LinuxNetworkDetection> @networkDetections) => throw new NotImplementedException();
     }
 }

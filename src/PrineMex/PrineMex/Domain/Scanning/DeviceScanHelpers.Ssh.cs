@@ -137,6 +137,9 @@ public static partial class DeviceScanHelpers
             OpticalDrives = ScanOpticalDrives(dataSource, hardware.OpticalDrives, isHalAvailable),
             Volumes = isHalAvailable ? ScanHalVolumes(dataSource, hardware.Volumes) : [],
         };
+        // the sensor's next step after the interfaces: their gateways from the default routes
+        if (result.NetworkDetection is { Count: > 0 })
+            networkDetection.GetAndMapDefaultGatewayWithIpRoute(dataSource, result.NetworkDetection);
         ScanSmbios(dataSource, result, hardware, processorCommands, system, useSudo);
         return result;
     }
