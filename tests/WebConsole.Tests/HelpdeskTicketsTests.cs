@@ -291,4 +291,33 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
         Assert.Equal("printer.log", file.Content.Headers.ContentDisposition!.FileName!.Trim('"'));
         Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getattachement&fileuid=u950&nid=1"))).StatusCode);
     }
+
+    private async Task<string> Answer(HttpClient browser, string query, params (string, string)[] form) =>
+        await (await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?" + query),
+            new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
+
+    [Fact]
+    public async Task The_lists_filter_boxes_suggest_users_and_agents_by_name()
+    {
+        using var browser = await SignedIn();
+        Assert.Contains("\"AddedRows\":[[\"John Doe\"]]", await Answer(browser, "action=clientslist", ("srch", "doe")));
+        Assert.Contains("\"AddedRows\":[]", await Answer(browser, "action=clientslist", ("srch", "doe"), ("agent", "1"))); // John is no agent
+    }
+
+    [Fact]
+    public async Task The_merge_dialog_lists_the_tickets_matching_its_filter_and_refuses_an_unknown_ticket()
+    {
+        using var browser = await SignedIn();
+        Assert.Contains("\"Emsg\":\"1\",\"AddedRows\":[[1,\"Printer jams\"]]", await Answer(browser, "action=selectmergeable&page=1", ("filter", "jams"), ("tid", "2")));
+        Assert.Contains("\"Error\":true,\"Emsg\":\"You do not have access to this ticket\"", await Answer(browser, "action=selectmergeable&page=1", ("filter", ""), ("tid", "404")));
+    }
+
+    [Fact]
+    public async Task The_asset_picker_pages_the_assets_matching_its_search()
+    {
+        _site.Sql("REPLACE INTO tblAssets (AssetID, AssetName, Domain, Assettype) VALUES (801, 'PICK-A', 'CORP', -1), (802, 'PICK-B', 'LAB', 0)");
+        using var browser = await SignedIn();
+        Assert.Contains("\"Emsg\":\"2\",\"AddedRows\":[[802,\"LAB\",0,\"PICK-B\",\"unknown10.png\"]]", await Answer(browser, "action=getassets&tid=1&length=1&page=2&s=pick"));
+        Assert.Contains("\"Error\":true", await Answer(browser, "action=getassets&tid=404&length=100&page=1&s="));
+    }
 }

@@ -307,5 +307,47 @@ namespace LS.WS
             if (DB.ExecuteNonQuery("DELETE FROM htbltemplates WHERE templateid = @id", DB.NewDBParameter("@id", templateId)) == 0)
             { ret.Error = true; ret.Emsg = Tr.Do("This template does not exist"); }
         }
+
+        /// <summary>For an agent, the names (htblusers.name, else username) of the agents (agent) or helpdesk users containing srch,
+        /// each an added row [name], as the ticket list's filter boxes suggest them.</summary>
+        private static void ClientsList(JsReturnObject ret, string srch, bool agent)
+        {
+            if (!User.Current().IsAgent()) { ret.Error = true; ret.Emsg = Tr.Do("You are not an agent"); return; }
+            var rows = DB.ExecuteDataset("SELECT DISTINCT IFNULL(NULLIF(u.name, ''), u.username) AS shown FROM htblusers u" +
+                                         (agent ? " JOIN htblagents a ON a.userid = u.userid AND a.active = 1" : "") +
+                                         " WHERE IFNULL(NULLIF(u.name, ''), u.username) LIKE @srch ORDER BY shown", DB.NewDBParameter("@srch", "%" + srch + "%"));
+            foreach (System.Data.DataRow r in rows.Rows) ret.AddedRows.Add(new object[] { r["shown"].ToString() });
+        }
+
+        /// <summary>The tickets the agent may see (not spam) whose subject or number holds filter, 100 a page, newest first: added rows
+        /// [ticketid, subject], Emsg their count. The dialog's ticket (tid) must be one the agent may see.</summary>
+        private static void SelectMergeable(JsReturnObject ret, int ticketId, string filter, int page)
+        {
+            var user = User.Current();
+            if (!user.IsAgent() || !Controllers.Helpdesk.TicketController.HasTicketAccess(ticketId))
+            { ret.Error = true; ret.Emsg = Tr.Do("You do not have access to this ticket"); return; }
+            var where = " FROM htblticket WHERE htblticket.spam = 0" + (user.IsInRole(Permission.ViewAllTickets) ? "" : AgentSees) +
+                        " AND (htblticket.subject LIKE @filter OR CAST(htblticket.ticketid AS CHAR) = @id)";
+            System.Data.IDbDataParameter[] Ps() => new[] { DB.NewDBParameter("@agentid", user.AgentId), DB.NewDBParameter("@userid", user.UserId),
+                DB.NewDBParameter("@filter", "%" + filter + "%"), DB.NewDBParameter("@id", filter.Trim().TrimStart('#')) };
+            ret.Emsg = DB.ExecuteScalar("SELECT COUNT(*)" + where, Ps()).ToString();
+            foreach (System.Data.DataRow r in DB.ExecuteDataset("SELECT htblticket.ticketid, htblticket.subject" + where + $" ORDER BY htblticket.ticketid DESC LIMIT 100 OFFSET {(Math.Max(1, page) - 1) * 100}", Ps()).Rows)
+                ret.AddedRows.Add(new object[] { r["ticketid"], r["subject"].ToString() });
+        }
+
+        /// <summary>The assets whose name or domain holds s, by name, length a page: added rows [AssetID, Domain, Assettype, AssetName,
+        /// AssetTypeIcon10], Emsg their count. A saved ticket (tid above 0) must be one the user may see; a new ticket's is -1.</summary>
+        private static void GetAssets(JsReturnObject ret, int ticketId, string s, int length, int page)
+        {
+            if (ticketId > 0 && !Controllers.Helpdesk.TicketController.HasTicketAccess(ticketId))
+            { ret.Error = true; ret.Emsg = Tr.Do("You do not have access to this ticket"); return; }
+            const string where = " FROM tblAssets a LEFT JOIN tsysAssetTypes t ON t.AssetType = a.Assettype WHERE a.AssetName LIKE @s OR a.Domain LIKE @s";
+            System.Data.IDbDataParameter Ps() => DB.NewDBParameter("@s", "%" + s + "%");
+            length = Math.Max(1, length);
+            ret.Emsg = DB.ExecuteScalar("SELECT COUNT(*)" + where, Ps()).ToString();
+            foreach (System.Data.DataRow r in DB.ExecuteDataset("SELECT a.AssetID, IFNULL(a.Domain, '') AS Domain, a.Assettype, a.AssetName, IFNULL(t.AssetTypeIcon10, '') AS icon" +
+                                                                where + $" ORDER BY a.AssetName LIMIT {length} OFFSET {(Math.Max(1, page) - 1) * length}", Ps()).Rows)
+                ret.AddedRows.Add(new object[] { r["AssetID"], r["Domain"].ToString(), r["Assettype"], r["AssetName"].ToString(), r["icon"].ToString() });
+        }
     }
 }

@@ -17,6 +17,11 @@ namespace LS.WS
             " LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid" +
             " LEFT JOIN htblusers fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblusers agent ON agent.userid = htblticket.agentid";
 
+        /// <summary>The tickets an agent without the right to view all tickets sees (parameters @agentid, @userid).</summary>
+        private const string AgentSees =
+            " AND (htblticket.agentid = @agentid OR htblticket.fromuserid = @userid OR htblticket.ticketid IN (SELECT ticketid FROM htblticketsubscribers WHERE agentid = @agentid)" +
+            " OR htblticket.ticketid IN (SELECT htblticketteam.ticketid FROM htblticketteam JOIN htblagentteam ON htblagentteam.teamid = htblticketteam.teamid WHERE htblagentteam.agentid = @agentid))";
+
         /// <summary>WHERE clause and parameters of a filter tab for the signed-in user: tickets the user may see (all for
         /// an agent allowed to view all tickets, else those of the agent's teams, assigned or subscribed, and a user's own),
         /// not spam, open ones unless the tab shows all, then each filter kind (any of its items), and the search text.</summary>
@@ -27,9 +32,7 @@ namespace LS.WS
             ps.Add(DB.NewDBParameter("@userid", user.UserId));
             ps.Add(DB.NewDBParameter("@agentid", user.AgentId));
             if (!user.IsAgent()) sql += " AND htblticket.fromuserid = @userid";
-            else if (!user.IsInRole(Permission.ViewAllTickets))
-                sql += " AND (htblticket.agentid = @agentid OR htblticket.fromuserid = @userid OR htblticket.ticketid IN (SELECT ticketid FROM htblticketsubscribers WHERE agentid = @agentid)" +
-                       " OR htblticket.ticketid IN (SELECT htblticketteam.ticketid FROM htblticketteam JOIN htblagentteam ON htblagentteam.teamid = htblticketteam.teamid WHERE htblagentteam.agentid = @agentid))";
+            else if (!user.IsInRole(Permission.ViewAllTickets)) sql += AgentSees;
             var filters = ((DataTable)tab["filters"]).Rows.Cast<DataRow>().ToList();
             var column = new Dictionary<FilterType, string>
             {
@@ -117,7 +120,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone) and attachment links (getattachement). Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone), attachment links (getattachement), the list's filter suggestions (clientslist), the merge dialog's tickets (selectmergeable) and the asset pickers' assets (getassets). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -268,6 +271,16 @@ namespace LS.WS
                     var assigned = DB.ExecuteScalar("SELECT u.name FROM htblticket t JOIN htblusers u ON u.userid = t.agentid WHERE t.ticketid = @id",
                         DB.NewDBParameter("@id", int.TryParse(request["id"], out var asked) ? asked : 0));
                     if (assigned != null) ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(assigned.ToString()) });
+                    break;
+                case "clientslist" when request.HttpMethod == "POST": // the ticket list's agent (agent=1) and user filter suggestions for srch
+                    ClientsList(ret, request.Form["srch"] ?? "", request.Form["agent"] == "1");
+                    break;
+                case "selectmergeable" when request.HttpMethod == "POST": // the merge and event dialogs' ticket list (?page, filter, tid)
+                    SelectMergeable(ret, int.TryParse(request.Form["tid"], out var mergeId) ? mergeId : 0, request.Form["filter"] ?? "", int.TryParse(request["page"], out var mergePage) ? mergePage : 1);
+                    break;
+                case "getassets": // the asset pickers' list (?tid, ?length, ?page, ?s)
+                    GetAssets(ret, int.TryParse(request["tid"], out var pickerTicket) ? pickerTicket : -1, request["s"] ?? "",
+                        int.TryParse(request["length"], out var pageLength) ? pageLength : 100, int.TryParse(request["page"], out var assetPage) ? assetPage : 1);
                     break;
                 case "removetask" when request.HttpMethod == "POST": // the ticket page's event delete link (?schedid); ReturnValues.ID the event
                     var removed = int.TryParse(request["schedid"], out var schedId) ? schedId : 0;
