@@ -138,8 +138,8 @@ public class Gauge32(uint value) : AsnType
 /// <summary>TimeTicks (tag 0x43): hundredths of a second; the text is that count.</summary>
 public class TimeTicks(uint value) : AsnType
 {
-    /// <summary>The ticks in milliseconds; overflows (throws) past int range, about 24.8 days.</summary>
-    public int Milliseconds => checked((int)(value * 10L));
+    /// <summary>The ticks in milliseconds (the scan keeps them in a long: a device up more than 24.8 days passes int range).</summary>
+    public long Milliseconds => value * 10L;
 
     public override string ToString() => value.ToString();
 }
