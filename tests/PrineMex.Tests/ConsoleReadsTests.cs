@@ -1,7 +1,5 @@
 using System.Reflection;
-using Microsoft.Extensions.DependencyInjection;
 using Miletra.VCenterScanning.Domain;
-using PrineMex.Config;
 using Xunit;
 using static PrineMex.Tests.ServiceStartTests;
 

@@ -1,7 +1,5 @@
 using System.Reflection;
-using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
-using PrineMex.Config;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.Scanning;
 using PrineMex.Utilities.BaseClasses;
