@@ -161,6 +161,19 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
     }
 
     [Fact]
+    public async Task A_computer_asset_page_calculates_dashboard_compliance_only_while_the_setting_is_on()
+    {
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, Assettype, OScode, Firstseen, Lastseen) VALUES (4201, 'WS-COMPLY', 'WS-COMPLY', -1, '10.0.19045', NOW(), NOW())");
+        using var browser = await Admin();
+        var setting = _site.Url("configuration/Reports/Dashboardactions.aspx?action=advancedreportoptions2&assetdash=");
+        const string compliance = "simpleLoadIn('dashboardComplianceData'";
+        await Post(browser, setting + "1");
+        Assert.Contains(compliance, await browser.GetStringAsync(_site.Url("asset.aspx?AssetID=4201")));
+        await Post(browser, setting + "0");
+        Assert.DoesNotContain(compliance, await browser.GetStringAsync(_site.Url("asset.aspx?AssetID=4201")));
+    }
+
+    [Fact]
     public async Task Widget_configuration_lists_standard_widgets_locked_and_custom_ones_editable()
     {
         using var browser = await Admin();

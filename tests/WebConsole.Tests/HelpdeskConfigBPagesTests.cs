@@ -169,6 +169,19 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
     }
 
     [Fact]
+    public async Task The_note_mail_box_and_the_helpdesk_mailserver_are_stored_where_the_page_reads_them()
+    {
+        _site.Sql("UPDATE htblsettings SET disablenoteemails = 0; UPDATE tsysASServers SET Mailserver = 0");
+        using var browser = await Admin();
+        const string edit = "configuration/HelpdeskEmail/HelpdeskEmailActions.aspx?action=editsetting&type=";
+        Assert.Contains("\"Error\":false", await Post(browser, edit + "2&field=disableemails", ("value", "{\"disableemails\":\"on\"}")));
+        Assert.Contains("\"Error\":false", await Post(browser, edit + "1&field=servername", ("value", "{\"servername\":\"testserver\"}")));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskEmail/")));
+        Assert.Contains("name=\"disableemails\" checked='checked'", page);
+        Assert.Contains("<option value=\"testserver\" selected=\"selected\">", page);   // the server the scanning service sends and reads mail on
+    }
+
+    [Fact]
     public async Task A_dispatching_rule_opens_in_its_edit_dialog_with_its_conditions()
     {
         _site.Sql("DELETE FROM htblspecialrulesconditions; DELETE FROM htblspecialrulestasks; DELETE FROM htblspecialrules;" +

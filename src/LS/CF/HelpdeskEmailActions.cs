@@ -109,19 +109,22 @@ namespace LS.CF
         /// <summary>Stores one helpdesk setting (editsetting, also posted by the knowledge base options to the helpdesk setup actions).</summary>
         public static string EditSetting(HttpRequest request)
         {
-            var field = request["field"] ?? "";
-            if (!SettingFields.Contains(field)) return Error("This setting cannot be changed here.");
+            var name = request["field"] ?? "";
+            var field = name == "disableemails" ? "disablenoteemails" : name;   // the page's box for the column it shows checked
+            if (!SettingFields.Contains(field) && field != "servername") return Error("This setting cannot be changed here.");
             var posted = request.Form["value"] ?? "";
             string value;
             if (field == "footer") value = Uri.UnescapeDataString(posted);
             else
             {
-                try { value = JObject.Parse(posted)[field]?.ToString(); }
+                try { value = JObject.Parse(posted)[name]?.ToString(); }
                 catch (JsonReaderException) { value = null; }
                 if (value == null) return Error("No value was sent.");
                 if (request["type"] == "2") value = value == "on" ? "1" : "0";
             }
-            try { DB.ExecuteNonQuery("UPDATE htblsettings SET " + field + " = @value", DB.NewDBParameter("@value", value)); }
+            // the helpdesk mailserver select: the server that sends and reads the mail (tsysASServers.Mailserver, as the service sets it; "0" none)
+            if (field == "servername") DB.ExecuteNonQuery("UPDATE tsysASServers SET Mailserver = CASE WHEN ServerName = @value THEN 1 ELSE 0 END", DB.NewDBParameter("@value", value));
+            else try { DB.ExecuteNonQuery("UPDATE htblsettings SET " + field + " = @value", DB.NewDBParameter("@value", value)); }
             catch (System.Data.Common.DbException) { return Error("This value does not fit the setting."); }
             Global.LoadHelpdeskSetup(HttpContext.Current.Application);
             return Rows(new object[] { new object[] { value } });

@@ -17,7 +17,8 @@ namespace LS.WS
             ref string memoryName, ref DataTable dsSound, ref DataTable dsMotherboard, ref DataTable dsGraphics, ref DataTable dsOptical)
         {
             var asset = dsAsset.Rows[0];
-            assetDashboard = Convert.ToInt32(asset["Assettype"]) == (int)Enums.AssetType.Windows && asset["Lastseen"] != DBNull.Value;
+            assetDashboard = Convert.ToInt32(asset["Assettype"]) == (int)Enums.AssetType.Windows && asset["Lastseen"] != DBNull.Value
+                             && Convert.ToBoolean(DB.ExecuteScalar("SELECT assetdashboard FROM TsysConfig")); // the report dashboard configuration's compliance switch
             dsWhichVmwareHost = asset["EsxiHostAssetId"] == DBNull.Value
                 ? new DataTable()
                 : DB.ExecuteDataset("SELECT AssetID, AssetName FROM tblAssets WHERE AssetID = @hostId", DB.NewDBParameter("@hostId", asset["EsxiHostAssetId"]));
