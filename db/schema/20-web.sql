@@ -462,6 +462,8 @@ CREATE TABLE IF NOT EXISTS tblMacApplications (
 );
 CREATE PROCEDURE IF NOT EXISTS web50softwaremac(IN mac_asset_id INT)
   SELECT Name AS Software, Version, InstallDate, Approved FROM tblMacApplications WHERE AssetID = mac_asset_id ORDER BY Name;
+-- (its export links, export.aspx?det=web50softwaremac&@assetid=, run it as a report)
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50softwaremac', 'Mac software');
 
 -- W1: when each kind of configuration last changed; the web console stamps a column (LS UpdateController.Update), the
 -- scanning service (128) reads the row and reloads what changed

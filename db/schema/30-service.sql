@@ -641,11 +641,11 @@ CREATE TABLE IF NOT EXISTS tblSNMPCiscoWirelessClient (AssetID INT NOT NULL, Cli
 -- and wireless clients as the scan saves them, and (after tblSNMPArp, below) a switch's ARP table
 CREATE PROCEDURE IF NOT EXISTS web50CiscoApTable(IN assetid INT)
   SELECT ApName AS `Access point`, ApMacAddress AS `Radio MAC`, EthernetMac AS `Ethernet MAC`, ApLocation AS `Location`, ClientCount AS `Clients`,
-         LastChanged AS `Last changed` FROM tblSNMPCiscoAP WHERE AssetID = assetid ORDER BY ApName;
+         LastChanged AS `Last changed` FROM tblSNMPCiscoAP WHERE tblSNMPCiscoAP.AssetID = assetid ORDER BY ApName;
 CREATE PROCEDURE IF NOT EXISTS web50CiscoWirelessClientTable(IN assetid INT)
   SELECT ClientMacAddress AS `MAC address`, IpAddress AS `IP address`, Ipv6Address AS `IPv6 address`, Username AS `User`, Ssid AS `SSID`,
          Status, ApName AS `Access point`, ApLocation AS `Location`, RadioType AS `Radio`, Channel, AuthMode AS `Authentication`, Uptime,
-         LastChanged AS `Last changed` FROM tblSNMPCiscoWirelessClient WHERE AssetID = assetid ORDER BY ClientMacAddress;
+         LastChanged AS `Last changed` FROM tblSNMPCiscoWirelessClient WHERE tblSNMPCiscoWirelessClient.AssetID = assetid ORDER BY ClientMacAddress;
 INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50CiscoApTable', 'Cisco access points'),
   ('web50CiscoWirelessClientTable', 'Cisco wireless clients');
 -- WR-15 (W17): what the deployment pages keep of a package (description, enabled, rescan after deploying, run mode -1 ask/1 system/

@@ -133,6 +133,18 @@ public class AssetPagesTests(AssetPagesFixture fixture) : IClassFixture<AssetPag
         Assert.True(none.Contains("No information found"), none.Substring(Math.Max(0, none.IndexOf("assetdetail"))));
     }
 
+    [Fact]
+    public async Task A_macs_software_tab_exports_its_software_through_its_export_link()
+    {
+        using var browser = await fixture.Admin();
+        var page = await browser.GetStringAsync(_site.Url("softmac.aspx?AssetID=3"));
+        var link = WebUtility.HtmlDecode(Regex.Match(page, "export\\.aspx\\?export=csv[^\"]*").Value);
+        Assert.Equal("export.aspx?export=csv&det=web50softwaremac&@assetid=3", link);
+        var csv = await browser.GetAsync(_site.Url(link));
+        Assert.Equal(200, (int)csv.StatusCode);   // (a report tsysreports did not name: 404)
+        Assert.Contains("Safari,17.1", await csv.Content.ReadAsStringAsync());
+    }
+
     [Theory]
     [InlineData("Map.aspx?new=1", "<title>Miletra | New location</title>")]
     [InlineData("Map.aspx?new=1&aid=1", "daasset[1] = 'WS-ALPHA';")]   // a new location for an asset: the asset is placed on it

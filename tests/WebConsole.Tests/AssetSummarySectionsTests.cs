@@ -169,4 +169,18 @@ public class AssetSummarySectionsTests(AssetSummarySectionsFixture fixture) : IC
         var linux = Text(await Section("Asset/Summary/Interfaces.aspx?AssetID=4&type=11"));
         Assert.Contains("eth0 127.0.0.4 fe80::1 255.0.0.0 00:AA:00:AA:00:04 SW-CORE 2 | GigabitEthernet1/0/2 (Gi1/0/2)", linux);
     }
+
+    [Fact]
+    public async Task Network_sections_cisco_reports_list_the_assets_own_access_points_and_clients()
+    {
+        _site.Sql("INSERT INTO tblSNMPCiscoAP (AssetID, ApMacAddress, ApName) VALUES (5, '00:1A:00:00:00:05', 'ap-core'), (2, '00:1A:00:00:00:02', 'ap-other'); " +
+                  "INSERT INTO tblSNMPCiscoWirelessClient (AssetID, ClientMacAddress, Username) VALUES (5, '00:11:00:00:00:05', 'alice'), (2, '00:11:00:00:00:02', 'bob')");
+        using var browser = await fixture.Admin();
+        var aps = await browser.GetStringAsync(_site.Url("ReportJson.aspx?det=web50CiscoApTable&%40assetid=5&top=100&page=1"));
+        Assert.Contains("ap-core", aps);
+        Assert.DoesNotContain("ap-other", aps);   // (the procedure's AssetID = assetid compared the parameter with itself)
+        var clients = await browser.GetStringAsync(_site.Url("ReportJson.aspx?det=web50CiscoWirelessClientTable&%40assetid=5&top=100&page=1"));
+        Assert.Contains("alice", clients);
+        Assert.DoesNotContain("bob", clients);
+    }
 }
