@@ -120,6 +120,16 @@ public class AgentRoundTests
         Assert.Equal(HttpStatusCode.NoContent, manager.HandleEchoRequest(Form(("Action", "Update"), ("Asset", key), ("OperatingSystem", "Windows")), "127.0.0.1").httpStatusCode);
     }
 
+    // AutoUpdate's check of the service after an update (134 UpdateVerifier.VerifyServiceEndpoint): a form-encoded action=hello,
+    // any 2xx is a working service
+    [Fact]
+    public async Task The_auto_updaters_hello_is_answered()
+    {
+        using var http = new HttpClient(new LsAgentApi());
+        using var answer = await http.PostAsync("https://localhost/lsagent", new FormUrlEncodedContent(new Dictionary<string, string> { { "action", "hello" } }));
+        Assert.True(answer.IsSuccessStatusCode);
+    }
+
     // the next scan by the group's schedule, run as the deployment schedules are: Once, Interval from its start, Daily, Weekly
     // (Sunday = bit 0) and Monthly at its time of day
     [Fact]

@@ -385,7 +385,7 @@ public enum OperatingSystemFamily { Windows, Mac, Linux }
 public enum OsType { None = 0, Mac = 2 }
 
 // what an agent asks of /lsagent (LsAgentManager): its configuration, to hand in a scan (answered with the configuration), the installer
-public enum RequestAction { Invalid, None, Config, Scan, Update }
+public enum RequestAction { Invalid, None, Config, Scan, Update, Hello }   // Hello: AutoUpdate's check that the service answers
 
 public enum RequestFile { ScanFile }
 

@@ -1,6 +1,7 @@
 // POST /lsagent (behind the API's licence check): the agent's form read by EchoManager.FillVariables. Config answers the agent's
 // configuration (EchoManager.GetEchoConfig, protobuf); Scan queues the scan file (gzip, as the agent queue keeps it) under the
 // agent's key and answers the configuration; Update answers the installer this server holds for the agent's OS (204 when none).
+// Hello (AutoUpdate's check after an update, a URL-encoded form) is answered 200 with no body.
 // A form without an action, with one the server does not know, without the agent's key or a Scan without its file is refused.
 using System;
 using System.IO;
@@ -30,6 +31,8 @@ public partial class LsAgentManager : ILsAgentManager
         var variables = echoManager.FillVariables(body, remoteIp);
         var os = variables.OperatingSystem is OperatingSystemFamily family ? family : OperatingSystemFamily.Windows;
         var scanFile = variables.ScanFile as Stream;
+        if (variables.Action == RequestAction.Hello)
+            return (Array.Empty<byte>(), "text/plain", HttpStatusCode.OK);
         if (variables.Action is RequestAction.None or RequestAction.Invalid || variables.AssetKey == Guid.Empty || variables.Action == RequestAction.Scan && scanFile == null)
         {
             Logger.LogSection(LogSection.LsAgentConnector, LogLevel.INFO, $"LsAgent request from {remoteIp} (asset key {variables.AssetKey}) refused: action {variables.Action}");

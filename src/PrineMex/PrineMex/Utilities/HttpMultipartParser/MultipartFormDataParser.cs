@@ -1,5 +1,6 @@
 // A multipart/form-data body (the agent's POST /lsagent) read whole: its text fields by name and its files, the boundary
-// taken from the body's first line (the caller has the body only), through ASP.NET Core's MultipartReader.
+// taken from the body's first line (the caller has the body only), through ASP.NET Core's MultipartReader. A body with no
+// boundary line is a URL-encoded form (AutoUpdate's check of the service after an update posts one); field names in any case.
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -17,6 +18,12 @@ public partial class MultipartFormDataParser
         body.Position = 0;
         var firstLine = new StreamReader(body, Encoding.UTF8, false, 1024, true).ReadLine() ?? "";
         body.Position = 0;
+        if (!firstLine.StartsWith("--"))
+        {
+            foreach (var field in QueryHelpers.ParseQuery(new StreamReader(body).ReadToEnd()))
+                Parameters[field.Key] = new ParameterPart { Name = field.Key, Data = field.Value.ToString() };
+            return;
+        }
         var reader = new MultipartReader(firstLine.TrimStart('-').Length == 0 ? "" : firstLine.Substring(2).Trim(), body);
         for (var section = reader.ReadNextSectionAsync().GetAwaiter().GetResult(); section != null; section = reader.ReadNextSectionAsync().GetAwaiter().GetResult())
         {
@@ -33,7 +40,7 @@ public partial class MultipartFormDataParser
     }
 
     public List<dynamic> Files { get; } = new();
-    public Dictionary<string, ParameterPart> Parameters { get; } = new();
+    public Dictionary<string, ParameterPart> Parameters { get; } = new(System.StringComparer.OrdinalIgnoreCase);
 }
 
 public class ParameterPart
