@@ -239,6 +239,19 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.Contains("id=\"navigationLeft\"", page);
     }
 
+    // the running scanning service rebuilds its deployment list when tsysupdate.DeploymentPackageSchedules changes (ScanConfiguration)
+    [Fact]
+    public async Task A_saved_deployment_schedule_is_stamped_for_the_scanning_service()
+    {
+        _site.Sql("UPDATE tsysupdate SET DeploymentPackageSchedules = NULL");
+        using var browser = await Admin();
+        await Read(await browser.PostAsync(_site.Url("deployment/ScheduleActions.aspx?action=addSchedule"),
+            Form(("name", "Stamped " + Guid.NewGuid()), ("startTime", "2030-01-01 22:00:00"), ("executionMode", "Once"))));
+        using var db = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port=3306;Database={_site.Database};User ID=miletra;Password=miletra");
+        db.Open();
+        Assert.IsType<DateTime>(new MySqlConnector.MySqlCommand("SELECT DeploymentPackageSchedules FROM tsysupdate", db).ExecuteScalar());
+    }
+
     [Fact]
     public async Task Schedule_change_confirmation_shows_the_schedule_as_edited()
     {

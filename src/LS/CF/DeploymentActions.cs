@@ -135,6 +135,7 @@ namespace LS.CF
                     var p = DB.NewDBParameter("@id", id);
                     DB.ExecuteNonQuery("DELETE FROM tsysPackageScheduleAssets WHERE PackageScheduleID IN (SELECT PackageScheduleID FROM TsysPackageSchedule WHERE PackageID = @id)", p);
                     DB.ExecuteNonQuery("DELETE FROM TsysPackageSchedule WHERE PackageID = @id", DB.NewDBParameter("@id", id));
+                    if (schedules > 0) Controllers.UpdateController.Update(Enums.UpdateItem.DeploymentPackageSchedules);
                     DB.ExecuteNonQuery("DELETE FROM tsysPackageStepConditions WHERE PackageStepID IN (SELECT PackageStepID FROM tsysPackageSteps WHERE PackageID = @id)", DB.NewDBParameter("@id", id));
                     DB.ExecuteNonQuery("DELETE FROM tsysPackageSteps WHERE PackageID = @id", DB.NewDBParameter("@id", id));
                     DB.ExecuteNonQuery("DELETE FROM tsysPackages WHERE PackageID = @id", DB.NewDBParameter("@id", id));

@@ -224,6 +224,7 @@ namespace LS.CF
                 default:
                     return null;
             }
+            if (!ret.Error) Controllers.UpdateController.Update(Enums.UpdateItem.DeploymentPackageSchedules);   // the running service reloads them
             return ret.GetJson();
         }
 

@@ -8,5 +8,7 @@ namespace LS.Enums
         // WR-13
         TsysUpdatePerformanceCounterTargets, TsysWaitTime,
         // the scanning configuration the console saves: custom scanning files and registry keys, IP ranges, credentials
-        TsysFiles, TsysRegistry, IPScanRanges, Credentials }
+        TsysFiles, TsysRegistry, IPScanRanges, Credentials,
+        // deployment schedules and configurations (the service rebuilds its deployment schedule list)
+        DeploymentPackageSchedules }
 }
