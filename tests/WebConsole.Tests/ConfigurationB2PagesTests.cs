@@ -203,6 +203,18 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
         Assert.DoesNotContain("key-111b", await Ok(await browser.GetAsync(_site.Url("Configuration/Api/HelpdeskApi.aspx"))));
     }
 
+    // the running scanning service reloads the states (which a rescan keeps) when tsysupdate.AssetStates changes (ScanConfiguration)
+    [Fact]
+    public async Task A_states_rescan_switch_is_stamped_for_the_scanning_service()
+    {
+        _site.Sql("UPDATE tsysupdate SET AssetStates = NULL");
+        using var browser = await Admin();
+        await Ok(await Post(browser, "configuration/AssetPages/AssetpagesActions.aspx", ("action", "CHKtblstates"), ("State", "4"), ("Preserve", "1")));
+        using var conn = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port=3306;Database={_site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        Assert.IsType<DateTime>(new MySqlConnector.MySqlCommand("SELECT AssetStates FROM tsysupdate", conn).ExecuteScalar());
+    }
+
     [Fact]
     public async Task Asset_pages_settings_states_actions_custom_fields_and_vendor_links_are_stored_built_in_states_stay()
     {

@@ -67,6 +67,18 @@ public class SoftwarePagesTests(SoftwarePagesFixture fixture) : IClassFixture<So
         Assert.Contains("axis=\"softwareName\">Office &lt;2021&gt;</td>", page);
     }
 
+    // the running scanning service reloads the product keys its software scan reads when tsysupdate.ScanningData changes (ScanConfiguration)
+    [Fact]
+    public async Task A_product_key_change_is_stamped_for_the_scanning_service()
+    {
+        _site.Sql("UPDATE tsysupdate SET ScanningData = NULL");
+        using var browser = await Admin();
+        await Read(await browser.PostAsync(_site.Url("Software/ProductKeys/ProductKeysActions.aspx"), new FormUrlEncodedContent(new Dictionary<string, string> { ["action"] = "toggleAll", ["enable"] = "true" })));
+        using var conn = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port=3306;Database={_site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        Assert.IsType<DateTime>(new MySqlConnector.MySqlCommand("SELECT ScanningData FROM tsysupdate", conn).ExecuteScalar());
+    }
+
     [Fact]
     public async Task Product_key_list_and_its_actions_add_refuse_missing_fields_toggle_change_type_and_delete()
     {

@@ -113,6 +113,8 @@ namespace LS.CF
                     Answer(context, Edit(action, columns, form, ret) ?? ret.GetJson());
                     return;
             }
+            if (!ret.Error && (action == "addassetstate" || action == "delstates" || action == "CHKtblstates"))
+                Controllers.UpdateController.Update(Enums.UpdateItem.AssetStates);   // the running service reloads the states (PreserveOnRescan)
             Answer(context, ret.GetJson());
         }
 

@@ -34,6 +34,7 @@ namespace LS.CF
                 default:
                     return;
             }
+            if (!ret.Error) Controllers.UpdateController.Update(Enums.UpdateItem.ScanningData);   // the running service reloads the product keys it reads
             var response = HttpContext.Current.Response;
             response.Clear();
             response.Write(ret.GetJson());

@@ -10,5 +10,7 @@ namespace LS.Enums
         // the scanning configuration the console saves: custom scanning files and registry keys, IP ranges, credentials
         TsysFiles, TsysRegistry, IPScanRanges, Credentials,
         // deployment schedules and configurations (the service rebuilds its deployment schedule list)
-        DeploymentPackageSchedules }
+        DeploymentPackageSchedules,
+        // asset states (whether a rescan keeps one) and the product keys the software scan reads
+        AssetStates, ScanningData }
 }
