@@ -124,6 +124,18 @@ public class CloudLinkPagesTests(CloudLinkPagesFixture fixture) : IClassFixture<
         Assert.Contains("id=\"linkingCode\"", await browser.GetStringAsync(_site.Url("configuration/LinkWithCloudSite/LinkWithCloudSiteActions.aspx?action=linkwithcode")));
     }
 
+    // the running scanning service reloads the link (its CloudConfigurationCache) when tsysupdate.CloudConfiguration changes
+    [Fact]
+    public async Task ALinkIsStampedForTheScanningService()
+    {
+        var browser = await AdminBrowser();
+        _site.Sql("DELETE FROM tsysCloudConfiguration; UPDATE tsysupdate SET CloudConfiguration = NULL");
+        await Action(browser, "testlinkingcode", new() { ["code"] = await LinkingCode("East", "eu") });
+        Assert.Contains("\"Error\":false", await Action(browser, "linkusinglinkingcode", new() { ["server"] = "alpha" }));
+        Assert.NotEqual("", fixture.Scalar("SELECT CloudConfiguration FROM tsysupdate"));
+        _site.Sql("DELETE FROM tsysCloudConfiguration");
+    }
+
     [Fact]
     public async Task LinkingCodeLinksAndUnlinksTheInstallation()
     {

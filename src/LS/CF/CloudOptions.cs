@@ -116,6 +116,7 @@ namespace LS.CF
                 DB.NewDBParameter("@region", (string)link["region"] ?? ""), DB.NewDBParameter("@site", (string)link["siteName"]),
                 DB.NewDBParameter("@status", (int)CloudConfigurationStatus.Active), DB.NewDBParameter("@installation", (string)link["installationName"]),
                 DB.NewDBParameter("@server", server));
+            UpdateController.Update(UpdateItem.CloudConfiguration);   // the running service reloads the link
             return new { Error = false, Emsg = "", ReturnValue = (string)link["siteName"] };
         }
 
@@ -125,6 +126,7 @@ namespace LS.CF
             if (config == null) return new { Error = true, Emsg = "This installation is not linked with a Cloud site." };
             Post("api/installation/unlink", new { siteName = config.SiteName, installationName = config.InstallationName, keepData });
             DB.ExecuteNonQuery("DELETE FROM tsysCloudConfiguration WHERE CloudConfigurationId = @id", DB.NewDBParameter("@id", config.CloudConfigurationId));
+            UpdateController.Update(UpdateItem.CloudConfiguration);
             return new { Error = false, Emsg = "" };
         }
 

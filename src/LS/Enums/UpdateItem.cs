@@ -12,5 +12,7 @@ namespace LS.Enums
         // deployment schedules and configurations (the service rebuilds its deployment schedule list)
         DeploymentPackageSchedules,
         // asset states (whether a rescan keeps one) and the product keys the software scan reads
-        AssetStates, ScanningData }
+        AssetStates, ScanningData,
+        // the installation's link with a cloud site
+        CloudConfiguration }
 }
