@@ -8,5 +8,11 @@ namespace LS.Enums
         // WR-13
         TsysUpdatePerformanceCounterTargets, TsysWaitTime,
         // the scanning configuration the console saves: custom scanning files and registry keys, IP ranges, credentials
-        TsysFiles, TsysRegistry, IPScanRanges, Credentials }
+        TsysFiles, TsysRegistry, IPScanRanges, Credentials,
+        // deployment schedules and configurations (the service rebuilds its deployment schedule list)
+        DeploymentPackageSchedules,
+        // asset states (whether a rescan keeps one) and the product keys the software scan reads
+        AssetStates, ScanningData,
+        // the installation's link with a cloud site
+        CloudConfiguration }
 }
