@@ -402,7 +402,8 @@ CREATE TABLE IF NOT EXISTS tblNtlog (
   EventlogID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Logfile VARCHAR(100) NULL, Eventtype INT NOT NULL DEFAULT 1, Eventcode INT NULL,
   Sourcename VARCHAR(300) NULL, Message VARCHAR(4000) NULL, User VARCHAR(300) NULL, TimeGenerated DATETIME NOT NULL,
   MessageID INT NULL, -- scanning service: the event's text in tblNtlogMessage (30-service.sql)
-  SourcenameID INT NULL -- WR-12: the source in tblNtlogSource (30-service.sql), as the exclusion dialog lists events by source
+  SourcenameID INT NULL, -- WR-12: the source in tblNtlogSource (30-service.sql), as the exclusion dialog lists events by source
+  LogfileID INT NULL, LoguserID INT NULL -- a pushed scan's event log section: the log and user in tblNtlogFile/tblNtlogUser (30-service.sql)
 );
 -- event log of an asset, newest first, of the sources matching @source (LIKE); its sources
 CREATE PROCEDURE IF NOT EXISTS web50getEvents(IN comp INT, IN source VARCHAR(300))
@@ -608,7 +609,9 @@ CREATE TABLE IF NOT EXISTS tblADMembership (ParentAdObjectID INT NOT NULL, Child
 CREATE TABLE IF NOT EXISTS tblADComputers (AssetID INT NOT NULL PRIMARY KEY, ADObjectID INT NOT NULL,
   OU VARCHAR(1000) NULL, Enabled TINYINT(1) NOT NULL DEFAULT 1, -- OU and account state: computer OU overview widget (W6)
   LastChanged DATETIME NULL, -- when the AD scan last read the account (W3, Asset/Bitlocker.aspx)
-  AdcomputerID INT NOT NULL AUTO_INCREMENT UNIQUE); -- scanning service cleanup (30-service.sql)
+  AdcomputerID INT NOT NULL AUTO_INCREMENT UNIQUE, -- scanning service cleanup (30-service.sql)
+  -- the AD scan's computer attributes; its objectGUID keeps one row per directory object
+  Comment VARCHAR(500) NULL, Company VARCHAR(500) NULL, Description VARCHAR(500) NULL, Location VARCHAR(500) NULL, ObjectGUID CHAR(36) NULL);
 -- BitLocker recovery keys stored under computer accounts (W3, Asset/Bitlocker.aspx)
 CREATE TABLE IF NOT EXISTS tblBitLockerRecoveryKeys (AssetID INT NOT NULL, RecoveryKey VARCHAR(100) NOT NULL, WhenCreated DATETIME NULL, PRIMARY KEY (AssetID, RecoveryKey));
 -- user page tabs (W18): a directory user's extra attribute values (phones beyond the first, web pages, extension

@@ -76,4 +76,17 @@ public class AdPropertySaveTests
         Save(Scanned<ADComputer>(computer, [], "999999-222222-333333-444444-555555-666666-777777-888888"), first.AddDays(1));
         Assert.Equal("999999-222222-333333-444444-555555-666666-777777-888888", Sql(Db, assetPage));
     }
+
+    // a computer as its constructor leaves it (the entry's objectGUID and attributes): saved to its asset's AD computer row with them (the save
+    // stopped at the objectGUID lookup, tblADComputers had no such column)
+    [Fact]
+    public void A_scanned_computer_is_saved_with_its_directory_guid_and_attributes()
+    {
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName) VALUES (602, 'MILETRA\\\\WS04\\\\1', 'WS04') ON DUPLICATE KEY UPDATE AssetName = 'WS04'");
+        var guid = Guid.Parse("6f1c2b1e-0d2a-4c55-9a6e-0123456789ab");
+        var computer = new Dictionary<string, object> { ["sAMAccountName"] = "WS04$", ["enabled"] = true, ["cn"] = "WS04", ["assetId"] = 602, ["objectGUID"] = guid,
+            ["location"] = "Room 2", ["distinguishedName"] = "cn=WS04,cn=Computers,dc=miletra,dc=test" };
+        Save(Scanned<ADComputer>(computer, []), DateTime.Now);
+        Assert.Equal($"{guid}\tRoom 2", Sql(Db, "SELECT ObjectGUID, Location FROM tblADComputers WHERE AssetID = 602"));
+    }
 }

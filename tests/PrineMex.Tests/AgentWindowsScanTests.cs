@@ -51,7 +51,7 @@ public class AgentWindowsScanTests
     /// <summary>A Windows round of the agent on the stand-in computer of the file; the queued scan saved past the agent queue's licence
     /// check (PushScanningService.ProcessScanXml stops there without a licence): the computer's values from the XML's top as ProcessScanXml
     /// reads them, its Windows save and the agent's link. The computer is asset 61, as an earlier scan stored it.</summary>
-    internal static ScanConfig Round(string computerFile, string db = Db)
+    internal static ScanConfig Round(string computerFile, string db = Db, string? sections = null)
     {
         Environment.SetEnvironmentVariable("MILETRA_WMI_LOCAL", computerFile);
         try
@@ -70,6 +70,7 @@ public class AgentWindowsScanTests
             info.LsAgentVersion = info.GetLsAgentVersionFromXml();
             var document = new XmlDocument();
             document.LoadXml(info.DecompressedData);
+            if (sections != null) document.GetElementsByTagName("Details")[0]!.InnerXml += sections;
             string? Tag(string name) => document.DocumentElement![name]?.GetAttribute("value");
             var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
             (asset.ScanMethod, asset.AssetUnique, asset.AssetName, asset.Domain, asset.UserDomain, asset.UserName, asset.IpAddress) =
@@ -114,6 +115,20 @@ public class AgentWindowsScanTests
         Assert.Equal("LabVendor\tLab PC 3000\tLAB-SN-0001", Sql(Db, "SELECT Manufacturer, Model, Serialnumber FROM tblAssetCustom WHERE AssetID = 61"));
         Assert.Equal("4C4C4544-0031-3310-8050-B4C04F4A3332\tLab PC 3000\t1.0", Sql(Db, "SELECT UUID, Name, Version FROM tblComputerSystemProduct WHERE AssetID = 61"));
         Assert.Equal("3", Sql(Db, "SELECT COUNT(*) FROM tblSoftware WHERE AssetID = 61 AND MsStore = 0"));
+    }
+
+    // a pushed scan's event log section (an ITEM per event, as Win32_NTLogEvent names its properties): each event newer than the asset's
+    // last one is saved with the ids the save sets on the row (it stopped at tblNtlog's missing LogfileID and saved no event)
+    [Fact]
+    public void A_pushed_scans_event_log_is_saved_to_the_assets_events()
+    {
+        Sql(Db, "DELETE FROM tblNtlog WHERE AssetID = 61");
+        var at = DateTime.Now.AddHours(-1);
+        Round(Sample("winlab01.json"), sections: "<EVENTLOG><ITEM><Logfile value=\"System\" /><Eventcode value=\"7036\" /><Eventtype value=\"3\" />" +
+            "<SourceName value=\"Service Control Manager\" /><User value=\"\" /><Message value=\"The service entered the running state.\" />" +
+            $"<TimeGenerated value=\"{at:yyyyMMddHHmmss}.000000-000\" /></ITEM></EVENTLOG>");
+        Assert.Equal("System\t7036\t3\tService Control Manager\tThe service entered the running state.",
+            Sql(Db, "SELECT Logfile, Eventcode, Eventtype, Sourcename, Message FROM tblNtlog WHERE AssetID = 61"));
     }
 
     // a computer whose WMI gives no operating system: the scan carries no OS code, so the save takes it for a corrupt report (WMI to be

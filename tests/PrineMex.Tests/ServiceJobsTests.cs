@@ -80,6 +80,20 @@ public class ServiceJobsTests
             Assert.DoesNotContain("queued for asset 2", handed);
         });
 
+    // a wake-on-LAN row of the rescan queue (type 5, the asset's id): the magic packet (6 x FF, the MAC 16 times) goes to the broadcast of
+    // each address the asset's network rows give for its MAC, on the configured port; here an ESXi host's row (tblVmwareNetwork) whose /32 mask
+    // makes that its own address (the job stopped at the network query: tblVmwareNetwork had no AssetId, its mask column another name)
+    [Fact]
+    public Task Wake_on_lan_sends_the_magic_packet_to_the_assets_network_addresses() => RunService(Db + "_wol", 23600,
+        "INSERT INTO tblAssets (AssetID, AssetName, IPAddress) VALUES (9, 'esx9', '127.0.0.9'); INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (9, '02:00:00:00:00:09');" +
+        "INSERT INTO tblVmwareNetwork (AssetId, IpAddress, Subnet, Mac) VALUES (9, '127.0.0.9', '255.255.255.255', '02:00:00:00:00:09'); UPDATE TsysConfig SET WolPort = 23601", async (_, _) =>
+        {
+            using var listener = new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Parse("127.0.0.9"), 23601));
+            Sql(Db + "_wol", $"INSERT INTO tsysscanqueue (ServerName, ScanTarget, Type) VALUES ('{ThisServer}', '9', 5)");
+            var packet = (await listener.ReceiveAsync().WaitAsync(TimeSpan.FromSeconds(60))).Buffer;
+            Assert.Equal(Enumerable.Repeat<byte>(0xFF, 6).Concat(Enumerable.Repeat(new byte[] { 2, 0, 0, 0, 0, 9 }, 16).SelectMany(b => b)), packet);
+        });
+
     private static void QueueAgentScan(string dir, string name, string text)
     {
         Directory.CreateDirectory(Path.Combine(dir, "agentqueue"));

@@ -80,7 +80,7 @@ public class AssetSectionPagesFixture : IDisposable
          (2, NULL, 1, 'Other Linux', 'poweredOff', NULL, NULL, 1024, 1);
         INSERT INTO tblVmwareGuestNetwork (GuestId, Name, Mac, IpAddress, SubnetMask, IsConnected, Ipv4DhcpEnabled) VALUES (1, 'Network adapter 1', '00:50:56:aa:bb:01', '10.0.0.23', '255.255.255.0', 1, 0), (1, 'Network adapter 2', '00:50:56:aa:bb:02', NULL, NULL, 0, NULL);
         INSERT INTO tblVmwareGuestSnapShots (GuestId, Name, CreateTime) VALUES (1, 'before-patch', '2026-12-01 20:00:00');
-        INSERT INTO tblVmwareNetwork (HostID, NetworkType, Name, IpAddress, SubnetMask, Mac, Speed, Mtu) VALUES
+        INSERT INTO tblVmwareNetwork (HostID, NetworkType, Name, IpAddress, Subnet, Mac, Speed, Mtu) VALUES
          (1, 1, 'vmnic0', NULL, NULL, '00:25:90:00:00:01', 10000, 1500), (1, 2, 'vmk0', '10.0.0.20', '255.255.255.0', '00:50:56:00:00:20', NULL, 1500);
         INSERT INTO tblVmwareDatastores (HostID, DatacenterID, DatastoreClusterID, InternalKey, Name, Url, Type, TotalSpace, FreeSpace, Uncommitted, `Accessible`, MultipleHostAccess, MaintenanceMode, MaxFileSize) VALUES
          (1, 1, 1, 'datastore-11', 'SAN-LUN1', 'ds:///vmfs/volumes/1/', 'VMFS', 1073741824, 536870912, 0, 1, 1, 'normal', 68719476736),

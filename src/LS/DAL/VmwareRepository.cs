@@ -32,7 +32,7 @@ namespace LS.DAL
 
         // a host's network devices with the switch port each MAC address was last seen on directly
         private const string Networks =
-            "SELECT n.NetworkType, n.Name AS name, n.IpAddress AS ipaddress, n.SubnetMask AS subnet, n.Mac AS mac, n.Ipv6Addresses AS IPv6Addresses," +
+            "SELECT n.NetworkType, n.Name AS name, n.IpAddress AS ipaddress, n.Subnet AS subnet, n.Mac AS mac, n.Ipv6Addresses AS IPv6Addresses," +
             " n.Speed, n.Mtu, n.Lastchanged AS lastchanged, switch.AssetID AS switchassetid, switch.AssetName AS switchassetname, tblSNMPInfo.Portname," +
             " tblSNMPAssetMac.IfIndex AS ifIndex, tblSNMPInfo.IfDescription, tblSNMPInfo.ifName, tblSNMPInfo.ifAlias, tblSNMPAssetMac.LastSeen" +
             " FROM tblVmwareNetwork n LEFT JOIN tblSNMPAssetMac ON tblSNMPAssetMac.AssetMacAddress = n.Mac AND tblSNMPAssetMac.IndirectlyConnected = 0" +

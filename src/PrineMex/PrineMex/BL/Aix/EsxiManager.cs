@@ -53,7 +53,7 @@ public partial class EsxiManager
         db.ExecuteNonQuery(conn, "DELETE FROM tblVmwareNetwork WHERE HostID = @HostID", db.NewDBParameter("@HostID", id));
         foreach (var network in host.NetworkDevices)
         {
-            db.ExecuteNonQuery(conn, "INSERT INTO tblVmwareNetwork (HostID, Name, NetworkType, Mac, IpAddress, SubnetMask, Ipv6Addresses, Speed, Mtu) VALUES (@HostID, @Name, @NetworkType, @Mac, @IpAddress, @SubnetMask, @Ipv6Addresses, @Speed, @Mtu)",
+            db.ExecuteNonQuery(conn, "INSERT INTO tblVmwareNetwork (HostID, Name, NetworkType, Mac, IpAddress, Subnet, Ipv6Addresses, Speed, Mtu) VALUES (@HostID, @Name, @NetworkType, @Mac, @IpAddress, @SubnetMask, @Ipv6Addresses, @Speed, @Mtu)",
                 db.NewDBParameter("@HostID", id), db.NewDBParameter("@Name", network.Name), db.NewDBParameter("@NetworkType", (int)network.NetworkType), db.NewDBParameter("@Mac", network.Mac),
                 db.NewDBParameter("@IpAddress", network.IpAddress), db.NewDBParameter("@SubnetMask", network.SubnetMask), db.NewDBParameter("@Ipv6Addresses", network.Ipv6Addresses),
                 db.NewDBParameter("@Speed", network.Speed), db.NewDBParameter("@Mtu", network.Mtu));
