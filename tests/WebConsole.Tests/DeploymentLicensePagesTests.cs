@@ -161,7 +161,7 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
 
         Assert.False((await Post($"?action=getinfo&id={zip}", ("LicenseType", "2"), ("Priceperlicense", "12.50"), ("LicenseContract", "on"),
             ("LicenseExpiration", "2027-01-31"), ("LicenseOwner", "IT"), ("LicenseContact", "Ann <ann@example.com>")))["Error"]!.GetValue<bool>());
-        Assert.True((await Post($"?action=getinfo&id={zip}", ("Priceperlicense", "a lot")))["Error"]!.GetValue<bool>());
+        Assert.Contains("not a valid amount", (await Post($"?action=getinfo&id={zip}", ("Priceperlicense", "a lot")))["Ermsg"]!.GetValue<string>()); // its script reads Ermsg
         var info = await Read(await browser.GetAsync(_site.Url(actions + $"?action=getinfo&id={zip}")));
         Assert.Matches("<option value=\"2\"\\s*selected", info);
         Assert.Contains("value=\"2027-01-31\" name=\"LicenseExpiration\"", info);

@@ -273,7 +273,7 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
             await (await browser.PostAsync(_site.Url(path), new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
         Assert.Contains("\"AddedRows\":[[\"Cy Gray\"]]", await Post("helpdesk/HelpdeskActions.aspx", ("action", "checkticketagent"), ("id", "40")));
         await Post("helpdesk/HelpdeskActions.aspx", ("action", "assignself"), ("id", "40"));
-        await Post("helpdesk/HelpdeskActions.aspx?action=assignone&id=41");
+        Assert.Equal("", await Post("helpdesk/HelpdeskActions.aspx?action=assignone", ("id", "41"))); // the ticket page alerts any text
         Assert.Contains("\"AddedRows\":[[\"Closed\",", await Post("helpdesk/HelpdeskActions2.aspx?action=closeticket&id=40"));
         await Post("helpdesk/HelpdeskActions2.aspx?action=declarespam&tid=41");
         Assert.Equal("40,1,1,0;41,1,2,1", fixture.Rows("SELECT ticketid, agentid, ticketstateid, spam + 0 FROM htblticket WHERE ticketid IN (40, 41) ORDER BY ticketid"));

@@ -170,4 +170,15 @@ public class ServerOptionsActionsTests(ServerOptionsActionsFixture fixture) : IC
         Refused(await Post(browser, check + "?action=start", ("servername", "second"), ("type", "0")), "not available");
         Assert.Contains("<b>Checking Internet connection</b>", await Get(browser, check + "?action=checkprerequisites&servername=second&type=1"));
     }
+
+    [Fact]
+    public async Task The_checks_start_answers_json_as_its_scripts_read_data_Error_without_parsing()
+    {
+        using var browser = await Admin();
+        foreach (var start in new[] { "Prerequisites/PrerequisitesCheck.aspx?action=start&type=0", Actions + "?action=startwarrantyprerequisitechecks" })
+        {
+            var answer = await browser.PostAsync(_site.Url(start), new FormUrlEncodedContent(new Dictionary<string, string> { ["servername"] = "testserver" }));
+            Assert.Equal("application/json", answer.Content.Headers.ContentType?.MediaType);
+        }
+    }
 }

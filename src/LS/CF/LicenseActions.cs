@@ -101,6 +101,7 @@ namespace LS.CF
             {
                 case "getinfo":
                     SaveInfo(request, id, ret);
+                    if (ret.Error) return JsonConvert.SerializeObject(new { ret.Error, ret.Emsg, Ermsg = ret.Emsg }); // its script reads data.Ermsg
                     break;
                 case "addsoftware":
                     AddSoftware(request, id, ret);

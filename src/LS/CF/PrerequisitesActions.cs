@@ -60,6 +60,7 @@ namespace LS.CF
                     return;
             }
             context.Response.Clear();
+            if (request["action"] == "start") context.Response.ContentType = "application/json"; // its script reads data.Error unparsed
             context.Response.Write(answer);
             context.Response.End();
         }

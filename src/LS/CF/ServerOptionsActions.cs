@@ -50,6 +50,7 @@ namespace LS.CF
             catch (ActionRefused refused) { answer = JsonConvert.SerializeObject(new { Error = true, Emsg = refused.Message }); }
             if (answer == null) return;
             context.Response.Clear();
+            if (Action == "startwarrantyprerequisitechecks") context.Response.ContentType = "application/json"; // its script reads data.Error unparsed
             context.Response.Write(answer);
             context.Response.End();
         }

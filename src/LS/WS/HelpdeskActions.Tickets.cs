@@ -264,8 +264,9 @@ namespace LS.WS
                     SendAttachment(context, int.TryParse(request["nid"], out var attachmentNote) ? attachmentNote : 0, request["fileuid"] ?? "");
                     return;
                 case "assignself" when request.HttpMethod == "POST": // the ticket page's "pick this up" and the list's assign link (assignone)
-                case "assignone" when request.HttpMethod == "POST":
+                case "assignone" when request.HttpMethod == "POST": // the ticket page reads its answer as text: empty, or the error
                     AssignTickets(ret, new List<int> { int.TryParse(request["id"], out var picked) ? picked : 0 }, User.Current().AgentId, 0, 0);
+                    answer = ret.Error ? ret.Emsg : "";
                     break;
                 case "checkticketagent" when request.HttpMethod == "POST": // asked before "pick this up": AddedRows [name] of the agent the ticket has
                     var assigned = DB.ExecuteScalar("SELECT u.name FROM htblticket t JOIN htblusers u ON u.userid = t.agentid WHERE t.ticketid = @id",
