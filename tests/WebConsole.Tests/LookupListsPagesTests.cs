@@ -116,6 +116,15 @@ public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixt
     }
 
     [Fact]
+    public async Task Mail_settings_notice_of_basic_authentication_answers_Emsg_1_while_smtp_sends_with_a_password()
+    {
+        _site.Sql("UPDATE tsysMailConfig SET Protocol = 1, SMTPPassword = 'secret'");
+        using var browser = await Admin();
+        var answer = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/ServerMailOptions.aspx?action=basicemailauthentication&servername=testserver")));
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"1\"}", answer);
+    }
+
+    [Fact]
     public async Task Mail_reports_dialog_lists_reports_not_mailed_and_adds_the_chosen_ones_an_empty_choice_is_refused()
     {
         _site.Sql("DELETE FROM tsysreports; INSERT INTO tsysreports (Reportquery, Reporttitle, Sendmail) VALUES ('web50rep_x', 'Old <OS>', NULL), ('web50rep_y', 'No warranty', 0), ('web50rep_z', 'Already mailed', 1)");

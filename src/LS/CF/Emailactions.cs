@@ -57,6 +57,12 @@ namespace LS.CF
             model.AlertReports = Utils.FixDbNull<bool>(r["SendAlertReports"]);
             model.EventAlerts = Utils.FixDbNull<bool>(r["SendEventAlerts"]);
             model.BasicAuthenticationConfigured = Convert.ToInt32(r["Protocol"]) != (int)Models.AlertMailing.AlertMailingProtocol.MicrosoftGraph && !string.IsNullOrEmpty(r["SMTPPassword"] as string);
+            if (HttpContext.Current.Request["action"] == "basicemailauthentication") // the page's notice: its script shows it on Emsg "1"
+            {
+                HttpContext.Current.Response.Clear();
+                HttpContext.Current.Response.Write(JsonConvert.SerializeObject(new { Error = false, Emsg = model.BasicAuthenticationConfigured ? "1" : "0" }));
+                HttpContext.Current.Response.End();
+            }
             return model;
         }
 
