@@ -232,6 +232,7 @@ public class ConfigurationAPagesTests(ConfigurationAPagesFixture fixture) : ICla
         var page = await Ok(await browser.GetAsync(_site.Url("configuration/MainPage/")));
         var printer = Regex.Match(page, "data-newsid=\"(\\d+)\">\\s*<td>Information</td>").Groups[1].Value;
         Assert.Contains("does not exist", await Act("editnews&id=999999", ("type", "1"), ("description", "x")));
+        Assert.Equal("text/plain", (await Post(browser, actions + "deletenews&id=999999", new())).Content.Headers.ContentType?.MediaType); // the page JSON.parses it
         await Act("editnews&id=" + printer, ("type", "1"), ("description", "Printer broken"), ("text", "3rd floor"), ("enabled", "on"));
         await Act("sortnews&direction=up&id=" + printer);
         Assert.Contains(">3rd floor</textarea>", await Ok(await browser.GetAsync(_site.Url(actions + "editnews&id=" + printer))));

@@ -379,6 +379,7 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.False((await Post(actions + "editshare", ("share", "//srv/packages"), ("name", "corp/deploy"), ("password", "")))["Error"]!.GetValue<bool>());
         Assert.Contains("encryption is not available", (await Post(actions + "editshare", ("share", "//srv/other"), ("name", "corp/deploy"), ("password", "secret")))["Emsg"]!.GetValue<string>());
         Assert.True((await Post(actions + "editshare", ("share", " "), ("name", "x")))["Error"]!.GetValue<bool>());
+        Assert.Equal("text/plain", (await browser.PostAsync(_site.Url(actions + "editshare"), Form(("share", " ")))).Content.Headers.ContentType?.MediaType); // the page JSON.parses it
         var office = await Read(await browser.GetAsync(_site.Url("deployment/packageshares.aspx")));
         var id = System.Text.RegularExpressions.Regex.Match(office, "data-locationid=\"(\\d+)\"").Groups[1].Value;
         Assert.False((await Post(actions + "editsharelocation&id=" + id, ("sharePackage", "//office/pkgs"), ("shareUsername", "office/deploy")))["Error"]!.GetValue<bool>());

@@ -97,6 +97,14 @@ public class ScanningOidEchoTests(ScanningOidEchoFixture fx) : IClassFixture<Sca
     }
 
     [Fact]
+    public async Task OidTargetAnswerIsTextAsTheTargetsPageParsesIt()
+    {
+        using var admin = await fx.Admin();
+        var answer = await admin.PostAsync(fx.Site.Url(Oid + "?action=EditTarget&tid=999"), new FormUrlEncodedContent(new Dictionary<string, string>()));
+        Assert.Equal("text/plain", answer.Content.Headers.ContentType?.MediaType);   // $.parseJSON(data) throws on a JSON answer jQuery parsed already
+    }
+
+    [Fact]
     public async Task OidTargetFormRefusesWhatItChecks()
     {
         using var admin = await fx.Admin();

@@ -43,7 +43,7 @@ namespace LS.CF
                 }
                 catch (CustomException ex) { json.Error = true; json.Emsg = ex.Message; json.ErrorType = "known"; }
                 context.Response.Clear();
-                context.Response.ContentType = "application/json";
+                context.Response.ContentType = "text/plain"; // the page's dialogs and deletes parse it ($.parseJSON)
                 context.Response.Write(json.GetJson());
                 context.Response.End();
             }

@@ -58,7 +58,7 @@ namespace LS.CF
                     return;
             }
             context.Response.Clear();
-            context.Response.ContentType = "application/json";
+            context.Response.ContentType = "text/plain"; // the page's script parses it (JSON.parse)
             context.Response.Write(ret.GetJson());
             context.Response.End();
         }

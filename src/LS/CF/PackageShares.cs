@@ -71,7 +71,7 @@ namespace LS.CF
                     DB.ExecuteNonQuery("UPDATE tsysPackageShare SET SharePath = @share, ShareUsername = @user", DB.NewDBParameter("@share", share), DB.NewDBParameter("@user", user));
             }
             context.Response.Clear();
-            context.Response.ContentType = "application/json";
+            context.Response.ContentType = "text/plain"; // the page's script parses it (JSON.parse)
             context.Response.Write(ret.GetJson());
             context.Response.End();
         }
