@@ -161,7 +161,7 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
 
         Assert.False((await Post($"?action=getinfo&id={zip}", ("LicenseType", "2"), ("Priceperlicense", "12.50"), ("LicenseContract", "on"),
             ("LicenseExpiration", "2027-01-31"), ("LicenseOwner", "IT"), ("LicenseContact", "Ann <ann@example.com>")))["Error"]!.GetValue<bool>());
-        Assert.True((await Post($"?action=getinfo&id={zip}", ("Priceperlicense", "a lot")))["Error"]!.GetValue<bool>());
+        Assert.Contains("not a valid amount", (await Post($"?action=getinfo&id={zip}", ("Priceperlicense", "a lot")))["Ermsg"]!.GetValue<string>()); // its script reads Ermsg
         var info = await Read(await browser.GetAsync(_site.Url(actions + $"?action=getinfo&id={zip}")));
         Assert.Matches("<option value=\"2\"\\s*selected", info);
         Assert.Contains("value=\"2027-01-31\" name=\"LicenseExpiration\"", info);
@@ -392,6 +392,7 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.False((await Post(actions + "editshare", ("share", "//srv/packages"), ("name", "corp/deploy"), ("password", "")))["Error"]!.GetValue<bool>());
         Assert.Contains("encryption is not available", (await Post(actions + "editshare", ("share", "//srv/other"), ("name", "corp/deploy"), ("password", "secret")))["Emsg"]!.GetValue<string>());
         Assert.True((await Post(actions + "editshare", ("share", " "), ("name", "x")))["Error"]!.GetValue<bool>());
+        Assert.Equal("text/plain", (await browser.PostAsync(_site.Url(actions + "editshare"), Form(("share", " ")))).Content.Headers.ContentType?.MediaType); // the page JSON.parses it
         var office = await Read(await browser.GetAsync(_site.Url("deployment/packageshares.aspx")));
         var id = System.Text.RegularExpressions.Regex.Match(office, "data-locationid=\"(\\d+)\"").Groups[1].Value;
         Assert.False((await Post(actions + "editsharelocation&id=" + id, ("sharePackage", "//office/pkgs"), ("shareUsername", "office/deploy")))["Error"]!.GetValue<bool>());
