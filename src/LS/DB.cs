@@ -1,5 +1,5 @@
 // The console's data helper. Runs the product's SQL Server SQL on the database of the connection string
-// "MiletraSqlServer" (web.config) through Miletra.SqlServer, which stands in for SQL Server on MariaDB. Counts
+// "MiletraSqlServer", else "miletra" (web.config's) through Miletra.SqlServer, which stands in for SQL Server on MariaDB. Counts
 // come back as Int64 there and as Int32 from SQL Server: computed integer values that fit are narrowed to Int32,
 // as callers cast them to int.
 using System;

@@ -36,6 +36,17 @@ public class GatherLogsTests
         Assert.Contains("Generating Miletra Log File", zip["GatherLogs.log"]);
     }
 
+    [Fact]
+    public void Shipped_web_config_names_the_connection_string_it_reads()
+    {
+        using var run = new Run();
+        var repo = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(repo, "site/Website/web.config"))) repo = Path.GetDirectoryName(repo)!;
+        run.File("inst/Website/web.config", File.ReadAllText(Path.Combine(repo, "site/Website/web.config")).Replace("Database=miletra;", $"Database={Run.Db};"));
+        run.Main("--work", run.Work, "--silent");
+        Assert.Equal("97", run.Zip()["Database/LicenseInformation.csv"].Split(Environment.NewLine)[1].Split(',')[6]);
+    }
+
     [Theory]
     [InlineData("service", "PrineMex/LsAgent.exe_Error.log", "PrineMex/LsSchedule.exe_Error.log")]
     [InlineData("web", "MiletraWebsite/ErrorLog.htm")]
