@@ -1498,6 +1498,12 @@ CREATE PROCEDURE IF NOT EXISTS Web50hwquickfix(IN assetid INT)
   SELECT u.HotFixID AS `Hotfix ID`, u.Description, i.installedby AS `Installed by`, q.InstalledOn AS `Installed on`, q.Lastchanged
   FROM tblQuickFixEngineering q JOIN tblQuickFixEngineeringUni u ON u.QFEID = q.QFEID
   LEFT JOIN tblQuickFixEngineeringInstalledBy i ON i.installedbyID = q.InstalledbyID WHERE q.AssetID = assetid ORDER BY u.HotFixID;
+-- the tab's Reliability records section (subdet=reliabilityrecords): the records the Windows scan saves (RELIABILITYRECORDS), newest first
+CREATE PROCEDURE IF NOT EXISTS Web50hwreliabilityrecords(IN assetid INT)
+  SELECT u.SourceName AS Source, u.ProductName AS Product, u.EventIdentifier AS `Event ID`, r.Message, r.`User`, r.TimeGenerated AS `Time generated`,
+         r.LastChanged AS Lastchanged
+  FROM tblReliabilityRecord r JOIN tblReliabilityRecordUni u ON u.ReliabilityRecordUniId = r.ReliabilityRecordUniId
+  WHERE r.AssetId = assetid ORDER BY r.TimeGenerated DESC;
 CREATE PROCEDURE IF NOT EXISTS Web50hwautorun(IN assetid INT)
   SELECT u.Caption, u.Command, l.Location, a.Lastchanged FROM tblAutorun a JOIN tblautorununi u ON u.AutorunUNI = a.AutorunUNI
   LEFT JOIN tblautorunloc l ON l.LocationID = a.LocationID WHERE a.AssetID = assetid ORDER BY u.Caption;
@@ -1528,11 +1534,15 @@ UPDATE tblAssetCustom SET DmidecodeError = 0 WHERE DmidecodeError IS NULL;
 ALTER TABLE tblAssetCustom MODIFY COLUMN DmidecodeError TINYINT(1) NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS tblCitrixHost (HostId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, KEY (AssetId));
 -- the Citrix pool page (configcitrixpool.aspx?subdet=…) reads procedure Web50configcitrixPool<subdet> of the asset's pool; the pool's own
--- properties are the one written
+-- properties and its templates are written (the scan saves no patches, restrictions or other configuration)
 CREATE TABLE IF NOT EXISTS tblCitrixPool (PoolId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, Name VARCHAR(300) NULL,
   Description VARCHAR(1000) NULL, Lastchanged DATETIME NULL, KEY (AssetId));
 CREATE PROCEDURE IF NOT EXISTS Web50configcitrixPool(IN poolid INT)
   SELECT Name, Description, Lastchanged FROM tblCitrixPool WHERE tblCitrixPool.PoolId = poolid;
+-- its Templates section: the pool's guests that are templates (tblCitrixGuest.IsTemplate, below; PoolId: 30-service.sql)
+CREATE PROCEDURE IF NOT EXISTS Web50configcitrixPoolTemplate(IN poolid INT)
+  SELECT NameLabel AS Name, NameDescription AS Description, OsName AS `OS`, VcpusMax AS `vCPUs`, MemoryStaticMax AS Memory
+  FROM tblCitrixGuest WHERE tblCitrixGuest.PoolId = poolid AND tblCitrixGuest.IsTemplate = 1 ORDER BY NameLabel;
 -- the Citrix guest page (configcitrixguest.aspx): the guest, its appliance, its extra information by kind (a kind that is no dictionary
 -- drops the key column)
 CREATE TABLE IF NOT EXISTS tblCitrixGuest (
@@ -1695,6 +1705,27 @@ CREATE PROCEDURE IF NOT EXISTS web50softwarelinuxfiltered(IN assetid INT, IN typ
   FROM tblLinuxSoftware JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.SoftwareUniID
   WHERE tblLinuxSoftware.AssetID = assetid AND (type = 1 OR tblLinuxSoftware.Type = type) ORDER BY tblSoftwareUni.softwareName;
 CREATE PROCEDURE IF NOT EXISTS web50softwarelinux(IN assetid INT, IN type INT) CALL web50softwarelinuxfiltered(assetid, 1);
+-- the software tabs' export links (export.aspx?det=…&@assetid=, softlinux.aspx with &@type=; softcomp.aspx's sections, its licence keys
+-- with &@comp=) run as reports: the rows each section of the Windows tab shows (LS.WS.Softcomp.Load)
+INSERT IGNORE INTO tsysreports (Reportquery, Reporttitle) VALUES ('web50softwarelinux', 'Linux software'), ('web50softwarelinuxfiltered', 'Linux software'),
+  ('web50softwarescreen', 'Installed software'), ('web50hwSerials', 'Licence keys'), ('web50hwantivirus', 'Antivirus'), ('web50hwfeatures', 'Features');
+CREATE PROCEDURE IF NOT EXISTS web50softwarescreen(IN assetid INT)
+  SELECT tblSoftwareUni.softwareName AS Software, tblSoftware.softwareVersion AS Version,
+         CASE tblSoftware.Is32Bit WHEN 1 THEN '32-bit' WHEN 0 THEN '64-bit' ELSE '' END AS Type, tblSoftwareUni.SoftwarePublisher AS Publisher,
+         tblSoftware.Installdate AS `Install date`
+  FROM tblSoftware JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID WHERE tblSoftware.AssetID = assetid
+  ORDER BY tblSoftwareUni.softwareName, tblSoftware.softwareVersion;
+CREATE PROCEDURE IF NOT EXISTS web50hwSerials(IN comp INT)
+  SELECT Product, ProductID, ProductKey, LastChanged FROM tblSerialnumber WHERE tblSerialnumber.AssetID = comp ORDER BY Product;
+CREATE PROCEDURE IF NOT EXISTS web50hwantivirus(IN assetid INT)
+  SELECT DisplayName AS Name, LastChanged FROM tblAntivirus WHERE tblAntivirus.AssetID = assetid
+  UNION ALL
+  SELECT tblSoftwareUni.softwareName, MAX(tblSoftware.LastChanged) FROM tblSoftware JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+  WHERE tblSoftware.AssetID = assetid AND EXISTS (SELECT 1 FROM tsysantivirus WHERE tblSoftwareUni.softwareName LIKE tsysantivirus.Software)
+  GROUP BY tblSoftwareUni.softwareName ORDER BY Name;
+CREATE PROCEDURE IF NOT EXISTS web50hwfeatures(IN assetid INT)
+  SELECT tblFeatureUni.featureName AS Name, tblFeatureUni.featureCaption AS Caption FROM tblFeature
+  JOIN tblFeatureUni ON tblFeatureUni.featuniid = tblFeature.featuniid WHERE tblFeature.AssetID = assetid ORDER BY tblFeatureUni.featureCaption;
 
 -- WR-14 first run: the built-in admin's credentials the wizard's admin-credentials step saves (one row; salted SHA-256)
 CREATE TABLE IF NOT EXISTS tsysBuiltInAdmin (Username VARCHAR(50) NOT NULL PRIMARY KEY, PasswordSalt VARCHAR(50) NOT NULL,

@@ -233,8 +233,8 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
     public async Task CitrixPoolAndGuestPagesReadTheirDataBehindTheLicenceCheck()
     {
         using var admin = await fx.Admin();
-        // a section name with other characters than letters reads the pool's own procedure
-        foreach (var query in new[] { "", "&subdet=x%3By" })
+        // a section name with other characters than letters reads the pool's own procedure; the Templates section reads the pool's templates
+        foreach (var query in new[] { "", "&subdet=x%3By", "&subdet=Template" })
         {
             var response = await admin.GetAsync(fx.Site.Url("configcitrixpool.aspx?AssetID=22" + query));
             var page = Text(await response.Content.ReadAsStringAsync());
@@ -294,6 +294,27 @@ public class AssetConfigTabsTests(AssetConfigTabsFixture fx) : IClassFixture<Ass
         Assert.Contains("Sales 10,485,760", sql);
         // an asset without software
         Assert.Contains("No information found", Text(await admin.GetStringAsync(fx.Site.Url("softcomp.aspx?AssetID=21&maindet=software"))));
+    }
+
+    [Fact]
+    public async Task SoftwareTabsExportLinksGiveTheRowsTheirSectionShows()
+    {
+        using var admin = await fx.Admin();
+        // each section's CSV export link, followed as the browser does (a report of tsysreports run with the link's @ parameters)
+        foreach (var (page, shown) in new[]
+                 {
+                     ("softcomp.aspx?AssetID=20&maindet=software&filter=0", "7-Zip 23.01,23.01,64-bit,Igor Pavlov"),
+                     ("softcomp.aspx?AssetID=20&maindet=licenses", "Microsoft Office Professional Plus 2019,00405-10000-00000-AA000,XXXXX"),
+                     ("softcomp.aspx?AssetID=20&maindet=antivirus", "ESET Endpoint Antivirus"),
+                     ("softcomp.aspx?AssetID=20&maindet=features", "TelnetClient,Telnet Client"),
+                     ("softlinux.aspx?AssetID=21&filter=Flatpak", "org.gimp.GIMP,2.10.36"),
+                 })
+        {
+            var link = Regex.Match(await admin.GetStringAsync(fx.Site.Url(page)), "href=\"/?(export\\.aspx\\?export=csv[^\"]*)\"").Groups[1].Value;
+            var response = await admin.GetAsync(fx.Site.Url(System.Net.WebUtility.HtmlDecode(link)));
+            Assert.Equal(200, (int)response.StatusCode);
+            Assert.Contains(shown, await response.Content.ReadAsStringAsync());
+        }
     }
 
     [Fact]

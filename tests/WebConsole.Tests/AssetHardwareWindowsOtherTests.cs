@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 namespace WebConsole.Tests;
 
 /// <summary>SVC-6: the Windows hardware tab's other sections (shares with their permissions, boot configuration, mapped drives, IE add-ons,
-/// TPM, BitLocker volumes, volumes, USB devices, performance information), over rows in the values the scan of the stand-in computer
+/// TPM, BitLocker volumes, volumes, USB devices, performance information, reliability records), over rows in the values the scan of the stand-in computer
 /// WINLAB06 saves (PrineMex WindowsOtherSectionsTests), on a database of their own.</summary>
 public class AssetHardwareWindowsOtherFixture : IDisposable
 {
@@ -27,7 +27,9 @@ public class AssetHardwareWindowsOtherFixture : IDisposable
                  "INSERT INTO tblEncryptableVolume (AssetID, DriveLetter, ProtectionStatus, Lastchanged) VALUES (61, 'C:', 1, NOW()), (61, 'D:', 0, NOW());" +
                  "INSERT INTO tblVolume (AssetID, Name, DriveLetter, Label, FileSystem, Capacity, FreeSpace) VALUES (61, 'D:\\\\', 'D:', 'Lab data', 'NTFS', 511101108224, 409600000000);" +
                  "INSERT INTO tblUSBDevices (AssetID, Name, Manufacturer, DeviceID) VALUES (61, 'USB Receiver', 'Logitech', '5&2A3B4C5D&0&2');" +
-                 "INSERT INTO tblWinSAT (AssetID, CPUScore, D3DScore, DiskScore, GraphicsScore, MemoryScore, WinSPRLevel, WinSATAssessmentState, TimeTaken) VALUES (61, 8.2, 9.9, 8.1, 7.4, 8.2, 7.4, 1, 'MostRecentAssessment')");
+                 "INSERT INTO tblWinSAT (AssetID, CPUScore, D3DScore, DiskScore, GraphicsScore, MemoryScore, WinSPRLevel, WinSATAssessmentState, TimeTaken) VALUES (61, 8.2, 9.9, 8.1, 7.4, 8.2, 7.4, 1, 'MostRecentAssessment');" +
+                 "INSERT INTO tblReliabilityRecordUni (ReliabilityRecordUniId, EventIdentifier, ProductName, SourceName, Hash) VALUES (1, 19, 'Lab tools 2.1', 'MsiInstaller', 'h');" +
+                 "INSERT INTO tblReliabilityRecord (AssetId, ReliabilityRecordUniId, Message, `User`, TimeGenerated) VALUES (61, 1, 'Installed Lab tools', 'WINLAB06\\\\labadmin', '2024-03-01 10:00:00')");
     }
 
     public async Task<HttpClient> Admin()
@@ -65,6 +67,8 @@ public class AssetHardwareWindowsOtherTests(AssetHardwareWindowsOtherFixture fx)
                      ("maindet=hardware&cfgname=TPM&subdet=tpm", "True True True 1229346816 IFX"),
                      ("maindet=hardware&cfgname=USBDevices&subdet=USBDevices", "Name Manufacturer DeviceID USB Receiver Logitech 5&2A3B4C5D&0&2"),
                      ("maindet=disk&cfgname=Volume&subdet=Volume", "D:\\ D: Lab data NTFS 511101108224 409600000000"),
+                     ("maindet=windows&cfgname=reliabilityrecords&subdet=reliabilityrecords",
+                      "Source Product Event ID Message User Time generated MsiInstaller Lab tools 2.1 19 Installed Lab tools WINLAB06\\labadmin"),
                  })
         {
             var response = await admin.GetAsync(fx.Site.Url($"hardware.aspx?AssetID=61&{query}"));

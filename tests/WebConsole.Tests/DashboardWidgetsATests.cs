@@ -230,7 +230,7 @@ public class DashboardWidgetsATests(DashboardWidgetsAFixture fixture) : IClassFi
         using var browser = await Admin();
         _site.Sql("DELETE FROM orgProfiles; INSERT INTO orgProfiles (Widget, Userid, Data) SELECT 'AllReportsWidget_58', userid, '{\"Height\":320}' FROM htblusers WHERE username = 'Unauthenticated'");
         var text = await Text(browser, _site.Url("Widgets/AllReports.aspx?id=57"));
-        Assert.Contains("Search: ARP table Cisco access points Cisco wireless clients Disks &amp; volumes Firewall rules Hyper-V log Hyper-V log Installed software Mac software Windows cluster log Windows cluster log config", text);
+        Assert.Contains("Search: Antivirus ARP table Cisco access points Cisco wireless clients Disks &amp; volumes Features Firewall rules Hyper-V log Hyper-V log Installed software Installed software Licence keys Linux software Linux software Mac software Windows cluster log Windows cluster log config", text);
         Assert.Contains("height: 150px", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=57")));
         Assert.Contains("height: 320px", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=58")));
         Assert.Contains("href=\"/Report/report.aspx?det=web50wr4seed&amp;title=Disks+%26+volumes\"", await browser.GetStringAsync(_site.Url("Widgets/AllReports.aspx?id=58")));
