@@ -320,4 +320,23 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
         Assert.Contains("\"Emsg\":\"2\",\"AddedRows\":[[802,\"LAB\",0,\"PICK-B\",\"unknown10.png\"]]", await Answer(browser, "action=getassets&tid=1&length=1&page=2&s=pick"));
         Assert.Contains("\"Error\":true", await Answer(browser, "action=getassets&tid=404&length=100&page=1&s="));
     }
+
+    [Fact]
+    public async Task The_lists_later_loads_page_search_and_filter_the_tab()
+    {
+        _site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid) VALUES (70, 'Laptop fan', 50, 1, 2), (71, 'Laptop hinge', 50, 1, 2)");
+        using var browser = await SignedIn();
+        await browser.GetStringAsync(_site.Url("helpdesk/Tickets.aspx")); // the first tab, 0
+        async Task<string> List(string action, params (string, string)[] form) // Emsg and the subjects listed
+        {
+            using var json = System.Text.Json.JsonDocument.Parse(await Answer(browser, "action=" + action + "&order=desc&fid=0&isnew=1", form));
+            return json.RootElement.GetProperty("Emsg").GetString() + string.Join("|", Subjects(string.Concat(json.RootElement.GetProperty("AddedRows").EnumerateArray().Select(r => r[0].GetString()))));
+        }
+        Assert.Equal("2,Laptop fan", await List("fullsearch&page=2&top=1", ("search", "laptop")));
+        Assert.Equal("0,", await List("fullsearch&page=1&top=100", ("search", "keyboard")));
+        Assert.Equal("1,Old closed one", await List("fullsearch&page=1&top=100", ("search", "o"), ("statusfilters", "{\"1\":0}"), ("clientfilters", "{\"John Doe\":0}")));
+        Assert.Contains("data-amount=\"1\"", await browser.GetStringAsync(_site.Url("helpdesk/Tickets.aspx"))); // the tab keeps them
+        Assert.Contains("\"Error\":true,\"Emsg\":\"Unknown filter tab\",\"AddedRows\":[],\"ErrorType\":\"known\"", await Answer(browser, "action=alltickets&page=1&fid=29"));
+        _site.Sql("DELETE FROM htblticket WHERE ticketid IN (70, 71)");
+    }
 }

@@ -104,6 +104,49 @@ namespace LS.WS
             return ret;
         }
 
+        /// <summary>The ticket list's later loads (alltickets, fullsearch) put their options into tab <paramref name="tabId"/> as its session
+        /// filter before AllTickets reads it: page, top, sort and order of the query; the search (getFilteredOptions encodes it as HTML);
+        /// the ticked items of the panel's state, type, priority and source filters and its agent and user names (clientslist's
+        /// name, else user name; a name no user has matches no ticket); datefrom/dateto in the user's date format. A kind the post
+        /// leaves out keeps the tab's items, an empty object clears them; the tab's other items (teams, shown columns) stay.</summary>
+        private static void ApplyListOptions(int tabId, HttpRequest request)
+        {
+            var user = User.Current();
+            DataRow tab;
+            lock (user.TabsLock) tab = user.Tabs.TryGetValue(tabId, out var t) ? t : null;
+            if (tab == null) return;
+            var posted = new Dictionary<FilterType, string>
+            {
+                [FilterType.State] = "statusfilters", [FilterType.Type] = "typefilters", [FilterType.Priority] = "priorityfilters",
+                [FilterType.Source] = "sourcefilters", [FilterType.Agent] = "agentfilters", [FilterType.User] = "clientfilters",
+            }.Where(k => request.Form[k.Value] != null).ToList();
+            var items = new List<(FilterType, string)>();
+            foreach (var kind in posted)
+                foreach (var key in Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(request.Form[kind.Value]).Keys)
+                    if (kind.Key != FilterType.Agent && kind.Key != FilterType.User) items.Add((kind.Key, int.Parse(key).ToString()));
+                    else items.AddRange(DB.ExecuteDataset("SELECT userid FROM htblusers WHERE IFNULL(NULLIF(name, ''), username) = @name", DB.NewDBParameter("@name", key))
+                        .Rows.Cast<DataRow>().Select(r => r[0].ToString()).DefaultIfEmpty("0").Select(id => (kind.Key, id)));
+            var kinds = posted.Select(k => (int)k.Key).ToList();
+            string Day(string d) => d == "" ? "" : DateTime.ParseExact(d, user.DateFormat, System.Globalization.CultureInfo.InvariantCulture).ToString("yyyy-MM-dd");
+            if (request.Form["datefrom"] != null || request.Form["dateto"] != null)
+            {
+                kinds.Add((int)FilterType.Date);
+                var range = Day(request.Form["datefrom"] ?? "") + "|" + Day(request.Form["dateto"] ?? "");
+                if (range != "|") items.Add((FilterType.Date, range));
+            }
+            lock (user.TabsLock)
+            {
+                if (int.TryParse(request.QueryString["page"], out var page)) tab["page"] = page;
+                if (int.TryParse(request.QueryString["top"], out var top)) tab["top"] = top;
+                if (request.QueryString["sort"] != null) tab["sort"] = request.QueryString["sort"];
+                if (request.QueryString["order"] != null) tab["order"] = request.QueryString["order"];
+                if (request.Form["search"] != null) tab["search"] = HttpUtility.HtmlDecode(request.Form["search"]).Trim();
+                var filters = (DataTable)tab["filters"];
+                foreach (var old in filters.Rows.Cast<DataRow>().Where(f => kinds.Contains((int)f["type"])).ToList()) filters.Rows.Remove(old);
+                foreach (var item in items) filters.Rows.Add((int)item.Item1, item.Item2);
+            }
+        }
+
         /// <summary>The filter items of a tab for the filter panel's script: Emsg the filter id, each added row [type, itemid].</summary>
         public static JsReturnObject GetCustomFilterInternal(int tabId, bool firstRun)
         {
@@ -120,7 +163,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone), attachment links (getattachement), the list's filter suggestions (clientslist), the merge dialog's tickets (selectmergeable) and the asset pickers' assets (getassets). Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone), attachment links (getattachement), the list's filter suggestions (clientslist), the merge dialog's tickets (selectmergeable), the asset pickers' assets (getassets) and the ticket list's later loads (alltickets, fullsearch). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -282,6 +325,12 @@ namespace LS.WS
                 case "getassets": // the asset pickers' list (?tid, ?length, ?page, ?s)
                     GetAssets(ret, int.TryParse(request["tid"], out var pickerTicket) ? pickerTicket : -1, request["s"] ?? "",
                         int.TryParse(request["length"], out var pageLength) ? pageLength : 100, int.TryParse(request["page"], out var assetPage) ? assetPage : 1);
+                    break;
+                case "alltickets" when request.HttpMethod == "POST": // the ticket list's later loads: the options into tab ?fid, then its tickets
+                case "fullsearch" when request.HttpMethod == "POST": // the same with a search
+                    var listTab = int.TryParse(request["fid"], out var listFid) ? listFid : -1;
+                    ApplyListOptions(listTab, request);
+                    ret = AllTickets(false, false, listTab, false);
                     break;
                 case "removetask" when request.HttpMethod == "POST": // the ticket page's event delete link (?schedid); ReturnValues.ID the event
                     var removed = int.TryParse(request["schedid"], out var schedId) ? schedId : 0;
