@@ -977,6 +977,8 @@ CREATE TABLE IF NOT EXISTS tblSoftwareHist (
 );
 -- SVC-7: the manager of a directory computer, as the AD object save sets and clears it in the three subtype tables (ADObject.RemoveManagedBy)
 ALTER TABLE tblADComputers ADD COLUMN IF NOT EXISTS ManagerADObjectId INT NULL;
+-- the computer's objectGUID the AD save stores and merges an older row holding it by (ADComputer.ResolveObjectGuidCollision)
+ALTER TABLE tblADComputers ADD COLUMN IF NOT EXISTS ObjectGUID CHAR(36) NULL;
 -- SVC-9: a Workspace ONE UEM (AirWatch) credential's server URL, the console's "Server URL" field (Credential.ApiURL)
 ALTER TABLE tsysCredentials ADD COLUMN IF NOT EXISTS ApiURL VARCHAR(1000) NULL;
 -- SVC-1: a switch's ARP table from its SNMP scan (IpScanner.SaveConnectedDeviceArpTable, FillArpRow; connected device discovery only)

@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: the product's database is SQL Server; here it runs on MariaDB (sql_mode=MSSQL, see
 // db/mariadb.cnf). MariaDB takes most of the product's T-SQL as it is; this class rewrites the few forms it lacks
 // (TOP n, table hints WITH (NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK), 2-argument ISNULL, GETDATE(), GETUTCDATE(), DATEADD, datetime - GETDATE(), EXEC proc, + between strings, COL_LENGTH,
-// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX), DB_NAME(), COLLATE DATABASE_DEFAULT (the database's own collation, MariaDB's without a COLLATE), IF @@ROWCOUNT = 0 after a statement, and IS_SRVROLEMEMBER('dbcreator') and HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE')
+// SET IDENTITY_INSERT, CAST AS NVARCHAR(MAX), DB_NAME(), COLLATE DATABASE_DEFAULT (the database's own collation, MariaDB's without a COLLATE), IF @@ROWCOUNT = 0 after a statement, batches of one-line DML statements without semicolons, and IS_SRVROLEMEMBER('dbcreator') and HAS_PERMS_BY_NAME(db, 'DATABASE', 'BACKUP DATABASE')
 // as the connected user's MariaDB privileges; BACKUP DATABASE has no equivalent and stays as it is, failing) and leaves string literals as they are, but for their backslashes, which T-SQL takes as plain characters.
 using System.Text;
 using System.Text.RegularExpressions;
@@ -51,6 +51,9 @@ namespace Miletra.SqlServer
         private static readonly Regex InSubquery = new Regex(@"\bIN\s*\(\s*$", RegexOptions.IgnoreCase);
         // a column name SQL Server allows and MariaDB reserves (htblspecialrulesconditions.condition) is quoted
         private static readonly Regex ReservedName = new Regex(@"(?<![\w`\[@.])\bcondition\b(?![\w`\]])", RegexOptions.IgnoreCase);
+        // a batch of one-line DELETE/UPDATE/INSERT statements, each on its own line without a semicolon (T-SQL needs none; MariaDB does)
+        private const string Dml = @"(?:DELETE\b|UPDATE\s+[\w.\[\]]+\s+SET\b|INSERT\s+INTO\b)";
+        private static readonly Regex DmlLines = new Regex(@"^\s*(?:" + Dml + @"[^\r\n;]*\r?\n\s*)+" + Dml + @"[^\r\n;]*$", RegexOptions.IgnoreCase);
         private static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(?:dbo\.)?(?<proc>[\w\[\]]+)\s*(?<args>[^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>Returns the statement in MariaDB's dialect.</summary>
@@ -76,6 +79,7 @@ namespace Miletra.SqlServer
             masked = DateAdd.Replace(masked, m => "TIMESTAMPADD(" + DateAddUnits[m.Groups["u"].Value] + ",");
             masked = CastMax.Replace(masked, "AS CHAR");
             masked = CastLength.Replace(masked, "AS CHAR(${n})");
+            if (DmlLines.IsMatch(masked)) masked = Regex.Replace(masked.Trim(), @"\s*\r?\n(?=\s*" + Dml + ")", ";\n", RegexOptions.IgnoreCase);
             masked = MoveTop(masked);
             masked = IfRowCount.Replace(masked, "BEGIN NOT ATOMIC ${first}; IF ROW_COUNT() = 0 THEN ${then}; END IF; END");
             masked = Concat.Replace(masked, m => m.Value.IndexOf('\u0001') < 0 ? m.Value : "CONCAT(" + Regex.Replace(m.Value, @"\s*\+\s*", ", ") + ")");

@@ -76,4 +76,28 @@ public class AdPropertySaveTests
         Save(Scanned<ADComputer>(computer, [], "999999-222222-333333-444444-555555-666666-777777-888888"), first.AddDays(1));
         Assert.Equal("999999-222222-333333-444444-555555-666666-777777-888888", Sql(Db, assetPage));
     }
+
+    [Fact]
+    public void A_scanned_computer_is_saved_with_its_objectGUID()
+    {
+        // the save first looks for an older row holding the computer's objectGUID (ADComputer.ResolveObjectGuidCollision)
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName) VALUES (602, 'MILETRA\\\\WS04\\\\1', 'WS04')");
+        var guid = Guid.Parse("6f1c2b1e-0d2a-4c55-9a6e-0123456789ac");
+        var computer = new Dictionary<string, object> { ["sAMAccountName"] = "WS04$", ["enabled"] = true, ["cn"] = "WS04", ["assetId"] = 602, ["objectGUID"] = guid };
+        Assert.True(Save(Scanned<ADComputer>(computer, []), new DateTime(2026, 12, 1)) > 0);
+        Assert.Equal(guid.ToString(), Sql(Db, "SELECT ObjectGUID FROM tblADComputers WHERE AssetID = 602"));
+    }
+
+    [Fact]
+    public void A_computer_account_scanned_under_a_new_name_takes_over_the_row_holding_its_objectGUID()
+    {
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName) VALUES (603, 'MILETRA\\\\WS05\\\\1', 'WS05'), (604, 'MILETRA\\\\WS06\\\\1', 'WS06')");
+        var guid = Guid.Parse("6f1c2b1e-0d2a-4c55-9a6e-0123456789ad");
+        Dictionary<string, object> Computer(string name, int assetId) => new() { ["sAMAccountName"] = name + "$", ["enabled"] = true, ["cn"] = name, ["assetId"] = assetId, ["objectGUID"] = guid };
+        var old = Save(Scanned<ADComputer>(Computer("WS05", 603), []), new DateTime(2026, 12, 1));
+        var renamed = Save(Scanned<ADComputer>(Computer("WS06", 604), []), new DateTime(2026, 12, 2));
+        // the old object's row is merged into the new one (the T-SQL batch of ResolveObjectGuidCollision) and its object deleted
+        Assert.Equal($"{renamed}", Sql(Db, $"SELECT ADObjectID FROM tblADComputers WHERE ObjectGUID = '{guid}'"));
+        Assert.Equal("0", Sql(Db, $"SELECT COUNT(*) FROM tblADObjects WHERE ADObjectID = {old}"));
+    }
 }
