@@ -89,4 +89,17 @@ public class AdPropertySaveTests
         Save(Scanned<ADComputer>(computer, []), DateTime.Now);
         Assert.Equal($"{guid}\tRoom 2", Sql(Db, "SELECT ObjectGUID, Location FROM tblADComputers WHERE AssetID = 602"));
     }
+
+    [Fact]
+    public void A_computer_account_scanned_under_a_new_name_takes_over_the_row_holding_its_objectGUID()
+    {
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName) VALUES (603, 'MILETRA\\\\WS05\\\\1', 'WS05'), (604, 'MILETRA\\\\WS06\\\\1', 'WS06')");
+        var guid = Guid.Parse("6f1c2b1e-0d2a-4c55-9a6e-0123456789ad");
+        Dictionary<string, object> Computer(string name, int assetId) => new() { ["sAMAccountName"] = name + "$", ["enabled"] = true, ["cn"] = name, ["assetId"] = assetId, ["objectGUID"] = guid };
+        var old = Save(Scanned<ADComputer>(Computer("WS05", 603), []), new DateTime(2026, 12, 1));
+        var renamed = Save(Scanned<ADComputer>(Computer("WS06", 604), []), new DateTime(2026, 12, 2));
+        // the old object's row is merged into the new one (the T-SQL batch of ResolveObjectGuidCollision) and its object deleted
+        Assert.Equal($"{renamed}", Sql(Db, $"SELECT ADObjectID FROM tblADComputers WHERE ObjectGUID = '{guid}'"));
+        Assert.Equal("0", Sql(Db, $"SELECT COUNT(*) FROM tblADObjects WHERE ADObjectID = {old}"));
+    }
 }
