@@ -49,6 +49,18 @@ public class ActiveDirectoryTests
     }
 
     // each object is read as the service reads it on Windows (DirectoryEntry: the stand-in over LDAP, stubs/System.DirectoryServices)
+    // the event log path's search wrote the disabled-bit negation without the parentheses RFC 4515 asks: OpenLDAP's client refused the
+    // filter ("The search filter is invalid" in tsyserrors) and no computer of the path was queued
+    [Fact]
+    public Task Event_log_path_schedule_queues_the_computers_of_its_container()
+    {
+        KinitServiceAccount();
+        return RunService("miletra_test_sj_evlog", 23410,
+            $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1');" +
+            $"INSERT INTO tsysLogSchedule (ServerName, NetbiosDomain, ScanTarget, ScanType, ScanNow) VALUES ('{ThisServer}', 'MILETRA', 'cn=Computers,dc=miletra,dc=test', 2, 1)",
+            async (_, log) => Assert.Contains(@"Add computer scanning thread for 'MILETRA\WS01\1'", await Eventually(log, @"MILETRA\WS01\1", 90)));
+    }
+
     [Fact]
     public Task User_schedule_writes_the_domains_users_groups_memberships_and_managers()
     {

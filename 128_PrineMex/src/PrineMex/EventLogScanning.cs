@@ -256,7 +256,7 @@ public sealed partial class EventLogScanning : IEventLogScanning
                     // The filter selects computer objects whose userAccountControl does not have
                     // bit 2 set. That bit is the LDAP flag for disabled accounts, so disabled
                     // computers are skipped.
-                    results = _activeDirectory.PerformPagedSearch(lsLdapConnection.Connection, adsiPath, "(&(objectCategory=computer)(!userAccountControl:1.2.840.113556.1.4.803:=2))", attributesToLoad, domain.ADSIName, true);
+                    results = _activeDirectory.PerformPagedSearch(lsLdapConnection.Connection, adsiPath, "(&(objectCategory=computer)(!(userAccountControl:1.2.840.113556.1.4.803:=2)))", attributesToLoad, domain.ADSIName, true);
                 }
             }
             finally
