@@ -207,9 +207,10 @@ CREATE TABLE IF NOT EXISTS tblPerformanceCountersScan (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL, ScanDateTime DATETIME NOT NULL, KEY (AssetId)
 );
 -- WR-13: the values a performance scan got (PerformanceCountersManager.Save): per metric (LS.Enums.PerformanceMetricType) and instance
--- (a disk, an interface, "Total"); read by the web console's asset performance pages
+-- (a disk, an interface, "Total"); read by the web console's asset performance pages; they go with their scan (the cleanup deletes scans)
 CREATE TABLE IF NOT EXISTS tblPerformanceCounters (
-  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ScanId INT NOT NULL, MetricType INT NOT NULL, Identifier VARCHAR(300) NULL, Value DOUBLE NOT NULL, KEY (ScanId)
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ScanId INT NOT NULL, MetricType INT NOT NULL, Identifier VARCHAR(300) NULL, Value DOUBLE NOT NULL, KEY (ScanId),
+  FOREIGN KEY (ScanId) REFERENCES tblPerformanceCountersScan (Id) ON DELETE CASCADE
 );
 CREATE TABLE IF NOT EXISTS tblLinuxUser (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetId INT NOT NULL);
 CREATE TABLE IF NOT EXISTS tblLinuxUserLogon (Id INT NOT NULL, logontime DATETIME NOT NULL, KEY (Id));

@@ -21,6 +21,18 @@ public class CleanupTests
             Assert.Equal("radar-other-server\nradar-seen-lately\nscanned-old", Sql(Db, "SELECT AssetName FROM tblAssets ORDER BY AssetName"));
         });
 
+    // the cleanup deletes the performance scans past their days; their values stayed behind (the schema lacked the scan's cascade)
+    [Fact]
+    public Task Performance_counter_cleanup_removes_old_scans_with_their_values() => RunService("miletra_test_sj_perfclean", 23411,
+        $"INSERT INTO tsysASServers (ServerName, Version, DelPerformanceCounterDays) VALUES ('{ThisServer}', '1.0.0.0', 5);" +
+        $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'a', '{ThisServer}');" +
+        "INSERT INTO tblPerformanceCountersScan (Id, AssetId, ScanDateTime) VALUES (1, 1, NOW() - INTERVAL 10 DAY), (2, 1, NOW() - INTERVAL 1 DAY);" +
+        "INSERT INTO tblPerformanceCounters (ScanId, MetricType, Value) VALUES (1, 1, 10), (2, 1, 20)", async (_, _) =>
+        {
+            Assert.Equal("Success", await ServiceJobsTests.Eventually(() => Sql("miletra_test_sj_perfclean", "SELECT RemovePerformanceCounters FROM tsysCleanupConfiguration"), "Success"));
+            Assert.Equal("2\t20", Sql("miletra_test_sj_perfclean", "SELECT ScanId, Value FROM tblPerformanceCounters"));
+        });
+
     [Fact]
     public Task Asset_radar_cleanup_sets_this_servers_radar_assets_not_seen_for_its_days_non_active() => RunService(Db + "_inactive", 9644,
         $"INSERT INTO tsysASServers (ServerName, Version, NonActiveAssetRadarComp, NonActiveAssetRadarCompDays) VALUES ('{ThisServer}', '1.0.0.0', 1, 10);" +
