@@ -182,6 +182,15 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
     }
 
     [Fact]
+    public async Task Auto_update_page_icons_take_the_style_given_second_and_their_folder_from_the_site_root()
+    {
+        using var browser = await Admin();
+        var page = await Ok(await browser.GetAsync(_site.Url("Configuration/AutoUpdate/Default.aspx")));
+        Assert.Matches("<img src=\"/images/clock_yellow.png\"[^>]*style=\"padding-top: 2px;\"", page);
+        Assert.Contains("<img src=\"/img/spinner.gif\"", page);                        // ImageLocation "img/": the site's img folder
+    }
+
+    [Fact]
     public async Task Api_keys_are_added_edited_listed_and_deleted_a_key_without_name_or_in_use_is_refused()
     {
         using var browser = await Admin();

@@ -29,6 +29,16 @@ public class SoftwarePagesTests(SoftwarePagesFixture fixture) : IClassFixture<So
     }
 
     [Fact]
+    public async Task Software_master_loads_the_config_table_script_whose_MakeConfigtablesArray_its_lists_call()
+    {
+        using var browser = await Admin();
+        var page = await Read(await browser.GetAsync(_site.Url("Software/Antivirus/Default.aspx")));
+        Assert.Contains("MakeConfigtablesArray(", page);
+        var src = System.Text.RegularExpressions.Regex.Match(page, "src=\"/(js/ConfigTable\\.js\\.aspx[^\"]*)\"").Groups[1].Value;
+        Assert.Contains("function MakeConfigtablesArray(", await Read(await browser.GetAsync(_site.Url(src))));
+    }
+
+    [Fact]
     public async Task Antivirus_list_shows_the_names_and_its_actions_add_refuse_empty_or_double_names_and_delete()
     {
         _site.Sql("DELETE FROM tsysantivirus; INSERT INTO tsysantivirus (Software) VALUES ('%sophos%'), ('%eset%')");

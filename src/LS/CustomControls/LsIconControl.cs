@@ -1,4 +1,4 @@
-// An icon image of the console's image folders (images/, images/<ImageLocation>/).
+// An icon image of the console's image folders (images/, or the site folder ImageLocation names: img/, actions).
 using System.Web;
 
 namespace LS.CustomControls
@@ -17,14 +17,14 @@ namespace LS.CustomControls
 
         public LsIconControl(string image) { Image = image; }
 
-        public LsIconControl(string image, string imageLocation, int size, string cssClass, string customStyle, string tooltip, string id)
+        public LsIconControl(string image, string customStyle, int size, string cssClass, string imageLocation, string tooltip, string id) // the callers give the style second (169: "padding-top: 2px;")
         {
             Image = image; ImageLocation = imageLocation; Size = size; CssClass = cssClass; CustomStyle = customStyle; Tooltip = tooltip; ID = id;
         }
 
         public override string ToString()
         {
-            var folder = string.IsNullOrEmpty(ImageLocation) ? "images/" : "images/" + ImageLocation.Trim('/') + "/";
+            var folder = string.IsNullOrEmpty(ImageLocation) ? "images/" : ImageLocation.Trim('/') + "/";
             return "<img src=\"" + General.PathPrefix() + folder + HttpUtility.HtmlAttributeEncode(Image) + "\" width=\"" + Size + "\" height=\"" + Size + "\"" +
                    (NoBottomFix ? "" : " align=\"absbottom\"") +
                    (string.IsNullOrEmpty(CssClass) ? "" : " class=\"" + HttpUtility.HtmlAttributeEncode(CssClass) + "\"") +

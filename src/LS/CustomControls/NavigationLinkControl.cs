@@ -40,7 +40,7 @@ namespace LS.CustomControls
                     if (!string.IsNullOrEmpty(a.Value)) sb.Append(' ').Append(a.Key).Append("=\"").Append(HttpUtility.HtmlAttributeEncode(a.Value)).Append('"');
             sb.Append(CommonAttributes()).Append('>');
             if (!string.IsNullOrEmpty(Image))
-                sb.Append(new LsIconControl(Image, ImageLocation, 16, ImageClass, "", "", ""));
+                sb.Append(new LsIconControl(Image, "", 16, ImageClass, ImageLocation, "", ""));
             sb.Append("<span>").Append(HttpUtility.HtmlEncode(Text));
             if (AmountOfRowsInReport.HasValue) sb.Append(" (").Append(AmountOfRowsInReport.Value).Append(')');
             return sb.Append("</span></a>").ToString();
