@@ -1,6 +1,6 @@
 // The asset radar pages' posts (Scanning/AssetRadar/AssetRadarActions.aspx?action=): the servers' state for the pages' refresh,
 // the radar mode per server, the interfaces it listens on, the packet forwarding options, and the compatibility check and driver
-// install the scanning service is asked to run (tsysASServers flags it takes up), and the asset radar log report's deletion of logs without assets.
+// install the scanning service is asked to run (tsysASServers flags it takes up), and the asset radar log report's deletion of logs without assets, of all logs, or of a server's.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,6 +56,12 @@ namespace LS
                         // whose old rows the scanning service's cleanup deletes as the asset radar logs
                         foreach (var device in JsonConvert.DeserializeObject<Dictionary<string, string>>(request["Ok"] ?? "{}") ?? new Dictionary<string, string>())
                             DB.ExecuteNonQuery("DELETE FROM tblAssetRadarDevice WHERE Id = @id", DB.NewDBParameter("@id", int.Parse(device.Key)));
+                        break;
+                    case "deletealllogs": // the log report's "Delete all" over all servers, or (deletelogsforserver) over the logs the shown server saw
+                        DB.ExecuteNonQuery("DELETE FROM tblAssetRadarDevice");
+                        break;
+                    case "deletelogsforserver":
+                        DB.ExecuteNonQuery("DELETE FROM tblAssetRadarDevice WHERE Scanserver = @server", DB.NewDBParameter("@server", request["server"] ?? ""));
                         break;
                     case "checkcompatibility": Ask("CheckAssetRadarCompatibilityNow", request); break;
                     case "installdriver": Ask("InstallAssetRadarDriverNow", request); break;

@@ -111,6 +111,19 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
     }
 
     [Fact]
+    public async Task Ticket_contents_colour_pickers_save_the_teams_states_and_priorities_colour()
+    {
+        _site.Sql("REPLACE INTO htblteams (teamid, teamname, color) VALUES (7, 'Colour team', '#000000');" +
+                  "REPLACE INTO htblticketstates (ticketstateid, statename, color) VALUES (7, 'Colour state', '#000000');" +
+                  "REPLACE INTO htblpriorities (priorityid, priorityname, color) VALUES (7, 'Colour priority', '#000000')");
+        using var browser = await Admin();
+        foreach (var (type, color) in new[] { ("teamcolor", "#0a0b01"), ("statecolor", "#0a0b02"), ("prioritycolor", "#0a0b03") })
+            await Post(browser, $"configuration/TicketContent/TicketContentActions.aspx?action={type}&id=7", ("color", color));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/TicketContent/")));
+        Assert.All(new[] { "#0a0b01", "#0a0b02", "#0a0b03" }, c => Assert.Contains(c, page));
+    }
+
+    [Fact]
     public async Task Email_accounts_are_added_from_the_account_form_and_listed_a_form_without_an_address_is_refused()
     {
         _site.Sql("DELETE FROM htblemailaccountaliases; DELETE FROM htblemailaccounts");

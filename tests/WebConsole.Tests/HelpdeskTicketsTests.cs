@@ -322,6 +322,16 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
     }
 
     [Fact]
+    public async Task The_user_picker_pages_the_users_matching_its_search_leaving_out_the_excluded_and_the_ccd()
+    {
+        _site.Sql("REPLACE INTO htblusers (userid, username, userdomain, name, email) VALUES (160, 'pick1', 'PICK', 'Pick One', 'one@pick.example'), (161, 'pick2', 'PICK', '', NULL), (162, 'pick3', 'PICK', 'Pick Three', NULL)");
+        _site.Sql("REPLACE INTO htblticketuserrelation (ticketid, userid) VALUES (1, 162)");
+        using var browser = await SignedIn();
+        Assert.Contains("\"Emsg\":\"3\",\"AddedRows\":[[162,\"\",\"Pick Three\",\"PICK\",\"pick3\",\"\"]]", await Answer(browser, "action=getclients", ("length", "1"), ("page", "2"), ("s", "pick")));
+        Assert.Contains("\"Emsg\":\"1\",\"AddedRows\":[[160,\"\",\"Pick One\",\"PICK\",\"pick1\",\"one@pick.example\"]]", await Answer(browser, "action=getclients", ("length", "100"), ("page", "1"), ("s", "pick"), ("ccuserstid", "1"), ("excluded", "161")));
+    }
+
+    [Fact]
     public async Task The_lists_later_loads_page_search_and_filter_the_tab()
     {
         _site.Sql("INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid) VALUES (70, 'Laptop fan', 50, 1, 2), (71, 'Laptop hinge', 50, 1, 2)");

@@ -120,6 +120,19 @@ public class ScanningBPagesTests(ScanningBFixture fx) : IClassFixture<ScanningBF
     }
 
     [Fact]
+    public async Task AssetRadarLogReportsDeleteAllDeletesTheShownServersLogsOrAllLogs()
+    {
+        fx.Site.Sql("DELETE FROM tblAssetRadarDevice; INSERT INTO tblAssetRadarDevice (Id, MacAddress, Scanserver) VALUES (41, 'a1', 'testserver'), (42, 'a2', 'second'), (43, 'a3', 'testserver')");
+        using var admin = await fx.Admin();
+        async Task Delete(string action, string server) => await admin.PostAsync(fx.Site.Url("Scanning/AssetRadar/AssetRadarActions.aspx?action=" + action),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["server"] = server }));
+        await Delete("deletelogsforserver", "testserver");
+        Assert.Equal("42", fx.Scalar("SELECT GROUP_CONCAT(Id) FROM tblAssetRadarDevice")!.ToString());
+        await Delete("deletealllogs", "");
+        Assert.Equal(0L, Convert.ToInt64(fx.Scalar("SELECT COUNT(*) FROM tblAssetRadarDevice")));
+    }
+
+    [Fact]
     public async Task AssetRadarActionsSetModesInterfacesAndOptionsAndRefuseUnknownValues()
     {
         using var admin = await fx.Admin();

@@ -335,6 +335,24 @@ namespace LS.WS
                 ret.AddedRows.Add(new object[] { r["ticketid"], r["subject"].ToString() });
         }
 
+        /// <summary>The user pickers' list (select user, add CC, transfer and merge): the helpdesk users whose name, domain, username or
+        /// e-mail holds s, by name, length a page, leaving out the excluded ids and the users CC'd on ticket ccuserstid: added rows
+        /// [userid, AD id, name, domain, username, e-mail], Emsg their count. Active Directory users not yet in the helpdesk are not
+        /// listed (the pickers' saves do not import them), so hdusersonly changes nothing and the AD id is empty.</summary>
+        private static void GetClients(JsReturnObject ret, string s, int length, int page, List<int> excluded, int ccTicket)
+        {
+            var where = " FROM htblusers u WHERE (u.name LIKE @s OR u.userdomain LIKE @s OR u.username LIKE @s OR u.email LIKE @s)" +
+                        " AND u.userid NOT IN (SELECT userid FROM htblticketuserrelation WHERE ticketid = @tid)" +
+                        (excluded.Count == 0 ? "" : " AND u.userid NOT IN (" + string.Join(",", excluded) + ")");
+            System.Data.IDbDataParameter[] Ps() => new[] { DB.NewDBParameter("@s", "%" + s + "%"), DB.NewDBParameter("@tid", ccTicket) };
+            length = Math.Max(1, length);
+            ret.Emsg = DB.ExecuteScalar("SELECT COUNT(*)" + where, Ps()).ToString();
+            foreach (System.Data.DataRow r in DB.ExecuteDataset("SELECT u.userid, IFNULL(u.name, '') AS name, u.userdomain, u.username, IFNULL(u.email, '') AS email" +
+                                                                where + $" ORDER BY IFNULL(NULLIF(u.name, ''), u.username) LIMIT {length} OFFSET {(Math.Max(1, page) - 1) * length}", Ps()).Rows)
+                ret.AddedRows.Add(new object[] { r["userid"], "", HttpUtility.HtmlEncode(r["name"].ToString()), HttpUtility.HtmlEncode(r["userdomain"].ToString()),
+                    HttpUtility.HtmlEncode(r["username"].ToString()), HttpUtility.HtmlEncode(r["email"].ToString()) });
+        }
+
         /// <summary>The assets whose name or domain holds s, by name, length a page: added rows [AssetID, Domain, Assettype, AssetName,
         /// AssetTypeIcon10], Emsg their count. A saved ticket (tid above 0) must be one the user may see; a new ticket's is -1.</summary>
         private static void GetAssets(JsReturnObject ret, int ticketId, string s, int length, int page)

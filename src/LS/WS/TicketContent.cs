@@ -31,6 +31,17 @@ namespace LS.WS
             icons = Directory.Exists(folder) ? Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n).ToList() : new List<string>();
         }
 
+        /// <summary>The page's colour pickers (TicketContentActions.aspx?action=teamcolor|statecolor|prioritycolor&amp;id=, POST color): the
+        /// colour of that team, ticket state or priority. Other actions are not answered here.</summary>
+        public static void SaveColor(HttpRequest request)
+        {
+            var table = request["action"] == "teamcolor" ? "htblteams SET color = @color WHERE teamid"
+                : request["action"] == "statecolor" ? "htblticketstates SET color = @color WHERE ticketstateid"
+                : request["action"] == "prioritycolor" ? "htblpriorities SET color = @color WHERE priorityid" : null;
+            if (table == null || request.HttpMethod != "POST" || !int.TryParse(request["id"], out var id)) return;
+            DB.ExecuteNonQuery("UPDATE " + table + " = @id", DB.NewDBParameter("@color", request.Form["color"] ?? "#000000"), DB.NewDBParameter("@id", id));
+        }
+
         /// <summary>The file name of an icon path as stored (a name, or a path under helpdesk/icons).</summary>
         public static string getFileName(string icon) => Path.GetFileName((icon ?? "").Replace('\\', '/'));
     }
