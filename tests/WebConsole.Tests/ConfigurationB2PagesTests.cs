@@ -96,6 +96,20 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
     }
 
     [Fact]
+    public async Task A_groups_name_edited_in_its_table_is_saved_a_taken_name_refused_and_a_dynamic_group_deleted_by_its_link()
+    {
+        _site.Sql("INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (71, 'Printers', 0), (72, 'Old PCs', 1)");
+        using var browser = await Admin();
+        const string actions = "configuration/Assetgroups/AssetgroupsActions.aspx";
+        Assert.Equal("Printers &amp; scanners", await Ok(await Post(browser, actions, ("action", "assetgrouptable"), ("value", "Printers & scanners"), ("groupID", "71"))));
+        Assert.Contains("\"Error\":true", await Ok(await Post(browser, actions, ("action", "dynAssetGroupTbl"), ("value", "Printers & scanners"), ("groupID", "72"))));
+        await Ok(await Post(browser, actions, ("action", "deldynassetgroup"), ("groupID", "72"), ("groupName", "Old PCs")));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx")));
+        Assert.Contains("class=\"assetgr\">Printers &amp; scanners</td>", page);
+        Assert.DoesNotContain("Old PCs", page);
+    }
+
+    [Fact]
     public async Task Ip_range_locations_are_added_and_listed_a_range_ending_below_its_start_is_refused()
     {
         using var browser = await Admin();

@@ -10,7 +10,8 @@ namespace LS.CF
 {
     /// <summary>The asset groups page's dialogs and lists (configuration/Assetgroups/AssetgroupsActions.aspx). Posts: action=frmAddGroup /
     /// addDynamicGroup (groupname) add a static / dynamic group and answer its row; delassetgroup (groupID) deletes a group with its
-    /// links; frmaddiprangelocation (IPLocation, Realstart, Realend, PackageShare, ShareUsername) adds an IP range location, editIPLocation
+    /// links (deldynassetgroup, the dynamic groups' link, the same); assetgrouptable / dynAssetGroupTbl (value, groupID) rename a group and answer
+    /// its name; frmaddiprangelocation (IPLocation, Realstart, Realend, PackageShare, ShareUsername) adds an IP range location, editIPLocation
     /// (the same and LocationID) changes one;
     /// deliplocation (LocationID, or Realstart and Realend as the list posts them) deletes one. Reads: loadiplocations (the locations, filtered by name/start/end/share/sharename),
     /// editIPLocation (LocationID, or startIP and endIP as the list's edit link sends them: the location the form shows). Each change stamps tsysupdate for the scanning service.
@@ -35,11 +36,20 @@ namespace LS.CF
                         AddGroup(request.Form["groupname"], action == "addDynamicGroup", ret);
                         break;
                     case "delassetgroup":
+                    case "deldynassetgroup":   // the dynamic groups' table's delete link posts the same row
                         var group = int.Parse(request.Form["groupID"]);
                         DB.ExecuteNonQuery("DELETE FROM tblAssetGroupLink WHERE AssetGroupID = @id AND @id <> 0", DB.NewDBParameter("@id", group));
                         DB.ExecuteNonQuery("DELETE FROM tblAssetGroups WHERE AssetGroupID = @id AND @id <> 0", DB.NewDBParameter("@id", group));
                         UpdateController.Update(UpdateItem.TblAssetGroups);
                         break;
+                    case "assetgrouptable":   // a group's name edited in the static or dynamic groups' table (value; the row's groupID)
+                    case "dynAssetGroupTbl":
+                        var renamed = RenameGroup(request.Form["groupID"], request.Form["value"], ret);
+                        if (ret.Error) break;
+                        context.Response.Clear();
+                        context.Response.Write(HttpUtility.HtmlEncode(renamed));
+                        context.Response.End();
+                        return;
                     case "frmaddiprangelocation":
                     case "editIPLocation":   // the edit dialog's save: the form's LocationID
                         AddLocation(request, ret);
@@ -93,6 +103,18 @@ namespace LS.CF
             var id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetGroupID) FROM tblAssetGroups WHERE AssetGroup = @name", DB.NewDBParameter("@name", name)));
             UpdateController.Update(UpdateItem.TblAssetGroups);
             ret.AddedRows.Add(dynamic ? new object[] { HttpUtility.HtmlEncode(name), id } : new object[] { HttpUtility.HtmlEncode(name), 0, id });
+        }
+
+        private static string RenameGroup(string id, string name, JsReturnObject ret)
+        {
+            name = (name ?? "").Trim();
+            var group = int.TryParse((id ?? "").Trim(), out var groupId) ? groupId : 0;
+            if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a group name"); return name; }
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroup = @name AND AssetGroupID <> @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", group))) > 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("A group with this name already exists"); return name; }
+            DB.ExecuteNonQuery("UPDATE tblAssetGroups SET AssetGroup = @name WHERE AssetGroupID = @id AND @id <> 0", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", group));
+            UpdateController.Update(UpdateItem.TblAssetGroups);
+            return name;
         }
 
         private static void AddLocation(HttpRequest request, JsReturnObject ret)
