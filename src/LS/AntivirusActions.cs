@@ -5,7 +5,8 @@ using LS.WS.Exclude;
 namespace LS
 {
     /// <summary>The anti-virus list's actions (Software/Antivirus/AntivirusActions.aspx): the add form's post (field "name")
-    /// and the config table's delete link (action=deltsysantivirus, row value "Software"), on tsysantivirus.</summary>
+    /// and the config table's delete link (action=deltsysantivirus, row value "Software") and name edit (edittsysantivirus: value, originalvalue),
+    /// on tsysantivirus.</summary>
     public static class AntivirusActions
     {
         public static void Load(object sender, EventArgs e)
@@ -15,6 +16,22 @@ namespace LS
             if (request["action"] == "deltsysantivirus")
             {
                 DB.ExecuteNonQuery("DELETE FROM tsysantivirus WHERE Software = @software", DB.NewDBParameter("@software", request.Form["Software"] ?? request.Form["row_id"]));
+            }
+            else if (request["action"] == "edittsysantivirus")   // the table's name cell edited: value, the name it had in originalvalue
+            {
+                var name = (request.Form["value"] ?? "").Trim();
+                if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Anti-Virus software name is required"); }
+                else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysantivirus WHERE Software = @software", DB.NewDBParameter("@software", name))) > 0)
+                { ret.Error = true; ret.Emsg = Tr.Do("This Anti-Virus software already exists"); }
+                else
+                {
+                    DB.ExecuteNonQuery("UPDATE tsysantivirus SET Software = @software WHERE Software = @old", DB.NewDBParameter("@software", name),
+                        DB.NewDBParameter("@old", HttpUtility.HtmlDecode(request.Form["originalvalue"] ?? "")));
+                    HttpContext.Current.Response.Clear();
+                    HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(name));
+                    HttpContext.Current.Response.End();
+                    return;
+                }
             }
             else if (request.HttpMethod == "POST" && request.Form["name"] != null)
             {

@@ -56,6 +56,20 @@ public class SoftwarePagesTests(SoftwarePagesFixture fixture) : IClassFixture<So
     }
 
     [Fact]
+    public async Task An_anti_virus_name_edited_in_the_table_is_saved_and_a_taken_name_refused()
+    {
+        _site.Sql("INSERT INTO tsysantivirus (Software) VALUES ('%trend%'), ('%avast%')");
+        using var browser = await Admin();
+        async Task<string> Edit(string value, string original) => await Read(await browser.PostAsync(_site.Url("Software/Antivirus/AntivirusActions.aspx"),
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["action"] = "edittsysantivirus", ["value"] = value, ["originalvalue"] = original })));
+        Assert.Equal("%trend micro%", await Edit("%trend micro%", "%trend%"));
+        Assert.Contains("\"Error\":true", await Edit("%avast%", "%trend micro%"));
+        var page = await Read(await browser.GetAsync(_site.Url("Software/Antivirus/Default.aspx")));
+        Assert.Contains("<tr id=\"%trend micro%\">", page);
+        Assert.DoesNotContain("<tr id=\"%trend%\">", page);
+    }
+
+    [Fact]
     public async Task Software_licence_list_shows_the_tracked_licences_by_name()
     {
         _site.Sql("DELETE FROM tblLicenses; INSERT INTO tblLicenses (LicenseidID, softwareName) VALUES (7, 'Office <2021>'), (3, 'Acrobat')");
