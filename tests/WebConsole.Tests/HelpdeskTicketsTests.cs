@@ -79,6 +79,17 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
     }
 
     [Fact]
+    public async Task A_tabs_filter_panel_is_written_into_the_page_in_the_scripts_groups()
+    {
+        using var browser = await SignedIn();
+        var tab = (await browser.GetAsync(_site.Url("helpdesk/Tickets.aspx?tst=1&type=1&srch=old"))).Headers.Location!.OriginalString;
+        var page = await browser.GetStringAsync(_site.Url(tab.TrimStart('/')));
+        var panel = await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getcustomfilter&istab=1&id=" + tab.Split('=')[1]));
+        Assert.Matches("^\\{\"Error\":false,\"Emsg\":\"-2\",\"AddedRows\":\\[\\[-2,\"\",\"\",\"000000000,\\w+,desc,100\"\\],\\[\"1\"\\],\\[\"1\"\\],(\\[\\],){7}\\[\"old\"\\],\\[\"\"\\]\\]", panel);
+        Assert.Contains("setFilterContinued('" + panel + "'", page); // the panel the page starts with: ticked state 1 and type 1, the search
+    }
+
+    [Fact]
     public async Task A_ticket_made_on_the_new_ticket_form_is_in_the_list_with_its_description()
     {
         using var browser = await SignedIn();

@@ -147,7 +147,7 @@ namespace LS.WS
             }
         }
 
-        /// <summary>The filter items of a tab for the filter panel's script: Emsg the filter id, each added row [type, itemid].</summary>
+        /// <summary>The filter panel of tab <paramref name="tabId"/> as the script's setFilterContinued reads it (Emsg the filter id).</summary>
         public static JsReturnObject GetCustomFilterInternal(int tabId, bool firstRun)
         {
             var ret = new JsReturnObject();
@@ -155,15 +155,36 @@ namespace LS.WS
             DataRow tab;
             lock (user.TabsLock) tab = user.Tabs.TryGetValue(tabId, out var t) ? t : null;
             if (tab == null) { ret.Error = true; ret.Emsg = Tr.Do("Unknown filter tab"); return ret; }
-            ret.Emsg = tab["filterid"].ToString();
-            foreach (DataRow f in ((DataTable)tab["filters"]).Rows) ret.AddedRows.Add(new object[] { f["type"], f["itemid"] });
+            lock (user.TabsLock) CustomFilter(ret, tab);
             return ret;
+        }
+
+        /// <summary>A tab's filter as the panel's groups: [0] [filterid, date from, date to (the user's date format), "flags,sort,order,top"]
+        /// (the follow-up and the eight other-filter flags, which no tab keeps, as 0s), [1] state, [2] type, [3] priority, [4] team and
+        /// [5] source ids, [6] empty, [7] agent and [8] user names, [9] custom field values (none kept), [10] the search, [11] the shown columns.</summary>
+        private static void CustomFilter(JsReturnObject ret, DataRow tab)
+        {
+            var items = ((DataTable)tab["filters"]).Rows.Cast<DataRow>().ToList();
+            List<object> Of(FilterType kind) => items.Where(f => (int)f["type"] == (int)kind).Select(f => (object)f["itemid"].ToString()).ToList();
+            List<object> Names(FilterType kind) => Of(kind).Select(id => DB.ExecuteScalar("SELECT IFNULL(NULLIF(name, ''), username) FROM htblusers WHERE userid = @id",
+                DB.NewDBParameter("@id", id))).Where(n => n != null).ToList();
+            var range = (Of(FilterType.Date).LastOrDefault() as string ?? "|").Split('|');
+            string Day(string d) => d == "" ? "" : DateTime.ParseExact(d, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture).ToString(User.Current().DateFormat);
+            ret.Emsg = tab["filterid"].ToString();
+            ret.AddedRows.Add(new object[] { tab["filterid"], Day(range[0]), Day(range[1]), "000000000," + tab["sort"] + "," + tab["order"] + "," + tab["top"] });
+            foreach (var kind in new[] { FilterType.State, FilterType.Type, FilterType.Priority, FilterType.Team, FilterType.Source }) ret.AddedRows.Add(Of(kind).ToArray());
+            ret.AddedRows.Add(new object[0]);
+            ret.AddedRows.Add(Names(FilterType.Agent).ToArray());
+            ret.AddedRows.Add(Names(FilterType.User).ToArray());
+            ret.AddedRows.Add(new object[0]);
+            ret.AddedRows.Add(tab["search"].ToString() == "" ? new object[0] : new object[] { HttpUtility.HtmlEncode(tab["search"].ToString()) });
+            ret.AddedRows.Add(new object[] { string.Join("|", Of(FilterType.Columns)) });
         }
 
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone), attachment links (getattachement), the list's filter suggestions (clientslist), the merge dialog's tickets (selectmergeable), the asset pickers' assets (getassets) and the ticket list's later loads (alltickets, fullsearch). Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone), attachment links (getattachement), the list's filter suggestions (clientslist), the merge dialog's tickets (selectmergeable), the asset pickers' assets (getassets), the filter panel of a tab or saved filter (getcustomfilter) and the ticket list's later loads (alltickets, fullsearch). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -325,6 +346,13 @@ namespace LS.WS
                 case "getassets": // the asset pickers' list (?tid, ?length, ?page, ?s)
                     GetAssets(ret, int.TryParse(request["tid"], out var pickerTicket) ? pickerTicket : -1, request["s"] ?? "",
                         int.TryParse(request["length"], out var pageLength) ? pageLength : 100, int.TryParse(request["page"], out var assetPage) ? assetPage : 1);
+                    break;
+                case "getcustomfilter": // the filter panel of tab ?id (istab=1) or of saved filter ?id (0 open, -1 all tickets) picked in the dropdown
+                    var shown = int.TryParse(request["id"], out var shownId) ? shownId : 0;
+                    if (request["istab"] == "1") ret = GetCustomFilterInternal(shown, false);
+                    else if (shown > 0 && DB.ExecuteScalar("SELECT filterid FROM htblcustomticketfilters WHERE filterid = @id", DB.NewDBParameter("@id", shown)) == null)
+                    { ret.Error = true; ret.Emsg = Tr.Do("This filter does not exist"); }
+                    else CustomFilter(ret, HelpdeskActions2.AddSessionFilter(Math.Max(shown, 0), 0, 0, shown == -1, 0, 0, 0, 0, 0, 0, "", "", "", "", false));
                     break;
                 case "alltickets" when request.HttpMethod == "POST": // the ticket list's later loads: the options into tab ?fid, then its tickets
                 case "fullsearch" when request.HttpMethod == "POST": // the same with a search
