@@ -65,6 +65,8 @@ put jquery-numeric/jquery.numeric.js                         js/jquery.numeric.j
 mkdir -p "$w/cleditor"
 cp "$here/../../stubs/CLEditor/jquery.cleditor.js" "$w/cleditor/jquery.cleditor.min.js"
 cp "$here/../../stubs/CLEditor/jquery.cleditor.css" "$w/cleditor/jquery.cleditor.css"
+# the top bar's autosuggest library (hainraja.ajlist) is named nowhere: its stand-in (stubs/AjList), which js/eventHandlers.js loads
+cp "$here/../../stubs/AjList/ajlist.js" "$w/js/ajlist.js"
 put codemirror/lib/codemirror.js                             js/codemirror.js
 put codemirror/lib/codemirror.css                            css/codemirror.css
 put codemirror/mode/javascript/javascript.js                 js/javascript.js

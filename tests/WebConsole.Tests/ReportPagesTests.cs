@@ -47,6 +47,18 @@ public class ReportPagesTests(ReportPagesFixture fx) : IClassFixture<ReportPages
         Assert.Equal("WS-ALPHA", (string)all["AddedRows"]![0]![1]!); // page 2 of 1 row, sorted by name descending
     }
 
+    [Fact]
+    public async Task ReportPageLoadsTheScriptDefiningTheColumnRenamesItsTableReads()
+    {
+        using var admin = await fx.Admin();
+        var page = await admin.GetStringAsync(fx.Site.Url("Report/report.aspx?det=web50repwindowsassets"));
+        Assert.Contains("reportColumnRenames[columnTitle]", page);
+        Assert.Contains("js/constants.js", page);
+        var script = await admin.GetStringAsync(fx.Site.Url("js/constants.js"));
+        Assert.Contains("var reportColumnRenames = {}", script);
+        Assert.Contains("function changeCulumnNames(id)", script);
+    }
+
     [Theory]
     [InlineData("web50repwindowsassets", "AssetName", "beta", "WS-BETA")]
     [InlineData("all", "Report", "windows assets", "Windows assets")]

@@ -36,6 +36,16 @@ public class TopBarMenusTests(TopBarMenusFixture fixture) : IClassFixture<TopBar
             .Split(' ', StringSplitOptions.RemoveEmptyEntries).Aggregate("", (a, b) => a + " " + b).Trim();
 
     [Fact]
+    public async Task Top_bar_search_box_gets_its_suggestion_list_from_the_scripts_the_master_loads()
+    {
+        var page = await AdminGet("Default.aspx");
+        Assert.Contains("new hainraja.ajlist('q', param)", page);
+        Assert.Contains("js/eventHandlers.js", page);
+        Assert.Contains("'ajlist.js'", await AdminGet("js/eventHandlers.js"));
+        Assert.Contains("hainraja.ajlist = function (id, param)", await AdminGet("js/ajlist.js"));
+    }
+
+    [Fact]
     public async Task Start_page_of_the_admin_shows_the_navigation_bar_and_the_menus_of_the_top_bar()
     {
         var page = await AdminGet("Default.aspx");

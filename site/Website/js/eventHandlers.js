@@ -16,7 +16,18 @@
                                                loads url into #DialogLoader; Save (or button's text) posts the dialog's
                                                form (to its action, else to url), with the list's chosen items as
                                                AssetIDS (JSON) when given, and hands the answer to callback; the dialog
-                                               stays open when callback returns false */
+                                               stays open when callback returns false
+   initiateColorpicker(element, callback)      a click on element opens the colour picker (js/colorpickerv2.js) at its
+                                               background colour; a colour picked becomes its background; when the
+                                               picker closes callback(colpkr) gets the picker (the callers post the
+                                               colour, rgb2hex of the background, and fade colpkr out)
+   validateLicenseOnChange(selector)           the licence key box (a required field, written after the call) is
+                                               checked by jQuery validate as it changes
+   collisionDetection(x, y)                    whether a pin placed at left x, top y of the map would overlap one of
+                                               the map's .assetpin boxes (taken at that pin's size)
+   It also loads js/ajlist.js, the top bar's suggestion list (hainraja.ajlist, stand-in stubs/AjList). */
+document.write('<script src="' + document.currentScript.src.replace(/eventHandlers\.js.*$/, 'ajlist.js') + '" type="text/javascript"><\/script>');
+
 function CustomAlert(message, title, type) {
     $('<div class="customalert"></div>').addClass(type ? 'customalert-' + String(type).toLowerCase() : '').html(message).dialog({
         title: title || '', modal: true, width: 400,
@@ -116,4 +127,29 @@ function createCLeditor(id, list, inline, width, height) {
 // WR-5: the RSS widget (Widgets/RSS.aspx) escapes a feed's texts with escapeHtml
 function escapeHtml(text) {
     return htmlEncode(text);
+}
+
+function initiateColorpicker(element, callback) {
+    element = $(element);
+    element.ColorPicker({
+        color: String(rgb2hex(element.css('backgroundColor'))).replace('#', ''),
+        onHide: function (colpkr) { callback(colpkr); },
+        onChange: function (hsb, hex) { element.css('backgroundColor', '#' + hex); }
+    });
+}
+
+function validateLicenseOnChange(selector) {
+    $(document).off('.validateLicense').on('change.validateLicense keyup.validateLicense', selector, function () {
+        var form = $(this).closest('form');
+        if ($.fn.validate && form.length) { form.validate(); $(this).valid(); }
+    });
+}
+
+function collisionDetection(x, y) {
+    var hit = false;
+    $('.assetpin').each(function () {
+        var pin = $(this), left = parseInt(pin.css('left'), 10) || 0, top = parseInt(pin.css('top'), 10) || 0;
+        if (Math.abs(x - left) < pin.outerWidth() && Math.abs(y - top) < pin.outerHeight()) { hit = true; return false; }
+    });
+    return hit;
 }
