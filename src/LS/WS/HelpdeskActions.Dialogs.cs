@@ -343,8 +343,9 @@ namespace LS.WS
         {
             var where = " FROM htblusers u WHERE (u.name LIKE @s OR u.userdomain LIKE @s OR u.username LIKE @s OR u.email LIKE @s)" +
                         " AND u.userid NOT IN (SELECT userid FROM htblticketuserrelation WHERE ticketid = @tid)" +
-                        (excluded.Count == 0 ? "" : " AND u.userid NOT IN (" + string.Join(",", excluded) + ")");
-            System.Data.IDbDataParameter[] Ps() => new[] { DB.NewDBParameter("@s", "%" + s + "%"), DB.NewDBParameter("@tid", ccTicket) };
+                        (excluded.Count == 0 ? "" : " AND u.userid NOT IN (" + string.Join(", ", excluded.Select((_, i) => "@x" + i)) + ")");
+            System.Data.IDbDataParameter[] Ps() => new[] { DB.NewDBParameter("@s", "%" + s + "%"), DB.NewDBParameter("@tid", ccTicket) }
+                .Concat(excluded.Select((x, i) => DB.NewDBParameter("@x" + i, x))).ToArray();
             length = Math.Max(1, length);
             ret.Emsg = DB.ExecuteScalar("SELECT COUNT(*)" + where, Ps()).ToString();
             foreach (System.Data.DataRow r in DB.ExecuteDataset("SELECT u.userid, IFNULL(u.name, '') AS name, u.userdomain, u.username, IFNULL(u.email, '') AS email" +
