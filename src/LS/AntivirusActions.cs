@@ -20,10 +20,7 @@ namespace LS
             else if (request["action"] == "edittsysantivirus")   // the table's name cell edited: value, the name it had in originalvalue
             {
                 var name = (request.Form["value"] ?? "").Trim();
-                if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Anti-Virus software name is required"); }
-                else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysantivirus WHERE Software = @software", DB.NewDBParameter("@software", name))) > 0)
-                { ret.Error = true; ret.Emsg = Tr.Do("This Anti-Virus software already exists"); }
-                else
+                if (!NameRefused(name, ret))
                 {
                     DB.ExecuteNonQuery("UPDATE tsysantivirus SET Software = @software WHERE Software = @old", DB.NewDBParameter("@software", name),
                         DB.NewDBParameter("@old", HttpUtility.HtmlDecode(request.Form["originalvalue"] ?? "")));
@@ -36,10 +33,7 @@ namespace LS
             else if (request.HttpMethod == "POST" && request.Form["name"] != null)
             {
                 var name = request.Form["name"].Trim();
-                if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Anti-Virus software name is required"); }
-                else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysantivirus WHERE Software = @software", DB.NewDBParameter("@software", name))) > 0)
-                { ret.Error = true; ret.Emsg = Tr.Do("This Anti-Virus software already exists"); }
-                else
+                if (!NameRefused(name, ret))
                 {
                     DB.ExecuteNonQuery("INSERT INTO tsysantivirus (Software) VALUES (@software)", DB.NewDBParameter("@software", name));
                     ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name) });
@@ -50,6 +44,15 @@ namespace LS
             response.Clear();
             response.Write(ret.GetJson());
             response.End();
+        }
+
+        /// <summary>An empty name, or one already listed, is refused (the add form and the name cell's edit).</summary>
+        private static bool NameRefused(string name, JsReturnObject ret)
+        {
+            if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Anti-Virus software name is required"); }
+            else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysantivirus WHERE Software = @software", DB.NewDBParameter("@software", name))) > 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("This Anti-Virus software already exists"); }
+            return ret.Error;
         }
     }
 }

@@ -96,9 +96,7 @@ namespace LS.CF
         private static void AddGroup(string name, bool dynamic, JsReturnObject ret)
         {
             name = (name ?? "").Trim();
-            if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a group name"); return; }
-            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroup = @name", DB.NewDBParameter("@name", name))) > 0)
-            { ret.Error = true; ret.Emsg = Tr.Do("A group with this name already exists"); return; }
+            if (NameRefused(name, 0, ret)) return;
             DB.ExecuteNonQuery("INSERT INTO tblAssetGroups (AssetGroup, Dynamic) VALUES (@name, @dynamic)", DB.NewDBParameter("@name", name), DB.NewDBParameter("@dynamic", dynamic));
             var id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetGroupID) FROM tblAssetGroups WHERE AssetGroup = @name", DB.NewDBParameter("@name", name)));
             UpdateController.Update(UpdateItem.TblAssetGroups);
@@ -109,12 +107,19 @@ namespace LS.CF
         {
             name = (name ?? "").Trim();
             var group = int.TryParse((id ?? "").Trim(), out var groupId) ? groupId : 0;
-            if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a group name"); return name; }
-            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroup = @name AND AssetGroupID <> @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", group))) > 0)
-            { ret.Error = true; ret.Emsg = Tr.Do("A group with this name already exists"); return name; }
+            if (NameRefused(name, group, ret)) return name;
             DB.ExecuteNonQuery("UPDATE tblAssetGroups SET AssetGroup = @name WHERE AssetGroupID = @id AND @id <> 0", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", group));
             UpdateController.Update(UpdateItem.TblAssetGroups);
             return name;
+        }
+
+        /// <summary>An empty group name, or one another group (not <paramref name="id"/>) has, is refused.</summary>
+        private static bool NameRefused(string name, int id, JsReturnObject ret)
+        {
+            if (name.Length == 0) { ret.Error = true; ret.Emsg = Tr.Do("Please enter a group name"); }
+            else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroup = @name AND AssetGroupID <> @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", id))) > 0)
+            { ret.Error = true; ret.Emsg = Tr.Do("A group with this name already exists"); }
+            return ret.Error;
         }
 
         private static void AddLocation(HttpRequest request, JsReturnObject ret)
