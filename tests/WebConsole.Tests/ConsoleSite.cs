@@ -34,6 +34,9 @@ public sealed class ConsoleSite : IDisposable
         File.WriteAllText(webConfig, File.ReadAllText(webConfig).Replace("Database=miletra;", $"Database={database};").Replace("</appSettings>",
             string.Concat((appSettings ?? new Dictionary<string, string>()).Select(a => $"<add key=\"{a.Key}\" value=\"{a.Value}\" />")) + "</appSettings>"));
 
+        var log4net = Path.Combine(Root, "Website", "Log4Net.config");   // each host its own log: parallel hosts would lock each other out of one file
+        File.WriteAllText(log4net, File.ReadAllText(log4net).Replace("/tmp/miletra-webconsole.log", LogFile));
+
         var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "stubs/WebHost/bin/Debug/net48/WebHost.exe")}\" \"{Path.Combine(Root, "IISexpress", "iisexpress.config")}\" --port {Port}")
         { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
         _host = Process.Start(psi)!;
@@ -46,6 +49,8 @@ public sealed class ConsoleSite : IDisposable
             catch when (i < 600 && !_host.HasExited) { Thread.Sleep(100); }
         }
     }
+
+    public string LogFile => Path.Combine(Root, "webconsole.log");
 
     public string Url(string path) => $"http://127.0.0.1:{Port}/{path}";
 

@@ -192,7 +192,7 @@ public class RootPagesTests(RootPagesFixture fixture) : IClassFixture<RootPagesF
         var report = new StringContent("{\"csp-report\":{\"blocked-uri\":\"" + marker + "\"}}", System.Text.Encoding.UTF8, "application/csp-report");
         Assert.Equal(HttpStatusCode.NoContent, (await browser.PostAsync(_site.Url("CspReport.ashx"), report)).StatusCode);
         Assert.Equal(HttpStatusCode.MethodNotAllowed, (await browser.GetAsync(_site.Url("CspReport.ashx"))).StatusCode);
-        using (var log = new StreamReader(new FileStream("/tmp/miletra-webconsole.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+        using (var log = new StreamReader(new FileStream(_site.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             Assert.Contains(marker, await log.ReadToEndAsync()); // the file of site/Website/Log4Net.config
 
         Assert.Contains("var hasRights = '1';", await browser.GetStringAsync(_site.Url("EmailCapture.aspx"))); // the admin may change the key
