@@ -119,6 +119,9 @@ attributetype ( 1.2.840.113556.1.2.281 NAME 'nTSecurityDescriptor' EQUALITY octe
 attributetype ( 1.3.6.1.4.1.4203.666.11.1 NAME 'configurationNamingContext' EQUALITY distinguishedNameMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.12 SINGLE-VALUE )
 attributetype ( 1.2.840.113556.1.4.28 NAME 'dnsRoot' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 )
 attributetype ( 1.2.840.113556.1.4.87 NAME 'nETBIOSName' EQUALITY caseIgnoreMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.15 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.78 NAME 'minPwdAge' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+attributetype ( 1.2.840.113556.1.4.74 NAME 'maxPwdAge' EQUALITY integerMatch SYNTAX 1.3.6.1.4.1.1466.115.121.1.27 SINGLE-VALUE )
+objectclass ( 1.2.840.113556.1.5.67 NAME 'domainDNS' SUP top AUXILIARY MAY ( objectCategory $ minPwdAge $ maxPwdAge ) )
 objectclass ( 1.2.840.113556.1.3.11 NAME 'crossRef' SUP top STRUCTURAL MUST cn MAY ( dnsRoot $ nETBIOSName ) )
 objectclass ( 1.2.840.113556.1.5.9 NAME 'user' SUP inetOrgPerson STRUCTURAL
     MAY ( sAMAccountName $ objectSid $ objectGUID $ objectCategory $ userAccountControl $ sAMAccountType $ primaryGroupID $
@@ -358,6 +361,16 @@ if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(&(cn=carol)(userPasswo
     slapd_stop
     printf 'dn: cn=%s,cn=Users,dc=miletra,dc=test\nchangetype: modify\nreplace: userPassword\nuserPassword: %s\n\n' \
         aduser "$(slappasswd -s adpass)" carol "$(slappasswd -s carolpass)" | sudo -u openldap slapmodify -q -f $LDAPDIR/slapd.conf >/dev/null
+fi
+
+# The domain's password policy (1 day before a password may change, 42 until it expires, as AD's negative 100 ns intervals) and
+# when aduser's password was set (2026-01-01, a Windows file time).
+if ! sudo -u openldap slapcat -f $LDAPDIR/slapd.conf -a '(maxPwdAge=*)' 2>/dev/null | grep -q '^dn:'; then
+    slapd_stop
+    printf '%s\n' 'dn: dc=miletra,dc=test' 'changetype: modify' 'add: objectClass' 'objectClass: domainDNS' '-' 'add: objectCategory' \
+        'objectCategory: domain' '-' 'add: minPwdAge' 'minPwdAge: -864000000000' '-' 'add: maxPwdAge' 'maxPwdAge: -36288000000000' '' \
+        'dn: cn=aduser,cn=Users,dc=miletra,dc=test' 'changetype: modify' 'add: pwdLastSet' 'pwdLastSet: 134116992000000000' '' \
+        | sudo -u openldap slapmodify -c -q -f $LDAPDIR/slapd.conf >/dev/null 2>&1 || true
 fi
 
 if ! { [ -f $LDAPDIR/slapd.pid ] && kill -0 "$(cat $LDAPDIR/slapd.pid)" 2>/dev/null; }; then

@@ -96,7 +96,7 @@ public class ActiveDirectoryTests
         KinitServiceAccount();
         const string db = "miletra_cs_adcleanup";
         return RunService(Sql("mysql", $"DROP DATABASE IF EXISTS {db}") + db, 21850,
-            $"INSERT INTO tsysASServers (ServerName, Version, RMDIUSER, RMADUSER) VALUES ('{ThisServer}', '1.0.0.0', 1, 1);" +
+            $"INSERT INTO tsysASServers (ServerName, Version, RMDIUSER, RMADUSER, REFRADUSERS) VALUES ('{ThisServer}', '1.0.0.0', 1, 1, 1);" +
             $"INSERT INTO tsysDomainControllers (ServerName, DomainNetbios, DomainControllerDns) VALUES ('{ThisServer}', 'MILETRA', '127.0.0.1');" +
             "INSERT INTO tblADObjects (ADObjectID, sAMAccountName, Domain) VALUES (11, 'aduser', 'MILETRA'), (12, 'bob', 'MILETRA'), (13, 'gone', 'MILETRA');" +
             "INSERT INTO tblADusers (Username, Userdomain, ADObjectId) VALUES ('aduser', 'MILETRA', 11), ('bob', 'MILETRA', 12), ('gone', 'MILETRA', 13)", async (_, _) =>
@@ -104,6 +104,8 @@ public class ActiveDirectoryTests
                 // bob is disabled in slapd, gone is no longer there
                 Assert.Equal("[aduser]", await Eventually(() => Sql(db, "SELECT CONCAT('[', GROUP_CONCAT(Username), ']') FROM tblADusers"), "[aduser]"));
                 Assert.Equal("aduser", Sql(db, "SELECT sAMAccountName FROM tblADObjects ORDER BY 1"));
+                // the refresh (REFRADUSERS) reads aduser again with the domain's password ages (slapd: 1 and 42 days), his password set on 2026-01-01
+                Assert.Equal("2026-01-02\t2026-02-12", await Eventually(() => Sql(db, "SELECT DATE(PwdChangeable), DATE(PwdExpires) FROM tblADusers"), "2026-01-02\t2026-02-12"));
             });
     }
 
