@@ -1267,6 +1267,8 @@ CREATE TABLE IF NOT EXISTS htbltickettypecustomfield (
   tickettypecustomfieldid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, tickettypeid INT NOT NULL, fieldid INT NOT NULL
 );
 CREATE TABLE IF NOT EXISTS htblticketcustomfield (ticketid INT NOT NULL, fieldid INT NOT NULL, data VARCHAR(4000) NOT NULL DEFAULT '', PRIMARY KEY (ticketid, fieldid));
+-- a type's field required when a ticket is made or closed (174's ticket content page; the ticket list's close asks OpenRequiredFields)
+ALTER TABLE htbltickettypecustomfield ADD COLUMN IF NOT EXISTS requiredOnCreation TINYINT(1) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS requiredOnClosing TINYINT(1) NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS htblnotehistory (noteid INT NOT NULL, userid INT NOT NULL, note MEDIUMTEXT NOT NULL, date DATETIME NOT NULL);
 CREATE TABLE IF NOT EXISTS htbloldticketdata (
   ticketid INT NOT NULL, userid INT NOT NULL, subject VARCHAR(500) NOT NULL DEFAULT '', description MEDIUMTEXT NULL, changed DATETIME NOT NULL

@@ -124,6 +124,27 @@ public class AssetActionsPostsTests(AssetActionsPostsFixture fx) : IClassFixture
     }
 
     [Fact]
+    public async Task The_user_pickers_local_users_tab_pages_the_scanned_computers_users_matching_the_text()
+    {
+        fx.Site.Sql("REPLACE INTO tblUsers (AssetID, Name) VALUES (1, 'Administrator'), (1, 'backup'), (2, 'Administrator')");
+        Assert.Equal("[\"2\",[\"WS-A\",\"Administrator\"]]", await Post("getlocalusers", new() { ["username"] = "admin", ["page"] = "2", ["display"] = "1" }));
+        Assert.Equal("[\"0\"]", await Post("getlocalusers", new() { ["username"] = "nobody", ["page"] = "1", ["display"] = "250" }));
+    }
+
+    [Fact]
+    public async Task The_mass_edit_info_is_left_out_once_marked_not_to_be_shown_again()
+    {
+        using var admin = fx.Site.Browser();
+        await ConsoleSite.PostLogin(admin, fx.Site.Url("login.aspx"), "", "", "defaultuser");
+        async Task<bool> Shown() => (await admin.GetStringAsync(fx.Site.Url("Assets.aspx?edit=1"))).Contains("action=masseditinfo");
+        Task Save(params string[] fields) => admin.PostAsync(fx.Site.Url("AssetActions.aspx?action=masseditinfo"), new FormUrlEncodedContent(fields.ToDictionary(f => f, f => "on")));
+        await Save();
+        Assert.True(await Shown());
+        await Save("seenit");
+        Assert.False(await Shown());
+    }
+
+    [Fact]
     public async Task Without_a_licence_the_asset_limit_counts_as_reached()
     {
         Assert.StartsWith("{\"Error\":true", await Post("aboveassetlimit"));

@@ -303,6 +303,52 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
         Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getattachement&fileuid=u950&nid=1"))).StatusCode);
     }
 
+    [Fact]
+    public async Task The_lists_hover_shows_a_tickets_description_and_changed_rows_get_the_time()
+    {
+        _site.Sql("INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype) VALUES (160, 1, 50, '<p>tray <b>2</b></p>', 3)");
+        using var browser = await SignedIn();
+        Assert.Contains("data-descr=\"\"", await browser.GetStringAsync(_site.Url("helpdesk/Tickets.aspx"))); // the script fetches for an empty one
+        Assert.Contains("\"Emsg\":\"3\",\"AddedRows\":[[\"<p>tray <b>2</b></p>\"]]", await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getdescription&tid=1")));
+        Assert.Contains("\"Error\":true,\"Emsg\":\"You do not have access to this ticket\"", await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getdescription&tid=404")));
+        Assert.Matches("\"AddedRows\":\\[\\[\"\\d{4}-\\d\\d-\\d\\d \\d\\d:\\d\\d:\\d\\d\",\"\\d{4}-\\d\\d-\\d\\d\",\"\\d\\d:\\d\\d\"\\]\\]",
+            await browser.GetStringAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getdateinfo")));
+        _site.Sql("DELETE FROM htblnotes WHERE noteid = 160");
+    }
+
+    [Fact]
+    public async Task Closing_from_the_list_is_held_back_while_a_ticket_lacks_a_field_required_for_closing()
+    {
+        _site.Sql("REPLACE INTO htbltickettypes (tickettypeid, typename) VALUES (2, 'Change'); REPLACE INTO htblcustomfields (fieldid, name) VALUES (1, 'Cost centre')");
+        _site.Sql("INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid, requiredOnClosing) VALUES (2, 1, 1)");
+        using var browser = await SignedIn();
+        async Task<string> New(string subject, string type) => Regex.Match(await Answer(browser, "action=savenewticket", ("tsubject", subject), ("tdescription", "x"), ("ttype", type)), "\"Emsg\":\"(\\d+)\"").Groups[1].Value;
+        var (incident, change) = (await New("Mouse dead", "1"), await New("New laptop", "2"));
+        Task<string> Open(params string[] ids) => Answer(browser, "action=OpenRequiredFields", ("ticketids", "{" + string.Join(",", ids.Select(i => $"\"{i}\":{i}")) + "}"));
+        Assert.Equal("False", await Open(incident));
+        Assert.Equal("True", await Open(incident, change));
+        _site.Sql($"INSERT INTO htblticketcustomfield (ticketid, fieldid, data) VALUES ({change}, 1, 'CC-7')");
+        Assert.Equal("False", await Open(incident, change));
+        _site.Sql($"DELETE FROM htblticket WHERE ticketid IN ({incident}, {change}); DELETE FROM htbltickettypecustomfield");
+    }
+
+    [Fact]
+    public async Task An_attached_calendar_file_is_read_out_and_the_signatures_picture_sent_to_its_owner_only()
+    {
+        _site.Sql("INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype) VALUES (161, 1, 50, 'invite', 1), (162, 404, 50, 'elsewhere', 1)");
+        _site.Sql("INSERT INTO htblfiles (fileid, uid, data) VALUES (961, 'u961', 'BEGIN:VEVENT\r\nSUMMARY:Fix <printer>\r\nDTSTART;TZID=Europe/Brussels:20261221T100000\r\nDESCRIPTION:toner\\\\, and a long\r\n  cable\r\nEND:VEVENT\r\n'), " +
+                  "(962, 'u962', 'x'), (963, 'u963', 'GIF89a')");
+        _site.Sql("INSERT INTO htblattachements (noteid, fileid, filename) VALUES (161, 961, 'visit.ics'), (162, 962, 'other.ics')");
+        _site.Sql("INSERT INTO htblfooterattachements (userid, fileid, contentid) SELECT userid, 963, 'logo.gif' FROM htblusers WHERE username = 'Unauthenticated'");
+        using var browser = await SignedIn();
+        Assert.Contains("\"AddedRows\":[[\"BEGIN\",\"\",\"VEVENT\"],[\"SUMMARY\",\"\",\"Fix &lt;printer&gt;\"],[\"DTSTART\",\"TZID=Europe/Brussels\",\"20261221T100000\"]," +
+                        "[\"DESCRIPTION\",\"\",\"toner, and a long cable\"],[\"END\",\"\",\"VEVENT\"]]", await Answer(browser, "action=geticalendar&fid=961"));
+        Assert.Contains("\"Error\":true,\"Emsg\":\"File not found\"", await Answer(browser, "action=geticalendar&fid=962")); // a ticket the agent can't see
+        var picture = await browser.GetAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getfooterattachement&fileuid=u963"));
+        Assert.Equal(("GIF89a", "image/gif"), (await picture.Content.ReadAsStringAsync(), picture.Content.Headers.ContentType!.MediaType));
+        Assert.Equal(HttpStatusCode.NotFound, (await browser.GetAsync(_site.Url("helpdesk/HelpdeskActions.aspx?action=getfooterattachement&fileuid=u961"))).StatusCode);
+    }
+
     private async Task<string> Answer(HttpClient browser, string query, params (string, string)[] form) =>
         await (await browser.PostAsync(_site.Url("helpdesk/HelpdeskActions.aspx?" + query),
             new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync();

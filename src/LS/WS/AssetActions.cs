@@ -75,6 +75,7 @@ namespace LS.WS
                 case "getous" when post:
                 case "getadgroups" when post:
                 case "getazureadusers" when post:
+                case "getlocalusers" when post:
                     ShowUsers(context, request["action"]);
                     context.Response.End();
                     break;
@@ -168,6 +169,12 @@ namespace LS.WS
                     context.Response.End();
                     break;
                 }
+                case "masseditinfo" when post:
+                    // the mass edit info's "Do not show this in the future" (seenit): the assets list opens it no more this session
+                    if (request.Form["seenit"] != null) context.Session[MassEditInfoSeenKey] = true;
+                    JsonReply.Write(context, false, "");
+                    context.Response.End();
+                    break;
                 case "bannershown" when post:
                     // the login banner was accepted: the main master shows it no more this session
                     context.Session["bannershown"] = true;
@@ -197,7 +204,8 @@ namespace LS.WS
         /// <summary>The user picker's lists, a page (page, display per page) at a time, of what holds the typed text:
         /// showusers the AD users of a domain (dom; username: name or display name) as [total, [username, display name,
         /// domain, e-mail, enabled], …]; getous the OUs of a domain's users (userdomain; username) as [total, ou, …];
-        /// getadgroups the AD groups of a domain (userdomain; ou: the name) as [total, [ADObjectID, name], …];
+        /// getadgroups the AD groups of a domain (userdomain; ou: the name) as [total, [ADObjectID, name], …]; getlocalusers the local
+        /// users of the scanned computers (tblUsers; username) as [total, [asset name, user name], …], the "asset\user" selectuser reads;
         /// getazureadusers the Entra ID users (upn: UPN or display name) as {"Count":…,"AzureAdUsers":[{DisplayName, UserPrincipalName}, …]}.</summary>
         private static void ShowUsers(HttpContext context, string action)
         {
@@ -220,6 +228,10 @@ namespace LS.WS
                     from = " FROM tblADGroups JOIN tblADObjects ON tblADObjects.ADObjectID = tblADGroups.ADObjectID WHERE tblADObjects.Domain = @dom AND tblADObjects.Name LIKE CONCAT('%', @name, '%')";
                     columns = "tblADObjects.ADObjectID, tblADObjects.Name"; order = "tblADObjects.Name";
                     break;
+                case "getlocalusers":
+                    from = " FROM tblUsers JOIN tblAssets ON tblAssets.AssetID = tblUsers.AssetID WHERE tblUsers.Name LIKE CONCAT('%', @name, '%')";
+                    columns = "tblAssets.AssetName, tblUsers.Name"; order = "tblAssets.AssetName, tblUsers.Name";
+                    break;
                 case "getazureadusers":
                     from = " FROM tblAzureAdUser WHERE IFNULL(UserPrincipalName, '') LIKE CONCAT('%', @name, '%') OR IFNULL(DisplayName, '') LIKE CONCAT('%', @name, '%')";
                     columns = "DisplayName, UserPrincipalName"; order = "DisplayName";
@@ -241,6 +253,7 @@ namespace LS.WS
             }
             var items = rows.Select(r => action == "getous" ? Text(r["OU"])
                 : action == "getadgroups" ? "[" + Text(r["ADObjectID"]) + "," + Text(r["Name"]) + "]"
+                : action == "getlocalusers" ? "[" + Text(r["AssetName"]) + "," + Text(r["Name"]) + "]"
                 : "[" + string.Join(",", new[] { r["Username"], r["Displayname"] is DBNull ? r["Username"] : r["Displayname"], r["Userdomain"], r["Email"], Convert.ToBoolean(r["Enabled"]) }.Select(Text)) + "]");
             context.Response.Write("[" + string.Join(",", new[] { "\"" + total + "\"" }.Concat(items)) + "]");
         }
@@ -554,6 +567,8 @@ namespace LS.WS
 
         /// <summary>The session key of the assets list's chosen assets for its export (setassetsexport).</summary>
         public const string AssetsExportKey = "AssetsExport";
+        /// <summary>Session key: the mass edit info was marked not to be shown again (Assets.aspx?edit=1 leaves it out).</summary>
+        public const string MassEditInfoSeenKey = "MassEditInfoSeen";
 
         // the assets list's editable columns (data-field of its headers) → the column they hold
         private static readonly Dictionary<string, string> EditableFields = new[] { "Assettype", "Domain", "IPAddress", "Mac", "Description", "FQDN", "Scanserver" }

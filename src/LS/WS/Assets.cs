@@ -26,7 +26,7 @@ namespace LS.WS
             };
             model.Sensors = DB.ExecuteDataset("SELECT ServerName AS Name FROM tsysASServers ORDER BY ServerName");
             model.ShowScanserverColumn = model.Scanservers.Rows.Count > 1; // which server scans an asset only tells something with several
-            model.ShowMassEditInfo = user.IsInRole(Enums.Permission.EditAssets);
+            model.ShowMassEditInfo = user.IsInRole(Enums.Permission.EditAssets) && System.Web.HttpContext.Current.Session?[AssetActions.MassEditInfoSeenKey] == null;
             foreach (DataRow os in DB.ExecuteDataset("SELECT DISTINCT tsysOS.OSname, tsysOS.OSRelease FROM tblAssets JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode ORDER BY tsysOS.OSname").Rows)
                 model.Oses.Add(Tuple.Create(os["OSname"].ToString(), os["OSname"].ToString().Split(' ')[0]));
             foreach (DataRow s in DB.ExecuteDataset("SELECT State, Statename FROM tblState ORDER BY State").Rows)

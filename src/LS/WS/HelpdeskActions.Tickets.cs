@@ -95,7 +95,7 @@ namespace LS.WS
             foreach (DataRow r in rows.Rows)
             {
                 var id = r["ticketid"];
-                ret.AddedRows.Add(new object[] { "<tr data-id=\"" + id + "\"><td><input type=\"checkbox\" class=\"checkticket\" value=\"" + id + "\"/></td><td>" + id +
+                ret.AddedRows.Add(new object[] { "<tr data-id=\"" + id + "\" data-descr=\"\"><td><input type=\"checkbox\" class=\"checkticket\" value=\"" + id + "\"/></td><td>" + id +
                     "</td><td class=\"subject\"><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "\">" + E(r["subject"]) + "</a></td><td>" + E(r["typename"]) +
                     "</td><td><span class=\"ticketstate\" style=\"" + GetStateStyle(r["ticketstateid"].ToString(), null) + "\">" + E(r["statename"]) + "</span></td><td>" +
                     E(r["fromname"] is string n && n != "" ? n : r["fromusername"]) + "</td><td>" + E(r["agentname"]) + "</td><td>" +
@@ -184,7 +184,7 @@ namespace LS.WS
         /// <summary>The actions of helpdesk/HelpdeskActions.aspx that answer with JSON (a JsReturnObject): savenewticket
         /// (a ticket from the new ticket form: tsubject, tdescription as its description note, ttype, tpriority (else the default priority), sourceselect, the assets assetsconcerning names, for the
         /// user clientconcerning when an agent sends it, else for the sender; Emsg is the new ticket's number), unassign (?id),
-        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone), attachment links (getattachement), the list's filter suggestions (clientslist), the merge dialog's tickets (selectmergeable), the asset pickers' assets (getassets), the user pickers' users (getclients), the filter panel of a tab or saved filter (getcustomfilter) and the ticket list's later loads (alltickets, fullsearch). Other actions
+        /// subscribeself (ticks: ids joined by '|'), maychangeteam (ids), changeuser (?tid, ?uid), the Save of the assign, type, team, priority, subscription, duplicate, description, note, template and edit ticket (savefrmticket) dialogs (POST), deltemplate; the ticket page's asset link (addassettoticket), CC users (addccclient, removeccclient, deleteccuser), attachments (deletesingleattachment, deleteattachment), time worked (settimeworked) follow-ups (addfollowup, addcustomfollowup, and the list's addmultifollowup, addmulticustomfollowup), spam (spamtickets, despamify), deletetickets, removesubscriptions and unassignall posts, the user settings page's signature (changefooter) a saved filter's new name (renamefiler) the SLA dialogs (changesla, customsla, removesla) personal tickets (setpersonal), the ticket page's subscribers (altersubscription), events (removetask), pick-up (checkticketagent, assignself; the list's assignone), attachment links (getattachement), the list's filter suggestions (clientslist), the merge dialog's tickets (selectmergeable), the asset pickers' assets (getassets), the user pickers' users (getclients), the filter panel of a tab or saved filter (getcustomfilter), the ticket list's later loads (alltickets, fullsearch) and what the list and ticket page ask besides (HelpdeskActions.ListInfo.cs: getdescription, getdateinfo, OpenRequiredFields, geticalendar, getfooterattachement). Other actions
         /// are the page's dialog forms, which its generated class (073 helpdesk_helpdeskactions_aspx) renders after this returns.</summary>
         public static void Load(object sender, EventArgs e, ref string strdata)
         {
@@ -371,6 +371,21 @@ namespace LS.WS
                     ret.Emsg = change.Item2;
                     answer = Newtonsoft.Json.JsonConvert.SerializeObject(new { ret.Error, ret.Emsg, ret.AddedRows, ReturnValues = new { ID = removed } });
                     break;
+                case "getdescription": // the list's hover over a subject (?tid)
+                    GetDescription(ret, int.TryParse(request["tid"], out var described) ? described : 0);
+                    break;
+                case "getdateinfo": // the stamp of the checked rows after a change
+                    GetDateInfo(ret);
+                    break;
+                case "OpenRequiredFields" when request.HttpMethod == "POST": // asked before the list closes tickets: "True" or "False"
+                    answer = OpenRequiredFields(request.Form["ticketids"]);
+                    break;
+                case "geticalendar": // the hover over an attached .ics file (?fid)
+                    GetICalendar(ret, int.TryParse(request["fid"], out var icsFile) ? icsFile : 0);
+                    break;
+                case "getfooterattachement": // a picture of the signature form (?fileuid)
+                    SendFooterAttachment(context, request["fileuid"] ?? "");
+                    return;
                 default:
                     return;
             }
