@@ -19,6 +19,16 @@ public class HubLinkTests
 
     private static byte[] Key(string linkKey) => SHA256.HashData(Encoding.UTF8.GetBytes(linkKey));
 
+    internal static string Seal(string key, string text)
+    {
+        var p = Encoding.UTF8.GetBytes(text);
+        var s = new byte[28 + p.Length];
+        RandomNumberGenerator.Fill(s.AsSpan(0, 12));
+        using var aes = new AesGcm(Key(key), 16);
+        aes.Encrypt(s.AsSpan(0, 12), p, s.AsSpan(12, p.Length), s.AsSpan(12 + p.Length));
+        return Convert.ToBase64String(s);
+    }
+
     // request, approval in the console (the row's state), the sealed status, the hub's state, unlink
     [Fact]
     public async Task A_hub_links_after_approval_and_unlinks()
@@ -58,15 +68,6 @@ public class HubLinkTests
             Assert.Equal("3\tkey-b", Sql(Db, $"SELECT ApprovalStatus, LinkKey FROM tsysHubLinks WHERE HubId = '{HubB}'"));
 
             // the hub's state sealed with its key renames it; one sealed with another key or from a revoked hub is refused
-            string Seal(string key, string text)
-            {
-                var p = Encoding.UTF8.GetBytes(text);
-                var s = new byte[28 + p.Length];
-                RandomNumberGenerator.Fill(s.AsSpan(0, 12));
-                using var aes = new AesGcm(Key(key), 16);
-                aes.Encrypt(s.AsSpan(0, 12), p, s.AsSpan(12, p.Length), s.AsSpan(12 + p.Length));
-                return Convert.ToBase64String(s);
-            }
             Assert.Equal(HttpStatusCode.OK, (await Post("/meta-data-sync", new { hubId = HubA, encryptedPacket = new { encryptedData = Seal("key-a", "{\"HubName\":\"plant-a2\",\"Version\":\"3.1\"}") } })).StatusCode);
             Assert.Equal(HttpStatusCode.BadRequest, (await Post("/meta-data-sync", new { hubId = HubA, encryptedPacket = new { encryptedData = Seal("key-x", "{\"HubName\":\"x\"}") } })).StatusCode);
             Assert.Equal(HttpStatusCode.BadRequest, (await Post("/meta-data-sync", new { hubId = HubB, encryptedPacket = new { encryptedData = Seal("key-b", "{\"HubName\":\"x\"}") } })).StatusCode);
@@ -127,10 +128,16 @@ public class HubLinkTests
                 Assert.Equal("ApprovalReq", requested.GetProperty("linkStatus").GetString());
                 Assert.Equal($"{Environment.MachineName}\t2\t{requested.GetProperty("linkKey").GetString()}", Sql(db, "SELECT HubName, ApprovalStatus, LinkKey FROM tsysHubLinks"));
 
+                // the hub's OT assets (its own JSON of them): not sent before the link is approved
+                var json = (await Send("MapAssetsToJsonCommand", new { assets = new[] { new { id = Guid.NewGuid(), name = "plc-1", ipAddress = "10.0.0.5" } } })).Body.GetProperty("value").GetString();
+                Assert.Contains("not linked", (await Send("SyncAssetDataToClassicOnPremCommand", new { json })).Body.GetProperty("errors")[0].GetString());
                 Sql(db, "UPDATE tsysHubLinks SET ApprovalStatus = 0 WHERE Id = 1");   // the console's approveHub&id=1 (HubLinkRepository.SetStatus)
                 var linked = (await Send("TryGetLinkStatusFromClassicOnPremCommand", new { })).Body.GetProperty("value");
                 Assert.Equal("Linked", linked.GetProperty("linkStatus").GetString());
                 Assert.Equal(ThisServer, linked.GetProperty("serverName").GetString());
+                // once linked they reach the service's route, which stops at its asset-creation check (no licence): 412, nothing saved
+                Assert.Contains("HTTP 412", (await Send("SyncAssetDataToClassicOnPremCommand", new { json })).Body.GetProperty("errors")[0].GetString());
+                Assert.Equal("0\tNULL", Sql(db, "SELECT (SELECT COUNT(*) FROM tblOTModule), LastSynced FROM tsysHubLinks"));
 
                 Assert.Equal(HttpStatusCode.OK, (await Send("TryRemoveAndSendUnlinkRequestToClassicOnPremCommand", new { })).Status);
                 Assert.Equal("1", Sql(db, "SELECT ApprovalStatus FROM tsysHubLinks"));
@@ -144,5 +151,73 @@ public class HubLinkTests
                 File.Delete(hubDb);
             }
         }, prepare: dir => programDir = dir);
+    }
+}
+
+/// <summary>
+/// A linked hub's OT assets (/asset-data-sync → ScanDataManagerOT): the hub's own asset model (Miletra.Discovery.Model.OT.Asset) as JSON,
+/// sealed with its link key. Without a licence the route stops at its asset-creation check (above: 412), so this begins behind it, on
+/// the service's wiring, where the route hands the package on.
+/// </summary>
+[Collection("PrineMex in-process")] // the service's static DB and configuration: one in-process scan test at a time
+public class HubOtDataTests
+{
+    private const string Db = "miletra_test_hubot";
+    private static readonly object Wiring = SavePipelineTests.WireOwn(Db);
+    private static readonly Guid Hub = Guid.Parse("c0000000-0000-0000-0000-00000000000c"), Pending = Guid.NewGuid();
+
+    public HubOtDataTests()
+    {
+        Assert.NotNull(Wiring);
+        ServiceStart.ScanConfig.ThisServer = ThisServer;
+        PrineMex.DL.Infrastructure.DB.Instance.ConnectionString =
+            PrineMex.DL.Infrastructure.DB.EnrichConnectionString($"Data Source=127.0.0.1,3306;Initial Catalog={Db};User ID=miletra;Password=miletra");
+    }
+
+    private static void Send(Guid hub, string key, params Miletra.Discovery.Model.OT.Asset[] assets) =>
+        PrineMex.DiContainer.GetInstance<PrineMex.Domain.OT.IScanDataManagerOT>().HandleOTAssetJson(new PrineMex.Domain.OT.DataPackage
+            { HubId = hub, EncryptedPacket = new() { EncryptedData = HubLinkTests.Seal(key, JsonSerializer.Serialize(assets.ToList())) } });
+
+    private static Miletra.Discovery.Model.OT.Module Module(string id, string name, params Miletra.Discovery.Model.OT.Module[] nested) => new()
+    {
+        Id = Guid.Parse(id), Name = name, SerialNumber = "SN-" + name, ExtendedInformation = { ["Firmware"] = "V2." + name.Length },
+        BusConfigs = nested.Length == 0 ? [] : [new() { Id = Guid.Parse(id[..^1] + "b"), Modules = [.. nested] }]
+    };
+
+    [Fact]
+    public void A_linked_hubs_OT_assets_are_saved_with_their_modules_and_updated_in_place()
+    {
+        Sql(Db, "DELETE FROM tsysHubLinks; DELETE FROM tblAssets; DELETE FROM tblOTModule; DELETE FROM tblOTBusConfig; DELETE FROM tblOTScannedBy;" +
+                $"INSERT INTO tsysHubLinks (HubId, HubName, ServerName, ApprovalStatus, LinkKey) VALUES ('{Hub}', 'plant', '{ThisServer}', 0, 'key-c'), ('{Pending}', 'p', '{ThisServer}', 2, 'key-p');" +
+                "INSERT INTO tblAssets (AssetName, Assettype, Mac) VALUES ('ws-1', -1, '00:1B:21:3A:4F:09')");
+        var plc = new Miletra.Discovery.Model.OT.Asset
+        {
+            Id = Guid.Parse("10000000-0000-0000-0000-000000000001"), Name = "plc-1", IPAddress = "10.0.0.5", Mac = "00-1b-21-3a-4f-05", SerialNumber = "S7-1",
+            ExtendedInformation = { ["Vendor"] = "Siemens" },
+            BusConfigs = [new() { Id = Guid.Parse("20000000-0000-0000-0000-00000000000b"), Modules = [Module("30000000-0000-0000-0000-000000000001", "cpu"),
+                Module("30000000-0000-0000-0000-000000000002", "coupler", Module("40000000-0000-0000-0000-000000000001", "io"))] }]
+        };
+        // a second one whose MAC a stored asset has: that asset is the OT asset
+        var hmi = new Miletra.Discovery.Model.OT.Asset { Id = Guid.Parse("10000000-0000-0000-0000-000000000002"), IPAddress = "10.0.0.9", Mac = "00:1B:21:3A:4F:09" };
+        Send(Hub, "key-c", plc, hmi);
+        Assert.Equal("plc-1\t296\t00:1B:21:3A:4F:05\t10.0.0.5\tS7-1\nws-1\t-1\t00:1B:21:3A:4F:09\t10.0.0.9\tNULL",
+            Sql(Db, "SELECT AssetName, Assettype, Mac, IPAddress, Serialnumber FROM tblAssets LEFT JOIN tblAssetCustom USING (AssetID) ORDER BY AssetName"));
+        var plcId = Sql(Db, "SELECT AssetID FROM tblAssets WHERE AssetName = 'plc-1'");
+        Assert.Equal($"cpu\t{plcId}\t0\tMainModuleId\ncoupler\t{plcId}\t1\tMainModuleId\nio\t{plcId}\t0\tModuleId",
+            Sql(Db, "SELECT m.Name, m.AssetId, m.PositionInBusConfig, IF(b.MainModuleId IS NULL, 'ModuleId', 'MainModuleId') FROM tblOTModule m JOIN tblOTBusConfig b ON b.Id = m.BusConfigId ORDER BY m.Id"));
+        Assert.Equal("V2.3\nV2.7\nV2.2", Sql(Db, "SELECT `Value` FROM tblOTModuleExtendedInformation ORDER BY ModuleId"));
+        Assert.Equal("2", Sql(Db, "SELECT COUNT(*) FROM tblOTScannedBy WHERE LastScan IS NOT NULL"));
+
+        // sent again with one module: the same asset, its modules replaced
+        plc.BusConfigs[0].Modules.RemoveAt(1);
+        plc.Name = "plc-1b";
+        Send(Hub, "key-c", plc);
+        Assert.Equal($"{plcId}\tplc-1b", Sql(Db, "SELECT AssetID, AssetName FROM tblAssets WHERE Assettype = 296"));
+        Assert.Equal("cpu", Sql(Db, $"SELECT Name FROM tblOTModule WHERE AssetId = {plcId}"));
+
+        // sealed with another key, or from a hub not approved: refused, nothing saved
+        Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(() => Send(Hub, "key-x", hmi));
+        Assert.Throws<InvalidOperationException>(() => Send(Pending, "key-p", hmi));
+        Assert.Equal("2", Sql(Db, "SELECT COUNT(*) FROM tblAssets"));
     }
 }

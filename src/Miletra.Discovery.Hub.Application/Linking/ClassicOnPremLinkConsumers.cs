@@ -50,6 +50,17 @@ internal static class ClassicOnPrem
         }
     }
 
+    /// <summary>Seals text for the scanning server as it seals the link status: AES-GCM, base64 of nonce|cipher|tag.</summary>
+    public static string Seal(string linkKey, string text)
+    {
+        var plain = Encoding.UTF8.GetBytes(text);
+        var data = new byte[28 + plain.Length];
+        RandomNumberGenerator.Fill(data.AsSpan(0, 12));
+        using var aes = new AesGcm(SHA256.HashData(Encoding.UTF8.GetBytes(linkKey)), 16);
+        aes.Encrypt(data.AsSpan(0, 12), plain, data.AsSpan(12, plain.Length), data.AsSpan(12 + plain.Length));
+        return Convert.ToBase64String(data);
+    }
+
     public static string Open(string linkKey, string sealedText)
     {
         var data = Convert.FromBase64String(sealedText);

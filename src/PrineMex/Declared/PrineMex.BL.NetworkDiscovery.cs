@@ -21,11 +21,6 @@ public partial class ScanDataManager : PrineMex.IBL.NetworkDiscovery.IScanDataMa
     public FluentResults.Result ProcessData(byte[] data, long originalSize, string installationType) => throw new NotImplementedException();
 }
 
-public partial class ScanDataManagerOT : PrineMex.Domain.OT.IScanDataManagerOT
-{
-    public void HandleOTAssetJson(PrineMex.Domain.OT.DataPackage otAssetDataPackage) => throw new NotImplementedException();
-}
-
 public partial class ScanDataManagerIoMT : PrineMex.Domain.OT.IScanDataManagerIoMT
 {
     public Task HandleIoMTData(PrineMex.Domain.OT.DataPackage iomtAssetDataPackage) => throw new NotImplementedException();
