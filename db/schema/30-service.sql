@@ -877,6 +877,9 @@ ALTER TABLE tblDeviceRecognition ADD COLUMN IF NOT EXISTS Lastchanged DATETIME N
 CREATE TABLE IF NOT EXISTS tsysRecognitionQueue (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetID INT NOT NULL, Priority INT NOT NULL DEFAULT 0, Queued DATETIME NULL, KEY (AssetID));
 -- the change times the recognition settings stamp (SystemUpdateRepository.UpdateCacheItems: servers, negotiated terms)
 ALTER TABLE tsysupdate ADD COLUMN IF NOT EXISTS LecServers DATETIME NULL, ADD COLUMN IF NOT EXISTS LecNarrow DATETIME NULL;
+-- the linked installation's company as the cloud site names it (the upgrade's backfill after script 1400,
+-- CloudConfigurationRepository.UpdateMultipleConfigProperties; 042's cloud overview shows it)
+ALTER TABLE tsysCloudConfiguration ADD COLUMN IF NOT EXISTS CompanyName VARCHAR(255) NULL;
 -- the upgrade's installation notifications (LocalInstallationNotificationManager.AddAndSave): link titles, whether a user may dismiss it, the permission to see it
 ALTER TABLE tsysInstallationNotifications ADD COLUMN IF NOT EXISTS CustomKbUrlTitle VARCHAR(300) NULL, ADD COLUMN IF NOT EXISTS IsDismissable BIT NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS PermissionId INT NULL;

@@ -51,20 +51,6 @@ public partial class LdapConfigurationRepository : PrineMex.IDL.Configuration.IL
 {
 }
 
-public partial class SystemUpdateRepository : PrineMex.IDL.ISystemUpdateRepository, Miletra.EF.Toolkit.IRepository
-{
-    // stamps the item's change time in tsysupdate, so every scanning server reloads that cache on its next refresh
-    void PrineMex.IDL.ISystemUpdateRepository.UpdateCacheItems(Miletra.EF.Toolkit.IDbContext @arg0, object @cloudConfiguration)
-    {
-        var item = (PrineMex.Domain.Enums.SystemUpdate)@cloudConfiguration;
-        string column = item == PrineMex.Domain.Enums.SystemUpdate.TsysWarrantyApiKey ? "WarrantyApiKeyLastModificationDate" : item.ToString();
-        var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)@arg0).Database);
-        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(conn);
-        PrineMex.DL.Infrastructure.DB.Instance.ExecuteNonQuery(conn, "UPDATE tsysupdate SET " + column + " = GETDATE()");
-    }
-    void PrineMex.IDL.ISystemUpdateRepository.UpdateCacheItemsWithOffset(Miletra.EF.Toolkit.IDbContext @dbContext, int @arg1, object @licenseChange) => throw new NotImplementedException();
-}
-
 public partial class LinuxSystemRepository : PrineMex.IDL.Linux.ILinuxSystemRepository, Miletra.EF.Toolkit.IRepository
 {
 }
@@ -242,12 +228,28 @@ public partial class CloudConfigurationRepository : Miletra.EF.Toolkit.IReposito
     {
         var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)dbContext).Database);
         PrineMex.DL.Infrastructure.DB.Instance.OpenConn(conn);
-        var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT Status FROM tsysCloudConfiguration ORDER BY CloudConfigurationId").Rows;
-        return rows.Count == 0 ? null : new global::PrineMex.Utilities.Strings.CloudConfiguration { Status = (global::PrineMex.Domain.Lec.Enums.CloudConfigurationStatus)System.Convert.ToInt32(rows[0]["Status"]) };
+        var rows = PrineMex.DL.Infrastructure.DB.Instance.ExecuteDataset(conn, "SELECT CloudConfigurationId, Status, CompanyName FROM tsysCloudConfiguration ORDER BY CloudConfigurationId").Rows;
+        return rows.Count == 0 ? null : new global::PrineMex.Utilities.Strings.CloudConfiguration
+        {
+            CloudConfigurationId = System.Convert.ToInt32(rows[0]["CloudConfigurationId"]), Status = (global::PrineMex.Domain.Lec.Enums.CloudConfigurationStatus)System.Convert.ToInt32(rows[0]["Status"]),
+            CompanyName = rows[0]["CompanyName"] as string
+        };
     }
     public dynamic GetPartialCloudConfiguration(string connectionString, object thisServer) => throw new NotImplementedException();
     public void UpdateDigitalLicenseInDatabase(string digitalLicense, PrineMex.DL.DatabaseContext context) => throw new NotImplementedException();
-    public void UpdateMultipleConfigProperties(object storedConfiguration, System.Collections.Generic.Dictionary<string, object> changedProperties, Miletra.EF.Toolkit.IDbContext arg2) => throw new NotImplementedException();
+    /// <summary>Sets the given columns (names of CloudConfiguration properties) of the stored link's tsysCloudConfiguration row.</summary>
+    public void UpdateMultipleConfigProperties(object storedConfiguration, System.Collections.Generic.Dictionary<string, object> changedProperties, Miletra.EF.Toolkit.IDbContext arg2)
+    {
+        var stored = (global::PrineMex.Utilities.Strings.CloudConfiguration)storedConfiguration;
+        var columns = changedProperties.Keys.Where(name => typeof(global::PrineMex.Utilities.Strings.CloudConfiguration).GetProperty(name) != null).ToList();
+        if (columns.Count == 0) return;
+        var db = PrineMex.DL.Infrastructure.DB.Instance;
+        var conn = Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.GetDbConnection(((Microsoft.EntityFrameworkCore.DbContext)arg2).Database);
+        db.OpenConn(conn);
+        db.ExecuteNonQuery(conn, "UPDATE tsysCloudConfiguration SET " + string.Join(", ", columns.Select((c, i) => $"{c} = @P{i}")) + " WHERE CloudConfigurationId = @Id",
+            columns.Select((c, i) => db.NewDBParameter("@P" + i, changedProperties[c] ?? System.DBNull.Value)).Append(db.NewDBParameter("@Id", stored.CloudConfigurationId)).ToArray());
+        foreach (var c in columns) typeof(global::PrineMex.Utilities.Strings.CloudConfiguration).GetProperty(c)!.SetValue(stored, changedProperties[c]);
+    }
 }
 
 public partial class ScanningQueueStatusRepository : Miletra.EF.Toolkit.IRepository, global::PrineMex.IDL.Lec.IScanningQueueStatusRepository

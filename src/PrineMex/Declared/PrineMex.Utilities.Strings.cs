@@ -48,6 +48,9 @@ public enum BlockInOnPrem { None, AssetCleanUpRules, UserCleanUpRules }
 public partial class CloudConfiguration
 {
     public PrineMex.Domain.Lec.Enums.CloudConfigurationStatus Status { get; set; }
+    // the tsysCloudConfiguration row (its key) and the linked installation's company as the cloud site names it
+    public int CloudConfigurationId { get; set; }
+    public string CompanyName { get; set; }
 }
 
 public partial class EnumHelper
