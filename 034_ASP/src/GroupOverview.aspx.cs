@@ -8,7 +8,7 @@ using System.Web.UI;
 /// <summary>
 /// Widget for assetgroup overview on dashboard
 /// </summary>
-public class Widgets_GroupOverview : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState // the generated page class carried the session marker
+public partial class Widgets_GroupOverview : System.Web.SessionState.IReadOnlySessionState // the generated page class carried the session marker
 {
     /// <summary>
     /// Builds a dashboard widget page that writes its markup by hand, so view state and event

@@ -1,4 +1,5 @@
 using LS;
+using Enums = LS.Enums;
 using System;
 using System.Web;
 using Newtonsoft.Json;

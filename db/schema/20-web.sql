@@ -809,6 +809,13 @@ ALTER TABLE tsysIPLocations ADD COLUMN IF NOT EXISTS PackageShare VARCHAR(1000) 
 CREATE TABLE IF NOT EXISTS tsysDomainRoles (Domainrole INT NOT NULL PRIMARY KEY, Domainrolename VARCHAR(100) NOT NULL);
 INSERT IGNORE INTO tsysDomainRoles VALUES (0, 'Standalone Workstation'), (1, 'Member Workstation'), (2, 'Standalone Server'), (3, 'Member Server'),
   (4, 'Backup Domain Controller'), (5, 'Primary Domain Controller');
+-- WR-11: the filter lines of a dynamic asset group (asset groups page, AssetgroupsActions.aspx addFilter/editFilter/delFilter), which
+-- LS.DynamicGroup.Querybuilder turns into the group's assets: Compare the field (DynamicGroup.Fields; above 18 the custom field
+-- Compare - 18), Operator 1-6 as the filter form's list (equal, not equal, like, not like, >=, <=), VersionCompareValue the software version (Compare 3)
+CREATE TABLE IF NOT EXISTS tblAssetGroupFilter (
+  FilterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AssetGroupID INT NOT NULL, Compare INT NOT NULL, Operator INT NOT NULL,
+  Comparevalue VARCHAR(1000) NULL, VersionCompareValue VARCHAR(300) NULL, KEY (AssetGroupID)
+);
 -- WR-11: discovery hubs' links to a scanning server (Configuration/HubLinkOverview, the connected hubs widget); ApprovalStatus as
 -- LS.Enums.HubLinkStatus (the scanning service's LinkStatus numbers), LastSynced: the hub's last data
 CREATE TABLE IF NOT EXISTS tsysHubLinks (

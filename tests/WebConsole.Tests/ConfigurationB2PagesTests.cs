@@ -110,6 +110,52 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
     }
 
     [Fact]
+    public async Task Dynamic_groups_filters_are_saved_listed_and_edited_and_the_group_overview_counts_the_assets_they_match()
+    {
+        _site.Sql("INSERT INTO tblAssets (AssetID, AssetName) VALUES (831, 'DYN-A'), (832, 'DYN-B'), (833, 'DYN-C');" +
+                  "INSERT INTO tblAssetCustom (AssetID, State, Custom1) VALUES (831, 1, 'Sales'), (832, 2, 'Sales'), (833, 1, 'IT');" +
+                  "INSERT INTO tblComputersystem (AssetID, SystemType) VALUES (831, 'X64-based PC'), (832, 'X64-based PC'), (833, 'X64-based PC');" +
+                  "INSERT INTO tblSoftwareUni (SoftID, softwareName) VALUES (831, 'Firefox dyn'); INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (831, 831, '120.1'), (832, 831, '115.3');" +
+                  "UPDATE tsysAssetCustomNames SET Displayname = 'Department' WHERE ID = 1");
+        using var browser = await Admin();
+        const string actions = "configuration/Assetgroups/AssetgroupsActions.aspx";
+        string Id(string answer) => System.Text.RegularExpressions.Regex.Match(answer, @"\[\[""[^""]+"",(\d+)\]\]").Groups[1].Value;
+        var x64 = Id(await Ok(await Post(browser, actions + "?action=addDynamicGroup", ("groupname", "Active x64"))));
+        var firefox = Id(await Ok(await Post(browser, actions + "?action=addDynamicGroup", ("groupname", "Firefox 115 in sales"))));
+        Assert.Contains("<option value=\"11\" >Architecture</option>", await Ok(await browser.GetAsync(_site.Url(actions + "?action=addFilter&assetGroupID=" + x64))));
+        await Ok(await Post(browser, actions + "?action=addFilter&assetGroupID=" + x64, ("filterType", "11"), ("operator", "1"), ("filter", "X64-based PC")));
+        Assert.Contains("\"State\",\"Equal To\",\"Active\"", await Ok(await Post(browser, actions + "?action=addFilter&assetGroupID=" + x64, ("filterType", "12"), ("operator", "1"), ("filter", "1"))));
+        var software = await Ok(await Post(browser, actions + "?action=addFilter&assetGroupID=" + firefox, ("filterType", "3"), ("operator", "3"), ("filter", "Firefox"), ("version", "120")));
+        await Ok(await Post(browser, actions + "?action=addFilter&assetGroupID=" + firefox, ("filterType", "19"), ("operator", "1"), ("filter", "Sales")));
+        var filterId = System.Text.RegularExpressions.Regex.Match(software, @"\[\[(\d+),").Groups[1].Value;
+        await Ok(await Post(browser, actions + "?action=editFilter&assetGroupID=" + firefox + "&filterID=" + filterId, ("filterType", "3"), ("operator", "3"), ("filter", "Firefox"), ("version", "115")));
+        var list = await Ok(await browser.GetAsync(_site.Url(actions + "?action=loadFilters&assetGroupID=" + firefox)));
+        Assert.Contains("Firefox 115", list);
+        Assert.Contains("Department", list);
+
+        var counts = await Ok(await Post(browser, "Widgets/GroupOverview.aspx", ("action", "getdynamicgroupcounts"), ("dynamicGroupIds", x64 + "," + firefox)));
+        Assert.Equal("{\"" + x64 + "\":2,\"" + firefox + "\":1}", counts);   // 831 and 833; 832
+        await Ok(await Post(browser, actions, ("filterID", filterId), ("filterTypeID", "3"), ("action", "delFilter")));
+        Assert.Contains(":2}", await Ok(await Post(browser, "Widgets/GroupOverview.aspx", ("action", "getdynamicgroupcounts"), ("dynamicGroupIds", firefox))));
+    }
+
+    [Fact]
+    public async Task A_filter_the_list_cant_show_is_refused_and_a_stored_filter_of_unknown_field_counts_as_failed()
+    {
+        _site.Sql("INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (841, 'Mistaken', 1), (842, 'Static', 0);" +
+                  "UPDATE tsysAssetCustomNames SET Displayname = 'Bought', Type = 2 WHERE ID = 2; INSERT INTO tblAssetGroupFilter (AssetGroupID, Compare, Operator, Comparevalue) VALUES (841, 0, 1, 'x')");
+        using var browser = await Admin();
+        const string add = "configuration/Assetgroups/AssetgroupsActions.aspx?action=addFilter&assetGroupID=";
+        Assert.Contains("Please choose a value", await Ok(await Post(browser, add + "841", ("filterType", "7"), ("operator", "1"), ("filter", "Windows"))));
+        Assert.Contains("valid date", await Ok(await Post(browser, add + "841", ("filterType", "20"), ("operator", "5"), ("filter", "soon"))));
+        Assert.Contains("choose a filter type", await Ok(await Post(browser, add + "841", ("filterType", "4"), ("operator", "1"), ("filter", "x"))));
+        Assert.Contains("no longer exists", await Ok(await Post(browser, add + "842", ("filterType", "8"), ("operator", "1"), ("filter", "Win 10"))));
+        Assert.Equal("{\"841\":-1}", await Ok(await Post(browser, "Widgets/GroupOverview.aspx", ("action", "getdynamicgroupcounts"), ("dynamicGroupIds", "841,x"))));
+        var tooMany = await Post(browser, "Widgets/GroupOverview.aspx", ("action", "getdynamicgroupcounts"), ("dynamicGroupIds", string.Join(",", Enumerable.Range(1, 251))));
+        Assert.Equal(HttpStatusCode.BadRequest, tooMany.StatusCode);
+    }
+
+    [Fact]
     public async Task Ip_range_locations_are_added_and_listed_a_range_ending_below_its_start_is_refused()
     {
         using var browser = await Admin();

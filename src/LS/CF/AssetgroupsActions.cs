@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Web;
 using LS.Controllers;
 using LS.Enums;
@@ -13,9 +14,12 @@ namespace LS.CF
     /// links (deldynassetgroup, the dynamic groups' link, the same); assetgrouptable / dynAssetGroupTbl (value, groupID) rename a group and answer
     /// its name; frmaddiprangelocation (IPLocation, Realstart, Realend, PackageShare, ShareUsername) adds an IP range location, editIPLocation
     /// (the same and LocationID) changes one;
-    /// deliplocation (LocationID, or Realstart and Realend as the list posts them) deletes one. Reads: loadiplocations (the locations, filtered by name/start/end/share/sharename),
-    /// editIPLocation (LocationID, or startIP and endIP as the list's edit link sends them: the location the form shows). Each change stamps tsysupdate for the scanning service.
-    /// The dynamic groups' filters (loadFilters, addFilter, editFilter) and the imports are not written yet.</summary>
+    /// deliplocation (LocationID, or Realstart and Realend as the list posts them) deletes one; a dynamic group's filter lines (tblAssetGroupFilter):
+    /// addFilter / editFilter (assetGroupID, filterID in the query; filterType, operator, filter, version) save one and answer its list row,
+    /// delFilter (filterID) deletes one, getCustomType (compare) answers a custom field's kind and values. Reads: loadiplocations (the locations, filtered by name/start/end/share/sharename),
+    /// editIPLocation (LocationID, or startIP and endIP as the list's edit link sends them: the location the form shows); loadFilters (assetGroupID: its
+    /// filter list), addFilter / editFilter (the filter form with its value lists). Each change of a group or location stamps tsysupdate for the scanning service.
+    /// The imports are not written yet.</summary>
     public static class AssetgroupsActions
     {
         public static void Load(ref DataTable filters, ref Dictionary<int, string> filterTypes, ref DataRow currentFilter, ref DataTable assetTypes,
@@ -40,6 +44,7 @@ namespace LS.CF
                         var group = int.Parse(request.Form["groupID"]);
                         DB.ExecuteNonQuery("DELETE FROM tblAssetGroupLink WHERE AssetGroupID = @id AND @id <> 0", DB.NewDBParameter("@id", group));
                         DB.ExecuteNonQuery("DELETE FROM tblAssetGroups WHERE AssetGroupID = @id AND @id <> 0", DB.NewDBParameter("@id", group));
+                        DB.ExecuteNonQuery("DELETE FROM tblAssetGroupFilter WHERE AssetGroupID = @id", DB.NewDBParameter("@id", group));
                         UpdateController.Update(UpdateItem.TblAssetGroups);
                         break;
                     case "assetgrouptable":   // a group's name edited in the static or dynamic groups' table (value; the row's groupID)
@@ -60,6 +65,21 @@ namespace LS.CF
                             DB.NewDBParameter("@start", request.Form["Realstart"]), DB.NewDBParameter("@end", request.Form["Realend"]));
                         UpdateController.Update(UpdateItem.TsysIPLocations);
                         break;
+                    case "addFilter":
+                    case "editFilter":
+                        SaveFilter(request, ret);
+                        break;
+                    case "delFilter":   // the filter list's delete link posts its row (filterID)
+                        DB.ExecuteNonQuery("DELETE FROM tblAssetGroupFilter WHERE FilterID = @id", DB.NewDBParameter("@id", int.TryParse(request.Form["filterID"], out var filter) ? filter : 0));
+                        break;
+                    case "getCustomType":   // the filter form's input for a custom field (compare above 18): its kind and its values
+                        int.TryParse(request.Form["compare"], out var custom);
+                        var field = DB.ExecuteDataset("SELECT Type, CValues FROM tsysAssetCustomNames WHERE ID = @id", DB.NewDBParameter("@id", custom - 18));
+                        context.Response.Clear();
+                        context.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(field.Rows.Count == 0 ? new { type = "", values = "" }
+                            : new { type = field.Rows[0]["Type"].ToString(), values = field.Rows[0]["CValues"].ToString() }));
+                        context.Response.End();
+                        return;
                     default:
                         return;
                 }
@@ -68,7 +88,29 @@ namespace LS.CF
                 context.Response.End();
                 return;
             }
-            if (action == "loadiplocations")
+            if (action == "loadFilters" || action == "addFilter" || action == "editFilter")
+            {
+                filterTypes = DynamicGroup.Fields.ToDictionary(f => f.Key, f => f.Value.Name);
+                customFields = DB.ExecuteDataset("SELECT Name AS Customname, Displayname, CValues AS `Values` FROM tsysAssetCustomNames WHERE Displayname <> '' ORDER BY ID");
+                customNames = DB.ExecuteDataset("SELECT ID, Name FROM tsysAssetCustomNames").Rows.Cast<DataRow>().ToDictionary(r => Convert.ToInt32(r["ID"]) + 18, r => r["Name"].ToString());
+                var group = DB.NewDBParameter("@group", int.TryParse(request["assetGroupID"], out var groupId) ? groupId : 0);
+                if (action == "loadFilters")
+                    filters = DB.ExecuteDataset("SELECT FilterID, Compare, Operator, Comparevalue, VersionCompareValue FROM tblAssetGroupFilter WHERE AssetGroupID = @group ORDER BY FilterID", group);
+                else
+                {
+                    assetTypes = DB.ExecuteDataset("SELECT AssetType, AssetTypename AS AssetTypeName FROM tsysAssetTypes ORDER BY AssetTypename");
+                    oss = DB.ExecuteDataset("SELECT OSname FROM tsysOS ORDER BY OSname");
+                    states = DB.ExecuteDataset("SELECT State, Statename AS StateName FROM tblState ORDER BY Statename");
+                    scanServers = DB.ExecuteDataset("SELECT Servername FROM tsysASServers ORDER BY Servername");
+                    domainRoles = DB.ExecuteDataset("SELECT Domainrole, Domainrolename FROM tsysDomainRoles ORDER BY Domainrole");
+                    chassiss = DB.ExecuteDataset("SELECT Chassistype AS ChassisType, ChassisName FROM tsysChassisTypes ORDER BY ChassisName");
+                    ipLocations = DB.ExecuteDataset("SELECT IPLocation FROM tsysIPLocations WHERE LocationID <> -1 ORDER BY IPLocation");
+                    var rows = DB.ExecuteDataset("SELECT FilterID, Compare, Operator, Comparevalue, VersionCompareValue FROM tblAssetGroupFilter WHERE FilterID = @id AND AssetGroupID = @group",
+                        DB.NewDBParameter("@id", int.TryParse(request["filterID"], out var filterId) ? filterId : 0), group);
+                    currentFilter = rows.Rows.Count > 0 ? rows.Rows[0] : null;
+                }
+            }
+            else if (action == "loadiplocations")
             {
                 var where = "LocationID <> -1";
                 var parameters = new List<IDbDataParameter>();
@@ -101,6 +143,43 @@ namespace LS.CF
             var id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetGroupID) FROM tblAssetGroups WHERE AssetGroup = @name", DB.NewDBParameter("@name", name)));
             UpdateController.Update(UpdateItem.TblAssetGroups);
             ret.AddedRows.Add(dynamic ? new object[] { HttpUtility.HtmlEncode(name), id } : new object[] { HttpUtility.HtmlEncode(name), 0, id });
+        }
+
+        /// <summary>A dynamic group's filter line as the filter form posts it, added or (editFilter) changed, answered as its list row. Refused: a
+        /// group that is no dynamic group, a field or operator the form does not offer, a value the filter list can't show (no id for a listed
+        /// field, no date for a date custom field).</summary>
+        private static void SaveFilter(HttpRequest request, JsReturnObject ret)
+        {
+            int.TryParse(request["assetGroupID"], out var group);
+            int.TryParse(request.Form["filterType"], out var compare);
+            int.TryParse(request.Form["operator"], out var op);
+            string value = request.Form["filter"] ?? "", version = compare == 3 ? request.Form["version"] ?? "" : null;
+            string refused = null;
+            if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroupID = @id AND Dynamic = 1", DB.NewDBParameter("@id", group))) == 0)
+                refused = "This dynamic group no longer exists";
+            else if (!DynamicGroup.Fields.ContainsKey(compare) && !(compare > 18 && compare <= 38)) refused = "Please choose a filter type";
+            else if (op < 1 || op > 6) refused = "Please choose an operator";
+            else if (new[] { 7, 12, 14, 18 }.Contains(compare) && !int.TryParse(value, out _)) refused = "Please choose a value";
+            else if (compare > 18 && GetCustomType(compare) == 2 && !DateTime.TryParse(value, out _)) refused = "Please enter a valid date";
+            if (refused != null) { ret.Error = true; ret.Emsg = Tr.Do(refused); return; }
+
+            var parameters = new[] { DB.NewDBParameter("@group", group), DB.NewDBParameter("@compare", compare), DB.NewDBParameter("@op", op),
+                DB.NewDBParameter("@value", value), DB.NewDBParameter("@version", version), DB.NewDBParameter("@id", int.TryParse(request["filterID"], out var id) ? id : 0) };
+            if (request["action"] == "editFilter")
+                DB.ExecuteNonQuery("UPDATE tblAssetGroupFilter SET Compare = @compare, Operator = @op, Comparevalue = @value, VersionCompareValue = @version " +
+                                   "WHERE FilterID = @id AND AssetGroupID = @group", parameters);
+            else
+            {
+                DB.ExecuteNonQuery("INSERT INTO tblAssetGroupFilter (AssetGroupID, Compare, Operator, Comparevalue, VersionCompareValue) VALUES (@group, @compare, @op, @value, @version)", parameters);
+                id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(FilterID) FROM tblAssetGroupFilter WHERE AssetGroupID = @group", DB.NewDBParameter("@group", group)));
+            }
+            // the row as the filter list shows it: id, code, field, operator, value (an id by its name, software with its version), the edit link's cell
+            var name = compare < 19 ? DynamicGroup.Fields[compare].Name
+                : Convert.ToString(DB.ExecuteScalar("SELECT Displayname FROM tsysAssetCustomNames WHERE ID = @id", DB.NewDBParameter("@id", compare - 18)));
+            var shown = compare == 3 ? value + " " + version : compare == 7 ? GetAssetTypeByID(int.Parse(value)) : compare == 12 ? GetStateByID(int.Parse(value))
+                : compare == 14 ? GetDomainRoleByID(int.Parse(value)) : compare == 18 ? GetChassisByID(int.Parse(value)) : value;
+            ret.AddedRows.Add(new object[] { id, compare, HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(new[] { "Equal To", "Not Equal To", "Like", "Not Like", ">=", "<=" }[op - 1]),
+                HttpUtility.HtmlEncode(shown), "" });
         }
 
         private static string RenameGroup(string id, string name, JsReturnObject ret)
