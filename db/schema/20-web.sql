@@ -924,6 +924,11 @@ CREATE TABLE IF NOT EXISTS tblOssubLicensesOrders (
   Priceperlicense DECIMAL(18,2) NOT NULL DEFAULT 0, Ordernumber VARCHAR(300) NOT NULL DEFAULT '', Comments VARCHAR(4000) NOT NULL DEFAULT '',
   Licensekey VARCHAR(500) NOT NULL DEFAULT '', KEY (OSLicenseidID)
 );
+-- a Windows licence's documents (LicenseActions.aspx?action=adddoc&to=os, getosdocs, getosdocfile)
+CREATE TABLE IF NOT EXISTS tblOsLicensesDocs (
+  Doclink INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OSLicenseidID INT NOT NULL, Docname VARCHAR(300) NOT NULL, Comments VARCHAR(4000) NOT NULL DEFAULT '',
+  FileName VARCHAR(300) NOT NULL DEFAULT '', Content LONGBLOB NULL, KEY (OSLicenseidID)
+);
 -- the Windows licence compliance report (licensecalcOS.aspx): per licence each covered operating system with the active assets
 -- running it (an empty row when none), the assets in use, the licences ordered, how many are missing and what they would cost
 CREATE PROCEDURE IF NOT EXISTS web50OSlicenses()

@@ -363,6 +363,65 @@ public class DeploymentLicensePagesTests(DeploymentLicensePagesFixture fixture) 
         Assert.DoesNotContain("db02", await Read(await browser.GetAsync(_site.Url(actions + "getsqlservers&id=" + production))));   // its servers go with it
     }
 
+    /// <summary>A cell edited in place posts the table's id as action, the new text as value and the row's other cells by their axis.</summary>
+    private async Task<string> EditCell(HttpClient browser, string table, string value, params (string, string)[] row) =>
+        await Read(await browser.PostAsync(_site.Url("Software/licenses/LicenseActions.aspx"), Form([("action", table), ("id", ""), ("value", value), .. row])));
+
+    [Fact]
+    public async Task Licence_names_and_the_software_they_cover_are_edited_in_place_and_a_taken_or_empty_name_is_refused()
+    {
+        _site.Sql("DELETE FROM tblLicenses; DELETE FROM tblLicensesSub; DELETE FROM tblOsLicenses; DELETE FROM tblOssubLicenses;" +
+                  "INSERT INTO tblLicenses (LicenseidID, softwareName) VALUES (1, '7-Zip'), (2, 'Chrome'); INSERT INTO tblLicensesSub (LicenseSubID, LicenseidID, softwareName) VALUES (5, 1, '7-Zip');" +
+                  "INSERT INTO tblOsLicenses (OSLicenseidID, OS) VALUES (1, 'Windows 11 Pro'); INSERT INTO tblOssubLicenses (OSLicensesubid, OSLicenseidID, OS) VALUES (7, 1, 'Windows 11 Pro')");
+        using var browser = await Admin();
+        const string actions = "Software/licenses/LicenseActions.aspx?action=";
+
+        Assert.Contains("[[\"7-Zip &lt;x64&gt;\"]]", await EditCell(browser, "editlicenses", " 7-Zip <x64> ", ("LicenseidID", "1"), ("originalvalue", "7-Zip")));
+        Assert.Contains("already exists", await EditCell(browser, "editlicenses", "chrome", ("LicenseidID", "1")));
+        Assert.Contains("\"Error\":false", await EditCell(browser, "tbloslicenses", "Windows 11 Enterprise", ("OSLicenseidID", "1")));
+        Assert.Contains("\"Error\":false", await EditCell(browser, "editsoftware", "23.%", ("softwareName", "7-Zip"), ("LicenseSubID", "5")));   // the version cell
+        Assert.Contains("Enter a name", await EditCell(browser, "ossoftware", " ", ("OSLicensesubid", "7")));
+
+        Assert.Contains("axis=\"softwareName\">7-Zip &lt;x64&gt;</td>", await Read(await browser.GetAsync(_site.Url("Software/licenses/softwarelicenses.aspx"))));
+        Assert.Contains("<td axis=\"softwareVersion\">23.%</td>", await Read(await browser.GetAsync(_site.Url(actions + "getsoftware&id=1"))));
+        Assert.Contains("<td axis=\"OS\">Windows 11 Enterprise</td>", await Read(await browser.GetAsync(_site.Url("Software/licenses/windowslicenses.aspx"))));
+        Assert.Contains("axis=\"OS\">Windows 11 Pro<", await Read(await browser.GetAsync(_site.Url(actions + "getossoftware&id=1"))));   // refused: kept
+    }
+
+    [Fact]
+    public async Task Orders_and_document_comments_are_edited_in_place_as_the_add_forms_check_them_and_Windows_licences_keep_documents()
+    {
+        _site.Sql("DELETE FROM tblLicensesSubOrders; DELETE FROM tblLicensesSubDocs; DELETE FROM tblOsLicenses; DELETE FROM tblOsLicensesDocs; DELETE FROM tblSqlLicensesOrders; DELETE FROM tblSqlLicenses;" +
+                  "INSERT INTO tblSqlLicenses (LicenseID, Name) VALUES (1, 'Production'); INSERT INTO tblLicensesSubOrders (LicensesuborderID, LicenseidID, Orderdate, Nrlicenses) VALUES (3, 1, '2026-01-02', 2);" +
+                  "INSERT INTO tblSqlLicensesOrders (Licenseorderid, LicenseID, ServerOrder, Orderdate, Nrlicenses) VALUES (4, 1, 1, '2026-01-02', 1);" +
+                  "INSERT INTO tblLicensesSubDocs (Doclink, LicenseidID, Docname) VALUES (6, 1, 'Contract'); INSERT INTO tblOsLicenses (OSLicenseidID, OS) VALUES (1, 'Windows 11 Pro')");
+        using var browser = await Admin();
+        const string actions = "Software/licenses/LicenseActions.aspx?action=";
+        Task<string> Order(string table, string key, string column, string value) => EditCell(browser, table, value,   // the row's cells but the edited one
+            [.. new[] { "Orderdate", "Nrlicenses", "Priceperlicense", "Ordernumber", "Comments", "Licensekey" }.Where(c => c != column).Select(c => (c, "x")), (key, key == "Licenseorderid" ? "4" : "3")]);
+
+        Assert.Contains("[[\"5\"]]", await Order("orderstable", "LicensesuborderID", "Nrlicenses", "5"));
+        Assert.Contains("above 0", await Order("orderstable", "LicensesuborderID", "Nrlicenses", "0"));
+        Assert.Contains("not a valid date", await Order("orderstable", "LicensesuborderID", "Orderdate", "someday"));
+        Assert.Contains("not a valid amount", await Order("orderstable", "LicensesuborderID", "Priceperlicense", "a lot"));
+        Assert.Contains("unknown", await EditCell(browser, "orderstable", "7", ("LicensesuborderID", "3")));   // no cell left out: no column to change
+        Assert.Contains("[[\"2026-05-06\"]]", await Order("sqlserverorderstable", "Licenseorderid", "Orderdate", "2026-05-06"));
+        Assert.Contains("\"Error\":false", await EditCell(browser, "docstable", "signed", ("LicensesubdocID", "6")));
+        Assert.Contains("axis=\"Nrlicenses\" class=\"digits\">5<", await Read(await browser.GetAsync(_site.Url(actions + "getorders&id=1"))));
+        Assert.Contains("class=\"date\">2026-05-06<", await Read(await browser.GetAsync(_site.Url(actions + "getsqlorders&id=1"))));
+        Assert.Contains("<td axis=\"Comments\">signed</td>", await Read(await browser.GetAsync(_site.Url(actions + "getdocs&id=1"))));
+
+        Assert.Contains("action=getosdocs\">Docs<", await Read(await browser.GetAsync(_site.Url("Software/licenses/windowslicenses.aspx"))));
+        var upload = new MultipartFormDataContent { { new ByteArrayContent("key"u8.ToArray()), "fileupload", "key.txt" }, { new StringContent("Volume key"), "docname" } };
+        var doc = JsonNode.Parse(await Read(await browser.PostAsync(_site.Url(actions + "adddoc&to=os&id=1"), upload)))!["AddedRows"]![0]![1]!.ToString();
+        Assert.Contains("\"Error\":false", await EditCell(browser, "docstableos", "for 10 PCs", ("LicensesubdocID", doc)));
+        Assert.Matches($"getosdocfile&id={doc}\">Volume key</a></td>\\s*<td axis=\"LicensesubdocID\" class=\"dummy\">{doc}</td>\\s*<td axis=\"Comments\">for 10 PCs<",
+            await Read(await browser.GetAsync(_site.Url(actions + "getosdocs&id=1"))));
+        Assert.Equal("key", await Read(await browser.GetAsync(_site.Url(actions + "getosdocfile&id=" + doc))));
+        await browser.PostAsync(_site.Url(actions + "delosdoc"), Form(("LicensesubdocID", doc)));
+        Assert.DoesNotContain("Volume key", await Read(await browser.GetAsync(_site.Url(actions + "getosdocs&id=1"))));
+    }
+
     [Fact]
     public async Task The_SQL_Server_compliance_report_counts_each_groups_servers_and_units_and_lists_servers_no_group_takes()
     {

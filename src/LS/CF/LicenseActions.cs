@@ -11,11 +11,11 @@ namespace LS.CF
 {
     /// <summary>The software licence tracking actions (Software/licenses/LicenseActions.aspx?action=…&amp;id=licence): a licence's details
     /// (tblLicenses, its type from tsysLicenseTypes), the software it covers (tblLicensesSub: names and versions, '%' a wildcard),
-    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs, uploaded files); a Windows licence's details (tblOsLicenses) and
-    /// the operating systems it covers (tblOssubLicenses); a SQL Server group's details (tblSqlLicenses, its licence model from
-    /// tsysSqlLicenseTypes), its servers (tblSqlLicensesServers: instance and asset names as LIKE patterns), orders (tblSqlLicensesOrders)
-    /// and documents (tblSqlLicensesDocs). A post answers with the JSON the page's script reads
-    /// and ends the page; a get fills what the page shows.</summary>
+    /// its orders (tblLicensesSubOrders) and documents (tblLicensesSubDocs, uploaded files); a Windows licence's details (tblOsLicenses),
+    /// the operating systems it covers (tblOssubLicenses), its orders (tblOssubLicensesOrders) and documents (tblOsLicensesDocs); a SQL
+    /// Server group's details (tblSqlLicenses, its licence model from tsysSqlLicenseTypes), its servers (tblSqlLicensesServers: instance
+    /// and asset names as LIKE patterns), orders (tblSqlLicensesOrders) and documents (tblSqlLicensesDocs). A post answers with the JSON
+    /// the page's script reads and ends the page; a get fills what the page shows.</summary>
     public static class LicenseActions
     {
         /// <summary>A stored date (any form DateTime reads) in the signed-in user's date format.</summary>
@@ -78,12 +78,16 @@ namespace LS.CF
                 case "getdocs":
                     Dtresults = DB.ExecuteDataset("SELECT Doclink, Docname, Comments FROM tblLicensesSubDocs WHERE LicenseidID = @id ORDER BY Docname", licence);
                     break;
+                case "getosdocs":
+                    Dtresults = DB.ExecuteDataset("SELECT Doclink, Docname, Comments FROM tblOsLicensesDocs WHERE OSLicenseidID = @id ORDER BY Docname", licence);
+                    break;
                 case "getsoftwarelist":
                     SoftwareList(context, request);
                     break;
                 case "getdocfile":
+                case "getosdocfile":
                 case "getsqldocfile":
-                    var doc = DB.ExecuteDataset("SELECT FileName, Content FROM " + (request["action"] == "getsqldocfile" ? "tblSqlLicensesDocs" : "tblLicensesSubDocs") + " WHERE Doclink = @id", licence);
+                    var doc = DB.ExecuteDataset("SELECT FileName, Content FROM " + (request["action"] == "getsqldocfile" ? "tblSqlLicensesDocs" : request["action"] == "getosdocfile" ? "tblOsLicensesDocs" : "tblLicensesSubDocs") + " WHERE Doclink = @id", licence);
                     if (doc.Rows.Count == 0) return;
                     context.Response.Clear();
                     context.Response.ContentType = MimeMapping.GetMimeMapping((string)doc.Rows[0]["FileName"]);
@@ -130,6 +134,7 @@ namespace LS.CF
                     var osLicence = DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"]));
                     DB.ExecuteNonQuery("DELETE FROM tblOssubLicenses WHERE OSLicenseidID = @id", osLicence);
                     DB.ExecuteNonQuery("DELETE FROM tblOssubLicensesOrders WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
+                    DB.ExecuteNonQuery("DELETE FROM tblOsLicensesDocs WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
                     DB.ExecuteNonQuery("DELETE FROM tblOsLicenses WHERE OSLicenseidID = @id", DB.NewDBParameter("@id", Number(request.Form["OSLicenseidID"] ?? request.Form["row_id"])));
                     break;
                 case "addsqllicense":
@@ -177,17 +182,86 @@ namespace LS.CF
                     DB.ExecuteNonQuery("DELETE FROM tblLicensesSubOrders WHERE LicensesuborderID = @order", DB.NewDBParameter("@order", Number(request.Form["LicensesuborderID"] ?? request.Form["row_id"])));
                     break;
                 case "deldoc":
-                    DB.ExecuteNonQuery("DELETE FROM tblLicensesSubDocs WHERE Doclink = @doc", DB.NewDBParameter("@doc", Number(request.Form["LicensesubdocID"] ?? request.Form["row_id"])));
+                case "delosdoc":
+                    DB.ExecuteNonQuery("DELETE FROM " + (request["action"] == "delosdoc" ? "tblOsLicensesDocs" : "tblLicensesSubDocs") + " WHERE Doclink = @doc",
+                        DB.NewDBParameter("@doc", Number(request.Form["LicensesubdocID"] ?? request.Form["row_id"])));
                     break;
                 case "delLicense":
                     var licence = Number(request.Form["LicenseidID"] ?? request.Form["row_id"]);
                     foreach (var table in new[] { "tblLicensesSub", "tblLicensesSubOrders", "tblLicensesSubDocs", "tblLicenses" })
                         DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE LicenseidID = @id", DB.NewDBParameter("@id", licence));
                     break;
+                case "editlicenses":     // the lists' cells edited in place: action = the table's id
+                case "tbloslicenses":
+                case "editsoftware":
+                case "ossoftware":
+                case "docstable":
+                case "docstableos":
+                case "docstablesql":
+                case "orderstable":
+                case "osorderstable":
+                case "sqlorderstable":
+                case "sqlserverorderstable":
+                    EditCell(request, Cells[request["action"]], ret);
+                    break;
                 default:
                     return null;
             }
             return ret.GetJson();
+        }
+
+        /// <summary>The tables edited in place by action (the table's id): the table, its row key, the field the row posts the key as
+        /// (its hidden cell's axis), the columns whose cells are edited.</summary>
+        private static readonly Dictionary<string, string[]> Cells = new Dictionary<string, string[]>
+        {
+            ["editlicenses"] = new[] { "tblLicenses", "LicenseidID", "LicenseidID", "softwareName" },
+            ["tbloslicenses"] = new[] { "tblOsLicenses", "OSLicenseidID", "OSLicenseidID", "OS" },
+            ["editsoftware"] = new[] { "tblLicensesSub", "LicenseSubID", "LicenseSubID", "softwareName", "softwareVersion" },
+            ["ossoftware"] = new[] { "tblOssubLicenses", "OSLicensesubid", "OSLicensesubid", "OS" },
+            ["docstable"] = new[] { "tblLicensesSubDocs", "Doclink", "LicensesubdocID", "Comments" },
+            ["docstableos"] = new[] { "tblOsLicensesDocs", "Doclink", "LicensesubdocID", "Comments" },
+            ["docstablesql"] = new[] { "tblSqlLicensesDocs", "Doclink", "LicensedocID", "Comments" },
+            ["orderstable"] = new[] { "tblLicensesSubOrders", "LicensesuborderID", "LicensesuborderID", "Orderdate", "Nrlicenses", "Priceperlicense", "Ordernumber", "Comments", "Licensekey" },
+            ["osorderstable"] = new[] { "tblOssubLicensesOrders", "OSLicensesuborderid", "OSLicensesuborderid", "Orderdate", "Nrlicenses", "Priceperlicense", "Ordernumber", "Comments", "Licensekey" },
+            ["sqlorderstable"] = new[] { "tblSqlLicensesOrders", "Licenseorderid", "Licenseorderid", "Orderdate", "Nrlicenses", "Priceperlicense", "Ordernumber", "Comments" },
+            ["sqlserverorderstable"] = new[] { "tblSqlLicensesOrders", "Licenseorderid", "Licenseorderid", "Orderdate", "Nrlicenses", "Priceperlicense", "Ordernumber", "Comments" },
+        };
+
+        /// <summary>A cell edited in place: "value" is its new text, the row's other cells come as fields named by their axis (the
+        /// edited cell posts none, which names its column). Checked as the add forms check: a name, a date, a number of licenses above 0,
+        /// a price; a licence's name no other licence of its list has. Answers the cell's text (AddedRows[0][0]).</summary>
+        private static void EditCell(HttpRequest request, string[] cell, JsReturnObject ret)
+        {
+            var columns = cell.Skip(3).Where(c => request.Form[c] == null).ToList();
+            var value = (request.Form["value"] ?? "").Trim();
+            var row = Number(request.Form[cell[2]] ?? request.Form["row_id"]);
+            object stored = value;
+            var shown = HttpUtility.HtmlEncode(value);
+            switch (columns.Count == 1 ? columns[0] : null)
+            {
+                case null: ret.Emsg = Tr.Do("The changed field is unknown"); break;
+                case "softwareName":
+                case "OS": if (value.Length == 0) ret.Emsg = Tr.Do("Enter a name"); break;
+                case "Orderdate":
+                    if (TryDate(value, out var date)) { stored = date; shown = date.ToString(User.Current().DateFormat); }
+                    else ret.Emsg = Tr.Do("The order date is not a valid date");
+                    break;
+                case "Nrlicenses":
+                    if (int.TryParse(value, out var count) && count > 0) stored = count;
+                    else ret.Emsg = Tr.Do("The number of licenses must be a whole number above 0");
+                    break;
+                case "Priceperlicense":
+                    if (TryPrice(value, out var price)) { stored = price; shown = price.ToString("0.00", CultureInfo.CurrentCulture); }
+                    else ret.Emsg = Tr.Do("The license price is not a valid amount");
+                    break;
+            }
+            if (ret.Emsg == "" && (cell[0] == "tblLicenses" || cell[0] == "tblOsLicenses") && Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM " + cell[0] +
+                    " WHERE " + columns[0] + " = @value AND " + cell[1] + " <> @row", DB.NewDBParameter("@value", value), DB.NewDBParameter("@row", row))) > 0)
+                ret.Emsg = Tr.Do(cell[0] == "tblLicenses" ? "A license for this software already exists" : "A license for this operating system already exists");
+            ret.Error = ret.Emsg != "";
+            if (ret.Error) return;
+            DB.ExecuteNonQuery("UPDATE " + cell[0] + " SET " + columns[0] + " = @value WHERE " + cell[1] + " = @row", DB.NewDBParameter("@value", stored), DB.NewDBParameter("@row", row));
+            ret.AddedRows.Add(new object[] { shown });
         }
 
         private static int Number(string value) => int.TryParse(value, out var n) ? n : 0;
@@ -313,8 +387,8 @@ namespace LS.CF
                 HttpUtility.HtmlEncode(request.Form["Ordernumber"] ?? ""), HttpUtility.HtmlEncode(request.Form["Comments"] ?? ""), HttpUtility.HtmlEncode(request.Form["Licensekey"] ?? ""), order });
         }
 
-        /// <summary>The upload dialog's post: a file (field "fileupload") kept with the licence (to=sql: the SQL Server group) under its
-        /// document name ("docname", else the file's name) and comment ("doccomment").</summary>
+        /// <summary>The upload dialog's post: a file (field "fileupload") kept with the licence (to=sql: the SQL Server group, to=os: the
+        /// Windows licence) under its document name ("docname", else the file's name) and comment ("doccomment").</summary>
         private static void AddDocument(HttpRequest request, int id, JsReturnObject ret)
         {
             var file = request.Files["fileupload"];
@@ -324,11 +398,12 @@ namespace LS.CF
             var content = new byte[file.ContentLength];
             file.InputStream.Read(content, 0, content.Length);
             var sql = request["to"] == "sql";
+            var (table, licence) = sql ? ("tblSqlLicensesDocs", "LicenseID") : request["to"] == "os" ? ("tblOsLicensesDocs", "OSLicenseidID") : ("tblLicensesSubDocs", "LicenseidID");
             if (sql && !SqlLicenceExists(id)) { ret.Error = true; ret.Emsg = Tr.Do("The license does not exist"); return; }
-            DB.ExecuteNonQuery("INSERT INTO " + (sql ? "tblSqlLicensesDocs (LicenseID" : "tblLicensesSubDocs (LicenseidID") + ", Docname, Comments, FileName, Content) VALUES (@id, @name, @comments, @file, @content)",
+            DB.ExecuteNonQuery("INSERT INTO " + table + " (" + licence + ", Docname, Comments, FileName, Content) VALUES (@id, @name, @comments, @file, @content)",
                 DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", name), DB.NewDBParameter("@comments", request.Form["doccomment"] ?? ""),
                 DB.NewDBParameter("@file", fileName), DB.NewDBParameter("@content", content));
-            var doc = DB.ExecuteScalar(sql ? "SELECT MAX(Doclink) FROM tblSqlLicensesDocs WHERE LicenseID = @id" : "SELECT MAX(Doclink) FROM tblLicensesSubDocs WHERE LicenseidID = @id", DB.NewDBParameter("@id", id));
+            var doc = DB.ExecuteScalar("SELECT MAX(Doclink) FROM " + table + " WHERE " + licence + " = @id", DB.NewDBParameter("@id", id));
             ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), doc, HttpUtility.HtmlEncode(request.Form["doccomment"] ?? "") });
         }
 

@@ -17,6 +17,7 @@
             $("#OsDetails ul li:nth-child(1) a").prop("href", "LicenseActions.aspx?action=getosinfo&id=" + id);
             $("#OsDetails ul li:nth-child(2) a").prop("href", "LicenseActions.aspx?action=getossoftware&id=" + id);
             $("#OsDetails ul li:nth-child(3) a").prop("href", "LicenseActions.aspx?action=getosorders&id=" + id);
+            $("#OsDetails ul li:nth-child(4) a").prop("href", "LicenseActions.aspx?action=getosdocs&id=" + id);
             tabsos.tabs("option", "active", 0);
             tabsos.tabs("load", 0);
             $("#Osdetailstitle").text($(this).closest("tr").find("td[axis='OS']").text());
@@ -61,6 +62,7 @@
                 <li><a href="<%= LS.General.PathPrefix() %>Software/licenses/LicenseActions.aspx?action=getosinfo">Information</a></li>
                 <li><a href="<%= LS.General.PathPrefix() %>Software/licenses/LicenseActions.aspx?action=getossoftware">Operating systems</a></li>
                 <li><a href="<%= LS.General.PathPrefix() %>Software/licenses/LicenseActions.aspx?action=getosorders">Orders</a></li>
+                <li><a href="<%= LS.General.PathPrefix() %>Software/licenses/LicenseActions.aspx?action=getosdocs">Docs</a></li>
             </ul>
         </div>
         <br class="clear"/>
