@@ -135,6 +135,28 @@ public class HelpdeskConfigATests(HelpdeskConfigAFixture fixture) : IClassFixtur
     }
 
     [Fact]
+    public async Task Team_and_role_names_are_edited_in_their_tables_and_a_deleted_role_leaves_its_users_without_one()
+    {
+        _site.Sql("INSERT INTO tsysroles (roleid, name) VALUES (41, 'Temp role'); INSERT INTO tsysrolepermissions VALUES (41, 16); INSERT INTO tsysRoleMembers VALUES (41, 'LAB\\\\Temps');" +
+                  "INSERT INTO htblteams (teamid, teamname) VALUES (41, 'Old team'); INSERT INTO htblusers (userid, username, userdomain, name, roleid) VALUES (641, 'tim', 'LAB', 'Tim Temp', 41)");
+        using var browser = await Admin();
+        // as the page's config-table script posts (to the page's own "HelpdeskusersActions.aspx"): the cell's new text as value, the row's other cells
+        const string actions = "configuration/HelpdeskUsers/HelpdeskusersActions.aspx";
+        Assert.Contains("[[\"Field &amp; desk\"]]", await Post(browser, actions, new() { ["action"] = "tblteams", ["teamid"] = "41", ["value"] = "Field & desk", ["originalvalue"] = "Old team" }));
+        Assert.Contains("Please enter a team name.", await Post(browser, actions, new() { ["action"] = "tblteams", ["teamid"] = "41", ["value"] = " " }));
+        Assert.Contains("[[\"Temporary\"]]", await Post(browser, actions, new() { ["action"] = "tblpermissions", ["permissionid"] = "41", ["value"] = "Temporary" }));
+        Assert.Contains("This item does not exist.", await Post(browser, actions, new() { ["action"] = "tblpermissions", ["permissionid"] = "99", ["value"] = "x" }));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskUsers/")));
+        Assert.Contains(">Field &amp; desk<", page);
+        Assert.Contains(">Temporary<", page);
+
+        Assert.Contains("\"Error\":false", await Post(browser, actions, new() { ["action"] = "delpermission", ["name"] = "Temporary", ["permissionid"] = "41" }));
+        Assert.Equal(0, Count("SELECT (SELECT COUNT(*) FROM tsysroles WHERE roleid = 41) + (SELECT COUNT(*) FROM tsysrolepermissions WHERE roleid = 41) + " +
+                              "(SELECT COUNT(*) FROM tsysRoleMembers WHERE RoleID = 41) + (SELECT COUNT(*) FROM htblusers WHERE roleid = 41)"));
+        Assert.Contains("This role does not exist.", await Post(browser, actions, new() { ["action"] = "delpermission", ["permissionid"] = "41" }));
+    }
+
+    [Fact]
     public async Task Licence_keys_are_refused_without_being_stored_API_keys_are_added_and_edited_the_update_check_is_stored()
     {
         using var browser = await Admin();

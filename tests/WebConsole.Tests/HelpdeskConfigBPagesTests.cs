@@ -123,6 +123,61 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
         Assert.All(new[] { "#0a0b01", "#0a0b02", "#0a0b03" }, c => Assert.Contains(c, page));
     }
 
+    private const string TicketContentActions = "configuration/TicketContent/TicketContentActions.aspx";
+
+    private int Count(string sql)
+    {
+        using var conn = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port=3306;Database={_site.Database};User ID=miletra;Password=miletra");
+        conn.Open();
+        return Convert.ToInt32(new MySqlConnector.MySqlCommand(sql, conn).ExecuteScalar());
+    }
+
+    [Fact]
+    public async Task Ticket_contents_tables_rename_their_rows_an_empty_name_or_a_row_that_is_gone_is_refused()
+    {
+        _site.Sql("REPLACE INTO htblteams (teamid, teamname) VALUES (8, 'Team eight'); REPLACE INTO htbltickettypes (tickettypeid, typename) VALUES (8, 'Type eight');" +
+                  "REPLACE INTO htblticketstates (ticketstateid, statename) VALUES (8, 'State eight'); REPLACE INTO htblpriorities (priorityid, priorityname) VALUES (8, 'Priority eight');" +
+                  "REPLACE INTO htblsource (sourceid, name) VALUES (58, 'Source eight'); REPLACE INTO htbltemplatecategories (categoryid, name) VALUES (8, 'Category eight')");
+        using var browser = await Admin();
+        // as the config-table script posts a cell edit: the new text as value, the row's other cells by their axis (not the edited one)
+        foreach (var (table, key, id, name) in new[] { ("tblteams", "teamid", "8", "Team 8"), ("tbltickettypes", "tickettypeid", "8", "Type 8"),
+                     ("tblpriorities", "priority", "8", "Priority 8"), ("editcategories", "categoryid", "8", "Category 8") })
+            Assert.Contains($"[[\"{name}\"]]", await Post(browser, TicketContentActions, ("action", table), (key, id), ("value", name), ("originalvalue", "x")));
+        await Post(browser, TicketContentActions, ("action", "tblticketstates"), ("ticketstateid", "8"), ("description", ""), ("value", "State 8"));
+        await Post(browser, TicketContentActions, ("action", "tblticketstates"), ("ticketstateid", "8"), ("statename", "State 8"), ("value", "Waits for the user"));
+        await Post(browser, TicketContentActions, ("action", "tblticketsources"), ("sourceid", "58"), ("name", "Source eight"), ("value", "Chats"));
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/TicketContent/")));
+        Assert.All(new[] { ">Team 8<", ">Type 8<", ">State 8<", ">Waits for the user<", ">Priority 8<", ">Chats<", ">Category 8<" }, t => Assert.Contains(t, page));
+
+        Assert.Contains("Please enter a name.", await Post(browser, TicketContentActions, ("action", "tblticketsources"), ("sourceid", "58"), ("description", "Chats"), ("value", "")));
+        Assert.Contains("This item does not exist.", await Post(browser, TicketContentActions, ("action", "tbltickettypes"), ("tickettypeid", "998"), ("value", "Gone")));
+    }
+
+    [Fact]
+    public async Task Ticket_contents_selects_and_boxes_set_types_states_and_sources_an_unknown_setting_is_refused_a_category_goes_with_its_templates()
+    {
+        _site.Sql("REPLACE INTO htblteams (teamid, teamname) VALUES (9, 'Team nine'); REPLACE INTO htbltickettypes (tickettypeid, typename, agentid) VALUES (9, 'Type nine', 3);" +
+                  "REPLACE INTO htblticketstates (ticketstateid, statename, isdefault) VALUES (9, 'State nine', 0), (10, 'State ten', 1); REPLACE INTO htblsource (sourceid, name) VALUES (59, 'Source nine');" +
+                  "REPLACE INTO htbltemplatecategories (categoryid, name) VALUES (9, 'Category nine'); INSERT INTO htbltemplates (name, text, categoryid) VALUES ('Reply', 'Hello', 9)");
+        using var browser = await Admin();
+        await Post(browser, TicketContentActions, ("action", "SELECTtbltickettypes"), ("typename", "Type nine"), ("tickettypeid", "9"), ("agentteam", "9"));
+        await Post(browser, TicketContentActions, ("action", "SELECTtbltickettypes"), ("typename", "Type nine"), ("tickettypeid", "9"), ("defagent", "0"));
+        await Post(browser, TicketContentActions, ("action", "CHKtbltickettypes"), ("typename", "Type nine"), ("tickettypeid", "9"), ("addccusers", "1"));
+        Assert.Contains("[\"9\",\"Type nine\"]", await Post(browser, TicketContentActions + "?action=typeteamchange"));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM htbltickettypes t JOIN htbltickettypeteams x ON x.tickettypeid = 9 AND x.teamid = 9 WHERE t.tickettypeid = 9 AND t.teamid = 9 AND t.agentid IS NULL AND t.addccusers = 1"));
+        Assert.Contains("This setting does not exist.", await Post(browser, TicketContentActions, ("action", "SELECTtbltickettypes"), ("tickettypeid", "9"), ("defnotetype", "internal")));
+
+        await Post(browser, TicketContentActions + "?action=CHKtblticketstates", ("ticketstateid", "9"), ("statedefault", "1"));   // the page's radio
+        await Post(browser, TicketContentActions, ("action", "CHKtblticketstates"), ("ticketstateid", "9"), ("statename", "State nine"), ("statework", "1"));
+        await Post(browser, TicketContentActions, ("action", "SELECTtblticketstates"), ("ticketstateid", "9"), ("differentstate", "10"));
+        await Post(browser, TicketContentActions, ("action", "SELECTtblticketsources"), ("sourceid", "59"), ("sourceicon", "mail.png"));
+        Assert.Equal(3, Count("SELECT (SELECT COUNT(*) FROM htblticketstates WHERE isdefault = 1 AND ticketstateid = 9 AND trackaswork = 1 AND replacementid = 10) + " +
+                              "(SELECT COUNT(*) FROM htblticketstates WHERE ticketstateid = 10 AND isdefault = 0) + (SELECT COUNT(*) FROM htblsource WHERE sourceid = 59 AND icon = 'mail.png')"));
+
+        Assert.Contains("\"Error\":false", await Post(browser, TicketContentActions, ("action", "delCat"), ("name", "Category nine"), ("categoryid", "9")));
+        Assert.Equal(0, Count("SELECT (SELECT COUNT(*) FROM htbltemplatecategories WHERE categoryid = 9) + (SELECT COUNT(*) FROM htbltemplates WHERE categoryid = 9)"));
+    }
+
     [Fact]
     public async Task Email_accounts_are_added_from_the_account_form_and_listed_a_form_without_an_address_is_refused()
     {

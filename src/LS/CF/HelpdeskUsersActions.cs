@@ -17,7 +17,9 @@ namespace LS.CF
     /// editclientdata (id; displayname, email, description, address, telephone, mobile, fax, company, department, info, and a lock
     /// box per field but info that keeps it as typed); copyfromagent (id; agentselect: that agent's teams, notifications and shortcuts
     /// are copied to agent id); addadclients (userSelect: the picked AD users become helpdesk users); addteam (teamname, color,
-    /// typeids: a new team, answered as its row of the teams table); teamcolor (id; color). An agent is active only while agent
+    /// typeids: a new team, answered as its row of the teams table); teamcolor (id; color); the config-table script's posts (041):
+    /// tblteams and tblpermissions (a team's or role's name cell: value; teamid, permissionid) and delpermission (permissionid: the role
+    /// goes, with its permissions and members, and its users are left without a role). An agent is active only while agent
     /// licences are left (or during an agent trial): the licence (License) decides, so without a valid licence a new agent stays
     /// inactive and none can be activated.</summary>
     public static class HelpdeskUsersActions
@@ -131,6 +133,19 @@ namespace LS.CF
                             DB.NewDBParameter("@username", parts[0]), DB.NewDBParameter("@userdomain", parts[1]));
                     }
                     if (string.IsNullOrEmpty(request.Form["userSelect"])) { ret.Error = true; ret.Emsg = Tr.Do("Please select a user."); }
+                    break;
+                case "tblteams":   // the teams table's name cell (041's config-table script: value, teamid)
+                    WS.TicketContent.EditCell(ret, "htblteams SET teamname", "teamid", request.Form["teamid"], request.Form["value"], Tr.Do("Please enter a team name."));
+                    break;
+                case "tblpermissions":   // the roles table's name cell (value, permissionid: the role)
+                    WS.TicketContent.EditCell(ret, "tsysroles SET name", "roleid", request.Form["permissionid"], request.Form["value"], Tr.Do("Please enter a role name."));
+                    break;
+                case "delpermission":   // the roles table's delete link: the role, its permissions and members; its users keep no role
+                    if (!int.TryParse(request.Form["permissionid"], out var roleId) ||
+                        DB.ExecuteNonQuery("DELETE FROM tsysroles WHERE roleid = @id", DB.NewDBParameter("@id", roleId)) == 0)
+                    { ret.Error = true; ret.Emsg = Tr.Do("This role does not exist."); break; }
+                    DB.ExecuteNonQuery("DELETE FROM tsysrolepermissions WHERE roleid = @id; DELETE FROM tsysRoleMembers WHERE RoleID = @id; UPDATE htblusers SET roleid = NULL WHERE roleid = @id",
+                        DB.NewDBParameter("@id", roleId));
                     break;
                 default:
                     return;
