@@ -311,7 +311,10 @@ CREATE TABLE IF NOT EXISTS tsysMailConfig (
   ConfigID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SMTPFrom VARCHAR(300) NULL, SMTPPassword VARCHAR(1000) NULL, SMTPPasswordKeyHash INT NULL,
   SendEventAlerts TINYINT(1) NULL, -- PushScanningService: event log entries are checked against the alerts only when set
   -- WR-10, the web console's e-mail alerts page: how mail is sent (AlertMailingProtocol), the last test's error (0: none), report mails on
-  Protocol INT NOT NULL DEFAULT 0, Error INT NULL, ErrorText VARCHAR(4000) NULL, LastTried DATETIME NULL, SendAlertReports TINYINT(1) NULL
+  Protocol INT NOT NULL DEFAULT 0, Error INT NULL, ErrorText VARCHAR(4000) NULL, LastTried DATETIME NULL, SendAlertReports TINYINT(1) NULL,
+  -- the server's settings as UpgradeManager copies them and the page's form saves them (savemailconfig; Error -1: not tried yet)
+  ServerName VARCHAR(60) NULL, SMTPserver VARCHAR(250) NULL, SMTPport INT NULL, SMTPFromDisplay VARCHAR(250) NULL, SMTPAuthenticate TINYINT(1) NULL,
+  SMTPUsername VARCHAR(255) NULL, SMTPUseSSL INT NULL, GraphEndpoint INT NULL, ClientId VARCHAR(300) NULL, TenantId VARCHAR(300) NULL, ClientSecret VARCHAR(1000) NULL
 );
 INSERT IGNORE INTO tsysMailConfig (ConfigID) VALUES (1);
 

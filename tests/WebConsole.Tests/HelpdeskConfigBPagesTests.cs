@@ -230,4 +230,23 @@ public class HelpdeskConfigBPagesTests(HelpdeskConfigBPagesFixture fixture) : IC
         Assert.Contains("<input type=\"checkbox\" title=\"mail1\" class=\"acmail1\" checked=\"checked\"/>", page);
         Assert.DoesNotContain(">Old</td>", page);
     }
+
+    [Fact]
+    public async Task Config_table_cells_rename_an_account_and_a_rule_and_its_description_an_empty_name_is_refused()
+    {
+        _site.Sql("DELETE FROM htblspecialrules; DELETE FROM htblautomaticclose; DELETE FROM htblemailaccounts WHERE accountid = 31; INSERT INTO htblemailaccounts (accountid, displayname, address) VALUES (31, 'Sales', 'sales@corp.test');" +
+                  "INSERT INTO htblspecialrules (ruleid, name, description) VALUES (41, 'VIP', 'board'); INSERT INTO htblautomaticclose (autocloseid, name) VALUES (51, 'Resolved')");
+        using var browser = await Admin();
+        const string actions = "configuration/HelpdeskEmail/HelpdeskEmailActions.aspx";
+        Assert.Equal("{\"Error\":false,\"AddedRows\":[[\"Sales &amp; more\"]]}", await Post(browser, actions, ("action", "emailaccounts"), ("accountid", "31"), ("value", "Sales & more")));
+        await Post(browser, actions, ("action", "tbldispatching"), ("ruleid", "41"), ("name", "VIP"), ("value", "From the board"));     // name posted: the description was edited
+        await Post(browser, actions, ("action", "tblautomaticclose"), ("autocloseid", "51"), ("value", "Solved"));
+        Assert.Contains("\"Error\":true", await Post(browser, actions, ("action", "tbldispatching"), ("ruleid", "41"), ("description", "board"), ("value", " ")));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/HelpdeskEmail/")));
+        Assert.Contains("axis=\"displayname\">Sales &amp; more</td>", page);
+        Assert.Contains("axis=\"name\">VIP</td>", page);
+        Assert.Contains("axis=\"description\">From the board</td>", page);
+        Assert.Contains("axis=\"name\">Solved</td>", page);
+    }
 }

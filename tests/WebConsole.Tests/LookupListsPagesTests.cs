@@ -22,6 +22,9 @@ public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixt
         return browser;
     }
 
+    private async Task<string> Post(HttpClient browser, string url, params (string, string)[] fields) =>
+        await Ok(await browser.PostAsync(_site.Url("configuration/Emailalerts/" + url), new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)))));
+
     private static async Task<string> Ok(HttpResponseMessage answer)
     {
         var page = await answer.Content.ReadAsStringAsync();
@@ -122,6 +125,8 @@ public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixt
         using var browser = await Admin();
         var answer = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/ServerMailOptions.aspx?action=basicemailauthentication&servername=testserver")));
         Assert.Equal("{\"Error\":false,\"Emsg\":\"1\"}", answer);
+        _site.Sql("UPDATE tsysMailConfig SET Protocol = 3");   // the form's 3: Microsoft Graph, no password sent
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"0\"}", await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/ServerMailOptions.aspx?action=basicemailauthentication"))));
     }
 
     [Fact]
@@ -163,5 +168,124 @@ public class LookupListsPagesTests(LookupListsPagesFixture fixture) : IClassFixt
         Assert.Equal("bad block on sdb", await Ok(await browser.GetAsync(Url("geteventdetails&EventID=7&SourcenameID=5"))));
         Assert.Equal("", await Ok(await browser.GetAsync(Url("geteventdetails&EventID=99&SourcenameID=5"))));
         Assert.Contains("id=\"Mailgroup\"", await Ok(await browser.GetAsync(Url("addmailgroup"))));
+    }
+
+    [Fact]
+    public async Task Email_groups_are_added_edited_renamed_into_their_reports_and_alerts_and_deleted_an_empty_or_taken_name_is_refused()
+    {
+        _site.Sql("DELETE FROM tsysmailgroups; DELETE FROM tsysEventAlerts; DELETE FROM tsysreports; INSERT INTO tsysreports (Reportquery, Reporttitle, Sendmail, Mailgroup) VALUES ('web50rep_g', 'Low disk', 1, 'Ops');" +
+                  "INSERT INTO tsysEventAlerts (Alertname, Recipients) VALUES ('Disk errors', 'Ops')");
+        using var browser = await Admin();
+        Assert.Contains("\"AddedRows\":[[", await Post(browser, "Emailactions.aspx?action=addmailgroup", ("Mailgroup", "Ops"), ("Members", "ops@corp.test")));
+        await Post(browser, "Emailactions.aspx?action=addmailgroup", ("Mailgroup", "Admins"), ("Members", "a@corp.test"));
+        Assert.Contains("\"Error\":true", await Post(browser, "Emailactions.aspx?action=addmailgroup", ("Mailgroup", " "), ("Members", "x@corp.test")));
+        var ids = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx")));
+        string Id(string group) => System.Text.RegularExpressions.Regex.Match(ids, "MailgroupID\">(\\d+)</td>\\s*<td class=\"required\" axis=\"Mailgroup\">" + group).Groups[1].Value;
+        // the cell edited is the one the row's post leaves out
+        Assert.Contains("[[\"Operations\"]]", await Post(browser, "Emailactions.aspx", ("action", "edittsysmailgroups"), ("MailgroupID", Id("Ops")), ("Members", "ops@corp.test"), ("value", "Operations")));
+        await Post(browser, "Emailactions.aspx", ("action", "edittsysmailgroups"), ("MailgroupID", Id("Admins")), ("Mailgroup", "Admins"), ("value", "a@corp.test;b@corp.test"));
+        Assert.Contains("already exists", await Post(browser, "Emailactions.aspx", ("action", "edittsysmailgroups"), ("MailgroupID", Id("Admins")), ("Members", "x"), ("value", "Operations")));
+        Assert.Equal("{\"Admins\":\"Admins\",\"Operations\":\"Operations\"}", await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Emailactions.aspx?action=getemailgroups"))));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx")));
+        Assert.Contains("a@corp.test;b@corp.test", page);
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(page, "<option value=\"Operations\" selected").Count);   // the report's and the alert's
+        await Post(browser, "Emailactions.aspx", ("action", "deltsysMailgroups"), ("MailgroupID", Id("Ops")), ("Mailgroup", "Operations"));
+        page = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx")));
+        Assert.DoesNotContain("Operations", page);
+    }
+
+    [Fact]
+    public async Task Mailed_reports_settings_time_schedules_and_export_errors_are_stored_and_shown_a_removed_report_leaves_the_list()
+    {
+        _site.Sql("DELETE FROM tsysreports; DELETE FROM tsysAlertTimeSchedules; DELETE FROM tsysDeploymentSchedules; DELETE FROM tsysmailgroups; INSERT INTO tsysmailgroups (Mailgroup) VALUES ('Ops');" +
+                  "INSERT INTO tsysreports (Reportquery, Reporttitle, Sendmail, ExportError, ErrorDate) VALUES ('web50rep_m', 'Mac software', 1, NULL, NULL), ('web50rep_n', 'ARP table', 1, 'disk full', '2026-03-01');" +
+                  "INSERT INTO tsysDeploymentSchedules (ScheduleID, ScheduleName, StartTime, ExecutionMode) VALUES (1, 'Daily', NOW(), 'Once'), (2, 'Weekly', NOW(), 'Once'), (3, 'Monthly', NOW(), 'Once')");
+        using var browser = await Admin();
+        await Post(browser, "Emailactions.aspx", ("action", "SELECTedittsysreports"), ("Reportquery", "web50rep_m"), ("AlertType", "true"), ("ExportType", "3"), ("Mailgroup", "Ops"));
+        await Post(browser, "Emailactions.aspx", ("action", "SELECTedittsysreports"), ("Reportquery", "web50rep_n"), ("AlertType", "false"), ("ExportType", "2"), ("DateFormat", "1"));
+        await Post(browser, "Emailactions.aspx", ("action", "CHKedittsysreports"), ("Reportquery", "web50rep_n"), ("AlertType", "false"), ("ExportType", "2"), ("Overwrite", "1"));
+        await Post(browser, "Emailactions.aspx?action=addalerttimeschedules&selectedtimeschedules=1,3&reportquery=web50rep_m");
+        var schedules = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Emailactions.aspx?action=gettimeschedules&reportquery=web50rep_m&sEcho=4&sSearch_1=mon")));
+        Assert.Equal("{\"sEcho\":4,\"iTotalRecords\":3,\"iTotalDisplayRecords\":1,\"aaData\":[{\"0\":\"<input type=\\\"checkbox\\\" class=\\\"chksoft\\\" checked=\\\"checked\\\"/>\",\"1\":\"Monthly\",\"DT_RowId\":\"timeschedule_3\"}]}", schedules);
+        Assert.Contains("[[\"web50rep_n\",\"disk full on ", await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Emailactions.aspx?action=getexportreporterrors"))));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx")));
+        Assert.Contains("rel=\"web50rep_m\"> Daily, Monthly </a>", page);
+        Assert.Contains("<option value=\"3\" selected=&#39;selected&#39;>HTML</option>", page);
+        Assert.Contains("<option value=\"Ops\" selected>", page);
+        Assert.Contains("title=\"Overwrite\" checked", page);
+        Assert.Contains("<option value=\"1\" selected=\"selected\">", page);                   // the date format key 1, stored as its text
+        await Post(browser, "Emailactions.aspx?id=web50rep_m", ("action", "deledittsysreports"), ("Reportquery", "web50rep_m"));
+        Assert.Equal("[\"web50rep_n\"]", await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Emailactions.aspx?action=getreportqueries"))));
+    }
+
+    [Fact]
+    public async Task Event_alerts_are_added_from_a_picked_event_with_their_filters_which_are_edited_in_the_alerts_dialog_an_unknown_alert_gets_none()
+    {
+        _site.Sql("DELETE FROM tsysEventAlerts; DELETE FROM tsysEventfilter; DELETE FROM tsysmailgroups; INSERT INTO tsysmailgroups (Mailgroup) VALUES ('Ops')");
+        using var browser = await Admin();
+        var added = await Post(browser, "Emailactions.aspx?action=addeventalert", ("EventID", "7"), ("Sourcename", "Disk"), ("SourcenameID", "5"));
+        var alert = System.Text.RegularExpressions.Regex.Match(added, "\\[\\[\"(\\d+)\",\"Disk 7\"").Groups[1].Value;
+        Assert.Contains("\"Error\":true", await Post(browser, "Emailactions.aspx?action=addeventalert", ("EventID", "x"), ("Sourcename", ""), ("SourcenameID", "")));
+        await Post(browser, "Emailactions.aspx", ("action", "edittsyseventalerts"), ("AlertID", alert), ("value", "Disk errors"));
+        await Post(browser, "Emailactions.aspx", ("action", "SELECTedittsyseventalerts"), ("AlertID", alert), ("Mailgroup", "Ops"));
+        var filter = System.Text.RegularExpressions.Regex.Match(await Post(browser, "Emailactions.aspx?action=addneweventfilter&alertid=" + alert), "\"(\\d+)\",\"\"\\]\\]").Groups[1].Value;
+        await Post(browser, "Emailactions.aspx", ("action", "tblAlertDetails"), ("FilterID", filter), ("value", "SRV01"));
+        await Post(browser, "Emailactions.aspx", ("action", "SELECTtblAlertDetails"), ("FilterID", filter), ("Operator", "3"));
+        Assert.Contains("does not exist", await Post(browser, "Emailactions.aspx?action=addneweventfilter&alertid=0"));
+
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx")));
+        Assert.Contains("axis=\"Alertname\">Disk errors", page);
+        Assert.Contains("<option value=\"Ops\" selected>", page);
+        var dialog = await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Emailactions.aspx?action=getalertdetails&AlertID=" + alert)));
+        Assert.Contains("<option value=\"5\" selected=\"selected\">Source</option>", dialog);     // the picked event's source and id
+        Assert.Contains("<td>Disk</td>", dialog);
+        Assert.Contains("<option value=\"3\" selected=\"selected\">Like</option>", dialog);
+        Assert.Contains("<td>SRV01</td>", dialog);
+        await Post(browser, "Emailactions.aspx", ("action", "deltsyseventalerts"), ("AlertID", alert));
+        Assert.DoesNotContain("Disk errors", await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx"))));
+    }
+
+    [Fact]
+    public async Task Mail_settings_are_saved_and_tested_by_a_mail_through_the_smtp_server_a_refused_connection_or_a_bad_port_is_shown()
+    {
+        using var browser = await Admin();
+        Assert.Equal("{\"Error\":false,\"Emsg\":\"\"}", await Post(browser, "ServerMailOptions.aspx?action=savereportsetting&state=1", ("scanserver", "testserver")));
+        await Post(browser, "ServerMailOptions.aspx?action=savealertsetting&state=1", ("scanserver", "testserver"));
+        Assert.Contains("\"Error\":true", await Post(browser, "ServerMailOptions.aspx?action=savealertsetting&state=on"));
+        (string, string)[] Form(string port) => new[] { ("servername", "testserver"), ("Protocol", "1"), ("SMTPserver", "127.0.0.1"), ("SMTPport", port),
+            ("SMTPFROM", "alerts@corp.test"), ("SMTPFROMDISPLAY", "Alerts"), ("SMTPSSL", "0"), ("SMTPAuthenticate", "on"), ("SMTPUsername", "mailer"), ("SMTPPassword", "pw") };
+        Assert.Contains("port", await Post(browser, "ServerMailOptions.aspx?action=savemailconfig", Form("none")));
+
+        var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 47231);   // an SMTP server taking one mail
+        listener.Start();
+        var mail = Task.Run(async () =>
+        {
+            using var client = await listener.AcceptTcpClientAsync();
+            using var stream = client.GetStream();
+            var reader = new StreamReader(stream);
+            var writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\r\n" };
+            var text = new System.Text.StringBuilder();
+            await writer.WriteLineAsync("220 test");
+            for (string? line; (line = await reader.ReadLineAsync()) != null && !line.StartsWith("QUIT");)
+            {
+                text.AppendLine(line);
+                if (line == "DATA") await writer.WriteLineAsync("354 go");
+                else if (line == "." || !text.ToString().Contains("DATA")) await writer.WriteLineAsync("250 ok");
+            }
+            await writer.WriteLineAsync("221 bye");
+            return text.ToString();
+        });
+        await Post(browser, "ServerMailOptions.aspx?action=savemailconfig", Form("47231"));
+        Assert.Contains("[[\"0\",", await Post(browser, "Emailactions.aspx?action=testmailconfig&servername=testserver"));
+        listener.Stop();
+        Assert.Contains("RCPT TO:<alerts@corp.test>", await mail);
+        Assert.Contains("From: \"Alerts\" <alerts@corp.test>", await mail);
+        Assert.Contains("window.mailConfigSuccess = 1", await Ok(await browser.GetAsync(_site.Url("configuration/Emailalerts/Default.aspx"))));
+
+        await Post(browser, "ServerMailOptions.aspx?action=savemailconfig", Form("47231"));   // nothing listens now
+        Assert.Contains("[[\"1\",", await Post(browser, "Emailactions.aspx?action=testmailconfig"));
+        _site.Sql("UPDATE tsysMailConfig SET Protocol = 0, SMTPPassword = NULL, Error = NULL, ErrorText = NULL, LastTried = NULL");   // as the other tests find it
     }
 }

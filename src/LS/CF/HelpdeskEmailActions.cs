@@ -13,7 +13,8 @@ namespace LS.CF
     /// URI-encoded text; answers the stored text), addfilter (type 1 subject, 2 attachment, 3 content, 4 sender; answers the new id),
     /// addemailaccount and editemailaccount (id; the account form, see SaveAccount), editfilter (id; filter: JSON {filter}), deletefilter (id), deleteemailaccount (accountid), changedefaultaccount (accountid),
     /// testEmailSettings (asks the scanning service that handles mail to test every account: TestRequested), dispatchingsort (ids: the dispatching
-    /// rules in their new order), autoclosechange (a closing rule's times and mails), deleterule (ruleid), deleteautomaticclose (autocloseid). testemailaccounts (GET)
+    /// rules in their new order), autoclosechange (a closing rule's times and mails), deleterule (ruleid), deleteautomaticclose (autocloseid), the config
+    /// tables' cell edits (emailaccounts, tbldispatching, tblautomaticclose: value; answers the cell's text as AddedRows[0][0]). testemailaccounts (GET)
     /// answers per account [id, state: 2 testing, 1 an error, 0 fine; -, -, incoming error ('' fine, -1 not used), outgoing error, last tried].</summary>
     public static class HelpdeskEmailActions
     {
@@ -90,6 +91,11 @@ namespace LS.CF
                     DB.ExecuteNonQuery("DELETE FROM htblautomaticclosetickettypes WHERE autocloseid = @id", DB.NewDBParameter("@id", close));
                     DB.ExecuteNonQuery("DELETE FROM htblautomaticcloseticketstates WHERE autocloseid = @id", DB.NewDBParameter("@id", close));
                     answer = Changed(DB.ExecuteNonQuery("DELETE FROM htblautomaticclose WHERE autocloseid = @id", DB.NewDBParameter("@id", close)), "This rule does not exist.");
+                    break;
+                case "emailaccounts":       // the config tables' cells edited (value): an account's display name, a dispatching rule's
+                case "tbldispatching":      // name or description (the one the row's post leaves out), a closing rule's name
+                case "tblautomaticclose":
+                    answer = EditCell(request.Form, request["action"]);
                     break;
                 case "basicemailauthentication": // the page's notice about basic authentication: Emsg "1" while an account uses it, as the page's load finds
                     answer = JsonConvert.SerializeObject(new { Error = false, Emsg = WS.HelpdeskEmail.BasicAuthenticationConfigured() ? "1" : "0" });
@@ -215,6 +221,17 @@ namespace LS.CF
             parameters.Add(DB.NewDBParameter("@mail2", form["mail2"] == "1"));
             return Changed(DB.ExecuteNonQuery("UPDATE htblautomaticclose SET time1 = @time1, day1 = @day1, mail1 = @mail1, time2 = @time2, day2 = @day2, mail2 = @mail2, " +
                 "time3 = @time3, day3 = @day3 WHERE autocloseid = @id", parameters.ToArray()), "This rule does not exist.");
+        }
+
+        private static string EditCell(System.Collections.Specialized.NameValueCollection form, string table)
+        {
+            var (sqlTable, key, column) = table == "emailaccounts" ? ("htblemailaccounts", "accountid", "displayname")
+                : table == "tbldispatching" ? ("htblspecialrules", "ruleid", form["name"] == null ? "name" : "description")
+                : ("htblautomaticclose", "autocloseid", "name");
+            var value = (form["value"] ?? "").Trim();
+            if (value.Length == 0 && column != "description") return Error("The name is required.");
+            var changed = DB.ExecuteNonQuery("UPDATE " + sqlTable + " SET " + column + " = @value WHERE " + key + " = @id", DB.NewDBParameter("@value", value), DB.NewDBParameter("@id", Id(form[key])));
+            return changed == 0 ? Error("This row does not exist.") : Rows(new object[] { new object[] { HttpUtility.HtmlEncode(value) } });
         }
 
         private static object[] TestRow(DataRow r)

@@ -10,5 +10,11 @@ public partial class Configuration_Emailalerts_Emailactions
     {
         LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.EmailAlerts);
         LS.CF.Emailactions.Load(ref Result);
+        if (Request["action"] == "getalertdetails") // the alert's filters (tblAlertDetails), of the load's Result
+        {
+            AlertID = int.Parse(Request["AlertID"]);
+            lstAlertDetails.DataSource = Result;
+            lstAlertDetails.DataBind();
+        }
     }
 }
