@@ -181,6 +181,23 @@ public class ScanningOidEchoTests(ScanningOidEchoFixture fx) : IClassFixture<Sca
     }
 
     [Fact]
+    public async Task AgentGroupIsRenamedInTheGroupsTable()   // the config table's cell edit: value and the row's groupid
+    {
+        using var admin = await fx.Admin();
+        const string d = ScanningOidEchoFixture.DefaultGroup;
+        var other = (string)(await fx.Post(admin, Echo + "?action=AddGroup", ("echogroupname", "Desktops")))["AddedRows"]![0]![0]!;
+        Assert.Equal("Head &amp; office", (string)(await fx.Post(admin, Echo, ("action", "Tblechogroups"), ("groupid", d), ("value", " Head & office "), ("originalvalue", "Default")))["AddedRows"]![0]![0]!);
+        Assert.Equal("Head & office", fx.Scalar($"SELECT Name FROM tblEchoGroups WHERE LsAgentGroupID = '{d}'"));
+        Assert.Equal("A group with this name already exists.", (string)(await fx.Post(admin, Echo, ("action", "Tblechogroups"), ("groupid", d), ("value", "desktops")))["Emsg"]!);
+        Assert.Equal("Please enter a group name.", (string)(await fx.Post(admin, Echo, ("action", "Tblechogroups"), ("groupid", d), ("value", "")))["Emsg"]!);
+        Assert.Equal("The group does not exist.", (string)(await fx.Post(admin, Echo, ("action", "Tblechogroups"), ("groupid", "0"), ("value", "X")))["Emsg"]!);
+        Assert.False((bool)(await fx.Post(admin, Echo, ("action", "CHKTblechogroups"), ("groupid", d), ("undefined", "0")))["Error"]!);   // saved by ToggleAutoUpdate
+        await fx.Post(admin, Echo, ("action", "Tblechogroups"), ("groupid", d), ("value", "Default"));
+        await fx.Post(admin, Echo + "?action=DeleteGroup&groupid=" + other);
+        Assert.Equal("Default", fx.Scalar($"SELECT GROUP_CONCAT(Name) FROM tblEchoGroups WHERE LsAgentGroupID IN ('{d}', '{other}')"));
+    }
+
+    [Fact]
     public async Task AgentsAreListedSwitchedAndRemoved()
     {
         using var admin = await fx.Admin();

@@ -119,4 +119,26 @@ public class UserPagesTests(UserPagesFixture fx) : IClassFixture<UserPagesFixtur
         Assert.Contains("id=\"deleteuser\"", html);
         Assert.Contains("id=\"name\" name=\"name\" value=\"Alice Smith\"", html);
     }
+
+    [Fact]
+    public async Task UserAndHelpdeskUserPagesSaveTheirHelpdeskFields()   // the Save links' posts: the page's whole form
+    {
+        using var admin = await fx.Admin();
+        async Task<string> Save(string query, params (string, string)[] form) => await (await admin.PostAsync(fx.Site.Url("UserActions.aspx?action=" + query),
+            new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
+        string Row()
+        {
+            using var conn = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port=3306;Database={fx.Site.Database};User ID=miletra;Password=miletra");
+            conn.Open();
+            return Convert.ToString(new MySqlConnector.MySqlCommand("SELECT CONCAT_WS(',', userid, name, nameLock, company, companyLock, info) FROM htblusers WHERE username = 'cjones'", conn).ExecuteScalar()) ?? "";
+        }
+        Assert.Contains("\"Error\":false", await Save("saveuser&username=cjones&userdomain=CORP", ("name", "Carl"), ("makehd", "0")));
+        Assert.Equal("", Row());                                                                 // not made a helpdesk user
+        await Save("saveuser&username=cjones&userdomain=CORP", ("name", "Carl Jones"), ("namelock", "on"), ("company", "Fabrikam"), ("makehd", "1"), ("delimg", "0"));
+        var uid = Row().Split(',')[0];
+        Assert.Equal(uid + ",Carl Jones,1,Fabrikam,0,", Row());
+        Assert.Contains("\"Error\":false", await Save("savehduser&uid=" + uid + "&picture=0", ("company", "Northwind"), ("info", "VIP"), ("delimg", "1")));
+        Assert.Equal(uid + ",Carl Jones,1,Northwind,0,VIP", Row());                              // no name box: the name stays
+        Assert.Contains("This user does not exist.", await Save("savehduser&uid=999", ("company", "X")));
+    }
 }

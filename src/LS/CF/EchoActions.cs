@@ -1,7 +1,7 @@
 // The agent (LsAgent) group actions (Scanning/Echo/EchoActions.aspx, 080) and the group's agent list (EchoAssets.aspx): the
 // forms a GET renders (GroupInfo, GroupAssets, AddGroup, AddGroupUrls, DeleteGroup, MoveToGroup) get their view model here;
-// a POST changes the groups the scanning service reads (tblEchoGroups: enabled, exclusive, performance scanning, scanning server
-// update, auto-update, schedule; tblEchoGroupUrls: the extra scanning servers in order) or the agents (tblEchoAssets: enabled,
+// a POST changes the groups the scanning service reads (tblEchoGroups: name, enabled, exclusive, performance scanning, scanning
+// server update, auto-update, schedule; tblEchoGroupUrls: the extra scanning servers in order) or the agents (tblEchoAssets: enabled,
 // removed, moved to another group) or the relay (tblEchoRelayConfig: on/off, its scanning server, the validation and override the
 // service's relay job takes up) and answers {Error, Emsg, AddedRows}; the page is then not rendered after the answer.
 // The groups page locks its controls without a licence; the posts are not licence-checked, as the other scanning actions' are not.
@@ -50,6 +50,18 @@ namespace LS.CF
                     var groupId = Guid.NewGuid();
                     _agents.AddGroup(groupId, name, _agents.GetGroups().FirstOrDefault(g => g.Default)?.ServerName ?? General.GetScanServer());
                     json.AddedRows.Add(new object[] { groupId.ToString(), HttpUtility.HtmlEncode(name) });
+                    break;
+                case "Tblechogroups":   // a group's name edited in the groups' table (value; the row's groupid), answered as the cell's text
+                    var renamed = Group(request.Form["groupid"]);
+                    var newName = (request.Form["value"] ?? "").Trim();
+                    if (newName.Length == 0) throw new CustomException("Please enter a group name.");
+                    General.CheckForSpecialSigns(newName);
+                    if (!string.Equals(newName, renamed.Name, StringComparison.OrdinalIgnoreCase) && _agents.GroupNameExists(newName))
+                        throw new CustomException("A group with this name already exists.");
+                    _agents.SetGroupValue(renamed.LsAgentGroupID, "Name", newName);
+                    json.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(newName) });
+                    break;
+                case "CHKTblechogroups":   // the table's auto-update box: its own click posts ToggleAutoUpdate, which saves it
                     break;
                 case "DeleteGroup":
                     return DeleteGroup(context, Group(request["groupid"]), request.Form["newgroupid"]);
