@@ -1342,9 +1342,15 @@ CREATE TABLE IF NOT EXISTS tsysAssetRadarInterfaces (
   KEY (Servername)
 );
 -- the scanning queue's "Clear queue" (ScanningQueueActions.aspx): the server's scans go, as the service's own clear does
--- (ScanProgress puts back those still running); and a console setting by name
+-- (ScanProgress puts back those still running), and the server's ClearQueue flag (50-update.sql) makes its service empty its
+-- queues (ScanProgress.ClearQueue, which lowers it); and a console setting by name
+DELIMITER $$
 CREATE PROCEDURE IF NOT EXISTS miletra_DeleteScansFromScanServer(IN Servername VARCHAR(200), IN `TimeStamp` DATETIME, IN TargetedTypes VARCHAR(4000))
+BEGIN
   DELETE FROM tsysCurrentScans WHERE tsysCurrentScans.Scanserver = Servername;
+  UPDATE tsysASServers SET ClearQueue = 1 WHERE tsysASServers.ServerName = Servername;
+END$$
+DELIMITER ;
 CREATE PROCEDURE IF NOT EXISTS miletra_WDGetSetting(IN SettingName VARCHAR(150))
   SELECT s.SettingName, s.SettingValue FROM tsysSettings s WHERE s.SettingName = SettingName;
 -- the asset performance pages (Asset/Performance): each metric's chart name, unit and the hours its chart spans (MetricType:

@@ -189,3 +189,6 @@ ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS renamedComputerDetection BIT 
 -- SVC-1 end
 -- SVC-10: the server options' "Clean up software unique records" (saved under the checkbox's ID); the cleanup's uni table step reads it
 ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS CleanSoftwareUnis BIT NOT NULL DEFAULT 0;
+-- the console's "Clear queue" raises ClearQueue for the server (miletra_DeleteScansFromScanServer), which its service's ScanProgress reads
+-- and lowers (ClearQueueForServer); the IP range master's interrupt in that clear lowers IPscannow (IpScanMaster.Interrupt)
+ALTER TABLE tsysASServers ADD COLUMN IF NOT EXISTS ClearQueue BIT NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS IPscannow BIT NOT NULL DEFAULT 0;

@@ -65,6 +65,16 @@ public class ServiceJobsTests
             Assert.Equal("0", Sql(Db + "_range", "SELECT COUNT(*) FROM tblAssets"));
         });
 
+    // the console's "Clear queue" (its procedure) raises the server's ClearQueue flag; the service's scan progress empties its queues,
+    // interrupting the IP range master (tsysASServers.IPscannow), and lowers it: before, no column held the flag and nothing lowered it
+    [Fact]
+    public Task The_consoles_clear_queue_is_done_by_the_service_and_lowered() => RunService(Db + "_clear", Port + 4, null, async (_, log) =>
+        {
+            Sql(Db + "_clear", $"CALL miletra_DeleteScansFromScanServer('{ThisServer}', NOW(), '6')");
+            Assert.Equal("0", await Eventually(Db + "_clear", $"SELECT ClearQueue + 0 FROM tsysASServers WHERE ServerName = '{ThisServer}'", "0"));
+            Assert.DoesNotContain("Error clearing scan queue", log());
+        });
+
     [Fact]
     public Task A_due_deployment_schedule_hands_its_package_to_the_deployer_for_this_servers_assets() => RunService(Db + "_deploy", Port + 2,
         $"INSERT INTO tblAssets (AssetID, AssetName, Scanserver) VALUES (1, 'a', '{ThisServer}'), (2, 'b', 'other'), (3, 'c', '{ThisServer}');" +

@@ -86,9 +86,13 @@ public partial class SqlRepository : PrineMex.ISqlRepository
     public void SetAsMailServer(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName) =>
         db.ExecuteNonQuery(connection, "UPDATE tsysASServers SET Mailserver = CASE WHEN ServerName = @ServerName THEN 1 ELSE 0 END", db.NewDBParameter("@ServerName", serverName));
     public void UpdateAsServersUpdateDate(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection) => db.ExecuteNonQuery(connection, "UPDATE tsysupdate SET AsServers = GETDATE()");
-    // a cleared scan queue: this server's rows of the scans in progress go (ScanProgress puts back those still running)
-    public void ClearQueueForServer(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName) =>
+    // a cleared scan queue: this server's rows of the scans in progress go (ScanProgress puts back those still running), and the
+    // console's clear request (tsysASServers.ClearQueue, raised by miletra_DeleteScansFromScanServer) is done
+    public void ClearQueueForServer(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName)
+    {
         db.ExecuteNonQuery(connection, "DELETE FROM tsysCurrentScans WHERE Scanserver = @ServerName", db.NewDBParameter("@ServerName", serverName));
+        db.ExecuteNonQuery(connection, "UPDATE tsysASServers SET ClearQueue = 0 WHERE ServerName = @ServerName", db.NewDBParameter("@ServerName", serverName));
+    }
     // a newly registered server gets its own "All domains" LDAP(S) configuration (no Dns, no Netbios) on the default ports
     public void AddDefaultLdapConfiguration(PrineMex.DL.Infrastructure.DB db, System.Data.IDbConnection connection, string serverName)
     {
