@@ -52,7 +52,8 @@ public class InstallationInformationProvider(MiletraInstallationInformationProvi
         return FileVersionInfo.GetVersionInfo(path).FileVersion is { Length: > 0 } v ? v : Value("DisplayVersion");
     }
 
-    public string GetConnectionString(string installLocation = null) => product.GetConnectionString(installLocation ?? Value("InstallLocation"));
+    public string GetConnectionString(string installLocation = null) =>
+        (installLocation ?? Value("InstallLocation")) is { } location ? product.GetConnectionString(location) : null;
 
     public IEnumerable<string> GetServicesForInstallation(MiletraInstallation installation) => product.GetServicesForInstallation(installation);
 

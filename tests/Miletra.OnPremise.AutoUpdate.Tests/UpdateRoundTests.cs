@@ -150,6 +150,25 @@ public sealed class UpdateRoundTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task NoInstallation_IsReportedAsSuch()
+    {
+        // A registry without the product's uninstall key: the round stops at "not installed" (no connection string).
+        var registry = Environment.GetEnvironmentVariable("MILETRA_REGISTRY_FILE");
+        Environment.SetEnvironmentVariable("MILETRA_REGISTRY_FILE", Path.Combine(_dir, "none.reg"));
+        var service = _host.Services.GetServices<IHostedService>().OfType<AutoUpdateService>().Single();
+        try
+        {
+            await service.StartAsync(CancellationToken.None);
+            for (var i = 0; i < 100 && !Logs().Any(IsRoundError); i++) await Task.Delay(100);
+            await service.StopAsync(CancellationToken.None);
+        }
+        finally { Environment.SetEnvironmentVariable("MILETRA_REGISTRY_FILE", registry); }
+
+        Assert.Equal("Miletra is not installed or could not be detected.", Logs().First(IsRoundError).Message);
+        static bool IsRoundError(FakeLogRecord r) => r.Level == LogLevel.Error && r.Category == typeof(AutoUpdateService).FullName;
+    }
+
+    [Fact]
     public async Task WrongHash_IsRefusedBeforeAnythingIsTouched()
     {
         UpdateServer.Publish(Server, _url, "10.2.0.2", "1510", new string('0', 64));
