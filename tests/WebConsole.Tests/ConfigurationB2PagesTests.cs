@@ -96,6 +96,15 @@ public class ConfigurationB2PagesTests(ConfigurationB2Fixture fixture) : IClassF
     }
 
     [Fact]
+    public async Task The_asset_groups_page_first_selects_a_static_group_not_the_tables_empty_template_row()
+    {
+        using var browser = await Admin();   // with no static group the template row's empty groupID ("Click to edit") went to getassetsingroup
+        var page = await Ok(await browser.GetAsync(_site.Url("configuration/Assetgroups/Default.aspx")));
+        Assert.Contains("<tr class=\"dummy\">", page);
+        Assert.Contains("$(\"#assetgrouptable tbody tr:not(.dummy, .disabled)\").first().addClass(\"selectedrow\")", page);
+    }
+
+    [Fact]
     public async Task A_groups_name_edited_in_its_table_is_saved_a_taken_name_refused_and_a_dynamic_group_deleted_by_its_link()
     {
         _site.Sql("INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (71, 'Printers', 0), (72, 'Old PCs', 1)");

@@ -406,4 +406,15 @@ public class HelpdeskTicketsTests(HelpdeskFixture fixture) : IClassFixture<Helpd
         Assert.Contains("\"Error\":true,\"Emsg\":\"Unknown filter tab\",\"AddedRows\":[],\"ErrorType\":\"known\"", await Answer(browser, "action=alltickets&page=1&fid=29"));
         _site.Sql("DELETE FROM htblticket WHERE ticketid IN (70, 71)");
     }
+
+    [Fact]
+    public async Task The_list_is_refreshed_when_its_window_gets_the_focus_again()
+    {
+        using var browser = await SignedIn();
+        var page = await browser.GetStringAsync(_site.Url("helpdesk/Tickets.aspx"));
+        Assert.Contains("js/eventHandlers.js", page); // main master, under the helpdesk master
+        var script = WebUtility.HtmlDecode(Regex.Match(page, "src=\"/(js/Tickets\\.js\\.aspx[^\"]*)\"").Groups[1].Value);
+        Assert.Contains("$(window).TabWindowVisibilityManager({", await browser.GetStringAsync(_site.Url(script)));
+        Assert.Contains("$.fn.TabWindowVisibilityManager = function (options)", await browser.GetStringAsync(_site.Url("js/eventHandlers.js")));
+    }
 }

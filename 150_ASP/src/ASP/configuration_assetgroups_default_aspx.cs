@@ -189,7 +189,7 @@ namespace ASP {
                     " action) {\r\n                    if(action == \"delete\") {\r\n                        i" +
                     "f($(\"#dynAssetGroupTbl tr\").length == 2){\r\n                            $(\".rightB" +
                     "lock\").hide();\r\n                        }\r\n                    }})[\"dynAssetGroupT" +
-                    "bl\"];\r\n            \r\n            $(\"#assetgrouptable tbody tr:not(.disabled)\").fi" +
+                    "bl\"];\r\n            \r\n            $(\"#assetgrouptable tbody tr:not(.dummy, .disabled)\").fi" +
                     "rst().addClass(\"selectedrow\");\r\n\r\n            CreateFixedhead();\r\n\r\n            //ge" +
                     "t assetsingroup onclick groupid\r\n            $(document).on(\"click\", \"#assetgrou" +
                     "ptable tbody tr td:not(:last-child)\", function (event) {\r\n                if ($(th" +

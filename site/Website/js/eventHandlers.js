@@ -8,6 +8,8 @@
    htmlDecode(text)                            the text of HTML with entities (htmlEncode's reverse)
    fixedEncodeURIComponent(text)               encodeURIComponent that also encodes ! ' ( ) *
    $(input).LSTimePicker()                     turns each input into a time picker (jquery-ui-timepicker-addon), HH:mm
+   $(window).TabWindowVisibilityManager(o)     o.onFocusCallback() each time the window gets the focus or its tab is
+                                               shown again (the ticket list's refresh)
    cleditorOptions(width, height)              the rich text editor's options at that size
    createCLeditor(id, list, inline, w, h)      makes textarea #id an editor of w x h in a #dropeditor<id> box with a
                                                #dropzone<id> shown while a file is dragged over it: a dropped picture
@@ -94,6 +96,11 @@ function fixedEncodeURIComponent(text) {
             var box = new SlimSelect({ select: this, showSearch: !!search });
             if (style) box.slim.container.setAttribute('style', (box.slim.container.getAttribute('style') || '') + style);
         });
+    };
+    $.fn.TabWindowVisibilityManager = function (options) {
+        var focused = (options || {}).onFocusCallback || $.noop;
+        $(document).on('visibilitychange', function () { if (!document.hidden) focused(); });
+        return this.on('focus', focused);
     };
 })(jQuery);
 
