@@ -94,6 +94,16 @@ public class ReportPagesTests(ReportPagesFixture fx) : IClassFixture<ReportPages
     }
 
     [Fact]
+    public async Task AProcedureReportRunsWithoutItsParametersAsTheListOpensAndCountsIt()
+    {
+        using var admin = await fx.Admin();   // web50ArpTable: a procedure of the schema taking @assetid
+        var rows = await Rows(admin, fx.Site.Url("ReportJson.aspx?det=web50ArpTable&top=10&page=1"));
+        Assert.Null(rows["Error"]);
+        Assert.Equal(0, (int)rows["Total"]!);
+        Assert.Equal("0", (string)(await Rows(admin, fx.Site.Url("totalreport.aspx"), new() { ["report"] = "web50ArpTable" }))["Status"]!);
+    }
+
+    [Fact]
     public async Task RefreshTotalsCountsEveryReportInTheBackgroundAndAnswersItsProgress()
     {
         fx.Site.Sql("UPDATE tsysreports SET Total = NULL");

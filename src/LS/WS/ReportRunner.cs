@@ -1,4 +1,4 @@
-// Runs reports. A report is a view (or, when the request gives @parameters, a procedure) named by its
+// Runs reports. A report is a view (or a procedure, with the request's @parameters, NULL for those it leaves out) named by its
 // tsysreports.Reportquery; only names listed there are run. "all" lists the reports themselves.
 // Filters match columns with LIKE '%value%'; columns named in filters and sort are checked against the report's own columns.
 using System;
@@ -34,7 +34,8 @@ namespace LS.WS
                 rows = DB.ExecuteDataset("SELECT Reporttitle AS Report, Reportquery, Total FROM tsysreports ORDER BY Reporttitle");
             else if (Title(det) == null)
                 throw new ArgumentException("There is no report " + det + ".");
-            else if (parameters.Count > 0)
+            else if (parameters.Count > 0 || Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE() AND ROUTINE_NAME = @det",
+                DB.NewDBParameter("@det", det))) > 0)
                 rows = DB.ExecuteObject(det, true, parameters.Select(p => DB.NewDBParameter(p.Key, p.Value)).ToArray());
             else
                 rows = DB.ExecuteDataset("SELECT * FROM `" + det.Replace("`", "") + "`");
