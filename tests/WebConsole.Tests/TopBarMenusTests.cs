@@ -131,4 +131,18 @@ public class TopBarMenusTests(TopBarMenusFixture fixture) : IClassFixture<TopBar
         Assert.Contains("src=\"/images/risk.png\"", page);
         Assert.Contains("https://miletra.com/upgradelicense/feature/2/?data=MANUAL%7c0\"", page); // the licence reference and the asset count
     }
+
+    [Fact]
+    public async Task A_ticket_the_agent_opened_is_in_the_last_viewed_tickets_of_the_navigation_bar_with_its_type_icon()
+    {
+        _site.Sql("DELETE FROM htblticket; DELETE FROM htblagents; INSERT INTO htblagents (userid, active) SELECT userid, 1 FROM htblusers WHERE username = 'Unauthenticated';" +
+                  "REPLACE INTO htbltickettypes (tickettypeid, typename, icon) VALUES (1, 'Incident', 'incident.png');" +
+                  "INSERT INTO htblticket (ticketid, subject, fromuserid, tickettypeid, ticketstateid) VALUES (10, 'VPN drops', 1, 1, 1)");
+        using var browser = _site.Browser();
+        Assert.Equal(HttpStatusCode.Found, (await ConsoleSite.PostLogin(browser, _site.Url("login.aspx"), "", "", "defaultuser")).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await browser.GetAsync(_site.Url("helpdesk/ticket.aspx?tid=10"))).StatusCode);
+        var page = await browser.GetStringAsync(_site.Url("MainMaster/NavBar.aspx"));
+        Assert.Equal("#10: VPN drops", Flyout(page, "lastViewedTickets"));
+        Assert.Contains("helpdesk/icons/incident.png", Regex.Match(page, "id=\"lastViewedTickets\">.*?</div></div>").Value);
+    }
 }

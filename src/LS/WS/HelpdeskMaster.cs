@@ -92,7 +92,7 @@ namespace LS.WS
             if (ticketExists)
             {
                 last.Remove(tid);
-                last.Add(tid, new[] { tid.ToString(), ticketData.Rows[0]["subject"].ToString() });
+                last.Add(tid, new[] { Controllers.CacheController.GetItemFromCache(CacheItem.HDTICKETTYPES, TranslationAttribute.Icon, ticketData.Rows[0]["tickettypeid"].ToString(), ""), ticketData.Rows[0]["subject"].ToString() });   // { icon, subject }, as the master and the navigation bar read it
                 while (last.Count > 10) last.RemoveAt(0);
                 context.Session["hdlasttickets"] = last;
             }

@@ -22,8 +22,8 @@ namespace LS.WS
             "web50accessdeniederrors", "web50offlineorfirewalled", "web50otherscanningerrors", "web50nolocation",
         };
 
-        /// <summary>Session key of the tickets the user viewed last (an OrderedDictionary: ticket id → { icon, subject }).</summary>
-        public const string LastTicketsSessionKey = "LastViewedTickets";
+        /// <summary>Session key of the tickets the user viewed last (an OrderedDictionary: ticket id → { icon, subject }), as the helpdesk master keeps it.</summary>
+        public const string LastTicketsSessionKey = "hdlasttickets";
 
         public static NavBarViewModel Load()
         {
