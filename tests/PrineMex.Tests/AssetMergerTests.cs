@@ -69,4 +69,21 @@ public class AssetMergerTests
         Assert.Equal("from A\nfrom B\nMerged LAB/A90 into LAB/NEW90\nMerged LAB/B90 into LAB/NEW90",
             Sql(Db, "SELECT REPLACE(Comment, '\\\\', '/') FROM tblAssetComments WHERE AssetID = 93 ORDER BY Comment"));
     }
+
+    // the Windows scan's AWS merge (AwsAssetCheckAndMerge, after the scanned computer is saved): the AWS scan's asset of the same MAC
+    // (AssetTypes.Computer: a Windows computer, -1 in tblAssets) goes, its instance row moves to the scanned computer
+    [Fact]
+    public void The_aws_asset_of_a_scanned_computers_mac_is_merged_into_the_computer()
+    {
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, AssetType) VALUES (70, 'i-0aws70', 'i-0aws70', -1), (71, 'LAB\\\\WIN71', 'WIN71', -1);" +
+                "INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (70, '0a:1b:21:3a:4f:70'); INSERT INTO tblAWSInstance (AssetId, InstanceId) VALUES (70, 'i-0aws70')");
+        var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
+        (asset.AssetID, asset.AssetUnique, asset.Mac) = ("71", "LAB\\WIN71", "0a:1b:21:3a:4f:70");
+        using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
+        PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
+        DiContainer.GetInstance<PrineMex.Interfaces.IComputerScanning>().AwsAssetCheckAndMerge(asset, connection);
+
+        Assert.Equal("71", Sql(Db, "SELECT GROUP_CONCAT(AssetID) FROM tblAssets WHERE AssetID IN (70, 71)"));
+        Assert.Equal("71", Sql(Db, "SELECT AssetId FROM tblAWSInstance WHERE InstanceId = 'i-0aws70'"));
+    }
 }
