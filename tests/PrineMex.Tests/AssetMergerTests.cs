@@ -75,15 +75,15 @@ public class AssetMergerTests
     [Fact]
     public void The_aws_asset_of_a_scanned_computers_mac_is_merged_into_the_computer()
     {
-        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, AssetType) VALUES (70, 'i-0aws70', 'i-0aws70', -1), (71, 'LAB\\\\WIN71', 'WIN71', -1);" +
-                "INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (70, '0a:1b:21:3a:4f:70'); INSERT INTO tblAWSInstance (AssetId, InstanceId) VALUES (70, 'i-0aws70')");
+        Sql(Db, "INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, AssetType) VALUES (7070, 'i-0aws70', 'i-0aws70', -1), (7071, 'LAB\\\\WIN71', 'WIN71', -1);" +
+                "INSERT INTO tblAssetMacAddress (AssetID, Mac) VALUES (7070, '0a:1b:21:3a:4f:70'); INSERT INTO tblAWSInstance (AssetId, InstanceId) VALUES (7070, 'i-0aws70')");
         var asset = DiContainer.GetInstance<Miletra.Scanning.IAssetFactory>().Create();
-        (asset.AssetID, asset.AssetUnique, asset.Mac) = ("71", "LAB\\WIN71", "0a:1b:21:3a:4f:70");
+        (asset.AssetID, asset.AssetUnique, asset.Mac) = ("7071", "LAB\\WIN71", "0a:1b:21:3a:4f:70");
         using var connection = PrineMex.DL.Infrastructure.DB.Instance.NewDbConnection();
         PrineMex.DL.Infrastructure.DB.Instance.OpenConn(connection);
         DiContainer.GetInstance<PrineMex.Interfaces.IComputerScanning>().AwsAssetCheckAndMerge(asset, connection);
 
-        Assert.Equal("71", Sql(Db, "SELECT GROUP_CONCAT(AssetID) FROM tblAssets WHERE AssetID IN (70, 71)"));
-        Assert.Equal("71", Sql(Db, "SELECT AssetId FROM tblAWSInstance WHERE InstanceId = 'i-0aws70'"));
+        Assert.Equal("7071", Sql(Db, "SELECT GROUP_CONCAT(AssetID) FROM tblAssets WHERE AssetID IN (7070, 7071)"));
+        Assert.Equal("7071", Sql(Db, "SELECT AssetId FROM tblAWSInstance WHERE InstanceId = 'i-0aws70'"));
     }
 }
